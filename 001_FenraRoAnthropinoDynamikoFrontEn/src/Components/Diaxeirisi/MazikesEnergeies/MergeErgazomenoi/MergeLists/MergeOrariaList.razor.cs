@@ -1,0 +1,195 @@
+#region using
+
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Linq;
+
+using FenraRo.AnthropinoDynamiko.FrontEnd;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.Utilities;
+
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+
+using Telerik.Blazor.Components;
+
+#endregion
+
+namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeirisi.MazikesEnergeies.MergeErgazomenoi.MergeLists
+{
+    /// <summary>
+    /// Shows one column per work-schedule record, grouped by employee, with a checkbox on each
+    /// record choosing whether it goes into the merged employee.
+    /// </summary>
+    [Layout(typeof(FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.LayoutChooser))]
+    public class MergeOrariaList : ComponentBase
+    {
+        #region Fields
+
+        private List<EntityInfo<ErgazomenosOrarioDto>> _oraria;
+        /// <summary>
+        /// Rebuilt each time the parameter is set, so it always matches the current list.
+        /// </summary>
+        private Dictionary<int, List<EntityInfo<ErgazomenosOrarioDto>>> groupedOraria;
+
+        #endregion Fields
+        #region Properties
+
+        [Parameter]
+        public List<EntityInfo<ErgazomenosOrarioDto>> Oraria
+        {
+            get => _oraria;
+            // Blazor calls this setter whenever the parent passes the parameter, so the grouping
+            // is redone on every assignment.
+            set
+            {
+                _oraria = value;
+                _BuildGroupedList();
+            }
+        }
+
+        #endregion Properties
+        #region Rendering
+
+        /// <summary>
+        /// Sequence numbers are fixed per source position and stay the same inside loops.
+        /// </summary>
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "table-responsive");
+            builder.OpenElement(2, "table");
+            builder.AddAttribute(3, "class", "table table-bordered");
+
+            // Every row below walks the groups and their entries in the same order, so each cell
+            // lines up under its record's checkbox column.
+            builder.OpenElement(4, "tr");
+            builder.AddMarkupContent(5, "<th></th>");
+            foreach (var group in groupedOraria)
+            {
+                builder.OpenElement(6, "th");
+                builder.AddAttribute(7, "class", "border");
+                // The employee header spans that employee's schedule columns; an employee with 2
+                // schedules gets colspan 2.
+                builder.AddAttribute(8, "colspan", group.Value.Count);
+                builder.AddMarkupContent(9, "Εργαζόμενος με Id ");
+                builder.AddContent(10, group.Key);
+                builder.CloseElement();
+            }
+            builder.CloseElement();
+            builder.AddMarkupContent(11, "\r\n        ");
+
+            builder.OpenElement(12, "tr");
+            builder.AddMarkupContent(13, "<th>#</th>");
+            foreach (var group in groupedOraria)
+            {
+                // The counter starts at 1 only for the visible label; the list is read at i - 1.
+                for (int i = 1; i <= group.Value.Count(); i++)
+                {
+                    var item = group.Value[i - 1];
+                    builder.OpenElement(14, "th");
+                    builder.AddAttribute(15, "class", "border");
+                    builder.OpenElement(16, "span");
+                    builder.AddMarkupContent(17, "Ωράριο #");
+                    builder.AddContent(18, i);
+                    builder.CloseElement();
+                    builder.AddMarkupContent(19, "\r\n\r\n                        ");
+                    builder.OpenComponent<TelerikCheckBox<bool>>(20);
+                    builder.AddAttribute(21, "Class", "ml-2 p-0");
+                    builder.AddAttribute(22, "Value", item.MergeAction == MergeAction.MergeWithSelected);
+                    // The new bool from the checkbox is ignored. The handler toggles the item's
+                    // action, so the checkbox always reflects MergeAction.
+                    builder.AddAttribute(23, "ValueChanged", EventCallback.Factory.Create<bool>(this, _ => OnMergeActionChanged(item)));
+                    builder.CloseComponent();
+                    builder.CloseElement();
+                }
+            }
+            builder.CloseElement();
+            builder.AddMarkupContent(24, "\r\n        ");
+
+            builder.OpenElement(25, "tr");
+            builder.AddMarkupContent(26, "<th class=\"border\" scope=\"row\">Ωράριο</th>");
+            foreach (var group in groupedOraria)
+            {
+                foreach (var entry in group.Value)
+                {
+                    builder.OpenElement(27, "td");
+                    builder.AddAttribute(28, "class", "border");
+                    builder.AddContent(29, entry.Entity.OrarioPerigrafi);
+                    builder.CloseElement();
+                }
+            }
+            builder.CloseElement();
+            builder.AddMarkupContent(30, "\r\n        ");
+
+            builder.OpenElement(31, "tr");
+            builder.AddMarkupContent(32, "<th class=\"border\" scope=\"row\">Από</th>");
+            foreach (var group in groupedOraria)
+            {
+                foreach (var entry in group.Value)
+                {
+                    builder.OpenElement(33, "td");
+                    builder.AddAttribute(34, "class", "border");
+                    builder.AddContent(35, entry.Entity.Apo.ToString("dd/MM/yyyy"));
+                    builder.CloseElement();
+                }
+            }
+            builder.CloseElement();
+            builder.AddMarkupContent(36, "\r\n        ");
+
+            builder.OpenElement(37, "tr");
+            builder.AddMarkupContent(38, "<th class=\"border\" scope=\"row\">Έως</th>");
+            foreach (var group in groupedOraria)
+            {
+                foreach (var entry in group.Value)
+                {
+                    builder.OpenElement(39, "td");
+                    builder.AddAttribute(40, "class", "border");
+                    // A schedule with no end date leaves this cell empty.
+                    builder.AddContent(41, entry.Entity.Eos?.ToString("dd/MM/yyyy"));
+                    builder.CloseElement();
+                }
+            }
+            builder.CloseElement();
+
+            builder.CloseElement();
+            builder.CloseElement();
+        }
+
+        #endregion Rendering
+        #region Private Methods
+
+        private void _BuildGroupedList()
+        {
+            // A null list gives an empty dictionary, so the table renders only its row headers.
+            if (_oraria != null)
+            {
+                groupedOraria = _oraria
+                                .GroupBy(l => l.Entity.ErgazomenosId)
+                                .ToDictionary(x => x.Key, l => l.ToList());
+            }
+            else
+            {
+                groupedOraria = new Dictionary<int, List<EntityInfo<ErgazomenosOrarioDto>>>();
+            }
+        }
+
+        private void OnMergeActionChanged(EntityInfo<ErgazomenosOrarioDto> item)
+        {
+            // Toggles only between the two actions. Any action other than MergeWithSelected
+            // becomes MergeWithSelected.
+            if (item.MergeAction == MergeAction.MergeWithSelected)
+                item.MergeAction = MergeAction.NotMerged;
+            else
+                item.MergeAction = MergeAction.MergeWithSelected;
+
+            this.StateHasChanged();
+        }
+
+        #endregion Private Methods
+    }
+}

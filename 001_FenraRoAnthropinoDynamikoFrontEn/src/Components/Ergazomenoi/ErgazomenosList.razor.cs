@@ -1,0 +1,163 @@
+using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.JSInterop;
+
+namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazomenoi;
+
+[Authorize]
+[Authorize]
+[Layout(typeof(LayoutChooser))]
+public partial class ErgazomenosList : ComponentBase
+{
+    [CascadingParameter]
+    public AppFiltersStateStore AppFiltersStateStore { get; set; }
+
+    [Parameter]
+    public EventCallback<List<ErgazomenosMisthodosiaSnapshotDto>> ErgazomenoiSelectionCompleted { get; set; }
+
+    [Parameter]
+    public bool SelectAdditionalFiltersByDefault { get; set; }
+
+    [Parameter]
+    public SubsetRequest SubsetRequest { get; set; }
+
+    [Parameter]
+    public List<PropertyFilter> DefaultAndLockedFilterList { get; set; }
+
+    [Parameter]
+    public ErgazomenosListMode? Mode { get; set; } = ErgazomenosListMode.ViewOnly;
+
+    [Parameter]
+    public bool ShowReportsAndActions { get; set; } = true;
+
+    [Parameter]
+    public List<int> SelectedErgazomenoiIds { get; set; } = new();
+
+    [Parameter]
+    public bool ExcelExportEnabled { get; set; } = true;
+
+    [Parameter]
+    public IEnumerable<ErgazomenosMisthodosiaSnapshotDto> SelectedErgazomenoi { get; set; } = new List<ErgazomenosMisthodosiaSnapshotDto>();
+
+    [Inject]
+    public ErgazomenosMisthodosiaHttpService ErgazomenosHttpService { get; set; }
+
+    public int? IdToDelete { get; set; }
+
+    public List<PropertyFilter> InitialFilters { get; set; }
+
+    public List<PropertySort> InitialSorts { get; set; }
+
+    public OrganogrammaFiltersDto OrganogrammaFilters { get; set; } = new();
+
+    public List<string> RequiredFilters { get; set; } = new();
+
+    public EgDataTable<ErgazomenosMisthodosiaSnapshotDto> DataTable { get; set; }
+
+    public Subset<ErgazomenosMisthodosiaSnapshotDto> Subset { get; set; }
+
+    public bool IsExcelExporting { get; set; }
+
+    protected override void OnInitialized()
+    {
+        var filterState = this.AppFiltersStateStore.GetState("ErgazomenosMisthodosiaList");
+
+        if (this.SubsetRequest is null)
+        {
+            this.SubsetRequest = filterState.SubsetRequest.Clone();
+        }
+
+        this.OrganogrammaFilters = new OrganogrammaFiltersDto
+        {
+            OrganogrammaIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "organogrammaIds", includeMarkers: true),
+            MonadesIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "monadesIds", includeMarkers: true),
+            MeYpagomenesMonades = FilterHelper.GetFilterSingle<bool>(this.SubsetRequest, "meYpagomenesMonades", includeMarkers: true),
+            ErgazomenoiIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "ergazomenoiIds", includeMarkers: true),
+            Onoma = FilterHelper.GetFilterSingle<string>(this.SubsetRequest, "onoma", includeMarkers: true),
+            Eponimo = FilterHelper.GetFilterSingle<string>(this.SubsetRequest, "eponimo", includeMarkers: true)
+        };
+
+        if (this.InitialFilters is null)
+        {
+            this.InitialFilters = new();
+        }
+
+        if (this.DefaultAndLockedFilterList is not null && this.DefaultAndLockedFilterList.Any())
+        {
+            this.InitialFilters.AddRange(this.DefaultAndLockedFilterList);
+        }
+
+        this.InitialFilters.AddRange(new List<PropertyFilter>
+        {
+            new(nameof(ErgazomenosSnapshotDto.KatastasiErgazomenou), ((int)KatastasiErgazomenou.Energos).ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.VareaStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidosSymvasisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidosApascholisisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.KatigoriaEkpaidefsisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidosErgazomenouStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.KladosStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidikotitaStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EtiketesSymvasisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosMisthodosiaSnapshotDto.ImerominiaSymvasisStinTeleftaiaSymvasi), true.ToString())
+        });
+
+        this.InitialSorts = new()
+        {
+            new PropertySort(nameof(ErgazomenosSnapshotDto.Eponimo), false),
+            new PropertySort(nameof(ErgazomenosSnapshotDto.Onoma), false)
+        };
+
+        if (this.OrganogrammaFilters.OrganogrammaIds?.Any() == true)
+        {
+            this.RequiredFilters.Add("meYpagomenesMonades");
+        }
+    }
+
+    private async Task OnLoadSubset()
+    {
+        this.Subset = await this.ErgazomenosHttpService.GetErgazomenosMisthodosiaListSubset(this.SubsetRequest);
+
+        if (this.SelectedErgazomenoiIds?.Any() == true)
+        {
+            var selectedErgazomenoi = this.Subset?.Data?.Where(e => this.SelectedErgazomenoiIds.Contains(e.ErgazomenosId));
+            this.SelectedErgazomenoi = new List<ErgazomenosMisthodosiaSnapshotDto>(selectedErgazomenoi);
+        }
+    }
+
+    private async Task DeleteErgazomeno()
+    {
+        if (this.IdToDelete.HasValue)
+        {
+            await this.ErgazomenosHttpService.Delete(this.IdToDelete.Value);
+            this.IdToDelete = null;
+
+            await this.OnLoadSubset();
+        }
+    }
+
+    private async Task CompleteErgazomenoiSelection()
+    {
+        await this.ErgazomenoiSelectionCompleted.InvokeAsync(this.SelectedErgazomenoi.ToList());
+    }
+
+    private async Task OnExportExcelClicked()
+    {
+        this.IsExcelExporting = true;
+
+        var subsetRequest = this.SubsetRequest.Clone(totalLengthOverwrite: this.Subset.TotalLength);
+
+        await this.ErgazomenosHttpService.DownloadErgazomenoiMisthodosiasExcel(subsetRequest);
+
+        this.IsExcelExporting = false;
+    }
+}

@@ -1,0 +1,27 @@
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosia;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias.Dashboard;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypoloipa.ApodeixeisApodoxon;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypoloipa.DilwseisApodoxon;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Resources.Kostologisi;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Validators.Paroxes;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Validators.YpologismosMisthodosias;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Validators.YpologismosMisthodosias.MisthodosiaErgazomenou;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic.Ypoloipa;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic.YpologismosMisthodosias;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using Microsoft.AspNetCore.Components;
+using Telerik.Blazor.Components;
+
+namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias;
+
+public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where T : YpologismosMisthodosiasErgazomenosListDto
+{
+}

@@ -1,0 +1,16 @@
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
+using FenraRo.AnthropinoDynamiko.Services;
+using FenraRo.AnthropinoDynamiko.Services.Auth.Models;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.AnthropinoDynamiko.FluentValidation.Providers;
+
+namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
+
+/// <summary>
+/// Adds the front-end option set on top of the shared organogramma state. Any holder of the service
+/// can replace it.
+/// </summary>
+public interface IProsopikoAppStateService : IOrganogrammaAppStateService
+{
+    ProsopikoFrontEndOptions ProsopikoFrontEndOptions { get; set; }
+}

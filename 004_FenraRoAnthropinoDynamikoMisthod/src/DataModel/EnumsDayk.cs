@@ -1,0 +1,67 @@
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
+{
+    public enum TyposAnadromikon
+    {
+        [Description("Αναδρομικά Αποδοχών")]
+        AnadromikaApodochon = 1,
+        [Description("Αναδρομικά Κρατήσεων")]
+        AnadromikaKratiseon = 2,
+        [Description("Αναδρομικά Αποδοχώv και Κρατήσεων")]
+        AnadromikaApodoxonKaiKratiseon = 3,
+        [Description("Εξαγορά")]
+        Exagora = 4,
+        [Description("Παρουσιολόγια")]
+        Parousiologia = 5
+    }
+
+    public enum DaykKatastasiPayrollTypos
+    {
+        [Description("Μήνας Εξόδου")]
+        MinasExodou = 1,
+        [Description("Οκτώβριος 2011/Μήνας Εισόδου")]
+        MinasEisodou = 2
+    }
+
+    public enum DaykKatastasiPayrollEidosStoicheiou
+    {
+        [Description("Αποδοχή")]
+        Apodoxi = 1,
+        /// <summary>
+        /// The sign is meant to be used as a multiplier: +1 for an earning and -1 for a deduction.
+        /// </summary>
+        [Description("Κράτηση")]
+        Kratisi = -1
+    }
+
+    public enum EidikiPeriptosiMeiosisMisthou
+    {
+        [Description("Χωρίς Μείωση")]
+        XorisMeiosi = 0,
+        [Description("Διαθεσιμότητα")]
+        Diathesimotita = 1,
+        [Description("Μείωση λόγω Αργίας")]
+        MeiosiLogoArgias = 2,
+        [Description("Άλλο")]
+        Allo = 3
+    }
+
+    public enum DaykStoicheioAntistixisi
+    {
+        [Description("Κύρια Σύνταξη")]
+        KyriaSyntaxi = 1,
+        [Description("ΜΤΠΥ")]
+        Mtpy = 2,
+        [Description("Επικουρικό")]
+        Epikouriko = 3,
+        [Description("Προνοίας - Εφάπαξ")]
+        PronoiasEfapax = 4,
+        /// <summary>
+        /// 99 marks excluded items apart from the sequential categories 1 to 4.
+        /// </summary>
+        [Description("Εξαιρούμενο")]
+        Exereite = 99
+    }
+}

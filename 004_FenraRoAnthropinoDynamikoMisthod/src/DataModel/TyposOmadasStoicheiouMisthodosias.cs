@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
+{
+    /// <summary>
+    /// The values are stored, so new group types should take numbers after 5.
+    /// </summary>
+    public enum TyposOmadasStoicheiouMisthodosias
+    {
+        [Description("Αποδοχή")]
+        Apodochi = 1,
+        [Description("Εργοδοτική εισφορά")]
+        Ergodotiki = 2,
+        [Description("Κράτηση")]
+        Kratisi = 3,
+        [Description("Δάνειο")]
+        Daneio = 4,
+        [Description("Φόρος")]
+        Foros = 5
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
+{
+    public class ProtypoMisthodosiasEidosMisthodosiasDetailDto: ProtypoMisthodosiasEidosMisthodosiasListDto
+    {
+        //ˆ Āö×å èėğüîÅÜÜāĄ
+        public List<ProtypoMisthodosiasEidosMisthodosiasStoicheioDto> Stoicheia { get; set; } = new List<ProtypoMisthodosiasEidosMisthodosiasStoicheioDto>();
+    }
+}

@@ -1,0 +1,6 @@
+namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
+
+public class SymvasiParametroiYpologismouMisthodosiasDetailDto : SymvasiParametroiYpologismouMisthodosiasDto
+{
+    public ProtypoMisthodosiasDto ProtypoMisthodosias { get; set; }
+} 

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions
+{
+    public class OriaErgazomenonFormRequest
+    {
+        public List<int> ErgazomenoiIds { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel;
+
+namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
+{
+    /// <summary>
+    /// Values are out of order: ProsElegchoGnisiotitas is 5 but listed second, so sort by value,
+    /// not declaration, will differ.
+    /// </summary>
+    public enum KatastasiEggrafou
+    {
+        [Description("Προς Προσκόμιση")]
+        ProsProskomisi = 1,
+
+        [Description("Έχει Υποβληθεί")]
+        EcheiYpovlithei = 2,
+
+        [Description("Προς Έλεγχο Γνησιότητας")]
+        ProsElegchoGnisiotitas = 5,
+
+        [Description("Έγκυρο-Έχει Ελεγχθεί")]
+        Egkyro = 3,
+
+        [Description("Άκυρο")]
+        Akyro = 4
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+
+[EntityType(ProsopikoTypeNames.EidosSymvasis)]
+public class EidosSymvasisListDto : EidosSymvasisBaseDto
+{
+}

@@ -1,0 +1,8 @@
+namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+
+public class EidosSymvasisPlainDto
+{
+  public int Id { get; set; }
+
+  public string Perigrafi { get; set; }
+}

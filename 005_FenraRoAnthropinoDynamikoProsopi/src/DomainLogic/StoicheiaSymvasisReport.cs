@@ -1,0 +1,7 @@
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+
+namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+
+public class StoicheiaSymvasisReport : StoicheiaSymvasisDto
+{
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using FenraRo.Core.Models;
+using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
+using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
+using FenraRo.Finance.Core.Abstractions.Subset;
+using FenraRo.Finance.FrontEnd.ViewModels;
+using Sotsera.Blazor.Toaster;
+
+namespace FenraRo.Finance.FrontEnd.Services.Http
+{
+	/// <summary>
+	/// Receipt service; it inherits baseUrl, PDF printing and GetAll from the report base class,
+	/// and each call shows a toast when it fails.
+	/// </summary>
+	public class ApodeixeisEsodonHttpService :
+			BaseHttpSeviceWithReports,
+			IHttpListService<ApodeixhEsodonListDto>
+
+	{
+		/// <summary>
+		/// Ends with a slash, so each action name is appended straight after it, for example
+		/// "/api/apodeixeisesodon/GetSubset".
+		/// </summary>
+		protected override string baseUrl { get; set; } = "/api/apodeixeisesodon/";
+
+		public ApodeixeisEsodonHttpService(CrudHttpClient crudHttpClient, IToaster toaster) : base(crudHttpClient, toaster)
+		{
+		}
+
+		public async Task<Subset<ApodeixhEsodonListDto>> PagedAndSorted(SubsetRequest subset)
+		{
+			var url = baseUrl + "GetSubset";
+			return await _crudHttpClient.PostJson<Subset<ApodeixhEsodonListDto>>(url, subset, null,
+				(url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
+		}
+
+		public async Task<ICollection<FilterCriteriaDto>> DynamicFilters()
+		{
+			var url = baseUrl + "DynamicFilters";
+			return await _crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
+		}
+
+		/// <summary>
+		/// Unlike the parameterless overload, this one POSTs the preset filter names so the server
+		/// can shape the filter list.
+		/// </summary>
+		public async Task<ICollection<FilterCriteriaDto>> DynamicFilters(List<string>? presetFilters)
+		{
+			var url = baseUrl + "DynamicFilters";
+			return await _crudHttpClient.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
+		}
+
+		/// <summary>
+		/// Διαβάζει τα ανεξόφλητα χρεώσεις για την είσπραξη της παραστατικής
+		/// </summary>
+		/// <param name="searchPagingDto"></param>
+		/// <returns></returns>
+		public async Task<Response<List<XreoseisGiaEispraxhParastatikouDto>>> GetCustomFiltersEispraxhParastatikou(SearchPagingDto searchPagingDto)
+		{
+			var url = baseUrl + "GetCustomFiltersEispraxhParastatikou";
+			var resp = await _crudHttpClient.PostJson<Response<List<XreoseisGiaEispraxhParastatikouDto>>>(url, searchPagingDto,
+				postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
+			return resp;
+		}
+
+		/// <summary>
+		/// Διαβάζει τα ανεξάφλητα χρεώσεις που θα ενσωματωθούν στην απόδειξη
+		/// </summary>
+		/// <param name="searchPagingDto"></param>
+		/// <returns></returns>
+		public async Task<Response<List<XreoseisGiaEispraxhOikothenDto>>> GetEggrafesGiaEispraxhOikothen(SearchPagingDto searchPagingDto)
+		{
+			var url = baseUrl + "Eggrafes/ForEispraxi/Oikothen";
+			var resp = await _crudHttpClient.PostJson<Response<List<XreoseisGiaEispraxhOikothenDto>>>(url, searchPagingDto,
+				postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των χρεώσεων: {ex}"));
+			return resp;
+		}
+
+		/// <summary>
+		/// Επιστρέφει τις σειρές απόδειξης έσοδων
+		/// </summary>
+		/// <returns></returns>
+		public async Task<SeiraApodeixhsEsodonListResponse?> GetSeires()
+		{
+			var url = baseUrl + "GetSeires";
+			var response = await _crudHttpClient.GetJson<SeiraApodeixhsEsodonListResponse>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των σειρών: {ex}"));
+			return response;
+		}
+
+		public async Task<Response<long>?> GetSeiraNextAa(int seiraId)
+		{
+			// Gives the next serial number of the given receipt series, for example Seira/3/NextAA
+			// for series 3.
+			var url = baseUrl + $"Seira/{seiraId}/NextAA";
+			var response = await _crudHttpClient.GetJson<Response<long>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου Α/Α: {ex}"))!;
+			return response;
+		}
+
+		public async Task<Response<ApodeixeisEsodonOptionsDto>> GetOptions()
+		{
+			var url = baseUrl + "GetOptions";
+			var data = await _crudHttpClient.GetJson<Response<ApodeixeisEsodonOptionsDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των ρυθμίσεων: {ex}"))!;
+			return data;
+		}
+
+		public async Task<ApodeixhEsodonResponse?> CreateFromOikothen(CreateApodeixhEsodonFromOikothenRequest req)
+		{
+			var url = baseUrl + "CreateApodeixhFromOikothen";
+			// The toast text holds no exception detail, unlike the list calls.
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, req, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην δημιουργία της απόδειξης"));
+			return data;
+		}
+
+		public async Task<FenraRo.Core.Models.Http.Response?> Delete(int id)
+		{
+			// Deletion is addressed by id alone on the base URL with the DELETE verb, for example
+			// "/api/apodeixeisesodon/42".
+			var url = baseUrl + id.ToString();
+			return await _crudHttpClient.DeleteJson<FenraRo.Core.Models.Http.Response>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατα την διαγραφή  της απόδειξης"))!;
+		}
+
+		public async Task<ApodeixhEsodonResponse?> Save(ApodeixhEsodonDto model)
+		{
+			// Save POSTs the whole receipt to the bare base URL; the server's response carries the
+			// stored receipt.
+			var url = baseUrl;
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην αποθήκευση της απόδειξης"));
+			return data;
+		}
+
+		public async Task<ApodeixhEsodonResponse?> GetById(long apodeixhId)
+		{
+			var url = baseUrl + "GetByID/" + apodeixhId.ToString();
+			var data = await _crudHttpClient.GetJson<ApodeixhEsodonResponse>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση της απόδειξης"))!;
+			return data;
+		}
+
+		public async Task<ApodeixhEsodonResponse?> Akyrosi(int id, AkyrosiApodeixiEsodonRequest model)
+		{
+			// Cancels the receipt in place, while CreateAkyrotiki goes to the AkirosiMeAkirotiko
+			// route with its own request.
+			var url = baseUrl + id.ToString() + "/Akyrosi";
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
+			return data;
+		}
+
+		public async Task<ApodeixhEsodonResponse?> CreateAkyrotiki(int id, CreateAkyrotikiApodeixiEsodonRequest model)
+		{
+			var url = baseUrl + id.ToString() + "/AkirosiMeAkirotiko";
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
+			return data;
+		}
+
+		public async Task<ApodeixhEsodonResponse?> SetHmerominiaApodosis(int id, DateTime hmerominia)
+		{
+			var url = baseUrl + id.ToString() + "/HmerominiaApodosis";
+			// The date is sent as the JSON body rather than in the URL.
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, hmerominia, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την αποθήκευση της απόδειξης"));
+			return data;
+		}
+
+
+
+		public async Task<List<ApodeixhEsodonEggrafiDto>?> CreateEggrafesFromSelectedXreoseisKatalogou(IList<XreoseisGiaEispraxhKatalogouDto> EpilegmenesXreoseis)
+		{
+			var url = baseUrl + "CreateEggrafesFromSelectedXreoseisKatalogou";
+			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, EpilegmenesXreoseis, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
+			return data;
+		}
+
+
+
+
+		/// <summary>
+		/// Μενού λειτουργιών της οθόνης
+		/// </summary>
+		/// <param name="anyItemSelected"></param>
+		/// <returns></returns>
+		public List<MenuItem> GetLeitourgiesMenu(bool anyItemSelected)
+		{
+			// Every entry is disabled, so these actions show in the menu but cannot be chosen.
+			var fileOptions = new List<MenuItem>
+			{
+				new MenuItem{ SectionId = 1, Title = "Ανάγνωση Barcode", IsDisabled = true },
+				new MenuItem{ SectionId = 2, Title = "Ανάγνωση από αρχείο", IsDisabled = true },
+				new MenuItem{ SectionId = 3, Title = "Ρέστα", IsDisabled = true },
+			};
+			return fileOptions;
+		}
+
+		/// <summary>
+		/// Μενού εκτυπώσεων της οθόνης
+		/// </summary>
+		/// <param name="anyItemSelected"></param>
+		/// <returns></returns>
+		public List<MenuItem> GetEktyposeisMenu(bool anyItemSelected)
+		{
+			// The SectionId values identify the print choice; only the single-receipt print
+			// depends on a row being selected.
+			var menu = new List<MenuItem>
+			{
+				new MenuItem { SectionId = 19, Title = "Επιλεγμένη Απόδειξη", IsDisabled = !anyItemSelected },
+				new MenuItem { SectionId = 202, Title = "Λίστα" },
+				new MenuItem { SectionId = 249, Title = "Λίστα αναλυτικά" },
+			};
+			return menu;
+		}
+
+		public async Task<List<ApodeixhEsodonEggrafiDto>?> CreateEggrafesFromOikothenId(long oikothenId)
+		{
+			// Uses GET with the id in the path, while the other entry-building calls POST the
+			// selected charges.
+			var url = baseUrl + $"CreateEggrafesFromOikothenId/{oikothenId}"; ;
+			var data = await _crudHttpClient.GetJson<List<ApodeixhEsodonEggrafiDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
+			return data;
+		}
+
+		public async Task<List<ApodeixhEsodonEggrafiDto>> GetEggrafesFromXreoseisGiaEispraxiParastatikou(
+			IList<XreoseisGiaEispraxhParastatikouDto> xreoseis)
+		{
+			var url = baseUrl + "CreateEggrafesFromSelectedXreoseisParastatikou";
+			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, xreoseis, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
+			return data;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using Sotsera.Blazor.Toaster;
+
+namespace FenraRo.Finance.FrontEnd.Services.Http
+{
+	/// <summary>
+	/// Base for services that set baseUrl in an override; the default null! means subclasses must
+	/// set it before any call.
+	/// </summary>
+	public class BaseHttpSevice
+	{
+		protected readonly CrudHttpClient _crudHttpClient;
+		protected readonly IToaster _toasterSrv;
+		protected virtual string baseUrl { get; set; } = null!;
+
+		public BaseHttpSevice(CrudHttpClient crudHttpClient, IToaster toaster)
+		{
+			_toasterSrv = toaster;
+			_crudHttpClient = crudHttpClient;
+		}
+
+		public async Task<ICollection<T>> GetAll<T>()
+		{
+			// Adds a leading slash, so a baseUrl ending in "/" yields a double slash, for example
+			// "/api/apodeixeisesodon//GetAll".
+			var url = baseUrl + "/GetAll";
+			var data = await _crudHttpClient.GetJson<ICollection<T>>(url);
+			return data;
+		}
+	}
+}

@@ -1,0 +1,309 @@
+using FenraRo.Blazor.Utilities;
+using FenraRo.Finance.Core.Abstractions.Generic;
+using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
+using FenraRo.Finance.Core.Abstractions.Generic.Filters;
+using FenraRo.Finance.Core.Abstractions.Ofeiletes;
+using FenraRo.Finance.Core.Abstractions.Subset;
+using FenraRo.Finance.FrontEnd.ViewModels;
+using Microsoft.AspNetCore.Components;
+using Sotsera.Blazor.Toaster;
+
+namespace FenraRo.Finance.FrontEnd.Services.Http;
+
+/// <summary>
+/// Client for the debtor endpoints, all under baseUrl. Every call sends one request through
+/// crudHttpClient and hands any failure to the supplied callback, which shows a Greek error toast
+/// containing the exception. Callers get back whatever crudHttpClient returns in that case, so they
+/// must be ready for a missing result.
+/// </summary>
+public class OfeiletesHttpService : BaseHttpSeviceWithReports, IHttpListService<OfeilethsDto>
+{
+    /// <summary>
+    /// Every address is built by appending to this value, so it must keep its trailing slash.
+    /// Without it, "GetSubset" would run straight into "ofeiletes".
+    /// </summary>
+    protected override string baseUrl { get; set; } = "/api/ofeiletes/";
+    public OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaster) : base(crudHttpClient, toaster)
+    {
+    }
+
+    /// <summary>
+    /// Paging and sorting are posted as the request body rather than the query string.
+    /// </summary>
+    public async Task<Subset<OfeilethsDto>> PagedAndSorted(SubsetRequest subset)
+    {
+        var url = baseUrl + "GetSubset";
+        var response = await crudHttpClient.PostJson<Subset<OfeilethsDto>>(url, subset, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
+        return response;
+    }
+
+    public async Task<ICollection<FilterCriteriaDto>> DynamicFilters()
+    {
+        var url = baseUrl + "DynamicFilters";
+        var response = await crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
+        return response;
+
+    }
+
+    /// <summary>
+    /// Always returns a new, empty list without calling the server.
+    /// </summary>
+    public async Task<ICollection<string>> GetColumnOrderings()
+    {
+        var columnOrderings = new List<string>();
+        return columnOrderings;
+    }
+
+    public async Task<OfeilethsDto> GetByID(long id)
+    {
+        var url = baseUrl + "GetOfeilethsDtoById/" + id.ToString();
+        var response = await crudHttpClient.GetJson<OfeilethsDto>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
+        return response;
+    }
+
+    /// <summary>
+    /// Fetches the code the server proposes for the next new debtor, wrapped in a Response.
+    /// </summary>
+    public async Task<Core.Abstractions.Response<string>> GetNextKodiko()
+    {
+        var url = baseUrl + "NextKodiko";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.Response<string>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου κωδικού: {ex}"));
+        return response;
+    }
+
+    public async Task<ICollection<KatigoriaOfeiletiDto>?> GetKatigories()
+    {
+        var url = baseUrl + "Katigories";
+        var response = await crudHttpClient.GetJson<ICollection<KatigoriaOfeiletiDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των κατηγοριών του οφειλέτη: {ex}"));
+        return response;
+    }
+
+    public async Task<Core.Abstractions.Response<OfeilethsOptionsDto>> GetOptions()
+    {
+        var url = baseUrl + "Options";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.Response<OfeilethsOptionsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση της διαχείρησης: {ex}"));
+        return response;
+    }
+
+    /// <summary>
+    /// Update and Create share one request type and differ only by HTTP verb and action name.
+    /// </summary>
+    public async Task<OfeilethsDtoResponse> Update(CreateOrUpdateOfeilethsRequest request)
+    {
+        var url = baseUrl + "UpdateOfeileths";
+        var response = await crudHttpClient.PutJson<OfeilethsDtoResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα κατά την αποθήκευση: {ex}"));
+        return response;
+
+    }
+
+    public async Task<OfeilethsDtoResponse> Create(CreateOrUpdateOfeilethsRequest request)
+    {
+        var url = baseUrl + "CreateOfeileths";
+        var response = await crudHttpClient.PostJson<OfeilethsDtoResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία: {ex}"));
+        return response;
+    }
+
+    public async Task<OfeilethsDtoResponse> Delete(long id)
+    {
+        // Delete addresses the debtor by its bare id under the base path, with no action segment.
+        // For example, id 42 gives "/api/ofeiletes/42".
+        var url = baseUrl + id.ToString();
+        var response = await crudHttpClient.DeleteJson<OfeilethsDtoResponse>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην διαγραφή: {ex}"));
+        return response;
+    }
+
+    /// <summary>
+    /// The ids arrive already packed into one string and are posted unchanged as the JSON body.
+    /// Building that string is the caller's job.
+    /// </summary>
+    public async Task<OfeilethsDtoResponse> MassDelete(string ids)
+    {
+        var url = baseUrl + "MassDelete";
+        var response = await crudHttpClient.PostJson<OfeilethsDtoResponse>(url, ids, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην διαγραφή: {ex}"));
+        return response;
+    }
+
+    public async Task<Core.Abstractions.Response<object>> YpologismosOnlineXreoseonAsync(long id)
+    {
+        var url = baseUrl + "YpologismosOnlineXreoseon/" + id.ToString();
+        // A null body is posted because the debtor id travels only in the path.
+        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<object>>(url, null, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην υπολογισμό των online χρεώσεων: {ex}"));
+        return response;
+    }
+
+    public async Task<OfeilethsSearchResponse> MergeAsync(OfeilethsMergeRequest request)
+    {
+        // The trailing slash is part of the address, so the request goes to
+        // "/api/ofeiletes/Merge/".
+        var url = baseUrl + "Merge/";
+        var response = await crudHttpClient.PostJson<OfeilethsSearchResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στη συγχώνευση των οφειλετών: {ex}"));
+        return response;
+    }
+
+    /// <summary>
+    /// The PDF comes back as raw bytes inside a Response. Saving or showing it is the caller's job.
+    /// </summary>
+    public async Task<Core.Abstractions.Response<byte[]>> GetAtomikiEidopoiisiPdfAsync(AtomikiEidopoiisiPdfRequest req)
+    {
+        var url = baseUrl + "AtomikiEidopoiisiPdf";
+        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, req, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
+        return response;
+    }
+
+    public async Task<Core.Abstractions.Response<byte[]>> GetTrexousesXreoseisPdfAsync(long id)
+    {
+        var url = baseUrl + "TrexousesXreoseisPdf/" + id.ToString();
+        // The id travels only in the path, so the body is null even though this is a POST.
+        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, null, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
+        return response;
+    }
+
+    #region stats
+
+    public async Task<IList<AitiologiaApenergopoiisisDto>> GetAitiologiesApenergopoiisis()
+    {
+        var url = $"{baseUrl}AitiologiesApenergopoiisis";
+        var response = await crudHttpClient.GetJson<IList<AitiologiaApenergopoiisisDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
+        return response;
+    }
+    /// <summary>
+    /// Per-debtor statistics use the form "{baseUrl}{id}/stats/{kind}". For example, id 5 gives
+    /// "/api/ofeiletes/5/stats/oikothen".
+    /// </summary>
+    public async Task<Core.Abstractions.ListResponse<OikothenStatsDto>> GetOikothenStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/oikothen";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<OikothenStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των οίκοθεν: {ex}"));
+        return response;
+    }
+    public async Task<Core.Abstractions.ListResponse<ApodeixeisEsodonStatsDto>> GetApodeixeisEsodonStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/apodeixeisEsodon";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<ApodeixeisEsodonStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αποδείξεων είσπραξης: {ex}"));
+        return response;
+    }
+    public async Task<Core.Abstractions.ListResponse<GrammatiaOfeiletiStatsDto>> GetGrammatiaOfeiletiStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/grammatia";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<GrammatiaOfeiletiStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των γραμματίων: {ex}"));
+        return response;
+    }
+    public async Task<Core.Abstractions.ListResponse<TriplotipaStatsDto>> GetTriplotipaOfeiletiStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/triplotipa";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<TriplotipaStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των τριπλοτύπων: {ex}"));
+        return response;
+    }
+    public async Task<Core.Abstractions.ListResponse<ParastatikaEsodonStatsDto>> GetParastatikaEsodonOfeiletiStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/parastatikaEsodon";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<ParastatikaEsodonStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των παραστατικών εσόδων: {ex}"));
+        return response;
+    }
+    public async Task<Core.Abstractions.ListResponse<OikothenDetailStatsDto>> GetOikothenDetailStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/oikothenDetails";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<OikothenDetailStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των οίκοθεν : {ex}"));
+        return response;
+    }
+    public async Task<Core.Abstractions.ListResponse<XrimatikoiKatalogoiStatsDto>> GetXrimatikoiKatalalogoiStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/xrimatikiKatalogoi";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<XrimatikoiKatalogoiStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των χρηματικών καταλόγων: {ex}"));
+        return response;
+    }
+    /// <summary>
+    /// This sits one level below the oikothenDetails address and takes an extra "egkyra" segment.
+    /// </summary>
+    public async Task<Core.Abstractions.ListResponse<EgkyraOikothenDetailStatsDto>> GetEgkyraOikothenDetailStats(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/stats/oikothenDetails/egkyra";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<EgkyraOikothenDetailStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
+        return response;
+    }
+
+    /// <summary>
+    /// Movements live directly under the debtor id, outside the "stats" segment.
+    /// </summary>
+    public async Task<Core.Abstractions.ListResponse<KinisiOfeilethDto>> GetKiniseisOfeileth(long ofeiletisId)
+    {
+        var url = $"{baseUrl}{ofeiletisId}/kiniseisOfeileth";
+        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<KinisiOfeilethDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
+        return response;
+    }
+    /// <summary>
+    /// The id here is an int, while every other per-debtor call takes a long.
+    /// </summary>
+    public async Task<Core.Abstractions.Response<byte[]>> GetKiniseisOfeilethPdf(int id, KiniseisOfeilethPdfRequest request)
+    {
+        // For example, id 7 gives "/api/ofeiletes/7/kiniseisOfeileth/pdf". The request body
+        // carries the print options.
+        var url = $"{baseUrl}{id}/kiniseisOfeileth/pdf";
+        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
+        return response;
+    }
+
+    #endregion
+
+    #region MenuItems
+    /// <summary>
+    /// Builds the list page's action menu. Callers should identify entries by SectionId, not by
+    /// position: the ids run 0, 1, 3, 2 in display order, so list index and id differ for the last
+    /// two entries.
+    /// </summary>
+    public List<MenuItem> GetLeitourgiesMenu(bool anyItemSelected)
+    {
+        return new List<MenuItem>()
+        {
+            new MenuItem
+            {
+                // Delete and merge are enabled only while at least one row is selected. The other
+                // two entries are always disabled, whatever the selection.
+                SectionId = 0, Title = "Διαγραφή Επιλεγμένων", IsDisabled = !anyItemSelected
+            },
+            new MenuItem
+            {
+                SectionId = 1, Title = "Συγχώνευση Επιλεγμένων", IsDisabled = !anyItemSelected                
+            },
+            new MenuItem
+            {
+                SectionId = 3, Title = "Μαζική Άρση Επιλεγμένων", IsDisabled = true
+            },
+            new MenuItem
+            {
+                SectionId = 2, Title = "Κ.Ε.Π.Υ.Ο.", IsDisabled = true
+            }
+        };
+    }
+    /// <summary>
+    /// Builds the print menu. Both entries are always disabled here and anyItemSelected has no
+    /// effect on them. Their SectionIds (211, 204) belong to a different range from the action
+    /// menu's, so one handler can tell the two menus apart.
+    /// </summary>
+    public List<MenuItem> GetEktyposeisMenu(bool anyItemSelected)
+    {
+
+        return new List<MenuItem>()
+        {
+           new MenuItem
+           {
+               SectionId=211, Title="Κινήσεις επιλεγμένων", IsDisabled=true
+           },
+           new MenuItem
+           {
+               SectionId=204, Title="Ατομική ειδοποίηση επιλεγμένων", IsDisabled=true
+           }
+        };
+    }
+
+    /// <summary>
+    /// The preset filter names are not sent anywhere. This returns exactly the same server list as
+    /// the parameterless overload.
+    /// </summary>
+    public Task<ICollection<FilterCriteriaDto>> DynamicFilters(List<string> presetFilters)
+    {
+        return DynamicFilters();
+        
+    }
+    #endregion
+}

@@ -1,0 +1,145 @@
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.FrontEnd.Services.Data;
+using FenraRo.Finance.FrontEnd.Services.Http;
+using FenraRo.Finance.FrontEnd.Shared.Abstract;
+using Microsoft.AspNetCore.Components;
+
+
+namespace FenraRo.Finance.FrontEnd.Shared.Controls
+{
+    /// <summary>
+    /// Dropdown for a DoyDto, keyed by a nullable int Id and shown by its Perigrafi text. Items
+    /// come from the local data service first, and from the HTTP service only when the cache is
+    /// empty.
+    /// </summary>
+    public class DoySelect : AbstractSelect<DoyDto, int?, string>
+    {
+        /// <inheritdoc />
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            // Nothing is rendered, not even the label, until Items holds at least one entry, so
+            // the control stays invisible while loading or when both sources return nothing.
+            if (Items?.Any() == true)
+            {
+                if (!string.IsNullOrWhiteSpace(Label))
+                {
+                    __builder.OpenElement(0, "label");
+                    __builder.AddContent(1, Label);
+                    __builder.CloseElement();
+                }
+
+                __Blazor.FenraRo.Finance.FrontEnd.Shared.Controls.DoySelect.TypeInference.CreateTelerikDropDownList_0<DoyDto, int?>(__builder, 2, 3, "DoySelect", 4, Id, 5, EventCallback.Factory.Create<int?>(this,
+                    (id) =>
+                    {
+                        // A cleared selection arrives here as null and goes through the same path,
+                        // so bound parents still see the change.
+                        SetValue(id);
+                    }),
+                    6, () => Id,
+                    7, "w-100",
+                    8, Items,
+                    9, "Perigrafi", 10, "Id", 11, true, 12, Telerik.Blazor.StringFilterOperator.Contains, 13, Telerik.Blazor.DropDownScrollMode.Virtual, 14, 20, 15, 30m,
+                    16, !IsDisabled,
+                    17, (RenderFragment)((__builder2) => {
+                        __builder2.OpenComponent<Telerik.Blazor.Components.DropDownListPopupSettings>(18);
+                        __builder2.AddComponentParameter(19, "Height", "300px");
+                        __builder2.CloseComponent();
+                    }),
+                    20, (RenderFragment<DoyDto>)((entry) => (__builder2) => {
+                        __builder2.AddContent(21, entry.Perigrafi);
+                    }));
+            }
+        }
+
+        /// <summary>
+        /// Blocks on SetValuesAsync so the synchronous dropdown callback can run it. Every path of
+        /// that method completes without awaiting anything except the change callbacks.
+        /// </summary>
+        public void SetValue(int? id)
+        {
+            if (id != null)
+            {
+                // If the id is not in Items, item is null and SetValuesAsync falls back to the
+                // current Id and Perigrafi.
+                var item = Items?.FirstOrDefault(x => x.Id == id);
+                SetValuesAsync(item)
+                    .GetAwaiter()
+                    .GetResult();
+            }
+            else
+            {
+                SetValuesAsync(null)
+                    .GetAwaiter()
+                    .GetResult();
+            }
+        }
+
+        /// <inheritdoc />
+        public override async Task SetValuesAsync(DoyDto? item = null)
+        {
+            if (item is not null)
+            {
+                Id = item.Id;
+                Perigrafi = item.Perigrafi;
+            }
+
+            // With neither key set there is nothing to look up, so no callback fires.
+            if (Id == null && string.IsNullOrWhiteSpace(Perigrafi))
+            {
+                return;
+            }
+
+            // Matches on Id when one is set, otherwise on an exact Perigrafi match. Either key
+            // alone is enough to restore a selection.
+            Item = Items?.FirstOrDefault(x => (Id!=null && x.Id == Id) || x.Perigrafi == Perigrafi);
+            // Id and Perigrafi are reset from the match, so an unmatched key clears both without
+            // raising any change event.
+            Id = Item?.Id;
+            Perigrafi = Item?.Perigrafi;
+
+
+            if (Item == null)
+            {
+                return;
+            }
+            // The three callbacks run concurrently, so a parent must not depend on the order in
+            // which they arrive.
+            await Task.WhenAll(
+                PerigrafiChanged.InvokeAsync(Item.Perigrafi),
+                IdChanged.InvokeAsync(Item?.Id),
+                OnItemSelected.InvokeAsync(Item)
+            );
+        }
+
+
+        /// <inheritdoc />
+        public override async Task GetDataAsync()
+        {
+            // The cache is read first. The server is called only when the cache returns null or an
+            // empty list.
+            Items = dataSrv.Get();
+            if (Items?.Any() == true)
+            {
+                return;
+            }
+
+            var response = await apiSrv.GetAll();
+            // The cache is written only with a non-empty server response. An empty response leaves
+            // Items as the cache returned it.
+            if (response != null && response.Any())
+            {
+                Items = response;
+                dataSrv.Set(Items);
+            }
+        }
+
+        [Inject]
+        private DoyDataService dataSrv { get; set; }
+
+        [Inject]
+        private DoyHttpService apiSrv {  get; set; }
+    }
+}

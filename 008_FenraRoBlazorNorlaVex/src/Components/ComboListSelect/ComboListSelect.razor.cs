@@ -1,0 +1,20 @@
+using FenraRo.Blazor.NorlaVex.Models.Common;
+using Microsoft.AspNetCore.Components;
+using System.Linq.Expressions;
+using Telerik.Blazor.Components;
+using FenraRo.Blazor.NorlaVex.Strings;
+using FenraRo.Blazor.NorlaVex.Utils;
+using FenraRo.Dms.Core.Abstractions;
+using FenraRo.Blazor.NorlaVex.Services;
+
+namespace FenraRo.Blazor.NorlaVex.Components.ComboListSelect;
+
+public partial class ComboListSelect<TItem,TValue>: ComponentBase
+{
+    /// <summary>
+    /// Supplies the shared lists that the combo's options are drawn from.
+    /// </summary>
+    [Inject] private CommonListsBaseHttpService BaseLists { get; set; } = null!;
+
+   
+}

@@ -1,0 +1,14 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
+
+namespace FenraRo.Finance.Core.Models.Options
+{
+    /// <summary>
+    /// Adds nothing to FinanceBankOptions. Only the CacheTag sets it apart.
+    /// </summary>
+    [OptDefinition(CacheTag = "AlphaBankOnlinePaymentOptions")]
+    public class FinanceAlphaBankOnlinePaymentOptions : FinanceBankOptions
+    {
+        public FinanceAlphaBankOnlinePaymentOptions() { }
+
+    }
+}

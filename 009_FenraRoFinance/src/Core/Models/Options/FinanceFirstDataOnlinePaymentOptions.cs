@@ -1,0 +1,15 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
+
+namespace FenraRo.Finance.Core.Models.Options
+{
+    /// <summary>
+    /// Adds nothing to FinanceBankOptions. Only the CacheTag sets it apart.
+    /// </summary>
+    [OptDefinition(CacheTag = "FirstDataOnlinePaymentOptions")]
+    public class FinanceFirstDataOnlinePaymentOptions : FinanceBankOptions
+    {
+        public FinanceFirstDataOnlinePaymentOptions() { }
+
+     
+    }
+}

@@ -1,0 +1,10 @@
+namespace FenraRo.Finance.Core.Abstractions;
+
+/// <summary>
+/// Profession lookup entry.
+/// </summary>
+public class EpaggelmaDto
+{
+    public int Id { get; set; }
+    public string? Perigrafi { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace FenraRo.Finance.Core.Abstractions.Triplotipa;
+/// <summary>
+/// Id and description pair used as a lookup entry for triplicate receipts.
+/// </summary>
+public class AforaTriplotipou
+{
+    public int Id { get; set; }
+    public string? Perigrafi { get; set; }
+}

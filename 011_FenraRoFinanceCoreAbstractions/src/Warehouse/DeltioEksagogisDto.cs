@@ -1,0 +1,9 @@
+namespace FenraRo.Finance.Core.Abstractions.Warehouse
+{
+    /// <summary>
+    /// Empty placeholder type with no members.
+    /// </summary>
+    public class DeltioEksagogisDto
+    {
+    }
+}

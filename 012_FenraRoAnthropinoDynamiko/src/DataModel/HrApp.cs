@@ -1,0 +1,17 @@
+using System;
+using System.ComponentModel;
+
+namespace FenraRo.AnthropinoDynamiko.DataModel
+{
+    /// <summary>
+    /// Flags enum: values are powers of two so they can be combined, e.g. Prosopiko | Misthodosia =
+    /// 6.
+    /// </summary>
+    [Flags]
+    public enum HrApp
+    {
+        [Description("Οργανόγραμμα")] Organogramma = 1, 
+        [Description("Προσωπικό")] Prosopiko = 2, 
+        [Description("Μισθοδοσία")] Misthodosia = 4, 
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace FenraRo.AnthropinoDynamiko.DataModel
+{
+    /// <summary>
+    /// Values run from 0 to 4 in rising order of severity.
+    /// </summary>
+    public enum NotificationType
+    {
+        [Description("Πληροφοριακό")]
+        Info = 0,
+        [Description("Επιτυχία")]
+        Success = 1,
+        [Description("Προειδοποίηση")]
+        Warn = 2,
+        [Description("Σφάλμα")]
+        Error = 3,
+        [Description("Σοβαρό Σφάλμα")]
+        Fatal = 4
+    }
+}

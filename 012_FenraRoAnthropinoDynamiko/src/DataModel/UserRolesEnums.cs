@@ -1,0 +1,51 @@
+using System.ComponentModel;
+
+namespace FenraRo.AnthropinoDynamiko.DataModel
+{
+    /// <summary>
+    /// Values are explicit and not consecutive (0, 1, 2, 21, 22, 4), so they must be kept as
+    /// written; stored or compared numbers depend on them.
+    /// </summary>
+    public enum AppRole
+    {
+        [Description("Μη Πιστοποιημένος Χρήστης")]
+        MiPistopoiimenosChristis = 0,
+        [Description("Διαχειριστής")]
+        Diacheiristis = 1,
+        [Description("Υπάλληλος Γραφείου Προσωπικού")]
+        YpallilosGrafeiouProsopikou = 2,
+        [Description("Υπάλληλος Γραφείου Μισθοδοσίας")]
+        YpallilosGrafeiouMisthodosias = 21,
+        [Description("Υπάλληλος Γραφείου Προσωπικού & Μισθοδοσίας")]
+        YpallilosGrafeiouProsopikouMisthodosias = 22,
+        [Description("Εργαζόμενος")]
+        Ergazomenos = 4,
+    }
+
+    /// <summary>
+    /// Default = 0 is the value an uninitialised field takes.
+    /// </summary>
+    public enum AdeiesRole
+    {
+        [Description("Χωρίς Ειδικό Ρόλο Αδειών")]
+        Default = 0,
+        [Description("Υπέυθυνος Διαχείρισης Αδειών")]
+        YpallilosYpeythynosAdeion = 1,
+    }
+
+    /// <summary>
+    /// Numbering starts at 3 after 0, so members must keep their explicit values rather than being
+    /// renumbered.
+    /// </summary>
+    public enum TopothetisiRole
+    {
+        [Description("Xωρίς Ρόλο Τοπoθέτησης")]
+        XorisTopothetisi = 0,
+        [Description("Προιστάμενος Μονάδας")]
+        ProistamenosSeKapoiaMonada = 3,
+        [Description("Επόπτης Μονάδας")]
+        EpoptisSeKapoiaMonada = 4,
+        [Description("Εργαζόμενος")]
+        Ergazomenos = 5,
+    }
+}

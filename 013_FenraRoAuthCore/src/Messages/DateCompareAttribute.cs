@@ -1,0 +1,109 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace FenraRo.Auth.Core.Messages;
+
+//DateCompareAttribute
+[AttributeUsage(AttributeTargets.Property)]
+public class DateCompareAttribute : ValidationAttribute
+{
+    private readonly string _dateToCompareFieldName;
+    private readonly DateCompareTypes _dateComparisonType;
+    private readonly string _errorMessage;
+
+    //This fields flags to allow future dates
+    private bool _allowFutureDates;
+
+    /// <summary>
+    /// dateToCompareFieldName must name a public property of the validated type that holds a
+    /// non-null DateTime. Otherwise validation throws instead of returning a result.
+    /// </summary>
+    public DateCompareAttribute(string dateToCompareFieldName,
+        DateCompareTypes dateComparisonType, string errorMessage,
+        bool allowFutureDates = false)
+    {
+        _dateToCompareFieldName = dateToCompareFieldName;
+        _dateComparisonType = dateComparisonType;
+        _errorMessage = errorMessage;
+        _allowFutureDates = allowFutureDates;
+    }
+
+    protected override ValidationResult IsValid(object value, ValidationContext validationContext)
+    {
+        // The unboxing cast throws on null, so an empty nullable date raises an exception rather
+        // than a validation error.
+        var dateToValidate = (DateTime)value;
+
+        //Get the values of the other field we want to compare to
+        var dateToCompareValue = (DateTime)validationContext
+            .ObjectType
+            .GetProperty(_dateToCompareFieldName)
+            .GetValue(validationContext.ObjectInstance, null);
+
+        //Make sure that date to validate is not future date
+        if (!_allowFutureDates)
+        {
+            // The value is compared with local time, and DateTime comparison ignores Kind. A UTC
+            // value can therefore pass or fail by the offset. On failure this returns its own
+            // fixed message, not _errorMessage.
+            if (dateToValidate > DateTime.Now)
+            {
+                return new ValidationResult("Δεν επιτέπονται μελλοντικές ημ/νίες.");
+            }
+        }
+
+        bool error = false;
+
+        //Now check the conditions
+        switch (_dateComparisonType)
+        {
+            case DateCompareTypes.Equals:
+                // Equals compares ticks, so the time of day must match too. For example, midnight
+                // and 00:00:01 on the same day fail.
+                if (!dateToValidate.Equals(dateToCompareValue))
+                {
+                    error = true;
+                }
+
+                break;
+
+            case DateCompareTypes.GreaterThan:
+                // A tie counts as failure here, because equal dates are not greater.
+                if (DateTime.Compare(dateToValidate, dateToCompareValue) <= 0)
+                {
+                    error = true;
+                }
+
+                break;
+
+            case DateCompareTypes.LessThan:
+                if (DateTime.Compare(dateToValidate, dateToCompareValue) >= 0)
+                {
+                    error = true;
+                }
+
+                break;
+
+            case DateCompareTypes.LessThanOrEquals:
+                if (DateTime.Compare(dateToValidate, dateToCompareValue) > 0)
+                {
+                    error = true;
+                }
+
+                break;
+
+            case DateCompareTypes.GreaterThanOrEquals:
+                if (DateTime.Compare(dateToValidate, dateToCompareValue) < 0)
+                {
+                    error = true;
+                }
+
+                break;
+
+            // A comparison type not listed here always passes.
+            default:
+                break;
+        }
+
+        return error ? new ValidationResult(_errorMessage) : ValidationResult.Success;
+    }
+}

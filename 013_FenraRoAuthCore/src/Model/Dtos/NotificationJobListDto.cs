@@ -1,0 +1,5 @@
+namespace FenraRo.Auth.Core.Model.Dtos;
+
+public class NotificationJobListDto : NotificationJobBaseDto
+{
+}
