@@ -1,4 +1,3 @@
-using FenraRo.Core.Domain.Values;
 using FenraRo.Core.Models.Enums;
 using System.Collections.Generic;
 using System.Linq.Expressions;
