@@ -61,6 +61,7 @@ namespace Telerik.DataSource
     {
         public static object GetValue(object item, string member)
         {
+            if (string.IsNullOrEmpty(member)) return null;
             foreach (var name in (member ?? "").Split('.', StringSplitOptions.RemoveEmptyEntries))
             {
                 if (item == null) return null;
