@@ -3,6 +3,7 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using FenraRo.Auth.Client.Extensions;
 using FenraRo.Auth.Client.Models;
+using FenraRo.Auth.Core.Model.Dtos;
 using FenraRo.Core.Models;
 using FenraRo.Core.Models.Common;
 using System;

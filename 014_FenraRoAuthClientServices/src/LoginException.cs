@@ -12,6 +12,10 @@ namespace FenraRo.Auth.Client.Services
         {
         }
 
+        public LoginException(string msg) : base(msg)
+        {
+        }
+
         public string Request { get; internal set; }
         public string Response { get; internal set; }
     }

@@ -317,13 +317,13 @@ namespace FenraRo.Auth.Client.Services
         }
 
 
-           public async Task<MethodResult<List<NotificationGroupWithSubscriberDto>>> GetNotificationGroupSubscribersAsync(string notificationGroupCode)
+           public async Task<MethodResult<List<NotificationGroupSubscriberDto>>> GetNotificationGroupSubscribersAsync(string notificationGroupCode)
         {
             // notificationGroupCode is interpolated unescaped into the path, so the same
             // path-character caveat as for code applies.
             Uri u = new Uri(new Uri(_authClientApiOptions.AuthServerUrl), $"api/NotificationsSubscribersClient/GetNotificationGroupSubscribersByCode/{notificationGroupCode}");
 
-            MethodResult<List<NotificationGroupWithSubscriberDto>> rtn = new MethodResult<List<NotificationGroupWithSubscriberDto>>()
+            MethodResult<List<NotificationGroupSubscriberDto>> rtn = new MethodResult<List<NotificationGroupSubscriberDto>>()
             {
                 Status = MethodStatusCode.Success
             };
@@ -343,7 +343,7 @@ namespace FenraRo.Auth.Client.Services
 
                 var stringResult = await response.Content.ReadAsStringAsync();
 
-                rtn.Model = JsonConvert.DeserializeObject<List<NotificationGroupWithSubscriberDto>>(stringResult);
+                rtn.Model = JsonConvert.DeserializeObject<List<NotificationGroupSubscriberDto>>(stringResult);
                 return rtn;
             }
             catch (Exception ex)
@@ -522,13 +522,13 @@ namespace FenraRo.Auth.Client.Services
             }
         }
 
-        public async Task<MethodResult<SubSetResponse<NotificationJobClientDto>>> GetNotificationJobsAsync(
+        public async Task<MethodResult<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationJobClientDto>>> GetNotificationJobsAsync(
                                GetNotificationJobsRequest notificationJobsRequest)
         {
 
             Uri u = new Uri(new Uri(_authClientApiOptions.AuthServerUrl), "api/NotificationsJobsClient/GetNotificationJobs");
 
-            MethodResult<SubSetResponse<NotificationJobClientDto>> rtn = new MethodResult<SubSetResponse<NotificationJobClientDto>>()
+            MethodResult<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationJobClientDto>> rtn = new MethodResult<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationJobClientDto>>()
             {
                 Status = MethodStatusCode.Success
             };
@@ -552,7 +552,7 @@ namespace FenraRo.Auth.Client.Services
 
                 var stringResult = await response.Content.ReadAsStringAsync();
 
-                rtn.Model = JsonConvert.DeserializeObject<SubSetResponse<NotificationJobClientDto>>(stringResult);
+                rtn.Model = JsonConvert.DeserializeObject<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationJobClientDto>>(stringResult);
                 return rtn;
             }
             catch (Exception ex)
@@ -972,12 +972,12 @@ namespace FenraRo.Auth.Client.Services
             }
         }
 
-        public async Task<MethodResult<SubSetResponse<NotificationItemListDto>>> GetNotificationItemsAsync(GetNotificationItemsRequest notificationItemsRequest)
+        public async Task<MethodResult<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationItemListDto>>> GetNotificationItemsAsync(GetNotificationItemsRequest notificationItemsRequest)
         {
 
             Uri u = new Uri(new Uri(_authClientApiOptions.AuthServerUrl), "api/NotificationsItemsClient/GetNotificationItems");
 
-            MethodResult<SubSetResponse<NotificationItemListDto>> rtn = new MethodResult<SubSetResponse<NotificationItemListDto>>()
+            MethodResult<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationItemListDto>> rtn = new MethodResult<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationItemListDto>>()
             {
                 Status = MethodStatusCode.Success
             };
@@ -1000,7 +1000,7 @@ namespace FenraRo.Auth.Client.Services
 
                 var stringResult = await response.Content.ReadAsStringAsync();
 
-                rtn.Model = JsonConvert.DeserializeObject<SubSetResponse<NotificationItemListDto>>(stringResult);
+                rtn.Model = JsonConvert.DeserializeObject<FenraRo.Auth.Core.Model.Dtos.SubSetResponse<NotificationItemListDto>>(stringResult);
                 return rtn;
             }
             catch (Exception ex)

@@ -7,6 +7,7 @@ namespace FenraRo.Core.Models.Common
     {
         Undefined = 0,
         Ok = 1,
+        Success = Ok,
         Error = 2,
         Warning = 3,
         UndefinedError = 4

@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using FenraRo.Auth.Core.Model.Enums;
 using System;
 using System.ComponentModel.DataAnnotations;

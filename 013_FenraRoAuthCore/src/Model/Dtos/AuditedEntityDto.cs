@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using System;
 
 namespace FenraRo.Auth.Core.Model.Dtos;

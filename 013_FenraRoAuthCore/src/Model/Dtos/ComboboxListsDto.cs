@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using System.Collections.Generic;
 
 namespace FenraRo.Auth.Core.Model.Dtos;

@@ -1,5 +1,4 @@
 using FenraRo.Auth.Core.Model.Enums;
-using FenraRo.Auth.Core.Validation;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 

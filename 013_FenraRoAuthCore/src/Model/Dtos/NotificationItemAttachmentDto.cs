@@ -1,5 +1,4 @@
 using System;
-using static FenraRo.Auth.Core.Validation.Constraints;
 
 namespace FenraRo.Auth.Core.Model.Dtos;
 

@@ -1,5 +1,4 @@
 using FenraRo.Auth.Core.Model.Enums;
-using FenraRo.Auth.Core.Validation;
 using System.ComponentModel.DataAnnotations;
 
 namespace FenraRo.Auth.Core.Model.Dtos;
