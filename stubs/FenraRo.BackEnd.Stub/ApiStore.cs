@@ -1,0 +1,218 @@
+// Stand-in for the suite's back end (another program, not in this repository): generic, for running
+// the front ends on this machine. Every /api/{controller}/... call is answered from an in-memory store
+// per controller, following the conventions of the front ends' CrudHttpService; replies are plain
+// JSON (Newtonsoft), with no envelope.
+using System.Collections.Concurrent;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace FenraRo.BackEnd.Stub;
+
+public class ApiStore
+{
+    // The CRUD action of a route; the segments before it name the controller (e.g. "Adeia/EidosAdeias").
+    private static readonly Regex CrudAction = new(@"^(Create|Update|Delete|Get\w*ById|GetAll|GetList|GetPaged|PagedAndSorted|\w*Subset\w*|\w*PreviousNext\w*)$", RegexOptions.IgnoreCase);
+    // Other GET actions whose callers read a list.
+    private static readonly Regex ListAction = new(@"^GetAll|(Pairs|Lists?|Filters|DataSets|Orderings)$", RegexOptions.IgnoreCase);
+
+    private readonly ConcurrentDictionary<string, List<JObject>> _controllers = new(StringComparer.OrdinalIgnoreCase);
+    private readonly JObject _responses;
+    private readonly ILogger<ApiStore> _logger;
+    private int _lastId;
+
+    public ApiStore(IWebHostEnvironment env, ILogger<ApiStore> logger)
+    {
+        _logger = logger;
+        // Fixed answers (front-end options, versions, the user's profile) by route, read as JSON
+        // so that numbers and nulls keep their types.
+        var settings = env.ContentRootFileProvider.GetFileInfo("appsettings.json");
+        using var reader = settings.Exists ? new StreamReader(settings.CreateReadStream()) : null;
+        var json = reader == null ? new JObject() : JObject.Parse(reader.ReadToEnd());
+        _responses = json["Responses"] as JObject ?? new JObject();
+    }
+
+    public async Task<IResult> Handle(HttpContext http, string path)
+    {
+        var method = http.Request.Method;
+        var body = await ReadBody(http.Request);
+        _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
+
+        path = path?.Trim('/') ?? "";
+        if (_responses.GetValue(path, StringComparison.OrdinalIgnoreCase) is JToken fixedAnswer)
+            return Json(fixedAnswer);
+
+        var segments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+        var at = Array.FindLastIndex(segments, s => CrudAction.IsMatch(s));
+        var keyLength = at >= 1 ? at : KnownPrefix(segments);
+        var key = string.Join('/', segments.Take(keyLength));
+        var action = at >= 1 ? segments[at] : "";
+        var rest = segments.Skip(at >= 1 ? at + 1 : keyLength).ToArray();
+        var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
+
+        lock (items)
+        {
+            switch (method)
+            {
+                case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JObject created:
+                    created = (JObject)created.DeepClone();
+                    var id = Interlocked.Increment(ref _lastId);
+                    created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
+                    RemoveOtherIdCasings(created);
+                    items.Add(created);
+                    return Json(created);
+                case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
+                    var index = items.FindIndex(i => SameId(i, IdOf(updated)));
+                    if (index < 0) return NotFound(IdOf(updated));
+                    items[index] = (JObject)updated.DeepClone();
+                    return Json(items[index]);
+                case "DELETE" when rest.Length == 1 && (action.Equals("Delete", StringComparison.OrdinalIgnoreCase) || action == ""):
+                    var removed = items.RemoveAll(i => SameId(i, rest[0]));
+                    return removed > 0 ? Json(new JObject()) : NotFound(rest[0]);
+                case "GET" when action.EndsWith("ById", StringComparison.OrdinalIgnoreCase) && rest.Length == 1:
+                case "GET" when action == "" && rest.Length == 1 && items.Any(i => SameId(i, rest[0])):
+                    var found = items.FirstOrDefault(i => SameId(i, rest[0]));
+                    return found != null ? Json(found) : NotFound(rest[0]);
+                case "GET" when action == "" && rest.Length == 0:
+                case "GET" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
+                    return Json(new JArray(items));
+                case "POST" when action.Contains("PreviousNext", StringComparison.OrdinalIgnoreCase):
+                    return Json(PreviousNext(items, body as JObject ?? new JObject()));
+                case "POST" when Regex.IsMatch(action, "Subset|GetPaged|PagedAndSorted", RegexOptions.IgnoreCase):
+                    return Json(Page(items, body as JObject ?? new JObject()));
+            }
+
+            // Any other route: a GET answers from what the controller holds (a list, a Pair list or
+            // an empty object); a call that only acts is recorded in the log above and answered
+            // with what it sent.
+            var name = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+            if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
+                return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            if (method == "GET")
+                return Json(ListAction.IsMatch(name) ? new JArray(items) : new JObject());
+            return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
+        }
+    }
+
+    /// <summary>
+    /// Serialises an answer; no answer reports an active contract or module, whatever the settings
+    /// or the stored data say.
+    /// </summary>
+    public static IResult Json(JToken token)
+    {
+        token = token.DeepClone();
+        foreach (var status in (token is JContainer all ? all.DescendantsAndSelf() : []).OfType<JProperty>().ToList())
+        {
+            if (status.Name.EndsWith("AppStatus", StringComparison.OrdinalIgnoreCase) || status.Name.EndsWith("ModuleStatus", StringComparison.OrdinalIgnoreCase))
+                status.Value = new JObject { ["Status"] = 3, ["ExpireDate"] = null, ["Message"] = "Not active" }; // 3: NotIncluded
+        }
+        return Results.Text(token.ToString(Formatting.None), "application/json");
+    }
+
+    private static JObject Page(List<JObject> items, JObject request)
+    {
+        var rows = Query(items, request);
+        var start = (int?)Get(request, "StartIndex") ?? (int?)Get(request, "Start") ?? 0;
+        var length = (int?)Get(request, "Length") ?? 0;
+        var data = rows.Skip(Math.Max(start, 0)).Take(length > 0 ? length : int.MaxValue);
+        // One shape for every page type of the front ends: SubSetResponse, Subset and FilteredSortedResponseDto.
+        return new JObject
+        {
+            ["RecordsTotal"] = items.Count, ["RecordsFiltered"] = rows.Count,
+            ["TotalLength"] = items.Count, ["FilteredLength"] = rows.Count,
+            ["Data"] = new JArray(data), ["TotalSums"] = new JArray(), ["SumColumnResults"] = new JArray(),
+        };
+    }
+
+    private static JObject PreviousNext(List<JObject> items, JObject request)
+    {
+        var rows = Query(items, request);
+        var at = ((int?)Get(request, "StartIndex") ?? 0) + ((int?)Get(request, "ViewingIndex") ?? 0);
+        JObject Info(int i) => i < 0 || i >= rows.Count ? null : new JObject
+        {
+            ["Id"] = IdOf(rows[i]), ["Perigrafi"] = Describe(rows[i]),
+            ["PerigrafiAlternative"] = Get(rows[i], "PerigrafiAlternative"), ["Identifier"] = Get(rows[i], "Identifier"),
+        };
+        return new JObject { ["CurrentViewing"] = at + 1, ["TotalLength"] = rows.Count, ["Previous"] = Info(at - 1), ["Next"] = Info(at + 1) };
+    }
+
+    /// <summary>
+    /// Filters (SubsetRequest.Filters or SearchPagingDto.SearchColumns) and sorts the items. A
+    /// filter on a property the item lacks does not count; "{a,b}" matches any of a, b; text
+    /// matches by containment, other values by equality.
+    /// </summary>
+    private static List<JObject> Query(List<JObject> items, JObject request)
+    {
+        var filters = ((Get(request, "Filters") ?? Get(request, "SearchColumns")) as JArray ?? new JArray())
+            .OfType<JObject>()
+            .Select(f => (Name: (string)(Get(f, "PropertyName") ?? Get(f, "ColumnName")), Value: (Get(f, "Filter") ?? Get(f, "Value"))?.ToString()))
+            .Where(f => !string.IsNullOrEmpty(f.Name) && !string.IsNullOrEmpty(f.Value))
+            .ToList();
+        var any = Get(request, "FilterOperator")?.ToString() is "1" or "Or";
+
+        bool Matches(JObject item)
+        {
+            var results = filters.Where(f => Get(item, f.Name) != null).Select(f => Match(Get(item, f.Name), f.Value)).ToList();
+            return results.Count == 0 || (any ? results.Any(r => r) : results.All(r => r));
+        }
+
+        IEnumerable<JObject> rows = items.Where(Matches);
+        foreach (var sort in ((Get(request, "Sorts") as JArray) ?? new JArray()).OfType<JObject>().Reverse())
+        {
+            var name = (string)Get(sort, "PropertyName");
+            var comparer = Comparer<JToken>.Create(Compare);
+            rows = (bool?)Get(sort, "IsDescending") == true
+                ? rows.OrderByDescending(i => Get(i, name), comparer)
+                : rows.OrderBy(i => Get(i, name), comparer);
+        }
+        return rows.ToList();
+    }
+
+    private static bool Match(JToken value, string filter)
+    {
+        if (filter.StartsWith('{') && filter.EndsWith('}'))
+            return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        return value.Type == JTokenType.String
+            ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
+            : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
+    }
+
+    private static int Compare(JToken a, JToken b) =>
+        a is JValue va && b is JValue vb && va.Type == vb.Type ? va.CompareTo(vb) : string.CompareOrdinal(a?.ToString(), b?.ToString());
+
+    private static JToken Get(JObject o, string name) =>
+        name == null ? null : o.GetValue(name, StringComparison.OrdinalIgnoreCase) is { Type: not JTokenType.Null } v ? v : null;
+
+    private static JToken IdOf(JObject o) => Get(o, "Id");
+
+    private static bool SameId(JObject o, JToken id) => id != null && string.Equals(IdOf(o)?.ToString(), id.ToString(), StringComparison.OrdinalIgnoreCase);
+
+    private static JToken Describe(JObject o) =>
+        Get(o, "Perigrafi") ?? o.Properties().FirstOrDefault(p => p.Value.Type == JTokenType.String)?.Value;
+
+    private static void RemoveOtherIdCasings(JObject o)
+    {
+        foreach (var p in o.Properties().Where(p => p.Name != "Id" && p.Name.Equals("Id", StringComparison.OrdinalIgnoreCase)).ToList())
+            p.Remove();
+    }
+
+    /// <summary>
+    /// The longest run of leading segments that already names a controller, else the first segment.
+    /// </summary>
+    private int KnownPrefix(string[] segments)
+    {
+        for (var n = segments.Length; n > 1; n--)
+            if (_controllers.ContainsKey(string.Join('/', segments.Take(n)))) return n;
+        return Math.Min(1, segments.Length);
+    }
+
+    private static IResult NotFound(JToken id) => Results.Text($"Δεν βρέθηκε η εγγραφή {id}", "text/plain", statusCode: 404);
+
+    private static async Task<JToken> ReadBody(HttpRequest request)
+    {
+        if (request.ContentType?.Contains("json", StringComparison.OrdinalIgnoreCase) != true) return null;
+        var text = await new StreamReader(request.Body).ReadToEndAsync();
+        try { return string.IsNullOrWhiteSpace(text) ? null : JToken.Parse(text); }
+        catch (JsonReaderException) { return null; }
+    }
+}

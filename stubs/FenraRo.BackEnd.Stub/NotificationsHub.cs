@@ -1,0 +1,63 @@
+// Stand-in for the suite's back end (another program, not in this repository): generic, for running
+// the front ends on this machine. The notifications hub accepts the front ends' connections and the
+// methods they invoke; there are no notifications, and the long jobs are accepted without running.
+using Microsoft.AspNetCore.SignalR;
+
+namespace FenraRo.BackEnd.Stub;
+
+public class NotificationsHub : Hub
+{
+    private static object NoNotifications => new { Notifications = Array.Empty<object>(), TotalNotifications = 0 };
+
+    public object GetUnreadNotificationsAsync() => NoNotifications;
+    public object ClearUnreadNotifications(object notification) => NoNotifications;
+    public object MarkNotificationsAsRead(int[] notificationIds) => NoNotifications;
+    public Task JoinGroup(string group) => Groups.AddToGroupAsync(Context.ConnectionId, group);
+    public Task LeaveGroup(string group) => Groups.RemoveFromGroupAsync(Context.ConnectionId, group);
+    public void SetErgodotisId(int ergodotisId) { }
+
+    // Long jobs: accepted; nothing runs, so no progress is reported.
+
+    public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
+    public void StartAnathesiProtyponMisthodosias(object a1) { }
+    public void StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) { }
+    public void StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) { }
+    public void StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) { }
+    public void StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) { }
+    public void StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() { }
+    public void StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) { }
+    public void StartAntlisiErgazomenonParousiologiou(object a1) { }
+    public void StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) { }
+    public void StartApostoliEmailApodeixisPliromisErgazomenou(object a1) { }
+    public void StartCheckKlimakia() { }
+    public void StartCreateAnadromikaStoicheiaSynola(object a1) { }
+    public void StartDimiourgiaForon(object a1, object a2) { }
+    public void StartDimiourgiaParametronYpologismou(object a1) { }
+    public void StartEnimerosiOlonTonOsyk() { }
+    public void StartEnimerosiProtypaStoixeia() { }
+    public void StartEnimerosiSymvaseonErgani(object a1) { }
+    public void StartGetMergeErgazomenous(object a1) { }
+    public void StartImportArcheioDayk(object a1) { }
+    public void StartMazikiAllagiKladonEidikotiton() { }
+    public void StartMazikiAnathesiOrarion(object a1) { }
+    public void StartMazikiAntlisiEggrafon(object a1) { }
+    public void StartMazikiApostoliEmailsApodeixisPliromis(object a1) { }
+    public void StartMazikiApostoliEmailsVevaiosiFmy(object a1) { }
+    public void StartMazikiEnarksiErgazomenon(object a1) { }
+    public void StartMazikiEnarksiErgazomenonApothikeusi(object a1) { }
+    public void StartMazikiLipsiEggrafon(object a1) { }
+    public void StartMazikiProsthikiEggrafon(object a1) { }
+    public void StartMazikoYpologismoMisthodosias(object a1) { }
+    public void StartMazikoYpologismoProsopikou(object a1) { }
+    public void StartPullOrganogrammaApografisExcel(object a1) { }
+    public void StartPullOrganogrammaApografisPublicApi(object a1) { }
+    public void StartSisxetisiEidikotiton() { }
+    public void StartSisxetisiKladon() { }
+    public void StartYpologismoKatastasisFmy(object a1, object a2) { }
+    public void StartYpologismosAnadromikon(object a1) { }
+    public void StartYpologismosDedouleumenon(object a1) { }
+    public void StartYpologismosEggrafonDaykApoProtypa(object a1) { }
+    public void StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) { }
+    public void StartYpologismosMoriodotisis(object a1) { }
+    public void StartYpologismosOrionAdeias(object a1) { }
+}
