@@ -15,7 +15,8 @@ public static class BackEnd
     /// </summary>
     public static WebApplication Create(string[] args, Action<WebApplicationBuilder> configure = null)
     {
-        var builder = WebApplication.CreateBuilder(args);
+        // Settings are read beside the program, wherever it is started from.
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
         configure?.Invoke(builder);
         // The front end's files are read from its projects' outputs, as in Development, in any environment.
         builder.WebHost.UseStaticWebAssets();
