@@ -13,11 +13,10 @@ public class ApiStore
 {
     // The CRUD action of a route; the segments before it name the controller (e.g. "Adeia/EidosAdeias").
     private static readonly Regex CrudAction = new(@"^(Create|Update|Delete|Get\w*ById|GetAll|GetList|GetPaged|PagedAndSorted|\w*Subset\w*|\w*PreviousNext\w*)$", RegexOptions.IgnoreCase);
-    // Other GET actions whose callers read a list.
-    private static readonly Regex ListAction = new(@"^GetAll|(Pairs|Lists?|Filters|DataSets|Orderings)$", RegexOptions.IgnoreCase);
 
     private readonly ConcurrentDictionary<string, List<JObject>> _controllers = new(StringComparer.OrdinalIgnoreCase);
     private readonly JObject _responses;
+    private readonly HashSet<string> _listActions;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -30,6 +29,7 @@ public class ApiStore
         using var reader = settings.Exists ? new StreamReader(settings.CreateReadStream()) : null;
         var json = reader == null ? new JObject() : JObject.Parse(reader.ReadToEnd());
         _responses = json["Responses"] as JObject ?? new JObject();
+        _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
     }
 
     public async Task<IResult> Handle(HttpContext http, string path)
@@ -38,11 +38,13 @@ public class ApiStore
         var body = await ReadBody(http.Request);
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
 
-        path = path?.Trim('/') ?? "";
-        if (_responses.GetValue(path, StringComparison.OrdinalIgnoreCase) is JToken fixedAnswer)
+        var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
+        // The route's name: its last segment that is not a number (an id).
+        var name = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
+        if (_responses.GetValue(route, StringComparison.OrdinalIgnoreCase) is JToken fixedAnswer)
             return Json(fixedAnswer);
 
-        var segments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
         var at = Array.FindLastIndex(segments, s => CrudAction.IsMatch(s));
         var keyLength = at >= 1 ? at : KnownPrefix(segments);
         var key = string.Join('/', segments.Take(keyLength));
@@ -82,14 +84,16 @@ public class ApiStore
                     return Json(Page(items, body as JObject ?? new JObject()));
             }
 
-            // Any other route: a GET answers from what the controller holds (a list, a Pair list or
-            // an empty object); a call that only acts is recorded in the log above and answered
-            // with what it sent.
-            var name = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+            // Any other route answers from what the controller holds, in the shape its callers
+            // read: a page for a subset request, a Pair list, the list (names under ListActions in
+            // the settings) or one object. A call that only acts is recorded in the log above and
+            // answered with what it sent.
+            if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
+                return Json(Page(items, request));
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
-            if (method == "GET")
-                return Json(ListAction.IsMatch(name) ? new JArray(items) : new JObject());
+            if (_listActions.Contains(name))
+                return Json(new JArray(items));
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
