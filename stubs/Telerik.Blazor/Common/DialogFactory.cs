@@ -1,0 +1,33 @@
+// Stand-in for Telerik UI for Blazor, written from this project's callers.
+namespace Telerik.Blazor
+{
+    /// <summary>Shows alert and confirm dialogs in the TelerikRootComponent that cascades it.</summary>
+    public class DialogFactory
+    {
+        private readonly Action changed;
+        internal DialogFactory(Action changed) => this.changed = changed;
+
+        internal string Text, Title;
+        internal bool IsConfirm;
+        internal TaskCompletionSource<bool> Pending;
+
+        public Task AlertAsync(string text, string title = null) => Show(text, title, false);
+        public Task<bool> ConfirmAsync(string text, string title = null) => Show(text, title, true);
+
+        private Task<bool> Show(string text, string title, bool confirm)
+        {
+            Text = text; Title = title; IsConfirm = confirm;
+            Pending = new TaskCompletionSource<bool>();
+            changed();
+            return Pending.Task;
+        }
+
+        internal void Close(bool result)
+        {
+            var pending = Pending;
+            Pending = null;
+            changed();
+            pending?.TrySetResult(result);
+        }
+    }
+}
