@@ -20,9 +20,9 @@ namespace FenraRo.Finance.Core.Abstractions
         /// Explicit interface implementation that forwards to the static helper.
         /// </summary>
         List<KeyValuePair<object, string>> IListOfFilters.GetBooleanDatamap(bool addKeyValueForNull) => GetBooleanDatamap(addKeyValueForNull);
-        protected static List<KeyValuePair<object, string>> GetBooleanDatamap(bool addKeyValueForNull)
+        protected static List<KeyValuePair<object, string>> GetBooleanDatamap(bool addKeyValueForNull = false, bool isString = true)
         {
-            // Keys are the strings "1" and "0", not booleans.
+            // Keys are the strings "1" and "0", not booleans, whatever isString says.
             List<KeyValuePair<object, string>> list = new()
             {
                 new KeyValuePair<object, string>("1", "ΝΑΙ"),

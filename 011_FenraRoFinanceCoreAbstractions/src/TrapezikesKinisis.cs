@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,3 @@
-using FenraRo.Finance.Core.Abstractions.Pdf.ApodeixhEsodon;
-
 namespace FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using FenraRo.Finance.Core.Abstractions.Pdf;
-using FenraRo.Finance.Core.Abstractions.Pdf.ApodeixhEsodon;
 using System;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using System.Collections.Generic;
 using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
 

@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using System.Text.Json.Serialization;
 
 namespace FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon

@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using System;
 
 namespace FenraRo.Finance.Core.Abstractions.Diakanonismoi

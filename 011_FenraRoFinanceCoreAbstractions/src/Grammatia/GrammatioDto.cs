@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using FenraRo.Core.Abstractions;
+using FenraRo.Core.Models;
 
 namespace FenraRo.Finance.Core.Abstractions.Grammatia
 {

@@ -1,4 +1,3 @@
-using FenraRo.Core.Abstractions.Messages;
 using System.Reflection;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using FenraRo.Core.Models;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using FenraRo.Core.Abstractions.Dtos.Generic;
 using FenraRo.Core.Models.Http;
 using Newtonsoft.Json;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Security.Claims;
-using IInfoUser = FenraRo.Core.Abstractions.IInfoUser;
 
 namespace FenraRo.Finance.Core.Abstractions.Xristes;
 

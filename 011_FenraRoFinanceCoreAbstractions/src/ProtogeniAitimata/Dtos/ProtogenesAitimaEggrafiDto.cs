@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using FenraRo.Finance.Core.Abstractions.Datasource;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
-using FenraRo.Finance.Core.Abstractions.Sxesis;
 
 namespace FenraRo.Finance.Core.Abstractions.ProtogeniAitimata.Dtos;
 

@@ -1,0 +1,5 @@
+namespace FenraRo.Finance.Core.Abstractions.Apothiki;
+
+public interface IDeltiaEndodiakinisisSearchCriteria : IDeltiaApothikisCommonCriteria
+{
+}
