@@ -85,7 +85,7 @@ namespace FenraRo.AnthropinoDynamiko.Abstractions
         {
             // A null user is treated as allowed to submit for others; only an explicit None
             // permission disables it.
-            return appUserDto == null || appUserDto.PermissionToSubmitAdeies != PermissionTypeForIsSubmitRequest.None;
+            return appUserDto == null || appUserDto.PermissionToSubmitAdeies != PermissionToSubmitAdeies.None;
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace FenraRo.AnthropinoDynamiko.Abstractions
     /// </summary>
     public class EnergeiaEkkremotitas
     {
-        public string ResponseType { get; set; } = nameof(EkkremotitaActionResponse);
+        public string ResponseType { get; set; } = "EkkremotitaActionResponse"; // the response class stands in the staff domain (ProsopikoApp.Abstractions)
         public bool IsFinalizingAction { get; set; } = true;
         public string Titlos { get; set; }
         public string Icon { get; set; }

@@ -193,7 +193,7 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         /// <param name="list"></param>
         /// <param name="includeNulls">if set to false, then remove null items from the list</param>
         /// <returns></returns>
-        public static string EnumerableToPropertyFilterValue<T>(IEnumerable<T> list, bool includeNulls = false)
+        public static string EnumerableToPropertyFilterValue<T>(this IEnumerable<T> list, bool includeNulls = false)
         {
             // A null list gives null, while an empty list gives an empty string.
             if (list == null) return null;

@@ -3,13 +3,11 @@ using System;
 namespace FenraRo.AnthropinoDynamiko.DomainLogic
 {
     /// <summary>
-    /// Base DTO keyed by Id; its entity type comes from its EntityTypeAttribute.
+    /// Base DTO keyed by Id (held by FenraRo.Core's EntityDto); its entity type comes from its EntityTypeAttribute.
     /// </summary>
-    public abstract class EntityDto<TPrimaryKey> : IEntityDto<TPrimaryKey>
+    public abstract class EntityDto<TPrimaryKey> : FenraRo.Core.Models.EntityDto<TPrimaryKey>, IEntityDto<TPrimaryKey>
     {
-        public TPrimaryKey Id { get; set; }
-
-        public Type GetEntityType()
+        public new Type GetEntityType()
         {
             return EntityDtoExtentions.GetEntityType<TPrimaryKey>(this);
         }

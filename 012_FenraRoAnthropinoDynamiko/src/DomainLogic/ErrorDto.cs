@@ -1,3 +1,5 @@
+using FenraRo.Core.Models;
+
 namespace FenraRo.AnthropinoDynamiko.DomainLogic
 {
     /// <summary>

@@ -2,7 +2,7 @@ using FenraRo.Core.Models;
 
 namespace FenraRo.AnthropinoDynamiko.DomainLogic
 {
-    public class HrEntityTypeAttribute : EntityTypeAttribute
+    public class HrEntityTypeAttribute : FenraRo.Core.Models.EntityTypeAttribute
     {
         public HrEntityTypeAttribute(string entityName) : base(entityName)
         { }
