@@ -1,0 +1,5 @@
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
+
+public enum EidosThesisEidikonTheseon
+{
+}

@@ -1,0 +1,9 @@
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
+
+public enum ProsopikoViewMode
+{
+    Topothetiseis,
+    Apospaseis,
+    Efthinis,
+    Ypallilos,
+}

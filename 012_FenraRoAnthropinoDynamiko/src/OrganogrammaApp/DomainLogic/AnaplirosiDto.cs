@@ -1,0 +1,15 @@
+using FenraRo.AnthropinoDynamiko.DomainLogic;
+
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+
+/// <summary>
+/// An employee filling in for a position for a period.
+/// </summary>
+public class AnaplirosiDto : EntityDto<int>
+{
+    public int AnapliromeniThesiId { get; set; }
+    public int AnaplirotiErgazomenosId { get; set; }
+    public string AnaplirotiEponymo { get; set; }
+    public DateTime Apo { get; set; }
+    public DateTime? Eos { get; set; }
+}

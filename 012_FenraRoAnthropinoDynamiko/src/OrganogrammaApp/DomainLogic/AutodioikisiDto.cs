@@ -1,0 +1,7 @@
+using FenraRo.AnthropinoDynamiko.DomainLogic;
+
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+
+public class AutodioikisiDto : EntityDto<int>
+{
+}

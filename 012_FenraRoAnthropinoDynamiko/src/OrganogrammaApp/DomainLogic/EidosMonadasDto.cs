@@ -1,0 +1,8 @@
+using FenraRo.AnthropinoDynamiko.DomainLogic;
+
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+
+public class EidosMonadasDto : EntityDto<int>
+{
+    public string Perigrafi { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+
+public class ErgazomenosMeThesiDto : ErgazomenosMeThesiBaseDto
+{
+}

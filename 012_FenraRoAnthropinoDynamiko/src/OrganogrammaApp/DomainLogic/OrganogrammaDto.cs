@@ -1,0 +1,13 @@
+using FenraRo.AnthropinoDynamiko.DomainLogic;
+
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+
+/// <summary>
+/// An organisation chart; the one marked Protevon is offered first.
+/// </summary>
+public class OrganogrammaDto : EntityDto<int>
+{
+    public string Perigrafi { get; set; }
+    public string KodikosApografis { get; set; }
+    public bool Protevon { get; set; }
+}

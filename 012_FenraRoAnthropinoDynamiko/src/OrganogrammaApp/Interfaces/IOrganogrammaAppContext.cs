@@ -1,0 +1,5 @@
+namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.Interfaces;
+
+public interface IOrganogrammaAppContext
+{
+}
