@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
-using FenraRo.Core.Exceptions;
 using FenraRo.Core.Models;
 
 namespace FenraRo.Blazor.NorlaVex

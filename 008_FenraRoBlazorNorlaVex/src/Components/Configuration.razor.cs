@@ -1,6 +1,5 @@
 using FenraRo.Blazor.NorlaVex.Models.Dto;
 using FenraRo.Blazor.NorlaVex.Services;
-using FenraRo.Blazor.NorlaVex.Shared;
 using FenraRo.Core.Models;
 using FenraRo.Core.Models.Enums;
 using Microsoft.AspNetCore.Components;

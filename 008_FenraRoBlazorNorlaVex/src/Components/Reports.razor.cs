@@ -4,7 +4,6 @@ using FenraRo.Blazor.NorlaVex.Services;
 using FenraRo.Blazor.NorlaVex.Utils;
 using FenraRo.Core.Models;
 using FenraRo.Core.Models.Common;
-using FenraRo.Dms.Core.Abstractions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,5 +1,4 @@
 using FenraRo.Blazor.NorlaVex.Services;
-using FenraRo.Core.Models.Extensions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Sotsera.Blazor.Toaster;

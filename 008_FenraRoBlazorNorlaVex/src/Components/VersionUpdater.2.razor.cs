@@ -2,7 +2,6 @@ using FenraRo.Blazor.NorlaVex.Services;
 using FenraRo.Core.Models;
 using Microsoft.AspNetCore.Components;
 using System.Text.Json;
-using FenraRo.Blazor.NorlaVex.SignalR.Messages;
 using Toolbelt.Blazor;
 
 namespace FenraRo.Blazor.NorlaVex.Components;
@@ -15,6 +14,16 @@ public partial class VersionUpdater : ComponentBase
     private System.Timers.Timer timer = new System.Timers.Timer();
     private System.Timers.Timer timerAfterUpdate = new System.Timers.Timer();
 
+
+    /// <summary>
+    /// The maintenance picture, as base64 text; a blank 1x1 placeholder.
+    /// </summary>
+    private string GetMaintenanceImageAsString() => "R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7";
+
+    /// <summary>
+    /// The CSS background-image value of the page; a blank placeholder.
+    /// </summary>
+    private string GetBackgroundImageAsString() => "none";
 
     public enum EkdoseisUpdaterStateEnum
     {
@@ -29,12 +38,12 @@ public partial class VersionUpdater : ComponentBase
     /// </summary>
     private async void CheckForProggress(Object source, System.Timers.ElapsedEventArgs e)
     {
-        ProgressInfo = await VersionApiSrv.GetUpdateInfo();
+        var progressInfo = await VersionApiSrv.GetUpdateInfo();
         // A null reply while in progress is taken as the update having finished, since the server
-        // stops reporting once done.
-        if (ProgressInfo == null && UpdateState == EkdoseisUpdaterStateEnum.OnProgress)
+        // stops reporting once done; the last reply is kept, as OnUpdateFinished reads it.
+        if (progressInfo == null && UpdateState == EkdoseisUpdaterStateEnum.OnProgress)
             OnUpdateFinished();
-        else if (ProgressInfo?.ProgressInfo.Value > 99 && ProgressInfo.ProgressInfo.CurrentFileIndex + 1 == ProgressInfo.ProgressInfo.TotalFiles)
+        else if ((ProgressInfo = progressInfo)?.ProgressInfo.Value > 99 && ProgressInfo.ProgressInfo.CurrentFileIndex + 1 == ProgressInfo.ProgressInfo.TotalFiles)
             OnUpdateFinished();
         else if (ProgressInfo != null)
         {

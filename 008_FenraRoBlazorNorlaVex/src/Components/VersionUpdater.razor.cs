@@ -64,26 +64,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
 
             // Each tick polls the server; the handler is async void, so a slow poll can overlap
             // the next tick and exceptions are not observed by the caller.
-            this.timer.Elapsed += new ElapsedEventHandler(async (s, e) =>
-            {
-                var res = await this.VersionApiSrv.GetUpdateProgressStatus();
-                this.ProgressInfo = res;
-
-                // Completion is detected only on exactly 100; any other value keeps polling every
-                // 2000 ms.
-                if (res.Percentage == 100)
-                {
-                    this.OnUpdateFinished();
-                    // Timer callbacks run off the renderer's context, so StateHasChanged must be
-                    // marshalled through InvokeAsync.
-                    await this.InvokeAsync(this.StateHasChanged);
-
-                }
-                else
-                {
-                    await this.InvokeAsync(this.StateHasChanged);
-                }
-            });
+            this.timer.Elapsed += new ElapsedEventHandler(this.CheckForProggress);
 
             this.timer.Interval = 2000;
             this.timer.Start();

@@ -38,8 +38,8 @@ namespace FenraRo.Blazor.NorlaVex.Services
         public async Task<ComboboxItemNewDto> CreateComboboxItemDto(ComboboxItemNewDto comboboxItemNewDto)
         {
             return await _crudHttpClient.PostJson<ComboboxItemNewDto>($"{baseUrl}/CreateComboboxItemDto", comboboxItemNewDto,
-                onSuccessAction: () => { _toaster.Success("Έγινε προσθήκη της νέας τιμής.", "Ενημέρωση"); },
-                onFailAction: this._toasterShowError
+                onSuccess: () => { _toaster.Success("Έγινε προσθήκη της νέας τιμής.", "Ενημέρωση"); },
+                onError: this._toasterShowError
                 ).ConfigureAwait(false);
         }
     }

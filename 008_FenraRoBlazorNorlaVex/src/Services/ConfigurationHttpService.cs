@@ -54,8 +54,8 @@ public class ConfigurationHttpService
     public async Task UpdateAllOptions(List<ConfigurationGroupDto> lst)
     {
         await _crudHttpClient.PostJson($"{baseUrl}/UpdateAllOptions", lst,
-            onSuccessAction: () => { _toaster.Success("Οι ρυθμίσεις αποθηκεύτηκαν.", "Ενημέρωση"); },
-            onFailAction: _toasterShowError
+            onSuccess: () => { _toaster.Success("Οι ρυθμίσεις αποθηκεύτηκαν.", "Ενημέρωση"); },
+            onError: _toasterShowError
             );
     }
 
@@ -63,8 +63,8 @@ public class ConfigurationHttpService
     {
         // The file is handed to PostJson as the request body.
         await _crudHttpClient.PostJson($"{baseUrl}/UpdateActivationFile", ActivationFile,
-            onSuccessAction: () => { _toaster.Success("Έγινε εισαγωγή του αρχείου.", "Ενημέρωση"); },
-            onFailAction: _toasterShowError
+            onSuccess: () => { _toaster.Success("Έγινε εισαγωγή του αρχείου.", "Ενημέρωση"); },
+            onError: _toasterShowError
             );
     }
 
@@ -102,6 +102,6 @@ public class ConfigurationHttpService
 
     public async Task<TaldevelHostingInfo?> GetSystemInfo()
     {
-        return await _crudHttpClient.GetJson<TaldevelHostingInfo>($"{baseUrl}/GetSystemInfo", onFailAction: _toasterShowError).ConfigureAwait(false);
+        return await _crudHttpClient.GetJson<TaldevelHostingInfo>($"{baseUrl}/GetSystemInfo", onError: _toasterShowError).ConfigureAwait(false);
     }
 }

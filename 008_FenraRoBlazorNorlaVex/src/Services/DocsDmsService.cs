@@ -33,8 +33,8 @@ public class DocsDmsService
     public async Task Create(ICollection<IFormFile> files, CreateFileDto createFileDto)
     {
         await _crudHttpClient.PostJson($"{baseUrl}/Create", createFileDto,
-             onSuccessAction: () => { _toaster.Success("Το αρχείο ανέβηκε.", "Ενημέρωση"); },
-             onFailAction: _toasterShowError);
+             onSuccess: () => { _toaster.Success("Το αρχείο ανέβηκε.", "Ενημέρωση"); },
+             onError: _toasterShowError);
     }
     public async Task<List<DmsDocumentInfoDto>?> GetAllFiles(object docDmsType, string entityId)
     {
@@ -45,11 +45,11 @@ public class DocsDmsService
     public async Task RemoveFile(Guid dmsId)
     {
         var url = $"{baseUrl}/RemoveFile/{dmsId}";
-        await _crudHttpClient.Delete(url, onSuccessAction: () =>
+        await _crudHttpClient.Delete(url, onSuccess: () =>
         {
             _toaster.Success("Το αρχείο διαγράφηκε με επιτυχία.", "Διαγαφή");
 
-        }, onFailAction: (string errorMesg) =>
+        }, onError: (string errorMesg) =>
         {
             _toaster.Error("Η διαγραφή του αρχείου απέτυχε.", "Διαγαφή");
         });
@@ -58,7 +58,7 @@ public class DocsDmsService
     public async Task DownloadFile(Guid dmsId, string? fileName = null)
     {
         var url = $"{baseUrl}/DownloadFile/{dmsId}";
-        await _crudHttpClient.DownloadFile(url, fileName, onFailAction: _toasterShowError);
+        await _crudHttpClient.DownloadFile(url, fileName, onError: _toasterShowError);
     }
 
     /// <summary>

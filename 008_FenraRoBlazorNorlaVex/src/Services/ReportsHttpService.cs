@@ -38,12 +38,12 @@ namespace FenraRo.Blazor.NorlaVex.Services
         public async Task<List<ReportListDto>?> Delete(int id)
         {
             var url = $"{baseUrl}/DeleteReportById/{id}";
-            return await _crudHttpClient.GetJson<List<ReportListDto>?>(url, onSuccessAction: () => { _toaster.Success("Το εκτυπωτικό διαγράφηκε.", "Ενημέρωση"); }, onFailAction: _toasterShowError);
+            return await _crudHttpClient.GetJson<List<ReportListDto>?>(url, onSuccess: () => { _toaster.Success("Το εκτυπωτικό διαγράφηκε.", "Ενημέρωση"); }, onError: _toasterShowError);
         }
 
         public async Task CreateReportAsync(ReportListDto report)
         {
-            await _crudHttpClient.PostJson("/api/reports/CreateReport", report, onSuccessAction: () => { _toaster.Success("Το εκτυπωτικό δημιουργήθηκε.", "Ενημέρωση"); }, onFailAction: _toasterShowError);
+            await _crudHttpClient.PostJson("/api/reports/CreateReport", report, onSuccess: () => { _toaster.Success("Το εκτυπωτικό δημιουργήθηκε.", "Ενημέρωση"); }, onError: _toasterShowError);
         }
 
         /// <summary>
@@ -53,13 +53,13 @@ namespace FenraRo.Blazor.NorlaVex.Services
         public async Task<List<ReportListDto>?> SetProepilegmenoReportId(object reportKey, int reportId)
         {
             var url = $"{baseUrl}/SetProepilegmenoReportId/{reportKey}/{reportId}";
-            return await _crudHttpClient.GetJson<List<ReportListDto>?>(url, onSuccessAction: () => { _toaster.Success("Οι αλλαγές αποθηκεύτηκαν.", "Ενημέρωση"); }, onFailAction: _toasterShowError);
+            return await _crudHttpClient.GetJson<List<ReportListDto>?>(url, onSuccess: () => { _toaster.Success("Οι αλλαγές αποθηκεύτηκαν.", "Ενημέρωση"); }, onError: _toasterShowError);
         }
 
         public async Task<List<ReportListDto>?> SetAutomatiEktiposiReportId(int reportId, int automatiEktiposi)
         {
             var url = $"{baseUrl}/SetAutomatiEktiposiReportId/{reportId}/{automatiEktiposi}";
-            return await _crudHttpClient.GetJson<List<ReportListDto>?>(url, onSuccessAction: () => { _toaster.Success("Οι αλλαγές αποθηκεύτηκαν.", "Ενημέρωση"); }, onFailAction: _toasterShowError);
+            return await _crudHttpClient.GetJson<List<ReportListDto>?>(url, onSuccess: () => { _toaster.Success("Οι αλλαγές αποθηκεύτηκαν.", "Ενημέρωση"); }, onError: _toasterShowError);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace FenraRo.Blazor.NorlaVex.Services
             // A bare object is sent as the non-file part of the upload, so no extra form fields
             // carry data.
             object dict = new object();
-            return await _crudHttpClient.PostFiles<MethodResult>(url, dict, list, onFailAction: _toasterShowError);
+            return await _crudHttpClient.PostFiles<MethodResult>(url, dict, list, onError: _toasterShowError);
         }
 
     }

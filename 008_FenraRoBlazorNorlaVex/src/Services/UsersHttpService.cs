@@ -41,7 +41,7 @@ public class UsersHttpService
 
     public async Task Update(ApplicationUserDto dto)
     {
-        await _crudHttpClient.PutJson($"{baseUrl}/Update", dto, onSuccessAction: () => { _toaster.Success("Οι αλλαγές αποθηκεύτηκαν.", "Ενημέρωση"); }, onFailAction: _toasterShowError);
+        await _crudHttpClient.PutJson($"{baseUrl}/Update", dto, onSuccess: () => { _toaster.Success("Οι αλλαγές αποθηκεύτηκαν.", "Ενημέρωση"); }, onError: _toasterShowError);
     }
 
     /// <summary>
@@ -51,10 +51,10 @@ public class UsersHttpService
     public async Task<bool> Delete(string id)
     {
         var url = $"{baseUrl}/Delete/{id}";
-        await _crudHttpClient.Delete(url, onSuccessAction: () =>
+        await _crudHttpClient.Delete(url, onSuccess: () =>
         {
             _toaster.Success("Ο χρήστης διαγράφηκε με επιτυχία.", "Διαγαφή");
-        }, onFailAction: (string errorMsg) =>
+        }, onError: (string errorMsg) =>
         {
             _toaster.Error("Η διαγραφή του χρήστη απέτυχε.", "Διαγαφή");
         });
@@ -72,8 +72,8 @@ public class UsersHttpService
     public async Task<ApplicationUserDto> ImportUserFromAuth(ApplicationUserDto appUserDto)
     {
         return await _crudHttpClient.PostJson<ApplicationUserDto>($"{baseUrl}/ImportUserFromAuth", appUserDto,
-            onSuccessAction: () => { _toaster.Success("Έγινε εισαγωγή του χρήστη.", "Ενημέρωση"); },
-            onFailAction: _toasterShowError
+            onSuccess: () => { _toaster.Success("Έγινε εισαγωγή του χρήστη.", "Ενημέρωση"); },
+            onError: _toasterShowError
             );
     }
 }

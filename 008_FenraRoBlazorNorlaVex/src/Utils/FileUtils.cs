@@ -1,4 +1,3 @@
-using FenraRo.Blazor.NorlaVex.Models.Dms;
 using Microsoft.JSInterop;
 using System.Net.Http;
 

@@ -1,10 +1,7 @@
-using FenraRo.Blazor.NorlaVex.Models.Common;
 using Microsoft.AspNetCore.Components;
 using System.Linq.Expressions;
 using Telerik.Blazor.Components;
-using FenraRo.Blazor.NorlaVex.Strings;
 using FenraRo.Blazor.NorlaVex.Utils;
-using FenraRo.Dms.Core.Abstractions;
 using FenraRo.Blazor.NorlaVex.Services;
 
 namespace FenraRo.Blazor.NorlaVex.Components.ComboListSelect;

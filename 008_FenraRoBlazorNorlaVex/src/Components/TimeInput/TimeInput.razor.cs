@@ -1,4 +1,3 @@
-using FenraRo.Blazor.NorlaVex.Interfaces;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
