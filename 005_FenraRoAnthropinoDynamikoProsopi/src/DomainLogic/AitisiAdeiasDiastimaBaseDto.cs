@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.Utilities;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
 
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -24,7 +23,7 @@ public class AitisiAdeiasDiastimaBaseDto : EntityDto<int>, IDiastimaAdeias
     /// </summary>
     public override string ToString()
     {
-        return this.GetDescription(EidosAdeiasPerigrafi);
+        return ((IDiastimaAdeias)this).GetDescription(EidosAdeiasPerigrafi);
     }
     
     /// <summary>

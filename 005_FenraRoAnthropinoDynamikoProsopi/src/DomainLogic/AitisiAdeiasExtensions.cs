@@ -137,7 +137,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// <summary>
         /// Επιστρέφει ένα κατάλογο με καθαρά (χωρίς τα διαστήματα ανάκλησης) διαστήματα άδειας ανά είδος άδειας
         /// </summary>
-        public static List<TDiastimaDto> DiaspasiAitisisSeKatharaYpodiastimata<TDiastimaDto, E>(IAitisiAdeias<TDiastimaDto, E> aitisi,
+        public static List<TDiastimaDto> DiaspasiAitisisSeKatharaYpodiastimata<TDiastimaDto, E>(this IAitisiAdeias<TDiastimaDto, E> aitisi,
             Func<TDiastimaDto, bool> diastimaPredicate = null)
             where TDiastimaDto : IDiastimaAdeias
             where E: IAitisiAdeiasEgkrisi

@@ -76,18 +76,18 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         }
 
         /// <summary>
-        /// Expands the flags value to its DayOfWeek members in Sunday-first enum order. Kamia gives
+        /// Expands the flags value to its DayOfWeek members in Sunday-first enum order. None gives
         /// an empty sequence.
         /// </summary>
         public static IEnumerable<DayOfWeek> GetWeekDays(ImeresEvdomadas imeresEvdomadas)
         {
-            if (imeresEvdomadas == ImeresEvdomadas.Kamia) {
+            if (imeresEvdomadas == ImeresEvdomadas.None) {
                 return Enumerable.Empty<DayOfWeek>();
             }
             List<DayOfWeek> result = new List<DayOfWeek>();
             var enumNames = Enum.GetValues(typeof(DayOfWeek)).Cast<DayOfWeek>();
             foreach (DayOfWeek item in enumNames) {
-                if ((imeresEvdomadas & GetImeresEvdomadas(item)) != ImeresEvdomadas.Kamia) {
+                if ((imeresEvdomadas & GetImeresEvdomadas(item)) != ImeresEvdomadas.None) {
                     result.Add(item);
                 }
             }
@@ -97,11 +97,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 
         public static bool Contains(ImeresEvdomadas imeresEvdomadas, DateTime imera)
         {
-            return (imeresEvdomadas & GetImeresEvdomadas(imera.DayOfWeek)) != ImeresEvdomadas.Kamia;
+            return (imeresEvdomadas & GetImeresEvdomadas(imera.DayOfWeek)) != ImeresEvdomadas.None;
         }
         public static bool Contains(ImeresEvdomadas imeresEvdomadas, DayOfWeek dayOfWeek)
         {
-            return (imeresEvdomadas & GetImeresEvdomadas(dayOfWeek)) != ImeresEvdomadas.Kamia;
+            return (imeresEvdomadas & GetImeresEvdomadas(dayOfWeek)) != ImeresEvdomadas.None;
         }
 
         public static Evdomada GetEvdomadaImeras(DateTime imera)

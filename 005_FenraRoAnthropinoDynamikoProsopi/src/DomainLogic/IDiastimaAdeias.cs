@@ -29,7 +29,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 
 
         /// <inheritdoc cref="DiastimaAdeias.GetDescription(string?)"/>
-        public string GetDescription(string? eidosAdeiasPerigrafi)
+        public string GetDescription(string? eidosAdeiasPerigrafi = null)
         {
             var builder = new StringBuilder();
 

@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DomainLogic;
+using IDto = FenraRo.Core.Models.IDto;
 
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 {

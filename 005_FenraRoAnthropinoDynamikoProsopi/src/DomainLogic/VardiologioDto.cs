@@ -1,3 +1,5 @@
+using FenraRo.AnthropinoDynamiko.DataModel;
+
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using FenraRo.AnthropinoDynamiko.Abstractions.Constants;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 
