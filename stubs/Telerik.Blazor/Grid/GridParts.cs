@@ -41,6 +41,8 @@ namespace Telerik.Blazor.Components
     public abstract class GridPartBase : ComponentBase, IDisposable
     {
         [CascadingParameter] public IGridHost Grid { get; set; }
+        /// <summary>The column whose Columns this one stands in.</summary>
+        [CascadingParameter(Name = nameof(GridColumn.Columns))] public GridColumn ParentColumn { get; set; }
         [Parameter(CaptureUnmatchedValues = true)] public Dictionary<string, object> AdditionalAttributes { get; set; }
         protected override void OnInitialized() => Grid?.Register(this, true);
         public void Dispose() => Grid?.Register(this, false);
@@ -81,7 +83,15 @@ namespace Telerik.Blazor.Components
         [Parameter] public RenderFragment Columns { get; set; }
 
         protected override void OnInitialized() { if (Columns == null) base.OnInitialized(); }
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder) => builder.AddContent(0, Columns);
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        {
+            builder.OpenComponent<CascadingValue<GridColumn>>(0);
+            builder.AddComponentParameter(1, "Name", nameof(Columns));
+            builder.AddComponentParameter(2, "Value", this);
+            builder.AddComponentParameter(3, "IsFixed", true);
+            builder.AddComponentParameter(4, "ChildContent", Columns);
+            builder.CloseComponent();
+        }
 
         public string Format(object value)
         {
