@@ -57,7 +57,7 @@ namespace Telerik.DataSource
     }
 
     /// <summary>Reads (nested, dotted) members by name and compares values for filtering and sorting.</summary>
-    public static class DataSourceMembers
+    internal static class DataSourceMembers
     {
         public static object GetValue(object item, string member)
         {
