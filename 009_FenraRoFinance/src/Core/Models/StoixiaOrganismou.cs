@@ -1,10 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using FenraRo.Core.Domain;
-using MyData.Core;
 using Newtonsoft.Json;
 using FenraRo.Finance.Core.Models.Options;
-using FenraRo.Auth.Core.Abstractions;
 
 namespace FenraRo.Finance.Core.Models {
     /// <summary>

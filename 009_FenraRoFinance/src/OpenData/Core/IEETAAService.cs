@@ -1,6 +1,5 @@
 using System.ServiceModel;
 using FenraRo.Finance.OpenData.Core.Exceptions.Eetaa;
-using FenraRo.Finance.OpenData.Core.XmlModels.Eetaa;
 
 namespace FenraRo.Finance.OpenData.Core
 {

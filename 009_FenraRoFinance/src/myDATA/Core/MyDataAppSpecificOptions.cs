@@ -1,3 +1,4 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.Security.Cryptography;
 using FenraRo.Finance.Core;
 

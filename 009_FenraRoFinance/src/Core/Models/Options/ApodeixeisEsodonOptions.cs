@@ -1,3 +1,4 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,3 +1,5 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
+
 namespace FenraRo.Finance.Core.Models.Options
 {
     /// <summary>

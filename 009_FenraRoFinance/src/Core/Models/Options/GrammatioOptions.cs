@@ -1,6 +1,5 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.ComponentModel.DataAnnotations.Schema;
-using FenraRo.Finance.Core.Models.Koina;
-using FenraRo.Auth.Core.Abstractions;
 
 namespace FenraRo.Finance.Core.Models.Options {
     /// <summary>

@@ -1,3 +1,4 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.ComponentModel.DataAnnotations.Schema;
 using FenraRo.Finance.Core.Abstractions.KleisimoTameiou;
 

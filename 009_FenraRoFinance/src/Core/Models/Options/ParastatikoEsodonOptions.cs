@@ -1,3 +1,4 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace FenraRo.Finance.Core.Models.Options;

@@ -1,7 +1,6 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.ComponentModel.DataAnnotations.Schema;
-using FenraRo.Auth.Core.Abstractions.Eksoysiodoteisi;
 using FenraRo.Finance.Core.Abstractions.KleisimoTameiou;
-using FenraRo.Finance.Core.Models.Parakolouthisi;
 
 namespace FenraRo.Finance.Core.Models.Options;
 

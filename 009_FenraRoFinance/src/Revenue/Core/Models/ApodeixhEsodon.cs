@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Domain;
 using FenraRo.Finance.Core.Models;
 using FenraRo.Finance.Proypologismos.Core.Models.Db;

@@ -1,3 +1,4 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using FenraRo.Finance.Core;
 
 namespace FenraRo.Finance.Revenue.Core.Models

@@ -1,6 +1,7 @@
 using FenraRo.Finance.Core.Abstractions.Parastatika;
 using FenraRo.Finance.Core.Models;
 using FenraRo.Finance.Proypologismos.Core.Models.Db;
+using FenraRo.Finance.Supplies.Core.Models.Parastatika;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Common;

@@ -1,4 +1,3 @@
-using FenraRo.Core.Abstractions.Filtering;
 using FenraRo.Finance.Core.Abstractions.Triplotipa;
 
 namespace FenraRo.Finance.Revenue.Core.Models;

@@ -1,4 +1,3 @@
-using MyData.Core.ViewModels.Models.MyDataProvider;
 using System;
 
 namespace FenraRo.Finance.Revenue.Core.Models

@@ -1,5 +1,4 @@
 using FenraRo.Core.Domain;
-using FenraRo.Finance.Core.Abstractions.XrimatikosKatalogos;
 using FenraRo.Finance.Core.Models;
 using FenraRo.Finance.Proypologismos.Core.Models.Db;
 using FenraRo.Finance.Revenue.Core.Models.DbViews;

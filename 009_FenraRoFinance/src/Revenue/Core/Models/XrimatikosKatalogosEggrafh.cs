@@ -1,6 +1,5 @@
 using FenraRo.Core.Domain;
 using FenraRo.Finance.Core.Abstractions.Parastatika;
-using FenraRo.Finance.Core.Abstractions.XrimatikosKatalogos;
 using FenraRo.Finance.Core.Models;
 using FenraRo.Finance.Revenue.Core.Models.DbViews;
 using System;

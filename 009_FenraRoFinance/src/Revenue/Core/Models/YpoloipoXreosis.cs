@@ -1,4 +1,3 @@
-using FenraRo.Core.Abstractions.Filtering;
 
 namespace FenraRo.Finance.Revenue.Core.Models
 {

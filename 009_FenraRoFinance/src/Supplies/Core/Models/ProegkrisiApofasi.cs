@@ -1,6 +1,4 @@
 using FenraRo.Finance.Supplies.Core.Enums;
-using FenraRo.Finance.Supplies.Core.Statics;
-using Microsoft.Extensions.Configuration;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 

@@ -1,4 +1,3 @@
-using FenraRo.Finance.Core.Abstractions.Supplies;
 using FenraRo.Finance.Supplies.Core.Models;
 using FenraRo.Finance.Supplies.Core.Models.Desmefseis;
 using FenraRo.Finance.Supplies.Core.Repositories.Criteria;

@@ -1,3 +1,4 @@
+using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.ServiceModel;
 using System.Xml.Serialization;
 using FenraRo.Finance.Core;

@@ -1,5 +1,4 @@
 using FenraRo.Finance.Core.Models;
-using FenraRo.Finance.Supplies.Core.Models.Synalasomenoi;
 using FenraRo.Finance.Supplies.Core.Models.XEP;
 using System;
 using System.Collections.Generic;

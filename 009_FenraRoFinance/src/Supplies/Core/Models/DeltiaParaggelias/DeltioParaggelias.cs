@@ -1,4 +1,3 @@
-using FenraRo.Finance.Supplies.Core.Models.Synalasomenoi;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

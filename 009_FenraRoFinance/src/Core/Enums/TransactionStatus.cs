@@ -1,0 +1,9 @@
+namespace FenraRo.Finance.Core.Enums;
+
+/// <summary>
+/// Outcome of a transaction.
+/// </summary>
+public enum TransactionStatus
+{
+    Success
+}

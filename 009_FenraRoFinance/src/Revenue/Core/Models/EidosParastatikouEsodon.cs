@@ -1,0 +1,7 @@
+namespace FenraRo.Finance.Revenue.Core.Models;
+
+/// <summary>
+/// Kind of income document.
+/// </summary>
+public class EidosParastatikouEsodon
+{}

@@ -1,0 +1,7 @@
+namespace FenraRo.Finance.Revenue.Core.Models;
+
+/// <summary>
+/// A payment recorded against a debtor's charges.
+/// </summary>
+public class PaymentInfo
+{}
