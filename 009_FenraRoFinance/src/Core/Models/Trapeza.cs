@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using Newtonsoft.Json;
 using FenraRo.Finance.Core.Models.Options;
 using FenraRo.Core.Domain;
+using FenraRo.Auth.Core.Abstractions;
 
 namespace FenraRo.Finance.Core.Models {
     /// <summary>

@@ -2,6 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Newtonsoft.Json;
 using FenraRo.Finance.Core.Models.Options;
+using FenraRo.Auth.Core.Abstractions;
 
 namespace FenraRo.Finance.Core.Models {
     /// <summary>

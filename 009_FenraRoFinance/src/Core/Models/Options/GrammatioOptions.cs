@@ -1,5 +1,6 @@
 using FenraRo.Core.EntityFramework.OptionDefinition;
 using System.ComponentModel.DataAnnotations.Schema;
+using FenraRo.Auth.Core.Abstractions;
 
 namespace FenraRo.Finance.Core.Models.Options {
     /// <summary>
