@@ -7,6 +7,8 @@ using FenraRo.Finance.Core.Abstractions.Messages;
 using FenraRo.Finance.Core.Abstractions.XrimatikoiKatalogoi;
 using FenraRo.Finance.Core.Abstractions.Xristes;
 using FenraRo.Finance.Revenue.Core.Models.Views;
+using FenraRo.Finance.myDATA.Core;
+using MyData.Core.AadeModels;
 using Xunit;
 
 namespace FenraRo.Tests.Finance;
@@ -137,5 +139,31 @@ public class FinanceRulesTests
         Assert.Equal("Μαρία Παππά", user.FullName);
         Assert.Equal(roles, string.Join(",", user.Roles!));
         Assert.Equal(expectedErgazomenos, user.ErgazomenosId);
+    }
+
+    [Fact]
+    public void Mydata_summary_adds_up_classifications_and_taxes()
+    {
+        IncomeClassificationType Income(decimal amount) => new() { classificationCategory = "category1_1", classificationType = "E3_561_001", classificationTypeSpecified = true, amount = amount };
+        var invoice = new AadeBookInvoiceType
+        {
+            invoiceDetails =
+            [
+                new() { lineNumber = 1, netValue = 60, vatAmount = 14.4m, incomeClassification = [Income(60)], incomeClassificationSpecified = true },
+                new() { lineNumber = 2, netValue = 40, vatAmount = 9.6m, incomeClassification = [Income(40)], incomeClassificationSpecified = true }
+            ],
+            taxesTotals =
+            [
+                new() { taxType = TaxTotalsType.TaxTypeEnum.withheld, taxCategory = 1, taxCategorySpecified = true, taxAmount = 20 },
+                new() { taxType = TaxTotalsType.TaxTypeEnum.fees, taxCategory = 2, taxCategorySpecified = true, taxAmount = 5 }
+            ],
+            taxesTotalsSpecified = true
+        };
+
+        var summary = invoice.CalculateSummary().invoiceSummary;
+
+        Assert.Equal(100m, Assert.Single(summary.incomeClassification).amount);
+        Assert.Equal((100m, 24m, 20m, 5m), (summary.totalNetValue, summary.totalVatAmount, summary.totalWithheldAmount, summary.totalFeesAmount));
+        Assert.Equal(109m, summary.totalGrossValue);
     }
 }
