@@ -13,7 +13,7 @@ namespace FenraRo.Finance.Core.Abstractions.XrimatikoiKatalogoi
 			// The list starts empty and the status starts as Success, so an untouched response
 			// reports success with no items.
 			this.XrimatikoiKatalogoi = new List<XrimatikosKatalogosNeaXrhshInfo>();
-            base.StatusCode = MethodStatusCode.Ok;
+            base.StatusCode = MethodStatusCode.Success;
 		}
 		public ICollection<XrimatikosKatalogosNeaXrhshInfo> XrimatikoiKatalogoi { get; set; }
 	}

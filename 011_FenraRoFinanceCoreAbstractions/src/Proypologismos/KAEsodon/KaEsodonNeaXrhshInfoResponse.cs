@@ -9,7 +9,7 @@ namespace FenraRo.Finance.Core.Abstractions.Proypologismos.KAEsodon
         public KaEsodonNeaXrhshInfoResponse()
         {
             Results = new List<KaEsodonNeaXrhshInfo>();
-            StatusCode = FenraRo.Core.Models.Common.MethodStatusCode.Ok;
+            StatusCode = FenraRo.Core.Models.Common.MethodStatusCode.Success;
         }
 
         public ICollection<KaEsodonNeaXrhshInfo> Results { get; set; }
