@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using FenraRo.Core.Domain;
+using MyData.Core;
 using Newtonsoft.Json;
 using FenraRo.Finance.Core.Models.Options;
 using FenraRo.Auth.Core.Abstractions;
