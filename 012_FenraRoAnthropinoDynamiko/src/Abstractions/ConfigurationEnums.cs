@@ -5,13 +5,18 @@ namespace FenraRo.AnthropinoDynamiko.Abstractions
         /// <summary>
         /// Numbering starts at 1, so 0 is never a defined member.
         /// </summary>
-        Component = 1,
+        Modal = 1,
         Link,
         Action,
+        KlisiApoDB,
+        KanonikoPathos,
     }
 
     public enum EnergiaEkkremotitasComponents
     {
-        EkkremotitesErgazomenon = 1
+        EkkremotitesErgazomenon = 1,
+        EkkremotitaDetailMeErgazomenous,
+        EkkremotitaActionResponseMeErgazomenous,
+        ProsopikoErgazomenoiXorisTopothetisi,
     }
 }

@@ -1,7 +1,9 @@
-using FenraRo.AnthropinoDynamiko.DomainLogic;
-
 namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 
-public class ErgazomenosMeThesiBaseDto : EntityDto<int>
+/// <summary>
+/// An employee together with the position held.
+/// </summary>
+public class ErgazomenosMeThesiBaseDto : ErgazomenosBaseDto
 {
+    public int ThesiId { get; set; }
 }

@@ -1,5 +1,10 @@
+using FenraRo.AnthropinoDynamiko.Interfaces;
+
 namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.Interfaces;
 
-public interface IOrganogrammaAppContext
+/// <summary>
+/// The application context of the organisation chart module; the staff module extends it.
+/// </summary>
+public interface IOrganogrammaAppContext : IAppContext
 {
 }

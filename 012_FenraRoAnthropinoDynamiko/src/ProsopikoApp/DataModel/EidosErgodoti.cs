@@ -8,16 +8,16 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
     public enum EidosErgodoti
     {
         [Description("Οργανισμός Τοπικής Αυτοδιοίκησης")]
-        OrganismosTopikisAftodiioikisis = 1,
+        Dimos = 1,
         [Description("Περιφέρεια")]
         Perifereia = 2,
         [Description("Νομικό Πρόσωπο Δημοσίου Δικαίου")]
-        NomikoProsopoDimosiou = 3,
+        Nomikou = 3,
         [Description("Δημόσια Υπηρεσία")]
         DimosiaIpiresia = 4,
         [Description("Ανώνυμη Εταιρεία")]
-        AnonimiEtairia = 5,
+        Aoe = 5,
         [Description("Επιχείρηση")]
-        Epicheirisi = 6
+        OnomikoNomikou = 6
     }
 }
