@@ -8,6 +8,7 @@ namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 public class AnaplirosiDto : EntityDto<int>
 {
     public int AnapliromeniThesiId { get; set; }
+    public int AnaplirotiTopothetisiId { get; set; }
     public int AnaplirotiErgazomenosId { get; set; }
     public string AnaplirotiEponymo { get; set; }
     public DateTime Apo { get; set; }

@@ -10,4 +10,5 @@ public class OrganogrammaDto : EntityDto<int>
     public string Perigrafi { get; set; }
     public string KodikosApografis { get; set; }
     public bool Protevon { get; set; }
+    public string Scholio { get; set; }
 }

@@ -8,8 +8,12 @@ namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 public class OrganogrammaVersionDto : EntityDto<int>
 {
     public int OrganogrammaId { get; set; }
+    public string Organogramma { get; set; }
     public string Perigrafi { get; set; }
     public DateTime Apo { get; set; }
     public DateTime? Eos { get; set; }
     public bool? Trechon { get; set; }
+    public bool Olokliromeno { get; set; }
+    public bool Episimo { get; set; }
+    public string Scholio { get; set; }
 }

@@ -9,6 +9,7 @@ public class SeiraAnaplirosisDto : EntityDto<int>
 {
     public int AnapliromeniThesiId { get; set; }
     public int AnaplirotiTopothetisiId { get; set; }
+    public int AnaplirotiErgazomenosId { get; set; }
     public byte Seira { get; set; }
     public string AnaplirotiEponymo { get; set; }
     public string AnaplirotiOnoma { get; set; }

@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DomainLogic;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 
@@ -12,7 +13,8 @@ public class TopothetisiDto : EntityDto<int>
     public int? ThesiId { get; set; }
     public string Thesi { get; set; }
     public string XaraktiristikaThesis { get; set; }
-    public int MonadaId { get; set; }
+    public int? MonadaId { get; set; }
+    public string Monada { get; set; }
     public string MonadaDescriptionForUI { get; set; }
     public int? EidosMonadasId { get; set; }
     public string EidosMonadasPerigrafi { get; set; }
@@ -20,4 +22,13 @@ public class TopothetisiDto : EntityDto<int>
     public DateTime? Eos { get; set; }
     public bool EksairitaiApoEgkriseisAdeiwn { get; set; }
     public bool EksairitaiApoMoriodotiseis { get; set; }
+    public bool EinaiTopothetisiAnaplirosis { get; set; }
+    public TroposEpilogis TroposEpilogis { get; set; }
+    public string ArithmosApofasis { get; set; }
+    public DateTime? ImerominiaApofasis { get; set; }
+    public string Scholia { get; set; }
+    /// <summary>
+    /// Asks the save to create an empty position in the unit when no position is chosen.
+    /// </summary>
+    public bool CreateKeniThesiOnSave { get; set; }
 }
