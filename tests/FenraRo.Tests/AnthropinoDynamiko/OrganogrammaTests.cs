@@ -31,3 +31,22 @@ public class OrganogrammaFiltersTests
         Assert.Equal("True", filters["MeYpagomenesMonades"]);
     }
 }
+
+public class TopothetiseisTests
+{
+    [Theory]
+    [InlineData("2024-01-01", null, "2024-06-01", "2024-12-31", false, true)]   // open-ended placement overlaps a later one
+    [InlineData("2024-01-01", "2024-05-31", "2024-06-01", null, false, false)] // one follows the other
+    [InlineData("2024-01-01", "2024-06-01", "2024-06-01", null, false, true)]  // same day counts as overlap
+    [InlineData("2024-01-01", null, "2024-06-01", null, true, false)]          // excluded from scoring
+    public void Placements_counting_for_scoring_must_not_overlap(string apo1, string eos1, string apo2, string eos2, bool secondExcluded, bool warns)
+    {
+        var topothetiseis = new[]
+        {
+            new TopothetisiDto { Thesi = "Α", Apo = DateTime.Parse(apo1), Eos = eos1 == null ? null : DateTime.Parse(eos1) },
+            new TopothetisiDto { Thesi = "Β", Apo = DateTime.Parse(apo2), Eos = eos2 == null ? null : DateTime.Parse(eos2), EksairitaiApoMoriodotiseis = secondExcluded },
+        };
+
+        Assert.Equal(warns, topothetiseis.ValidateEpikalyptomemenesTopothetiseisGiaMoriodotisi() != null);
+    }
+}
