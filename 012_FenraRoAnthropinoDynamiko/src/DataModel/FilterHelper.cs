@@ -120,7 +120,7 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
             return !string.IsNullOrWhiteSpace(filterValue) && (filterValue[0] == '[' || filterValue.StartsWith("(,"));
         }
 
-        public static List<FilterType> GetFilterListFromValue<FilterType>(string filterValue)
+        public static List<FilterType> GetFilterListFromValue<FilterType>(this string filterValue)
         {
             if (string.IsNullOrWhiteSpace(filterValue)) return new List<FilterType>();
 

@@ -8,16 +8,16 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
     public enum EidosErgodoti
     {
         [Description("Οργανισμός Τοπικής Αυτοδιοίκησης")]
-        Dimos = 1,
+        OrganismosTopikisAftodiioikisis = 1,
         [Description("Περιφέρεια")]
         Perifereia = 2,
         [Description("Νομικό Πρόσωπο Δημοσίου Δικαίου")]
-        Nomikou = 3,
+        NomikoProsopoDimosiou = 3,
         [Description("Δημόσια Υπηρεσία")]
         DimosiaIpiresia = 4,
         [Description("Ανώνυμη Εταιρεία")]
-        Aoe = 5,
+        AnonimiEtairia = 5,
         [Description("Επιχείρηση")]
-        OnomikoNomikou = 6
+        Epicheirisi = 6
     }
 }
