@@ -23,7 +23,7 @@ public class OrganogrammaFiltersDto
     public bool EidosErgazomenouStinEnergiSymvasi { get; set; }
     public bool EidosApascholisisStinEnergiSymvasi { get; set; }
     public bool VareaStinEnergiSymvasi { get; set; }
-    
+
     /// <summary>
     /// True when nothing is selected: no chart, unit, position, employee or working hours and no name.
     /// </summary>

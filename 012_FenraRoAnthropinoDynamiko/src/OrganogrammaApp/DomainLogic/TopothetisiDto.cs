@@ -10,9 +10,15 @@ public class TopothetisiDto : EntityDto<int>
 {
     public int ErgazomenosId { get; set; }
     public string Eponimo { get; set; }
+    public string Onoma { get; set; }
+    public string OnomaPatros { get; set; }
+    public string OnomaMitros { get; set; }
+    public string Afm { get; set; }
+    public string Amka { get; set; }
     public int? ThesiId { get; set; }
     public string Thesi { get; set; }
     public string XaraktiristikaThesis { get; set; }
+    public string EidikiThesiDescription { get; set; }
     public int? MonadaId { get; set; }
     public string Monada { get; set; }
     public string MonadaDescriptionForUI { get; set; }
@@ -31,4 +37,6 @@ public class TopothetisiDto : EntityDto<int>
     /// Asks the save to create an empty position in the unit when no position is chosen.
     /// </summary>
     public bool CreateKeniThesiOnSave { get; set; }
+
+    public string TopothetisiFullDescription => $"{Eponimo} {Onoma} - {Thesi} - {Monada}";
 }
