@@ -2,10 +2,14 @@ using System.ComponentModel;
 
 namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 
+/// <summary>
+/// Gender of a person; Ypsilotiko stands where it is not known and lets names be declined by their ending.
+/// </summary>
 public enum Fylo
 {
     [Description("Άρρεν")]
-    Arsenikos = 1,
+    Arsen = 1,
     [Description("Θήλυ")]
-    Thileia = 2,
+    Thily = 2,
+    Ypsilotiko = 3,
 }

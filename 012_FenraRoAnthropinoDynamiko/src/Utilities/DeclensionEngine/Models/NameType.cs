@@ -1,0 +1,7 @@
+namespace FenraRo.AnthropinoDynamiko.Utilities.DeclensionEngine.Models;
+
+public enum NameType
+{
+    Onoma = 1,
+    Eponimo = 2,
+}
