@@ -1,3 +1,5 @@
+using FenraRo.AnthropinoDynamiko.DataCollections;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using Xunit;
 
@@ -48,5 +50,33 @@ public class TopothetiseisTests
         };
 
         Assert.Equal(warns, topothetiseis.ValidateEpikalyptomemenesTopothetiseisGiaMoriodotisi() != null);
+    }
+}
+
+public class OrganogrammaTreeTests
+{
+    private static MonadaMeErgazomenousDto Monada(int id, int organogrammaId, params int[] ergazomenoi) => new()
+    {
+        Id = id,
+        OrganogrammaId = organogrammaId,
+        Ergazomenoi = ergazomenoi.Select(e => new ErgazomenosMeThesiBaseDto { Id = e, ThesiId = id * 10, MonadaId = id }).ToList(),
+    };
+
+    [Fact]
+    public void Employees_of_units_with_or_without_the_units_below()
+    {
+        // root (no unit) -> chart 1: 1 -> 2 -> 3 ; chart 2: 4
+        var tree = new NTree<MonadaMeErgazomenousDto>(null);
+        var m1 = tree.AddChild(Monada(1, 1, 100));
+        var m2 = m1.AddChild(Monada(2, 1, 200, 201));
+        m2.AddChild(Monada(3, 1, 300));
+        tree.AddChild(Monada(4, 2, 400));
+
+        var selected = OrganogrammaExtensions.FindMonadesInTree(tree, new[] { 2, 3 });
+        Assert.Equal(new[] { 200, 201 }, OrganogrammaExtensions.GetAllErgazomenousFromMonades(selected, false).Where(e => e.MonadaId == 2).Select(e => e.Id));
+        Assert.Equal(new[] { 200, 201, 300 }, OrganogrammaExtensions.GetAllErgazomenousFromMonades(selected, true).Select(e => e.Id).OrderBy(i => i));
+
+        Assert.Equal(new[] { 100 }, OrganogrammaExtensions.GetAllErgazomenousInOrganogrammaTree(tree, 1, false).Select(e => e.Id));
+        Assert.Equal(new[] { 100, 200, 201, 300 }, OrganogrammaExtensions.GetAllErgazomenousInOrganogrammaTree(tree, 1, true).Select(e => e.Id).OrderBy(i => i));
     }
 }

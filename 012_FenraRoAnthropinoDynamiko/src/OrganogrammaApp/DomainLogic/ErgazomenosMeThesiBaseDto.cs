@@ -1,9 +1,10 @@
 namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 
 /// <summary>
-/// An employee together with the position held.
+/// An employee together with the position held and its unit.
 /// </summary>
 public class ErgazomenosMeThesiBaseDto : ErgazomenosBaseDto
 {
     public int ThesiId { get; set; }
+    public int MonadaId { get; set; }
 }
