@@ -8,8 +8,13 @@ namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 public class AnaplirosiDto : EntityDto<int>
 {
     public int AnapliromeniThesiId { get; set; }
+    public int AnaplirotiTopothetisiId { get; set; }
     public int AnaplirotiErgazomenosId { get; set; }
     public string AnaplirotiEponymo { get; set; }
+    public string AnaplirotiOnoma { get; set; }
+    public string AnaplirotiMonada { get; set; }
+    public string AnapliromeniThesi { get; set; }
+    public string AnapliromeniThesiMonada { get; set; }
     public DateTime Apo { get; set; }
     public DateTime? Eos { get; set; }
 }
