@@ -11,8 +11,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Common.Upload;
-using Telerik.Blazor.Components.Grid;
 using Toolbelt.Blazor.HeadElement;
 
 namespace FenraRo.Blazor.NorlaVex.Components;

@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Sotsera.Blazor.Toaster;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Editor;
 
 namespace FenraRo.Blazor.NorlaVex.Components
 {
