@@ -1,3 +1,6 @@
+using System.ComponentModel.DataAnnotations;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
+
 namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 
 #region AddYpologismersApdFormElegxoi

@@ -6,7 +6,7 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 public class DedomenaFormasAstheneiasDto : DedomenaEidikisFormasYpologismouDto
 {
     public AstheneiaTroposPerikopisEpidmatoAnthigieinis TroposPerikopisEpidmatoAnthigieinis { get; set; } =
-        AstheneiaTroposPerikopisEpidmatoAnthigieinis.Aytonomo;
+        AstheneiaTroposPerikopisEpidmatoAnthigieinis.XorisPerikopi;
 
     public List<SelectedDayDto> EpilegmenesImeresAstheneias { get; set; } = new();
 

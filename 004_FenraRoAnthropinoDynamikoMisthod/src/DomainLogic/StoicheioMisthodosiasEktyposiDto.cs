@@ -3,10 +3,7 @@ using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 
-/// <summary>
-/// nameof keeps the attribute argument in step with any rename of StoicheioMisthodosiasEktyposi.
-/// </summary>
-[EntityType(nameof(StoicheioMisthodosiasEktyposi))]
+[EntityType("StoicheioMisthodosiasEktyposi")]
 public class StoicheioMisthodosiasEktyposiDto : EntityDto<int>
 {
     public string Perigrafi { get; set; }

@@ -3,7 +3,7 @@ using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 
-[EntityType(nameof(StoicheioMisthodosiasIstoriko))]
+[EntityType("StoicheioMisthodosiasIstoriko")]
 public class StoicheioMisthodosiasIstorikoDto : EntityDto<int>
 {
     

@@ -3,7 +3,7 @@ using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 
-[EntityType(nameof(StoicheioMisthodosiasOmada))]
+[EntityType("StoicheioMisthodosiasOmada")]
 public class StoicheioMisthodosiasOmadaDetailDto : EntityDto<int>
 {
     public int? KodikosTaldevel { get; set; }

@@ -1,5 +1,6 @@
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.Interfaces;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using FluentValidation;
 
 
