@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
@@ -7,19 +8,19 @@ namespace FenraRo.Core.Extensions;
 public static class EnumExtensions
 {
     /// <summary>
-    /// The Display name of the value, else its Description; empty when it has neither.
+    /// Text for the UI: the Display name of the value, else its Description, else its name.
+    /// A value with no single matching field (a combination of flags) gives its name.
     /// </summary>
-    public static string ToDescription(this Enum value)
+    public static string ToDescription(this Enum e)
     {
-        if (value == null)
-            return string.Empty;
+        if (e == null)
+        {
+            return "";
+        }
 
-        var field = value.GetType().GetField(value.ToString());
-        if (field == null)
-            return string.Empty;
-
-        return field.GetCustomAttribute<DisplayAttribute>()?.Name
-               ?? field.GetCustomAttribute<DescriptionAttribute>()?.Description
-               ?? string.Empty;
+        var info = e.GetType().GetRuntimeField(e.ToString());
+        return info?.GetCustomAttribute<DisplayAttribute>(false)?.Name
+            ?? info?.GetCustomAttribute<DescriptionAttribute>(false)?.Description
+            ?? e.ToString();
     }
 }
