@@ -5,15 +5,15 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
     public static class ErgodotisExtensions
     {
         /// <summary>
-        /// Every employer kind except Epicheirisi and AnonimiEtairia counts as public-law, including any
+        /// Every employer kind except OnomikoNomikou and Aoe counts as public-law, including any
         /// kind added later.
         /// </summary>
         public static bool IsDimosiouDikaiou(this EidosErgodoti eidosErgodoti)
         {
             switch (eidosErgodoti) {
-                case EidosErgodoti.Epicheirisi:
+                case EidosErgodoti.OnomikoNomikou:
                     return false;
-                case EidosErgodoti.AnonimiEtairia:
+                case EidosErgodoti.Aoe:
                     return false;
             }
 
@@ -23,11 +23,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public static string GetSyntomografiaEidousErgodoti(this EidosErgodoti eidosErgodoti)
         {
             switch (eidosErgodoti) {
-                case EidosErgodoti.OrganismosTopikisAftodiioikisis:
+                case EidosErgodoti.Dimos:
                     return "O.T.A";
-                case EidosErgodoti.NomikoProsopoDimosiou:
+                case EidosErgodoti.Nomikou:
                     return "Ν.Π.Δ.Δ";
-                case EidosErgodoti.AnonimiEtairia:
+                case EidosErgodoti.Aoe:
                     return "A.E";
 
                 // Kinds with no abbreviation give an empty string, never null.
