@@ -19,7 +19,7 @@ public class MisthodosiaEmailNotificationDomainTypes : ProsopikoEmailNotificatio
     public static EmailNotificationDomainType ApodeixiPliromis = new EmailNotificationDomainType(1000,
                                                                                     "ApodeixiPliromis",
                                                                                     "Απόδειξη Πληρωμής",
-                                                                                    DataModel.HrApp.Misthodosia,
+                                                                                    HrApp.Misthodosia,
                                                                                     true);
     /// <summary>
     /// The numbers 1000 and 2000 are only unique within this family of types. The job types below
@@ -28,7 +28,7 @@ public class MisthodosiaEmailNotificationDomainTypes : ProsopikoEmailNotificatio
     public static EmailNotificationDomainType VevaiosiFmy = new EmailNotificationDomainType(2000,
                                                                                     "VevaiosiFmy",
                                                                                     "Βεβαίωση ΦΜΥ",
-                                                                                    DataModel.HrApp.Misthodosia,
+                                                                                    HrApp.Misthodosia,
                                                                                     true);
 
     /// <summary>

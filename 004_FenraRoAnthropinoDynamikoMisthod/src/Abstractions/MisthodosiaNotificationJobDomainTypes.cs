@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
 namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.Abstractions;
@@ -15,7 +16,7 @@ public class MisthodosiaNotificationJobDomainTypes : ProsopikoNotificationJobDom
     public static NotificationJobDomainType ApodeixiPliromisJob = new NotificationJobDomainType(1000,
                                                                                     "ApodeixiPliromis",
                                                                                     "Απόδειξη Πληρωμής",
-                                                                                    DataModel.HrApp.Misthodosia);
+                                                                                    HrApp.Misthodosia);
 
     /// <summary>
     /// This job has the same number, name and label as the matching e-mail notification.
@@ -23,7 +24,7 @@ public class MisthodosiaNotificationJobDomainTypes : ProsopikoNotificationJobDom
     public static NotificationJobDomainType VevaiosiFmyJob = new NotificationJobDomainType(2000,
                                                                                     "VevaiosiFmy",
                                                                                     "Βεβαίωση ΦΜΥ",
-                                                                                    DataModel.HrApp.Misthodosia);
+                                                                                    HrApp.Misthodosia);
 
     /// <summary>
     /// The personnel jobs are registered first, and TryAdd keeps any key that is already present.

@@ -19,7 +19,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions
         /// <summary>
         /// Leaves ErrorMessage and description unset; ToString then shows just the id and ": ".
         /// </summary>
-        public ErgazomenosMeImeraError(int ergazomenosId, DateTime? imera)
+        public ErgazomenosMeImeraError(int ergazomenosId, DateTime? imera = null)
         {
             this.ErgazomenosId = ergazomenosId;
             this.Imera = imera;

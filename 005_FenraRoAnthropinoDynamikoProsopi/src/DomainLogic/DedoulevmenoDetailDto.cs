@@ -1,3 +1,5 @@
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
 /// <summary>

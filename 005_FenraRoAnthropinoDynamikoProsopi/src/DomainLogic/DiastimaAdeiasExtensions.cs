@@ -728,7 +728,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                         throw new Exception("TroposLeitourgiasMetavallomenouGiaAdeies should not be null");
                     }
 
-                    if (orario.TroposLeitourgiasMetavallomenouGiaAdeies.Value == TroposLeitourgiasMetavallomenouGiaAdeies.OloimeroOrario)
+                    if (orario.TroposLeitourgiasMetavallomenouGiaAdeies.Value == TroposLeitourgiasMetavallomenouOrariouGiaAdeies.Penthimero)
                     {
                         // Full-day mode counts the minutes of the standard daily schedule for that
                         // date. Any other mode counts 0 minutes.
@@ -790,9 +790,9 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                 throw new Exception("TroposLeitourgiasMetavallomenouGiaAdeies should not be null");
             }
             // With no shift, full-day mode treats the standard daily schedule as a fixed one.
-            if (orarioErg.TroposLeitourgiasMetavallomenouGiaAdeies.Value == TroposLeitourgiasMetavallomenouGiaAdeies.OloimeroOrario)
+            if (orarioErg.TroposLeitourgiasMetavallomenouGiaAdeies.Value == TroposLeitourgiasMetavallomenouOrariouGiaAdeies.Penthimero)
             {
-                OrarioDto typikoOrarioKathimerines = OrarioExtensions.GetTypikoOrarioKathimerines();
+                OrarioDetailDto typikoOrarioKathimerines = OrarioExtensions.GetTypikoOrarioKathimerines();
 
                 return _canDateBeCountedAsAdeiaForStatheroOrario(eidosAdeias, currDate, typikoOrarioKathimerines, einaiArgia);
             }

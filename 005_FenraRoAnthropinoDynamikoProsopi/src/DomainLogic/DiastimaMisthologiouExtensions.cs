@@ -10,7 +10,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Splits a total day count into whole years of 12 * imeresMina days. With 30-day months,
         /// 400 days gives 1 year. A zero month length returns 0 instead of dividing by zero.
         /// </summary>
-        public static int TmimaEti(int imeres, int imeresMina) {
+        public static int TmimaEti(this int imeres, int imeresMina) {
             int meresEti = MinesEtous * imeresMina;
             if (meresEti == 0) {
                 return 0;
@@ -22,7 +22,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Gives the whole months left after the full years. With 30-day months, 400 days gives 1
         /// (400 % 360 = 40, 40 / 30 = 1). For negative input the sign follows the input.
         /// </summary>
-        public static int TmimaMines(int imeres, int imeresMina) {
+        public static int TmimaMines(this int imeres, int imeresMina) {
             int meresEti = MinesEtous * imeresMina;
             if (meresEti == 0) {
                 return 0;
@@ -35,7 +35,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// <summary>
         /// Gives the days left after full years and months. With 30-day months, 400 days gives 10.
         /// </summary>
-        public static int TmimaImeres(int imeres, int imeresMina) {
+        public static int TmimaImeres(this int imeres, int imeresMina) {
             int meresEti = MinesEtous * imeresMina;
             if (meresEti == 0 || imeresMina == 0) {
                 return 0;
@@ -50,7 +50,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Counts the days from apo to eos, treating every month as imeresMina days, by borrowing a
         /// month or a year when a component would go negative. Throws if apo is after eos.
         /// </summary>
-        public static int ApoEosSeImeres(DateTime apo, DateTime eos, int imeresMina) {
+        public static int ApoEosSeImeres(this DateTime apo, DateTime eos, int imeresMina) {
             if (DateTime.Compare(apo, eos) > 0) {
                 throw new ArgumentException("Η ημερομηνία Από δεν μπορεί να είναι μικρότερη του Έως");
             }

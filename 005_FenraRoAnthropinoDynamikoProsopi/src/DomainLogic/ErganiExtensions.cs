@@ -12,9 +12,9 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public static int? MapFyloToErgani(Fylo? fylo)
         {
             switch (fylo) {
-                case Fylo.Arsenikos:
+                case Fylo.Arsen:
                     return 0;
-                case Fylo.Thileia:
+                case Fylo.Thily:
                     return 1;
             }
             return null;

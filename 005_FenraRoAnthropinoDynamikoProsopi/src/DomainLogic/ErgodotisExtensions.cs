@@ -5,15 +5,15 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
     public static class ErgodotisExtensions
     {
         /// <summary>
-        /// Every employer kind except OnomikoNomikou and Aoe counts as public-law, including any
+        /// Every employer kind except Epicheirisi and AnonimiEtairia counts as public-law, including any
         /// kind added later.
         /// </summary>
         public static bool IsDimosiouDikaiou(this EidosErgodoti eidosErgodoti)
         {
             switch (eidosErgodoti) {
-                case EidosErgodoti.OnomikoNomikou:
+                case EidosErgodoti.Epicheirisi:
                     return false;
-                case EidosErgodoti.Aoe:
+                case EidosErgodoti.AnonimiEtairia:
                     return false;
             }
 
@@ -23,11 +23,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public static string GetSyntomografiaEidousErgodoti(this EidosErgodoti eidosErgodoti)
         {
             switch (eidosErgodoti) {
-                case EidosErgodoti.Dimos:
+                case EidosErgodoti.OrganismosTopikisAftodiioikisis:
                     return "O.T.A";
-                case EidosErgodoti.Nomikou:
+                case EidosErgodoti.NomikoProsopoDimosiou:
                     return "Ν.Π.Δ.Δ";
-                case EidosErgodoti.Aoe:
+                case EidosErgodoti.AnonimiEtairia:
                     return "A.E";
 
                 // Kinds with no abbreviation give an empty string, never null.

@@ -51,7 +51,7 @@ public static class OrarioExtensions
         {
             foreach (OrarioVardiaDto vardia in orario.Vardies)
             {
-                foreach (DayOfWeek day in vardia.ImeresEvdomadas.GetWeekDays())
+                foreach (DayOfWeek day in Evdomada.GetWeekDays(vardia.ImeresEvdomadas))
                 {
                     days.Add(day);
                 }
@@ -126,7 +126,7 @@ public static class OrarioExtensions
 
             if (vardia != null)
             {
-                List<DayOfWeek> weekdaysWork = [.. vardia.ImeresEvdomadas.GetWeekDays()];
+                List<DayOfWeek> weekdaysWork = [.. Evdomada.GetWeekDays(vardia.ImeresEvdomadas)];
                 return vardia.Lepta / weekdaysWork.Count;
             }
             return 0;
@@ -262,7 +262,7 @@ public static class OrarioExtensions
         return orario.LeptaOrariouImeras(dayOfWeek.Value);
     }
 
-    public static OrarioDetailDto GetOrarioOrDefault(IEnumerable<OrarioErgazomenouMeOrarioDetailDto>? orariaErgazomenou, DateTime onDate, int? ergazomenosId, bool useDefaultOrarioIfNull)
+    public static OrarioDetailDto GetOrarioOrDefault(this IEnumerable<OrarioErgazomenouMeOrarioDetailDto>? orariaErgazomenou, DateTime onDate, int? ergazomenosId, bool useDefaultOrarioIfNull)
     {
         if (ergazomenosId != null)
         {

@@ -6,8 +6,6 @@ using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.Core;
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Models;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.DependencyInjection;
 using FenraRo.AnthropinoDynamiko.DataModel;
@@ -199,12 +197,12 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public string? Scholio { get; set; }
     }
 
-    public class MassApofaseisMeErgazomenousResponse : MethodResult
+    public class MassApofaseisMeErgazomenousResponse : FenraRo.Core.Models.MethodResult
     {
         public List<ApofasiErgazomenouResponse> Ergazomenoi { get; set; } = new List<ApofasiErgazomenouResponse>();
     }
 
-    public class ApofasiErgazomenouResponse : MethodResult<ErgazomenosMinimalDto>
+    public class ApofasiErgazomenouResponse : FenraRo.Core.Models.MethodResult<ErgazomenosMinimalDto>
     {
     }
 

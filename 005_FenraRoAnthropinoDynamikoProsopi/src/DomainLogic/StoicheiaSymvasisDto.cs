@@ -1,3 +1,4 @@
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.Utilities;
 
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
@@ -23,4 +25,12 @@ public static class EnumExtensions
             ?? info?.GetCustomAttribute<DescriptionAttribute>(false)?.Description
             ?? e.ToString();
     }
+
+    /// <summary>
+    /// Every member of the enum as its number and its description, in the order of the values.
+    /// </summary>
+    public static IEnumerable<KeyValuePair<int, string>> EnumToListWithIntKey<T>() where T : Enum =>
+        Enum.GetValues(typeof(T)).Cast<Enum>()
+            .Select(e => new KeyValuePair<int, string>(Convert.ToInt32(e), e.ToDescription()))
+            .ToList();
 }

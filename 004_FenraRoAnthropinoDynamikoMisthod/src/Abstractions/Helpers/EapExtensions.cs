@@ -11,15 +11,15 @@ public static class EapExtensions
     /// Splits a worker's net payable into the part sent with the EAP payment and the part left for
     /// the regular payment account. When no payment period is set, both parts are 0.
     /// </summary>
-    public static (decimal PosoEAP, decimal AnalipsisLogariasmouPliromis) CalculateEeapPliroteoAB(YpologismosMisthodosiasErgazomenosListDto dto, bool throwException = true)
+    public static (decimal PosoEAP, decimal AnalipsisLogariasmouPliromis) CalculateEeapPliroteoAB(this YpologismosMisthodosiasErgazomenosListDto dto, bool throwException = true)
     {
         if (dto.EapPeriodosPliromisId is null)
         {
             return (0, 0);
         }
 
-        // A missing split choice defaults to Dekapenthimero, which is the half-and-half split.
-        return CalculateEeapPliroteoAB(dto.EapPeriodosPliromisId.Value, dto.EapAbDekapenthimero ?? EapAbDekapenthimero.Dekapenthimero, dto.SynoloPliroteo, dto.PosoProkatavolisEap, throwException);
+        // A missing split choice defaults to AKaiB15, which is the half-and-half split.
+        return CalculateEeapPliroteoAB(dto.EapPeriodosPliromisId.Value, dto.EapAbDekapenthimero ?? EapAbDekapenthimero.AKaiB15, dto.SynoloPliroteo, dto.PosoProkatavolisEap, throwException);
     }
 
     public static (decimal PosoEAP, decimal AnalipsisLogariasmouPliromis) CalculateEeapPliroteoAB(int? eapPeriodosPliromisId, EapAbDekapenthimero eapAbDekapenthimero, decimal pliroteo, decimal posoProkatavolon, bool throwException = true)
@@ -34,7 +34,7 @@ public static class EapExtensions
                 case 1:
                     switch (eapAbDekapenthimero)
                     {
-                        case EapAbDekapenthimero.Dekapenthimero:
+                        case EapAbDekapenthimero.AKaiB15:
                             // Half of the net is rounded to cents away from zero, and the
                             // remainder goes to the account, so the two parts always add up to
                             // pliroteo. For example, 1000.01 gives 500.01 EAP and 500.00 to the
@@ -42,11 +42,11 @@ public static class EapExtensions
                             posoEAP = Math.Round(pliroteo / 2, 2, MidpointRounding.AwayFromZero);
                             analipsisLogariasmouPliromis = pliroteo - Math.Round(pliroteo / 2, 2, MidpointRounding.AwayFromZero);
                             break;
-                        case EapAbDekapenthimero.Eksofli:
+                        case EapAbDekapenthimero.A15:
                             posoEAP = pliroteo;
                             analipsisLogariasmouPliromis = 0;
                             break;
-                        case EapAbDekapenthimero.Analipsi:
+                        case EapAbDekapenthimero.B15:
                             posoEAP = 0;
                             analipsisLogariasmouPliromis = pliroteo;
                             break;
