@@ -9,6 +9,8 @@ using Microsoft.Extensions.Logging;
 using Sotsera.Blazor.Toaster.Core.Models;
 using System.Net.Http.Headers;
 using FenraRo.AnthropinoDynamiko.Configuration;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
+using LocalStorage = FenraRo.Blazor.NorlaVex.Services.LocalStorage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd;
 

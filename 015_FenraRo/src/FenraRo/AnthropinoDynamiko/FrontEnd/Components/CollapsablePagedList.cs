@@ -5,7 +5,6 @@ using Microsoft.Extensions.Localization;
 using Sotsera.Blazor.Toaster.Core.Models;
 using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
-using FenraRo.Blazor.NorlaVex.Toaster;
 using FenraRo.Core;
 using FenraRo.Core.Models;
 

@@ -4,6 +4,9 @@ using FenraRo.Core.Models;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Sotsera.Blazor.Toaster;
+using ConfigurationGroupDto = FenraRo.AnthropinoDynamiko.Configuration.ConfigurationGroupDto;
+using ConfigurationOptionDto = FenraRo.AnthropinoDynamiko.Configuration.ConfigurationOptionDto;
+using LogFileInfoDto = FenraRo.AnthropinoDynamiko.Configuration.LogFileInfoDto;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 
@@ -61,7 +64,7 @@ public class ConfigurationHttpService
         var url = $"{baseUrl}/ClearCache";
         // The success toast runs only through CrudHttpClient's callback, after the request has
         // completed.
-        return crudHttpClient.Get(url, action: () =>
+        return crudHttpClient.Get(url, onSuccess: () =>
         {
             _toaster.Success("Ο καθαρισμός της Cache ολοκληρώθηκε επιτυχώς", "");
         });
@@ -89,7 +92,7 @@ public class ConfigurationHttpService
     public Task UpdateAllOptions(List<ConfigurationGroupDto> lst)
     {
         var url = $"{baseUrl}/UpdateAllOptions";
-        return crudHttpClient.PostJson(url, lst, action: () =>
+        return crudHttpClient.PostJson(url, lst, onSuccess: () =>
         {
             _toaster.Success("Οι ρυθμίσεις αποθηκεύτηκαν με επιτυχία", "Αποθήκευση");
         });
@@ -98,7 +101,7 @@ public class ConfigurationHttpService
     public Task DeleteOptions(List<ConfigurationOptionDto> lst)
     {
         var url = $"{baseUrl}/DeleteOptions";
-        return crudHttpClient.PostJson(url, lst, action: () =>
+        return crudHttpClient.PostJson(url, lst, onSuccess: () =>
         {
             _toaster.Success("Οι ρυθμίσεις διαγράφηκαν με επιτυχία", "Επεξεργασία");
         });

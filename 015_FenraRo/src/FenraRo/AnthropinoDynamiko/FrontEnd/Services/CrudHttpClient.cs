@@ -69,21 +69,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
 
                     byte[] bytes = await result.Content.ReadAsByteArrayAsync();
 
-                    if (_jSRuntime is IJSUnmarshalledRuntime webAssemblyJSRuntime)
-                    {
-                        // Inside the WebAssembly runtime the bytes are handed over without JSON
-                        // marshalling, so no base64 copy is made for large files. The same JS
-                        // function name is used on both branches, so it has to accept either
-                        // calling form.
-                        webAssemblyJSRuntime.InvokeUnmarshalled<byte[], string, string, bool>("taldevelBlazor.saveAsFileFromByteArray", bytes, fileName, "application/octet-stream");
-                    }
-                    else
-                    {
-                        // This is the fallback for a runtime that is not unmarshalled. The
-                        // arguments are packed into one object, so the JS side gets a single
-                        // parameter here instead of three.
-                        await _jSRuntime.InvokeVoidAsync("taldevelBlazor.saveAsFileFromByteArray", new { bytes, fileName, contentType = "application/octet-stream" });
-                    }
+                    // The arguments are packed into one object, so the JS side gets a single
+                    // parameter; the bytes arrive there as a Uint8Array.
+                    await _jSRuntime.InvokeVoidAsync("taldevelBlazor.saveAsFileFromByteArray", new { bytes, fileName, contentType = "application/octet-stream" });
                     return mr;
                 }
                 else
@@ -136,14 +124,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
 
                     byte[] bytes = await result.Content.ReadAsByteArrayAsync();
 
-                    if (_jSRuntime is IJSUnmarshalledRuntime webAssemblyJSRuntime)
-                    {
-                        webAssemblyJSRuntime.InvokeUnmarshalled<byte[], string, string, bool>("taldevelBlazor.saveAsFileFromByteArray", bytes, fileName, "application/octet-stream");
-                    }
-                    else
-                    {
-                        await _jSRuntime.InvokeVoidAsync("taldevelBlazor.saveAsFileFromByteArray", new { bytes, fileName, contentType = "application/octet-stream" });
-                    }
+                    await _jSRuntime.InvokeVoidAsync("taldevelBlazor.saveAsFileFromByteArray", new { bytes, fileName, contentType = "application/octet-stream" });
                     return mr;
                 }
                 else

@@ -1,5 +1,7 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.Core.Models.SubsetRequest;
+using SubsetRequestIndex = FenraRo.Core.Models.SubsetRequestIndex;
 
 using System;
 using System.Threading.Tasks;

@@ -1,5 +1,4 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.Core.Models;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
@@ -11,6 +10,8 @@ using System.Threading.Tasks;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
 {
+    using FenraRo.AnthropinoDynamiko.Utilities;
+
     public class TaldevelTelerikStringLocalizer : Telerik.Blazor.Services.ITelerikStringLocalizer
     {
         public string this[string name] => GetStringFromResource(name);

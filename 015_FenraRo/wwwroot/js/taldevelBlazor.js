@@ -1,0 +1,56 @@
+// Browser helpers that the shared front end calls through JS interop as taldevelBlazor.*.
+window.taldevelBlazor = window.taldevelBlazor || {};
+
+// Saves bytes as a download. Called with one object { bytes, fileName, contentType }; the bytes
+// come as a Uint8Array (or base64 text).
+taldevelBlazor.saveAsFileFromByteArray = function (file) {
+    var bytes = typeof file.bytes === "string"
+        ? Uint8Array.from(atob(file.bytes), function (c) { return c.charCodeAt(0); })
+        : file.bytes;
+    var url = URL.createObjectURL(new Blob([bytes], { type: file.contentType }));
+    var link = document.createElement("a");
+    link.href = url;
+    link.download = file.fileName;
+    document.body.appendChild(link);
+    link.click();
+    link.remove();
+    setTimeout(function () { URL.revokeObjectURL(url); }, 1000);
+};
+
+taldevelBlazor.CreateCookie = function (name, value, days) {
+    var expires = new Date(Date.now() + days * 864e5).toUTCString();
+    document.cookie = name + "=" + encodeURIComponent(value) + "; expires=" + expires + "; path=/";
+};
+
+taldevelBlazor.ReadCookie = function (name) {
+    var found = document.cookie.split("; ").find(function (c) { return c.indexOf(name + "=") === 0; });
+    return found ? decodeURIComponent(found.substring(name.length + 1)) : null;
+};
+
+// Posts the values as a form (one hidden field each), in a new tab when asked.
+taldevelBlazor.createFormAndPost = function (formId, url, values, postInNewTab) {
+    var form = document.createElement("form");
+    form.id = formId;
+    form.method = "post";
+    form.action = url;
+    if (postInNewTab) form.target = "_blank";
+    Object.keys(values || {}).forEach(function (key) {
+        if (values[key] === null || values[key] === undefined) return;
+        var input = document.createElement("input");
+        input.type = "hidden";
+        input.name = key;
+        input.value = values[key];
+        form.appendChild(input);
+    });
+    document.body.appendChild(form);
+    form.submit();
+    form.remove();
+};
+
+taldevelBlazor.getDocumentDimentions = function () {
+    return { width: document.documentElement.clientWidth, height: document.documentElement.clientHeight };
+};
+
+taldevelBlazor.replaceHistoryState = function (url) {
+    history.replaceState(history.state, "", url);
+};
