@@ -1,0 +1,42 @@
+using Xunit;
+using FenraRo.Core.Models;
+
+namespace FenraRo.Tests.FrontEnd;
+
+public class CrudHttpServiceTests
+{
+    [Fact]
+    public async Task Create_update_get_and_delete_reach_their_routes()
+    {
+        await using var ctx = new FrontEndContext();
+        var things = ctx.Get<ThingsHttpService>();
+
+        var created = await things.Create(new ThingDto { Perigrafi = "first" });
+        created.Perigrafi = "changed";
+        await things.Update(created);
+        var read = await things.GetById(created.Id);
+        await things.Delete(created.Id);
+
+        Assert.Equal("changed", read.Perigrafi);
+        Assert.Null(await things.GetById(created.Id));
+        Assert.Equal(["Δημιουργία", "Επεξεργασία", "Διαγραφή", "Σφάλμα"], ctx.Toaster.Toasts.Select(t => t.Title));
+    }
+
+    [Theory]
+    [InlineData(null, 5, 12, "item 6")]
+    [InlineData("1", 0, 4, "item 1")]
+    public async Task Subset_requests_page_and_filter(string filter, int startIndex, int filtered, string first)
+    {
+        await using var ctx = new FrontEndContext();
+        await ctx.Seed(Enumerable.Range(1, 12).Select(i => $"item {i}").ToArray());
+        var request = new SubsetRequest(5) { StartIndex = startIndex };
+        request.SetFilter("Perigrafi", filter);
+
+        var subset = await ctx.Get<ThingsHttpService>().GetFullSubset(request);
+
+        Assert.Equal(12, subset.RecordsTotal);
+        Assert.Equal(filtered, subset.RecordsFiltered);
+        Assert.Equal(first, subset.Data.First().Perigrafi);
+        Assert.True(subset.Data.Count() <= 5);
+    }
+}
