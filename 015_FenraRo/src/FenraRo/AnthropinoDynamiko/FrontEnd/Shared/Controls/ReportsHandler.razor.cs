@@ -6,11 +6,12 @@ using Newtonsoft.Json;
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using Abs = FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 
-public partial class ReportsHandler<TFormRequest> where TFormRequest : AbstractFiltersFormRequest
+public partial class ReportsHandler<TRequest> where TRequest : AbstractFiltersFormRequest
 {
     #region Blazor
     // Fields
@@ -23,7 +24,7 @@ public partial class ReportsHandler<TFormRequest> where TFormRequest : AbstractF
     [Parameter]
     public string ButtonIcon { get; set; } = "fas fa-print";
     [Parameter]
-    public TFormRequest FormRequest { get; set; }
+    public TRequest FormRequest { get; set; }
     [Parameter]
     public SubsetRequest SubsetRequest { get; set; }
     [Parameter]
@@ -129,11 +130,11 @@ public partial class ReportsHandler<TFormRequest> where TFormRequest : AbstractF
         if (SubsetRequest != null)
         {
             // Create New Instance of TRequest Class Type and Set values
-            var formRequestInstance = Activator.CreateInstance<TFormRequest>();
-            // A throwaway TFormRequest is created only to call the mapping method; TFormRequest
+            var formRequestInstance = Activator.CreateInstance<TRequest>();
+            // A throwaway TRequest is created only to call the mapping method; TRequest
             // needs a public parameterless constructor or this throws.
             finalValues = ((AbstractFiltersFormRequest)formRequestInstance).MapSubsetRequestToFormDictionary(SubsetRequest);
-            customFormRequestTypeName = typeof(TFormRequest).Name;
+            customFormRequestTypeName = typeof(TRequest).Name;
         }
         else
         {
@@ -153,10 +154,10 @@ public partial class ReportsHandler<TFormRequest> where TFormRequest : AbstractF
 
             // If 'CustomFormRequest' type value must be of same as Generic type. In this case we don't have apreviously set
             // FormRequest instantiated so we don't need to check CustomFormRequest type versus FormRequest type.
-            // Just check with generic type (TFormRequest)
+            // Just check with generic type (TRequest)
             if (FormRequest == null)
             {
-                string genericTypeName = typeof(TFormRequest).Name;
+                string genericTypeName = typeof(TRequest).Name;
                 // Types are compared by short Name only, so same-named classes from different
                 // namespaces pass this check.
                 if (customFormRequestType != genericTypeName)
@@ -168,7 +169,7 @@ public partial class ReportsHandler<TFormRequest> where TFormRequest : AbstractF
             }
             else // Check CustomFormRequest Type with FormRequest Type.
             {
-                // We don't need to check against TFormRequest, since FormRequest (checked at block above) has same type with (checked in previous conditions) with TFormRequest
+                // We don't need to check against TRequest, since FormRequest (checked at block above) has same type with (checked in previous conditions) with TRequest
                 if (customFormRequestType != customFormRequestTypeName)
                     throw new Exception($"Invalid CustomFormRequest type used '{customFormRequestType}'. Must match Component's FormRequest Type '{customFormRequestTypeName}'");
                 // Only keys already present in the FormRequest values are overwritten, and null
