@@ -1,0 +1,50 @@
+using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+public class ProsopikoRulesTests
+{
+    [Theory]
+    [InlineData(400, 30, 1, 1, 10)]
+    [InlineData(359, 30, 0, 11, 29)]
+    [InlineData(-400, 30, -1, -1, -10)]
+    [InlineData(100, 0, 0, 0, 0)]
+    public void Service_days_split_into_years_months_and_days(int imeres, int imeresMina, int eti, int mines, int meres)
+    {
+        Assert.Equal((eti, mines, meres), (imeres.TmimaEti(imeresMina), imeres.TmimaMines(imeresMina), imeres.TmimaImeres(imeresMina)));
+    }
+
+    [Fact]
+    public void Service_period_counts_months_of_the_given_days()
+    {
+        Assert.Equal(55, new DateTime(2024, 1, 15).ApoEosSeImeres(new DateTime(2024, 3, 10), 30));
+        Assert.Throws<ArgumentException>(() => new DateTime(2024, 3, 10).ApoEosSeImeres(new DateTime(2024, 1, 15), 30));
+    }
+
+    [Theory]
+    [InlineData(KatastasiAitisis.Nea, true)]
+    [InlineData(KatastasiAitisis.Akiri, true)]
+    [InlineData(KatastasiAitisis.Ekkremis, false)]
+    [InlineData(KatastasiAitisis.Egkekrimeni, false)]
+    public void Others_may_delete_only_new_or_cancelled_leave_requests(KatastasiAitisis katastasi, bool allowed)
+    {
+        var aitisi = new AitisiAdeiasDto { Id = 7, ErgazomenosId = 1, CreatorUserId = "u1", KatastasiAitisis = katastasi };
+        var user = new AppUserFullInfoDto { Id = "u2", ErgazomenosId = 2, Role = AppRole.Ergazomenos };
+
+        Assert.Equal(allowed, aitisi.IsAllowedDelete(user));
+        aitisi.ProtokolloAitisisArithmos = "123";
+        Assert.False(aitisi.IsAllowedDelete(new AppUserFullInfoDto { Id = "u1", Role = AppRole.Diacheiristis }));
+    }
+
+    [Theory]
+    [InlineData(ImeresEvdomadas.Kathimerines, 5)]
+    [InlineData(ImeresEvdomadas.Savvatokyriako, 2)]
+    [InlineData(ImeresEvdomadas.None, 0)]
+    public void Shift_minutes_per_week_follow_its_days(ImeresEvdomadas imeres, int days)
+    {
+        Assert.Equal(480 * days, new OrarioVardiaDto { ImeresEvdomadas = imeres, Lepta = 480 }.LeptaEvdomadiaios());
+    }
+}
