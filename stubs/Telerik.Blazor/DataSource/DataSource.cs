@@ -57,10 +57,11 @@ namespace Telerik.DataSource
     }
 
     /// <summary>Reads (nested, dotted) members by name and compares values for filtering and sorting.</summary>
-    public static class DataSourceMembers
+    internal static class DataSourceMembers
     {
         public static object GetValue(object item, string member)
         {
+            if (string.IsNullOrEmpty(member)) return null;
             foreach (var name in (member ?? "").Split('.', StringSplitOptions.RemoveEmptyEntries))
             {
                 if (item == null) return null;
