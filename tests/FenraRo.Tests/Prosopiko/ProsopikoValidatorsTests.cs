@@ -1,6 +1,8 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Validators;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators;
 using FluentValidation;
 using Xunit;
 
@@ -39,5 +41,40 @@ public class ProsopikoValidatorsTests
         Assert.Equal(allowed, result.IsValid);
         if (!allowed)
             Assert.Equal("Η ενέργεια επιτρέπεται μόνο σε Διαχειριστές.", Assert.Single(result.Errors).ErrorMessage);
+    }
+
+    [Theory]
+    [InlineData(KatastasiErgazomenou.Energos, "", null, false, "Το πεδίο 'ΑΦΜ' είναι υποχρεωτικό.|Το πεδίο 'ΑΜΚΑ' είναι υποχρεωτικό.")]
+    [InlineData(KatastasiErgazomenou.Energos, "", null, true, "")]
+    [InlineData(KatastasiErgazomenou.Apochorisas, "", null, false, "")]
+    [InlineData(KatastasiErgazomenou.Apochorisas, "090000046", null, false, "Το ΑΦΜ δεν είναι έγκυρο")]
+    [InlineData(KatastasiErgazomenou.Apochorisas, "090000045", "ΑΚ123456", false, "Πρέπει να επιλέξετε Είδος Ταυτότητας")]
+    public void Employee_identity_checks(KatastasiErgazomenou katastasi, string afm, string arithmosTaftotitas, bool checksDisabled, string messages)
+    {
+        var ergazomenos = new ErgazomenosDetailDto
+        {
+            Onoma = "Μαρία", Eponimo = "Νικολάου", Katastasi = katastasi, Afm = afm,
+            ArithmosTaftotitas = arithmosTaftotitas, ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 2)
+        };
+
+        var result = new ErgazomenosProsopikoValidator(AppStateFake.For(AppRole.YpallilosGrafeiouProsopikou, checksDisabled)).Validate(ergazomenos);
+
+        Assert.Equal(messages, string.Join("|", result.Errors.Select(e => e.ErrorMessage)));
+    }
+
+    [Theory]
+    [InlineData(true, "Η Ημ. Διορισμού δεν μπορεί να είναι κενή")]
+    [InlineData(false, "Η Ημ. Ανάληψης Καθηκόντων δεν μπορεί να είναι κενή")]
+    public void Employee_needs_the_start_date_the_calculation_uses(bool meImerominiaDiorismou, string message)
+    {
+        var ergazomenos = new ErgazomenosDetailDto
+        {
+            Onoma = "Μαρία", Eponimo = "Νικολάου", Katastasi = KatastasiErgazomenou.Apochorisas,
+            YpologismosMeImerominiaDiorismou = meImerominiaDiorismou
+        };
+
+        var result = new ErgazomenosProsopikoValidator(AppStateFake.For(AppRole.YpallilosGrafeiouProsopikou)).Validate(ergazomenos);
+
+        Assert.Equal(message, Assert.Single(result.Errors).ErrorMessage);
     }
 }
