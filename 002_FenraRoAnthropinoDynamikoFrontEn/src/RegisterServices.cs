@@ -3,7 +3,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
 using Microsoft.Extensions.DependencyInjection;
-using Telerik.Blazor.Components.Upload;
 using Telerik.DataSource;
 using Microsoft.Extensions.Logging;
 using System.Net.Http.Headers;

@@ -30,7 +30,7 @@ public class AnaplirosiHttpService : CrudHttpService<AnaplirosiDto, int>
         // Paging goes by POST so the whole SubsetRequest travels in the body rather than the query
         // string.
         return (await httpSvc.PostJson<Subset<SeiraAnaplirosisDto>>(url, subsetRequest,
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
     }
 
     public async Task<IEnumerable<ThesiErgazomenouDto>> GetAnapliroseisErgazomenou(int ergazomenosId)
@@ -38,15 +38,15 @@ public class AnaplirosiHttpService : CrudHttpService<AnaplirosiDto, int>
         // Uses the inherited employee route with the id as the last path segment, not the sequence
         // route.
         var url = $"{baseUrl}/{ergazomenosId}";
-        return (await httpSvc.GetJson<IEnumerable<ThesiErgazomenouDto>>(url, toasterShowError: toasterShowError)).Model;
+        return (await httpSvc.GetJson<IEnumerable<ThesiErgazomenouDto>>(url, onError: toasterShowError)).Model;
     }
 
     public async Task<SeiraAnaplirosisDto?> CreateSeiraAnaplirosis(SeiraAnaplirosisDto seiraAnaplirosisDto)
     {
         string url = $"{seiresAnaplirosisUrl}/Create";
         var res = await httpSvc.PostJson<SeiraAnaplirosisDto>(url, seiraAnaplirosisDto,
-            showSuccessAction: () => toaster.Success("Η δημιουργία της Σειράς Αναπλήρωσης ολοκληρώθηκε με επιτυχία", "Επιτυχία"),
-            toasterShowError: toasterShowError);
+            onSuccess: () => toaster.Success("Η δημιουργία της Σειράς Αναπλήρωσης ολοκληρώθηκε με επιτυχία", "Επιτυχία"),
+            onError: toasterShowError);
         return res.Model;
     }
 
@@ -54,8 +54,8 @@ public class AnaplirosiHttpService : CrudHttpService<AnaplirosiDto, int>
     {
         string url = $"{seiresAnaplirosisUrl}/Update";
         var res = await httpSvc.PostJson<SeiraAnaplirosisDto>(url, seiraAnaplirosisDto,
-            showSuccessAction: () => toaster.Success("Η ενημέρωση της Σειράς Αναπλήρωσης ολοκληρώθηκε με επιτυχία", "Επιτυχία"),
-            toasterShowError: toasterShowError);
+            onSuccess: () => toaster.Success("Η ενημέρωση της Σειράς Αναπλήρωσης ολοκληρώθηκε με επιτυχία", "Επιτυχία"),
+            onError: toasterShowError);
         return res.Model;
     }
 
@@ -64,8 +64,8 @@ public class AnaplirosiHttpService : CrudHttpService<AnaplirosiDto, int>
         // Delete takes only the id in the path; the other sequence calls post the whole dto.
         string url = $"{seiresAnaplirosisUrl}/{seiraAnaplirosisId}";
         await httpSvc.Delete(url,
-            showSuccessAction: () => toaster.Success("Η διαγραφή της Σειράς Αναπλήρωσης ολοκληρώθηκε με επιτυχία", "Διαγραφή"),
-            toasterShowError: toasterShowError);
+            onSuccess: () => toaster.Success("Η διαγραφή της Σειράς Αναπλήρωσης ολοκληρώθηκε με επιτυχία", "Διαγραφή"),
+            onError: toasterShowError);
     }
 
     public async Task MoveUpSeiraAnaplirosis(SeiraAnaplirosisDto seiraAnaplirosisDto)
@@ -73,8 +73,8 @@ public class AnaplirosiHttpService : CrudHttpService<AnaplirosiDto, int>
         string url = $"{seiresAnaplirosisUrl}/MoveUp";
         // The response model is discarded; callers must reload the list to see the new order.
         await httpSvc.PostJson<SeiraAnaplirosisDto>(url, seiraAnaplirosisDto,
-            showSuccessAction: () => toaster.Success("Η Σειράς Αναπλήρωσης άλλαξε με επιτυχία", "Επιτυχία"),
-            toasterShowError: toasterShowError);
+            onSuccess: () => toaster.Success("Η Σειράς Αναπλήρωσης άλλαξε με επιτυχία", "Επιτυχία"),
+            onError: toasterShowError);
     }
 
     public async Task MoveDownSeiraAnaplirosis(SeiraAnaplirosisDto seiraAnaplirosisDto)
@@ -82,7 +82,7 @@ public class AnaplirosiHttpService : CrudHttpService<AnaplirosiDto, int>
         string url = $"{seiresAnaplirosisUrl}/MoveDown";
         // Same as MoveUp, with the same success message; only the route differs.
         await httpSvc.PostJson<SeiraAnaplirosisDto>(url, seiraAnaplirosisDto,
-            showSuccessAction: () => toaster.Success("Η Σειράς Αναπλήρωσης άλλαξε με επιτυχία", "Επιτυχία"),
-            toasterShowError: toasterShowError);
+            onSuccess: () => toaster.Success("Η Σειράς Αναπλήρωσης άλλαξε με επιτυχία", "Επιτυχία"),
+            onError: toasterShowError);
     }
 }

@@ -1,5 +1,3 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.Helpers;
-using FenraRo.AnthropinoDynamiko.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
@@ -29,11 +27,13 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
     }
     
     public async Task<Subset<ErgazomenosBaseDto>> GetBaseSubset(SubsetRequest subsetRequest) => 
-        await GetSubset<ErgazomenosBaseDto>(subsetRequest, "GetListSubset");
+        (await this.httpSvc.PostJson<Subset<ErgazomenosBaseDto>>($"{this.baseUrl}/GetListSubset", subsetRequest,
+                onError: toasterShowError))
+            .Model;
 
     public async Task<Subset<ErgazomenosDto>> GetSubsetErgazomenos(SubsetRequest subsetRequest) =>
         (await this.httpSvc.PostJson<Subset<ErgazomenosDto>>($"{this.baseUrl}/SubsetErgazomenos", subsetRequest,
-                toasterShowError: toasterShowError))
+                onError: toasterShowError))
             .Model;
 
 
@@ -42,7 +42,7 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
     /// </summary>
     public async Task<List<TopothetisiEfthnis>> GetAthrismaDiastimatonSeThesiEfthinis(int ergazomenosId) =>
         (await this.httpSvc.PostJson<List<TopothetisiEfthnis>>($"{this.baseUrl}/GetAthrismaDiastimatonSeThesiEfthinis", ergazomenosId,
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
 
 
     /// <summary>
@@ -50,16 +50,16 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
     /// </summary>
     public async Task<List<ThesiErgazomenouDto>> GetTopothetiseisErgazomenon(ErgazomenoiWithDateRequest req) =>
         (await this.httpSvc.PostJson<List<ThesiErgazomenouDto>>("/api/Ergazomenos/TopothetiseisErgazomenon", req,
-            toasterShowError: toasterShowError))
+            onError: toasterShowError))
         .Model;
 
     public async Task<List<ErgazomenosMeThesiDto>> GetErgazomenoiThesis(int thesiId) =>
-        (await this.httpSvc.GetJson<List<ErgazomenosMeThesiDto>>($"{this.baseUrl}/ErgazomenoiThesis/{thesiId}", toasterShowError: toasterShowError))
+        (await this.httpSvc.GetJson<List<ErgazomenosMeThesiDto>>($"{this.baseUrl}/ErgazomenoiThesis/{thesiId}", onError: toasterShowError))
         .Model;
 
     public async Task<List<ErgazomenosDto>> GetErgazomenoiByIds(int[] ergazomenoiIds) =>
         (await this.httpSvc.PostJson<List<ErgazomenosDto>>($"{this.baseUrl}/Ergazomenoi", ergazomenoiIds,
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
 
     /// <summary>
     /// The version id and the new start date both travel as path segments, with the date formatted
@@ -85,11 +85,11 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
 
     public async Task<List<ErgazomenosMinimalDto>>GetErgazomenosMinimalByIds(int[] ergazomenoiIds) =>
         (await this.httpSvc.PostJson<List<ErgazomenosMinimalDto>>($"{this.baseUrl}/GetErgazomenosMinimalByIds", ergazomenoiIds,
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
     
     public async Task<Subset<ErgazomenosMinimalDto>> GetMinimalSubset(SubsetRequest subsetRequest) => 
         (await httpSvc.PostJson<Subset<ErgazomenosMinimalDto>>($"{this.baseUrl}/GetListSubsetMinimal", subsetRequest,
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
 
     /// <summary>
     /// These lookups return id and display-name pairs for selection lists. Each level is keyed by
@@ -97,15 +97,15 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
     /// </summary>
     public async Task<List<Pair<int,string>> >GetOrganogrammataPairs()=>
         (await httpSvc.GetJson<List<Pair<int, string>>>($"/api/Organogramma/OrganogrammaPairs",
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
 
     public async Task<List<Pair<int,string>> >GetMonadaPairs(int selectedOrganogrammaId)=>
         (await httpSvc.GetJson<List<Pair<int, string>>>($"/api/Organogramma/MonadaPairs/{selectedOrganogrammaId}",
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
 
     public async Task<List<Pair<int,string>> >GetThesiPairs(int selectedMonadaId)=>
         (await httpSvc.GetJson<List<Pair<int, string>>>($"/api/Monada/ThesiPairs/{selectedMonadaId}",
-            toasterShowError: toasterShowError)).Model;
+            onError: toasterShowError)).Model;
 
     /// <summary>
     /// Each optional paging value is appended as its own path segment, in order: startIndex 10 and
@@ -119,6 +119,6 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
         if (length != null)
             url += $"/{length}";
         return (await httpSvc.GetJson<Subset<ErrorDto>>(url, 
-            toasterShowError: this.toasterShowError)).Model;
+            onError: this.toasterShowError)).Model;
     }
 }

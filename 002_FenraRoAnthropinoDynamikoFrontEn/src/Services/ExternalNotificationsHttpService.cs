@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.AspNetApp;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
@@ -43,7 +42,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         {
             var url = this.baseUrl + "/GetSubsetNotificationJobs";
             var response = await httpSvc.PostJson<Subset<NotificationJobDto>>(url, subsetRequest,
-               errorMsgHandler: toasterShowError);
+               onError: toasterShowError);
             // Returns whatever Model the client produced even after an error, so callers must
             // handle a missing result after the toast.
             return response.Model;
@@ -52,7 +51,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         public async Task<NotificationJobDto> GetNotificationJobAsync(int id)
         {
             var url = $"{this.baseUrl}/GetNotificationJobById/{id}";
-            var response = await httpSvc.GetJson<NotificationJobDto>(url, errorMsgHandler: toasterShowError);
+            var response = await httpSvc.GetJson<NotificationJobDto>(url, onError: toasterShowError);
             return response.Model;
         }
 
@@ -60,7 +59,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         {
             var url = this.baseUrl + "/GetSubsetNotificationEmails";
             var response = await httpSvc.PostJson<Subset<NotificationEmailDetailDto>>(url, subsetRequest,
-               errorMsgHandler: toasterShowError);
+               onError: toasterShowError);
             return response.Model;
         }
 
@@ -69,7 +68,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
             var url = $"{this.baseUrl}/SendNotificationById/{id}";
             // No request body is sent; the job id travels in the route only.
             var response = await httpSvc.PostJson<NotificationEmailDetailDto>(url, default,
-                errorMsgHandler: toasterShowError);
+                onError: toasterShowError);
             return response.Model;
         }
 
@@ -81,7 +80,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         {
             var url = this.baseUrl + "/GetNotificationAttachmentBase64";
             var response = await httpSvc.PostJson<string>(url,dto,
-               errorMsgHandler: toasterShowError);
+               onError: toasterShowError);
             return response.Model;
         }
     }

@@ -1,7 +1,7 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.Activation;
-using FenraRo.AnthropinoDynamiko.Containers;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Security.Claims;
 using System.Threading.Tasks;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Extensions;
+using FenraRo.Blazor.NorlaVex.Extensions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using Microsoft.AspNetCore.Components.Authorization;
 using FenraRo.AnthropinoDynamiko.DataModel;

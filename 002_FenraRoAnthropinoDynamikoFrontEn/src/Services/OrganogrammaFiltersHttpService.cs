@@ -96,7 +96,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         var url = $"api/Organogramma/TreeMeErgazomenous/{this.OrganogrammaIdToUrl(organogrammaId)}" +
                   $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{maxVathos}";
         
-        var response = await this.httpSvc.GetJson<NTree<MonadaMeErgazomenousDto>>(url, toasterShowError: this.toasterShowError);
+        var response = await this.httpSvc.GetJson<NTree<MonadaMeErgazomenousDto>>(url, onError: this.toasterShowError);
         return response.Model;
     }
     
@@ -114,7 +114,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         var url = $"api/Organogramma/MonadesMeErgazomenous/{this.OrganogrammaIdToUrl(organogrammaId)}" +
                   $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{maxVathos}";
         
-        var response = await this.httpSvc.GetJson<List<MonadaMeErgazomenousDto>>(url, toasterShowError: this.toasterShowError);
+        var response = await this.httpSvc.GetJson<List<MonadaMeErgazomenousDto>>(url, onError: this.toasterShowError);
         return response.Model;
     }
     
@@ -132,7 +132,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         var url = $"api/Organogramma/MonadesBase/{this.OrganogrammaIdToUrl(organogrammaId)}" +
                   $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{maxVathos}";
         
-        var response = await this.httpSvc.GetJson<List<MonadaBaseDto>>(url, toasterShowError: this.toasterShowError);
+        var response = await this.httpSvc.GetJson<List<MonadaBaseDto>>(url, onError: this.toasterShowError);
         return response.Model;
     }
 
@@ -141,7 +141,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
     {
         var response = await this.httpSvc.GetJson<List<ThesiDto>>(
             $"api/Organogramma/TheseisMonadas/ByDate/{DateToUrl(imerominiaAnaforas)}{monadaId}/{getYpagomenes}", 
-            toasterShowError: this.toasterShowError
+            onError: this.toasterShowError
         );
         return response.Model;
     }

@@ -18,7 +18,7 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
 
     public async Task<List<OrganogrammaDto>> GetOrganogrammataAsync()
     {
-        var result = await httpSvc.GetJson<List<OrganogrammaDto>>($"{baseUrl}/Organogrammata", toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<List<OrganogrammaDto>>($"{baseUrl}/Organogrammata", onError: toasterShowError);
         return result.Model;
     }
 
@@ -27,13 +27,13 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
         // This uses a literal "api/Organogramma" without a leading slash, unlike baseUrl, so the
         // request path depends on how httpSvc resolves relative URLs.
         string url = $"api/Organogramma/FaseisOrganogrammatos/{OrganogrammaIdToUrl(organogrammaId)}{DateToUrl(apo)}{DateToUrl(eos)}";
-        var result = await httpSvc.GetJson<List<OrganogrammaFasiDto>>($"{url}", toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<List<OrganogrammaFasiDto>>($"{url}", onError: toasterShowError);
         return result.Model;
     }
 
     public async Task<List<OrganogrammaVersionDto>> GetOrganogrammaVersionsAsync(int organogrammaId)
     {
-        var result = await httpSvc.GetJson<List<OrganogrammaVersionDto>>($"{baseUrl}/Versions/{organogrammaId}", toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<List<OrganogrammaVersionDto>>($"{baseUrl}/Versions/{organogrammaId}", onError: toasterShowError);
         return result.Model;
     }
 
@@ -43,26 +43,26 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
     /// </summary>
     public async Task<NTree<MonadaMeGoneaDto>> GetTreeMeGoneaAsync(int versionId, int? monadaId = null, uint? maxVathos = null)
     {
-        var result = await httpSvc.GetJson<NTree<MonadaMeGoneaDto>>($"{baseUrl}/TreeMeGonea/ByVersionId/{versionId}{NullableToUrl(monadaId)}{NullableToUrl(maxVathos)}", toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<NTree<MonadaMeGoneaDto>>($"{baseUrl}/TreeMeGonea/ByVersionId/{versionId}{NullableToUrl(monadaId)}{NullableToUrl(maxVathos)}", onError: toasterShowError);
         return result.Model;
     }
 
     public async Task<NTree<MonadaBaseDto>> GetTreeBaseAsync(int versionId, int? monadaId = null, uint? maxVathos = null)
     {
-        var result = await httpSvc.GetJson<NTree<MonadaBaseDto>>($"{baseUrl}/TreeBase/ByVersionId/{versionId}{NullableToUrl(monadaId)}{NullableToUrl(maxVathos)}", toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<NTree<MonadaBaseDto>>($"{baseUrl}/TreeBase/ByVersionId/{versionId}{NullableToUrl(monadaId)}{NullableToUrl(maxVathos)}", onError: toasterShowError);
         return result.Model;
     }
 
     public override async Task<OrganogrammaDto> Create(OrganogrammaDto dto)
     {
-        var result = await httpSvc.PostJson<OrganogrammaDto>($"{baseUrl}/Organogramma", dto, () => toaster.Success($"Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Δημιουργία"), toasterShowError: toasterShowError);
+        var result = await httpSvc.PostJson<OrganogrammaDto>($"{baseUrl}/Organogramma", dto, () => toaster.Success($"Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Δημιουργία"), onError: toasterShowError);
 
         return result.Model;
     }
 
     public override async Task<OrganogrammaDto> Update(OrganogrammaDto dto)
     {
-        var result = await httpSvc.PutJson<OrganogrammaDto>($"{baseUrl}/Organogramma", dto, () => toaster.Success($"Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Επεξεργασία"), toasterShowError: toasterShowError);
+        var result = await httpSvc.PutJson<OrganogrammaDto>($"{baseUrl}/Organogramma", dto, () => toaster.Success($"Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Επεξεργασία"), onError: toasterShowError);
 
         return result.Model;
     }
@@ -70,19 +70,19 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
     public override async Task Delete(int id)
     {
         string url = $"{baseUrl}/Organogramma/{id}";
-        await httpSvc.Delete(url, () => toaster.Success($"Η διαγραφή της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError: toasterShowError);
+        await httpSvc.Delete(url, () => toaster.Success($"Η διαγραφή της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), onError: toasterShowError);
     }
 
     public async Task<OrganogrammaVersionDto> CreateVersion(OrganogrammaVersionDto dto)
     {
-        var result = await httpSvc.PostJson<OrganogrammaVersionDto>($"{baseUrl}/Version", dto, () => toaster.Success($"Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Δημιουργία"), toasterShowError: toasterShowError);
+        var result = await httpSvc.PostJson<OrganogrammaVersionDto>($"{baseUrl}/Version", dto, () => toaster.Success($"Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Δημιουργία"), onError: toasterShowError);
 
         return result.Model;
     }
 
     public async Task<OrganogrammaVersionDto> UpdateVersion(OrganogrammaVersionDto dto)
     {
-        var result = await httpSvc.PutJson<OrganogrammaVersionDto>($"{baseUrl}/Version", dto, () => toaster.Success($"Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Επεξεργασία"), toasterShowError: toasterShowError);
+        var result = await httpSvc.PutJson<OrganogrammaVersionDto>($"{baseUrl}/Version", dto, () => toaster.Success($"Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Επεξεργασία"), onError: toasterShowError);
 
         return result.Model;
     }
@@ -90,7 +90,7 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
     public async Task DeleteVersion(int id)
     {
         string url = $"{baseUrl}/Version/{id}";
-        await httpSvc.Delete(url, () => toaster.Success($"Η διαγραφή της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError: toasterShowError);
+        await httpSvc.Delete(url, () => toaster.Success($"Η διαγραφή της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), onError: toasterShowError);
     }
 
     /// <summary>
@@ -103,12 +103,12 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
         // helpers are chained with no separator, so DateToUrl's output sets how these segments are
         // joined.
         string url = $"{baseUrl}/Force/VersionApo/{versionId}/{DateToUrl(apo)}";
-        await httpSvc.Patch(url, () => toaster.Success($"Η αλλαγή της ημερομηνίας έναρξης της έκδοσης άλλαξε με επιτυχία", "Αλλαγή ημερομηνίας"), toasterShowError: toasterShowError);
+        await httpSvc.Patch(url, () => toaster.Success($"Η αλλαγή της ημερομηνίας έναρξης της έκδοσης άλλαξε με επιτυχία", "Αλλαγή ημερομηνίας"), onError: toasterShowError);
     }
 
     public async Task<int> CreateMonadaMeGonea(MonadaMeGoneaDto dto)
     {
-        var result = await httpSvc.PostJson<int>($"{baseUrl}/MonadaMeGonea", dto, () => toaster.Success($"Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Δημιουργία"), toasterShowError: toasterShowError);
+        var result = await httpSvc.PostJson<int>($"{baseUrl}/MonadaMeGonea", dto, () => toaster.Success($"Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Δημιουργία"), onError: toasterShowError);
 
         return result.Model;
     }
@@ -120,7 +120,7 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
     public async Task GoneasMonadas(int versionId, int monadaId)
     {
         string url = $"{baseUrl}/GoneasMonadas/{versionId}/{monadaId}";
-        await httpSvc.Patch(url, () => toaster.Success($"Η αποσύνδεση της εγγραφής ολοκληρώθηκε με επιτυχία", "Αποσύνδεση"), toasterShowError: toasterShowError);
+        await httpSvc.Patch(url, () => toaster.Success($"Η αποσύνδεση της εγγραφής ολοκληρώθηκε με επιτυχία", "Αποσύνδεση"), onError: toasterShowError);
     }
 
     public async Task SetGoneaMonadas(int versionId, int monadaId, int goneasId, bool includeChildren)
@@ -128,7 +128,7 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
         string url = $"{baseUrl}/GoneasMonadas/{versionId}/{monadaId}/{goneasId}/{includeChildren}";
         // The toast title repeats the disconnect title even though the message reports a
         // connection.
-        await httpSvc.Patch(url, () => toaster.Success($"Η σύνδεση της εγγραφής ολοκληρώθηκε με επιτυχία", "Αποσύνδεση"), toasterShowError: toasterShowError);
+        await httpSvc.Patch(url, () => toaster.Success($"Η σύνδεση της εγγραφής ολοκληρώθηκε με επιτυχία", "Αποσύνδεση"), onError: toasterShowError);
     }
 
     /// <summary>
@@ -143,13 +143,13 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
         string url = $"{baseUrl}/GoneasMonadas/{versionId}/{monadaId}/{goneasId}/{includeChildren}/{seiraEmfanisis}";
         // The flag and the toast are set in the same callback, so a failed move leaves done false
         // and shows no success message.
-        await httpSvc.Patch(url, () => { done = true; toaster.Success($"Η μετακίνηση της εγγραφής ολοκληρώθηκε με επιτυχία", "Μετακίνηση"); }, toasterShowError: toasterShowError);
+        await httpSvc.Patch(url, () => { done = true; toaster.Success($"Η μετακίνηση της εγγραφής ολοκληρώθηκε με επιτυχία", "Μετακίνηση"); }, onError: toasterShowError);
         return done;
     }
 
     public async Task<IEnumerable<MonadaBaseDto>> GetInactiveMonades(int versionId)
     {
-        var result = await httpSvc.GetJson<IEnumerable<MonadaBaseDto>>($"{baseUrl}/InactiveMonades/{versionId}", toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<IEnumerable<MonadaBaseDto>>($"{baseUrl}/InactiveMonades/{versionId}", onError: toasterShowError);
         return result.Model;
     }
 
@@ -179,7 +179,7 @@ public class OrganogrammaHttpService : CrudHttpService<OrganogrammaDto, int>
         {
             url += $"/{length.Value}";
         }
-        var result = await httpSvc.GetJson<Subset<ErrorDto>>(url, toasterShowError: toasterShowError);
+        var result = await httpSvc.GetJson<Subset<ErrorDto>>(url, onError: toasterShowError);
         return result.Model;
     }
 }

@@ -1,6 +1,5 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using System.Collections.Generic;
-using FenraRo.AnthropinoDynamiko.Options;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services

@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.Abstractions.OrganogrammaApp;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;

@@ -1,6 +1,7 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using FenraRo.Core.Extensions;
+using FenraRo.Core.Models;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 /// <summary>

@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -23,7 +24,7 @@ public class PairsHttpService {
         httpSvc = http;
         toaster = serviceProvider.GetRequiredService<IToaster>();
         // The url argument is ignored; only the message is shown, under a fixed title.
-        toasterShowError = (url, errorMsg) => { toaster.Error(errorMsg, "Σφάλμα", null); };
+        toasterShowError = (url, errorMsg) => { toaster.Error(errorMsg, "Σφάλμα"); };
         _localStorage = localStorage;
     }
 

@@ -20,7 +20,7 @@ public class ThesiHttpService : CrudHttpService<ThesiDto, int>
     public async Task<ThesiDto> GetThesiByIdAsync(int thesiId)
     {
         var url   = $"{baseUrl}/GetThesiById/{thesiId}";
-        var modelResult = await httpSvc.GetJson<ThesiDto>(url, toasterShowError: toasterShowError).ConfigureAwait(false);
+        var modelResult = await httpSvc.GetJson<ThesiDto>(url, onError: toasterShowError).ConfigureAwait(false);
         return modelResult.Model;
     }
 
@@ -31,7 +31,7 @@ public class ThesiHttpService : CrudHttpService<ThesiDto, int>
     public async Task<Subset<ThesiDto>> GetSubset(SubsetRequest subsetRequest)
     {
         var url         = $"{baseUrl}/SubsetThesi";
-        var modelResult = await httpSvc.PostJson<Subset<ThesiDto>>(url, subsetRequest, toasterShowError: toasterShowError)
+        var modelResult = await httpSvc.PostJson<Subset<ThesiDto>>(url, subsetRequest, onError: toasterShowError)
                                     .ConfigureAwait(false);
         return modelResult.Model;
     }
@@ -41,7 +41,7 @@ public class ThesiHttpService : CrudHttpService<ThesiDto, int>
         var url         = $"{baseUrl}/CreateThesi";
         // The create toast is passed as the success callback. The error callback is passed as a
         // named argument, so the two cannot be swapped.
-        var modelResult = await httpSvc.PostJson<ThesiDto>(url, dto, toasterShowCreate, toasterShowError: toasterShowError)
+        var modelResult = await httpSvc.PostJson<ThesiDto>(url, dto, toasterShowCreate, onError: toasterShowError)
                                     .ConfigureAwait(false);
         return modelResult.Model;
     }
@@ -49,7 +49,7 @@ public class ThesiHttpService : CrudHttpService<ThesiDto, int>
     public async Task<ThesiDto> UpdateThesi(ThesiDto dto)
     {
         var url         = $"{baseUrl}/UpdateThesi";
-        var modelResult = await httpSvc.PutJson<ThesiDto>(url, dto, toasterShowEdit, toasterShowError: toasterShowError)
+        var modelResult = await httpSvc.PutJson<ThesiDto>(url, dto, toasterShowEdit, onError: toasterShowError)
                                     .ConfigureAwait(false);
         return modelResult.Model;
     }
@@ -58,15 +58,15 @@ public class ThesiHttpService : CrudHttpService<ThesiDto, int>
     {
         var url = $"{baseUrl}/DeleteThesi/{thesiId}";
         // Nothing is returned, so a caller learns of failure only through the error toast.
-        await httpSvc.Delete(url, toasterShowDelete, toasterShowError: toasterShowError).ConfigureAwait(false);
+        await httpSvc.Delete(url, toasterShowDelete, onError: toasterShowError).ConfigureAwait(false);
     }
 
     /// <summary>
     /// The toast text is fixed Greek UI text and is shown for every position created.
     /// </summary>
-    private void toasterShowCreate() => toaster.Success("Η Δημιουργία της Θέσης ολοκληρώθηκε με επιτυχία", "Δημιουργία", null);
+    private void toasterShowCreate() => toaster.Success("Η Δημιουργία της Θέσης ολοκληρώθηκε με επιτυχία", "Δημιουργία");
 
-    private void toasterShowEdit() => toaster.Success("Η επεξεργασία της Θέσης ολοκληρώθηκε με επιτυχία", "Επεξεργασία", null);
+    private void toasterShowEdit() => toaster.Success("Η επεξεργασία της Θέσης ολοκληρώθηκε με επιτυχία", "Επεξεργασία");
 
-    private void toasterShowDelete() => toaster.Success("Η διαγραφή της Θέσης ολοκληρώθηκε με επιτυχία", "Διαγραφή", null);
+    private void toasterShowDelete() => toaster.Success("Η διαγραφή της Θέσης ολοκληρώθηκε με επιτυχία", "Διαγραφή");
 }

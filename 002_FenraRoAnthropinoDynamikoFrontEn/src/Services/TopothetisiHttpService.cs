@@ -1,17 +1,13 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.Interfaces;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels.KanonismosViewModel;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using Microsoft.Extensions.Logging;
-using FenraRo.AnthropinoDynamiko.FrontEnd.TelerikGridComps;
 using Telerik.FontIcons;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions.Models;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
 {
@@ -52,7 +48,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         /// <summary>
         /// No success callback is passed here, so paging shows no success pop-up, only errors.
         /// </summary>
-        public override async Task<Subset<TopothetisiDto>> GetFullSubset(SubsetRequest subsetRequest)
+        public async Task<Subset<TopothetisiDto>> GetFullSubset(SubsetRequest subsetRequest)
         {
             var url = $"{baseUrl}/SubsetTopothetisi";
             var result = await httpSvc.PostJson<Subset<TopothetisiDto>>(url, subsetRequest, null, toasterShowError);

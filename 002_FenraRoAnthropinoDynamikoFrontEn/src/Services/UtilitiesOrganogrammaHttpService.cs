@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.Interfaces;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;

@@ -4,9 +4,9 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using System.Dynamic;
 using System.Net.Http.Json;
 using FenraRo.Core.Models;
-using FenraRo.AnthropinoDynamiko.Utilities;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services.Http;
 

@@ -3,7 +3,6 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.DeviceInfos;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
@@ -41,7 +40,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Partials
         {
             // In OrganogrammaApp nothing is drawn, yet OnUserChanged still runs and still sets the
             // employer.
-            if (blazorAppOptions.HrApp != HrApp.OrganogrammaApp)
+            if (blazorAppOptions.HrApp != HrApp.Organogramma)
             {
                 builder.OpenComponent<TelerikComboBox<ErgodotisPlainDto, int>>(0);
                 builder.AddAttribute(1, "Class", "w-100 ergodotis-select");

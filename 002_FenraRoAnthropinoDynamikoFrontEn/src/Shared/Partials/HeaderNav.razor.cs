@@ -7,6 +7,7 @@ using Microsoft.JSInterop;
 using System.Threading.Tasks;
 using System;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.Configuration;
 

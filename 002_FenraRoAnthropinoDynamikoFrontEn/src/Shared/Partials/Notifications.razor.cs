@@ -86,7 +86,7 @@ public class Notifications
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         // The bell renders nothing at all in the OrganogrammaApp configuration.
-        if (blazorAppOptions.HrApp == HrApp.OrganogrammaApp)
+        if (blazorAppOptions.HrApp == HrApp.Organogramma)
         {
             return;
         }

@@ -59,7 +59,7 @@ public class Sidebar : ComponentBase, IDisposable
 
         // The options filter always runs last, on whichever list was chosen above, including when
         // the user is null.
-        MenuItems = sidebarMenuManager.FilterVisibleMenuItemsByOptions(MenuItems, isSAAS: false);
+        MenuItems = sidebarMenuManager.FilterVisibleMenuItemsByOptions(MenuItems, isCalledFromUpperLevelApp: false);
         // The handler is invoked by app state events, not by the UI, so a re-render must be
         // requested explicitly.
         StateHasChanged();
