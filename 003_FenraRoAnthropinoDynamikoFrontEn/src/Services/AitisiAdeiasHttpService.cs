@@ -5,6 +5,7 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
@@ -29,7 +30,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 
             // The result is dereferenced without a null check, unlike
             // GetOriaAdeionEtousErgazomenou, so a null result from PostJson throws here.
-            return (await httpSvc.PostJson<AdeiologioDto>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+            return (await httpSvc.PostJson<AdeiologioDto>(url, subsetRequest, onError: toasterShowError)).Model;
         }
 
         public async Task<OriaAdeionErgazomenouResponse> GetOriaAdeionEtousErgazomenou(int etos, GetOriaErgazomenouRequest aitisiAdeiasRequestDto)
@@ -38,14 +39,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // the client's base address path.
             string url = $"api/Adeia/GetImeresOrionKaiAdeionErgazomenou/{etos}";
 
-            return (await httpSvc.PostJson<OriaAdeionErgazomenouResponse>(url, aitisiAdeiasRequestDto, toasterShowError: toasterShowError))?.Model;
+            return (await httpSvc.PostJson<OriaAdeionErgazomenouResponse>(url, aitisiAdeiasRequestDto, onError: toasterShowError))?.Model;
         }
 
         public async Task<List<KeliApousionMonadasDto>> GetPosostaApousionMonadas(GetPosostaApousionMonadasRequest req)
         {
             string url = $"api/Adeia/GetPosostaApousionMonadas";
 
-            return (await httpSvc.PostJson<List<KeliApousionMonadasDto>>(url, req, toasterShowError: toasterShowError))?.Model;
+            return (await httpSvc.PostJson<List<KeliApousionMonadasDto>>(url, req, onError: toasterShowError))?.Model;
         }
 
         public async Task DeleteDiastimaAdeias(int diastimaAdeiasId)
@@ -81,7 +82,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         {
             string url = $"{baseUrl}/GetAitisiAdeiasDeletionArgs";
 
-            return (await httpSvc.PostJson<AitisiAdeiasDeleteDependenciesResponse>(url, req, toasterShowError: toasterShowError)).Model;
+            return (await httpSvc.PostJson<AitisiAdeiasDeleteDependenciesResponse>(url, req, onError: toasterShowError)).Model;
         }
 
         //GetKathariDiarkeiaDiastimatosAitisis

@@ -1,6 +1,5 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.Dms.Core.Services;
 using Sotsera.Blazor.Toaster;
 using System;
 

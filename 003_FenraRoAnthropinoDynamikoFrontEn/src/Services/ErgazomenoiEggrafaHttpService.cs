@@ -2,18 +2,18 @@
 
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Common;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Core.Models;
+using FenraRo.Blazor.NorlaVex.Models.Dto;
 using FenraRo.Dms.Core;
 using Microsoft.Extensions.Options;
 using Telerik.Blazor.Components;
 using Telerik.DataSource;
 using Telerik.DataSource.Extensions;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 #endregion
 
@@ -58,7 +58,7 @@ public class ErgazomenoiEggrafaHttpService : CrudHttpService<ErgazomenosEggrafoD
     public async Task<Pair<string, string>> GetFileBase64(Guid dmsId)
     {
         var address = $"{this.baseUrl}/GetFileBase64/{dmsId}";
-        var result = await this.httpSvc.GetJson<Pair<string, string>>(address, toastErrorMsg: this.toasterShowError);
+        var result = await this.httpSvc.GetJson<Pair<string, string>>(address, onError: this.toasterShowError);
         return result.Model;
     }
 
@@ -69,7 +69,7 @@ public class ErgazomenoiEggrafaHttpService : CrudHttpService<ErgazomenosEggrafoD
         // from the parameter order, so keep it in line with the server route when editing.
         var url = $"{this.baseUrl}/GetAllFiles/{ergazomenosId}/{dmsDomainType}/{dmsDomainTypeId}";
         var result =
-            await this.httpSvc.GetJson<List<ErgazomenosEggrafoListDto>>(url, toastErrorMsg: this.toasterShowError);
+            await this.httpSvc.GetJson<List<ErgazomenosEggrafoListDto>>(url, onError: this.toasterShowError);
         return result.Model;
     }
 
@@ -162,7 +162,7 @@ public class ErgazomenoiEggrafaHttpService : CrudHttpService<ErgazomenosEggrafoD
     public async Task<DmsDocumentInfoDto> GetDmsDocumentInfo(Guid dmsId)
     {
         var address = $"{this.baseUrl}/GetDmsDocumentInfo/{dmsId}";
-        var result = await this.httpSvc.GetJson<DmsDocumentInfoDto>(address, toastErrorMsg: this.toasterShowError);
+        var result = await this.httpSvc.GetJson<DmsDocumentInfoDto>(address, onError: this.toasterShowError);
         return result.Model;
     }
 
@@ -180,7 +180,7 @@ public class ErgazomenoiEggrafaHttpService : CrudHttpService<ErgazomenosEggrafoD
     {
         var address = $"{this.baseUrl}/DownloadFile/{dmsId}";
         // Shows no success toast, unlike the zip download. Only errors are reported.
-        await this.httpSvc.DownloadFile(address, toastErrorMsg: this.toasterShowError);
+        await this.httpSvc.DownloadFile(address, onError: this.toasterShowError);
     }
 
     #endregion

@@ -2,6 +2,7 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
@@ -19,7 +20,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var url = $"{baseUrl}/GetErgazomenosEntaksiApochorisiSubset";
             // Filtering and paging travel in the POST body as the SubsetRequest, not in the query
             // string.
-            var result = await httpSvc.PostJson<Subset<ErgazomenosEntaksiApochorisiDto>?>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await httpSvc.PostJson<Subset<ErgazomenosEntaksiApochorisiDto>?>(url, subsetRequest, onError: toasterShowError);
 
             // Returns only the model, which may be null; callers must handle a null page.
             return result.Model;

@@ -19,7 +19,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         {
             // The id goes into the path, so the server route must take it as a route segment.
             var url = $"{this.baseUrl}/GetById/{id}";
-            var result = await httpSvc.GetJson<ErgazomenosProfileDto?>(url, toasterShowError: toasterShowError);
+            var result = await httpSvc.GetJson<ErgazomenosProfileDto?>(url, onError: toasterShowError);
             return result.Model;
         }
 
@@ -31,7 +31,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var resultRequest = await httpSvc.PostJson<int?>(url, dto, () =>
             {
                 toaster.Success("Η ενημέρωση της εγγραφής ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
-            }, toasterShowError: this.toasterShowError);
+            }, onError: this.toasterShowError);
             // May be null; callers must not assume a value.
             return resultRequest.Model;
         }

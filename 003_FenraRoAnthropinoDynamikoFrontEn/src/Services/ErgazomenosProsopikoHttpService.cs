@@ -5,6 +5,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {

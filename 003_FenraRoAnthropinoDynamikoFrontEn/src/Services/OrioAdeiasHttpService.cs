@@ -5,7 +5,6 @@ using Sotsera.Blazor.Toaster;
 
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.SharedModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
@@ -35,7 +34,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 
             // Errors are shown through toasterShowError; the result is read from Model without a
             // null check.
-            var res = await this.httpSvc.PostJson<Subset<EidosAdeiasOrioDto>>(url, subsetRequest, postCompleted: null, toasterShowError);
+            var res = await this.httpSvc.PostJson<Subset<EidosAdeiasOrioDto>>(url, subsetRequest, onSuccess: null, toasterShowError);
 
             return res.Model;
         }
@@ -46,7 +45,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         {
             var url = $"{baseUrl}/{nameof(GetErgazomenousMeSymvaseisPouKsekinaneStoIdioEtos)}";
 
-            var res = await this.httpSvc.PostJson<List<ErgazomenosProsopikoMeSymvaseisDto>>(url, req, postCompleted: null, toasterShowError);
+            var res = await this.httpSvc.PostJson<List<ErgazomenosProsopikoMeSymvaseisDto>>(url, req, onSuccess: null, toasterShowError);
 
             return res.Model;
         }
@@ -63,7 +62,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 
             // The request carries the same search criteria as GetSubsetCalculated, so the file
             // should match the list on screen.
-            await httpSvc.DownloadFile(url, subsetRequest, postCompleted: null, toasterShowError);
+            await httpSvc.DownloadFile(url, subsetRequest, onSuccess: null, toasterShowError);
 
         }
     }

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
@@ -56,7 +57,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 			string url = $"{this.baseUrl}/KartaOrometrisis/GetById/{kartaOrometrisisId}";
 			// Passed by name because no success callback is wanted. A plain read raises no success
 			// toast, only errors.
-			var result = await _http.GetJson<BioEndeixis_Pro_Shared.ErgazomenosKartaOrometrisisDto>(url, toasterShowError: toasterShowError);
+			var result = await _http.GetJson<BioEndeixis_Pro_Shared.ErgazomenosKartaOrometrisisDto>(url, onError: toasterShowError);
 			// Returns Model even when the request failed. The caller must be ready for a default
 			// value (null for DTOs) after the error toast.
 			return result.Model;
@@ -65,7 +66,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 		public async Task<Subset<BioEndeixis_Pro_Shared.ErgazomenosKartaOrometrisisDto>> GetKartaOrometrisisSubset(SubsetRequest subsetRequest)
 		{
 			string url = this.baseUrl + "/KartaOrometrisis/GetFullSubset";
-			var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.ErgazomenosKartaOrometrisisDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+			var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.ErgazomenosKartaOrometrisisDto>>(url, subsetRequest, onError: toasterShowError);
 			return result.Model;
 		}
 
@@ -108,7 +109,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<Subset<BioEndeixis_Pro_Shared.TermatikoOrometrisisDto>> GetTermatikaSubset(SubsetRequest subsetRequest)
         {
             string url = this.baseUrl + "/Termatika/GetListSubset";
-            var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.TermatikoOrometrisisDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.TermatikoOrometrisisDto>>(url, subsetRequest, onError: toasterShowError);
             return result.Model;
         }
 
@@ -146,7 +147,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<Subset<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>> GetEggrafesTermatikonSubset(SubsetRequest subsetRequest)
         {
             string url = this.baseUrl + "/TermatikoEggrafi/GetFullSubset";
-            var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>>(url, subsetRequest, onError: toasterShowError);
             return result.Model;
         }
 
@@ -184,14 +185,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<List<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>> GetChtypimataErgazomenouImeras(BioEndeixis_Pro_Abs.ChtypimataErgazomenouImerasRequest req)
         {
             string url = this.baseUrl + "/TermatikoEggrafi/GetChtypimataErgazomenouImeras";
-            var result = await _http.PostJson<List<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>>(url, req, toasterShowError: toasterShowError);
+            var result = await _http.PostJson<List<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>>(url, req, onError: toasterShowError);
             return result.Model;
         }
 
         public async Task<Subset<BioEndeixis_Pro_Shared.TileErgasiaDto>> GetTileErgasiaSubset(SubsetRequest subsetRequest)
         {
             string url = this.baseUrl + "/TileErgasia/GetFullSubset";
-            var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.TileErgasiaDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.TileErgasiaDto>>(url, subsetRequest, onError: toasterShowError);
             return result.Model;
         }
 
@@ -202,7 +203,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto> CreateWebChtypima(BioEndeixis_Pro_Abs.CreateWebChtypimaRequest subsetRequest)
         {
             string url = this.baseUrl + "/TileErgasia/CreateWebChtypima";
-            var result = await _http.PostJson<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await _http.PostJson<BioEndeixis_Pro_Shared.TermatikoEggrafiListDto>(url, subsetRequest, onError: toasterShowError);
             return result.Model;
         }
 
@@ -236,14 +237,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<Subset<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasDto>> GetSubsetOriaYperorias(SubsetRequest subsetRequest)
 		{
 			string url = this.baseUrl + "/OriaYperorias/GetFullSubset";
-			var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+			var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasDto>>(url, subsetRequest, onError: toasterShowError);
 			return result.Model;
 		}
 
 		public async Task<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasDto> GetOrioYperoriasById(int orioYperoriasId)
 		{
 			string url = $"{this.baseUrl}/OriaYperorias/GetById/{orioYperoriasId}";
-			var result = await _http.GetJson<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasDto>(url, toasterShowError: toasterShowError);
+			var result = await _http.GetJson<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasDto>(url, onError: toasterShowError);
 			return result.Model;
 		}
 
@@ -277,7 +278,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 		public async Task<Subset<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasAnaEidosDto>> GetSubsetOriaYperoriasAnaEidos(SubsetRequest subsetRequest)
 		{
 			string url = this.baseUrl + "/OriaYperorias/GetFullSubsetAnaEidos";
-			var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasAnaEidosDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+			var result = await _http.PostJson<Subset<BioEndeixis_Pro_Shared.ErgazomenosOrioYperoriasAnaEidosDto>>(url, subsetRequest, onError: toasterShowError);
 			return result.Model;
 		}
 

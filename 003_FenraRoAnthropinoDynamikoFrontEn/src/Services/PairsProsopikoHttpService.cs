@@ -9,6 +9,7 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.Logging;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
@@ -59,7 +60,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             const string url = "/api/Pairs/Oraria";
             // POST and not GET, so the kinds go in the request body. Errors reach the toaster
             // according to the inherited toasterShowError setting.
-            var result = await httpSvc.PostJson<List<Pair<int, string>>>(url, eidiOrariou, toasterShowError: this.toasterShowError);
+            var result = await httpSvc.PostJson<List<Pair<int, string>>>(url, eidiOrariou, onError: this.toasterShowError);
             // Returns only the response model. When the call fails, what comes back is whatever
             // the client puts in Model.
             return result.Model;

@@ -6,6 +6,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.Authorization;
 using System;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
@@ -37,7 +38,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // Hides the base GetListSubset with a call to the GetFullSubset endpoint, which is
             // POSTed with the request in the body. A null baseUrl yields a path with no prefix.
             var url = (this.baseUrl ?? String.Empty) + "/GetFullSubset";
-            var result = await this.httpSvc.PostJson<Subset<PinakasKlimakionDto>>(url, subsetRequest, toasterShowError: this.toasterShowError);
+            var result = await this.httpSvc.PostJson<Subset<PinakasKlimakionDto>>(url, subsetRequest, onError: this.toasterShowError);
             return result.Model;
         }
 

@@ -3,6 +3,7 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.Authorization;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
@@ -20,14 +21,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<Subset<PinakasVathmonDto>?> GetListSubset(SubsetRequest subsetRequest)
         {
             var result = await this.httpSvc.PostJson<Subset<PinakasVathmonDto>>($"{this.baseUrl}/GetFullSubset", subsetRequest,
-                           this.toasterShowError);
+                           onError: this.toasterShowError);
             return result.Model;
         }
 
         public async Task<List<VathmosDto>?> GetVathmousByPinakasIdAsync(int pinakasVathmonId)
         {
             var result = await this.httpSvc.GetJson<List<VathmosDto>>($"{this.baseUrl}/GetVathmousByPinakasId/{pinakasVathmonId}",
-                               this.toasterShowError);
+                               onError: this.toasterShowError);
             return result.Model;
         }
 

@@ -24,7 +24,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // Returns null when the call fails; the error is shown through the toaster callback
             // rather than thrown.
             var result = await this.httpSvc.PostJson<Subset<ErgazomenosProypiresiaDto>>($"{this.baseUrl}/GetListSubset", subsetRequest,
-                           this.toasterShowError);
+                           onError: this.toasterShowError);
             return result.Model;
         }
     }

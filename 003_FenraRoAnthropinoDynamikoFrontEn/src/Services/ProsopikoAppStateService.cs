@@ -9,6 +9,7 @@ using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.SignalR.Client;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 

@@ -1,8 +1,5 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
-using FenraRo.AnthropinoDynamiko.Services;
-using FenraRo.AnthropinoDynamiko.Services.Auth.Models;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
-using FenraRo.AnthropinoDynamiko.FluentValidation.Providers;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 

@@ -1,8 +1,5 @@
-using FenraRo.AnthropinoDynamiko.Abstractions.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services.Authentication;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Services.Authentication;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using Microsoft.Extensions.Logging;
 

@@ -107,7 +107,7 @@ public class ProsopikoSidebarMenuManager : ISidebarMenuManager
         {
             // An explicit grant still requires at least one unit id in the comma-separated list,
             // e.g. "3,7" enables it and "" does not.
-            return _prosopikoAppState.User.MonadesIdsPermissionVardiologio.GetEnumerableFilter<int>(',').Any();
+            return FilterHelper.GetEnumerableFilter<int>(_prosopikoAppState.User.MonadesIdsPermissionVardiologio, ',').Any();
         }
 
         return false;
@@ -123,14 +123,14 @@ public class ProsopikoSidebarMenuManager : ISidebarMenuManager
         // null.
         if (_prosopikoAppState.User.IsPermissionOrometrisiEnabled == null &&
             (_prosopikoAppState.User.IsAdminOrYpallilosGrafeiouProsopikou() ||
-            _prosopikoAppState.User.TopothetisiRole == TopothetisiRole.ProistamenosMonadasYpireslasias))
+            _prosopikoAppState.User.TopothetisiRole == TopothetisiRole.ProistamenosSeKapoiaMonada))
         {
             return true;
         }
 
         if (_prosopikoAppState.User.IsPermissionOrometrisiEnabled == true)
         {
-            return _prosopikoAppState.User.MonadesIdsPermissionOrometrisi.GetEnumerableFilter<int>(',').Any();
+            return FilterHelper.GetEnumerableFilter<int>(_prosopikoAppState.User.MonadesIdsPermissionOrometrisi, ',').Any();
         }
 
         return false;

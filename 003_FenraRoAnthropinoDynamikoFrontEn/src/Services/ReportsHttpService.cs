@@ -2,8 +2,6 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.Core;
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Core;
 using FenraRo.Core.Models;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;

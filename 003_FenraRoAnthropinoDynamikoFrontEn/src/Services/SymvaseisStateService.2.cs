@@ -10,7 +10,6 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Enums;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Core.Constants;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Sotsera.Blazor.Toaster;

@@ -1,10 +1,10 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Models;
 using FluentValidation;
 using Microsoft.Extensions.Options;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 

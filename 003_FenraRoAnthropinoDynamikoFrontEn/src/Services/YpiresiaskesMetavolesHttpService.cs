@@ -24,7 +24,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var url = $"{baseUrl}/GetFullSubsetProelefsiMetavolis";
             // Posts the SubsetRequest in the body instead of the query string, so paging and
             // filter settings travel as JSON.
-            var result = await httpSvc.PostJson<Subset<ProelefsiMetavolisDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await httpSvc.PostJson<Subset<ProelefsiMetavolisDto>>(url, subsetRequest, onError: toasterShowError);
             return result.Model;
 
         }
@@ -32,14 +32,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<ProelefsiMetavolisDto> CreateProelefsiMetavolis(ProelefsiMetavolisDto dto)
         {
             var url = $"{baseUrl}/CreateProelefsiMetavolis";
-            var result = await httpSvc.PostJson<ProelefsiMetavolisDto>(url, dto, toasterShowError: toasterShowError);
+            var result = await httpSvc.PostJson<ProelefsiMetavolisDto>(url, dto, onError: toasterShowError);
             return result.Model;
         }
 
         public async Task<ProelefsiMetavolisDto> UpdateProelefsiMetavolis(ProelefsiMetavolisDto dto)
         {
             var url = $"{baseUrl}/UpdateProelefsiMetavolis";
-            var result = await httpSvc.PutJson<ProelefsiMetavolisDto>(url, dto, toasterShowError: toasterShowError);
+            var result = await httpSvc.PutJson<ProelefsiMetavolisDto>(url, dto, onError: toasterShowError);
             return result.Model;
 
         }
@@ -48,7 +48,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         {
             var url = $"{baseUrl}/DeleteProelefsiMetavolis/{id}";
             // The response is not read; this method returns no result to the caller.
-            var result = await httpSvc.Delete(url, toasterShowError: toasterShowError);
+            var result = await httpSvc.Delete(url, onError: toasterShowError);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<List<ProelefsiMetavolisDto>> GetProelefseisMetavolis(SubsetRequest subsetRequest)
         {
             var url = $"{baseUrl}/GetProelefseisMetavolis";
-            var result = await httpSvc.PostJson<List<ProelefsiMetavolisDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+            var result = await httpSvc.PostJson<List<ProelefsiMetavolisDto>>(url, subsetRequest, onError: toasterShowError);
             return result.Model;
         }
     }

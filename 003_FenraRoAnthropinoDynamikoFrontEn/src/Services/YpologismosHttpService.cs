@@ -7,8 +7,8 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.Core.Models;
-using FenraRo.AnthropinoDynamiko.Utilities;
 using Sotsera.Blazor.Toaster;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 {
