@@ -47,4 +47,19 @@ public class ProsopikoRulesTests
     {
         Assert.Equal(480 * days, new OrarioVardiaDto { ImeresEvdomadas = imeres, Lepta = 480 }.LeptaEvdomadiaios());
     }
+
+    [Theory]
+    [InlineData("2024-06-30", 1)]
+    [InlineData("2024-07-01", 2)]
+    [InlineData("2023-12-31", -1)]
+    public void Employee_schedule_is_the_one_in_force_on_the_date_else_the_standard_one(string imerominia, int orarioId)
+    {
+        var oraria = new List<OrarioErgazomenouMeOrarioDetailDto>
+        {
+            new() { ErgazomenosId = 5, Apo = new DateTime(2024, 1, 1), Eos = new DateTime(2024, 6, 30), Orario = new OrarioDetailDto { Id = 1 } },
+            new() { ErgazomenosId = 5, Apo = new DateTime(2024, 7, 1), Orario = new OrarioDetailDto { Id = 2 } },
+        };
+
+        Assert.Equal(orarioId, oraria.GetOrarioOrDefault(DateTime.Parse(imerominia), 5, true).Id);
+    }
 }
