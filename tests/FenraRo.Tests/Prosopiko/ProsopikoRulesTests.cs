@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Xunit;
@@ -61,5 +62,20 @@ public class ProsopikoRulesTests
         };
 
         Assert.Equal(orarioId, oraria.GetOrarioOrDefault(DateTime.Parse(imerominia), 5, true).Id);
+    }
+
+    [Theory]
+    [InlineData(30, "Νικολάου Μαρία: Οι Ώρες Εβδομάδας (30) είναι λιγότερες από τις αναμενόμενες (40)")]
+    [InlineData(45, "Νικολάου Μαρία: Οι Ώρες Εβδομάδας (45) είναι περισσότερες από τις αναμενόμενες (40)")]
+    [InlineData(40, "")]
+    public void Roster_warns_of_weekly_hours_off_the_schedule(decimal ores, string warning)
+    {
+        var state = new VardiologioStateService();
+        state.ErgazomenoiSubsetDictionary[1] = new ErgazomenosForVardiesDto { Id = 1, Eponimo = "Νικολάου", Onoma = "Μαρία" };
+        state.ErgazomenoiOresEvdomadasDictionary[1] = ores;
+        var validator = new VardiologioComplexValidator(state);
+        validator.SetOrario(new OrarioDetailDto { LeptaEvdomadiaios = 2400 });
+
+        Assert.Equal(warning, string.Join("|", validator.GetWarnings()));
     }
 }
