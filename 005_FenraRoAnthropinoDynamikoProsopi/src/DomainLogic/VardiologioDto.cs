@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
