@@ -1,4 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Xunit;
@@ -46,5 +47,35 @@ public class ProsopikoRulesTests
     public void Shift_minutes_per_week_follow_its_days(ImeresEvdomadas imeres, int days)
     {
         Assert.Equal(480 * days, new OrarioVardiaDto { ImeresEvdomadas = imeres, Lepta = 480 }.LeptaEvdomadiaios());
+    }
+
+    [Theory]
+    [InlineData("2024-06-30", 1)]
+    [InlineData("2024-07-01", 2)]
+    [InlineData("2023-12-31", -1)]
+    public void Employee_schedule_is_the_one_in_force_on_the_date_else_the_standard_one(string imerominia, int orarioId)
+    {
+        var oraria = new List<OrarioErgazomenouMeOrarioDetailDto>
+        {
+            new() { ErgazomenosId = 5, Apo = new DateTime(2024, 1, 1), Eos = new DateTime(2024, 6, 30), Orario = new OrarioDetailDto { Id = 1 } },
+            new() { ErgazomenosId = 5, Apo = new DateTime(2024, 7, 1), Orario = new OrarioDetailDto { Id = 2 } },
+        };
+
+        Assert.Equal(orarioId, oraria.GetOrarioOrDefault(DateTime.Parse(imerominia), 5, true).Id);
+    }
+
+    [Theory]
+    [InlineData(30, "Νικολάου Μαρία: Οι Ώρες Εβδομάδας (30) είναι λιγότερες από τις αναμενόμενες (40)")]
+    [InlineData(45, "Νικολάου Μαρία: Οι Ώρες Εβδομάδας (45) είναι περισσότερες από τις αναμενόμενες (40)")]
+    [InlineData(40, "")]
+    public void Roster_warns_of_weekly_hours_off_the_schedule(decimal ores, string warning)
+    {
+        var state = new VardiologioStateService();
+        state.ErgazomenoiSubsetDictionary[1] = new ErgazomenosForVardiesDto { Id = 1, Eponimo = "Νικολάου", Onoma = "Μαρία" };
+        state.ErgazomenoiOresEvdomadasDictionary[1] = ores;
+        var validator = new VardiologioComplexValidator(state);
+        validator.SetOrario(new OrarioDetailDto { LeptaEvdomadiaios = 2400 });
+
+        Assert.Equal(warning, string.Join("|", validator.GetWarnings()));
     }
 }
