@@ -84,9 +84,9 @@ public class Configuration : ComponentBase
                 foreach (var option in group.ConfigurationOptions)
                 {
                     // Options are classified here by ConfigurationType, while the render switch
-                    // picks the editor by ValueType; a MetaType dropdown only gets items when
-                    // ConfigurationType is MetaType.
-                    if (option.ConfigurationType == MetaTypeEnum.MetaType)
+                    // picks the editor by ValueType; a Select dropdown only gets items when
+                    // ConfigurationType is Select.
+                    if (option.ConfigurationType == MetaTypeEnum.Select)
                     {
                         var selectList = new List<ComboboxItemDto>();
                         if (!string.IsNullOrWhiteSpace(option.ValueOptions))
@@ -346,7 +346,7 @@ public class Configuration : ComponentBase
                                 builder.CloseComponent();
                                 break;
 
-                            case MetaTypeEnum.Boolean:
+                            case MetaTypeEnum.Checkbox:
                                 // Same parsing as the toggle: null shows ΟΧΙ, and a value that is
                                 // not "True"/"False" (case-insensitive) throws during rendering.
                                 var isChecked = Convert.ToBoolean(option.Value);
@@ -365,7 +365,7 @@ public class Configuration : ComponentBase
                                 builder.CloseElement();
                                 break;
 
-                            case MetaTypeEnum.MetaType:
+                            case MetaTypeEnum.Select:
                                 builder.OpenComponent<TelerikDropDownList<ComboboxItemDto, string>>(109);
                                 builder.AddAttribute(110, "Class", "form-control w-100");
                                 builder.AddAttribute(111, "Data", option.SelectListItems);
