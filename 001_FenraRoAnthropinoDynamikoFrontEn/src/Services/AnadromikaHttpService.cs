@@ -2,6 +2,7 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.Core.Models;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 
 /// <summary>

@@ -22,7 +22,7 @@ public class ApdProtypoHttpService : CrudHttpService<ApdProtypoDto, int>
         var url = $"{this.baseUrl}/GetApdProtypoDtoByIdWithPerigrafes/{apdProtypoId}";
         // Errors are shown as toasts through toasterShowError; the method still returns the
         // result's Model.
-        var methodResult = await httpSvc.GetJson<ApdProtypoDto>(url,  toasterShowError: this.toasterShowError);
+        var methodResult = await httpSvc.GetJson<ApdProtypoDto>(url,  onError: this.toasterShowError);
         return methodResult.Model;
     }
 
@@ -33,7 +33,7 @@ public class ApdProtypoHttpService : CrudHttpService<ApdProtypoDto, int>
     {
         var url = $"{this.baseUrl}/GetEggrafesBySymvasiId/{symvasiId}";
         var methodResult = await httpSvc.GetJson<List<ApdProtypoEggrafiDto>>(url,
-            toasterShowError: this.toasterShowError);
+            onError: this.toasterShowError);
         return methodResult.Model;
     }
 
@@ -44,7 +44,7 @@ public class ApdProtypoHttpService : CrudHttpService<ApdProtypoDto, int>
     public override async Task<ApdProtypoDto> Update(ApdProtypoDto dto)
     {
         var url = $"{this.baseUrl}/UpdateApdProtypo";
-        var methodResult = await httpSvc.PutJson<ApdProtypoDto>(url, dto , onSuccess: this.showToastUpdate, toasterShowError: this.toasterShowError);
+        var methodResult = await httpSvc.PutJson<ApdProtypoDto>(url, dto , onSuccess: this.showToastUpdate, onError: this.toasterShowError);
         return methodResult.Model;
     }
 
@@ -55,27 +55,27 @@ public class ApdProtypoHttpService : CrudHttpService<ApdProtypoDto, int>
     public override async Task Delete(int id)
     {
         var url = $"{this.baseUrl}/DeleteApdProtypo/{id}";
-        await httpSvc.Delete(url, onSuccess: this.showToastDelete, toasterShowError: toasterShowError);
+        await httpSvc.Delete(url, onSuccess: this.showToastDelete, onError: toasterShowError);
     }
     
     public async Task<ApdProtypoEggrafiDto> CreateApdProtypoEggrafi(ApdProtypoEggrafiDto dto)
     {
         var url = $"{this.baseUrl}/CreateApdProtypoEggrafi";
-        var methodResult = await httpSvc.PostJson<ApdProtypoEggrafiDto>(url, dto, onSuccess: this.showToastCreate, toasterShowError: this.toasterShowError);
+        var methodResult = await httpSvc.PostJson<ApdProtypoEggrafiDto>(url, dto, onSuccess: this.showToastCreate, onError: this.toasterShowError);
         return methodResult.Model;
     }
     
     public async Task<ApdProtypoEggrafiDto> UpdateApdProtypoEggrafi(ApdProtypoEggrafiDto dto)
     {
         var url = $"{this.baseUrl}/UpdateApdProtypoEggrafi";
-        var methodResult = await httpSvc.PutJson<ApdProtypoEggrafiDto>(url, dto, onSuccess: this.showToastUpdateEggrafi, toasterShowError: this.toasterShowError);
+        var methodResult = await httpSvc.PutJson<ApdProtypoEggrafiDto>(url, dto, onSuccess: this.showToastUpdateEggrafi, onError: this.toasterShowError);
         return methodResult.Model;
     }
     
     public async Task DeleteApdProtypoEggrafi(int eggrafiId)
     {
         var url = $"{this.baseUrl}/DeleteApdProtypoEggrafi/{eggrafiId}";
-        await httpSvc.Delete(url, onSuccess: this.showToastDeleteEggrafi, toasterShowError: toasterShowError);
+        await httpSvc.Delete(url, onSuccess: this.showToastDeleteEggrafi, onError: toasterShowError);
     }
     
     /// <summary>

@@ -1,6 +1,5 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
-using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.Core.Models;
 using System.Net.Http.Json;
 

@@ -1,12 +1,12 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.MethodResults.ByModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.Core.Models;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 {

@@ -6,6 +6,7 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.Core.Models;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 {

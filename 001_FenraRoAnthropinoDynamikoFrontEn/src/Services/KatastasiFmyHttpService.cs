@@ -1,7 +1,4 @@
-using Taldevel.Services;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.DataModel.FluentValidation;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
@@ -12,6 +9,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using System.Net.Http.Json;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 

@@ -24,7 +24,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		public async Task<Subset<ForosKlimakaDto>> GetSubsetForosKlimaka(SubsetRequest subsetRequest)
 		{
 			string url = $"{baseUrl}/GetSubsetForosKlimaka";
-			return (await httpSvc.PostJson<Subset<ForosKlimakaDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<ForosKlimakaDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 
 		/// <summary>
@@ -33,7 +33,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		public async Task<Subset<EisforaAllilengyisKlimakaDto>> GetSubsetEisforaAllilengyisKlimaka(SubsetRequest subsetRequest)
 		{
 			string url = $"{baseUrl}/GetSubsetEisforaAllilengyisKlimaka";
-			return (await httpSvc.PostJson<Subset<EisforaAllilengyisKlimakaDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<EisforaAllilengyisKlimakaDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		{
 			string url = $"{baseUrl}/MazikiAnathesiApd";
 
-			return (await httpSvc.PostJson<int>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<int>(url, request, onError: toasterShowError)).Model;
 		}
 
 
@@ -41,14 +41,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		{
 			string url = $"{baseUrl}/MazikiAnathesiApdApoExcel";
 
-			return (await httpSvc.PostFiles<int>(url, request, new List<TaldevelStreamContent>() { streamContent }, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostFiles<int>(url, request, new List<TaldevelStreamContent>() { streamContent }, onError: toasterShowError)).Model;
 		}
 
 		public async Task<MergeErgazomenoiDetailDto> GetMergeErgazomenoiDetailInfo(ErgazomenoiDetailRequest request)
 		{
 			string url = $"{baseUrl}/GetMergeErgazomenoiDetailInfo";
 
-			return (await httpSvc.PostJson<MergeErgazomenoiDetailDto>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<MergeErgazomenoiDetailDto>(url, request, onError: toasterShowError)).Model;
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		{
 			string url = $"{baseUrl}/MazikiProsthikiStoichion";
 
-			return (await httpSvc.PostJson<List<MazikiEnergeiaErrorDto>>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<List<MazikiEnergeiaErrorDto>>(url, request, onError: toasterShowError)).Model;
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		{
 			string url = $"{baseUrl}/MergeErgazomenous";
 
-			return (await httpSvc.PostJson<bool>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<bool>(url, request, onError: toasterShowError)).Model;
 		}
 	}
 }

@@ -1,16 +1,11 @@
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.Dtos.File;
-using FenraRo.AnthropinoDynamiko.Dtos.Logistiki;
-using FenraRo.AnthropinoDynamiko.Dtos.ProsopikoApp;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.Ypologismos;
-using FenraRo.Core.Abstractions;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;

@@ -5,6 +5,7 @@ using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ILocalStorage = FenraRo.Blazor.NorlaVex.Services.ILocalStorage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 {

@@ -17,7 +17,7 @@ public class SymvasiMisthodosiasHttpService : CrudHttpService<SymvasiMisthodosia
         // nameof.
         string url = baseUrl + "/GetFullSubsetMisthodosias";
         // No success callback is passed, so fetching a page shows no confirmation toast.
-        var methodResult = await httpSvc.PostJson<Subset<SymvasiMisthodosiasMePeriferiakousDto>>(url, subsetRequest, toasterShowError: toasterShowError);
+        var methodResult = await httpSvc.PostJson<Subset<SymvasiMisthodosiasMePeriferiakousDto>>(url, subsetRequest, onError: toasterShowError);
 
         return methodResult.Model;
     }
@@ -32,6 +32,6 @@ public class SymvasiMisthodosiasHttpService : CrudHttpService<SymvasiMisthodosia
             toaster.Success("Τα Ποσά στην Σύμβαση Εργάνη ενημερώθηκαν!");
         };
         // Nothing is returned; callers learn of failure only through the error toaster.
-        await httpSvc.PostJson(url, requestDto, successAction, toasterShowError: toasterShowError);
+        await httpSvc.PostJson(url, requestDto, successAction, onError: toasterShowError);
     }
 }

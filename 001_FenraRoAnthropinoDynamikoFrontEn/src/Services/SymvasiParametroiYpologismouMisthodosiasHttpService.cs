@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.Abstractions.Services;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
@@ -7,6 +6,7 @@ using Sotsera.Blazor.Toaster.Core.Models;
 using System;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
+using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 
@@ -63,15 +63,15 @@ public class SymvasiParametroiYpologismouMisthodosiasHttpService : CrudHttpServi
 
     private void OnCreateSuccess()
     {
-        toaster.Success("Η δημιουργία ολοκληρώθηκε με επιτυχία", "Ενημέρωση", null);
+        toaster.Success("Η δημιουργία ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
     }
     private void OnUpdateSuccess()
     {
-        toaster.Success("Η ενημέρωση ολοκληρώθηκε με επιτυχία", "Ενημέρωση", null);
+        toaster.Success("Η ενημέρωση ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
     }
     private void OnDeleteSuccess()
     {
-        toaster.Success("Η διαγραφή ολοκληρώθηκε με επιτυχία", "Ενημέρωση", null);
+        toaster.Success("Η διαγραφή ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
     }
 
     #endregion

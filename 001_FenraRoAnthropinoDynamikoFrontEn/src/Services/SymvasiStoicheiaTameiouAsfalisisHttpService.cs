@@ -7,8 +7,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
     using Microsoft.AspNetCore.Authorization;
     using System;
     using System.Threading.Tasks;
+    using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;
 
-    using static FrontEnd.Services.ToasterService;
 
     [Authorize]
     public class SymvasiStoicheiaTameiouAsfalisisHttpService : CrudHttpService<SymvasiStoicheiaTameiouAsfalisisDto, int>
@@ -26,7 +26,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
             // The subset request goes in the POST body rather than the query string.
             var url = $"{baseUrl}/GetFullSubset";
             MethodResult<Subset<SymvasiStoicheiaTameiouAsfalisisDto>> result = await httpSvc.PostJson<Subset<SymvasiStoicheiaTameiouAsfalisisDto>>
-                                                                                             (url, subsetRequest, toasterShowError: toasterShowError);
+                                                                                             (url, subsetRequest, onError: toasterShowError);
             // Callers get only Model, not the MethodResult. Whether a failed call shows an error
             // notice depends on toasterShowError.
             return result.Model;
@@ -38,7 +38,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
         {
             var url = $"{baseUrl}/GetById/{Id}";
             MethodResult<SymvasiStoicheiaTameiouAsfalisisDto> result = await httpSvc.GetJson<SymvasiStoicheiaTameiouAsfalisisDto>
-                                                                          (url, toasterShowError: toasterShowError);
+                                                                          (url, onError: toasterShowError);
             return result.Model;
         }
 
@@ -47,7 +47,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
         {
             var url = $"{baseUrl}/Create";
             MethodResult<SymvasiStoicheiaTameiouAsfalisisDto> result = await httpSvc.PostJson<SymvasiStoicheiaTameiouAsfalisisDto>
-                                                                             (url, dto, toasterShowError: toasterShowError);
+                                                                             (url, dto, onError: toasterShowError);
             return result.Model;
         }
 
@@ -57,7 +57,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
             // Update carries no id in the URL, so the dto itself must hold the key of the row to
             // change.
             MethodResult<SymvasiStoicheiaTameiouAsfalisisDto> result = await httpSvc.PutJson<SymvasiStoicheiaTameiouAsfalisisDto>
-                                                                                        (url, dto, toasterShowError: toasterShowError);
+                                                                                        (url, dto, onError: toasterShowError);
             return result.Model;
         }
 
@@ -68,7 +68,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
             // The delete is sent as a GET to the Delete route with the id in the path, so the
             // server endpoint must answer GET. OnDeleteCompleted is passed as the callback that
             // shows the success notice.
-            await httpSvc.GetJson<Task>(url, OnDeleteCompleted, toasterShowError: toasterShowError);
+            await httpSvc.GetJson<Task>(url, OnDeleteCompleted, onError: toasterShowError);
         }
 
         void OnDeleteCompleted()

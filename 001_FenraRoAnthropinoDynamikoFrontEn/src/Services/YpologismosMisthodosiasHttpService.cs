@@ -31,25 +31,25 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		{
 			// This returns the response's Model directly, so callers get whatever Model holds when
 			// the request does not succeed.
-			return (await httpSvc.GetJson<YpologismosMisthodosiasListDto>($"{baseUrl}/GetPreviousMisthodosia/{ypologismosMisthodosiasId}", toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<YpologismosMisthodosiasListDto>($"{baseUrl}/GetPreviousMisthodosia/{ypologismosMisthodosiasId}", onError: toasterShowError)).Model;
 		}
 
 		public async Task<Subset<YpologismosMisthodosiasListDto>> GetSubsetYpologismosMisthodosias(SubsetRequest subsetRequest)
 		{
 			var url = $"{baseUrl}/GetSubset";
-			return (await httpSvc.PostJson<Subset<YpologismosMisthodosiasListDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<YpologismosMisthodosiasListDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<Subset<YpologismosMisthodosiasErgazomenosListDto>> GetSubsetYpologismosMisthodosiasErgazomenos(SubsetRequest subsetRequest)
 		{
 			var url = $"{baseUrl}/Ergazomenos/GetSubset";
-			return (await httpSvc.PostJson<Subset<YpologismosMisthodosiasErgazomenosListDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<YpologismosMisthodosiasErgazomenosListDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<Subset<SyndesiParousiologiouDto>> GetSubsetMisthodosiaParousiologiaProsXrisi(SubsetRequest subsetRequest)
 		{
 			var url = $"{baseUrl}/GetSubsetMisthodosiaParousiologiaProsXrisi";
-			return (await httpSvc.PostJson<Subset<SyndesiParousiologiouDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<SyndesiParousiologiouDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 		
 		public async Task SaveParousiologiaProsXrisiSeMisthodosiesAsync(ParousiologiaProsXrisiRequestDto dto)
@@ -75,13 +75,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		public async Task<PreviousNextInfoResponse> GetPreviousNextInfoYpologismosMisthodosiasErgazomenos(SubsetRequestIndex subsetRequest)
 		{
 			var url = $"{baseUrl}/GetPreviousNextInfoYpologismosMisthodosiasErgazomenos";
-			return (await httpSvc.PostJson<PreviousNextInfoResponse>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<PreviousNextInfoResponse>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 
 		public async Task<Subset<ErgazomenosMisthodosiaForYpologismoDto>> GetEksaireteousYpologismou(SubsetRequest subsetRequest)
 		{
 			var url = $"{baseUrl}/Ergazomenos/GetEksaireteousYpologismou";
-			return (await httpSvc.PostJson<Subset<ErgazomenosMisthodosiaForYpologismoDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<ErgazomenosMisthodosiaForYpologismoDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 		
 		public async Task DownloadYpologismosMisthodosiasErgazomenoiToExcel(SubsetRequest subsetRequest)
@@ -89,13 +89,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			var url = $"{baseUrl}/DownloadYpologismosMisthodosiasErgazomenoiToExcel";
 			// DownloadFile posts the same SubsetRequest as the grid, so the Excel file follows the
 			// caller's filters and sorting.
-			await httpSvc.DownloadFile(url, subsetRequest, toasterShowError: toasterShowError);
+			await httpSvc.DownloadFile(url, subsetRequest, onError: toasterShowError);
 		}
 		
 		public async Task DownloadEapErgazomenoiToExcel(SubsetRequest subsetRequest)
 		{
 			var url = $"{baseUrl}/DownloadEapErgazomenoiToExcel";
-			await httpSvc.DownloadFile(url, subsetRequest, toasterShowError: toasterShowError);
+			await httpSvc.DownloadFile(url, subsetRequest, onError: toasterShowError);
 		}
 
 		public async Task EpanaforaEkseretaionErgazomenonYpologismou(int ypologismosId, List<int> ergazomenoiIds)
@@ -123,7 +123,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		public async Task<YpologismosMisthodosiasErgazomenosDetailDto> GetYpologismoErgazomenouById(int id)
 		{
 			var url = $"{baseUrl}/Ergazomenos/GetYpologismos/{id}";
-			return (await httpSvc.GetJson<YpologismosMisthodosiasErgazomenosDetailDto>(url, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<YpologismosMisthodosiasErgazomenosDetailDto>(url, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<YpologismosMisthodosiasErgazomenosDetailDto> UpdateYpologismoMisthodosiasErgazomenos(YpologismosMisthodosiasErgazomenosEditRequest dto)
@@ -197,7 +197,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		public async Task<List<YpologismenoStoicheioMisthodosiasExtendedDto>> GetYpologismenaStoicheiaByYpologismosErgazomenosId(int id)
 		{
 			var url = $"{baseUrl}/Ergazomenos/GetYpologismenaStoicheiaByYpologismosErgazomenosId/{id}";
-			return (await httpSvc.GetJson<List<YpologismenoStoicheioMisthodosiasExtendedDto>>(url, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<List<YpologismenoStoicheioMisthodosiasExtendedDto>>(url, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<YpologismosMisthodosiasResponceDto> CreateYpologismoMisthodosiasAsync(YpologismosMisthodosiasDto dto)
@@ -235,7 +235,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			// No success callback is passed, so a calculation shows no toast. The caller must
 			// report the outcome itself.
 			var url = $"{baseUrl}/Cal";
-			return (await httpSvc.PostJson<YpologismosMisthodosiasResponceDto>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<YpologismosMisthodosiasResponceDto>(url, request, onError: toasterShowError)).Model;
 		}
 
 		public async Task<bool> SaveAnadromikaProsPliromiAsync(AnadromikaProsPliromiRequestDto dto)
@@ -292,49 +292,49 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 		public async Task<List<YpologismosMisthodosiasListDto>> GetYpologismousGiaProvoliTameion(ProvoliMisthodosiasRequest request)
 		{
 			var url = $"{baseUrl}/GetYpologismousGiaProvoliTameion";
-			return (await httpSvc.PostJson<List<YpologismosMisthodosiasListDto>>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<List<YpologismosMisthodosiasListDto>>(url, request, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<List<ErgazomenosProsopikoListDto>> GetErgazomenousGiaProvoliTameion(ProvoliMisthodosiasRequest request)
 		{
 			var url = $"{baseUrl}/GetErgazomenousGiaProvoliTameion";
-			return (await httpSvc.PostJson<List<ErgazomenosProsopikoListDto>>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<List<ErgazomenosProsopikoListDto>>(url, request, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<List<YpologismosMisthodosiasListDto>> GetYpologismousGiaProvoliTameionMeStoicheia(EktyposiGiaTameiaRequest request)
 		{
 			var url = $"{baseUrl}/GetYpologismousGiaProvoliTameionMeStoicheia";
-			return (await httpSvc.PostJson<List<YpologismosMisthodosiasListDto>>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<List<YpologismosMisthodosiasListDto>>(url, request, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<EktyposiTameioSynoptikaResponse> GetApotelesmataGiaProvoliTameionSynoptika(EktyposiGiaTameiaRequest request)
 		{
 			var url = $"{baseUrl}/GetApotelesmataGiaProvoliTameionSynoptika";
-			return (await httpSvc.PostJson<EktyposiTameioSynoptikaResponse>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<EktyposiTameioSynoptikaResponse>(url, request, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<SynolaKatastaseonMisthodosiasResponse> GetApotelesmataGiaProvoliSynolonKatastaseon(SynolaKatastaseonMisthodosiasRequest request)
 		{
 			var url = $"{baseUrl}/GetApotelesmataGiaProvoliSynolonKatastaseon";
-			return (await httpSvc.PostJson<SynolaKatastaseonMisthodosiasResponse>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<SynolaKatastaseonMisthodosiasResponse>(url, request, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<ProvoliSygkrisisMisthodosionResponse> GetApotelesmataSygkrisisMisthodosion(YpologismosMisthodosiasReportFormRequest request)
 		{
 			var url = $"{baseUrl}/GetApotelesmataSygkrisisMisthodosion";
-			return (await httpSvc.PostJson<ProvoliSygkrisisMisthodosionResponse>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<ProvoliSygkrisisMisthodosionResponse>(url, request, onError: toasterShowError)).Model;
 		}
 		
 		public async Task<SynolaYpologismonMisthodosiasByEtosDto> GetSynolaYpologismenouMisthodosias(int ypologismosId)
 		{
 			var url = $"{baseUrl}/GetSynolaYpologismenouMisthodosias/{ypologismosId}";
-			return (await httpSvc.GetJson<SynolaYpologismonMisthodosiasByEtosDto>(url, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<SynolaYpologismonMisthodosiasByEtosDto>(url, onError: toasterShowError)).Model;
 		}
 
 		public async Task<SynolaYpologismonMisthodosiasByEtosDto> GetSynolaYpologismenonMisthodosionErgazomenoByEtos(SubsetRequest request)
 		{
 			var url = $"{baseUrl}/GetSynolaYpologismenonMisthodosionErgazomenoByEtos";
-			return (await httpSvc.PostJson<SynolaYpologismonMisthodosiasByEtosDto>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<SynolaYpologismonMisthodosiasByEtosDto>(url, request, onError: toasterShowError)).Model;
 		}
 
 		public async Task<bool> AntlisiProkatavolonApoOikonomiki(int ypologismosMisthodosiasId)
@@ -355,7 +355,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			// This path has no leading slash and uses the public controller, not baseUrl. It is
 			// resolved relative to the HttpClient's base address.
 			var url = $"api/YpologismosMisthodosiasPublic/GetMyMisthodosiesSubset";
-			return (await httpSvc.PostJson<Subset<YpologismosMisthodosiasErgazomenosListDto>>(url, subsetRequest, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<Subset<YpologismosMisthodosiasErgazomenosListDto>>(url, subsetRequest, onError: toasterShowError)).Model;
 		}
 
 		public async Task<YpologismoiErgazomenouGroupedDto> GetYpologismousErgazomenouByErgazomenosId(int ypologismosId,int ergazomenosId)
@@ -363,7 +363,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			// The run id and employee id are both path segments, in that order, matching the
 			// parameter order.
 			var url = $"api/YpologismosMisthodosiasPublic/GetYpologismousErgazomenouByErgazomenosId/{ypologismosId}/{ergazomenosId}";
-			return (await httpSvc.GetJson<YpologismoiErgazomenouGroupedDto>(url, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<YpologismoiErgazomenouGroupedDto>(url, onError: toasterShowError)).Model;
 		}
 
 		public async Task<YpologismosMisthodosiasDto> GetYpologismosMisthodosiasById(int id)
@@ -371,7 +371,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			// This fetches a run through the public controller rather than the inherited CRUD
 			// route on baseUrl.
 			var url = $"api/YpologismosMisthodosiasPublic/GetYpologismosMisthodosiasById/{id}";
-			return (await httpSvc.GetJson<YpologismosMisthodosiasDto>(url, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<YpologismosMisthodosiasDto>(url, onError: toasterShowError)).Model;
 		}
 
 		public async Task<EidosMisthodosiasIstorikoDto> GetIstorikoOnDate(int eidosMisthodosiasId, DateTime imerominia)
@@ -384,7 +384,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			// Query parameters are built by hand. Both values are an int and a fixed-format date,
 			// so neither needs escaping.
 			var url = $"api/YpologismosMisthodosiasPublic/GetIstorikoOnDate?{query}{date}";
-			return (await httpSvc.GetJson<EidosMisthodosiasIstorikoDto>(url, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.GetJson<EidosMisthodosiasIstorikoDto>(url, onError: toasterShowError)).Model;
 		}
 
 		public async Task<int> SendApodeixiPliromisEmails(SubsetRequest request)
@@ -392,7 +392,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
 			var url = $"{baseUrl}/SendApodeixiPliromisEmails";
 			// The int returned is the count reported by the server. No success toast is shown, so
 			// the caller must display it.
-			return (await httpSvc.PostJson<int>(url, request, toasterShowError: toasterShowError)).Model;
+			return (await httpSvc.PostJson<int>(url, request, onError: toasterShowError)).Model;
 		}
 	}
 }
