@@ -20,7 +20,7 @@ namespace Telerik.Blazor.Components
         [Parameter] public string Width { get; set; }
         [Parameter] public string Placeholder { get; set; }
         [Parameter(CaptureUnmatchedValues = true)] public Dictionary<string, object> AdditionalAttributes { get; set; }
-        [CascadingParameter] private EditContext EditContext { get; set; }
+        [CascadingParameter] protected EditContext EditContext { get; set; }
 
         protected string Style => Width == null ? null : $"width:{Width}";
 
