@@ -32,6 +32,7 @@ public static class DependencyInjection
         services.AddScoped<DocsDmsService>();
         services.AddScoped<ReportsHttpService>();
         services.AddScoped<UsersHttpService>();
+        services.AddScoped<IUsersManagementHttpService>(sp => sp.GetRequiredService<UsersHttpService>());
         services.AddScoped<VersionHttpService>();
 
         return services;

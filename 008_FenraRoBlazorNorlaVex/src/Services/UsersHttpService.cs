@@ -8,7 +8,7 @@ namespace FenraRo.Blazor.NorlaVex.Services;
 /// <summary>
 /// Client for application users under /api/ApplicationUsers.
 /// </summary>
-public class UsersHttpService
+public class UsersHttpService : IUsersManagementHttpService
 {
     public readonly CrudHttpClient _crudHttpClient;
     public readonly ILogger<UsersHttpService> _logger;

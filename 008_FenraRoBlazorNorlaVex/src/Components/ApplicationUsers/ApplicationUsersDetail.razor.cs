@@ -16,7 +16,7 @@ namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers
     /// <summary>
     /// The application users detail blazor component
     /// </summary>
-    public class ApplicationUsersDetail : ComponentBase
+    public partial class ApplicationUsersDetail : ComponentBase
     {
         /// <summary>
         /// Gets or sets the model

@@ -1,11 +1,7 @@
-using FenraRo.Blazor.NorlaVex.Cascades;
-using FenraRo.Blazor.NorlaVex.Components.Modals.Common;
 using FenraRo.Blazor.NorlaVex.Services;
-using FenraRo.Blazor.NorlaVex.Strings;
-using FenraRo.Blazor.NorlaVex.ViewModels.ApplicationUsers;
 using Microsoft.AspNetCore.Components;
 
-namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers.ApplicationUsersDetail;
+namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers;
 public partial class ApplicationUsersDetail : ComponentBase
 {
 

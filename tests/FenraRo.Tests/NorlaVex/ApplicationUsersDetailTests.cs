@@ -1,0 +1,55 @@
+using System.Net.Http.Json;
+using Bunit;
+using FenraRo.Blazor.NorlaVex;
+using FenraRo.Blazor.NorlaVex.Components.ApplicationUsers;
+using FenraRo.Blazor.NorlaVex.Models.Dto;
+using FenraRo.Blazor.NorlaVex.Models.Enums;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+using StubBackEnd = FenraRo.BackEnd.Stub.BackEnd;
+
+namespace FenraRo.Tests.NorlaVex;
+
+/// <summary>
+/// The user edit screen with the services registered as the app does, against the stand-in back end.
+/// </summary>
+public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
+{
+    private WebApplication _backEnd;
+
+    public async Task InitializeAsync()
+    {
+        _backEnd = StubBackEnd.Create([], b => b.WebHost.UseTestServer());
+        await _backEnd.StartAsync();
+        Services.AddNorlaVex(new Uri("http://localhost/"));
+        Services.AddHttpClient("CrudHttpClient").ConfigurePrimaryHttpMessageHandler(() => _backEnd.GetTestServer().CreateHandler());
+        Services.AddToaster();
+    }
+
+    async Task IAsyncLifetime.DisposeAsync() => await _backEnd.DisposeAsync();
+
+    [Fact]
+    public async Task Saving_a_read_only_user_clears_every_permission()
+    {
+        var http = _backEnd.GetTestClient();
+        var created = await (await http.PostAsJsonAsync("api/ApplicationUsers/Create",
+            new ApplicationUserDto { Id = "", FullName = "Μαρία", Email = "maria@example.gr", AppRole = AppRoles.Ypallilos, CanCancel = true, CanCreateXK = true }))
+            .Content.ReadFromJsonAsync<ApplicationUserDto>();
+        var closed = new TaskCompletionSource<bool>();
+        var cut = Render<ApplicationUsersDetail>(ps => ps
+            .Add(p => p.UserId, created.Id)
+            .Add(p => p.CurrentUserInfo, new ApplicationUserDto { AppRole = AppRoles.SuperAdmin })
+            .Add(p => p.CloseModal, (bool saved) => closed.SetResult(saved)));
+
+        cut.WaitForElement("input[name=IsReadOnly]").Change(true);
+        cut.Find("button.btn-primary").Click();
+        Assert.True(await closed.Task.WaitAsync(TimeSpan.FromSeconds(10))); // true: closed after saving
+
+        var saved = await http.GetFromJsonAsync<ApplicationUserDto>($"api/ApplicationUsers/GetById/{created.Id}");
+        Assert.True(saved.IsReadOnly);
+        Assert.Equal(new bool?[] { false, false, false }, new[] { saved.CanDelete, saved.CanCancel, saved.CanCreateXK });
+    }
+}
