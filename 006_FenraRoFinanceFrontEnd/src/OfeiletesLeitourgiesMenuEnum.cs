@@ -1,10 +1,8 @@
-using FenraRo.Finance.Core.Abstractions.Shared.Data;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.FrontEnd.Services;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.ViewModels;
-using FenraRo.Shared.Helpers;
 using System.Net.Http;
 using System.Net.Http.Json;
 namespace FenraRo.Finance.FrontEnd

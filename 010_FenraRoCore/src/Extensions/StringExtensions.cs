@@ -30,4 +30,9 @@ public static class StringExtensions
         }
         return sb.ToString();
     }
+
+    /// <summary>
+    /// True for a null or empty string, as string.IsNullOrEmpty.
+    /// </summary>
+    public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
 }

@@ -1,16 +1,9 @@
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Abstractions.Generic;
 using FenraRo.Core.Models.Common;
 using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.Core.Abstractions.XrimatikoiKatalogoi;
-using FenraRo.Finance.Core.Clients;
-using FenraRo.Finance.Core.Dtos;
-using FenraRo.Finance.FrontEnd.Dtos;
 using FenraRo.Finance.FrontEnd.Services.Http;
-using FenraRo.Finance.FrontEnd.Statics;
-using FenraRo.Finance.FrontEnd.Utilities;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using FluentValidation.Results;
 using Microsoft.AspNetCore.Components.Authorization;

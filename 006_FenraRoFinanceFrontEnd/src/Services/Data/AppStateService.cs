@@ -1,6 +1,6 @@
 using FenraRo.Finance.Core.Abstractions.Options;
 using FenraRo.Finance.FrontEnd.ViewModels;
-using FenraRo.Finance.FrontEnd.Statics;
+using BreadcrumbItemViewModel = FenraRo.Blazor.NorlaVex.Models.BreadcrumbItemViewModel;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using System.Collections.Generic;
 using System.Linq;

@@ -39,7 +39,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<ICollection<FilterCriteriaDto>> DynamicFilters()
 		{
 			var url = _baseUrl + "DynamicFilters";
-			return await _crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
+			return await _crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		{
 			// The id is appended as a path segment, so the URL reads GetAitisiDapanonById/{id}.
 			var url = _baseUrl + "GetAitisiDapanonById/" + id.ToString();
-			return await _crudHttpClient.GetJson<AitisiDapanonResponse>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
+			return await _crudHttpClient.GetJson<AitisiDapanonResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
 		}
 
 		/// <summary>

@@ -8,6 +8,8 @@ using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using Sotsera.Blazor.Toaster;
+using SubsetRequest = FenraRo.Finance.Core.Abstractions.Subset.SubsetRequest;
+using XreoseisGiaEispraxhParastatikouDto = FenraRo.Finance.Core.Abstractions.XreoseisGiaEispraxhParastatikouDto;
 
 namespace FenraRo.Finance.FrontEnd.Services.Http
 {
@@ -40,7 +42,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<ICollection<FilterCriteriaDto>> DynamicFilters()
 		{
 			var url = baseUrl + "DynamicFilters";
-			return await _crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
+			return await _crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
 		}
 
 		/// <summary>
@@ -50,7 +52,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<ICollection<FilterCriteriaDto>> DynamicFilters(List<string>? presetFilters)
 		{
 			var url = baseUrl + "DynamicFilters";
-			return await _crudHttpClient.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
+			return await _crudHttpClient.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
 		}
 
 		/// <summary>
@@ -62,7 +64,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		{
 			var url = baseUrl + "GetCustomFiltersEispraxhParastatikou";
 			var resp = await _crudHttpClient.PostJson<Response<List<XreoseisGiaEispraxhParastatikouDto>>>(url, searchPagingDto,
-				postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
+				onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
 			return resp;
 		}
 
@@ -75,7 +77,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		{
 			var url = baseUrl + "Eggrafes/ForEispraxi/Oikothen";
 			var resp = await _crudHttpClient.PostJson<Response<List<XreoseisGiaEispraxhOikothenDto>>>(url, searchPagingDto,
-				postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των χρεώσεων: {ex}"));
+				onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των χρεώσεων: {ex}"));
 			return resp;
 		}
 
@@ -86,7 +88,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<SeiraApodeixhsEsodonListResponse?> GetSeires()
 		{
 			var url = baseUrl + "GetSeires";
-			var response = await _crudHttpClient.GetJson<SeiraApodeixhsEsodonListResponse>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των σειρών: {ex}"));
+			var response = await _crudHttpClient.GetJson<SeiraApodeixhsEsodonListResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των σειρών: {ex}"));
 			return response;
 		}
 
@@ -95,14 +97,14 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Gives the next serial number of the given receipt series, for example Seira/3/NextAA
 			// for series 3.
 			var url = baseUrl + $"Seira/{seiraId}/NextAA";
-			var response = await _crudHttpClient.GetJson<Response<long>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου Α/Α: {ex}"))!;
+			var response = await _crudHttpClient.GetJson<Response<long>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου Α/Α: {ex}"))!;
 			return response;
 		}
 
 		public async Task<Response<ApodeixeisEsodonOptionsDto>> GetOptions()
 		{
 			var url = baseUrl + "GetOptions";
-			var data = await _crudHttpClient.GetJson<Response<ApodeixeisEsodonOptionsDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των ρυθμίσεων: {ex}"))!;
+			var data = await _crudHttpClient.GetJson<Response<ApodeixeisEsodonOptionsDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των ρυθμίσεων: {ex}"))!;
 			return data;
 		}
 
@@ -110,7 +112,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		{
 			var url = baseUrl + "CreateApodeixhFromOikothen";
 			// The toast text holds no exception detail, unlike the list calls.
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, req, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην δημιουργία της απόδειξης"));
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, req, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην δημιουργία της απόδειξης"));
 			return data;
 		}
 
@@ -119,7 +121,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Deletion is addressed by id alone on the base URL with the DELETE verb, for example
 			// "/api/apodeixeisesodon/42".
 			var url = baseUrl + id.ToString();
-			return await _crudHttpClient.DeleteJson<FenraRo.Core.Models.Http.Response>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατα την διαγραφή  της απόδειξης"))!;
+			return await _crudHttpClient.DeleteJson<FenraRo.Core.Models.Http.Response>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατα την διαγραφή  της απόδειξης"))!;
 		}
 
 		public async Task<ApodeixhEsodonResponse?> Save(ApodeixhEsodonDto model)
@@ -127,14 +129,14 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Save POSTs the whole receipt to the bare base URL; the server's response carries the
 			// stored receipt.
 			var url = baseUrl;
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην αποθήκευση της απόδειξης"));
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην αποθήκευση της απόδειξης"));
 			return data;
 		}
 
 		public async Task<ApodeixhEsodonResponse?> GetById(long apodeixhId)
 		{
 			var url = baseUrl + "GetByID/" + apodeixhId.ToString();
-			var data = await _crudHttpClient.GetJson<ApodeixhEsodonResponse>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση της απόδειξης"))!;
+			var data = await _crudHttpClient.GetJson<ApodeixhEsodonResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση της απόδειξης"))!;
 			return data;
 		}
 
@@ -143,14 +145,14 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Cancels the receipt in place, while CreateAkyrotiki goes to the AkirosiMeAkirotiko
 			// route with its own request.
 			var url = baseUrl + id.ToString() + "/Akyrosi";
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
 			return data;
 		}
 
 		public async Task<ApodeixhEsodonResponse?> CreateAkyrotiki(int id, CreateAkyrotikiApodeixiEsodonRequest model)
 		{
 			var url = baseUrl + id.ToString() + "/AkirosiMeAkirotiko";
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
 			return data;
 		}
 
@@ -158,7 +160,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		{
 			var url = baseUrl + id.ToString() + "/HmerominiaApodosis";
 			// The date is sent as the JSON body rather than in the URL.
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, hmerominia, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την αποθήκευση της απόδειξης"));
+			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, hmerominia, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την αποθήκευση της απόδειξης"));
 			return data;
 		}
 
@@ -167,11 +169,14 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<List<ApodeixhEsodonEggrafiDto>?> CreateEggrafesFromSelectedXreoseisKatalogou(IList<XreoseisGiaEispraxhKatalogouDto> EpilegmenesXreoseis)
 		{
 			var url = baseUrl + "CreateEggrafesFromSelectedXreoseisKatalogou";
-			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, EpilegmenesXreoseis, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
+			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, EpilegmenesXreoseis, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
 			return data;
 		}
 
-
+		public async Task<ICollection<string>> GetColumnOrderings()
+		{
+			return new List<string>();
+		}
 
 
 		/// <summary>
@@ -214,7 +219,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Uses GET with the id in the path, while the other entry-building calls POST the
 			// selected charges.
 			var url = baseUrl + $"CreateEggrafesFromOikothenId/{oikothenId}"; ;
-			var data = await _crudHttpClient.GetJson<List<ApodeixhEsodonEggrafiDto>>(url, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
+			var data = await _crudHttpClient.GetJson<List<ApodeixhEsodonEggrafiDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
 			return data;
 		}
 
@@ -222,7 +227,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			IList<XreoseisGiaEispraxhParastatikouDto> xreoseis)
 		{
 			var url = baseUrl + "CreateEggrafesFromSelectedXreoseisParastatikou";
-			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, xreoseis, postError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
+			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, xreoseis, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
 			return data;
 		}
 	}

@@ -1,5 +1,4 @@
 using FenraRo.Finance.FrontEnd.Services.Data;
-using MyData.Core;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
 using Newtonsoft.Json;

@@ -1,12 +1,6 @@
-using FenraRo.Blazor.Utilities.Components.Grid;
-using FenraRo.Blazor.Utilities.Components.Validation;
 using FenraRo.Finance.Core.Abstractions;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
-using FenraRo.Finance.Core.Abstractions.Kamomi;
 using FenraRo.Finance.Core.Abstractions.KleisimoTameiou;
-using FenraRo.Finance.Core.Abstractions.Minuma.Grammatio;
-using FenraRo.Finance.Core.Abstractions.Minuma.Tripoloto;
-using FenraRo.Finance.Core.Abstractions.Reports;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.WebUtilities;
@@ -35,7 +29,7 @@ public class KleisimoTameiouHttpService(CrudHttpClient crudHttpClient, IToaster 
     public async Task<ICollection<FilterCriteriaDto>> DynamicFilters()
     {
         string url = baseUrl + "GetDynamicFilters";
-        return await amy.GetJson<ICollection<FilterCriteriaDto>>(url);
+        return await crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url);
     }
 
     /// <summary>
@@ -45,14 +39,14 @@ public class KleisimoTameiouHttpService(CrudHttpClient crudHttpClient, IToaster 
     public async Task<ICollection<FilterCriteriaDto>> DynamicFilters(List<string> presetFilters)
     {
         string url = baseUrl + "GetDynamicFilters";
-        return await amy.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters);
+        return await crudHttpClient.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters);
     }
 
 
     public async Task<ICollection<string>> GetColumnOrderings()
     {
         string url = baseUrl + "GetColumnOrderings";
-        return await amy.GetJson<ICollection<string>>(url);
+        return await crudHttpClient.GetJson<ICollection<string>>(url);
     }
     #endregion
 
@@ -98,7 +92,7 @@ public class KleisimoTameiouHttpService(CrudHttpClient crudHttpClient, IToaster 
     public async Task<Subset<KleisimoTameiouListDto>?> PagedAndSorted(SubsetRequest subset)
     {
         string url = $"{baseUrl}PagedAndSorted";
-        return await amy.PostJson<Subset<KleisimoTameiouListDto>>(url, subset);
+        return await crudHttpClient.PostJson<Subset<KleisimoTameiouListDto>>(url, subset);
     }
 
     /// <summary>
@@ -107,13 +101,13 @@ public class KleisimoTameiouHttpService(CrudHttpClient crudHttpClient, IToaster 
     public async Task<KleisimoTameiouDto?> GetByGrammatioIdAsync(long? grammatioId)
     {
         var url = $"{baseUrl}GetByGrammatioId/{grammatioId}";
-        return await amy.GetJson<KleisimoTameiouDto?>(url);
+        return await crudHttpClient.GetJson<KleisimoTameiouDto?>(url);
     }
 
     public async Task<bool> GetOikothenForAkirosExists()
     {
         var url = $"{baseUrl}GetOikothenForAkirosExists";
-        return await amy.GetJson<bool>(url);
+        return await crudHttpClient.GetJson<bool>(url);
     }
 
     /// <summary>
@@ -123,6 +117,6 @@ public class KleisimoTameiouHttpService(CrudHttpClient crudHttpClient, IToaster 
     public async Task<Response<KleisimoTameiouDto>> Save(KleisimoTameiouDto dto)
     {
         var url = $"{baseUrl}Save";
-        return await amy.PostJson<Response<KleisimoTameiouDto>>(url, dto);
+        return await crudHttpClient.PostJson<Response<KleisimoTameiouDto>>(url, dto);
     }
 }

@@ -1,13 +1,8 @@
 using FenraRo.Blazor.NorlaVex.Extensions;
-using FenraRo.Blazor.Utilities.Components.Grid;
-using FenraRo.Blazor.Utilities.Components.Validation;
-using FenraRo.Blazor.Utilities.Helpers;
 using FenraRo.Finance.Core.Abstractions;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Krathseis;
 using FenraRo.Finance.Core.Abstractions.Oikothen;
-using FenraRo.Finance.Core.Abstractions.Reports;
-using FenraRo.Finance.Core.Statics.Katastaseis;
 using Sotsera.Blazor.Toaster;
 using Telerik.DataSource;
 using Telerik.DataSource.Extensions;

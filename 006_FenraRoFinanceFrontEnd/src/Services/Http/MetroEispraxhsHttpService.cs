@@ -1,6 +1,3 @@
-using FenraRo.Blazor.Utilities.Components.Grid;
-using FenraRo.Blazor.Utilities.Components.Validation;
-using FenraRo.Finance.Core.Abstractions.Eidh.Metrhseis;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.MetraEispraksis;
 using FenraRo.Finance.Core.Abstractions.Subset;

@@ -1,7 +1,5 @@
-using FenraRo.Blazor.Utilities;
 using FenraRo.Finance.Core.Abstractions.Generic;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
-using FenraRo.Finance.Core.Abstractions.Generic.Filters;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.FrontEnd.ViewModels;
@@ -16,16 +14,14 @@ namespace FenraRo.Finance.FrontEnd.Services.Http;
 /// containing the exception. Callers get back whatever crudHttpClient returns in that case, so they
 /// must be ready for a missing result.
 /// </summary>
-public class OfeiletesHttpService : BaseHttpSeviceWithReports, IHttpListService<OfeilethsDto>
+public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaster)
+    : BaseHttpSeviceWithReports(crudHttpClient, toaster), IHttpListService<OfeilethsDto>
 {
     /// <summary>
     /// Every address is built by appending to this value, so it must keep its trailing slash.
     /// Without it, "GetSubset" would run straight into "ofeiletes".
     /// </summary>
     protected override string baseUrl { get; set; } = "/api/ofeiletes/";
-    public OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaster) : base(crudHttpClient, toaster)
-    {
-    }
 
     /// <summary>
     /// Paging and sorting are posted as the request body rather than the query string.

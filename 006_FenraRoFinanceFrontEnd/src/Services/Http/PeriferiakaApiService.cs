@@ -1,6 +1,5 @@
 using FenraRo.Finance.Core.Abstractions.Grammatia;
 using FenraRo.Finance.Core.Abstractions.Organogramma;
-using FenraRo.Finance.FrontEnd.Controls.Dialogs;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using System.Net.Http.Json;
 

@@ -1,5 +1,4 @@
 using FenraRo.Finance.Core.Abstractions.Proionta;
-using FenraRo.Finance.FrontEnd.Controls.Dialogs;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using System.Net.Http.Json;
 using System.Text.Json;

@@ -1,12 +1,7 @@
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Abstractions.Generic;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.Core.Abstractions.XrimatikoiKatalogoi;
 using FenraRo.Finance.Core.Abstractions;
-using FenraRo.Finance.FrontEnd.Dtos;
-using FenraRo.Finance.FrontEnd.Statics;
-using FenraRo.Finance.FrontEnd.Utilities;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.WebUtilities;
 using Newtonsoft.Json;

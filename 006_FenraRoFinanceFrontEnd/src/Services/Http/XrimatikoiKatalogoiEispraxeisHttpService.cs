@@ -1,4 +1,3 @@
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Models;
 using FenraRo.Core.Models.Http;
 using FenraRo.Finance.Core.Abstractions;

@@ -1,9 +1,6 @@
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Models.Http;
 using FenraRo.Finance.Core.Abstractions;
 using FenraRo.Finance.Core.Abstractions.Ypaliloi;
-using FenraRo.Finance.Core.Clients;
-using FenraRo.Finance.Core.Dtos;
 using System;
 using System.Net.Http;
 using System.Net.Http.Json;

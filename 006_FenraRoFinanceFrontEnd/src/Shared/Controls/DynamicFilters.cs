@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using FenraRo.Blazor.Utilities.Components;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.StringUtils;
 using FenraRo.Finance.Core.Abstractions.UiElements;

@@ -1,7 +1,4 @@
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Abstractions.Enums;
 using FenraRo.Finance.Core.Abstractions;
-using FenraRo.Finance.Core.Abstractions.Etaireias.EisrWeb;
 using FenraRo.Finance.FrontEnd.Shared.Abstract;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Options;

@@ -1,8 +1,4 @@
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Abstractions.Enums;
-using FenraRo.Core.Abstractions.Messages;
 using FenraRo.Core.Statics;
-using FenraRo.Finance.Core.Abstractions.MoviaEpafis.Ypoloipa.YpoloipoKaType;
 using FenraRo.Finance.Core.Abstractions.Proypologismos.KAEsodon;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Shared.Abstract;

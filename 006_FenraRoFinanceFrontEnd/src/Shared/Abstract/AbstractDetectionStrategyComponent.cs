@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Components;
 
-namespace FenraRo.Finance.FrontEnd.Shared.Controls
+namespace FenraRo.Finance.FrontEnd.Shared.Abstract
 {
     /// <summary>
     /// Renders only when StateHasChanged on this class is called, not on every parent re-render or

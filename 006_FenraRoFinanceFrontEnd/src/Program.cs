@@ -1,0 +1,51 @@
+using Blazored.LocalStorage;
+using FenraRo.Blazor.NorlaVex;
+using FenraRo.Finance.FrontEnd.Services;
+using FenraRo.Finance.FrontEnd.Services.Data;
+using FenraRo.Finance.FrontEnd.Services.Http;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace FenraRo.Finance.FrontEnd;
+
+public class Program
+{
+    public static async Task Main(string[] args)
+    {
+        var builder = WebAssemblyHostBuilder.CreateDefault(args);
+        builder.RootComponents.Add<App>("#app");
+
+        RegisterServices(builder.Services, new Uri(builder.HostEnvironment.BaseAddress));
+
+        await builder.Build().RunAsync();
+    }
+
+    /// <summary>
+    /// The services that App, its layouts, the sign-in pages and the HTTP services ask for; the
+    /// back end is the address the app was served from.
+    /// </summary>
+    public static void RegisterServices(IServiceCollection services, Uri baseAddress)
+    {
+        services.AddScoped(sp => new HttpClient { BaseAddress = baseAddress });
+        services.AddSingleton(new BlazorAppOptions { BackendUrl = baseAddress });
+
+        services.AddAuthorizationCore();
+        services.AddScoped<HostAuthenticationStateProvider>();
+        services.AddScoped<AuthenticationStateProvider>(sp => sp.GetRequiredService<HostAuthenticationStateProvider>());
+
+        services.AddBlazoredLocalStorage();
+        services.AddScoped<ILocalStorage, LocalStorage>();
+        services.AddScoped<AppStateService>();
+        services.AddToaster();
+        services.AddNorlaVex(baseAddress);
+        services.AddTelerikBlazor();
+
+        services.AddScoped<CrudHttpClient>();
+        services.AddScoped<TaldevelUiService>();
+        services.AddScoped<EtosXrisisDataService>();
+        services.AddScoped<EkdoseisHttpService>();
+        services.AddScoped<EtosXrisisHttpService>();
+        services.AddScoped<ApologismosHttpService>();
+    }
+}
