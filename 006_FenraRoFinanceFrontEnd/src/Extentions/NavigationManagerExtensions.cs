@@ -41,4 +41,14 @@ public static class NavigationManagerExtensions
         value = default;
         return false;
     }
+
+    /// <summary>
+    /// The query string of the current address as name and value pairs; a repeated name gives its
+    /// values joined by commas.
+    /// </summary>
+    public static Dictionary<string, string> GetQueryParameters(this NavigationManager navManager)
+    {
+        var uri = navManager.ToAbsoluteUri(navManager.Uri);
+        return QueryHelpers.ParseQuery(uri.Query).ToDictionary(q => q.Key, q => q.Value.ToString());
+    }
 }

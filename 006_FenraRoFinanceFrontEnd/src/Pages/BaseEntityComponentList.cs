@@ -1,13 +1,10 @@
 using System.Linq.Expressions;
 using System.Web;
 using FenraRo.Core;
-using FenraRo.Core.Common;
 using FenraRo.Core.Models;
 using FenraRo.Core.Statics;
 using FenraRo.Finance.FrontEnd.Services.Http;
-using FenraRo.Finance.FrontEnd.Shared.Components.Sinaxeis;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
-using FenraRo.Finance.FrontEnd.Shared.Tabs;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;

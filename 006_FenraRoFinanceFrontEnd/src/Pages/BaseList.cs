@@ -1,4 +1,3 @@
-using FenraRo.Core.Abstractions.Enums;
 using FenraRo.Core.Models.Common;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Options.View_Settings;
@@ -265,7 +264,7 @@ namespace FenraRo.Finance.FrontEnd.Pages
             if (_frontEndUserViewSettingsDto == null)
             {
                 var response = await UserViewSettingsApiService.GetViewSettings(ViewId);
-                if (response != null && response.StatusCode == MethodStatusCode.OK && response.Entry != null)
+                if (response != null && response.StatusCode == MethodStatusCode.Ok && response.Entry != null)
                 {
                     _frontEndUserViewSettingsDto = response.Entry;
                 }
@@ -310,7 +309,7 @@ namespace FenraRo.Finance.FrontEnd.Pages
             var dto = new FrontEndUserViewSettingsDto()
             {
                 ViewId = this.ViewId,
-                ViewSettingType = FrontEndViewSettingType.Grid,
+                ViewSettingType = FrontEndViewSettingType.GridSettings,
                 SettingsJson = JsonConvert.SerializeObject(gridState)
             };
 
@@ -323,7 +322,7 @@ namespace FenraRo.Finance.FrontEnd.Pages
             if (_frontEndUserViewSettingsDto == null)
                 return new GridState<T>();
 
-            var config = _frontEndUserViewSettingsDto.FirstOrDefault(x => x.ViewSettingType == FrontEndViewSettingType.Grid);
+            var config = _frontEndUserViewSettingsDto.FirstOrDefault(x => x.ViewSettingType == FrontEndViewSettingType.GridSettings);
             // Returns null when SettingsJson holds the literal null.
             if (config != null)
                 return JsonConvert.DeserializeObject<GridState<T>>(config.SettingsJson);
@@ -339,7 +338,7 @@ namespace FenraRo.Finance.FrontEnd.Pages
             {
                 ViewId = ViewId,
                 SettingsJson = JsonConvert.SerializeObject(new GridSettingsDto()),
-                ViewSettingType = FrontEndViewSettingType.Grid
+                ViewSettingType = FrontEndViewSettingType.GridSettings
             };
 
             await UserViewSettingsApiService.SaveViewSettings(dto);
@@ -354,7 +353,7 @@ namespace FenraRo.Finance.FrontEnd.Pages
             await GetFrontEndViewSettings();
             if (_frontEndUserViewSettingsDto == null)
                 return;
-            var config = _frontEndUserViewSettingsDto.FirstOrDefault(x => x.ViewSettingType == FrontEndViewSettingType.Filter);
+            var config = _frontEndUserViewSettingsDto.FirstOrDefault(x => x.ViewSettingType == FrontEndViewSettingType.FilterSettings);
             if (config != null)
             {
                 // A null SettingsJson deserialises to null and the loop would then throw; unknown
@@ -378,7 +377,7 @@ namespace FenraRo.Finance.FrontEnd.Pages
             var dto = new FrontEndUserViewSettingsDto()
             {
                 ViewId = this.ViewId,
-                ViewSettingType = FrontEndViewSettingType.Filter
+                ViewSettingType = FrontEndViewSettingType.FilterSettings
             };
             // Hidden criteria are left out, since they are set from the address or the calling
             // page and not chosen by the user.

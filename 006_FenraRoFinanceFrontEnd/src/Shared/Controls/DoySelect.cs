@@ -31,26 +31,36 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
                     __builder.CloseElement();
                 }
 
-                __Blazor.FenraRo.Finance.FrontEnd.Shared.Controls.DoySelect.TypeInference.CreateTelerikDropDownList_0<DoyDto, int?>(__builder, 2, 3, "DoySelect", 4, Id, 5, EventCallback.Factory.Create<int?>(this,
+                __builder.OpenComponent<Telerik.Blazor.Components.TelerikDropDownList<DoyDto, int?>>(2);
+                __builder.AddComponentParameter(3, "Id", "DoySelect");
+                __builder.AddComponentParameter(4, "Value", Id);
+                __builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<int?>(this,
                     (id) =>
                     {
                         // A cleared selection arrives here as null and goes through the same path,
                         // so bound parents still see the change.
                         SetValue(id);
-                    }),
-                    6, () => Id,
-                    7, "w-100",
-                    8, Items,
-                    9, "Perigrafi", 10, "Id", 11, true, 12, Telerik.Blazor.StringFilterOperator.Contains, 13, Telerik.Blazor.DropDownScrollMode.Virtual, 14, 20, 15, 30m,
-                    16, !IsDisabled,
-                    17, (RenderFragment)((__builder2) => {
+                    }));
+                __builder.AddComponentParameter(6, "ValueExpression", (System.Linq.Expressions.Expression<Func<int?>>)(() => Id));
+                __builder.AddComponentParameter(7, "Class", "w-100");
+                __builder.AddComponentParameter(8, "Data", Items);
+                __builder.AddComponentParameter(9, "TextField", "Perigrafi");
+                __builder.AddComponentParameter(10, "ValueField", "Id");
+                __builder.AddComponentParameter(11, "Filterable", true);
+                __builder.AddComponentParameter(12, "FilterOperator", Telerik.Blazor.StringFilterOperator.Contains);
+                __builder.AddComponentParameter(13, "ScrollMode", Telerik.Blazor.DropDownScrollMode.Virtual);
+                __builder.AddComponentParameter(14, "PageSize", 20);
+                __builder.AddComponentParameter(15, "ItemHeight", 30m);
+                __builder.AddComponentParameter(16, "Enabled", !IsDisabled);
+                __builder.AddComponentParameter(17, "DropDownListSettings", (RenderFragment)((__builder2) => {
                         __builder2.OpenComponent<Telerik.Blazor.Components.DropDownListPopupSettings>(18);
                         __builder2.AddComponentParameter(19, "Height", "300px");
                         __builder2.CloseComponent();
-                    }),
-                    20, (RenderFragment<DoyDto>)((entry) => (__builder2) => {
+                    }));
+                __builder.AddComponentParameter(20, "ItemTemplate", (RenderFragment<DoyDto>)((entry) => (__builder2) => {
                         __builder2.AddContent(21, entry.Perigrafi);
                     }));
+                __builder.CloseComponent();
             }
         }
 

@@ -4,6 +4,7 @@ using FenraRo.Finance.FrontEnd.ViewModels;
 using Telerik.Blazor.Components;
 using Telerik.Blazor;
 using FenraRo.Finance.Core.Abstractions.Subset;
+using FenraRo.Finance.FrontEnd.Extentions;
 using FenraRo.Finance.FrontEnd.Pages;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 

@@ -117,7 +117,7 @@ public class PrintPreview : ComponentBase
 
             content.OpenComponent<DynamicFilters>(29);
             content.AddComponentParameter(30, "Criteria", FilterCriteria);
-            content.AddComponentParameter(31, "Orientation", ObjectOrientation.Vertical);
+            content.AddComponentParameter(31, "Orientation", ObjectOrientation.vertical);
             content.AddComponentParameter(32, "FiltersChanged", EventCallback.Factory.Create<PropertyFilter[]>(this, new Func<PropertyFilter[], Task>(OnFiltersChanged)));
             content.AddComponentParameter(33, "FiltersCleared", EventCallback.Factory.Create<bool>(this, new Func<Task>(OnFiltersCleared)));
             // SetInitialFilters reads this reference, so it can only run after the first render
