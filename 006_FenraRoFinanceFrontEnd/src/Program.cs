@@ -47,5 +47,7 @@ public class Program
         services.AddScoped<EkdoseisHttpService>();
         services.AddScoped<EtosXrisisHttpService>();
         services.AddScoped<ApologismosHttpService>();
+        services.AddScoped<XristesApiService>();
+        services.AddScoped<ApodeixeisEsodonHttpService>();
     }
 }

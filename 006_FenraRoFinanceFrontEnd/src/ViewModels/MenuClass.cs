@@ -51,7 +51,6 @@ public static class MenuClass
                 new MenuItem { SectionId = 41, ParentId = 4, Title = "Χρήστες", Path = "diaxeirisi/xristes" },
                 new MenuItem { SectionId = 42, ParentId = 4, Title = "Ρυθμίσεις", Path = "diaxeirisi/rythmiseis" },
                 new MenuItem { SectionId = 43, ParentId = 4, Title = "Αρχεία Καταγραφής", Path = "diaxeirisi/log-files" },
-                new MenuItem { SectionId = 44, ParentId = 4, Title = "Αναβάθμιση", Path = "diaxeirisi/versionupdater" },
             }
         },
     };
