@@ -114,21 +114,21 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp
 
         void ShowNotification(object sender, NotificationInAppDto e)
         {
-            // Only Warning, Succesfull and Information get their own toast type. Any other value,
+            // Only Warn, Success and Info get their own toast type. Any other value,
             // including values added later, is shown as an error.
             switch (e.NotificationType)
             {
-                case NotificationType.Warning:
+                case NotificationType.Warn:
                     // The action's description is passed as both arguments, so a toast's title and
                     // message are the same text.
                     _toaster.Warning(e.NotificationAction.GetDescription(), e.NotificationAction.GetDescription());
 
                     break;
-                case NotificationType.Succesfull:
+                case NotificationType.Success:
                     _toaster.Success(e.NotificationAction.GetDescription(), e.NotificationAction.GetDescription());
 
                     break;
-                case NotificationType.Information:
+                case NotificationType.Info:
                     _toaster.Info(e.NotificationAction.GetDescription(), e.NotificationAction.GetDescription());
 
                     break;
