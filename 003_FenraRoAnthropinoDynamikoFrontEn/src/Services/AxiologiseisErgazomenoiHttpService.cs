@@ -26,7 +26,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         /// </summary>
         public Task<Subset<AxiologisiErgazomenosListDto>> GetSubsetAxiologisieisErgazomenoi(SubsetRequest subsetRequest)
         {
-            return GetSubset("GetListSubset", subsetRequest);
+            return GetSubset<AxiologisiErgazomenosListDto>(subsetRequest, "GetListSubset");
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 
         public Task<Subset<AxiologisiDiadikasiaListDto>> GetSubsetAxiologisieis(SubsetRequest subsetRequest)
         {
-            return GetSubset("GetListSubset", subsetRequest);
+            return GetSubset<AxiologisiDiadikasiaListDto>(subsetRequest, "GetListSubset");
         }
     }
 }

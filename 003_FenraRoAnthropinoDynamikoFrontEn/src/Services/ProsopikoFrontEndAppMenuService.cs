@@ -213,7 +213,7 @@ public class ProsopikoFrontEndAppMenuService : IFrontEndAppMenuDiscoveryService
         new MenuItem
         {
             Title = "Δυναμικές Προβολές",
-            Path = $"/DynamikesProvoles/{(int) DynamikesProvolesType.ProsopikoPortalProvoles}",
+            Path = $"/DynamikesProvoles/{(int) HrApp.Prosopiko}",
             Icon = "fas fa-print",
             Order = 80,
             RolesRequired = new List<AppRole>
