@@ -50,7 +50,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
         /// <summary>
         /// The property pattern is true only when the app state's layout is Kiosk.
         /// </summary>
-        private bool IsKioskMode => _appStateService is { UserLayout: UserLayout.Kiosk };
+        private bool IsKioskMode => _appStateService is { UserLayout: UserLayout.KioskLayout };
         /// <summary>
         /// The absence-rate section and the unit fetch in OnUserChanged both require an
         /// ErgazomenosId, not only a supervisor role.

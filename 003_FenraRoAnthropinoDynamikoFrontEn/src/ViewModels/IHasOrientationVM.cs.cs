@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenoi;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 

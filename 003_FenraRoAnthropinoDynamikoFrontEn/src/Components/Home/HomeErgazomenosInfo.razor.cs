@@ -44,7 +44,7 @@ public class HomeErgazomenosInfo : ComponentBase, IDisposable
 
 		// Users who may not open the list still get a clickable card. It just points to "#"
 		// instead of the employee list.
-		var canOpenErgazomenoi = appStateSrv.UserLayout == UserLayout.Default
+		var canOpenErgazomenoi = appStateSrv.UserLayout == UserLayout.MainLayout
 			&& appStateSrv.User.IsAdminOrYpallilosGrafeiouProsopikou();
 
 		builder.OpenComponent<NavLink>(4);
@@ -110,7 +110,7 @@ public class HomeErgazomenosInfo : ComponentBase, IDisposable
 			builder.AddMarkupContent(30, "\r\n                        <br>");
 		}
 
-		if (User.AdeiesRole != AdeiesRole.None)
+		if (User.AdeiesRole != AdeiesRole.Default)
 		{
 			builder.OpenElement(31, "span");
 			builder.AddMarkupContent(32, "Ρόλος Αδειών: ");
