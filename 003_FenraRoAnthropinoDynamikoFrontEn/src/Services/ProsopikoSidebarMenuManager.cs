@@ -106,7 +106,7 @@ public class ProsopikoSidebarMenuManager : ISidebarMenuManager
         if (_prosopikoAppState.User.IsPermissionVardiologioEnabled == true)
         {
             // An explicit grant still requires at least one unit id in the comma-separated list,
-            // e.g. "3,7" enables it and "" does not.
+            // e.g. "{3,7}" enables it and "" does not.
             return FilterHelper.GetEnumerableFilter<int>(_prosopikoAppState.User.MonadesIdsPermissionVardiologio, ',').Any();
         }
 
