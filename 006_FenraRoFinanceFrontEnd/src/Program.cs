@@ -49,5 +49,9 @@ public class Program
         services.AddScoped<ApologismosHttpService>();
         services.AddScoped<XristesApiService>();
         services.AddScoped<ApodeixeisEsodonHttpService>();
+        services.AddScoped<DynamicFiltersHttpSevice>();
+        services.AddScoped<UserViewSettingsApiService>();
+        services.AddScoped<XrimatikoiKatalogoiEggrafesHttpService>();
+        services.AddScoped<MetroEispraxhsHttpService>();
     }
 }

@@ -9,7 +9,6 @@ namespace FenraRo.Finance.FrontEnd.Pages;
 
 [Authorize]
 [Authorize]
-[Layout(typeof(Shared.Layouts.MainLayout))]
 [Route("/diaxeirisi/log-files")]
 public partial class LogFiles
 {

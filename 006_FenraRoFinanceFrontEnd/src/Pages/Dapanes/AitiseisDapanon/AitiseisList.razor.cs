@@ -1,12 +1,8 @@
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
-using FenraRo.Finance.Core.Abstractions.Invoices;
 using FenraRo.Finance.Core.Abstractions.ProtogeniAitimata.Dtos;
-using FenraRo.Finance.Core.Abstractions.Roles.Dtos;
-using FenraRo.Finance.FrontEnd.Helpers;
 using FenraRo.Finance.FrontEnd.Services;
 using FenraRo.Finance.FrontEnd.Services.Http;
-using FenraRo.Finance.FrontEnd.Shared.Components.Modals;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using FenraRo.Finance.FrontEnd.ViewModels;
@@ -16,7 +12,6 @@ using Sotsera.Blazor.Toaster;
 namespace FenraRo.Finance.FrontEnd.Pages.Dapanes.AitiseisDapanon
 {
     [Authorize]
-    [Layout(typeof(MainLayout))]
     [Route("/dapanes/aitiseis")]
     public partial class AitiseisList : BaseEntityComponentList<AitisiDapanonDto>
     {

@@ -12,7 +12,6 @@ using Telerik.Blazor.Components;
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis
 {
     [Authorize]
-    [Layout(typeof(MainLayout))]
     [Route("/esoda/apodeixeis")]
     [Route("/esoda/apodeixeis/search")]
     public partial class ApodeixeisEsodonList : BaseEntityComponentList<ApodeixhEsodonListDto>

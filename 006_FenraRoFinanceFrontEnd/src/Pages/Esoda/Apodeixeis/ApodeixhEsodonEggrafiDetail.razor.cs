@@ -1,14 +1,9 @@
-using FenraRo.Blazor.Utilities;
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Models;
-using FenraRo.Core.Services;
 using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
 using FenraRo.Finance.FrontEnd.Extentions;
-using FenraRo.Finance.FrontEnd.Pages.Protasoperiexomeno;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
-using FenraRo.Finance.Shared.Utilities;
 using FluentValidation;
 using FluentValidation.Results;
 using Microsoft.AspNetCore.Components;

@@ -1,12 +1,8 @@
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Models;
-using FenraRo.Core.Services;
 using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
-using FenraRo.Finance.FrontEnd.Pages.Protasoperiexomeno;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Shared.Abstract;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
-using FenraRo.Finance.Shared.Utilities;
 using FluentValidation;
 using FluentValidation.Results;
 using Microsoft.AspNetCore.Components;

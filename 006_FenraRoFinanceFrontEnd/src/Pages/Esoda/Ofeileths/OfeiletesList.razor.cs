@@ -1,4 +1,3 @@
-using FenraRo.Blazor.Utilities;
 using FenraRo.Core.Models.Common;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.MergeOfeiletes;
@@ -6,7 +5,6 @@ using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using FenraRo.Finance.FrontEnd.ViewModels;
-using FenraRo.Finance.FrontEnd.ViewModels.GridViewModels;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,6 +1,4 @@
-using FenraRo.Blazor.Utilities.Extensions;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
-using FenraRo.Finance.Core.Abstractions.Generic.Enums;
 using FenraRo.Finance.Core.Abstractions.Oikothen;
 using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Extensions;
@@ -15,7 +13,6 @@ using Telerik.Blazor.Components;
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Oikothen;
 
 [Authorize]
-[Layout(typeof(MainLayout))]
 public partial class OikothenList
     : BaseEntityComponentList<OikothenListDto>
 {

@@ -6,7 +6,6 @@ using FenraRo.Finance.FrontEnd.Shared.Layouts;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Oikothen;
 
-[Layout(typeof(MainLayout))]
 public partial class OikothenListItemStatus : AbstractDetectionStrategyComponent
 {
     /// <summary>

@@ -3,7 +3,6 @@ using Microsoft.Extensions.Logging;
 
 using Blazored.LocalStorage;
 
-using FenraRo.Blazor.Utilities.Extensions;
 using FenraRo.Finance.Core.Abstractions.Oikothen;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Services.Http;
@@ -12,7 +11,6 @@ using FenraRo.Finance.FrontEnd.Shared.Layouts;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Oikothen;
 
-[Layout(typeof(MainLayout))]
 public partial class OikothenSeiraSelect : AbstractDetectionStrategyComponent
 {
     #region DEPENDENCY INJECTION

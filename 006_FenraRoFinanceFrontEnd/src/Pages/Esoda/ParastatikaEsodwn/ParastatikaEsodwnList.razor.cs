@@ -1,7 +1,5 @@
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
-using FenraRo.Finance.Core.Abstractions.Triplotipa.Dataset;
 using FenraRo.Finance.Core.Abstractions.Triplotipa;
-using FenraRo.Finance.Core.Statics;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Extentions;
 using FenraRo.Finance.FrontEnd.Shared.Printing;
@@ -19,7 +17,7 @@ using FenraRo.Finance.FrontEnd.ViewModels;
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.ParastatikaEsodwn;
 
 [Authorize]
-[Layout(typeof(Shared.Layouts.MainLayout))]
+[Layout(typeof(FrontEnd.Shared.Layouts.MainLayout))]
 [Route("/esoda/parastatikaesodwn")]
 [Route("/esoda/parastatikaesodwn/search")]
 public partial class ParastatikaEsodwnList : BaseEntityComponentList<TriplotipoListDto>

@@ -14,7 +14,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi
     /// Page listing one debtor's statement entries for one year; it has no route, so it is only
     /// shown when embedded by a parent that supplies both parameters.
     /// </summary>
-    [Layout(typeof(Shared.Layouts.MainLayout))]
+    [Layout(typeof(FrontEnd.Shared.Layouts.MainLayout))]
     public class ListaKatalogonOfeileth : ComponentBase
     {
         [Parameter]

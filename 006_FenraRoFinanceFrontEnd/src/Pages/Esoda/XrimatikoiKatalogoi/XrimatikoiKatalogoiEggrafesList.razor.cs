@@ -11,10 +11,7 @@ using Telerik.Blazor.Components;
 
 using FenraRo.Finance.FrontEnd.Shared.Extentions;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
-using FenraRo.Finance.FrontEnd.Services.Info;
 using System;
-using FenraRo.Blazor.Utilities;
-using FenraRo.Blazor.Utilities.Extensions;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi
 {
@@ -24,7 +21,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi
     [Route("/esoda/xrimatikoikatalogoieggrafes")]
     [Route("/esoda/xrimatikoikatalogoieggrafes/search")]
     [Authorize]
-    [Layout(typeof(Shared.Layouts.MainLayout))]
+    [Layout(typeof(FrontEnd.Shared.Layouts.MainLayout))]
     public class XrimatikoiKatalogoiEggrafesList : BaseEntityComponentList<XrimatikosKatalogosEggrafhListDto>
     {
         /// <summary>

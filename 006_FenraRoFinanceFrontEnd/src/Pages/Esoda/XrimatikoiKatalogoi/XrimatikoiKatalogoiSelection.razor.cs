@@ -1,9 +1,7 @@
 using FenraRo.Core.Models.Common;
 using FenraRo.Core.Statics;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
-using FenraRo.Finance.Core.Abstractions.OfeiletisDiagrafis;
 using FenraRo.Finance.Core.Abstractions.XrimatikoiKatalogoi;
-using FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeiletis;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -12,7 +10,6 @@ using Telerik.Blazor.Components;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi;
 
-[Layout(typeof(Shared.Layouts.MainLayout))]
 public partial class XrimatikoiKatalogoiSelection
 {
     [Parameter]

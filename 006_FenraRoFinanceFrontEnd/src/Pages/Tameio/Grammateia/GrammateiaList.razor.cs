@@ -1,8 +1,6 @@
 using FenraRo.Core.Statics;
-using FenraRo.Finance.Core.Abstractions.Generic.DtoBases;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Grammatia;
-using FenraRo.Finance.Core.Abstractions.Logistirio;
 using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.Shared.Extentions;
@@ -15,7 +13,7 @@ using Telerik.Blazor.Components;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Grammateia;
 
-[Authorize, Layout(typeof(MainLayout))]
+[Authorize]
 [Route("/esoda/grammatia")]
 [Route("/esoda/grammatia/search")]
 public partial class GrammateiaList : BaseEntityComponentList<GrammatiaListDto>

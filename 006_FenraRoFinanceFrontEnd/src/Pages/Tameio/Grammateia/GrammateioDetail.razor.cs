@@ -9,7 +9,6 @@ using FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.AddXreoseis;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
-using FenraRo.Finance.FrontEnd.Shared.Models;
 using FenraRo.Finance.FrontEnd.Shared.Printing;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.ViewModels;
@@ -27,13 +26,10 @@ using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.Parastatika;
 using FenraRo.Finance.FrontEnd.Shared.Extentions;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.Shared.Controls;
-using FenraRo.Finance.FrontEnd.Pages.Esoda.Parastatika.AddParastatikoWizard;
-using FenraRo.Finance.Core.Abstractions.Enums.Slugify;
 using Telerik.Blazor.Components;
 using Telerik.DataSource.Extensions;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using System.Linq.Expressions;
-using FenraRo.Finance.FrontEnd.Services.Helpers;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Grammateia;
 

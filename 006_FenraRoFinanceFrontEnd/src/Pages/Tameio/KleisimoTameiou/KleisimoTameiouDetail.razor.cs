@@ -12,11 +12,9 @@ using FenraRo.Finance.Core.Abstractions.FilterCriteria;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.KleisimoTameiou;
 using FenraRo.Finance.Core.Abstractions.Printing;
-using FenraRo.Finance.Core.Utilities;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
-using FenraRo.Finance.FrontEnd.Reports;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Printing;
 using FenraRo.Finance.Core.Abstractions.Grammatia;
@@ -32,7 +30,6 @@ using FenraRo.Finance.Core.Abstractions.UiElements;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Tameio.KleisimoTameiou;
 
-[Layout(typeof(MainLayout))]
 public partial class KleisimoTameiouDetail(){
     #region Property Injection
     private EditContext? EditContext;

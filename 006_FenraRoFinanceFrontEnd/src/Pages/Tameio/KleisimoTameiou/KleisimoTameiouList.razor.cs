@@ -1,4 +1,3 @@
-using FenraRo.Blazor.Utilities;
 using FenraRo.Finance.Core.Abstractions.KleisimoTameiou;
 using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis;
@@ -17,7 +16,6 @@ using MenuItem = FenraRo.Finance.FrontEnd.ViewModels.MenuItem;
 namespace FenraRo.Finance.FrontEnd.Pages.Tameio.KleisimoTameiou;
 
 [Authorize]
-[Layout(typeof(MainLayout))]
 [Route("/esoda/kleisimotameiou")]
 public partial class KleisimoTameiouList : BaseEntityComponentList<KleisimoTameiouListDto>
 {

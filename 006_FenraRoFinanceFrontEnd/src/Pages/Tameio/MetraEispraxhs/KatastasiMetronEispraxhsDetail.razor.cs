@@ -7,7 +7,6 @@ using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Extentions;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using FenraRo.Finance.FrontEnd.ViewModels;
-using FenraRo.Finance.Shared.Utilities;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

@@ -12,7 +12,6 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.MetraEispraxhs;
 [Route("/esoda/metraeispraxhs")]
 [Route("/esoda/metraeispraxhs/search")]
 [Authorize]
-[Layout(typeof(MainLayout))]
 public partial class MetraEispraxhsList : BaseEntityComponentList<MetroEispraxhsListDto>
 {
     [Inject]

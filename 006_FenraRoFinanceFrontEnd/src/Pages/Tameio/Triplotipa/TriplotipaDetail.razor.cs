@@ -1,7 +1,5 @@
-using FenraRo.Core.Abstractions.Proxies;
 using FenraRo.Core.Models.Common;
 using FenraRo.Finance.Core.Abstractions;
-using FenraRo.Finance.Core.Abstractions.Grammateia;
 using FenraRo.Finance.Core.Abstractions.ParastatikaEsodon;
 using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.Triplotipa;
@@ -19,7 +17,6 @@ using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using FenraRo.Finance.FrontEnd.Shared.Printing;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using FenraRo.Finance.Revenue.Core.Events;
-using FenraRo.Finance.Revenue.Core.Statics;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -33,7 +30,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Editor;
 using Telerik.DataSource.Extensions;
 using Telerik.FontIcons;
 

@@ -1,13 +1,9 @@
-using FenraRo.Blazor.Utilities;
-using FenraRo.Finance.Core.Abstractions.Money;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
-using FenraRo.Utilities.Http;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
-using FenraRo.Finance.FrontEnd.Utilities;
 using FenraRo.Finance.Core.Abstractions.Triplotipa;
 using Microsoft.AspNetCore.Components.Web;
 using FenraRo.Finance.FrontEnd.Shared.Extentions;

@@ -18,7 +18,6 @@ using Telerik.DataSource;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.AddXreoseis;
 
-[Layout(typeof(Shared.Layouts.MainLayout))]
 public partial class ApodeixhAddXreoseisKatalogou
 {
     [Inject]

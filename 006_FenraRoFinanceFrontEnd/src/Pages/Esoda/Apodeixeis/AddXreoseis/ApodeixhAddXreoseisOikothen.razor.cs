@@ -13,7 +13,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.AddXreoseis
 {
-    [Layout(typeof(Shared.Layouts.MainLayout))]
     public partial class ApodeixhAddXreoseisOikothen
     {
         [Inject]

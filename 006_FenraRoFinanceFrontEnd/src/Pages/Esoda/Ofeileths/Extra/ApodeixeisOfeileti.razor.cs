@@ -10,7 +10,6 @@ using Telerik.Blazor.Components;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.Extra;
 
-[Layout(typeof(MainLayout))]
 public partial class ApodeixeisOfeileti : ComponentBase
 {
     [Parameter] public long OfeilethsId { get; set; }

@@ -6,7 +6,6 @@ using FenraRo.Finance.Core.Abstractions.UiElements;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using FenraRo.Finance.FrontEnd.Shared.StaticValues;
-using FenraRo.Finance.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;

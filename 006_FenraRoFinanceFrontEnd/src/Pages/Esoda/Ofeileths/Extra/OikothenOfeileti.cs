@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using FenraRo.Core.Models;
 using FenraRo.Finance.Core.Abstractions;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
-using FenraRo.Finance.FrontEnd.Pages.Shared;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;

@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.Extra
 {
-    [Layout(typeof(MainLayout))]
     public partial class ParastatikaEsodon : ComponentBase
     {
         [Parameter] public long OfeilethsId { get; set; }

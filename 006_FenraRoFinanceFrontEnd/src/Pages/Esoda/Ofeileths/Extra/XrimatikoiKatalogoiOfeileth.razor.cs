@@ -3,7 +3,6 @@ using FenraRo.Finance.Core.Abstractions.Ofeiletes;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
-using FenraRo.Finance.FrontEnd.Services.State;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

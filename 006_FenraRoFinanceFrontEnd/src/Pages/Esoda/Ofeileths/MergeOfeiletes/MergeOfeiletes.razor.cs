@@ -10,7 +10,6 @@ using Telerik.Blazor.Components;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.MergeOfeiletes;
 
-[Layout(typeof(MainLayout))]
 public partial class MergeOfeiletes : ComponentBase
 {
     [Parameter] public IEnumerable<OfeilethsDto> SelectedOfeiletes { get; set; }

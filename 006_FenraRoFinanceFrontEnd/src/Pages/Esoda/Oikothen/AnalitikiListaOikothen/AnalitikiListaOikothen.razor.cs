@@ -9,7 +9,6 @@ using FenraRo.Finance.FrontEnd.Shared.Layouts;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Oikothen.AnalitikiListaOikothen;
 
-[Layout(typeof(MainLayout))]
 public partial class AnalitikiListaOikothen : ComponentBase
 {
     /// <summary>

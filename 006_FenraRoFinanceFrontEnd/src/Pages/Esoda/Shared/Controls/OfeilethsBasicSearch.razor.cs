@@ -1,15 +1,8 @@
-using FenraRo.Finance.Core.Abstractions.Communication;
-using FenraRo.Finance.Core.Abstractions.Locations;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
 using FenraRo.Finance.Core.Abstractions.Proionta;
 using FenraRo.Finance.Core.Abstractions.Subset;
-using FenraRo.Finance.Core.Abstractions.Timologio;
-using FenraRo.Finance.Core.Abstractions.Trapezes;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.Shared.Controls;
-using FenraRo.Finance.FrontEnd.Pages.Esoda.Timologio.Models;
-using FenraRo.Finance.FrontEnd.Pages.Utilities;
 using FenraRo.Finance.FrontEnd.Services.Http;
-using FenraRo.Finance.FrontEnd.Shared.Attributes;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -24,7 +17,6 @@ using Telerik.Blazor.Components;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Shared.Controls
 {
-    [Layout(typeof(MainLayout))]
     public partial class OfeilethsBasicSearch : BaseList<OfeilethsDto>
     {
         [Inject]

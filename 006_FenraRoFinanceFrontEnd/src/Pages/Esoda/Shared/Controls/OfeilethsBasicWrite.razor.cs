@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using FenraRo.Finance.FrontEnd.ViewModels;
-using FenraRo.Finance.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
