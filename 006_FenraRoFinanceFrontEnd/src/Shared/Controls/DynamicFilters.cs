@@ -46,7 +46,7 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                 __builder.OpenElement(6, "div");
                 // In horizontal layout, col-md-3 puts four fields per row on medium screens and
                 // wider. In vertical layout each field takes the full row.
-                __builder.AddAttribute(7, "class", "form-group col-12 " + (Orientation == ObjectOrientation.Horizontal ? "col-md-3" : ""));
+                __builder.AddAttribute(7, "class", "form-group col-12 " + (Orientation == ObjectOrientation.horizontal ? "col-md-3" : ""));
                 __builder.OpenElement(8, "label");
                 __builder.AddContent(9, filter.Label);
                 __builder.CloseElement();
@@ -60,17 +60,23 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                     {
                         // The cast expects SelectedList to be a List of object or null. Chosen
                         // keys are later joined with '|' when the search runs.
-                        __Blazor.FenraRo.Finance.FrontEnd.Shared.Controls.DynamicFilters.TypeInference.CreateTelerikMultiSelect_0<KeyValuePair<object, string>, object>(__builder, 10, 11, "w-100",
-                            12, filter.DataMap,
-                            13, "Key", 14, "Value", 15, false,
-                            16, !filter.IsDisabled,
-                            17, true, 18, true, 19, Telerik.Blazor.StringFilterOperator.Contains, 20, Telerik.Blazor.DropDownScrollMode.Virtual, 21, 20, 22, 30m,
-                            23, (List<object>)filter.SelectedList,
-                            24, EventCallback.Factory.Create<List<object>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this,
-                                __value => filter.SelectedList = __value,
-                                (List<object>)filter.SelectedList)),
-                            25, () => filter.SelectedList,
-                            26, (RenderFragment<KeyValuePair<object, string>>)((entry) => (__builder2) => {
+                        __builder.OpenComponent<Telerik.Blazor.Components.TelerikMultiSelect<KeyValuePair<object, string>, object>>(10);
+                        __builder.AddComponentParameter(11, "Class", "w-100");
+                        __builder.AddComponentParameter(12, "Data", filter.DataMap);
+                        __builder.AddComponentParameter(13, "ValueField", "Key");
+                        __builder.AddComponentParameter(14, "TextField", "Value");
+                        __builder.AddComponentParameter(15, "AutoClose", false);
+                        __builder.AddComponentParameter(16, "Enabled", !filter.IsDisabled);
+                        __builder.AddComponentParameter(17, "Filterable", true);
+                        __builder.AddComponentParameter(18, "ShowClearButton", true);
+                        __builder.AddComponentParameter(19, "FilterOperator", Telerik.Blazor.StringFilterOperator.Contains);
+                        __builder.AddComponentParameter(20, "ScrollMode", Telerik.Blazor.DropDownScrollMode.Virtual);
+                        __builder.AddComponentParameter(21, "PageSize", 20);
+                        __builder.AddComponentParameter(22, "ItemHeight", 30m);
+                        __builder.AddComponentParameter(23, "Value", (List<object>)filter.SelectedList);
+                        __builder.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<List<object>>(this, __value => filter.SelectedList = __value));
+                        __builder.AddComponentParameter(25, "ValueExpression", (System.Linq.Expressions.Expression<Func<List<object>>>)(() => (List<object>)filter.SelectedList));
+                        __builder.AddComponentParameter(26, "ItemTemplate", (RenderFragment<KeyValuePair<object, string>>)((entry) => (__builder2) => {
                                 __builder2.OpenElement(27, "div");
                                 __builder2.AddAttribute(28, "class", "d-block");
                                 __builder2.OpenElement(29, "span");
@@ -80,25 +86,32 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                                 __builder2.AddContent(31, entry.Value.TrimLektiko(50));
                                 __builder2.CloseElement();
                                 __builder2.CloseElement();
-                            }),
-                            32, (RenderFragment)((__builder2) => {
+                            }));
+                        __builder.AddComponentParameter(32, "MultiSelectSettings", (RenderFragment)((__builder2) => {
                                 __builder2.OpenComponent<Telerik.Blazor.Components.MultiSelectPopupSettings>(33);
                                 __builder2.AddComponentParameter(34, "Height", "200px");
                                 __builder2.CloseComponent();
                             }));
+                        __builder.CloseComponent();
                     }
                     else
                     {
-                        __Blazor.FenraRo.Finance.FrontEnd.Shared.Controls.DynamicFilters.TypeInference.CreateTelerikComboBox_1<KeyValuePair<object, string>, object>(__builder, 35, 36, true, 37, "w-100",
-                            38, filter.DataMap,
-                            39, "Value", 40, "Key", 41, true, 42, Telerik.Blazor.StringFilterOperator.Contains, 43, Telerik.Blazor.DropDownScrollMode.Virtual, 44, 20,
-                            45, !filter.IsDisabled,
-                            46, 30m,
-                            47, filter.Value,
-                            48, EventCallback.Factory.Create<object>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this,
-                                __value => filter.Value = __value,
-                                filter.Value)),
-                            49, () => filter.Value);
+                        __builder.OpenComponent<Telerik.Blazor.Components.TelerikComboBox<KeyValuePair<object, string>, object>>(35);
+                        __builder.AddComponentParameter(36, "ShowClearButton", true);
+                        __builder.AddComponentParameter(37, "Class", "w-100");
+                        __builder.AddComponentParameter(38, "Data", filter.DataMap);
+                        __builder.AddComponentParameter(39, "TextField", "Value");
+                        __builder.AddComponentParameter(40, "ValueField", "Key");
+                        __builder.AddComponentParameter(41, "Filterable", true);
+                        __builder.AddComponentParameter(42, "FilterOperator", Telerik.Blazor.StringFilterOperator.Contains);
+                        __builder.AddComponentParameter(43, "ScrollMode", Telerik.Blazor.DropDownScrollMode.Virtual);
+                        __builder.AddComponentParameter(44, "PageSize", 20);
+                        __builder.AddComponentParameter(45, "Enabled", !filter.IsDisabled);
+                        __builder.AddComponentParameter(46, "ItemHeight", 30m);
+                        __builder.AddComponentParameter(47, "Value", filter.Value);
+                        __builder.AddComponentParameter(48, "ValueChanged", EventCallback.Factory.Create<object>(this, __value => filter.Value = __value));
+                        __builder.AddComponentParameter(49, "ValueExpression", (System.Linq.Expressions.Expression<Func<object>>)(() => filter.Value));
+                        __builder.CloseComponent();
                     }
                 }
                 else
@@ -142,27 +155,27 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                         case "DateTime":
                             // Dates are shown in day-month-year form but sent in yyyy-MM-dd form
                             // by CreatePropertyFilterListFromCriteria.
-                            __Blazor.FenraRo.Finance.FrontEnd.Shared.Controls.DynamicFilters.TypeInference.CreateTelerikDatePicker_2<DateTime?>(__builder, 64,
-                                65, !filter.IsDisabled,
-                                66, "dd-MM-yyyy",
-                                67, filter.SelectedDate,
-                                68, EventCallback.Factory.Create<DateTime?>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this,
-                                    __value => filter.SelectedDate = __value,
-                                    filter.SelectedDate)),
-                                69, () => filter.SelectedDate);
+                            __builder.OpenComponent<Telerik.Blazor.Components.TelerikDatePicker<DateTime?>>(64);
+                            __builder.AddComponentParameter(65, "Enabled", !filter.IsDisabled);
+                            __builder.AddComponentParameter(66, "Format", "dd-MM-yyyy");
+                            __builder.AddComponentParameter(67, "Value", filter.SelectedDate);
+                            __builder.AddComponentParameter(68, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => filter.SelectedDate = __value));
+                            __builder.AddComponentParameter(69, "ValueExpression", (System.Linq.Expressions.Expression<Func<DateTime?>>)(() => filter.SelectedDate));
+                            __builder.CloseComponent();
                             break;
                         case "bool":
                             // A bool criterion is chosen from its DataMap, so the true and false
                             // options must come from DataMapCsv or DataMapProviderUrl.
-                            __Blazor.FenraRo.Finance.FrontEnd.Shared.Controls.DynamicFilters.TypeInference.CreateTelerikComboBox_3<KeyValuePair<object, string>, object>(__builder, 70,
-                                71, !filter.IsDisabled,
-                                72, filter.DataMap,
-                                73, "Value", 74, "Key", 75, false,
-                                76, filter.Value,
-                                77, EventCallback.Factory.Create<object>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this,
-                                    __value => filter.Value = __value,
-                                    filter.Value)),
-                                78, () => filter.Value);
+                            __builder.OpenComponent<Telerik.Blazor.Components.TelerikComboBox<KeyValuePair<object, string>, object>>(70);
+                            __builder.AddComponentParameter(71, "Enabled", !filter.IsDisabled);
+                            __builder.AddComponentParameter(72, "Data", filter.DataMap);
+                            __builder.AddComponentParameter(73, "TextField", "Value");
+                            __builder.AddComponentParameter(74, "ValueField", "Key");
+                            __builder.AddComponentParameter(75, "Filterable", false);
+                            __builder.AddComponentParameter(76, "Value", filter.Value);
+                            __builder.AddComponentParameter(77, "ValueChanged", EventCallback.Factory.Create<object>(this, __value => filter.Value = __value));
+                            __builder.AddComponentParameter(78, "ValueExpression", (System.Linq.Expressions.Expression<Func<object>>)(() => filter.Value));
+                            __builder.CloseComponent();
                             break;
                         default:
                             __builder.AddMarkupContent(79, "<p>Άγνωστος Τύπος / Δεν υπάρχουν δεδομένα</p>");
@@ -179,9 +192,9 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
             __builder.AddMarkupContent(80, "\r\n\r\n                ");
 
             __builder.OpenElement(81, "div");
-            __builder.AddAttribute(82, "class", "d-flex " + (Orientation == ObjectOrientation.Horizontal ? "align-items-center justify-content-start" : "flex-column gap-2") + " w-100 mt-2");
+            __builder.AddAttribute(82, "class", "d-flex " + (Orientation == ObjectOrientation.horizontal ? "align-items-center justify-content-start" : "flex-column gap-2") + " w-100 mt-2");
             __builder.OpenElement(83, "button");
-            __builder.AddAttribute(84, "class", "btn btn-primary btn-sm " + (Orientation == ObjectOrientation.Horizontal ? "mx-1" : " "));
+            __builder.AddAttribute(84, "class", "btn btn-primary btn-sm " + (Orientation == ObjectOrientation.horizontal ? "mx-1" : " "));
             __builder.AddAttribute(85, "type", "button");
             __builder.AddAttribute<MouseEventArgs>(86, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnSearch));
             __builder.AddMarkupContent(87, "<i class=\"fa-solid fa-magnifying-glass fa-fw m-1\"></i> Αναζήτηση\r\n                    ");
@@ -389,5 +402,5 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
     /// Determine Orientation of UI Items within the control
     /// </summary>
     [Parameter]
-    public ObjectOrientation Orientation { get; set; } = ObjectOrientation.Horizontal;
+    public ObjectOrientation Orientation { get; set; } = ObjectOrientation.horizontal;
 }
