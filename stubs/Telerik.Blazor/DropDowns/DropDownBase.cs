@@ -18,6 +18,9 @@ namespace Telerik.Blazor.Components
         [Parameter] public decimal ItemHeight { get; set; }
         [Parameter] public bool AllowCustom { get; set; }
         [Parameter] public bool ShowClearButton { get; set; } = true;
+        /// <summary>The other name callers give ShowClearButton.</summary>
+        [Parameter] public bool? ClearButton { get; set; }
+        protected bool Clearable => ClearButton ?? ShowClearButton;
         [Parameter] public string Height { get; set; }
 
         protected bool IsOpen;
