@@ -53,8 +53,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
         public static string GetCssClassNameFromNotificationType(NotificationType notificationType)
         => notificationType switch
         {
-            NotificationType.Danger => "error",
-            NotificationType.Warning => "warning",
+            NotificationType.Fatal => "error",
+            NotificationType.Warn => "warning",
             NotificationType.Success => "success",
             NotificationType.Info => "info",
             NotificationType.Error => "error",

@@ -35,7 +35,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls
         [Parameter]
         public string CancelButtonText { get; set; } = "Όχι";
         [Parameter]
-        public NotificationType NotificationType { get; set;} = NotificationType.Question;
+        public NotificationType NotificationType { get; set;} = NotificationType.Info;
         [Parameter]
         public RenderFragment Content { get; set; }
 
