@@ -1,4 +1,4 @@
-// Browser helpers that the shared front end calls through JS interop as taldevelBlazor.*.
+// Browser functions that the shared front end calls through JS interop as taldevelBlazor.*.
 window.taldevelBlazor = window.taldevelBlazor || {};
 
 // Saves bytes as a download. Called with one object { bytes, fileName, contentType }; the bytes
