@@ -13,5 +13,9 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         [Description("Οργανόγραμμα")] Organogramma = 1, 
         [Description("Προσωπικό")] Prosopiko = 2, 
         [Description("Μισθοδοσία")] Misthodosia = 4, 
+        [Description("Χειριστής Αδειών")] LeaveOperatorApp = 8,
+        [Description("Work Cloud")] WorkCloud = 16,
+        [Description("Work Related")] WorkRelated = 32,
+        [Description("Ωράρια SLA")] SlaWorkTimes = 64,
     }
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace FenraRo.AnthropinoDynamiko.DataModel
 {
     /// <summary>
-    /// Agnosto = 0 is the default; the leave-request actions start at 100 and each Description is a
+    /// Agnosto = 0 is the default; the request actions start at 100 and each Description is a
     /// message text.
     /// </summary>
     public enum NotificationAction
@@ -20,6 +20,18 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         [Description("H αίτηση Αδείας μου έχει αλλαγές")]
         AdeiaMouExeiAllages = 104,
         [Description("Εκκρεμεί η έκδοση απόφασης για μια Αίτηση Αδείας")]
-        AdeiaProsEkdosiApofasis = 105
+        AdeiaProsEkdosiApofasis = 105,
+        [Description("H αίτηση Αδείας προεγκρίθηκε")]
+        LeaveRequestInAppNotification_PreApproved = 106,
+        [Description("H αίτηση Αδείας εγκρίθηκε")]
+        LeaveRequestInAppNotification_Approved = 107,
+        [Description("H αίτηση Αδείας απορρίφθηκε")]
+        LeaveRequestInAppNotification_Rejected = 108,
+        [Description("H αίτηση Απουσίας εγκρίθηκε")]
+        AbsenceRequestInAppNotification_Approved = 109,
+        [Description("H αίτηση Απουσίας απορρίφθηκε")]
+        AbsenceRequestInAppNotification_Rejected = 110,
+        [Description("H αίτηση Επιπλέον Δυνατότητας εγκρίθηκε")]
+        ExtraAbilityRequestInAppNotification_Approved = 111
     }
 }

@@ -3,8 +3,8 @@ using System.ComponentModel;
 namespace FenraRo.AnthropinoDynamiko.DataModel
 {
     /// <summary>
-    /// Values are explicit and not consecutive (0, 1, 2, 21, 22, 4), so they must be kept as
-    /// written; stored or compared numbers depend on them.
+    /// Values are explicit and not consecutive (0, 1, 2, 21, 22, 4, then the permissions from 30),
+    /// so they must be kept as written; stored or compared numbers depend on them.
     /// </summary>
     public enum AppRole
     {
@@ -20,6 +20,38 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         YpallilosGrafeiouProsopikouMisthodosias = 22,
         [Description("Εργαζόμενος")]
         Ergazomenos = 4,
+        [Description("Υπερδιαχειριστής")]
+        SuperAdmin = 30,
+        [Description("Πλήρης Πρόσβαση")]
+        Crud = 31,
+        [Description("Ανάγνωση")]
+        Read = 32,
+        [Description("Επεξεργασία Οργανογράμματος")]
+        OrganogrammaWrite = 33,
+        [Description("Πρόσβαση στους Εργαζόμενους")]
+        ErgazomenoiAccess = 34,
+        [Description("Διαχείριση Εργαζομένων")]
+        ErgazomenoiManagement = 35,
+        [Description("Διαχείριση Αξιολογητών")]
+        AxiologitisManagement = 36,
+        [Description("Πρόσβαση στην Πύλη Εργαζομένου")]
+        EmployeePortalAccess = 37,
+        [Description("Πλήρης Πρόσβαση Μισθοδοσίας")]
+        MisthodosiaFullAccess = 38,
+        [Description("Ανάγνωση Μισθοδοσίας")]
+        MisthodosiaReadAccess = 39,
+        [Description("Προγραμματιστής Οργανογράμματος")]
+        DeveloperOrganogrammaApp = 40,
+        [Description("Επεξεργασία Αιτήσεων Αδειών")]
+        EditLeaveRequests = 41,
+        [Description("Επεξεργασία Αιτήσεων Αδειών (Επεκτεταμένη)")]
+        EditLeaveRequests_Plus = 42,
+        [Description("Προϊστάμενος")]
+        Proistamenos = 43,
+        [Description("Υπεύθυνος")]
+        Ypeythynos = 44,
+        [Description("Ανάθεση")]
+        Anathesi = 45,
     }
 
     /// <summary>

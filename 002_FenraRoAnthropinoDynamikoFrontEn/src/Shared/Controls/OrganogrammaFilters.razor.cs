@@ -694,7 +694,7 @@ public partial class OrganogrammaFilters : ComponentBase
     {
         // Admins etc...
         //
-        if (_appStateService.User?.Role is AppRole.Diaxiristis or
+        if (_appStateService.User?.Role is AppRole.Diacheiristis or
                                             AppRole.AdminIT or
                                             AppRole.AdminAdeion)
         {

@@ -52,7 +52,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ekkremotit
         /// False when Model or its domain type is null. It is passed to each employee link in both
         /// grids.
         /// </summary>
-        public bool AforaMisthodosia => Model?.EkkremotitaDomainType?.HrApp == HrApp.MISTHODOSIA;
+        public bool AforaMisthodosia => Model?.EkkremotitaDomainType?.HrApp == HrApp.Misthodosia;
 
         public EkkremotitaActionResponse EnergeiaResponse { get; set; }
         public bool IsEkkremotitaFinalized { get; set; }

@@ -26,9 +26,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
         {
             get
             {
-                return _appStateService?.User?.Role == AppRole.Diaxeiristis ||
+                return _appStateService?.User?.Role == AppRole.Diacheiristis ||
                    _appStateService?.User?.Role == AppRole.DieuthyntisProsopikou ||
-                   _appStateService?.User?.Role == AppRole.Admin;
+                   _appStateService?.User?.Role == AppRole.Diacheiristis;
             }
         }
 
@@ -41,9 +41,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
         {
             get
             {
-                return _appStateService?.User?.Role == AppRole.Diaxeiristis ||
+                return _appStateService?.User?.Role == AppRole.Diacheiristis ||
                    _appStateService?.User?.Role == AppRole.DieuthyntisMisthodosias ||
-                   _appStateService?.User?.Role == AppRole.Admin;
+                   _appStateService?.User?.Role == AppRole.Diacheiristis;
             }
         }
 

@@ -134,7 +134,7 @@ public class FrontEndAppMenuService
                 Title = "Ειδοποιήσεις",
                 Icon = "fa fa-bell",
                 CssClass = "has-sub",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής },
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud },
                 Order = 100,
                 SubMenu = new List<MenuItem>()
@@ -154,10 +154,10 @@ public class FrontEndAppMenuService
                 Icon = "fa-regular fa-id-card",
                 Order = 110,
                 RolesRequired = new List<AppRole>() {
-                    AppRole.Διαχειριστής,
-                    AppRole.Μισθοδοσία,
-                    AppRole.Προϊστάμενος,
-                    AppRole.Υπεύθυνος
+                    AppRole.Diacheiristis,
+                    AppRole.YpallilosGrafeiouMisthodosias,
+                    AppRole.Proistamenos,
+                    AppRole.Ypeythynos
                 },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud }
             });
@@ -173,7 +173,7 @@ public class FrontEndAppMenuService
                 Path = "/ParousiologiaErgazomenou",
                 Icon = "fa-regular fa-id-card",
                 Order = 110,
-                RolesRequired = new List<AppRole>() { AppRole.Ανάθεση },
+                RolesRequired = new List<AppRole>() { AppRole.Anathesi },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud }
             });
         #endregion
@@ -201,9 +201,9 @@ public class FrontEndAppMenuService
                 CssClass = "",
                 RolesRequired = new List<AppRole>()
                 {
-                    AppRole.Διαχειριστής,
-                    AppRole.Προϊστάμενος,
-                    AppRole.Υπεύθυνος,
+                    AppRole.Diacheiristis,
+                    AppRole.Proistamenos,
+                    AppRole.Ypeythynos,
                 },
             });
         #endregion
@@ -221,10 +221,10 @@ public class FrontEndAppMenuService
                 CssClass = "",
                 RolesRequired = new List<AppRole>()
                 {
-                    AppRole.Διαχειριστής,
-                    AppRole.Μισθοδοσία,
-                    AppRole.Προϊστάμενος,
-                    AppRole.Υπεύθυνος
+                    AppRole.Diacheiristis,
+                    AppRole.YpallilosGrafeiouMisthodosias,
+                    AppRole.Proistamenos,
+                    AppRole.Ypeythynos
                 },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud }
             });
@@ -251,7 +251,7 @@ public class FrontEndAppMenuService
                 Icon = "fas fa-tools",
                 Order = 200,
                 CssClass = "has-sub",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής, AppRole.Μισθοδοσία, AppRole.Υπεύθυνος, AppRole.Προϊστάμενος },
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis, AppRole.YpallilosGrafeiouMisthodosias, AppRole.Ypeythynos, AppRole.Proistamenos },
                 SubMenu = new List<MenuItem>()
             };
 
@@ -261,7 +261,7 @@ public class FrontEndAppMenuService
             {
                 Title = "Περιφερειακά",
                 Path = $"/Diaxeirisi/DiaxeirisiPeriferiakon{blazorAppOptions?.HrApp}",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής, AppRole.Μισθοδοσία, AppRole.Προϊστάμενος, AppRole.Υπεύθυνος },
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis, AppRole.YpallilosGrafeiouMisthodosias, AppRole.Proistamenos, AppRole.Ypeythynos },
                 Icon = "far fa-list-alt"
             });
 
@@ -274,7 +274,7 @@ public class FrontEndAppMenuService
                 Title = "Μαζικές Ενέργειες",
                 Path = $"/Diaxeirisi/MazikesEnergeies{blazorAppOptions?.HrApp}",
                 Icon = "far fa-list-alt",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής, AppRole.Μισθοδοσία, AppRole.Προϊστάμενος, AppRole.Υπεύθυνος },
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis, AppRole.YpallilosGrafeiouMisthodosias, AppRole.Proistamenos, AppRole.Ypeythynos },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud },
             });
 
@@ -287,7 +287,7 @@ public class FrontEndAppMenuService
                 Title = "Χρήστες",
                 Path = "/diaxeirisi/users",
                 Icon = "fas fa-users",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής },
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud },
             });
         dioxeirisiMenuItem.SubMenu.Add(
@@ -296,7 +296,7 @@ public class FrontEndAppMenuService
                 Title = "Ρυθμίσεις",
                 Path = "/diaxeirisi/options",
                 Icon = "fas fa-cogs",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής }
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis }
             });
         dioxeirisiMenuItem.SubMenu.Add(
             new MenuItem
@@ -304,7 +304,7 @@ public class FrontEndAppMenuService
                 Title = "Λειτουργίες",
                 Path = $"/diaxeirisi/Utilities{blazorAppOptions?.HrApp}",
                 Icon = "fas fa-bolt",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής }
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis }
             });
         dioxeirisiMenuItem.SubMenu.Add(
             new MenuItem
@@ -312,7 +312,7 @@ public class FrontEndAppMenuService
                 Title = "Εκτυπώσεις",
                 Path = "/diaxeirisi/reports",
                 Icon = "fas fa-print",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής },
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis },
                 ExcludedApps = new List<HrApp>() { HrApp.WorkCloud },
             });
         dioxeirisiMenuItem.SubMenu.Add(
@@ -321,7 +321,7 @@ public class FrontEndAppMenuService
                 Title = "Αρχεία Καταγραφής",
                 Path = "/diaxeirisi/log-files",
                 Icon = "fas fa-clipboard-list",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής }
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis }
             });
         dioxeirisiMenuItem.SubMenu.Add(
             new MenuItem
@@ -329,7 +329,7 @@ public class FrontEndAppMenuService
                 Title = "Εκδόσεις",
                 Path = "/diaxeirisi/ekdoseis",
                 Icon = "fas fa-info",
-                RolesRequired = new List<AppRole>() { AppRole.Διαχειριστής }
+                RolesRequired = new List<AppRole>() { AppRole.Diacheiristis }
             });
         menuItems.Add(dioxeirisiMenuItem);
 
