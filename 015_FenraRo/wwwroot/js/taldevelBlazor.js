@@ -54,3 +54,17 @@ taldevelBlazor.getDocumentDimentions = function () {
 taldevelBlazor.replaceHistoryState = function (url) {
     history.replaceState(history.state, "", url);
 };
+
+// Asks once for permission to show system notifications; nothing happens where the browser has no
+// Notification API or the user has already answered.
+taldevelBlazor.requestNotificationsPermission = function () {
+    if (!("Notification" in window) || Notification.permission !== "default") return;
+    Notification.requestPermission();
+};
+
+// Shows a new in-app notification as a system notification ({ contentTitle, contentText }),
+// when the user has allowed them.
+taldevelBlazor.pushNotification = function (notification) {
+    if (!("Notification" in window) || Notification.permission !== "granted") return;
+    new Notification(notification.contentTitle || "", { body: notification.contentText || "" });
+};

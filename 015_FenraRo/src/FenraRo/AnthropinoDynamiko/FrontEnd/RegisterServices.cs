@@ -66,7 +66,9 @@ public static class RegisterServices
         services.AddSingleton(srv => new FrontEndAppMenuService(blazorAppOptions));
 
         services.AddSingleton<Navigation>();
-        services.AddTransient<SubsetHandler>();
+        // Lists build their own handler around their load call; one taken from the container has
+        // no list to load.
+        services.AddTransient(_ => new SubsetHandler(() => Task.CompletedTask));
         services.AddTelerikBlazor();
 
 
@@ -91,6 +93,7 @@ public static class RegisterServices
             services.TryAddScoped<CrudHttpClient>();
             services.AddScoped<ConfigurationHttpService>();
             services.AddScoped<VersionsHttpService>();
+            services.AddScoped<EkdoseisHttpService>();
             services.AddScoped<UsersHttpService>();
         }
 

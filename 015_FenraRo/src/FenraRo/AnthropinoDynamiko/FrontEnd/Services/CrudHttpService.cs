@@ -80,6 +80,22 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
             return subset.Model;
         }
 
+        public virtual async Task<Subset<TEntityDto>> GetFullSubset(DataModel.SubsetRequest subsetRequest)
+        {
+            return await GetSubset<TEntityDto>(subsetRequest, "GetFullSubset");
+        }
+
+        /// <summary>
+        /// The same call for the DataModel request, answered as a Subset (TotalLength,
+        /// FilteredLength, Data).
+        /// </summary>
+        public virtual async Task<Subset<TDto>> GetSubset<TDto>(DataModel.SubsetRequest subsetRequest, string endpoint = "GetListSubset")
+        {
+            var url = baseUrl + "/" + endpoint;
+            var subset = await httpSvc.PostJson<Subset<TDto>>(url, subsetRequest, null, toasterShowError);
+            return subset.Model;
+        }
+
         public virtual async Task<PreviousNextInfoResponse> GetPreviousNextInfo(SubsetRequestIndex subsetRequest)
         {
             var url = baseUrl + "/GetPreviousNextInfo";
