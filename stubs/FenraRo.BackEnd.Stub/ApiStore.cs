@@ -39,8 +39,8 @@ public class ApiStore
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
-        // The route's name: its last segment that is not a number (an id).
-        var name = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        // The route's name: its last segment that is not a number (an id) or a date.
+        var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
         if (_responses.GetValue(route, StringComparison.OrdinalIgnoreCase) is JToken fixedAnswer)
             return Json(fixedAnswer);

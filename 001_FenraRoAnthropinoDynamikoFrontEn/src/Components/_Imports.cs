@@ -16,7 +16,6 @@ using Microsoft.AspNetCore.Components.WebAssembly.Http;
 using Telerik.Blazor.Components;
 using Microsoft.AspNetCore.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 

@@ -7,7 +7,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components;
 /// Sets LayoutChooser as the default layout for components under this folder.
 /// </summary>
 [Layout(typeof(LayoutChooser))]
-public class _Imports : ComponentBase
+public partial class _Imports
 {
     
 }

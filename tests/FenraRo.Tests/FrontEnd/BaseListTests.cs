@@ -1,7 +1,7 @@
 using Xunit;
 using Bunit;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
-using FenraRo.Core.Models;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;
 using Telerik.DataSource;

@@ -13,7 +13,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Helpers;
 using FenraRo.AnthropinoDynamiko.Configuration;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Anapliroseis

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Models;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
-using FenraRo.Core.Models;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.JSInterop;
@@ -32,7 +32,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
     public SubsetRequest? SubsetRequest { get; set; }
 
     [Parameter]
-    public SubSetResponse<T>? Subset { get; set; }
+    public Subset<T>? Subset { get; set; }
 
     [Parameter]
     public virtual bool ForceLoadDataAfterInitialized { get; set; } = false;
@@ -143,7 +143,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
     /// For backend data this is the backend's filtered count. For local data it is the number of
     /// rows held locally.
     /// </summary>
-    public int TotalItemsCount => !GetDataFromBackend ? GridObservableData?.Count ?? 0 : Subset?.RecordsFiltered ?? 0;
+    public int TotalItemsCount => !GetDataFromBackend ? GridObservableData?.Count ?? 0 : Subset?.FilteredLength ?? 0;
 
     public int TotalPages => SelectedPageSize > 0 ? (GridObservableData?.Count ?? 0) / SelectedPageSize : 0;
     [Parameter]
@@ -203,7 +203,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
 
     public BaseList()
     {
-        Subset = new SubSetResponse<T>();
+        Subset = new Subset<T>();
         SubsetHandler = new SubsetHandler(async () =>
         {
             await this._DoLoadSubset();
@@ -348,7 +348,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
         return propertySorts.Select(o => new SortDescriptor()
         {
             Member = o.PropertyName,
-            SortDirection = o.IsDescending ? ListSortDirection.Descending : ListSortDirection.Ascending
+            SortDirection = o.isDescending ? ListSortDirection.Descending : ListSortDirection.Ascending
         });
     }
 
@@ -390,7 +390,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
 
             await this._DoLoadSubset();
             args.Data = this.GridObservableData;
-            args.Total = Subset?.RecordsFiltered ?? 0;
+            args.Total = Subset?.FilteredLength ?? 0;
         }
         else
         {
@@ -469,7 +469,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
     /// <returns></returns>
     public async Task SetDateRangeFilter(string nameOfFilter, DateTime? apoImerominia, DateTime? eosImerominia)
     {
-        string dateRangefilter = PropertyFilterHelper.CreateDateRangeFilterValue(apoImerominia, eosImerominia);
+        string dateRangefilter = FilterHelper.CreateDateRangeFilterValue(apoImerominia, eosImerominia);
 
 
         await this.OnFilterChanged(new PropertyFilter(nameOfFilter, dateRangefilter));
@@ -531,11 +531,11 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
 
         // The request's Length takes priority over SelectedPageSize. A page size restored from a
         // saved request therefore also drives the toggle selection.
-        if (SelectedPageSize != SubsetRequest.Length) SelectedPageSize = SubsetRequest.Length;
+        if (SelectedPageSize != SubsetRequest.Length) SelectedPageSize = SubsetRequest.Length ?? SelectedPageSize;
         _ChangeSelectionOnAvailablePageSizes();
 
         foreach (var filter in InitialFilters) SubsetRequest.SetFilter(filter.PropertyName, filter.Filter?.ToString());
-        foreach (var sort in InitialSorts) SubsetRequest.Sorts.Add(new PropertySort(sort.PropertyName, sort.IsDescending));
+        foreach (var sort in InitialSorts) SubsetRequest.Sorts.Add(new PropertySort(sort.PropertyName, sort.isDescending));
 
         _initialValuesSet = true;
     }
@@ -570,7 +570,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
             if (Subset != null)
             {
                 Subset.Data = new T[] { };
-                Subset.RecordsTotal = Subset.RecordsFiltered = 0;
+                Subset.TotalLength = Subset.FilteredLength = 0;
             }
         }
 

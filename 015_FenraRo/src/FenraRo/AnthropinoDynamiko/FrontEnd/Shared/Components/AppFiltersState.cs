@@ -1,4 +1,4 @@
-using FenraRo.Core.Models;
+using FenraRo.AnthropinoDynamiko.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components
 {

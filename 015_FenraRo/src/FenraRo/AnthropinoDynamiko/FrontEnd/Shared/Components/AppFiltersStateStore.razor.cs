@@ -160,7 +160,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components
         /// <br/>(Null is valid)
         /// </param>
         /// <param name="additionalInfo">Additional info to be stored on the respective <see cref="AppFiltersState"/> instance</param>
-        public void SetState(string filtersSection, Core.Models.SubsetRequest subsetRequest, Dictionary<string, object> additionalInfo = null)
+        public void SetState(string filtersSection, FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest subsetRequest, Dictionary<string, object> additionalInfo = null)
         {
             // An unknown section key is ignored silently, so a typo in the key drops the state
             // without any error.

@@ -119,7 +119,7 @@ public partial class EgDataTable<TItemDto> : BaseList<TItemDto>
         // Page size becomes the full filtered count, so a single read of page 1 returns every
         // result. For example, 340 filtered records give one 340-row page. Through the PageSize
         // binding, the grid keeps this size afterwards.
-        SelectedPageSize = Subset.RecordsFiltered;
+        SelectedPageSize = Subset.FilteredLength;
 
         var e = new DataSourceRequest
         {
