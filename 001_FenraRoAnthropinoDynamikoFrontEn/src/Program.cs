@@ -150,7 +150,7 @@ public class Program
         _AddFluentValidation(services);
 	}
 
-    static async Task InitApp(IServiceProvider services)
+    public static async Task InitApp(IServiceProvider services)
     {
         // Menus can only be registered after the host is built, because the menu service comes
         // from the container.
