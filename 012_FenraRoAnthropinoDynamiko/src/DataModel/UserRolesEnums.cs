@@ -52,6 +52,24 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         Ypeythynos = 44,
         [Description("Ανάθεση")]
         Anathesi = 45,
+        [Description("Διαχειριστής Μισθοδοσίας")]
+        MisthodosiaAdmin = 46,
+        [Description("Χρήστης Μισθοδοσίας")]
+        MisthodosiaChristis = 47,
+        [Description("Διευθυντής Προσωπικού")]
+        DieuthyntisProsopikou = 48,
+        [Description("Διευθυντής Μισθοδοσίας")]
+        DieuthyntisMisthodosias = 49,
+        [Description("Προσωπικό Υποστήριξης")]
+        SupportStaff = 50,
+        [Description("Διαχειριστής Πληροφορικής")]
+        AdminIT = 51,
+        [Description("Διαχειριστής Αδειών")]
+        AdminAdeion = 52,
+        IStisAdeiesUser = 53,
+        PrisonikisDieuthintis = 54,
+        PrisonikisYpiresiasIpodomon = 55,
+        YperanthistisDieuthintis = 56,
     }
 
     /// <summary>

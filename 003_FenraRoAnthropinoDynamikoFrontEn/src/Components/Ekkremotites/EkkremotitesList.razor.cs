@@ -152,7 +152,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ekkremotit
             // The subsystem filter appears only in the combined application; in a single-subsystem
             // deployment HrAppId stays null unless set elsewhere, so no subsystem narrowing is
             // applied.
-            if (_blazorAppOptions.HrApp == HrApp.AnthropinoDynamiko)
+            if (_blazorAppOptions.HrApp == HrApp.Prosopiko)
             {
                 builder.OpenElement(12, "div");
                 builder.AddAttribute(13, "class", "form-group col");

@@ -38,9 +38,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 // id, where id 0 opens a new employer.
                 switch (_blazorAppOptions.HrApp)
                 {
-                    case HrApp.EmployeesApp:
+                    case HrApp.Prosopiko:
                         return "m/Diaxeirisi/Ergodotis";
-                    case HrApp.PayrollApp:
+                    case HrApp.Misthodosia:
                         return "/Diaxeirisi/Ergodotis";
                     default:
                         return "";

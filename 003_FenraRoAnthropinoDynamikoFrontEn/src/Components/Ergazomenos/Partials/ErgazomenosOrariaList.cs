@@ -32,7 +32,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
 public class ErgazomenosOrariaList : BaseList<ErgazomenosOrarioDto>
 {
     [Parameter] public int ErgazomenosId { get; set; }
-    [Parameter] public HrApp HrApp { get; set; } = HrApp.Hr;
+    [Parameter] public HrApp HrApp { get; set; } = HrApp.Prosopiko;
 
     [Inject]
     public OrarioHttpService OrarioHttpService { get; set; }
@@ -195,7 +195,7 @@ public class ErgazomenosOrariaList : BaseList<ErgazomenosOrarioDto>
         {
             // Only the full HR edition gets the row commands. In other editions the column renders
             // empty and the grid is view-only.
-            if (HrApp == HrApp.Hr)
+            if (HrApp == HrApp.Prosopiko)
             {
                 commandBuilder.OpenComponent<GridCommandButton>(0);
                 commandBuilder.AddAttribute(1, "Command", "Save");
@@ -226,7 +226,7 @@ public class ErgazomenosOrariaList : BaseList<ErgazomenosOrarioDto>
     private void RenderGridToolBar(RenderTreeBuilder builder)
     {
         // The Add button appears only in the HR edition, matching the row commands.
-        if (HrApp == HrApp.Hr)
+        if (HrApp == HrApp.Prosopiko)
         {
             builder.OpenComponent<GridCommandButton>(0);
             builder.AddAttribute(1, "Command", "Add");
