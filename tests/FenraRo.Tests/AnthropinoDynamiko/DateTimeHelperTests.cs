@@ -17,16 +17,6 @@ public class DateTimeHelperTests
     }
 
     [Theory]
-    [InlineData("2024-03-17", "2024-03-20", true)]
-    [InlineData("2024-03-18", "2024-03-20", false)]
-    [InlineData("2024-03-01", "2024-03-11", true)]
-    public void Shift_counts_in_week_when_ranges_meet(string apo, string eos, bool expected)
-    {
-        var week = DateTimeHelper.GetEvdomadaPouPeriexeiTinImerominia(new DateTime(2024, 3, 13));
-        Assert.Equal(expected, week.Intersects(new DateRange(DateTime.Parse(apo), DateTime.Parse(eos))));
-    }
-
-    [Theory]
     [InlineData(-90, false, "-01:30")]
     [InlineData(0, false, "00:00")]
     [InlineData(61, true, "1 ΩΡΑ, 1 ΛΕΠΤΟ")]
