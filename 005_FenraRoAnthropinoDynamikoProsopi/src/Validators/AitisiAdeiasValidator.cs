@@ -11,11 +11,6 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators;
 /// </summary>
 public class AitisiAdeiasValidator : AbstractValidator<AitisiAdeiasDto>
 {
-    public AitisiAdeiasValidator(IAppContext appContext)
-    {
-        _SetCommonRules(new DiastimaAdeiasValidator(appContext));
-    }
-
     public AitisiAdeiasValidator(IAppStateService appStateService)
     {
         _SetCommonRules(new DiastimaAdeiasValidator(appStateService));
