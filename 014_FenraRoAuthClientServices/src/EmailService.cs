@@ -1,7 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using FenraRo.Auth.Client.Extensions;
+using FenraRo.Core.Extensions;
 using FenraRo.Auth.Client.Models;
 using FenraRo.Auth.Core.Model.Dtos;
 using FenraRo.Core.Models;
