@@ -730,7 +730,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 
                     if (orario.TroposLeitourgiasMetavallomenouGiaAdeies.Value == TroposLeitourgiasMetavallomenouOrariouGiaAdeies.Penthimero)
                     {
-                        // Full-day mode counts the minutes of the standard daily schedule for that
+                        // Five-day (Penthimero) mode counts the minutes of the standard daily schedule for that
                         // date. Any other mode counts 0 minutes.
                         return _getLeptaAdeiasGiaOlokliriImera(OrarioExtensions.GetTypikoOrarioKathimerines(), currDate, null);
                     }
@@ -789,7 +789,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
             {
                 throw new Exception("TroposLeitourgiasMetavallomenouGiaAdeies should not be null");
             }
-            // With no shift, full-day mode treats the standard daily schedule as a fixed one.
+            // With no shift, five-day (Penthimero) mode treats the standard daily schedule as a fixed one.
             if (orarioErg.TroposLeitourgiasMetavallomenouGiaAdeies.Value == TroposLeitourgiasMetavallomenouOrariouGiaAdeies.Penthimero)
             {
                 OrarioDetailDto typikoOrarioKathimerines = OrarioExtensions.GetTypikoOrarioKathimerines();
