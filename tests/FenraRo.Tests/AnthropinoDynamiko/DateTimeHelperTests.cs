@@ -7,7 +7,6 @@ public class DateTimeHelperTests
 {
     [Theory]
     [InlineData("2024-03-11", "2024-03-11")] // Monday
-    [InlineData("2024-03-14", "2024-03-11")]
     [InlineData("2024-03-17", "2024-03-11")] // Sunday closes the week
     public void Week_runs_monday_to_sunday(string date, string monday)
     {

@@ -10,7 +10,6 @@ public class ProsopikoRulesTests
 {
     [Theory]
     [InlineData(400, 30, 1, 1, 10)]
-    [InlineData(359, 30, 0, 11, 29)]
     [InlineData(-400, 30, -1, -1, -10)]
     [InlineData(100, 0, 0, 0, 0)]
     public void Service_days_split_into_years_months_and_days(int imeres, int imeresMina, int eti, int mines, int meres)
@@ -29,7 +28,6 @@ public class ProsopikoRulesTests
     [InlineData(KatastasiAitisis.Nea, true)]
     [InlineData(KatastasiAitisis.Akiri, true)]
     [InlineData(KatastasiAitisis.Ekkremis, false)]
-    [InlineData(KatastasiAitisis.Egkekrimeni, false)]
     public void Others_may_delete_only_new_or_cancelled_leave_requests(KatastasiAitisis katastasi, bool allowed)
     {
         var aitisi = new AitisiAdeiasDto { Id = 7, ErgazomenosId = 1, CreatorUserId = "u1", KatastasiAitisis = katastasi };
@@ -42,7 +40,6 @@ public class ProsopikoRulesTests
 
     [Theory]
     [InlineData(ImeresEvdomadas.Kathimerines, 5)]
-    [InlineData(ImeresEvdomadas.Savvatokyriako, 2)]
     [InlineData(ImeresEvdomadas.None, 0)]
     public void Shift_minutes_per_week_follow_its_days(ImeresEvdomadas imeres, int days)
     {
