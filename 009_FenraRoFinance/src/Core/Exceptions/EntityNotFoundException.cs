@@ -8,11 +8,5 @@ public class EntityNotFoundException : Exception
     public EntityNotFoundException(Type entityType, object id)
         : base($"There is no entity {entityType.FullName} with id = {id}")
     {
-        EntityType = entityType;
-        Id = id;
     }
-
-    public Type EntityType { get; }
-
-    public object Id { get; }
 }
