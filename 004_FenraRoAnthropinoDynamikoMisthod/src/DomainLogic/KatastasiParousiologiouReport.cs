@@ -14,8 +14,8 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         /// A missing value gives an empty string, so the report column is never null; flag values
         /// are described as a combination.
         /// </summary>
-        public string DedomenaPouYparxounMisthodosiaDescription { get => DedomenaPouYparxounMisthodosia.HasValue ? EnumHelper.GetFlagDescription(DedomenaPouYparxounMisthodosia.Value) : ""; }
+        public string DedomenaPouYparxounMisthodosiaDescription { get => DedomenaPouYparxounMisthodosia.HasValue ? DedomenaPouYparxounMisthodosia.Value.GetFlagDescription() : ""; }
 
-        public string DedomenaPouYparxounAnadromikaDescription { get => DedomenaPouYparxounAnadromika.HasValue ? EnumHelper.GetFlagDescription(DedomenaPouYparxounAnadromika.Value) : ""; }
+        public string DedomenaPouYparxounAnadromikaDescription { get => DedomenaPouYparxounAnadromika.HasValue ? DedomenaPouYparxounAnadromika.Value.GetFlagDescription() : ""; }
     }
 }

@@ -96,7 +96,7 @@ namespace FenraRo.AnthropinoDynamiko.Utilities
             }
         }
 
-        public static string GetFlagDescription<T>(T value) where T : Enum
+        public static string GetFlagDescription<T>(this T value) where T : Enum
         {
             try
             {
