@@ -2,6 +2,7 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.Utilities.Logic;
 using FenraRo.Core.Utilities;
 using FluentValidation;
 using Microsoft.Extensions.DependencyInjection;
