@@ -39,9 +39,8 @@ namespace Telerik.Blazor.Components
         [CascadingParameter] public TelerikScheduler Scheduler { get; set; }
         [Parameter] public string Field { get; set; }
         [Parameter] public IEnumerable Data { get; set; }
-        [Parameter] public string ValueField { get; set; } = "Value";
-        [Parameter] public string TextField { get; set; } = "Text";
-        [Parameter] public string ColorField { get; set; } = "Color";
+        internal string ValueField { get; } = "Value";
+        internal string ColorField { get; } = "Color";
         protected override void OnInitialized() => Scheduler?.Register(this);
     }
 
