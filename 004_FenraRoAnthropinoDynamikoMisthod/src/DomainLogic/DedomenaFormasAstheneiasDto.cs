@@ -6,7 +6,7 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 public class DedomenaFormasAstheneiasDto : DedomenaEidikisFormasYpologismouDto
 {
     public AstheneiaTroposPerikopisEpidmatoAnthigieinis TroposPerikopisEpidmatoAnthigieinis { get; set; } =
-        AstheneiaTroposPerikopisEpidmatoAnthigieinis.XorisPerikopi;
+        AstheneiaTroposPerikopisEpidmatoAnthigieinis.Aytonomo;
 
     public List<SelectedDayDto> EpilegmenesImeresAstheneias { get; set; } = new();
 

@@ -12,5 +12,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         XorisPerikopi = 1,
         [Description("Με περικοπή στο Επίδομα Ανθυγιεινής")]
         MePerikopiStEpidmatoAnthigieinis,
+        [Description("Αυτόνομο")]
+        Aytonomo,
     }
 }

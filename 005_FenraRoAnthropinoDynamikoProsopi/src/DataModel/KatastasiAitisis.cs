@@ -16,6 +16,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Απορριπτέα")]
         Aporriptea = 3,
         [Description("Εγκεκριμένη")]
-        Egkekrimeni = 4
+        Egkekrimeni = 4,
+        [Description("Εκτός")]
+        Ektos = 5,
+        [Description("Εκτελεσμένη")]
+        Ektelesmeni = 6
     }
 }

@@ -100,9 +100,9 @@ public static class AitisiAdeiasPermisions
             // role.
             if (string.IsNullOrWhiteSpace(aitisi?.ProtokolloAitisisArithmos))
             {
-                // New or cancelled requests are deletable by anyone once saved
+                // Requests in the Ektos or Ektelesmeni states are deletable by anyone once saved
                 // without a protocol number.
-                if (aitisi.KatastasiAitisis == KatastasiAitisis.Nea || aitisi.KatastasiAitisis == KatastasiAitisis.Akiri ||
+                if (aitisi.KatastasiAitisis == KatastasiAitisis.Ektos || aitisi.KatastasiAitisis == KatastasiAitisis.Ektelesmeni ||
                     aitisi.CreatorUserId == appUserDto.Id ||
                     aitisi.ErgazomenosId == appUserDto.ErgazomenosId || appUserDto.IsSubmitAitiseisForOthersEnabled())
                 {
@@ -323,8 +323,8 @@ public static class AitisiAdeiasPermisions
             return false;
         }
 
-        // New requests are editable by anyone who reaches this check.
-        if (aitisi.KatastasiAitisis == KatastasiAitisis.Nea)
+        // Requests in the Ektos state are editable by anyone who reaches this check.
+        if (aitisi.KatastasiAitisis == KatastasiAitisis.Ektos)
         {
             return true;
         }
