@@ -14,16 +14,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
     /// <summary>
     /// Applies filter changes to a list's subset request: a filter with a value is set or replaced,
     /// one without a value is removed, and paging starts again from the first row. The list
-    /// reloads itself afterwards (through its grid, or with the load given here).
+    /// reloads itself afterwards; the load given at construction is not called here.
     /// </summary>
     public class SubsetHandler
     {
-        // Loads the list's subset with its current request.
-        private readonly Func<Task> _loadSubset;
-
         public SubsetHandler(Func<Task> loadSubset)
         {
-            _loadSubset = loadSubset;
         }
 
         public Task OnFilterChanged(CoreModels.PropertyFilter propertyFilter, CoreModels.SubsetRequest subsetRequest)
