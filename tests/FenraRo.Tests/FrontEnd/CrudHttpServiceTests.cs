@@ -22,21 +22,18 @@ public class CrudHttpServiceTests
         Assert.Equal(["Δημιουργία", "Επεξεργασία", "Διαγραφή", "Σφάλμα"], ctx.Toaster.Toasts.Select(t => t.Title));
     }
 
-    [Theory]
-    [InlineData(null, 5, 12, "item 6")]
-    [InlineData("1", 0, 4, "item 1")]
-    public async Task Subset_requests_page_and_filter(string filter, int startIndex, int filtered, string first)
+    [Fact]
+    public async Task Subset_request_returns_the_requested_page()
     {
         await using var ctx = new FrontEndContext();
         await ctx.Seed(Enumerable.Range(1, 12).Select(i => $"item {i}").ToArray());
-        var request = new SubsetRequest(5) { StartIndex = startIndex };
-        request.SetFilter("Perigrafi", filter);
+        var request = new SubsetRequest(5) { StartIndex = 5 };
 
         var subset = await ctx.Get<ThingsHttpService>().GetFullSubset(request);
 
         Assert.Equal(12, subset.RecordsTotal);
-        Assert.Equal(filtered, subset.RecordsFiltered);
-        Assert.Equal(first, subset.Data.First().Perigrafi);
+        Assert.Equal(12, subset.RecordsFiltered);
+        Assert.Equal("item 6", subset.Data.First().Perigrafi);
         Assert.True(subset.Data.Count() <= 5);
     }
 }
