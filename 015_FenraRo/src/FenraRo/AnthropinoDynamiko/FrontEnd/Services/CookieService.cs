@@ -18,9 +18,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
 
         public void CreateCookie(string cookieName, string value, int days)
         {
-            if (cookieName is null) throw new ArgumentNullException(nameof(cookieName));
-            if (value is null) throw new ArgumentNullException(nameof(value));
-
             _jsInProcessRuntime.Invoke<object>("taldevelBlazor.CreateCookie", cookieName, value, days);
         }
 
