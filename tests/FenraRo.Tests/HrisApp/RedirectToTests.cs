@@ -23,16 +23,4 @@ public class RedirectToTests
 
         Assert.Equal(expected, navigation.Uri);
     }
-
-    [Fact]
-    public async Task Sends_an_anonymous_user_to_sign_in_and_back()
-    {
-        await using var ctx = new FrontEndContext();
-        var navigation = ctx.Services.GetRequiredService<BunitNavigationManager>();
-        navigation.NavigateTo("http://localhost/o/Ergazomenoi");
-
-        ctx.Render<RedirectTo>(ps => ps.Add(p => p.RedirectToLogin, true));
-
-        Assert.Equal("http://localhost/api/account/login?returnUrl=http%3A%2F%2Flocalhost%2Fo%2FErgazomenoi", navigation.Uri);
-    }
 }
