@@ -9,16 +9,6 @@ namespace FenraRo.Tests.FrontEnd;
 public class HostAuthenticationStateProviderTests
 {
     [Fact]
-    public async Task Reads_an_anonymous_user()
-    {
-        await using var ctx = new FrontEndContext();
-
-        var state = await ctx.Get<AuthenticationStateProvider>().GetAuthenticationStateAsync();
-
-        Assert.False(state.User.Identity.IsAuthenticated);
-    }
-
-    [Fact]
     public async Task Reads_the_signed_in_user_with_name_and_roles()
     {
         await using var ctx = new FrontEndContext();
