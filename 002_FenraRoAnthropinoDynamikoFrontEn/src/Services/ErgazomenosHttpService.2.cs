@@ -27,9 +27,7 @@ public class ErgazomenosHttpService<T> : CrudHttpService<T, int> where T : Ergaz
     }
     
     public async Task<Subset<ErgazomenosBaseDto>> GetBaseSubset(SubsetRequest subsetRequest) => 
-        (await this.httpSvc.PostJson<Subset<ErgazomenosBaseDto>>($"{this.baseUrl}/GetListSubset", subsetRequest,
-                onError: toasterShowError))
-            .Model;
+        await GetSubset<ErgazomenosBaseDto>(subsetRequest, "GetListSubset");
 
     public async Task<Subset<ErgazomenosDto>> GetSubsetErgazomenos(SubsetRequest subsetRequest) =>
         (await this.httpSvc.PostJson<Subset<ErgazomenosDto>>($"{this.baseUrl}/SubsetErgazomenos", subsetRequest,
