@@ -48,7 +48,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         /// <summary>
         /// No success callback is passed here, so paging shows no success pop-up, only errors.
         /// </summary>
-        public async Task<Subset<TopothetisiDto>> GetFullSubset(SubsetRequest subsetRequest)
+        public override async Task<Subset<TopothetisiDto>> GetFullSubset(SubsetRequest subsetRequest)
         {
             var url = $"{baseUrl}/SubsetTopothetisi";
             var result = await httpSvc.PostJson<Subset<TopothetisiDto>>(url, subsetRequest, null, toasterShowError);
