@@ -1,4 +1,3 @@
-using CoreModels = FenraRo.Core.Models;
 using DataModel = FenraRo.AnthropinoDynamiko.DataModel;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
@@ -20,16 +19,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
     {
         public SubsetHandler(Func<Task> loadSubset)
         {
-        }
-
-        public Task OnFilterChanged(CoreModels.PropertyFilter propertyFilter, CoreModels.SubsetRequest subsetRequest)
-            => OnFiltersChanged(subsetRequest, propertyFilter);
-
-        public Task OnFiltersChanged(CoreModels.SubsetRequest subsetRequest, params CoreModels.PropertyFilter[] propertyFilters)
-        {
-            foreach (var propertyFilter in propertyFilters) CoreModels.PropertyFilterHelper.SetFilter(subsetRequest, propertyFilter);
-            subsetRequest.StartIndex = 0;
-            return Task.CompletedTask;
         }
 
         public Task OnFilterChanged(DataModel.PropertyFilter propertyFilter, DataModel.SubsetRequest subsetRequest)
