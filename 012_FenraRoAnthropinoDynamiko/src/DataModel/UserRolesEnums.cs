@@ -70,6 +70,8 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         PrisonikisDieuthintis = 54,
         PrisonikisYpiresiasIpodomon = 55,
         YperanthistisDieuthintis = 56,
+        [Description("Admin")]
+        Admin = 57,
     }
 
     /// <summary>

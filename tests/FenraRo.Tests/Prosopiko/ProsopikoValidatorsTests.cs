@@ -31,8 +31,8 @@ public class ProsopikoValidatorsTests
     }
 
     [Theory]
-    [InlineData(AppRole.Diacheiristis, true)]
-    [InlineData(AppRole.YpallilosGrafeiouProsopikou, false)]
+    [InlineData(AppRole.Admin, true)]
+    [InlineData(AppRole.Diacheiristis, false)]
     public void Only_administrators_add_reports(AppRole role, bool allowed)
     {
         var result = new ReportAddValidator(AppStateFake.For(role))

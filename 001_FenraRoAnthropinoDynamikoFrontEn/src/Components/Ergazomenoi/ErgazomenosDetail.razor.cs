@@ -667,7 +667,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             // The link to the personnel card and the contract actions appear only for an existing
             // employee whose user role is Admin or MisthodosiaAdmin.
             if (ErgazomenosId is not null && AppStateSrv?.User is not null
-                && (AppStateSrv.User.Role == AppRole.Diacheiristis || AppStateSrv.User.Role == AppRole.MisthodosiaAdmin))
+                && (AppStateSrv.User.Role == AppRole.Admin || AppStateSrv.User.Role == AppRole.MisthodosiaAdmin))
             {
                 builder.OpenElement(42, "a");
                 builder.AddAttribute(43, "class", "btn btn-primary btn-sm m-0");

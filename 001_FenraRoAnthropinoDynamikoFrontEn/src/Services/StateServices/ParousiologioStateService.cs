@@ -68,7 +68,7 @@ public class ParousiologioStateService
             // Only support staff and admins may change the employee; with no user loaded this is
             // false.
             return (AppStateSrv?.User?.Role == AppRole.SupportStaff ||
-                    AppStateSrv?.User?.Role == AppRole.Diacheiristis);
+                    AppStateSrv?.User?.Role == AppRole.Admin);
         }
     }
     #endregion

@@ -910,7 +910,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             if (ErgazomenosId.HasValue && AppStateSrv != null && AppStateSrv.User != null)
             {
                 // The payroll link is shown only to the Admin and YpallilosMisthodosias roles.
-                if (AppStateSrv.User.Role == AppRole.Diacheiristis || AppStateSrv.User.Role == AppRole.YpallilosGrafeiouMisthodosias)
+                if (AppStateSrv.User.Role == AppRole.Admin || AppStateSrv.User.Role == AppRole.YpallilosGrafeiouMisthodosias)
                 {
                     builder.OpenElement(37, "a");
                     builder.AddAttribute(38, "class", "btn btn-primary btn-sm m-0 ml-1");

@@ -177,13 +177,13 @@ public partial class DedoulevmenoEdit : ComponentBase
                     new()
                     {
                         Section = "Μετατροπή σε μη-διορθωμένο",
-                        IsVisible = _appStateService.User!.Role == AppRole.Diacheiristis && DedoulevmenoDetailDto.EinaiDiorthomeno,
+                        IsVisible = _appStateService.User!.Role == AppRole.Admin && DedoulevmenoDetailDto.EinaiDiorthomeno,
                         OnItemClicked = (s) => OnUpdateDiorthomenoClicked(false)                        
                     },
                     new()
                     {
                         Section = "Χαρακτηρισμός ως διορθωμένο",
-                        IsVisible = _appStateService.User!.Role == AppRole.Diacheiristis && !DedoulevmenoDetailDto.EinaiDiorthomeno,
+                        IsVisible = _appStateService.User!.Role == AppRole.Admin && !DedoulevmenoDetailDto.EinaiDiorthomeno,
                         OnItemClicked = (s) => OnUpdateDiorthomenoClicked(true)
                     }
                 }

@@ -19,7 +19,7 @@ public class ReportAddValidator : AbstractValidator<ReportDto>
     {
         // This rule looks only at the role and ignores the value of Id. It fails for every
         // non-admin role, and also when the role is null. The message is reported under Id.
-        RuleFor(a => a.Id).Must(a=>userRole == AppRole.Diacheiristis).WithMessage("Η ενέργεια επιτρέπεται μόνο σε Διαχειριστές.");
+        RuleFor(a => a.Id).Must(a=>userRole == AppRole.Admin).WithMessage("Η ενέργεια επιτρέπεται μόνο σε Διαχειριστές.");
         RuleFor(a=>a.OnomaEktypotikou).NotEmpty().WithName("Όνομα Εκτυπωτικού");
         RuleFor(a=>a.Perigrafi).NotEmpty().WithName("Περιγραφή");
     }

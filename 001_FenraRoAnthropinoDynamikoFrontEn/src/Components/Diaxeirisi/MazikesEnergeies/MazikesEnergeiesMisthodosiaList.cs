@@ -28,7 +28,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             {
                 return _appStateService?.User?.Role == AppRole.Diacheiristis ||
                    _appStateService?.User?.Role == AppRole.DieuthyntisProsopikou ||
-                   _appStateService?.User?.Role == AppRole.Diacheiristis;
+                   _appStateService?.User?.Role == AppRole.Admin;
             }
         }
 
@@ -43,7 +43,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             {
                 return _appStateService?.User?.Role == AppRole.Diacheiristis ||
                    _appStateService?.User?.Role == AppRole.DieuthyntisMisthodosias ||
-                   _appStateService?.User?.Role == AppRole.Diacheiristis;
+                   _appStateService?.User?.Role == AppRole.Admin;
             }
         }
 
