@@ -7,10 +7,10 @@ namespace Sotsera.Blazor.Toaster
 {
     public interface IToaster
     {
-        void Success(string message, string title = null);
-        void Error(string message, string title = null);
-        void Info(string message, string title = null);
-        void Warning(string message, string title = null);
+        void Success(string message, string title = null, object options = null);
+        void Error(string message, string title = null, object options = null);
+        void Info(string message, string title = null, object options = null);
+        void Warning(string message, string title = null, object options = null);
     }
 }
 
@@ -39,10 +39,10 @@ namespace Sotsera.Blazor.Toaster.Services
         public IReadOnlyList<(string Type, string Title, string Message)> Toasts => toasts;
         public event Action Changed;
 
-        public void Success(string message, string title = null) => Add("success", title, message);
-        public void Error(string message, string title = null) => Add("error", title, message);
-        public void Info(string message, string title = null) => Add("info", title, message);
-        public void Warning(string message, string title = null) => Add("warning", title, message);
+        public void Success(string message, string title = null, object options = null) => Add("success", title, message);
+        public void Error(string message, string title = null, object options = null) => Add("error", title, message);
+        public void Info(string message, string title = null, object options = null) => Add("info", title, message);
+        public void Warning(string message, string title = null, object options = null) => Add("warning", title, message);
 
         public void Remove((string Type, string Title, string Message) toast)
         {

@@ -63,15 +63,15 @@ public class SymvasiParametroiYpologismouMisthodosiasHttpService : CrudHttpServi
 
     private void OnCreateSuccess()
     {
-        toaster.Success("Η δημιουργία ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
+        toaster.Success("Η δημιουργία ολοκληρώθηκε με επιτυχία", "Ενημέρωση", null);
     }
     private void OnUpdateSuccess()
     {
-        toaster.Success("Η ενημέρωση ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
+        toaster.Success("Η ενημέρωση ολοκληρώθηκε με επιτυχία", "Ενημέρωση", null);
     }
     private void OnDeleteSuccess()
     {
-        toaster.Success("Η διαγραφή ολοκληρώθηκε με επιτυχία", "Ενημέρωση");
+        toaster.Success("Η διαγραφή ολοκληρώθηκε με επιτυχία", "Ενημέρωση", null);
     }
 
     #endregion

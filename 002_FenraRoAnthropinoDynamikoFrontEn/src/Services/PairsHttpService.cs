@@ -24,7 +24,7 @@ public class PairsHttpService {
         httpSvc = http;
         toaster = serviceProvider.GetRequiredService<IToaster>();
         // The url argument is ignored; only the message is shown, under a fixed title.
-        toasterShowError = (url, errorMsg) => { toaster.Error(errorMsg, "Σφάλμα"); };
+        toasterShowError = (url, errorMsg) => { toaster.Error(errorMsg, "Σφάλμα", null); };
         _localStorage = localStorage;
     }
 

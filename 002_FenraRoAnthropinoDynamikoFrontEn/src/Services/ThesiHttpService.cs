@@ -64,9 +64,9 @@ public class ThesiHttpService : CrudHttpService<ThesiDto, int>
     /// <summary>
     /// The toast text is fixed Greek UI text and is shown for every position created.
     /// </summary>
-    private void toasterShowCreate() => toaster.Success("Η Δημιουργία της Θέσης ολοκληρώθηκε με επιτυχία", "Δημιουργία");
+    private void toasterShowCreate() => toaster.Success("Η Δημιουργία της Θέσης ολοκληρώθηκε με επιτυχία", "Δημιουργία", null);
 
-    private void toasterShowEdit() => toaster.Success("Η επεξεργασία της Θέσης ολοκληρώθηκε με επιτυχία", "Επεξεργασία");
+    private void toasterShowEdit() => toaster.Success("Η επεξεργασία της Θέσης ολοκληρώθηκε με επιτυχία", "Επεξεργασία", null);
 
-    private void toasterShowDelete() => toaster.Success("Η διαγραφή της Θέσης ολοκληρώθηκε με επιτυχία", "Διαγραφή");
+    private void toasterShowDelete() => toaster.Success("Η διαγραφή της Θέσης ολοκληρώθηκε με επιτυχία", "Διαγραφή", null);
 }
