@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace FenraRo.AnthropinoDynamiko.DataModel
 {
     /// <summary>
-    /// Values run from 0 to 4 in rising order of severity.
+    /// Values run from 0 to 4 in rising order of severity; Question, for a dialog that asks, comes after them.
     /// </summary>
     public enum NotificationType
     {
@@ -16,6 +16,8 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         [Description("Σφάλμα")]
         Error = 3,
         [Description("Σοβαρό Σφάλμα")]
-        Fatal = 4
+        Fatal = 4,
+        [Description("Ερώτηση")]
+        Question = 5
     }
 }

@@ -35,7 +35,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls
         [Parameter]
         public string CancelButtonText { get; set; } = "Όχι";
         [Parameter]
-        public NotificationType NotificationType { get; set;} = NotificationType.Info;
+        public NotificationType NotificationType { get; set;} = NotificationType.Question;
         [Parameter]
         public RenderFragment Content { get; set; }
 
