@@ -143,7 +143,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergaz
 
             if (OnlyEnergoi)
             {
-                SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)Core.Enums.KatastasiErgazomenou.Energos).ToString()));
+                SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel.KatastasiErgazomenou.Energos).ToString()));
             }
 
             Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest);
