@@ -10,6 +10,7 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Shared;
+using FenraRo.Blazor.NorlaVex.Utils;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Shared.Controls;
 
@@ -146,7 +147,7 @@ public class EggrafaHandler : ComponentBase
                 builder.AddAttribute(39, "title", "Επεξεργασία");
                 // Tray editing works on the DMS file by its id, not on the name shown in the
                 // input.
-                builder.AddAttribute(40, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => FileUtil.EditFileToTrayAsync(JsRuntime, ErgazomenosEggrafo.DmsId.Value)));
+                builder.AddAttribute(40, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => FileUtils.EditFileWithTrayAsync(JsRuntime, ErgazomenosEggrafo.DmsId.Value)));
                 builder.AddMarkupContent(41, "<i class=\"far fa-edit\"></i>");
                 builder.CloseElement();
             }
