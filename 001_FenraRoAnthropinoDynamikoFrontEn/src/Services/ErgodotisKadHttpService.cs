@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
@@ -18,6 +19,11 @@ public class ErgodotisKadHttpService : CrudHttpService<IkaKadErgodotisDto, int>
         ) : base(http, serviceProvider)
     {
         baseUrl = "/api/ErgodotisKad";
+    }
+
+    public async Task<Subset<IkaKadErgodotisDto>> GetListSubset(SubsetRequest subsetRequest)
+    {
+        return await GetSubset<IkaKadErgodotisDto>(subsetRequest, nameof(GetListSubset));
     }
 
     /// <summary>

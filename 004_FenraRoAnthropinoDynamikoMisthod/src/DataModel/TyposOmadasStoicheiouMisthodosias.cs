@@ -16,6 +16,12 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Δάνειο")]
         Daneio = 4,
         [Description("Φόρος")]
-        Foros = 5
+        Foros = 5,
+        [Description("Πάγιο Συντάκτη")]
+        PagioSyntakti = 6,
+        [Description("Πάγιο Συντάκτη Νοεμβρίου από Δεκέμβριο")]
+        PagioSyntaktiNoemvrisApoDekemvri = 7,
+        [Description("Πιστωτικά")]
+        Pistotika = 8
     }
 }

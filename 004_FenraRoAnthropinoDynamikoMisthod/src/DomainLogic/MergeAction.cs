@@ -7,6 +7,11 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
     public enum MergeAction
     {
         NoAction = 0,
-        Keep = 1
+        Keep = 1,
+        MergeWithSelected = 2,
+        Move = 3,
+        Upgrade = 4,
+        Remove = 5,
+        UseNew = 6
     }
 }

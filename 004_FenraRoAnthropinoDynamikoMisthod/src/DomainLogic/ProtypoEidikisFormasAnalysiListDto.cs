@@ -18,5 +18,13 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         /// Null means the period has no end.
         /// </summary>
         public DateTime? ImerominiasEos { get; set; }
+        /// <summary>
+        /// Range filters on the two dates: start from/to (ImerominiasApo) and end from/to
+        /// (ImerominiasEos); the list sends them as filter names only.
+        /// </summary>
+        public DateTime? ApoImerominiaApo { get; set; }
+        public DateTime? EosImerominiaApo { get; set; }
+        public DateTime? ApoImerominiaEos { get; set; }
+        public DateTime? EosImerominiaEos { get; set; }
     }
 }

@@ -37,6 +37,11 @@ public class InsertProtypaToEidosSymvasisDto
 
 public class EidosSymvasisStoicheioMisthodosiasListDto : EntityDto<int>, IStoicheioMisthodosias
 {
+    /// <summary>
+    /// The contract type and the item group the row belongs to; the list filters by them.
+    /// </summary>
+    public int EidosSymvasisId { get; set; }
+    public int OmadaStoicheiouMisthodosiasId { get; set; }
     public string OmadaOnoma { get; set; }
     public int? OmadaKodikosTaldevel { get; set; }
     public string OmadaKodikosEmfanisis { get; set; }

@@ -46,4 +46,17 @@ public class StoicheioMisthodosiasProtypoListDto : EntityDto<int>, IStoicheioMis
     /// </summary>
     public bool ApaiteiKatigoriaAsfalistikonEisforonPronoias { get; set; }
     public bool ApaiteiKatigoriaAsfalistikonEisforonEpikourikis { get; set; }
+    /// <summary>
+    /// Filters of the items list: the group, whether the item has an approved code, a coverage
+    /// package or an active history, its EAP fund and EAP earnings code, its APD special category
+    /// and its print description.
+    /// </summary>
+    public int OmadaId { get; set; }
+    public bool HasKodikoTaldevel { get; set; }
+    public bool ExeiKpk { get; set; }
+    public string? EapForeasKratiseon { get; set; }
+    public int? EapKodikosApodoxon { get; set; }
+    public ApdEidikiKatigoria? ApdEidikiKatigoria { get; set; }
+    public bool ExeiEnergoIstoriko { get; set; }
+    public int? PerigrafiEktiposis { get; set; }
 }

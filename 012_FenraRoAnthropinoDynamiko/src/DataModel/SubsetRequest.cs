@@ -18,6 +18,10 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         public FilterOperator FilterOperator { get; set; }
         public List<PropertyFilter> Filters { get; set; }
         public List<PropertySort> Sorts { get; set; }
+        /// <summary>
+        /// Filter name of the payroll items list: items not yet attached to this contract type.
+        /// </summary>
+        public int? NotInEidosSymvasisId { get; set; }
         public SubsetRequest()
         {
             StartIndex = 0;

@@ -1,10 +1,8 @@
 using FenraRo.AnthropinoDynamiko.ApiClients.MisthodosiaApp;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Utilities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
@@ -56,13 +54,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd
             this.excludedYpologismoi = ApdArcheio.YpologismoiMisthodosiasArxeiou.Select(ym => ym.YpologismosMisthodosiasId).ToList();
 
 
-            this.InitialFilters.Add(new PropertyFilter("excludeIds", FilterHelper.EnumerableToPropertyFilterValue<int>(this.excludedYpologismoi, throwExcIfNull: false)));
+            this.InitialFilters.Add(new PropertyFilter("excludeIds", FilterHelper.EnumerableToPropertyFilterValue<int>(this.excludedYpologismoi)));
             // Month filter is the first day of the file's start month, e.g. ApoEtos 2023, ApoMina
             // 4 gives "2023-04-01"; an ApoMina outside 1..12 makes DateTime throw here.
             this.InitialFilters.Add(new PropertyFilter("minasPouPaeiApd", new DateTime(this.ApdArcheio.ApoEtos, this.ApdArcheio.ApoMina, 1).ToString("yyyy-MM-dd")));
-            this.InitialFilters.Add(new PropertyFilter("Katastasi", FilterHelper.EnumerableToPropertyFilterValue<int>(this.defaultFiltersKatastasiYpologismouMisthodosias, throwExcIfNull: false)));
-            this.InitialFilters.Add(new PropertyFilter("eidiSymvasisIds", FilterHelper.EnumerableToPropertyFilterValue<int>(this.defaultFiltersEidiSymvasis, throwExcIfNull: false)));
-            this.InitialFilters.Add(new PropertyFilter("omadesYpologismouMisthodosiasIds", FilterHelper.EnumerableToPropertyFilterValue<int>(this.defaultOmadesYpologismouMisthodosias, throwExcIfNull: false)));
+            this.InitialFilters.Add(new PropertyFilter("Katastasi", FilterHelper.EnumerableToPropertyFilterValue<int>(this.defaultFiltersKatastasiYpologismouMisthodosias)));
+            this.InitialFilters.Add(new PropertyFilter("eidiSymvasisIds", FilterHelper.EnumerableToPropertyFilterValue<int>(this.defaultFiltersEidiSymvasis)));
+            this.InitialFilters.Add(new PropertyFilter("omadesYpologismouMisthodosiasIds", FilterHelper.EnumerableToPropertyFilterValue<int>(this.defaultOmadesYpologismouMisthodosias)));
             IsLoading = false;
             base.OnInitialized();
         }

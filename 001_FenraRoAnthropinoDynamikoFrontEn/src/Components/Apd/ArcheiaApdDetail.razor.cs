@@ -184,8 +184,8 @@ public class ArcheiaApdDetail : ComponentBase
             Model.EosEtos = Model.HmerominiaYpobolis.Year;
             Model.ApoMina = Model.HmerominiaYpobolis.Month;
             Model.EosMina = Model.HmerominiaYpobolis.Month;
-            Model.ApdPeriodosDilosis = ApdPeriodosDilosis.Mina;
-            Model.TyposDilosis = ApdTyposDilosis.Dilosi;
+            Model.ApdPeriodosDilosis = ApdPeriodosDilosis.Miniaia;
+            Model.TyposDilosis = ApdTyposDilosis.KanonikiAPD;
         }
 
         IsLoading = false;
@@ -282,7 +282,7 @@ public class ArcheiaApdDetail : ComponentBase
         if (success)
         {
             Model.ApoEtos = monthVal;
-            if (Model.ApdPeriodosDilosis == ApdPeriodosDilosis.Mina)
+            if (Model.ApdPeriodosDilosis == ApdPeriodosDilosis.Miniaia)
             {
                 Model.EosEtos = monthVal; ;
             }
@@ -300,7 +300,7 @@ public class ArcheiaApdDetail : ComponentBase
         if (success)
         {
             Model.ApoMina = monthVal; ;
-            if (Model.ApdPeriodosDilosis == ApdPeriodosDilosis.Mina)
+            if (Model.ApdPeriodosDilosis == ApdPeriodosDilosis.Miniaia)
             {
                 Model.EosMina = monthVal; ;
             }
@@ -624,7 +624,7 @@ public class ArcheiaApdDetail : ComponentBase
         builder.AddAttribute(63, "class", "form-control w-100");
         builder.AddAttribute(64, "type", "text");
         // For a single-month period the end year is locked and driven by the start year.
-        builder.AddAttribute(65, "disabled", !IsEditEnabled || Model.ApdPeriodosDilosis == ApdPeriodosDilosis.Mina);
+        builder.AddAttribute(65, "disabled", !IsEditEnabled || Model.ApdPeriodosDilosis == ApdPeriodosDilosis.Miniaia);
         builder.AddAttribute(66, "value", BindConverter.FormatValue(Model.EosEtos));
         builder.AddAttribute(67, "onchange", EventCallback.Factory.CreateBinder(this, (int value) => Model.EosEtos = value, Model.EosEtos));
         builder.SetUpdatesAttributeName("value");
@@ -651,7 +651,7 @@ public class ArcheiaApdDetail : ComponentBase
         builder.CloseRegion();
         builder.OpenRegion(77);
         // The end month is editable only for periods other than a single month.
-        RenderComboBox<Pair<int, string>, int>(builder, UIUtils.MonthPairs, "Key", "Value", IsEditEnabled && Model.ApdPeriodosDilosis != ApdPeriodosDilosis.Mina,
+        RenderComboBox<Pair<int, string>, int>(builder, UIUtils.MonthPairs, "Key", "Value", IsEditEnabled && Model.ApdPeriodosDilosis != ApdPeriodosDilosis.Miniaia,
             Model.EosMina, value => { Model.EosMina = value; }, () => Model.EosMina);
         builder.CloseRegion();
         builder.CloseElement();

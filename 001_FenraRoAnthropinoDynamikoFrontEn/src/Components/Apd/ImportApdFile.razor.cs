@@ -1,5 +1,4 @@
 using FenraRo.AnthropinoDynamiko.Configuration;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;

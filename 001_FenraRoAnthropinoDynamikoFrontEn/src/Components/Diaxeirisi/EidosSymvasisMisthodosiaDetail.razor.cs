@@ -66,7 +66,7 @@ public partial class EidosSymvasisMisthodosiaDetail
             // current value unchanged.
             if (Model == null || value == null) return;
 
-            Model.SchesiErgasias = (SchesiErgasias?)value;
+            Model.SchesiErgasias = (SchesiErgasias)value;
         }
     }
 
@@ -80,7 +80,7 @@ public partial class EidosSymvasisMisthodosiaDetail
         {
             if (Model == null || value == null) return;
 
-            Model.EapAbDekapenthimero = (EapAbDekapenthimero?)value;
+            Model.EapAbDekapenthimero = (EapAbDekapenthimero)value;
         }
     }
 
@@ -94,7 +94,7 @@ public partial class EidosSymvasisMisthodosiaDetail
         {
             if (Model == null || value == null) return;
 
-            Model.AstheneiaTroposPerikopisImeromisthiou = (AstheneiaTroposPerikopisImeromisthiou?)value;
+            Model.AstheneiaTroposPerikopisImeromisthiou = (AstheneiaTroposPerikopisImeromisthiou)value;
         }
     }
 

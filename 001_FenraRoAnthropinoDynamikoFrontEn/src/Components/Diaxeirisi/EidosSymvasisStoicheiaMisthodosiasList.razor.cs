@@ -1,7 +1,5 @@
 using System.Globalization;
 using System.Linq.Expressions;
-using FenraRo.AnthropinoDynamiko.Abstractions.ExportDto;
-using FenraRo.AnthropinoDynamiko.Blazor;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeirisi.StoicheiaMisthodosias;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
@@ -9,7 +7,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Dialog;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -63,7 +60,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
     protected override async Task OnInitializedAsync()
     {
         // Rows start ordered by group type, then by approved code.
-        InitialSorts.Add(new PropertySort(nameof(EidosSymvasisStoicheioMisthodosiasListDto.TyposOmadas), false));
+        InitialSorts.Add(new PropertySort(nameof(EidosSymvasisStoicheioMisthodosiasListDto.TyposOmadasStoicheiouMisthodosias), false));
         InitialSorts.Add(new PropertySort(nameof(EidosSymvasisStoicheioMisthodosiasListDto.KodikosTaldevel), false));
         InitialSorts.Add(new PropertySort(nameof(EidosSymvasisStoicheioMisthodosiasListDto.KodikosTaldevel), false));
 
@@ -316,7 +313,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
         // In Browse mode the first filter row holds four combos and inputs at col-3 each, filling
         // 12 grid units. In other modes the contract-type combo is left out and the remaining
         // three use col-4, also 12 units.
-        var columnClass = "form-group " + (Mode == ComponentListMode.Browse ? "col-3" : "col-4");
+        var columnClass = "form-group " + (Mode == ComponentListMode.Default ? "col-3" : "col-4");
 
         builder.OpenElement(4, "section");
 
@@ -328,7 +325,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
 
         builder.OpenElement(10, "div");
         builder.AddAttribute(11, "class", "row");
-        if (Mode == ComponentListMode.Browse)
+        if (Mode == ComponentListMode.Default)
         {
             RenderFilterComboBox<EidosSymvasisBaseDto>(builder, 12, "form-group col-3", "Είδη σύμβασης",
                 EidiSymvasis, "Id", "Perigrafi", OnEidosSymvasisChanged);
@@ -356,7 +353,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
         builder.OpenElement(97, "div");
         builder.AddAttribute(98, "class", "card-header text-light gradient-header d-flex align-items-center justify-content-between");
         builder.AddMarkupContent(99, "<h4 class=\"card-title my-auto\"><i class=\"fas fa-align-justify mr-1\"></i> Στοιχεία Μισθοδοσίας</h4>");
-        if (Mode == ComponentListMode.Browse)
+        if (Mode == ComponentListMode.Default)
         {
             builder.OpenElement(100, "div");
             builder.OpenComponent<EgButton>(101);
@@ -373,7 +370,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
             builder.CloseComponent();
             builder.CloseElement();
         }
-        else if (Mode == ComponentListMode.Selection)
+        else if (Mode == ComponentListMode.Select)
         {
             builder.OpenComponent<EgButton>(112);
             builder.AddAttribute(113, "OnClickButton", EventCallback.Factory.Create(this, () => OnInsertSelectedToSymvasiClick(false)));
@@ -394,7 +391,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
         builder.AddAttribute(124, "EnableLoaderContainer", false);
         // Multiple selection applies only in Selection mode. The checkbox column is added for
         // every mode other than Browse.
-        builder.AddAttribute(125, "SelectionMode", Mode == ComponentListMode.Selection ? GridSelectionMode.Multiple : GridSelectionMode.None);
+        builder.AddAttribute(125, "SelectionMode", Mode == ComponentListMode.Select ? GridSelectionMode.Multiple : GridSelectionMode.None);
         builder.AddAttribute(126, "Resizable", true);
         builder.AddAttribute(127, "Pageable", true);
         builder.AddAttribute(128, "Sortable", true);
@@ -417,7 +414,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
         }));
         builder.AddAttribute(141, "GridColumns", (RenderFragment)(columns =>
         {
-            if (Mode != ComponentListMode.Browse)
+            if (Mode != ComponentListMode.Default)
             {
                 columns.OpenComponent<GridCheckboxColumn>(142);
                 columns.AddAttribute(143, "CheckBoxOnlySelection", true);
@@ -458,7 +455,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
 
             RenderGridColumn(columns, 185, nameof(EidosSymvasisStoicheioMisthodosiasListDto.TyposYpologismouStoicheioMisthodosiasIstoriko), "Τύπος Υπολογισμού");
 
-            if (Mode == ComponentListMode.Browse)
+            if (Mode == ComponentListMode.Default)
             {
                 columns.OpenComponent<GridColumn>(188);
                 columns.AddAttribute(189, "Field", nameof(EidosSymvasisStoicheioMisthodosiasListDto.Id));
@@ -507,7 +504,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
             // The template list receives the contract type on screen and runs in Selection mode.
             // Its callback hands the chosen templates back to InsertSelectedProtypa.
             content.AddAttribute(215, "SelectedEidosSymvasisId", SelectedEidosSymvasisId);
-            content.AddAttribute(216, "Mode", ComponentListMode.Selection);
+            content.AddAttribute(216, "Mode", ComponentListMode.Select);
             content.AddAttribute(217, "LoadedForSelection", true);
             content.AddAttribute(218, "AddSelectedProtypaClicked", EventCallback.Factory.Create<List<StoicheioMisthodosiasProtypoListDto>>(this, InsertSelectedProtypa));
             content.CloseComponent();

@@ -43,8 +43,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
         /// them as their Data.
         /// </summary>
         protected override void OnInitialized() {
-            TroposYpologismouOronErgasiasPairs = Utilities.EnumHelper.GetDescriptionsList<TroposYpologismouOronErgasias>();
-            ProelefsiVasikiMisthouPairs = Utilities.EnumHelper.GetDescriptionsList<ProelefsiVasikouMisthou>();
+            TroposYpologismouOronErgasiasPairs = EnumHelper.GetDescriptionsList<TroposYpologismouOronErgasias>();
+            ProelefsiVasikiMisthouPairs = EnumHelper.GetDescriptionsList<ProelefsiVasikouMisthou>();
         }
 
 
@@ -156,7 +156,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                         __builder.OpenElement(32, "span");
                         __builder.AddAttribute(33, "class", "mr-2");
                         __builder.AddMarkupContent(34, "<b>Προέλευση Β.Μ:</b> ");
-                        __builder.AddContent(35, Utilities.EnumHelper.GetDescription(item.Model.ProelefsiVasikouMisthou));
+                        __builder.AddContent(35, EnumHelper.GetDescription(item.Model.ProelefsiVasikouMisthou));
                         __builder.CloseElement();
                         __builder.AddMarkupContent(36, "\r\n                        ");
                         __builder.AddMarkupContent(37, "<span class=\"ml-auto mr-1\"><i class=\"fa fa-chevron-down\"></i></span>");

@@ -113,7 +113,7 @@ public partial class ArcheioEapDetail : ComponentBase
 
     private void _fillRightTrapezikousLogariasmous()
     {
-        if (Model.EapParaliptisArcheiou == EapParaliptisArcheiou.Paroxi)
+        if (Model.EapParaliptisArcheiou == EapParaliptisArcheiou.Eap)
             return;
 
         var bancBIc = Model.EapParaliptisArcheiou.GetEapParaliptisArcheiouBankBic();

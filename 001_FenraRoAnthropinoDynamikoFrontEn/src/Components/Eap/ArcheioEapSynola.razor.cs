@@ -13,11 +13,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Eap
     using AnthropinoDynamiko.DomainLogic;
     using AnthropinoDynamiko.Abstractions;
     using AnthropinoDynamiko.FrontEnd.Shared;
-    using AnthropinoDynamiko.FrontEnd.Shared.Services;
-    using AnthropinoDynamiko.FrontEnd.Shared.Routing;
     using AnthropinoDynamiko.FrontEnd.Shared.Controls;
-    using AnthropinoDynamiko.MisthodosiaApp.FrontEnd;
-    using AnthropinoDynamiko.MisthodosiaApp.FrontEnd.Services;
     using AnthropinoDynamiko.MisthodosiaApp.DataModel;
     using System.Text.Json;
     using AnthropinoDynamiko.FrontEnd.OrganogrammaApp;
@@ -86,7 +82,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Eap
                 AddSynoloRow(builder, 17, "Πληρωτέο", ArcheioEapSumsDetailDto.SynoloPliroteon);
 
                 // Split amounts are shown only for files addressed to a bank.
-                if (Model.EapParaliptisArcheiou == EapParaliptisArcheiou.Trapeza)
+                if (Model.EapParaliptisArcheiou != EapParaliptisArcheiou.Eap)
                 {
                     var periodosPliromisId = Model.EapPeriodosPliromisId;
 

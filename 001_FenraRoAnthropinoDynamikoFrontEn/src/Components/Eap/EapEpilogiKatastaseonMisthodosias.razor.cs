@@ -13,11 +13,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Eap
     using AnthropinoDynamiko.DomainLogic;
     using AnthropinoDynamiko.Abstractions;
     using AnthropinoDynamiko.FrontEnd.Shared;
-    using AnthropinoDynamiko.FrontEnd.Shared.Services;
-    using AnthropinoDynamiko.FrontEnd.Shared.Routing;
     using AnthropinoDynamiko.FrontEnd.Shared.Controls;
-    using AnthropinoDynamiko.MisthodosiaApp.FrontEnd;
-    using AnthropinoDynamiko.MisthodosiaApp.FrontEnd.Services;
     using AnthropinoDynamiko.MisthodosiaApp.DataModel;
     using System.Collections.Generic;
     using System.Linq;
@@ -60,7 +56,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Eap
 
             builder.OpenComponent<YpologismosMisthodosiasList>(2);
             builder.AddAttribute(3, "InitialFilters", InitialFiltersKatastaseis);
-            builder.AddAttribute(4, "Mode", ComponentListMode.Selection);
+            builder.AddAttribute(4, "Mode", ComponentListMode.Select);
             builder.AddAttribute(5, "EnabledKatastaseisFilter", false);
             // The list's own status filter is disabled, so the preset status sets made in
             // OnInitialized are the only ones applied.

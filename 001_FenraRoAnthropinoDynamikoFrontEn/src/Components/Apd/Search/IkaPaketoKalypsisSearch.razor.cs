@@ -4,10 +4,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainModel;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Core.Abstractions.Services;
-using FenraRo.Core.Abstractions.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System;
@@ -123,7 +120,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
             TotalPaketa = Subset.TotalLength;
             // Display text is "Kodikos-Perigrafi", with the description passed through TrimLektiko
             // at count 100.
-            Paketa = Subset.Data.Select(x => new Pair<int, string>(x.Id, $"{x.Kodikos}-{UIUtils.TrimLektiko(x.Perigrafi, count: 100)}")).ToList();
+            Paketa = Subset.Data.Select(x => new Pair<int, string>(x.Id, $"{x.Kodikos}-{UIUtils.TrimLektiko(x.Perigrafi, trimAtLength: 100)}")).ToList();
 
             IsLoading = false;
         }
@@ -138,7 +135,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
             var response = await IkaHttpService.GetIkaPaketaKalypsisByIds(new int[] { id.Value });
             var x = response?.FirstOrDefault();
             if (x is null) return null;
-            return new Pair<int, string>(x.Id, $"{x.Kodikos}-{UIUtils.TrimLektiko(x.Perigrafi, count: 100)}");
+            return new Pair<int, string>(x.Id, $"{x.Kodikos}-{UIUtils.TrimLektiko(x.Perigrafi, trimAtLength: 100)}");
         }
 
         protected async Task SearchPaketo(ComboBoxReadEventArgs args)

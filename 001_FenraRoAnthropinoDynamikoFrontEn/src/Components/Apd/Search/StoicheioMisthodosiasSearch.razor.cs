@@ -5,11 +5,9 @@ using Microsoft.AspNetCore.Components.Rendering;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Services.HttpServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.Abstractions.Shared;
 using Microsoft.Extensions.Logging;
 using Telerik.Blazor;
 using Newtonsoft.Json;
@@ -139,7 +137,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
                 Length = args.Request.PageSize == 0 && _stoicheioSelectedId == 0 ? 5 : args.Request.PageSize,
                 Filters = new List<PropertyFilter>()
                                 {
-                                    new PropertyFilter(nameof(StoicheioMisthodosiasProtypoDto.OmadaId), OmadaSelectedId.ToString()),
+                                    new PropertyFilter(nameof(StoicheioMisthodosiasProtypoDto.OmadaStoicheiouMisthodosiasId), OmadaSelectedId.ToString()),
                                     new PropertyFilter(nameof(StoicheioMisthodosiasProtypoDto.DenPaeiApd), false.ToString())
                                 },
                 Sorts = new List<PropertySort>()

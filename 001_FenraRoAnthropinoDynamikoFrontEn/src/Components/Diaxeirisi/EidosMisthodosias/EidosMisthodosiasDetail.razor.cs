@@ -54,7 +54,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
 
             // Arxiko is the starting value that OnSaveClicked combines the chosen flags onto, so
             // it is left out of the list the user can pick from.
-            KatastasiParousiologiouEidosDedomenon = EnumHelper.GetDescriptionsListEnum<ParousiologioEidosDedomenon>().Where(x => x.Key != ParousiologioEidosDedomenon.Arxiko).ToList();
+            KatastasiParousiologiouEidosDedomenon = EnumHelper.GetDescriptionsListEnum<ParousiologioEidosDedomenon>().Where(x => x.Key != ParousiologioEidosDedomenon.Tipota).ToList();
 
 
             // A missing id or one of zero or less means a new record. The route constraint accepts
@@ -92,7 +92,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             // The flag field is rebuilt from the current selection on every save, starting from
             // Arxiko and OR-ing in each chosen value. With an empty selection it stays Arxiko, and
             // deselected items are dropped rather than kept from the loaded value.
-            this.Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei = ParousiologioEidosDedomenon.Arxiko;
+            this.Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei = ParousiologioEidosDedomenon.Tipota;
             foreach (ParousiologioEidosDedomenon parousiologioDedomenon in this.SelectedDedomenaParousiologiou)
             {
                 this.Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei |= parousiologioDedomenon;
@@ -154,7 +154,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                 // This turns the stored flag combination back into the list the multiselect binds
                 // to. Only keys offered in KatastasiParousiologiouEidosDedomenon can come back, so
                 // any stored bit without an entry there is not shown and is lost on the next save.
-                if(this.Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei.HasFlag(parousiologioEidos.Key) && parousiologioEidos.Key != ParousiologioEidosDedomenon.Arxiko)
+                if(this.Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei.HasFlag(parousiologioEidos.Key) && parousiologioEidos.Key != ParousiologioEidosDedomenon.Tipota)
                 {
                     selectedParousiologiaDedomena.Add(parousiologioEidos.Key);
                 }

@@ -7,8 +7,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Grid;
-using Telerik.Blazor.Controls.Grid.Commands;
 using Telerik.FontIcons;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.DomainLogic;

@@ -6,7 +6,6 @@ using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.AnthropinoDynamiko.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

@@ -1,9 +1,6 @@
-using FenraRo.AnthropinoDynamiko.ComponentModel.Utilities.ModelValidation;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenoi;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symviseis;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;

@@ -6,7 +6,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosM
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Prosopiko.Syvaseis.EidosSymvasis;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
@@ -427,7 +426,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             builder.AddAttribute(6, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenComponent<StoicheioMisthodosiasList>(0);
-                content.AddAttribute(1, "Mode", ComponentListMode.Selection);
+                content.AddAttribute(1, "Mode", ComponentListMode.Select);
                 content.AddAttribute(2, "SelectionMode", GridSelectionMode.Single);
                 content.AddAttribute(3, "AddSelectedProtypoClicked", EventCallback.Factory.Create<StoicheioMisthodosiasProtypoListDto>(this, InsertSelectedProtypo));
                 content.CloseComponent();

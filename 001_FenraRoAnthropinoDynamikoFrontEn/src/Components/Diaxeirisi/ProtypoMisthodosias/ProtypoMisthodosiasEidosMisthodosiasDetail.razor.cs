@@ -55,7 +55,7 @@ public partial class ProtypoMisthodosiasEidosMisthodosiasDetail
 
     public int? IdToDelete { get; set; }
 
-    public bool IsAntigrafomenoEidosVisible => Model.TroposLeitourgias == ProtypoMisthodosiasTroposLeitourgias.Antigrafh;
+    public bool IsAntigrafomenoEidosVisible => Model.TroposLeitourgias == ProtypoMisthodosiasTroposLeitourgias.ChrisiKoinonStoicheionAntigrafomenouEidous;
 
     protected override async Task OnInitializedAsync()
     {

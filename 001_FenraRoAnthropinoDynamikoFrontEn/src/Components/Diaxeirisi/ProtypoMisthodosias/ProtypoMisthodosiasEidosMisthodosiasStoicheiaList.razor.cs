@@ -269,7 +269,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             builder.AddAttribute(88, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.OpenComponent<StoicheioMisthodosiasList>(89);
-                childBuilder.AddAttribute(90, "Mode", ComponentListMode.Selection);
+                childBuilder.AddAttribute(90, "Mode", ComponentListMode.Select);
                 // The catalogue list runs in selection mode and hands back the chosen templates,
                 // which are appended to Model by InsertSelectedProtypa. Picking the same template
                 // twice adds it twice.

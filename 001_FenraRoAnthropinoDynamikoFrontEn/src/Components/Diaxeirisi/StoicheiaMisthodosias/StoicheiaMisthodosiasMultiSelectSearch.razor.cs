@@ -108,7 +108,7 @@ public class StoicheiaMisthodosiasMultiSelectSearch : ComponentBase, IDisposable
             Length = args.Request.PageSize,
             Sorts = new(),
             Filters = new(),
-            FilterOperator = FilterOperator.AnyTrue
+            FilterOperator = DataModel.FilterOperator.Or
         };
         Console.WriteLine("SearchStoicheioProtypoMultiSelect!!!");
         if (args.Request.Filters.Count > 0)

@@ -1,6 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.MisthodosiaApp.TypesDataModel;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
@@ -72,7 +71,7 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
 
     public bool IsLoadingStoicheiaProtypa;
 
-    public List<Utilities.Pair<int?, string>>? StoicheiaProtypa { get; set; }
+    public List<Pair<int?, string>>? StoicheiaProtypa { get; set; }
 
     protected SubsetRequest SubsetRequest;
     protected virtual Subset<StoicheioMisthodosiasProtypoListDto> Subset { get; set; }
@@ -116,11 +115,11 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
         builder.CloseComponent();
         builder.AddMarkupContent(16, "\r\n\r\n    ");
 
-        builder.OpenComponent<TelerikComboBox<Utilities.Pair<int?, string>, int?>>(17);
+        builder.OpenComponent<TelerikComboBox<Pair<int?, string>, int?>>(17);
         builder.AddAttribute(18, "Data", StoicheiaProtypa);
         builder.AddAttribute(19, "ScrollMode", DropDownScrollMode.Virtual);
         builder.AddAttribute(20, "Placeholder", "Επιλογή...");
-        builder.AddAttribute(21, "ValueMapper", new Func<int?, Task<Utilities.Pair<int?, string>>>(SearchStoicheioProtypoById));
+        builder.AddAttribute(21, "ValueMapper", new Func<int?, Task<Pair<int?, string>>>(SearchStoicheioProtypoById));
         builder.AddAttribute(22, "ValueField", "Key");
         builder.AddAttribute(23, "TextField", "Value");
         builder.AddAttribute(24, "OnRead", EventCallback.Factory.Create<ComboBoxReadEventArgs>(this, SearchStoicheioProtypo));
@@ -208,7 +207,7 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
 
         // Display text is "group - code - abbreviation", or "group -  abbreviation" when there is
         // no code.
-        StoicheiaProtypa = Subset.Data.Select(x => new Utilities.Pair<int?, string>(
+        StoicheiaProtypa = Subset.Data.Select(x => new Pair<int?, string>(
             new int?(x.Id),
             $"{x.TyposOmadasStoicheiouMisthodosias.GetDescription()} - {(x.KodikosTaldevel.HasValue ? $"{x.KodikosTaldevel} -" : "")} {x.Syntomografia}")).ToList();
 
@@ -285,7 +284,7 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
 
         if (args != null)
         {
-            args.Data = StoicheiaProtypa != null ? StoicheiaProtypa : new List<Utilities.Pair<int?, string>>();
+            args.Data = StoicheiaProtypa != null ? StoicheiaProtypa : new List<Pair<int?, string>>();
 
             // FilteredLength, not the page size, tells the virtual scroller how many rows exist in
             // total.
@@ -351,7 +350,7 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
         // total.
         if (args != null)
         {
-            args.Data = StoicheiaProtypa != null ? StoicheiaProtypa : new List<Utilities.Pair<int?, string>>(); ;
+            args.Data = StoicheiaProtypa != null ? StoicheiaProtypa : new List<Pair<int?, string>>(); ;
             
             args.Total = Subset != null ? Subset.FilteredLength : 0;
         }
@@ -361,33 +360,33 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
     /// The combo calls this to get text for a bound id that may not be in the loaded page. A null
     /// id, or any id of zero or below, maps to an empty pair without calling the server.
     /// </summary>
-    private async Task<Utilities.Pair<int?, string>> SearchStoicheioProtypoById(int? id)
+    private async Task<Pair<int?, string>> SearchStoicheioProtypoById(int? id)
     {
         if (id == null)
         {
-            return new Utilities.Pair<int?, string>(null, "");
+            return new Pair<int?, string>(null, "");
         }
         else if (id.Value > 0)
         {
             var settup = await StoicheiaMisthodosiasHttpService.GetById(id.Value);
 
-            return new Utilities.Pair<int?, string>(
+            return new Pair<int?, string>(
                     new int?(settup.Id),
                     $"{settup.TyposOmadasStoicheiouMisthodosias.GetDescription()} - {(settup.KodikosTaldevel.HasValue ? $"{settup.KodikosTaldevel} -" : "")} - {settup.Syntomografia}");
         }
 
-        return new Utilities.Pair<int?, string>(null, "");
+        return new Pair<int?, string>(null, "");
     }
 
-    private async Task<List<Utilities.Pair<int?, string>>> SearchStoicheiaProtypaByIds(List<int>? ids)
+    private async Task<List<Pair<int?, string>>> SearchStoicheiaProtypaByIds(List<int>? ids)
     {
         // An empty or null list yields a single pair with a null key and empty text, not an empty
         // list.
         if (ids == null || ids.Count == 0)
         {
-            var result = new List<Utilities.Pair<int?, string>>();
+            var result = new List<Pair<int?, string>>();
 
-            result.Add(new Utilities.Pair<int?, string>(null, ""));
+            result.Add(new Pair<int?, string>(null, ""));
 
             return result;
         }
@@ -402,18 +401,18 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
                 {
                     new PropertyFilter(
                         nameof(StoicheioMisthodosiasProtypoListDto.Id),
-                        ids.EnumerableToPropertyFilterValue(isString: false))
+                        ids.EnumerableToPropertyFilterValue())
                 },
                 Sorts = new List<PropertySort>()
             };
 
             var subset = await StoicheiaMisthodosiasHttpService.GetListSubset(s);
 
-            var listOfPairs = new List<Utilities.Pair<int?, string>>();
+            var listOfPairs = new List<Pair<int?, string>>();
 
             foreach (var item in subset.Data)
             {
-                listOfPairs.Add(new Utilities.Pair<int?, string>(
+                listOfPairs.Add(new Pair<int?, string>(
                          new int?(item.Id),
                          $"{item.TyposOmadasStoicheiouMisthodosias.GetDescription()} - {(item.KodikosTaldevel.HasValue ? $"{item.KodikosTaldevel} -" : "")} - {item.Syntomografia}"));
 
@@ -423,8 +422,8 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
         }
 
 
-        var result2 = new List<Utilities.Pair<int?, string>>();
-        result2.Add(new Utilities.Pair<int?, string>(null, ""));
+        var result2 = new List<Pair<int?, string>>();
+        result2.Add(new Pair<int?, string>(null, ""));
         return result2;
     }
 

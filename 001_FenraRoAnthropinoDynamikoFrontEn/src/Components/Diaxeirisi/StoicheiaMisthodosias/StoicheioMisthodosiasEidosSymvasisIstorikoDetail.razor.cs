@@ -10,7 +10,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Rendering;
-    using Microsoft.AspNetCore.Components.Lifetime;
     using Microsoft.AspNetCore.Components.Routing;
     using Microsoft.AspNetCore.Components.Web;
     using Microsoft.AspNetCore.Components.WebAssembly.Http;
@@ -18,17 +17,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
     using Microsoft.AspNetCore.Components.RenderTree;
     using Microsoft.JSInterop;
     using FluentValidation;
-    using FluentValidation.AspNetCore;
     using System.ComponentModel.DataAnnotations;
-    using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
     using Microsoft.AspNetCore.Components.Authorization;
     using Microsoft.Extensions.DependencyInjection;
-    using Blazored.Typeahead;
     using Sotsera.Blazor.Toaster;
     using Telerik.Blazor.Components;
     using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-    using Microsoft.AspNetCore.Authentication;
-    using Microsoft.AspNetCore.Authentication.Cookies;
     using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
     using System.Security.Cryptography;
     using System.Net.Http.Json;

@@ -422,8 +422,8 @@ public class StoicheioMisthodosiasIstorikoDetail : ComponentBase
 		builder.AddAttribute(139, "ClearButton", true);
 		builder.AddAttribute(140, "Enabled", IsFullView || IsCases_EapEnabled);
 		builder.AddAttribute(141, "Value", Model.ApdEidikiKatigoria);
-		builder.AddAttribute(142, "ValueChanged", EventCallback.Factory.Create<ApdEidikiKatigoria>(this, value => Model.ApdEidikiKatigoria = value));
-		builder.AddAttribute(143, "ValueExpression", (Expression<Func<ApdEidikiKatigoria>>)(() => Model.ApdEidikiKatigoria));
+		builder.AddAttribute(142, "ValueChanged", EventCallback.Factory.Create<ApdEidikiKatigoria?>(this, value => Model.ApdEidikiKatigoria = value));
+		builder.AddAttribute(143, "ValueExpression", (Expression<Func<ApdEidikiKatigoria?>>)(() => Model.ApdEidikiKatigoria));
 		builder.CloseComponent();
 		builder.CloseElement();
 

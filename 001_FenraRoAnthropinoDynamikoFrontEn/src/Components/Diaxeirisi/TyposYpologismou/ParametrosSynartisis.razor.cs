@@ -143,11 +143,11 @@ public partial class ParametrosSynartisis
             // shown. Any other non-null kind is sent at once as "[Kind]", using the enum name.
             // Clearing the box (null) sends nothing.
             if (value != null)
-                if (value != TyposParametrouYpologismou.StoicheioMisthodosias &&
+                if (value != TyposParametrouYpologismou.Stoicheio &&
                     value != TyposParametrouYpologismou.TyposStoicheiou &&
                     value != TyposParametrouYpologismou.OmadaStoicheiou &&
-                    value != TyposParametrouYpologismou.IfPalaiosAsfalismenos &&
-                    value != TyposParametrouYpologismou.IfKodikosErgazomenou &&
+                    value != TyposParametrouYpologismou.PalaiosAsfalismenos &&
+                    value != TyposParametrouYpologismou.KodikosErgazomenou &&
                     value != TyposParametrouYpologismou.TyposYpologismou)
                     OnParametrosChanged.InvokeAsync($"[{value}]");
 

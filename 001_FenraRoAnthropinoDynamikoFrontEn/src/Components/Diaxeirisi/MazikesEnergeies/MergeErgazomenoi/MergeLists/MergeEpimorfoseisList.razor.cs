@@ -73,7 +73,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                     builder.OpenComponent<TelerikCheckBox<bool>>(20);
                     builder.AddAttribute(21, "Class", "ml-2 p-0");
                     // A checked box means the existing record is kept.
-                    builder.AddAttribute(22, "Value", item.MergeAction == MergeAction.KeepExisting);
+                    builder.AddAttribute(22, "Value", item.MergeAction == MergeAction.Keep);
                     // The bool the checkbox sends is ignored. The item's action is flipped, and
                     // the box shows whatever that action now is.
                     builder.AddAttribute(23, "ValueChanged", EventCallback.Factory.Create<bool>(this, _ => OnMergeActionChanged(item)));
@@ -140,13 +140,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
         private void OnMergeActionChanged(EntityInfo<ErgazomenosEpimorfosiDto> item)
         {
             // Flip the action
-            if(item.MergeAction == MergeAction.KeepExisting)
+            if(item.MergeAction == MergeAction.Keep)
             {
                 item.MergeAction = MergeAction.UseNew;
             }
             else
             {
-                item.MergeAction = MergeAction.KeepExisting;
+                item.MergeAction = MergeAction.Keep;
             }
 
             StateHasChanged();

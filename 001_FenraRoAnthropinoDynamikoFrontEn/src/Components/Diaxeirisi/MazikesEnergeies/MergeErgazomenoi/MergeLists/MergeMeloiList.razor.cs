@@ -70,7 +70,7 @@ public class MergeMeloiList : ComponentBase
                 builder.AddAttribute(21, "Class", "ml-2 p-0");
                 // The box is ticked when the member is set to NoMerge, so a ticked box means the
                 // member is left out of the merge.
-                builder.AddAttribute(22, "Value", item.MergeAction == MergeAction.NoMerge);
+                builder.AddAttribute(22, "Value", item.MergeAction == MergeAction.NoAction);
                 // The new checkbox value is ignored. The handler flips the item's own MergeAction,
                 // so the row stays consistent with the item even if the two get out of step.
                 builder.AddAttribute(23, "ValueChanged", EventCallback.Factory.Create<bool>(this, _ => OnMergeActionChanged(item)));
@@ -141,13 +141,13 @@ public class MergeMeloiList : ComponentBase
     private void OnMergeActionChanged(EntityInfo<MelosDto> item)
     {
         // Only NoMerge turns into Kratisi. Any other action, Kratisi included, turns into NoMerge.
-        if (item.MergeAction == MergeAction.NoMerge)
+        if (item.MergeAction == MergeAction.NoAction)
         {
-            item.MergeAction = MergeAction.Kratisi;
+            item.MergeAction = MergeAction.Keep;
         }
         else
         {
-            item.MergeAction = MergeAction.NoMerge;
+            item.MergeAction = MergeAction.NoAction;
         }
 
         StateHasChanged();

@@ -187,7 +187,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             // Toggles only between the two actions. Any action other than MergeWithSelected
             // becomes MergeWithSelected.
             if (item.MergeAction == MergeAction.MergeWithSelected)
-                item.MergeAction = MergeAction.NotMerged;
+                item.MergeAction = MergeAction.NoAction;
             else
                 item.MergeAction = MergeAction.MergeWithSelected;
 

@@ -164,7 +164,7 @@ public class MergeSymvaseisList : ComponentBase
 	{
 		if (item.MergeAction == MergeAction.Move)
 		{
-			item.MergeAction = MergeAction.DontMove;
+			item.MergeAction = MergeAction.NoAction;
 		}
 		else
 		{

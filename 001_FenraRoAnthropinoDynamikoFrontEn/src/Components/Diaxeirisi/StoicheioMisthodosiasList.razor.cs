@@ -80,7 +80,7 @@ public partial class StoicheioMisthodosiasList : BaseList<StoicheioMisthodosiasP
 	
 	protected override async Task OnInitializedAsync()
 	{
-		InitialSorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.TyposOmadas), false));
+		InitialSorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.TyposOmadasStoicheiouMisthodosias), false));
 		InitialSorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.KodikosTaldevel), false));
 		InitialSorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.KodikosTaldevel), false));
 
