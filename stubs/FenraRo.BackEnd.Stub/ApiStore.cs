@@ -76,7 +76,7 @@ public class ApiStore
                     var found = items.FirstOrDefault(i => SameId(i, rest[0]));
                     return found != null ? Json(found) : NotFound(rest[0]);
                 case "GET" when action == "" && rest.Length == 0:
-                case "GET" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
+                case "GET" or "POST" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
                     return Json(new JArray(items));
                 case "POST" when action.Contains("PreviousNext", StringComparison.OrdinalIgnoreCase):
                     return Json(PreviousNext(items, body as JObject ?? new JObject()));
@@ -94,6 +94,12 @@ public class ApiStore
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
+            // A Get... read by posted values answers the stored item that holds the same values.
+            if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
+                return Json(held);
+            // An action posted with no body on the id of a stored item answers that item.
+            if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
+                return Json(acted);
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
@@ -179,6 +185,15 @@ public class ApiStore
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>
+    /// True when the item has at least one of the sent plain values and all the ones it has match.
+    /// </summary>
+    private static bool HoldsValues(JObject item, JObject sent)
+    {
+        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JValue).ToList();
+        return shared.Count > 0 && shared.All(p => string.Equals(Get(item, p.Name).ToString(), p.Value.ToString(), StringComparison.OrdinalIgnoreCase));
     }
 
     private static int Compare(JToken a, JToken b) =>

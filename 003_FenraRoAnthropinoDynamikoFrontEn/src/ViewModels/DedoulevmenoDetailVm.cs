@@ -96,7 +96,7 @@ public class DedoulevmenoDetailVm
     
     //gia thn periptosi alloy tropoy afora ta orologia alla exei mono exodo pc ayto to kanei time off in lieu
     public bool ExeiChtypimaMonoExodou =>
-        FilteredChtypimata?.Count == 1 && FilteredChtypimata.First().EidosEggrafisOras == EidosEggrafisOras.Exodos;
+        FilteredChtypimata?.Count == 1 && FilteredChtypimata.First().EidosEggrafisOras == EidosEggrafisOras.Apochorisi;
 
     /// <summary>
     /// Exit may be at most one day after the start date, which allows shifts that cross midnight.

@@ -51,7 +51,7 @@ public static class OrometrisiExtensions
     /// Αν δεν υπάρχει προβλεπόμενη είσοδος επιστρέφεται η πραγματική είσοδος.
     /// Αν η είσοδος έγινε νωρίτερα από την προβλεπόμενη, μετράνε το πολύ τα λεπτά της ρύθμισης πριν την προβλεπόμενη είσοδο.
     /// </summary>
-    public static DateTime? GetOraEisodouPouMetraeiStaDedoulevmena(IDedoulevmeno dedoulevmeno, int optionLeptaPrinTinOraEnarxisPouMetraneStaDedoulevmena)
+    public static DateTime? GetOraEisodouPouMetraeiStaDedoulevmena(this IDedoulevmeno dedoulevmeno, int optionLeptaPrinTinOraEnarxisPouMetraneStaDedoulevmena)
     {
         if (dedoulevmeno?.Eisodos == null)
         {

@@ -109,7 +109,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ekkremotit
 
             // The parent is notified only when the action is a finalizing one and the service
             // answered OK.
-            if (EnergeiaEkkremotitas.IsFinalizingAction && EnergeiaResponse.Status == MethodStatusCode.OK)
+            if (EnergeiaEkkremotitas.IsFinalizingAction && EnergeiaResponse.Status == MethodStatusCode.Ok)
             {
                 IsEkkremotitaFinalized = true;
                 await OnEkkremotitaFinalized.InvokeAsync();

@@ -9,10 +9,12 @@ using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
+using FenraRo.Core.Models.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -84,6 +86,21 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ekkremotit
             await SearchEkkremotites();
         }
         #endregion
+
+        /// <summary>
+        /// Runs an action of type Action for its row, without a dialog; a finalizing action that
+        /// the service answers OK searches the list again.
+        /// </summary>
+        private async Task ExecuteEnergeiaEkkremotitasAction(EkkremotitaListDto ekkremotita, EnergeiaEkkremotitas energeia)
+        {
+            var response = await _ekkremotitaHttpService.EktelesiEkkremotitas(new EkkremotitaActionRequest
+            {
+                Ekkremotita = ekkremotita.EkkremotitaDomainType,
+                EnergeiaEkkremotitas = energeia,
+                ImerominiaEkkremotitas = ekkremotita.ImerominiaEkkremotitas
+            });
+            if (energeia.IsFinalizingAction && response?.Status == MethodStatusCode.Ok) await SearchEkkremotites();
+        }
 
         private async Task SearchEkkremotites()
         {
@@ -229,9 +246,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ekkremotit
             builder.AddMarkupContent(60, "\r\n\r\n            ");
 
             builder.OpenComponent<EgDataTable<EkkremotitaListDto>>(61);
-            builder.AddAttribute(62, "Data", Ekkremotites);
+            builder.AddAttribute(62, "GridObservableData", Ekkremotites);
+            builder.AddAttribute(63, "GetDataFromBackend", false);
             builder.AddAttribute(63, "Pageable", false);
-            builder.AddAttribute(64, "GridColumns", new RenderFragment(RenderEkkremotitesColumns));
+            builder.AddAttribute(64, "GridColumnsFragment", new RenderFragment(RenderEkkremotitesColumns));
             builder.CloseComponent();
 
             builder.CloseElement();

@@ -161,10 +161,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
         /// A new list is built on each access, so each render hands ActionsHandler fresh item
         /// instances.
         /// </summary>
-        List<ViewModels.ActionMenuItem>? Actions =>
+        List<ActionMenuItem>? Actions =>
             new()
             {
-                new ViewModels.ActionMenuItem()
+                new ActionMenuItem()
                 {
                     // Both actions only forward to parent callbacks. The sync and recovery work is
                     // done by whoever binds SygxronismosKartonErgazomenonClicked and
@@ -172,7 +172,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
                     Section = "Συγχρονισμός Χτυπημάτων χωρίς Εργαζόμενο",
                     OnItemClicked = async (o) => await SygxronismosKartonErgazomenonClicked.InvokeAsync()
                 },
-                new ViewModels.ActionMenuItem()
+                new ActionMenuItem()
                 {
                     Section = "Ανάκτηση Χτυπημάτων",
                     OnItemClicked = async (o) => await AnaktisiClicked.InvokeAsync()

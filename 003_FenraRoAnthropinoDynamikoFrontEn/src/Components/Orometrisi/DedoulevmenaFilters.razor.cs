@@ -1,5 +1,4 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.Dtos.Data.Orometriseis;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;

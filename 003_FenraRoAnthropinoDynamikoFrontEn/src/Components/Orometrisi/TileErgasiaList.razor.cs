@@ -4,9 +4,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.KatigoriesApoxorisis;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.WelcomePage;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Validators;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.Authorization;
@@ -16,7 +13,6 @@ using Microsoft.AspNetCore.Components.Web;
 using System;
 using System.Threading.Tasks;
 using Telerik.Blazor.Components;
-using WelcomePage = FenraRo.AnthropinoDynamiko.FrontEnd.Shared.WelcomePage.WelcomePage;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi;
 
