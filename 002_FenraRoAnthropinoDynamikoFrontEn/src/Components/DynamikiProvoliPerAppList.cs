@@ -1,9 +1,7 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Pages.Dialogs;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services.Http;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.DataModel.Extensions;
 
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
@@ -13,9 +11,7 @@ using System.Data;
 using System.Linq;
 using System.Text.Json;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Grid;
 using Telerik.DataSource;
-using Telerik.Documents.Core.Fonts;
 using Telerik.SvgIcons;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Components;

@@ -70,7 +70,7 @@ public class PairsHttpService {
     /// Each organogramma id has its own cache entry; a null id produces a key ending in a bare
     /// slash.
     /// </summary>
-    public void ClearCachedMonades(int? organogrammaId) {
+    public void ClearCachedMonades(int? organogrammaId = null) {
         _ClearCache($"/api/Organogramma/MonadaPairs/{organogrammaId}");
     }
     public Task<List<Pair<int, string>>?> GetMonades(int? organogrammaId) {

@@ -29,6 +29,16 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         [Description("Ώρα")]
         Time = 10,
         [Description("Έτος")]
-        Year = 11
+        Year = 11,
+        [Description("Ναι/Όχι")]
+        Boolean = 12,
+        [Description("Ακέραιος")]
+        Integer = 13,
+        [Description("Δεκαδικός")]
+        Decimal = 14,
+        [Description("Λίστα κειμένων")]
+        StringList = 15,
+        [Description("Στοιχείο καταλόγου")]
+        StoixeioKatalogou = 16
     }
 }

@@ -264,6 +264,12 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
             return false;
         }
 
+        /// <summary>
+        /// The ids of a "{1,2}" filter value, such as the units a user is permitted to see.
+        /// </summary>
+        public static IEnumerable<int> GetEnumerableFilter(this string filterString, char splitChar) =>
+            GetEnumerableFilter<int>(filterString, splitChar);
+
         public static FilterType[] GetEnumerableFilter<FilterType>(string filterString, char splitChar = ',')
         {
             var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(FilterType));

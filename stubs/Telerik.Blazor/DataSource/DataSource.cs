@@ -130,4 +130,13 @@ namespace Telerik.DataSource.Extensions
             return new DataSourceResult { Data = result.ToList(), Total = items.Count };
         }
     }
+
+    public static class EnumerableExtensions
+    {
+        /// <summary>Runs the action on each item.</summary>
+        public static void Each<T>(this IEnumerable<T> instance, Action<T> action)
+        {
+            foreach (var item in instance) action(item);
+        }
+    }
 }

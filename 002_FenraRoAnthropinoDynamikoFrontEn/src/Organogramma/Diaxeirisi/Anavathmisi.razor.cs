@@ -7,8 +7,7 @@ using Microsoft.JSInterop;
 using FenraRo.AnthropinoDynamiko.Activation;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.OrganogrammaServices;
-using FenraRo.Core.Exceptions;
+using static FenraRo.Blazor.NorlaVex.Components.VersionUpdater;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxeirisi;
 
@@ -17,6 +16,22 @@ public partial class Anavathmisi : ComponentBase
 {
     [Inject]
     public IJSRuntime _jSRuntime { get; set; }
+
+    [Inject]
+    private EkdoseisHttpService ekdoseisHttpService { get; set; }
+
+    private System.Timers.Timer timer = new System.Timers.Timer();
+    private System.Timers.Timer timerAfterUpdate = new System.Timers.Timer();
+
+    /// <summary>
+    /// The maintenance picture, as base64 text; a blank 1x1 placeholder.
+    /// </summary>
+    private string GetMaintenanceImageAsString() => "R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7";
+
+    /// <summary>
+    /// The CSS background-image value of the page; a blank placeholder.
+    /// </summary>
+    private string GetBackgroundImageAsString() => "none";
 
     public HrisAppActivationStatus HrisAppActivationStatus { get; set; } = null;
 

@@ -1,5 +1,4 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.ReportDetails;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services.Http;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;

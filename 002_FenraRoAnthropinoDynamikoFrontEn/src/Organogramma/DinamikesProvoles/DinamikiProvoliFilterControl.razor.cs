@@ -45,7 +45,7 @@ public partial class DinamikiProvoliFilterControl : ComponentBase
             await OnTelerikSwitchChanged(null);
         }
 
-        if (Filtro.TyposPediou == ConfigurationType.Select || Filtro.TyposPediou == ConfigurationType.MultipleSelect)
+        if (Filtro.TyposPediou == ConfigurationType.Select || Filtro.TyposPediou == ConfigurationType.MultiSelect)
         {
 
             // The option list is loaded once, from the filter's own data URL, before any
@@ -54,7 +54,7 @@ public partial class DinamikiProvoliFilterControl : ComponentBase
 
             // A preselected value is parsed into SelectedFromSelect and reported straight away, so
             // the parent starts with the default selection.
-            if (Filtro.TyposPediou == ConfigurationType.MultipleSelect && !string.IsNullOrEmpty(Filtro.ProepilegmeniTimi))
+            if (Filtro.TyposPediou == ConfigurationType.MultiSelect && !string.IsNullOrEmpty(Filtro.ProepilegmeniTimi))
             {
                 SelectedFromSelect = FilterHelper.GetFilterListFromValue<int>(Filtro.ProepilegmeniTimi);
 

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.WebUtilities;
@@ -143,7 +144,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergaz
 
             if (OnlyEnergoi)
             {
-                SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)Core.Enums.KatastasiErgazomenou.Energos).ToString()));
+                SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)KatastasiErgazomenou.Energos).ToString()));
             }
 
             Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest);

@@ -6,8 +6,8 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions.Organogramma;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
@@ -173,7 +173,7 @@ public class ErgazomenosSearch : ComponentBase, IDisposable
         SubsetRequest.Filters.Add(new PropertyFilter("filter-by-user-role", "True"));
 
         if (OnlyEnergoi)
-            SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)KatastasiErgazomenouEnum.Energos).ToString()));
+            SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)KatastasiErgazomenou.Energos).ToString()));
 
         Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest);
         TotalErgazomenoi = Subset.TotalLength;

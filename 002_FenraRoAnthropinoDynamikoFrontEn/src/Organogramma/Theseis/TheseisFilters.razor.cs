@@ -1,9 +1,7 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DomainLogic.ValidatorsMvvm;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
-using FenraRo.AnthropinoDynamiko.Transactions;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
@@ -18,7 +16,6 @@ using Telerik.Blazor;
 using Telerik.Blazor.Components;
 using Telerik.DataSource.Extensions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.EntityModel;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Theseis
 {

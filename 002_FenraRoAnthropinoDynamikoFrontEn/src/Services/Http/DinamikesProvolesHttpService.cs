@@ -3,7 +3,7 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using System.Dynamic;
 using System.Net.Http.Json;
-using FenraRo.Core.Models;
+using FenraRo.AnthropinoDynamiko.Utilities;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using SubsetRequest = FenraRo.AnthropinoDynamiko.DataModel.SubsetRequest;

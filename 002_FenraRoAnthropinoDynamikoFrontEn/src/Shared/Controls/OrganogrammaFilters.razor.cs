@@ -2,7 +2,6 @@ using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataCollections;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
@@ -536,8 +535,8 @@ public partial class OrganogrammaFilters : ComponentBase
         {
             await FilterChanged.InvokeAsync(
                     new PropertyFilter(
-                        name: "theseisIds",
-                        value: SelectedFilters.TheseisIds.EnumerableToPropertyFilterValue()));
+                        propertyName: "theseisIds",
+                        filter: SelectedFilters.TheseisIds.EnumerableToPropertyFilterValue()));
         }
 
         if (SelectedFilters.ErgazomenoiIds?.Count > 0)
@@ -566,8 +565,8 @@ public partial class OrganogrammaFilters : ComponentBase
         {
             await FilterChanged.InvokeAsync(
                                 new PropertyFilter(
-                                        name: "ergazomenoiIds",
-                                        value: SelectedFilters.ErgazomenoiIds.EnumerableToPropertyFilterValue()));
+                                        propertyName: "ergazomenoiIds",
+                                        filter: SelectedFilters.ErgazomenoiIds.EnumerableToPropertyFilterValue()));
         }
     }
 
@@ -711,7 +710,7 @@ public partial class OrganogrammaFilters : ComponentBase
             return;
         }
 
-        if (_appStateService.User?.TopothetisiRole == TopothetisiRole.Proistamenos)
+        if (_appStateService.User?.TopothetisiRole == TopothetisiRole.ProistamenosSeKapoiaMonada)
         {
             // Supervisors start on their supervised units with sub-units on. Inspectors start on
             // their inspected units with sub-units off.
@@ -721,7 +720,7 @@ public partial class OrganogrammaFilters : ComponentBase
             return;
         }
 
-        if (_appStateService.User?.TopothetisiRole == TopothetisiRole.Epoptis)
+        if (_appStateService.User?.TopothetisiRole == TopothetisiRole.EpoptisSeKapoiaMonada)
         {
             SelectedFilters.MeYpagomenesMonades = false;
             SelectedFilters.TheseisIds = new List<int>(_appStateService.User.TheseisTopothetimenosIds);
@@ -901,8 +900,8 @@ public partial class OrganogrammaFilters : ComponentBase
 
         await FilterChanged.InvokeAsync(
                             new PropertyFilter(
-                                name: "ergazomenoiIds",
-                                value: SelectedFilters.ErgazomenoiIds.EnumerableToPropertyFilterValue()));
+                                propertyName: "ergazomenoiIds",
+                                filter: SelectedFilters.ErgazomenoiIds.EnumerableToPropertyFilterValue()));
     }
 
     private async Task OnErgazomenosSearchSelectedChanged(int? ergazomenosId)
@@ -915,8 +914,8 @@ public partial class OrganogrammaFilters : ComponentBase
 
         await FilterChanged.InvokeAsync(
                             new PropertyFilter(
-                                name: "ergazomenoiIds",
-                                value: SelectedFilters.ErgazomenoiIds.EnumerableToPropertyFilterValue()));
+                                propertyName: "ergazomenoiIds",
+                                filter: SelectedFilters.ErgazomenoiIds.EnumerableToPropertyFilterValue()));
     }
 
     public async Task GetErgazomenousMonadon()
@@ -975,13 +974,13 @@ public partial class OrganogrammaFilters : ComponentBase
                     .Where(e => e.Id == _appStateService.User.ErgazomenosId)
                     .ToList();
             }
-            else if (_appStateService.User.TopothetisiRole == TopothetisiRole.Proistamenos)
+            else if (_appStateService.User.TopothetisiRole == TopothetisiRole.ProistamenosSeKapoiaMonada)
             {
                 filteredErgazomenoi = filteredErgazomenoi
                     .Where(e => _appStateService.User.MonadesIsProistamenosIds.Contains(e.MonadaId))
                     .ToList();
             }
-            else if (_appStateService.User.TopothetisiRole == TopothetisiRole.Epoptis)
+            else if (_appStateService.User.TopothetisiRole == TopothetisiRole.EpoptisSeKapoiaMonada)
             {
                 filteredErgazomenoi = filteredErgazomenoi
                     .Where(e => _appStateService.User.MonadesIsEpoptisIds.Contains(e.MonadaId))
@@ -1102,36 +1101,36 @@ public partial class OrganogrammaFilters : ComponentBase
         var filters = new List<PropertyFilter>
         {
             new PropertyFilter(
-                name: "imerominiaOrganogrammatos",
-                value: SelectedFilters.ImerominiaOrganogrammatos != null ?
+                propertyName: "imerominiaOrganogrammatos",
+                filter: SelectedFilters.ImerominiaOrganogrammatos != null ?
                   SelectedFilters.ImerominiaOrganogrammatos.Value.ToString("yyyy-MM-dd") :
                   null),
             new PropertyFilter(
-                name: "onoma",
-                value: SelectedFilters.Onoma),
+                propertyName: "onoma",
+                filter: SelectedFilters.Onoma),
             new PropertyFilter(
-                name: "eponimo",
-                value: SelectedFilters.Eponimo),
+                propertyName: "eponimo",
+                filter: SelectedFilters.Eponimo),
             new PropertyFilter(
-                name: "organogrammaIds",
-                value: SelectedFilters.OrganogrammaIds.EnumerableToPropertyFilterValue()),
+                propertyName: "organogrammaIds",
+                filter: SelectedFilters.OrganogrammaIds.EnumerableToPropertyFilterValue()),
             new PropertyFilter(
-                name: "monadesIds",
-                value: SelectedFilters.MonadesMeYpagomenesIds.EnumerableToPropertyFilterValue()),
+                propertyName: "monadesIds",
+                filter: SelectedFilters.MonadesMeYpagomenesIds.EnumerableToPropertyFilterValue()),
             new PropertyFilter(
-                name: "meYpagomenesMonades",
-                value: SelectedFilters.MeYpagomenesMonades.ToString()),
+                propertyName: "meYpagomenesMonades",
+                filter: SelectedFilters.MeYpagomenesMonades.ToString()),
             new PropertyFilter(
-                name: "ergazomenoiIds",
-                value: ergazomenoiIds.EnumerableToPropertyFilterValue())
+                propertyName: "ergazomenoiIds",
+                filter: ergazomenoiIds.EnumerableToPropertyFilterValue())
         };
 
         if (IsTheseisVisible)
         {
             filters.Add(
                 new PropertyFilter(
-                    name: "theseisIds",
-                    value: theseisIds.EnumerableToPropertyFilterValue()));
+                    propertyName: "theseisIds",
+                    filter: theseisIds.EnumerableToPropertyFilterValue()));
         }
 
         // Nothing is reported when the parent does not handle batch changes.

@@ -5,4 +5,5 @@ namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 public class EidosMonadasDto : EntityDto<int>
 {
     public string Perigrafi { get; set; }
+    public int Ierarchia { get; set; }
 }

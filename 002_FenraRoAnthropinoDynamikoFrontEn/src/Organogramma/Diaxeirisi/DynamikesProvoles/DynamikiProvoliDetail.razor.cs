@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services.Http;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Utilities;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;

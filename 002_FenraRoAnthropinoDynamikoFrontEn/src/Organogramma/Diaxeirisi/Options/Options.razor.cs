@@ -14,8 +14,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Common.Upload;
-using Telerik.Blazor.Components.Upload;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxeirisi.Options;
 

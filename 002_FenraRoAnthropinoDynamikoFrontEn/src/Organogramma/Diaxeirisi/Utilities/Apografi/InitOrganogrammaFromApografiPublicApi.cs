@@ -1,15 +1,10 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FenraRo.AnthropinoDynamiko.Authorization.Users;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxeirisi.Diagramma;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Core;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.DataSources.DataSourceAdapting;
-using FenraRo.AnthropinoDynamiko.Import.Api.ApiClient.v1.ImportController;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using Microsoft.AspNetCore.Components;
@@ -197,7 +192,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxe
             builder.AddAttribute(24, "Visible", IsConfirmAntlisiModalOpen);
             builder.AddAttribute(25, "OnConfirm", EventCallback.Factory.Create(this, OnPullAndCreateOrgFromPublicApiConfirmed));
             builder.AddAttribute(26, "OnCancel", EventCallback.Factory.Create(this, () => IsConfirmAntlisiModalOpen = false));
-            builder.AddAttribute(27, "NotificationType", NotificationType.Warning);
+            builder.AddAttribute(27, "NotificationType", NotificationType.Warn);
             builder.AddAttribute(28, "ConfirmText",
                 "Με θα ενημερωθούν τα δεδομένα της επιλεγμένης έκδοσης του οργανογράμματος. Είστε σίγουροι ότι θέλετε να προχωρήσετε;");
             builder.AddAttribute(29, "ConfirmTitle", "Πλατφόρμα Απογραφής - Άντληση και ενημέρωση έκδοσης οργανογράμματος");

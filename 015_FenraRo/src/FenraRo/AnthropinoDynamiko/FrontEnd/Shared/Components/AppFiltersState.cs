@@ -18,7 +18,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components
         /// </summary>
         public List<string> SetComponentStateIfNavigatedFromRouteIsIn { get; set; } = new List<string>();
 
-        public SubsetRequest SubsetRequest { get; set; }
+        public SubsetRequest SubsetRequest { get; set; } = new SubsetRequest();
 
         public Dictionary<string, object> AdditionalInfo { get; set; } = new Dictionary<string, object>();
     }
