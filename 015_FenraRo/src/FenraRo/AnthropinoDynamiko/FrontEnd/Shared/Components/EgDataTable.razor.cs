@@ -50,6 +50,21 @@ public partial class EgDataTable<TItemDto> : BaseList<TItemDto>
     public bool Pageable { get; set; } = true;
 
     [Parameter]
+    public bool Sortable { get; set; } = true;
+
+    [Parameter]
+    public bool Resizable { get; set; } = true;
+
+    [Parameter]
+    public bool Reorderable { get; set; } = true;
+
+    [Parameter]
+    public bool Selectable { get; set; }
+
+    [Parameter]
+    public bool Multiple { get; set; }
+
+    [Parameter]
     public EventCallback OnShowKrimenesStilesClicked { get; set; }
     
     [Parameter]
