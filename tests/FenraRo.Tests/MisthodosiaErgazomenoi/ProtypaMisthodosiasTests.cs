@@ -20,8 +20,8 @@ public class ProtypaMisthodosiasTests
         app.WaitForAssertion(() => Assert.Contains("Ωρομίσθιοι", app.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Τακτικοί υπάλληλοι", app.Markup);
 
-        app.FindAll("tr").Single(r => r.TextContent.Contains("Ωρομίσθιοι")).QuerySelector("button.btn-outline-danger").Click();
-        app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click();
+        await app.InvokeAsync(() => app.FindAll("tr").Single(r => r.TextContent.Contains("Ωρομίσθιοι")).QuerySelector("button.btn-outline-danger").Click());
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click());
 
         app.WaitForAssertion(() => Assert.DoesNotContain("Ωρομίσθιοι", app.Markup), TimeSpan.FromSeconds(10));
         var stored = await ctx.BackEndClient.GetStringAsync("api/ProtypoMisthodosias/GetAll");
