@@ -2,6 +2,7 @@ using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataCollections;
 using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
@@ -800,7 +801,7 @@ public partial class OrganogrammaFilters : ComponentBase
             if (_appStateService.User?.IsPermissionOrometrisiEnabled == true)
             {
                 // The permitted unit ids are read from a comma-separated value.
-                AllowedMonadesIdsForElevatedRoles = _appStateService.User.MonadesIdsPermissionOrometrisi.GetEnumerableFilter(',').ToList();
+                AllowedMonadesIdsForElevatedRoles = FilterHelper.GetEnumerableFilter<int>(_appStateService.User.MonadesIdsPermissionOrometrisi, ',').ToList();
             }
         }
 
@@ -815,7 +816,7 @@ public partial class OrganogrammaFilters : ComponentBase
             }
             if (_appStateService.User?.IsPermissionVardiologioEnabled == true)
             {
-                AllowedMonadesIdsForElevatedRoles = _appStateService.User.MonadesIdsPermissionVardiologio.GetEnumerableFilter(',').ToList();
+                AllowedMonadesIdsForElevatedRoles = FilterHelper.GetEnumerableFilter<int>(_appStateService.User.MonadesIdsPermissionVardiologio, ',').ToList();
             }
         }
 
@@ -842,7 +843,7 @@ public partial class OrganogrammaFilters : ComponentBase
             }
             if (_appStateService.User?.IsPermissionParousiologioEnabled == true)
             {
-                AllowedMonadesIdsForElevatedRoles = _appStateService.User.MonadesIdsPermissionParousiologio.GetEnumerableFilter(',').ToList();
+                AllowedMonadesIdsForElevatedRoles = FilterHelper.GetEnumerableFilter<int>(_appStateService.User.MonadesIdsPermissionParousiologio, ',').ToList();
             }
         }
     }
