@@ -1,47 +1,40 @@
-namespace FenraRo.AnthropinoDynamiko.Utilities
+namespace FenraRo.AnthropinoDynamiko.Utilities;
+
+/// <summary>
+/// Tells a stored file's kind from its name or MIME type, for the document viewers.
+/// </summary>
+public static class FileHelper
 {
-    /// <summary>
-    /// Tells files apart by the extension of their name, and gives the extension of a MIME type.
-    /// </summary>
-    public static class FileHelper
+    public static readonly string[] ImageFileExtensions = { "png", "jpg", "jpeg", "gif", "bmp", "webp", "svg" };
+    public static readonly string[] TextFileExtensions = { "pdf", "doc", "docx", "txt", "rtf", "odt", "xls", "xlsx", "csv" };
+    public static readonly string[] ViewableTextFileExtensions = { "pdf" };
+
+    private static readonly Dictionary<string, string> ExtensionsByMimeType = new(StringComparer.OrdinalIgnoreCase)
     {
-        public static readonly string[] ImageFileExtensions = { "png", "jpg", "jpeg", "gif", "bmp", "svg", "webp" };
+        ["application/pdf"] = "pdf",
+        ["image/jpeg"] = "jpg",
+        ["image/svg+xml"] = "svg",
+        ["text/plain"] = "txt",
+        ["application/msword"] = "doc",
+        ["application/vnd.openxmlformats-officedocument.wordprocessingml.document"] = "docx",
+        ["application/vnd.ms-excel"] = "xls",
+        ["application/vnd.openxmlformats-officedocument.spreadsheetml.sheet"] = "xlsx",
+    };
 
-        public static readonly string[] TextFileExtensions = { "pdf", "txt", "doc", "docx", "odt", "rtf", "xls", "xlsx", "csv" };
-
-        /// <summary>
-        /// The text files that a browser shows by itself.
-        /// </summary>
-        public static readonly string[] ViewableTextFileExtensions = { "pdf" };
-
-        private static readonly Dictionary<string, string> ExtensionsByMimeType = new(StringComparer.OrdinalIgnoreCase)
-        {
-            ["image/jpeg"] = "jpg",
-            ["image/svg+xml"] = "svg",
-            ["text/plain"] = "txt",
-            ["application/msword"] = "doc",
-            ["application/vnd.openxmlformats-officedocument.wordprocessingml.document"] = "docx",
-            ["application/vnd.ms-excel"] = "xls",
-            ["application/vnd.openxmlformats-officedocument.spreadsheetml.sheet"] = "xlsx",
-            ["application/vnd.oasis.opendocument.text"] = "odt"
-        };
-
-        /// <summary>
-        /// "application/pdf" gives "pdf"; a type not listed gives its subtype.
-        /// </summary>
-        public static string GetFileExtensionFromMimeType(string mimeType)
-        {
-            if (string.IsNullOrWhiteSpace(mimeType)) return "";
-            if (ExtensionsByMimeType.TryGetValue(mimeType, out var extension)) return extension;
-            return mimeType.Split('/').Last().ToLowerInvariant();
-        }
-
-        public static bool IsImageFile(string fileName) => ImageFileExtensions.Contains(GetExtension(fileName));
-
-        public static bool IsTextFile(string fileName) => TextFileExtensions.Contains(GetExtension(fileName));
-
-        public static bool CanViewTextFileInWebBrowser(string fileName) => ViewableTextFileExtensions.Contains(GetExtension(fileName));
-
-        private static string GetExtension(string fileName) => Path.GetExtension(fileName ?? "").TrimStart('.').ToLowerInvariant();
+    /// <summary>"application/pdf" gives "pdf"; an unlisted type gives its subtype ("image/png" gives "png").</summary>
+    public static string GetFileExtensionFromMimeType(string mimeType)
+    {
+        if (string.IsNullOrWhiteSpace(mimeType)) return null;
+        if (ExtensionsByMimeType.TryGetValue(mimeType, out var extension)) return extension;
+        return mimeType.Contains('/') ? mimeType[(mimeType.LastIndexOf('/') + 1)..].ToLowerInvariant() : mimeType.ToLowerInvariant();
     }
+
+    public static bool IsImageFile(string fileName) => ImageFileExtensions.Contains(Extension(fileName));
+
+    public static bool IsTextFile(string fileName) => TextFileExtensions.Contains(Extension(fileName));
+
+    public static bool CanViewTextFileInWebBrowser(string fileName) => ViewableTextFileExtensions.Contains(Extension(fileName));
+
+    private static string Extension(string fileName) =>
+        Path.GetExtension(fileName ?? string.Empty).TrimStart('.').ToLowerInvariant();
 }
