@@ -26,7 +26,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components;
 /// component in this namespace that does not declare its own.
 /// </summary>
 [Layout(typeof(FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.LayoutChooser))]
-public partial class _Imports
+public class _Imports : ComponentBase
 {
 
 }
