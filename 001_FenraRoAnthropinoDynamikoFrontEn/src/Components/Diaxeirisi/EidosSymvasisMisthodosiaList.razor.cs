@@ -119,8 +119,8 @@ public class EidosSymvasisMisthodosiaList : BaseList<EidosSymvasisMisthodosiaLis
         builder.AddAttribute(21, "Class", "w-100");
         builder.AddAttribute(22, "FilterOperator", StringFilterOperator.Contains);
         builder.AddAttribute(23, "Data", ScheseisErgasias);
-        builder.AddAttribute(24, "TextField", "Key");
-        builder.AddAttribute(25, "ValueField", "Value");
+        builder.AddAttribute(24, "TextField", "Value");
+        builder.AddAttribute(25, "ValueField", "Key");
         // x is null when the combo box is cleared, and null.ToString() gives an empty string, so
         // clearing the selection sends an empty filter value for SchesiErgasias.
         builder.AddAttribute(26, "ValueChanged", EventCallback.Factory.Create<int?>(this, (int? x) => OnFilterChanged(new PropertyFilter(nameof(EidosSymvasisMisthodosiaListDto.SchesiErgasias), x.ToString()))));
@@ -225,8 +225,8 @@ public class EidosSymvasisMisthodosiaList : BaseList<EidosSymvasisMisthodosiaLis
             editorBuilder.AddAttribute(70, "FilterOperator", StringFilterOperator.Contains);
             editorBuilder.AddAttribute(71, "AutoClear", true);
             editorBuilder.AddAttribute(72, "Data", ScheseisErgasias);
-            editorBuilder.AddAttribute(73, "TextField", "Key");
-            editorBuilder.AddAttribute(74, "ValueField", "Value");
+            editorBuilder.AddAttribute(73, "TextField", "Value");
+            editorBuilder.AddAttribute(74, "ValueField", "Key");
             // Unlike the filter combo, which allows free text, the editor accepts only values from
             // the list, so SchesiErgasias always stays a defined option.
             editorBuilder.AddAttribute(75, "AllowCustom", false);
