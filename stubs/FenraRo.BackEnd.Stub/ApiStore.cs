@@ -17,6 +17,8 @@ public class ApiStore
     private readonly ConcurrentDictionary<string, List<JObject>> _controllers = new(StringComparer.OrdinalIgnoreCase);
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
+    private readonly HashSet<string> _idActions;
+    private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -30,6 +32,8 @@ public class ApiStore
         var json = reader == null ? new JObject() : JObject.Parse(reader.ReadToEnd());
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _routes = json["Routes"] as JObject ?? new JObject();
     }
 
     public async Task<IResult> Handle(HttpContext http, string path)
@@ -39,6 +43,8 @@ public class ApiStore
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
+        var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        segments = Alias(method, segments);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
@@ -62,7 +68,7 @@ public class ApiStore
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
                     items.Add(created);
-                    return Json(created);
+                    return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
@@ -94,6 +100,8 @@ public class ApiStore
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
+            if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
+                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
@@ -198,6 +206,22 @@ public class ApiStore
     {
         foreach (var p in o.Properties().Where(p => p.Name != "Id" && p.Name.Equals("Id", StringComparison.OrdinalIgnoreCase)).ToList())
             p.Remove();
+    }
+
+    /// <summary>
+    /// A route listed under Routes in the settings (its leading segments, optionally after the
+    /// method) is answered as the route it names there, with the rest of its segments kept.
+    /// </summary>
+    private string[] Alias(string method, string[] segments)
+    {
+        for (var n = segments.Length; n > 0; n--)
+        {
+            var prefix = string.Join('/', segments.Take(n));
+            var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
+            if (to != null)
+                return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
+        }
+        return segments;
     }
 
     /// <summary>
