@@ -69,6 +69,13 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
+                case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JArray list:
+                    foreach (var each in list.OfType<JObject>())
+                    {
+                        var position = items.FindIndex(i => SameId(i, IdOf(each)));
+                        if (position >= 0) items[position] = (JObject)each.DeepClone();
+                    }
+                    return Json(list);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));

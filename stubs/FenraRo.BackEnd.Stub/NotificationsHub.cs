@@ -16,7 +16,18 @@ public class NotificationsHub : Hub
     public Task LeaveGroup(string group) => Groups.RemoveFromGroupAsync(Context.ConnectionId, group);
     public void SetErgodotisId(int ergodotisId) { }
 
-    // Long jobs: accepted; nothing runs, so no progress is reported.
+    // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
+    // imports are told at once that they have ended (every step finished, nothing read).
+
+    private static object ApografiEnded
+    {
+        get
+        {
+            var step = new { AllItemsCount = 0, ItemsCreated = 0, ItemsUpdated = 0, Finished = true };
+            return new { Finished = true, HasStoppingError = false, MonadesProg = step, MonadesIerarxiaProg = step, TheseisProg = step, ErgazomenoiProg = step };
+        }
+    }
+
 
     public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
     public void StartAnathesiProtyponMisthodosias(object a1) { }
@@ -49,8 +60,8 @@ public class NotificationsHub : Hub
     public void StartMazikiProsthikiEggrafon(object a1) { }
     public void StartMazikoYpologismoMisthodosias(object a1) { }
     public void StartMazikoYpologismoProsopikou(object a1) { }
-    public void StartPullOrganogrammaApografisExcel(object a1) { }
-    public void StartPullOrganogrammaApografisPublicApi(object a1) { }
+    public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
+    public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public void StartSisxetisiEidikotiton() { }
     public void StartSisxetisiKladon() { }
     public void StartYpologismoKatastasisFmy(object a1, object a2) { }
