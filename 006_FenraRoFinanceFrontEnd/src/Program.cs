@@ -53,5 +53,8 @@ public class Program
         services.AddScoped<UserViewSettingsApiService>();
         services.AddScoped<XrimatikoiKatalogoiEggrafesHttpService>();
         services.AddScoped<MetroEispraxhsHttpService>();
+        services.AddScoped<ConfigurationApiService>();
+        services.AddScoped<ReportsHttpService>();
+        services.AddScoped<PrintFiltersDataService>();
     }
 }

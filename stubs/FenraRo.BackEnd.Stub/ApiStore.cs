@@ -94,6 +94,16 @@ public class ApiStore
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
+            // A list sent to an Update... route replaces the stored items of the same Ids and adds the others.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JArray sent)
+            {
+                foreach (var item in sent.OfType<JObject>())
+                {
+                    var at2 = items.FindIndex(i => SameId(i, IdOf(item)));
+                    if (at2 >= 0) items[at2] = (JObject)item.DeepClone(); else items.Add((JObject)item.DeepClone());
+                }
+                return Json(sent);
+            }
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }

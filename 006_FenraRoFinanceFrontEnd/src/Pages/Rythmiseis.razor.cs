@@ -159,7 +159,7 @@ public class Rythmiseis : ComponentBase
                         builder.CloseComponent();
                         break;
 
-                    case MetaTypeEnum.Boolean:
+                    case MetaTypeEnum.Checkbox:
                         // Convert.ToBoolean treats null as false and accepts "true"/"false" in any
                         // case. Any other text throws FormatException and stops the page from
                         // rendering.
@@ -183,7 +183,7 @@ public class Rythmiseis : ComponentBase
                         }
                         break;
 
-                    case MetaTypeEnum.SelectList:
+                    case MetaTypeEnum.Select:
                         // The selected Value must equal one of the Value fields in
                         // SelectListItems, or nothing shows as selected.
                         builder.OpenComponent<TelerikDropDownList<ComboboxItemDto, string>>(73);

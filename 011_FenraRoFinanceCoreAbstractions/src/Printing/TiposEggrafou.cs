@@ -73,5 +73,12 @@ public enum TiposEggrafou
     Esoda_Grammatio_AnazitisiGrammatiou = 222,
 
     [PerigrafiEktipotikou("Εισπράξεις περιόδου")]
-    Esoda_Grammatio_EisprakseisPeriodou = 223
+    Esoda_Grammatio_EisprakseisPeriodou = 223,
+
+    /// <summary>
+    /// The members below are named by the front end's screens and print services; their ids
+    /// follow the highest one above.
+    /// </summary>
+    [PerigrafiEktipotikou("Κατάσταση οφειλομένων")]
+    ReportRequestedOfeilomena = 250
 }

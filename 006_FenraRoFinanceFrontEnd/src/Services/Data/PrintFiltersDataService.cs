@@ -29,12 +29,12 @@ public class PrintFiltersDataService
         _dictCriteria = new ()
         {
             {
-                TiposEggrafou.ApodeixiKerdon,
-                ((BaseListOfFilters) new ApodeixeisEsodonFilters()).GetPrintFilters(TiposEggrafou.ApodeixiKerdon)
+                TiposEggrafou.Esoda_KatastasiApodixeon,
+                ((BaseListOfFilters) new ApodeixeisEsodonFilters()).GetPrintFilters(TiposEggrafou.Esoda_KatastasiApodixeon)
             },
             {
-                TiposEggrafou.ApodeixiKerdonPerChrisi,
-                ((BaseListOfFilters) new ApodeixeisEsodonFilters()).GetPrintFilters(TiposEggrafou.ApodeixiKerdonPerChrisi)
+                TiposEggrafou.Esoda_KatastasiApodixeonAnalytika,
+                ((BaseListOfFilters) new ApodeixeisEsodonFilters()).GetPrintFilters(TiposEggrafou.Esoda_KatastasiApodixeonAnalytika)
             }
             ,
             {
@@ -42,28 +42,28 @@ public class PrintFiltersDataService
                 ((BaseListOfFilters) new OikothenFilters()).GetPrintFilters(TiposEggrafou.Oikothen)
             },
             {
-                TiposEggrafou.TriplotypoEksodouDioikisis,
-                ((BaseListOfFilters) new TriplotipaFilters()).GetPrintFilters(TiposEggrafou.TriplotypoEksodouDioikisis)
+                TiposEggrafou.Esoda_ParastatikaList,
+                ((BaseListOfFilters) new TriplotipaFilters()).GetPrintFilters(TiposEggrafou.Esoda_ParastatikaList)
             },
             {
-                TiposEggrafou.TriplotypoEksodouPoliton,
-                ((BaseListOfFilters) new TriplotipaFilters()).GetPrintFilters(TiposEggrafou.TriplotypoEksodouPoliton)
+                TiposEggrafou.Esoda_ParastatikaMeYpoloipoList,
+                ((BaseListOfFilters) new TriplotipaFilters()).GetPrintFilters(TiposEggrafou.Esoda_ParastatikaMeYpoloipoList)
             },
             {
-                TiposEggrafou.GrammatioiPistosis,
-                ((BaseListOfFilters) new GrammatiaFilters()).GetPrintFilters(TiposEggrafou.GrammatioiPistosis)
+                TiposEggrafou.Esoda_Grammatio_AnazitisiGrammatiou,
+                ((BaseListOfFilters) new GrammatiaFilters()).GetPrintFilters(TiposEggrafou.Esoda_Grammatio_AnazitisiGrammatiou)
             },
             {
-                TiposEggrafou.GrammatioiChreosis,
-                ((BaseListOfFilters) new GrammatiaFilters()).GetPrintFilters(TiposEggrafou.GrammatioiChreosis)
+                TiposEggrafou.Esoda_Grammatio_EisprakseisPeriodou,
+                ((BaseListOfFilters) new GrammatiaFilters()).GetPrintFilters(TiposEggrafou.Esoda_Grammatio_EisprakseisPeriodou)
             },
             {
-                TiposEggrafou.EntolesPagon,
-                ((BaseListOfFilters)new OfeiletesCriteria()).GetPrintFilters(TiposEggrafou.EntolesPagon)
+                TiposEggrafou.AtokimikiEidopoiisiOfeileth,
+                ((BaseListOfFilters)new OfeiletesCriteria()).GetPrintFilters(TiposEggrafou.AtokimikiEidopoiisiOfeileth)
             },
             {
-                TiposEggrafou.EntolesEisprakseon,
-                ((BaseListOfFilters)new OfeiletesCriteria()).GetPrintFilters(TiposEggrafou.EntolesEisprakseon)
+                TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi,
+                ((BaseListOfFilters)new OfeiletesCriteria()).GetPrintFilters(TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi)
             },
             {
                 TiposEggrafou.ReportRequestedOfeilomena,

@@ -22,4 +22,6 @@ public class Response
     public string? Message { get; set; }
 
     public ResponseMetadata ResponseMetadata { get; set; }
+
+    public bool IsSuccess => StatusCode == MethodStatusCode.Ok;
 }
