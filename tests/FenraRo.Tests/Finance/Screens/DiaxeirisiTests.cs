@@ -21,8 +21,8 @@ public class DiaxeirisiTests
 
         var app = ctx.RenderApp("/diaxeirisi/rythmiseis");
         app.WaitForAssertion(() => Assert.Contains("Αποστολή email", app.Markup), TimeSpan.FromSeconds(10));
-        app.FindAll("button").Single(b => b.TextContent.Trim() == "ΟΧΙ").Click();
-        app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση Ρυθμίσεων")).Click();
+        await app.InvokeAsync(() => app.FindAll("button").Single(b => b.TextContent.Trim() == "ΟΧΙ").Click());
+        await app.InvokeAsync(() => app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση Ρυθμίσεων")).Click());
 
         var stored = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/Configurations/GetAllOptions"), s => s.Contains("True"));
         Assert.Equal("True", (string)JArray.Parse(stored)[0]["ConfigurationOptions"][0]["Value"]);
