@@ -69,13 +69,6 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
-                case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JArray list:
-                    foreach (var each in list.OfType<JObject>())
-                    {
-                        var position = items.FindIndex(i => SameId(i, IdOf(each)));
-                        if (position >= 0) items[position] = (JObject)each.DeepClone();
-                    }
-                    return Json(list);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
@@ -89,7 +82,7 @@ public class ApiStore
                     var found = items.FirstOrDefault(i => SameId(i, rest[0]));
                     return found != null ? Json(found) : NotFound(rest[0]);
                 case "GET" when action == "" && rest.Length == 0:
-                case "GET" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
+                case "GET" or "POST" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
                     return Json(new JArray(items));
                 case "POST" when action.Contains("PreviousNext", StringComparison.OrdinalIgnoreCase):
                     return Json(PreviousNext(items, body as JObject ?? new JObject()));
@@ -109,6 +102,22 @@ public class ApiStore
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
                 return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            // A Get... read by posted values answers the stored item that holds the same values.
+            if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
+                return Json(held);
+            // An action posted with no body on the id of a stored item answers that item.
+            if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
+                return Json(acted);
+            // A list sent to an Update... route replaces the stored items of the same Ids and adds the others.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JArray sentList)
+            {
+                foreach (var item in sentList.OfType<JObject>())
+                {
+                    var at2 = items.FindIndex(i => SameId(i, IdOf(item)));
+                    if (at2 >= 0) items[at2] = (JObject)item.DeepClone(); else items.Add((JObject)item.DeepClone());
+                }
+                return Json(sentList);
+            }
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
@@ -194,6 +203,15 @@ public class ApiStore
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>
+    /// True when the item has at least one of the sent plain values and all the ones it has match.
+    /// </summary>
+    private static bool HoldsValues(JObject item, JObject sent)
+    {
+        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JValue).ToList();
+        return shared.Count > 0 && shared.All(p => string.Equals(Get(item, p.Name).ToString(), p.Value.ToString(), StringComparison.OrdinalIgnoreCase));
     }
 
     private static int Compare(JToken a, JToken b) =>

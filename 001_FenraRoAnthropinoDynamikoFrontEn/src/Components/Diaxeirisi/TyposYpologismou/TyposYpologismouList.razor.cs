@@ -13,7 +13,7 @@ using OrganogrammaApp.Shared;
 using FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Telerik.Blazor.Components;
-using ViewModels;
+using FrontEnd.ViewModels;
 
 /// <summary>
 /// Component που Εμφανίζει το grid με τα Τύποι Υπολογισμού
