@@ -18,6 +18,7 @@ public class ApiStore
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
+    private readonly HashSet<string> _doneActions;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -33,6 +34,7 @@ public class ApiStore
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _doneActions = new HashSet<string>(json["DoneActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
@@ -105,6 +107,12 @@ public class ApiStore
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
+            // A read posted to the route of a store itself (nothing after it) answers the item it holds last.
+            if (method == "POST" && action == "" && keyLength == segments.Length && items.Count > 0)
+                return Json(items[^1]);
+            // An action whose callers read only whether it was done (DoneActions) answers that it was.
+            if (_doneActions.Contains(name))
+                return Json(true);
             // An action posted with no body on the id of a stored item answers that item.
             if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
                 return Json(acted);
