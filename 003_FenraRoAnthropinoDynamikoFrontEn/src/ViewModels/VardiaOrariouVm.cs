@@ -26,7 +26,7 @@ public class VardiaOrariouVm
 
     public string DiarkeiaPerigrafi
     {
-        get => DateTimeHelper.MinutesToTimeFormat(Dto.Lepta, false, trimStart: true, trimEnd: false);
+        get => DateTimeHelper.MinutesToTimeFormat(Dto.Lepta, false, uppercaseLabels: true, shortPrintLabels: false);
         // Both this setter and the end-time setter write Lepta, so whichever runs last decides the
         // duration.
         set => Dto.Lepta = (short)UIUtils.MinutesFromTimeFormat(value);
@@ -57,8 +57,8 @@ public class VardiaOrariouVm
     /// </summary>
     public bool Deutera
     {
-        get => Dto.ImeresEvdomadas.Has(ImeresEvdomadas.Deutera);
-        set => Dto.ImeresEvdomadas = value ? Dto.ImeresEvdomadas.TurnOn(ImeresEvdomadas.Deutera) : Dto.ImeresEvdomadas.TurnOff(ImeresEvdomadas.Deutera);
+        get => Dto.ImeresEvdomadas.Has(ImeresEvdomadas.Deftera);
+        set => Dto.ImeresEvdomadas = value ? Dto.ImeresEvdomadas.TurnOn(ImeresEvdomadas.Deftera) : Dto.ImeresEvdomadas.TurnOff(ImeresEvdomadas.Deftera);
     }
     public bool Triti
     {

@@ -9,6 +9,8 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
     [Flags]
     public enum EidosMetavolis
     {
+        Nothing = 0,
+
         [Description("Υπηρεσιακή Μεταβολή")]
         Ypiresiaki = 1,
 

@@ -15,7 +15,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Εργάνη - Αναγγελίες Πρακτικής Άσκησης")]
         ErganiPraktikiAskisi = 4,
         [Description("Αρχείο Excel")]
-        Excel = 3
+        Excel = 3,
+        [Description("Εργάνη - Αναγγελίες")]
+        Ergani = 5,
+        [Description("Εργάνη - Συμπληρωματικά Στοιχεία Μητρώου")]
+        ErganiStoixeiaSympliromaMitrooSiemensEM = 6
 
     }
 }

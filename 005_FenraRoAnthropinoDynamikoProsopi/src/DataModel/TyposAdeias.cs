@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 {
     /// <summary>
-    /// Values 1 to 5 and 8 are limit kinds; 6, 7, 9, 10 and 11 are named leave kinds, so a new
+    /// Values 1 to 5 and 8 are limit kinds; 6, 7 and 9 to 15 are named leave kinds, so a new
     /// limit kind need not take the next number.
     /// </summary>
     public enum TyposAdeias
@@ -29,6 +29,14 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Βραχυχρόνια Αναρρωτική με Υπεύθυνη Δήλωση")]
         VraxyxroniaAnarrotikiMeYpefthiniDilosi = 10,
         [Description("Βραχυχρόνια Αναρρωτική με Γνωμάτευση")]
-        VraxyxroniaAnarrotikiMeGnomatefsi = 11
+        VraxyxroniaAnarrotikiMeGnomatefsi = 11,
+        [Description("Λειτουργική")]
+        Leitourgiki = 12,
+        [Description("Επιμέτρηση")]
+        Epimetrisi = 13,
+        [Description("Εσωτερική")]
+        Esoteriki = 14,
+        [Description("Άνευ Διακοπών")]
+        AnefDiakopon = 15
     }
 }

@@ -53,6 +53,14 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Computed: false when Filtra is null or empty.
         /// </summary>
         public bool EcheiFiltra => Filtra?.Any() ?? false;
+        /// <summary>
+        /// Filter key of the list: true when the type has a system code.
+        /// </summary>
+        public bool exeiKodikoTaldevel => !string.IsNullOrEmpty(KodikosTaldevel);
+        /// <summary>
+        /// Filter key of the list: the filter kind of the first filter row, null with none.
+        /// </summary>
+        public int? typosFiltrouId => Filtra?.FirstOrDefault()?.TyposFiltrouEidousAdeiasId;
         public List<EidosAdeiasFiltroDto> Filtra { get; set; } = new List<EidosAdeiasFiltroDto>();
         public List<EidosAdeiasProtypoEggrafoDto> ProtypaEggrafa { get; set; } = new List<EidosAdeiasProtypoEggrafoDto>();
         public bool ProtinomenoEidosAdeiasSeKioskiMode { get; set; }

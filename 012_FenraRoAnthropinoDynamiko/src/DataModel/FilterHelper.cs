@@ -264,7 +264,7 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
             return false;
         }
 
-        public static FilterType[] GetEnumerableFilter<FilterType>(string filterString, char splitChar = ',')
+        public static FilterType[] GetEnumerableFilter<FilterType>(this string filterString, char splitChar = ',')
         {
             var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(FilterType));
             return GetEnumerableFilter<FilterType>(filterString, converter, splitChar);

@@ -38,14 +38,14 @@ public partial class ArgiaDetail
         TypoiArgias = await _pairsHttpService.GetEnumPairs(nameof(TyposArgias));
         EidiArgias = await _pairsHttpService.GetEidiArgias();
 
-        // An id of 0 means a new holiday: it starts with today's date and TyposArgias.SthReflected
+        // An id of 0 means a new holiday: it starts with today's date and TyposArgias.Argia
         // instead of being loaded.
         if (ArgiaId == 0)
         {
             Model = new ArgiaDto
             {
                 Imerominia = DateTime.Now,
-                TyposArgias = TyposArgias.SthReflected
+                TyposArgias = TyposArgias.Argia
             };
         }
         else

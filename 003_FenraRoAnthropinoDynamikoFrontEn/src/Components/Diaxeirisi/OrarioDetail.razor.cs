@@ -153,7 +153,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             }
             // Only a variable schedule requires a leave mode; for other types a null mode is
             // accepted.
-            if (Model.EidosOrariou == EidosOrariou.MetavallomenoOrario)
+            if (Model.EidosOrariou == EidosOrariou.Metavallomeno)
             {
                 if (Model.TroposLeitourgiasMetavallomenouGiaAdeies == null)
                 {
@@ -242,11 +242,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
             // Fixed schedules show the per-day breakdown and variable ones show their options; any
             // other type shows neither panel.
-            if (Model.EidosOrariou == EidosOrariou.StatheroOrario) {
+            if (Model.EidosOrariou == EidosOrariou.Stathero) {
                 builder.OpenRegion(14);
                 RenderAnalysiOrariou(builder);
                 builder.CloseRegion();
-            } else if (Model.EidosOrariou == EidosOrariou.MetavallomenoOrario) {
+            } else if (Model.EidosOrariou == EidosOrariou.Metavallomeno) {
                 builder.OpenRegion(15);
                 RenderEpilogesMetavallomenou(builder);
                 builder.CloseRegion();
@@ -326,7 +326,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.CloseComponent();
             // The fill-from-shifts button appears only for fixed schedules that have at least one
             // shift, since the sum comes from the shifts.
-            if (Vardies.Any() && Model?.EidosOrariou == EidosOrariou.StatheroOrario) {
+            if (Vardies.Any() && Model?.EidosOrariou == EidosOrariou.Stathero) {
                 builder.OpenElement(33, "div");
                 builder.AddAttribute(34, "class", "input-group-append");
                 builder.OpenElement(35, "button");

@@ -87,10 +87,10 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
 
     /// <summary>
     /// Integer percentage: for example, 37 done of 120 total gives 3700 / 120 = 30. It is only
-    /// rendered when SynoloEggrafon is greater than zero, so the null-forgiving Value and the
-    /// division never see a null or zero total on that path. Reading it elsewhere would throw.
+    /// rendered when SynoloEggrafon is greater than zero, so the division never sees a zero
+    /// total on that path. Reading it elsewhere would throw.
     /// </summary>
-    public int ProgressBarValue => YpologismosOrionAdeiasProgressDto.YpologismenesEggrafes * 100 / YpologismosOrionAdeiasProgressDto.SynoloEggrafon!.Value;
+    public int ProgressBarValue => YpologismosOrionAdeiasProgressDto.YpologismenesEggrafes * 100 / YpologismosOrionAdeiasProgressDto.SynoloEggrafon;
 
     #endregion
 
@@ -241,28 +241,28 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
     /// </summary>
     private async void OnDimiourgiaClicked()
     {
-        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.DimiourgiaImeronLeitourgikouEsoterikouEpimetrisi;
+        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.DimiourgiaOrion;
 
         await OnStartClicked.InvokeAsync();
     }
 
     private async void OnDimiourgiaMeMetaforaApoProigoumenoEtosClicked()
     {
-        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.DimiourgiaImeronLeitourgikouEsoterikouEpimetrisiApoProigoumenoEtos;
+        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.DimiourgiaOrionMeMetaforaApoProigoumenoEtos;
 
         await OnStartClicked.InvokeAsync();
     }
 
     private async void OnEnimerosiYparxontonClicked()
     {
-        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.EnimerosiIsxiontonImeronLeitourgikouEsoterikouEpimetrisi;
+        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.EnimerosiYparxontonOrion;
 
         await OnStartClicked.InvokeAsync();
     }
 
     private async void OnMetaforaClicked()
     {
-        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.MetaforaImeronLeitourgikouEsoterikouEpimetrisiAdeiasIndifereNtaTonErgazomenon;
+        MazikosYpologismosOrionRequestDto!.MazikosYpologismosOrionAction = MazikosYpologismosOrionAction.MetaforaYpoloipouKanonikisApoProigoumemenoEtos;
 
         await OnStartClicked.InvokeAsync();
     }
@@ -507,7 +507,7 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
         builder.AddMarkupContent(110, "<div class=\"alert alert-warning d-flex align-items-center\" role=\"alert\"><i class=\"fas fa-exclamation-circle fa-2x mr-1\"></i><span>Η Εκτέλεση της Ενέργειας επιτρέπεται μόνο όταν είστε στην Καρτέλα \"Παράμετροι\". Για να επιλέξετε Εργαζομένους πρέπει πατήσετε το κουμπί \"Ολοκλήρωση Επιλογής\" αφου επιλέξετε εσείς Εργαζομένους ή το κουμπί \"Επιλογή Όλων και Κλείσιμο\", το οποίο θα επιλέξει αυτόματα όλους τους διαθέσιμους Εργαζομένους.</span></div>");
 
         builder.OpenComponent<ErgazomenosList>(111);
-        builder.AddAttribute(112, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+        builder.AddAttribute(112, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
         builder.AddAttribute(113, "ShowReportsAndActions", false);
         // The current ids are passed back in so the picker shows earlier selections as checked
         // when the tab is reopened.
@@ -763,7 +763,7 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
             builder.AddAttribute(288, "type", "button");
             builder.AddAttribute(289, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnDimiourgiaClicked));
             builder.AddMarkupContent(290, "<i class=\"fas fa-plus\"></i> ");
-            builder.AddContent(291, EnumHelper.GetDescription(MazikosYpologismosOrionAction.DimiourgiaImeronLeitourgikouEsoterikouEpimetrisi));
+            builder.AddContent(291, EnumHelper.GetDescription(MazikosYpologismosOrionAction.DimiourgiaOrion));
             builder.CloseElement();
 
             // Creation with carry-over from the previous year is offered only when the selected
@@ -775,7 +775,7 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
                 builder.AddAttribute(294, "type", "button");
                 builder.AddAttribute(295, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnDimiourgiaMeMetaforaApoProigoumenoEtosClicked));
                 builder.AddMarkupContent(296, "<i class=\"fas fa-plus\"></i> ");
-                builder.AddContent(297, EnumHelper.GetDescription(MazikosYpologismosOrionAction.DimiourgiaImeronLeitourgikouEsoterikouEpimetrisiApoProigoumenoEtos));
+                builder.AddContent(297, EnumHelper.GetDescription(MazikosYpologismosOrionAction.DimiourgiaOrionMeMetaforaApoProigoumenoEtos));
                 builder.CloseElement();
             }
 
@@ -784,7 +784,7 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
             builder.AddAttribute(300, "type", "button");
             builder.AddAttribute(301, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnEnimerosiYparxontonClicked));
             builder.AddMarkupContent(302, "<i class=\"fas fa-edit\"></i> ");
-            builder.AddContent(303, EnumHelper.GetDescription(MazikosYpologismosOrionAction.EnimerosiIsxiontonImeronLeitourgikouEsoterikouEpimetrisi));
+            builder.AddContent(303, EnumHelper.GetDescription(MazikosYpologismosOrionAction.EnimerosiYparxontonOrion));
             builder.CloseElement();
 
             // The transfer action likewise depends on the leave type flag and is hidden when no
@@ -796,7 +796,7 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
                 builder.AddAttribute(306, "type", "button");
                 builder.AddAttribute(307, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnMetaforaClicked));
                 builder.AddMarkupContent(308, "<i class=\"fas fa-angle-double-right\"></i> ");
-                builder.AddContent(309, EnumHelper.GetDescription(MazikosYpologismosOrionAction.MetaforaImeronLeitourgikouEsoterikouEpimetrisiAdeiasIndifereNtaTonErgazomenon));
+                builder.AddContent(309, EnumHelper.GetDescription(MazikosYpologismosOrionAction.MetaforaYpoloipouKanonikisApoProigoumemenoEtos));
                 builder.CloseElement();
             }
 

@@ -126,7 +126,7 @@ public class ReportAdd : ComponentBase
     {
         // The validator must sit inside the EditForm so it picks up the cascaded EditContext.
         // Without it, Validate() would apply no rules.
-        builder.OpenComponent<FluentValidator<ReportAddValidator>>(0);
+        builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<ReportAddValidator>>(0);
         builder.CloseComponent();
 
         builder.OpenElement(1, "div");

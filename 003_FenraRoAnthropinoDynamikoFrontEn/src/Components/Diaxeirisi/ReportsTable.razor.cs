@@ -270,11 +270,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                     builder.CloseElement();
 
                     builder.OpenElement(44, "td");
-                    if (report.ReportPreviewType == ReportPreviewType.Stimulsoft)
+                    if (report.ReportPreviewType == ReportPreviewType.StimulsoftPreviewer)
                     {
                         builder.AddMarkupContent(45, "<span>Stimulsoft Viewer</span>");
                     }
-                    else if (report.ReportPreviewType == ReportPreviewType.Pdf)
+                    else if (report.ReportPreviewType == ReportPreviewType.PdfFile)
                     {
                         builder.AddMarkupContent(46, "<span> PDF </span>");
                     }

@@ -15,17 +15,11 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.Dms.Core.ActionModel;
-using FenraRo.Dms.Core.DataModel;
-using FenraRo.Core.Abstractions;
 using FenraRo.Core.Extensions;
-using FenraRo.Core.Serialization;
 using FenraRo.AnthropinoDynamiko.Abstractions;
-using FenraRo.Core.Abstractions.BaseFilters;
 using FenraRo.Dms.Core;
 using Microsoft.Extensions.DependencyInjection;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
-using FenraRo.Dms.Core.BaseFilters;
 using FenraRo.AnthropinoDynamiko.Utilities;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi

@@ -268,7 +268,7 @@ public class ErgodotisDetail : ComponentBase
         // The widths are sized so the row totals 12 either way. For a Dimos the row is 3 (ΙΚΑ) + 3
         // + 2 (Πληθυσμός) + 2 (Αυτοδιοίκηση) + 2 (Παραμεθώριο) = 12. For any other kind, the
         // missing population column is absorbed: 3 + 5 + 2 + 2 = 12.
-        builder.AddAttribute(24, "class", Model.EidosErgodoti == EidosErgodoti.Dimos ? "col-md-3" : "col-md-5");
+        builder.AddAttribute(24, "class", Model.EidosErgodoti == EidosErgodoti.OrganismosTopikisAftodiioikisis ? "col-md-3" : "col-md-5");
         builder.OpenElement(25, "label");
         builder.AddAttribute(26, "class", "d-flex align-items-center justify-content-between");
         builder.AddContent(27, "Είδος Εργοδότη");
@@ -284,7 +284,7 @@ public class ErgodotisDetail : ComponentBase
 
         // The population field exists only for a Dimos. Switching the kind hides the field but
         // leaves any value already in Model.Plithismos.
-        if (Model.EidosErgodoti == EidosErgodoti.Dimos)
+        if (Model.EidosErgodoti == EidosErgodoti.OrganismosTopikisAftodiioikisis)
         {
             builder.OpenElement(30, "div");
             builder.AddAttribute(31, "class", "col-md-2");

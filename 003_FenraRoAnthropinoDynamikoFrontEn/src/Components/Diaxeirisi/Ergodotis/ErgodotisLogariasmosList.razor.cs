@@ -23,7 +23,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
     using System.Net.Http;
     using System.Net.Http.Json;
     using System.Linq;
-    using Dms.Core.ApiResult;
     using System.Text.Json;
     using Sotsera.Blazor.Toaster;
     using FenraRo.AnthropinoDynamiko.Utilities;

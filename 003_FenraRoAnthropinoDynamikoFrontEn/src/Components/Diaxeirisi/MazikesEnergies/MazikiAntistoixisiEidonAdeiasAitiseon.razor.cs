@@ -199,7 +199,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.AddAttribute(29, "OnConfirm", EventCallback.Factory.Create(this, OnExecuteClicked));
             builder.AddAttribute(30, "Visible", IsConfirmationModalVisible);
             builder.AddAttribute(31, "OnCancel", EventCallback.Factory.Create(this, () => { IsConfirmationModalVisible = false; }));
-            builder.AddAttribute(32, "NotificationType", NotificationType.Warning);
+            builder.AddAttribute(32, "NotificationType", NotificationType.Warn);
             builder.AddAttribute(33, "ConfirmText", "H Ενέργεια Αυτή θα αντικαταστήσει τα υπάρχοντα Είδη Αδειών που βρέθηκαν στις Αιτήσεις με τα κριτήρια που επιλέχθηκαν, με τα επιλεγμένα Είδη Αδειών. Είσαστε σίγουροι;");
             builder.AddAttribute(34, "ConfirmTitle", "Επιβεβαίωση Εκτέλεσης Μαζικής Ενέργειας");
             builder.CloseComponent();
@@ -327,7 +327,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.OpenComponent<ErgazomenosList>(0);
             // The selection list is told which ids are already chosen, so returning to this tab
             // keeps the earlier selection.
-            builder.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+            builder.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
             builder.AddAttribute(2, "ShowReportsAndActions", false);
             builder.AddAttribute(3, "SelectedErgazomenoiIds", Request.ErgazomenoiIds);
             builder.AddAttribute(4, "ErgazomenoiSelectionCompleted", EventCallback.Factory.Create<List<ErgazomenosProsopikoListDto>>(this, selectedErg => { OnSelectedErgazomenoiChanged(selectedErg); }));

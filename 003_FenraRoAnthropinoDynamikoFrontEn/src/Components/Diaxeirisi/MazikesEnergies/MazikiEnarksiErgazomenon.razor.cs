@@ -162,7 +162,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 var eidosSymvasis = EidiSymvasis.FirstOrDefault(es => es.Id == RequestDto.EidosSymvasisId);
 
                 return eidosSymvasis != null
-                        && eidosSymvasis.SchesiErgasias == SchesiErgasias.Monimi;
+                        && eidosSymvasis.SchesiErgasias == SchesiErgasias.Monimos;
             }
         }
 
@@ -242,7 +242,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             {
                 if (RequestDto.PigiAntlisisErgazomenon.HasValue)
                 {
-                    return RequestDto.PigiAntlisisErgazomenon.Value == PigiAntlisisErgazomenon.ApoExcel;
+                    return RequestDto.PigiAntlisisErgazomenon.Value == PigiAntlisisErgazomenon.Excel;
                 }
 
                 return false;
@@ -402,7 +402,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                     .Select(ee => ee.Afm)
                     .ToList();
             }
-            else if (RequestDto.PigiAntlisisErgazomenon == PigiAntlisisErgazomenon.ApoExcel)
+            else if (RequestDto.PigiAntlisisErgazomenon == PigiAntlisisErgazomenon.Excel)
             {
                 // Only the first 20 ticked rows are sent; any further selections are dropped
                 // without notice. The page's warning banner states the same limit of 20 per run,
@@ -756,7 +756,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                     builder.CloseElement();
                 }
 
-                if (RequestDto.PigiAntlisisErgazomenon == PigiAntlisisErgazomenon.ApoExcel)
+                if (RequestDto.PigiAntlisisErgazomenon == PigiAntlisisErgazomenon.Excel)
                 {
                     builder.AddMarkupContent(106, "<div class=\"alert alert-warning\" role=\"alert\">Στην Άντληση απο Excel είναι δυνατή η εισαγωγή έως 20 Εργαζομένους την φορά!</div>");
                 }

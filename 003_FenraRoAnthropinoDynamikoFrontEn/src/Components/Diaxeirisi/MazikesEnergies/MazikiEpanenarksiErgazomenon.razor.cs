@@ -1,10 +1,8 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.Core.Abstractions;
 using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
 using System.Collections.Generic;

@@ -117,7 +117,7 @@ public class MazikiParatasiErgazomenou : ComponentBase
             modal.OpenComponent<ErgazomenosList>(124);
             // Selection mode lets the list return the chosen employees through
             // ErgazomenoiSelectionCompleted.
-            modal.AddAttribute(125, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+            modal.AddAttribute(125, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
             modal.AddAttribute(126, "ShowReportsAndActions", false);
             // Selecting employees in the modal replaces the whole current selection instead of
             // merging with it.

@@ -8,7 +8,6 @@ using FenraRo.AnthropinoDynamiko.Abstractions.DataModel;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
@@ -109,9 +108,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             !RequestDto.ErgazomenoiFilters.IsEmpty &&
             RequestDto.EggrafaToUpload != null &&
             RequestDto.EggrafaToUpload.Count() > 0
-            && (RequestDto.AntistoixiEggrafon != AntistoixiEggrafon.TitlosSpoudon
+            && (RequestDto.AntistoixiEggrafon != AntistoixiEggrafon.PtyxioMeVasiEkpaideutikoIdrima
                                   || RequestDto.EkpaideutikoIdrimaId != null)
-            && ((RequestDto.AntistoixiEggrafon != AntistoixiEggrafon.Metavoli) || (RequestDto.EggrafiPym.EidosMetavolis != default
+            && ((RequestDto.AntistoixiEggrafon != AntistoixiEggrafon.NeaEggrafiStoPym) || (RequestDto.EggrafiPym.EidosMetavolis != default
                                                                                   && RequestDto.EggrafiPym.ProelefsiMetavolisId != 0
                                                                                   && !string.IsNullOrEmpty(RequestDto.EggrafiPym.Perigrafi)
 
@@ -183,19 +182,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             // case matches and FilteredEidiEggrafou keeps its previous contents.
             switch (RequestDto.AntistoixiEggrafon!)
             {
-                case AntistoixiEggrafon.SxesisEksartiseon:
+                case AntistoixiEggrafon.KartelaErgazomenou:
                     FilteredEidiEggrafou = EidiEggrafou.Where(ee => ee.DmsDomainType.Name == "LoipaEggrafa").ToList();
                     break;
-                case AntistoixiEggrafon.SymvaseisErgazomenou:
+                case AntistoixiEggrafon.TeleutaiaSymvasi:
                     FilteredEidiEggrafou = EidiEggrafou.Where(ee => ee.DmsDomainType.Name == "SymvasiErgazomenou").ToList();
                     break;
-                case AntistoixiEggrafon.Topothetiseis:
+                case AntistoixiEggrafon.TeleutaiaTopothetisi:
                     FilteredEidiEggrafou = EidiEggrafou.Where(ee => ee.DmsDomainType.Name == "Topothetisi").ToList();
                     break;
-                case AntistoixiEggrafon.TitlosSpoudon:
+                case AntistoixiEggrafon.PtyxioMeVasiEkpaideutikoIdrima:
                     FilteredEidiEggrafou = EidiEggrafou.Where(ee => ee.DmsDomainType.Name == "TitlosSpoudonErgazomenou").ToList();
                     break;
-                case AntistoixiEggrafon.Metavoli:
+                case AntistoixiEggrafon.NeaEggrafiStoPym:
                     FilteredEidiEggrafou = EidiEggrafou.Where(ee => ee.DmsDomainType.Name == ProsopikoDmsDomainTypes.Metavoli.Name).ToList();
                     break;
             }
@@ -392,19 +391,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 builder.AddContent(374, EidiEggrafou.FirstOrDefault(ee => ee.Id == RequestDto.EidosEggrafouId)!.Perigrafi);
                 switch (RequestDto.AntistoixiEggrafon)
                 {
-                    case AntistoixiEggrafon.SxesisEksartiseon:
+                    case AntistoixiEggrafon.KartelaErgazomenou:
                         builder.AddContent(375, " στις Καρτέλες Εργαζομένων");
                         break;
-                    case AntistoixiEggrafon.SymvaseisErgazomenou:
+                    case AntistoixiEggrafon.TeleutaiaSymvasi:
                         builder.AddContent(376, " στις Ενεργές/Τελευταίες Συμβάσεις");
                         break;
-                    case AntistoixiEggrafon.Topothetiseis:
+                    case AntistoixiEggrafon.TeleutaiaTopothetisi:
                         builder.AddContent(377, " στις Ενεργές/Τελευταίες Τοποθετήσεις");
                         break;
-                    case AntistoixiEggrafon.TitlosSpoudon:
+                    case AntistoixiEggrafon.PtyxioMeVasiEkpaideutikoIdrima:
                         builder.AddContent(378, " στα Πτυχία");
                         break;
-                    case AntistoixiEggrafon.Metavoli:
+                    case AntistoixiEggrafon.NeaEggrafiStoPym:
                         builder.AddContent(379, " στο ΠΥΜ");
                         break;
                 }
@@ -494,7 +493,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.AddAttribute(429, "ChildContent", (RenderFragment)(listBuilder =>
             {
                 listBuilder.OpenComponent<ErgazomenosList>(430);
-                listBuilder.AddAttribute(431, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+                listBuilder.AddAttribute(431, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
                 listBuilder.AddAttribute(432, "SubsetRequest", SubsetRequest);
                 listBuilder.AddAttribute(433, "ShowReportsAndActions", false);
                 listBuilder.AddAttribute(434, "ErgazomenoiSelectionCompleted", EventCallback.Factory.Create<List<ErgazomenosProsopikoListDto>>(this, selectedErg => { OnSelectedErgazomenoiChanged(selectedErg); }));
@@ -510,7 +509,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         /// </summary>
         private void BuildParametroiTab(RenderTreeBuilder builder)
         {
-            var isTitlosSpoudon = RequestDto.AntistoixiEggrafon == AntistoixiEggrafon.TitlosSpoudon;
+            var isTitlosSpoudon = RequestDto.AntistoixiEggrafon == AntistoixiEggrafon.PtyxioMeVasiEkpaideutikoIdrima;
 
             builder.OpenElement(22, "div");
             builder.AddAttribute(23, "class", "row mb-2");
@@ -595,7 +594,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
             // Change-record fields are rendered only for that target, yet their values stay in the
             // request if the target changes again.
-            if (RequestDto.AntistoixiEggrafon == AntistoixiEggrafon.Metavoli)
+            if (RequestDto.AntistoixiEggrafon == AntistoixiEggrafon.NeaEggrafiStoPym)
             {
                 builder.OpenElement(91, "div");
                 builder.AddAttribute(92, "class", "row mb-2");

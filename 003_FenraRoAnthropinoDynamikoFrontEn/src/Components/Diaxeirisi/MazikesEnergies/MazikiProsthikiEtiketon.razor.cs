@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using FenraRo.AnthropinoDynamiko.Communication.HttpResponse;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi.Utilities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
@@ -309,7 +308,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 content.OpenComponent<ErgazomenosList>(148);
                 // Opens the employee list in selection mode. Its completion event returns the
                 // chosen employees to OnSelectedErgazomenoiChanged.
-                content.AddAttribute(149, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+                content.AddAttribute(149, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
                 content.AddAttribute(150, "ShowReportsAndActions", false);
                 content.AddAttribute(151, "ErgazomenoiSelectionCompleted", EventCallback.Factory.Create<List<ErgazomenosProsopikoListDto>>(this, OnSelectedErgazomenoiChanged));
                 content.AddAttribute(152, "SelectAdditionalFiltersByDefault", false);

@@ -41,7 +41,7 @@ public partial class UsersDetail
         {
             Model!.Role = (AppRole)value;
             if (Model.Role != AppRole.YperanthistisDieuthintis &&
-                Model.TopothetisiRole != TopothetisiRole.AnalliktisMonadaszAreaszAfstrasias)
+                Model.TopothetisiRole != TopothetisiRole.EpoptisSeKapoiaMonada)
             {
                 Model.PermissionToSubmitAdeies = PermissionToSubmitAdeies.MonoTiMonadaMou;
             }
@@ -100,13 +100,13 @@ public partial class UsersDetail
         switch (region)
         {
             case "orometrisi":
-                Model!.MonadesIdsPermissionOrometrisi = selectedMonades.EnumerableToPropertyFilterValue(includeEnd: false);
+                Model!.MonadesIdsPermissionOrometrisi = selectedMonades.EnumerableToPropertyFilterValue(includeNulls: false);
                 break;
             case "vardiologio":
-                Model!.MonadesIdsPermissionVardiologio = selectedMonades.EnumerableToPropertyFilterValue(includeEnd: false);
+                Model!.MonadesIdsPermissionVardiologio = selectedMonades.EnumerableToPropertyFilterValue(includeNulls: false);
                 break;
             case "parousiologio":
-                Model!.MonadesIdsPermissionParousiologio = selectedMonades.EnumerableToPropertyFilterValue(includeEnd: false);
+                Model!.MonadesIdsPermissionParousiologio = selectedMonades.EnumerableToPropertyFilterValue(includeNulls: false);
                 break;
         }
     }

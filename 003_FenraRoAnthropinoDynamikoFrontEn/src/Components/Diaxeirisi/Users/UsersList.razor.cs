@@ -10,7 +10,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
     using Layout = Microsoft.AspNetCore.Components.LayoutAttribute;
     using Route = Microsoft.AspNetCore.Components.RouteAttribute;
     using Inject = Microsoft.AspNetCore.Components.InjectAttribute;
-    using Authorize = Microsoft.AspNetCore.Authorization.AuthorizeAttribute;
 
     /// <summary>
     /// List component.
@@ -18,7 +17,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
     [Layout(typeof(LayoutChooser))]
     [Authorize(Roles = $"{nameof(AppRole.Diacheiristis)}")]
     [Route("/diaxeirisi/users")]
-    public partial class UsersList : Shared.BaseList<AppUserListDto>
+    public partial class UsersList : FenraRo.AnthropinoDynamiko.FrontEnd.Shared.BaseList<AppUserListDto>
     {
         /// <summary>
         /// Gets or sets the service.

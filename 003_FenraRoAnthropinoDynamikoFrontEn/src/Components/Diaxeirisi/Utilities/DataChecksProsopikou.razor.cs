@@ -9,6 +9,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 /// an empty body.
 /// </summary>
 [Layout(typeof(LayoutChooser))]
-public class DataChecksProsopikou : ComponentBase
+public partial class DataChecksProsopikou : ComponentBase
 {
 }

@@ -6,14 +6,13 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using FenraRo.AnthropinoDynamiko.Abstractions.Prosopiko;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Monades;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -192,7 +191,7 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
         // Only one approver picker is shown at a time. The position picker is shown for the
         // approving-position mode.
         get =>
-            Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.EgkritriaThesi;
+            Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.MeThesiOrganogrammatos;
     }
 
     /// <summary>
@@ -202,7 +201,7 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
     public bool IsEgritriaMonadaVisible
     {
         get =>
-            Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.EnergoiUpallilou;
+            Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.MeMonadaOrganogrammatos;
     }
 
     #endregion
@@ -296,7 +295,7 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
 
         // Each approval mode that names an explicit approver needs that approver. The other modes
         // resolve the approver from the org chart and need no extra field.
-        if (Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.EgkritriaThesi)
+        if (Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.MeThesiOrganogrammatos)
         {
             if (Model.ThesiId == null)
             {
@@ -305,7 +304,7 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
             }
         }
 
-        if (Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.EnergoiUpallilou)
+        if (Model.TroposEgkriseonAitiseonAdeion == TroposEgkriseonAitiseonAdeion.MeMonadaOrganogrammatos)
         {
             if (Model.MonadaPouEgkrineiId == null)
             {
@@ -392,13 +391,13 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
     private void OnTroposEgkrisisChanged()
     {
         if (Model.ThesiId != null &&
-            Model.TroposEgkriseonAitiseonAdeion != TroposEgkriseonAitiseonAdeion.EgkritriaThesi)
+            Model.TroposEgkriseonAitiseonAdeion != TroposEgkriseonAitiseonAdeion.MeThesiOrganogrammatos)
         {
             Model.ThesiId = null;
         }
 
         if (Model.MonadaPouEgkrineiId != null &&
-            Model.TroposEgkriseonAitiseonAdeion != TroposEgkriseonAitiseonAdeion.EnergoiUpallilou)
+            Model.TroposEgkriseonAitiseonAdeion != TroposEgkriseonAitiseonAdeion.MeMonadaOrganogrammatos)
         {
             Model.MonadaPouEgkrineiId = null;
         }
@@ -492,7 +491,7 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
             _ = EidiAdeiasPouAfora.Remove(AforaEidosAdeiasToDelete);
         }
 
-        _ = await AitisiAdeiasEgkrisiRithmisiHttpService.DeleteEidosAdeiasRythmisis(
+        await AitisiAdeiasEgkrisiRithmisiHttpService.DeleteEidosAdeiasRythmisis(
             AforaEidosAdeiasToDelete.Id);
         AforaEidosAdeiasToDelete = null;
     }
@@ -733,16 +732,16 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
         content.AddContent(1, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.AmesosProistamenos));
         content.AddMarkupContent(2,
             " θα ζητηθεί Έγκριση από τον άμεσο Προιστάμενο του Εργαζομένου της Αίτησης Αδείας βάσει Οργανογράμματος.<br> <br>Όταν είναι ");
-        content.AddContent(3, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.ProistamenosDieuthynsis));
+        content.AddContent(3, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.AmesosDiefthyntis));
         content.AddMarkupContent(4,
             " θα ζητηθεί Έγκριση από τον άμεσο Προιστάμενο της Διεύθυνσης του Εργαζομένου της Αίτησης Αδείας βάσει Οργανογράμματος.<br> <br>Όταν είναι ");
-        content.AddContent(5, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.GenikosDieuthyntis));
+        content.AddContent(5, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.AmesosGenikosDiefthyntis));
         content.AddMarkupContent(6,
             " θα ζητηθεί Έγκριση από τον άμεσο Γενικό Διευθυντή του Εργαζομένου της Αίτησης Αδείας βάσει Οργανογράμματος.<br> <br>Όταν είναι ");
-        content.AddContent(7, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.EgkritriaThesi));
+        content.AddContent(7, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.MeThesiOrganogrammatos));
         content.AddMarkupContent(8,
             " θα ζητηθεί Έγκριση από τον Εργαζόμενο που κατέχει την επιλεγμένη Εγκρίτρια Θέση του Οργανογράμματος.<br><br>Όταν είναι ");
-        content.AddContent(9, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.EnergoiUpallilou));
+        content.AddContent(9, EnumHelper.GetDescription(TroposEgkriseonAitiseonAdeion.MeMonadaOrganogrammatos));
         content.AddMarkupContent(10,
             " θα ζητηθεί Έγκριση από οποιονδήποτε Εργαζόμενο της επιλεγμένης Εγκρίτριας Μονάδας του Οργανογράμματος.<br>");
     }

@@ -1,5 +1,4 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
-using FenraRo.AnthropinoDynamiko.Abstractions.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;

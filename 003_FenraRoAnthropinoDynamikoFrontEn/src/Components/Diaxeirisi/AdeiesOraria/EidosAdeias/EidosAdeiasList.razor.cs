@@ -8,15 +8,9 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.CoreDTO;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Components.Diaxeirisi.OrganogrammaDomainLogic;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions.ViewModels;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
-using FenraRo.AnthropinoDynamiko.AuthApp.Abstractions.ApiContracts;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.ApiContracts;
 using FenraRo.AnthropinoDynamiko.Utilities;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi.AdeiesOraria.EidosAdeias;

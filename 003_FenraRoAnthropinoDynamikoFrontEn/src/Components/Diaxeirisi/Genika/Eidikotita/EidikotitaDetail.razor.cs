@@ -5,7 +5,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Core.Abstractions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DataModel;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
@@ -282,7 +282,7 @@ public class MazikiLipsiEggrafon : ComponentBase, IAsyncDisposable
         builder.AddAttribute(47, "ChildContent", (RenderFragment)(content =>
         {
             content.OpenComponent<ErgazomenosList>(0);
-            content.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+            content.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
             content.AddAttribute(2, "ShowReportsAndActions", false);
             // The picker's completed selection is merged in by OnSelectedErgazomenoiChanged and
             // never replaces the existing list.
