@@ -16,6 +16,10 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Δάνειο")]
         Daneio = 4,
         [Description("Φόρος")]
-        Foros = 5
+        Foros = 5,
+        [Description("Εισοδήματα")]
+        Eisodimata = 6,
+        [Description("Αποζημιώσεις")]
+        Apozimiwseis = 7
     }
 }

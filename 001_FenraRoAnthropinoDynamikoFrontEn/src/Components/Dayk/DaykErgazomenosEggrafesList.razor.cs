@@ -1,5 +1,6 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
@@ -416,8 +417,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
             AddModal(builder, 327, "Πρόχειρος Υπολογισμός απο Πρότυπα", "80%", IsProxeirosYpologismosModalOpen, OnProxeirosYpologismosModalClosed, content =>
             {
                 content.OpenComponent<YpologismenoStoicheioMisthodosiasList<YpologismenoStoicheioMisthodosiasExtendedDto>>(333);
-                content.AddAttribute(334, "Data", Ypologismena);
-                content.AddAttribute(335, "ReadOnly", true);
+                content.AddAttribute(334, "Model", Ypologismena);
+                content.AddAttribute(335, "IsMyMisthodosiaView", true);
                 content.CloseComponent();
             });
         }
@@ -476,7 +477,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
                 var stDto = context as DaykErgazomenosEggrafiGroupedDto;
                 // The preview button appears only for rows whose first entry was calculated from
                 // templates. A grouped row is always judged by its FirstItem.
-                if (stDto.FirstItem.Pigi == DaykErgazomenosEggrafesPigi.YpologismosApoProtypa)
+                if (stDto.FirstItem.Pigi == DaykErgazomenosEggrafesPigi.NeoYpologismoProtypa)
                 {
                     actions.OpenElement(262, "button");
                     actions.AddAttribute(263, "class", "telerik-blazor k-button k-button-solid k-rounded-md k-button-rectangle k-button-md k-button-solid-base");

@@ -34,7 +34,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
     using FenraRo.AnthropinoDynamiko.DataModel;
     using FenraRo.AnthropinoDynamiko.DomainLogic;
     using FenraRo.Core;
-    using FenraRo.Core.Abstractions;
     using FluentValidation;
     using FluentValidation.Results;
     using Microsoft.AspNetCore.Components.Authorization;

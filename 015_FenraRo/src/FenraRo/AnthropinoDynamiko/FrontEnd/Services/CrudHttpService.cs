@@ -85,6 +85,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
             return await GetSubset<TEntityDto>(subsetRequest, "GetFullSubset");
         }
 
+        public virtual async Task<Subset<TEntityDto>> GetListSubset(DataModel.SubsetRequest subsetRequest)
+        {
+            return await GetSubset<TEntityDto>(subsetRequest, "GetListSubset");
+        }
+
         /// <summary>
         /// The same call for the DataModel request, answered as a Subset (TotalLength,
         /// FilteredLength, Data).
