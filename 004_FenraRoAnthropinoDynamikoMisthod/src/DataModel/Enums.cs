@@ -171,7 +171,9 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Μηνιαία")]
         Miniaia = 1,
         [Description("Ετήσια")]
-        Etisia = 2
+        Etisia = 2,
+        [Description("Εκκαθάρισης")]
+        ekkathariseos = 3
     }
 
     public enum EidosArcheiouFmy
@@ -295,5 +297,11 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Kleidomenos = 5,
         [Description("Μερικώς υπολογισμένος")]
         MerikosYpologismenos = 6,
+        [Description("Σε Επεξεργασία")]
+        SeEpexergasia = 7,
+        [Description("Σε Αναμονή")]
+        SeAnamoni = 8,
+        [Description("Αποτυχία")]
+        apotyxialithos = 9,
     }
 }

@@ -87,5 +87,22 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         public int KatastasiFmyId { get; set; }
 
         public int ErgazomenosId { get; set; }
+
+        /// <summary>
+        /// What the employees list of a statement filters by, beside the columns above.
+        /// </summary>
+        public List<int> EidiSymvasis { get; set; }
+
+        public List<int> OmadaMisthodosias { get; set; }
+
+        public List<int> Kladoi { get; set; }
+
+        public List<int> Eidikotites { get; set; }
+
+        public List<int> TypoiApodoxon { get; set; }
+
+        public KatastasiFmySymfoniaPoson? KatastasiFmySymfoniaPoson { get; set; }
+
+        public bool ExeiEpeksergastei { get; set; }
     }
 }

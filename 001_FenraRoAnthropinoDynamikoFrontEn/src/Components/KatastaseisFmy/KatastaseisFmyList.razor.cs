@@ -218,7 +218,7 @@ public class KatastaseisFmyList : BaseList<KatastasiFmyDto>
                 // A state not listed here leaves the cell empty.
                 switch (item.KatastasiYpologismou)
                 {
-                    case KatastasiYpologismouMisthodosias.Neo:
+                    case KatastasiYpologismouMisthodosias.Neos:
                         cell.AddMarkupContent(103, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                         break;
                     case KatastasiYpologismouMisthodosias.SeEpexergasia:
@@ -230,7 +230,7 @@ public class KatastaseisFmyList : BaseList<KatastasiFmyDto>
                     case KatastasiYpologismouMisthodosias.Sfalma:
                         cell.AddMarkupContent(106, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                         break;
-                    case KatastasiYpologismouMisthodosias.Kleidomeno:
+                    case KatastasiYpologismouMisthodosias.Kleidomenos:
                         cell.AddMarkupContent(107, "<i class=\"fas fa-lock k-color-dark\"></i>");
                         break;
                     case KatastasiYpologismouMisthodosias.SeAnamoni:
@@ -301,7 +301,7 @@ public class KatastaseisFmyList : BaseList<KatastasiFmyDto>
             cell.AddAttribute(142, "ChildContent", (RenderFragment)(link => link.AddMarkupContent(143, "<i class=\"fas fa-edit\"></i>")));
             cell.CloseComponent();
             // Locked statements never get a delete button; every other state does.
-            if (itm?.KatastasiYpologismou != KatastasiYpologismouMisthodosias.Kleidomeno)
+            if (itm?.KatastasiYpologismou != KatastasiYpologismouMisthodosias.Kleidomenos)
             {
                 cell.OpenElement(144, "button");
                 cell.AddAttribute(145, "class", "my-0 btn btn-sm btn-outline-danger");

@@ -182,7 +182,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
         else
         {
             Model = new KatastasiFmyDto();
-            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.epexergasia;
+            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeEpexergasia;
 
             // A SelectedErgodotisId of 0 means no employer is selected, so the employer fields
             // stay empty.
@@ -207,7 +207,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
     /// </summary>
     private async Task OnLockClicked()
     {
-        Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.katachorimeni;
+        Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Kleidomenos;
         await OnSaveClicked();
         StateHasChanged();
     }
@@ -218,7 +218,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
     /// </summary>
     private async Task OnUnockClicked()
     {
-        Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.ypologismenokatastasifmy;
+        Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Oloklirothike;
         await OnSaveClicked();
         StateHasChanged();
     }
@@ -301,7 +301,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
     /// </summary>
     private async Task OnYpologismosClicked(bool miEpeksergasmenon)
     {
-        Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.energopoihthike;
+        Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeYpologismo;
         await MisthodosiaSignalrService.StartYpologismoKatastasisFmyAsync(Model.Id, miEpeksergasmenon);
         // A placeholder progress object is created so the bar appears at 0% before the first
         // SignalR update arrives. Its total is 0, which ProgressBarValue maps to 0.
@@ -330,7 +330,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
             // stopping-error check below skip a completed run.
             YpologismosProgress = null!;
             await GetSynolaFmyByTyposApodoxon();
-            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.ypologismenokatastasifmy;
+            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Oloklirothike;
             Sfalmata = null;
             StateHasChanged();
         }
@@ -339,7 +339,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
         // then shown from YpologismosProgress, which is kept for that purpose.
         if (YpologismosProgress != null && YpologismosProgress.HasStoppingError)
         {
-            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.lathosYpologismou;
+            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Sfalma;
         }
         
         StateHasChanged();
@@ -666,7 +666,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
             // been calculated or has failed, it gets both recalculation options: all employees, or
             // only those not yet processed. While a calculation runs, and while the statement is
             // locked, no calculation button is shown.
-            if (Model.Id > 0 && Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.epexergasia)
+            if (Model.Id > 0 && Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.SeEpexergasia)
             {
                 builder.OpenElement(152, "button");
                 builder.AddAttribute(153, "class", "btn btn-primary mt-1 mb-0 ml-2 text-uppercase");
@@ -676,8 +676,8 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
                 builder.CloseElement();
             }
             else if (Model.Id > 0
-                     && Model.KatastasiYpologismou != KatastasiYpologismouMisthodosias.energopoihthike
-                     && Model.KatastasiYpologismou != KatastasiYpologismouMisthodosias.katachorimeni)
+                     && Model.KatastasiYpologismou != KatastasiYpologismouMisthodosias.SeYpologismo
+                     && Model.KatastasiYpologismou != KatastasiYpologismouMisthodosias.Kleidomenos)
             {
                 builder.OpenElement(157, "button");
                 builder.AddAttribute(158, "class", "btn btn-primary mt-1 mb-0 ml-2 text-uppercase");
@@ -695,7 +695,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
             }
 
             // Locking is offered only for a calculated statement.
-            if (Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.ypologismenokatastasifmy)
+            if (Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.Oloklirothike)
             {
                 builder.OpenElement(167, "button");
                 builder.AddAttribute(168, "class", "btn btn-primary mt-1 mb-0 ml-2 text-uppercase");
@@ -705,7 +705,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
                 builder.CloseElement();
             }
 
-            if (Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.katachorimeni)
+            if (Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.Kleidomenos)
             {
                 builder.OpenElement(172, "button");
                 builder.AddAttribute(173, "class", "btn btn-primary mt-1 mb-0 ml-2 text-uppercase");
@@ -766,7 +766,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
             // The bar needs both a progress object and the "activated" state. A failed run leaves
             // the progress object set but changes the state, which hides the bar and leaves only
             // the error alert.
-            if (YpologismosProgress != null && Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.energopoihthike)
+            if (YpologismosProgress != null && Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.SeYpologismo)
             {
                 builder.OpenElement(203, "div");
                 builder.AddAttribute(204, "class", "m-2");
@@ -1080,12 +1080,12 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
     {
         return katastasiYpologismouMisthodosias switch
         {
-            KatastasiYpologismouMisthodosias.epexergasia => "primary",
-            KatastasiYpologismouMisthodosias.energopoihthike => "secondary",
+            KatastasiYpologismouMisthodosias.SeEpexergasia => "primary",
+            KatastasiYpologismouMisthodosias.SeYpologismo => "secondary",
             KatastasiYpologismouMisthodosias.apotyxialithos => "primary",
-            KatastasiYpologismouMisthodosias.lathosYpologismou => "danger",
-            KatastasiYpologismouMisthodosias.ypologismenokatastasifmy => "success",
-            KatastasiYpologismouMisthodosias.katachorimeni => "grey darken-1",
+            KatastasiYpologismouMisthodosias.Sfalma => "danger",
+            KatastasiYpologismouMisthodosias.Oloklirothike => "success",
+            KatastasiYpologismouMisthodosias.Kleidomenos => "grey darken-1",
             _ => "info"
         };
     }

@@ -133,7 +133,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers
         /// empty, or two characters or fewer gives an empty list. A part that will not parse
         /// throws.
         /// </summary>
-        public static List<T> ExtractListApoFiltroYpologismou<T>(string filtro)
+        public static List<T> ExtractListApoFiltroYpologismou<T>(this string filtro)
         {
             List<T> returnList = new List<T>();
 
@@ -167,7 +167,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers
         /// Builds the format read by ExtractListApoFiltroYpologismou, e.g. [3, 7] gives "-3-7-".
         /// The enclosing dashes let a search for "-3-" match whole ids only.
         /// </summary>
-        public static string CreateStringApoListFiltronYpologismou(List<int> value)
+        public static string CreateStringApoListFiltronYpologismou(this List<int> value)
         {
             if (value == null || value.Count == 0)
             {
