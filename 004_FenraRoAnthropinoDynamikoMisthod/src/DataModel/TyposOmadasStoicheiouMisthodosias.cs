@@ -17,9 +17,15 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Daneio = 4,
         [Description("Φόρος")]
         Foros = 5,
+        [Description("Πάγιο Συντάκτη")]
+        PagioSyntakti = 6,
+        [Description("Πάγιο Συντάκτη Νοεμβρίου από Δεκέμβριο")]
+        PagioSyntaktiNoemvrisApoDekemvri = 7,
+        [Description("Πιστωτικά")]
+        Pistotika = 8,
         [Description("Εισοδήματα")]
-        Eisodimata = 6,
+        Eisodimata = 9,
         [Description("Αποζημιώσεις")]
-        Apozimiwseis = 7
+        Apozimiwseis = 10
     }
 }
