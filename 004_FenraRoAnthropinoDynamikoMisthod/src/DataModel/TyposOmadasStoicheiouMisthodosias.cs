@@ -22,6 +22,10 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Πάγιο Συντάκτη Νοεμβρίου από Δεκέμβριο")]
         PagioSyntaktiNoemvrisApoDekemvri = 7,
         [Description("Πιστωτικά")]
-        Pistotika = 8
+        Pistotika = 8,
+        [Description("Εισοδήματα")]
+        Eisodimata = 9,
+        [Description("Αποζημιώσεις")]
+        Apozimiwseis = 10
     }
 }
