@@ -7,6 +7,6 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         /// <summary>
         /// List form of the pay types, without their pay elements.
         /// </summary>
-        public List<ProtypoMisthodosiasEidosMisthodosiasListDto> EidiMisthodosias { get; set; }
+        public List<ProtypoMisthodosiasEidosMisthodosiasListDto> EidiMisthodosias { get; set; } = new();
     }
 }
