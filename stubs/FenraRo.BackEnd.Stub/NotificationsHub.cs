@@ -17,7 +17,7 @@ public class NotificationsHub : Hub
     public void SetErgodotisId(int ergodotisId) { }
 
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
-    // imports are told at once that they have ended (every step finished, nothing read).
+    // imports and the payroll administration's jobs are told at once that they have ended.
 
     private static object ApografiEnded
     {
@@ -29,25 +29,28 @@ public class NotificationsHub : Hub
     }
 
 
+    // What an ended payroll job reports: finished, with no errors.
+    private static object Ended => new { Finished = true, YpologismosCompleted = true, HasStoppingError = false, Errors = Array.Empty<object>() };
+
     public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
-    public void StartAnathesiProtyponMisthodosias(object a1) { }
+    public Task StartAnathesiProtyponMisthodosias(object a1) => Clients.Caller.SendAsync("AnathesiProtyponMisthodosiasProgressed", Ended);
     public void StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) { }
     public void StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() { }
-    public void StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) { }
+    public Task StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) => Clients.Caller.SendAsync("AntlisiErgazomenonMeTaSostaStoicheiaProgressed", Ended);
     public void StartAntlisiErgazomenonParousiologiou(object a1) { }
     public void StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) { }
     public void StartApostoliEmailApodeixisPliromisErgazomenou(object a1) { }
     public void StartCheckKlimakia() { }
     public void StartCreateAnadromikaStoicheiaSynola(object a1) { }
-    public void StartDimiourgiaForon(object a1, object a2) { }
-    public void StartDimiourgiaParametronYpologismou(object a1) { }
-    public void StartEnimerosiOlonTonOsyk() { }
-    public void StartEnimerosiProtypaStoixeia() { }
-    public void StartEnimerosiSymvaseonErgani(object a1) { }
-    public void StartGetMergeErgazomenous(object a1) { }
+    public Task StartDimiourgiaForon(object a1, object a2) => Clients.Caller.SendAsync("DimiourgiaForonProgressed", Ended);
+    public Task StartDimiourgiaParametronYpologismou(object a1) => Clients.Caller.SendAsync("DimiourgiaParametronYpologismouProgressed", Ended);
+    public Task StartEnimerosiOlonTonOsyk() => Clients.Caller.SendAsync("EnimerosiOlonTonOsykProgressed", Ended);
+    public Task StartEnimerosiProtypaStoixeia() => Clients.Caller.SendAsync("EnimerosiProtypaStoixeiaProgressed", Ended);
+    public Task StartEnimerosiSymvaseonErgani(object a1) => Clients.Caller.SendAsync("EnimerosiSymvaseonErganiProgressed", Ended);
+    public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", Ended);
     public void StartImportArcheioDayk(object a1) { }
     public void StartMazikiAllagiKladonEidikotiton() { }
     public void StartMazikiAnathesiOrarion(object a1) { }

@@ -1,0 +1,82 @@
+using AngleSharp.Dom;
+using Bunit;
+using FenraRo.Tests.HrisApp;
+using Xunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace FenraRo.Tests.MisthodosiaDiaxeirisi;
+
+/// <summary>
+/// The APD and EAP files, and the merge of employees.
+/// </summary>
+public class ApdEapTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    internal static IElement Input(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, string label) =>
+        app.FindAll("label").First(l => l.TextContent.Trim() == label).ParentElement!.QuerySelector("input, textarea")!;
+
+    [Fact]
+    public async Task The_EAP_files_list_shows_the_stored_files()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("EapArcheia", new { Perigrafi = "ΕΑΠ Φεβρουαρίου", EtosEap = 2025, MinasEap = 2, EapParaliptisArcheiou = 1 });
+
+        var app = ctx.RenderApp("/m/ArcheiaEap");
+
+        app.WaitForAssertion(() => Assert.Contains("ΕΑΠ Φεβρουαρίου", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task An_APD_file_entered_is_stored_and_opens_with_its_records()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Ika/IkaEidikotites", new { IkaEidikotites = new Dictionary<string, object[]>() });
+        await ctx.Store("ApdArcheia", new { Perigrafi = "ΑΠΔ Ιανουαρίου", ApoEtos = 2025, ApoMina = 1 });
+        var app = ctx.RenderApp("/m/ArcheiaApd");
+        app.WaitForAssertion(() => Assert.Contains("ΑΠΔ Ιανουαρίου", app.Markup), Wait);
+
+        await app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/m/ArcheiaApd/Create"));
+        app.WaitForAssertion(() => Assert.StartsWith("ΑΠΔ μηνός", Input(app, "Περιγραφή Αρχείου ΑΠΔ").GetAttribute("value")), Wait);
+        await app.InvokeAsync(() => Input(app, "Περιγραφή Αρχείου ΑΠΔ").Change("ΑΠΔ Μαρτίου"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΔΗΜΙΟΥΡΓΙΑ")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία Αρχείου ΑΠΔ", app.Markup), Wait);
+        Assert.Contains("ΑΠΔ Μαρτίου", await ctx.BackEndClient.GetStringAsync("api/ApdArcheia/GetAll"));
+    }
+
+    [Fact]
+    public async Task The_merge_shows_the_employees_and_sends_the_merge()
+    {
+        await using var ctx = await HrisContext.Start();
+        object Info(int id, string eponymo) => new
+        {
+            Ergazomenos = new { Id = id, Eponymo = eponymo },
+            Simvaseis = Array.Empty<object>(), Logariasmoi = Array.Empty<object>(), Oraria = Array.Empty<object>(),
+            OikogeneiakesKatastasis = Array.Empty<object>(), Tekna = Array.Empty<object>(), Sizigoi = Array.Empty<object>(),
+            AllaMeloi = Array.Empty<object>(), Spoudes = Array.Empty<object>(), Glosses = Array.Empty<object>(),
+            Epimorfoseis = Array.Empty<object>(), Deksiotites = Array.Empty<object>(),
+            KartesOrometrisis = new { Plithos = 3 }, Proipiresies = new { Plithos = 0 }, AmoivesPoines = new { Plithos = 0 },
+            YpiresiakesMetavoles = new { Plithos = 0 }, Entaksis = new { Plithos = 0 }, Apospasis = new { Plithos = 0 },
+            Topothetiseis = new { Plithos = 0 }, Anapiries = new { Plithos = 0 }, ProsopikaEggrafa = new { Plithos = 0 },
+            Eggrafa = new { Plithos = 0 }, ArcheiaErgani = new { Plithos = 0 }, ArcheiaApd = new { Plithos = 0 },
+            Adeies = new { Plithos = 0 }, ApofasisKlimakion = new { Plithos = 0 }, ApofasisVathmon = new { Plithos = 0 },
+            Dedouleumena = new { Plithos = 0 }, KatastasisFMY = new { Plithos = 0 },
+        };
+        await ctx.Store("MazikesEnergeiesMisthodosias", new
+        {
+            KyriosErgazomenosId = 41,
+            KiriaKartelaErgazomenou = Info(41, "Παπαδόπουλος"),
+            Ergazomenoi = new[] { Info(42, "Παπαδόπουλος") },
+            Pedia = new[] { new { Perigrafi = "ΑΦΜ", ToKeepFromErgazomenosId = 41 } },
+        });
+
+        var app = ctx.RenderApp("/MergeErgazomenosDetail?KyriosErgazomenosId=41&ErgazomenoiIds=42");
+        app.WaitForAssertion(() => Assert.Contains("Εργαζόμενος με Id 42", app.Markup), Wait);
+
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΣΥΓΧΩΝΕΥΣΗ")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η συγχώνευση ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+    }
+}

@@ -1,0 +1,70 @@
+using Bunit;
+using FenraRo.Tests.HrisApp;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.MisthodosiaDiaxeirisi;
+
+/// <summary>
+/// The payroll administration screens: each list shows what is stored, each form saves what is
+/// entered.
+/// </summary>
+public class DiaxeirisiMisthodosiasTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    [Theory]
+    [InlineData("EapForeaKratisis", """{"KodikosForea":"101","Perigrafi":"ΕΦΚΑ Μισθωτών"}""", "/Diaxeirisi/EapForeasKratiseon", "ΕΦΚΑ Μισθωτών")]
+    [InlineData("ForosKatigoria", """{"Onoma":"Συνταξιούχοι","Nomologia":"Ν.4172/2013"}""", "/Diaxeirisi/KatigoriaForou", "Ν.4172/2013")]
+    [InlineData("OmadaYpologismouMisthodosias", """{"Onoma":"Μόνιμοι","KodikosOikonomikis":"61.00","Energo":true}""", "/Diaxeirisi/OmadaYpologismouMisthodosias", "Μόνιμοι")]
+    [InlineData("StoicheioMisthodosiasProtypo", """{"AAEmfanisis":"01","Onoma":"Βασικός Μισθός","TyposOmadasStoicheiouMisthodosias":1}""", "/Diaxeirisi/StoicheioMisthodosiasProtypo", "Βασικός Μισθός")]
+    [InlineData("ApdProtypo", """{"Perigrafi":"Πρότυπο ΑΠΔ μισθωτών","IkaKadKodikos":"8411","AforaAsfalismenous":1}""", "/Diaxeirisi/Protypa-apd", "Πρότυπο ΑΠΔ μισθωτών")]
+    [InlineData("EidosSymvasisMisthodosia", """{"Perigrafi":"Αορίστου χρόνου","ImeresErgasias":25}""", "/Diaxeirisi/EidosSymvasisMisthodosia", "Αορίστου χρόνου")]
+    [InlineData("StoicheioMisthodosiasEktyposi", """{"Perigrafi":"Επίδομα θέσης"}""", "/Diaxeirisi/StoicheioMisthodosiasEktyposi", "Επίδομα θέσης")]
+    [InlineData("TyposYpologismou", """{"Onoma":"ΠΟΣΟΣΤΟ","Perigrafi":"Ποσοστό επί βασικού"}""", "/Diaxeirisi/TyposYpologismou", "Ποσοστό επί βασικού")]
+    [InlineData("StoicheioMisthodosiasOmada", """{"Onoma":"Επιδόματα","Sintomografia":"ΕΠΙΔ"}""", "/Diaxeirisi/StoicheioMisthodosiasOmada", "ΕΠΙΔ")]
+    [InlineData("ProtypoEidikisFormasAnalysis", """{"StoicheioMisthodosiasProtypoPerigrafi":"Υπερωρία νυχτερινή","EidikiFormaYpologismou":1}""", "/Diaxeirisi/ProtypoEidikisFormasAnalysis", "Υπερωρία νυχτερινή")]
+    [InlineData("ErgodotisKad", """{"ErgodotisId":1,"IkaKadKodikos":"8411","IkaKadPerigrafi":"Γενικές δημόσιες υπηρεσίες"}""", "/m/Diaxeirisi/Ergodotis/1", "Γενικές δημόσιες υπηρεσίες")]
+    [InlineData("ForosKlimaka", """{"Etos":2025,"PosoApo":0,"PosoEos":10000,"Pososto":9}""", "/Diaxeirisi/KlimakesForon", "Έτος 2025")]
+    [InlineData("ForosEkptosi", """{"Etos":2024,"Poso":777}""", "/Diaxeirisi/EkptoseisForon", "Έτος 2024")]
+    public async Task The_list_shows_what_is_stored(string controller, string item, string route, string shown)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store(controller, JObject.Parse(item));
+
+        var app = ctx.RenderApp(route);
+
+        app.WaitForAssertion(() => Assert.Contains(shown, app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task The_EAP_fund_form_creates_the_fund_entered()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/Diaxeirisi/EapForeasKratiseon");
+        app.WaitForAssertion(() => app.FindAll(".card-header button").Single(b => b.TextContent.Contains("Δημιουργία")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Equal(3, app.FindAll(".k-window input").Count), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window input")[0].Change("202"));
+        await app.InvokeAsync(() => app.FindAll(".k-window input")[1].Change("ΤΣΜΕΔΕ"));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").Single(b => b.TextContent.Contains("Δημιουργία")).Click());
+
+        var held = await ctx.BackEndClient.GetStringAsync("api/EapForeaKratisis/GetAll");
+        Assert.Contains("\"KodikosForea\":\"202\"", held);
+        Assert.Contains("ΤΣΜΕΔΕ", held);
+    }
+
+    [Fact]
+    public async Task A_new_payroll_template_is_stored_and_opens_for_editing()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/Diaxeirisi/ProtypaMisthodosias/0");
+        app.WaitForAssertion(() => Assert.NotNull(ApdEapTests.Input(app, "Περιγραφή")), Wait);
+        await app.InvokeAsync(() => ApdEapTests.Input(app, "Περιγραφή").Change("Πρότυπο ωρομισθίων"));
+
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Δημιουργία")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία Πρότυπου Μισθοδοσίας", app.Markup), Wait);
+        Assert.Contains("Πρότυπο ωρομισθίων", await ctx.BackEndClient.GetStringAsync("api/ProtypoMisthodosias/GetAll"));
+    }
+}
