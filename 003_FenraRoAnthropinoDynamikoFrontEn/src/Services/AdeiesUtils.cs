@@ -16,8 +16,8 @@ public static class AdeiesUtils
             KatastasiAitisis.ProsOre => "primary",
             KatastasiAitisis.Pros => "secondary",
             KatastasiAitisis.Lathos => "warning",
-            KatastasiAitisis.Aporrifthike => "danger",
-            KatastasiAitisis.Egrithike => "success",
+            KatastasiAitisis.Aporriptea => "danger",
+            KatastasiAitisis.Egkekrimeni => "success",
             _ => "info"
         };
     }
@@ -30,8 +30,8 @@ public static class AdeiesUtils
             KatastasiAitisis.ProsOre => "fas fa-circle-notch",
             KatastasiAitisis.Pros => "far fa-dot-circle",
             KatastasiAitisis.Lathos => "fas fa-ban",
-            KatastasiAitisis.Aporrifthike => "far fa-times-circle",
-            KatastasiAitisis.Egrithike => "far fa-check-circle",
+            KatastasiAitisis.Aporriptea => "far fa-times-circle",
+            KatastasiAitisis.Egkekrimeni => "far fa-check-circle",
             _ => "far fa-question-circle",
         };
     }

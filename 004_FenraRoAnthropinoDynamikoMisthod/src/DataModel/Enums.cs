@@ -36,6 +36,8 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Sfalma = 4,
         [Description("Κλειδωμένος")]
         Kleidomenos = 5,
+        [Description("Απολογιστικά Κλειστό")]
+        APOLOGISTIKA_KLEISTO = 6,
     }
 
     public enum TroposYpologismouPosostouDosisAnadromikon
@@ -113,7 +115,9 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Δεδομένα Ασθένειας")]
         Astheneias = 1 << 2,
         [Description("Δεδομένα Υπερωριών")]
-        Yperorion = 1 << 3
+        Yperorion = 1 << 3,
+        [Description("Προς Χρήση")]
+        ProsXrisi = 1 << 4
     }
 
     public enum KatastasiParousiologio
@@ -133,6 +137,8 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
 
     public enum TroposXrisisYperorion
     {
+        [Description("Κανένας")]
+        Kanenas = 0,
         [Description("Χρήση σε Ρεπό")]
         XrisiSeRepo = 1,
         [Description("Χρήση σε Μισθοδοσία")]

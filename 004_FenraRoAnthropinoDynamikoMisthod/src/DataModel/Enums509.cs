@@ -58,7 +58,11 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
     public enum CalendarModalMode
     {
         LeitourgiaMeDbClick,
-        LeitourgiaMeEnaClick
+        LeitourgiaMeEnaClick,
+        OnlyAdd,
+        Remove,
+        NoAnadromiko,
+        Standard
     }
 
     public enum ComponentListMode

@@ -20,6 +20,9 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Εκτός")]
         Ektos = 5,
         [Description("Εκτελεσμένη")]
-        Ektelesmeni = 6
+        Ektelesmeni = 6,
+        ProsOre = 7,
+        Pros = 8,
+        Lathos = 9
     }
 }

@@ -156,7 +156,7 @@ public partial class ParousiologiaProsXrisiList : BaseList<SyndesiParousiologiou
     {
         var result = new List<ParousiologioEidosDedomenon>();
         foreach (var dedomenoParousiologiou in KatastasiParousiologiouEidosDedomenon)
-            if (dedomenaPouTheloumeNaXrisimopoithoun.HasFlag(dedomenoParousiologiou.Key) && dedomenoParousiologiou.Key != ParousiologioEidosDedomenon.Kanena)
+            if (dedomenaPouTheloumeNaXrisimopoithoun.HasFlag(dedomenoParousiologiou.Key) && dedomenoParousiologiou.Key != ParousiologioEidosDedomenon.Tipota)
                 result.Add(dedomenoParousiologiou.Key);
         return result;
     }

@@ -1,6 +1,5 @@
 using System.Globalization;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.HttpServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.StateServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using Microsoft.AspNetCore.Components;
@@ -58,7 +57,7 @@ public class ParousiologioErgazomenosDetail : ComponentBase
     {
         // The read-only row that shows which data can be used or has been transferred appears only
         // for a locked record.
-        if (Model.Katastasi == KatastasiParousiologioErgazomenos.Kleidomeno)
+        if (Model.Katastasi == KatastasiParousiologioErgazomenos.Kleidomenos)
         {
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "row form-group");
@@ -276,7 +275,7 @@ public class ParousiologioErgazomenosDetail : ComponentBase
         builder.AddAttribute(140, "type", "number");
         // Days off stay editable directly while the record is not locked. Unlike the strike,
         // absence and sickness fields, they have no calendar behind them.
-        builder.AddAttribute(141, "disabled", Model.Katastasi == KatastasiParousiologioErgazomenos.Kleidomeno);
+        builder.AddAttribute(141, "disabled", Model.Katastasi == KatastasiParousiologioErgazomenos.Kleidomenos);
         builder.AddAttribute(142, "value", BindConverter.FormatValue(Model.ImeresRepo, CultureInfo.InvariantCulture));
         builder.AddAttribute(143, "onchange", EventCallback.Factory.CreateBinder(this, value => Model.ImeresRepo = value, Model.ImeresRepo, CultureInfo.InvariantCulture));
         builder.SetUpdatesAttributeName("value");
@@ -297,7 +296,7 @@ public class ParousiologioErgazomenosDetail : ComponentBase
 
         // An unlocked record offers save, lock and delete. A locked one offers only unlock, and
         // only when MporeiNaKseklidothei allows it. The two button sets are never shown together.
-        if (Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomeno)
+        if (Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomenos)
         {
             builder.OpenElement(152, "div");
             builder.AddAttribute(153, "class", "col-12 d-flex flex-wrap align-items-center justify-content-center mt-2");
@@ -365,7 +364,7 @@ public class ParousiologioErgazomenosDetail : ComponentBase
             calendarBuilder.AddAttribute(194, "CalendarDate", ParousiologioStateService.ImerominiaParousiologiou);
             // For a locked record the calendar is shown read-only, so the lists can be viewed but
             // not changed.
-            calendarBuilder.AddAttribute(195, "IsEditable", Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomeno);
+            calendarBuilder.AddAttribute(195, "IsEditable", Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomenos);
             calendarBuilder.CloseComponent();
         }));
         builder.CloseComponent();
@@ -384,7 +383,7 @@ public class ParousiologioErgazomenosDetail : ComponentBase
             yperoriesBuilder.AddAttribute(204, "DedomenaFormasYpologismou", (DedomenaEidikisFormasYpologismouDto)Model.DedomenaYperorionAnaKlimakio);
             yperoriesBuilder.AddAttribute(205, "YpologismenaDedomenaFormasYpologismou", (DedomenaEidikisFormasYpologismouDto)Model.DedomenaYperorionApoDedoulevmena);
             yperoriesBuilder.AddAttribute(206, "OnYpologismoiYperoriasChanged", EventCallback.Factory.Create<List<YpologismosYperoriasListDto>>(this, OnYperoriesChanged));
-            yperoriesBuilder.AddAttribute(207, "IsEditable", Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomeno);
+            yperoriesBuilder.AddAttribute(207, "IsEditable", Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomenos);
             yperoriesBuilder.CloseComponent();
         }));
         builder.CloseComponent();

@@ -1,6 +1,4 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.HttpServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
@@ -11,7 +9,6 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers;
 using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
-using FenraRo.AnthropinoDynamiko.DataModel.YpologismosMisthodosias;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.StateServices;
@@ -99,7 +96,7 @@ public class ParousiologioStateService
             // Actions stay allowed only while no entry of the employee is closed; an empty list
             // allows them.
             return EditParousiologioErgazomenosModel.KatastasisParousiologiou
-            .All(p => p.Katastasi != KatastasiParousiologioErgazomenos.Kleisto);
+            .All(p => p.Katastasi != KatastasiParousiologioErgazomenos.Kleidomenos);
         }
     }
     public List<EidosSymvasisBaseDto> EidiSymvasis { get; set; }
@@ -273,7 +270,7 @@ public class ParousiologioStateService
     /// The import starts use ParousiologioModel.Id, not ParousiologioId, so the register must be
     /// loaded or saved first; a null employee id asks for all employees.
     /// </summary>
-    public async Task OnAntlisiOlonClicked(int? ergazomenosId)
+    public async Task OnAntlisiOlonClicked(int? ergazomenosId = null)
     {
         await MisthodosiaSignalrService.StartAntlisiOlonTonDedomenonParousiologiouAsync(ParousiologioModel.Id,ergazomenosId);
     }
@@ -281,21 +278,21 @@ public class ParousiologioStateService
     {
         await MisthodosiaSignalrService.StartAntlisiErgazomenonParousiologiouAsync(ParousiologioModel.Id);
     }
-    public async Task OnAntlisiDedomenonAstheneiasClicked(int? ergazomenosId)
+    public async Task OnAntlisiDedomenonAstheneiasClicked(int? ergazomenosId = null)
     {
         await MisthodosiaSignalrService.StartAntlisiDedomenonAstheneiasParousiologiouAsync(ParousiologioModel.Id, ergazomenosId);
     }
-    public async Task OnAntlisiDedomenonApergionClicked(int? ergazomenosId)
+    public async Task OnAntlisiDedomenonApergionClicked(int? ergazomenosId = null)
     {
         await MisthodosiaSignalrService.StartAntlisiDedomenonApergionParousiologiouAsync(ParousiologioModel.Id, ergazomenosId);
     }
 
-    public async Task OnAntlisiDedomenonApousionClicked(int? ergazomenosId)
+    public async Task OnAntlisiDedomenonApousionClicked(int? ergazomenosId = null)
     {
         await MisthodosiaSignalrService.StartAntlisiDedomenonApousionParousiologiouAsync(ParousiologioModel.Id, ergazomenosId);
     }
 
-    public async Task OnAntlisiDedomenonYperorionClicked(int? ergazomenosId)
+    public async Task OnAntlisiDedomenonYperorionClicked(int? ergazomenosId = null)
     {
         await MisthodosiaSignalrService.StartAntlisiDedomenonYperorionParousiologiouAsync(ParousiologioModel.Id, ergazomenosId);
     }

@@ -76,13 +76,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                                 case KatastasiYpologismouMisthodosias.Neos:
                                     cellBuilder.AddMarkupContent(20, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                                     break;
-                                case KatastasiYpologismouMisthodosias.SeEpeksergasia:
+                                case KatastasiYpologismouMisthodosias.SeEpexergasia:
                                     cellBuilder.AddMarkupContent(21, "<i class=\"fas fa-clock k-color-warning\"></i>");
                                     break;
                                 case KatastasiYpologismouMisthodosias.Oloklirothike:
                                     cellBuilder.AddMarkupContent(22, "<i class=\"fas fa-check-circle k-color-success\"></i>");
                                     break;
-                                case KatastasiYpologismouMisthodosias.Apetyxe:
+                                case KatastasiYpologismouMisthodosias.apotyxialithos:
                                     cellBuilder.AddMarkupContent(23, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                                     break;
                                 case KatastasiYpologismouMisthodosias.Kleidomenos:
