@@ -27,6 +27,12 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Φόρμα εξόδων παράστασης")]
         ExodaParastasis = 7,
         [Description("Φόρμα ημερήσιας αποζημίωσης")]
-        ImerisiaApozimiosi = 8
+        ImerisiaApozimiosi = 8,
+        [Description("Εξοδούχοι")]
+        Exoduxoi = 9,
+        [Description("Οπτικό")]
+        Optiko = 10,
+        [Description("Προβλεπτικό νομικό")]
+        ProbleptikoNomiko = 11
     }
 }

@@ -163,7 +163,11 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Δεν Έχει Υπολογιστεί")]
         DenEcheiYpologistei = 2,
         [Description("Έχει Σφάλμα")]
-        EcheiSfalma = 3
+        EcheiSfalma = 3,
+        [Description("Απεσταλμένα")]
+        Apostalenta = 4,
+        [Description("Κλειδωμένο")]
+        Kleidomeno = 5
     }
 
     public enum PeriodosKatastasisFmy
@@ -220,7 +224,9 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Μερικώς εξοφλημένο")]
         MerikosEksoflimeno = 4,
         [Description("Εξοφλημένο")]
-        Eksoflimeno = 5
+        Eksoflimeno = 5,
+        [Description("Χωρίζει")]
+        Xorizei = 6
     }
 
     public enum KatastasiYpologismouAnadromikou
@@ -236,7 +242,19 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Επιλογή Στοιχείων")]
         EpilogiStoicheion = 2,
         [Description("Ολοκληρωμένος Υπολογισμός")]
-        OlokliromenosYpologismos = 3
+        OlokliromenosYpologismos = 3,
+        [Description("Ανακτήθηκαν εργαζόμενοι")]
+        AnaktithikanErgazomenoi = 4,
+        [Description("Επικυρώθηκαν εργαζόμενοι")]
+        EpikyrothikanErgazomenoi = 5,
+        [Description("Επικυρώθηκαν στοιχεία")]
+        EpikyrothikanStoicheia = 6,
+        [Description("Ανοιχτό")]
+        Anoichto = 7,
+        [Description("Σφάλμα")]
+        Error = 8,
+        [Description("Πληρώθηκε")]
+        Paid = 9
     }
 
     public enum KatastasiDaneiou
@@ -295,5 +313,57 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Kleidomenos = 5,
         [Description("Μερικώς υπολογισμένος")]
         MerikosYpologismenos = 6,
+        [Description("Ακυρωτέο")]
+        Akiroteo = 7,
+        [Description("Ανοικτό")]
+        Anoikto = 8,
+        [Description("Αντιγράφεται")]
+        Antigrafetai = 9,
+        [Description("Απέτυχε")]
+        Apetyxe = 10,
+        [Description("Απομακρυσμένο υπολογισμού")]
+        ApomakrismenoYpologismou = 11,
+        [Description("Απεσταλμένο")]
+        Apostalmeno = 12,
+        [Description("Αρχειοθετήθηκε")]
+        Arxeiothetithike = 13,
+        [Description("Διαγράφεται")]
+        Diagramizetai = 14,
+        [Description("Επικυρώθηκε το οργανόγραμμα")]
+        EpikyrothikanOrganogramma = 15,
+        [Description("Επιστροφή φόρμας")]
+        EpistrofaForminga = 16,
+        [Description("Εργαζόμενοι αποχωρημένοι")]
+        ErgazomenoiApoxwrimsenoi = 17,
+        [Description("Εργαζόμενοι με λάθος")]
+        ErgazomenoiMeFilenadaLathos = 18,
+        [Description("Η φόρμα κληρώθηκε")]
+        FormingaKliraothike = 19,
+        [Description("Λειτουργούν")]
+        Leitourgoun = 20,
+        [Description("Οργανόγραμμα αποχωρημένων")]
+        OrganogrammaApoxwrisimenwn = 21,
+        [Description("Οριστικοποιημένη")]
+        Oristikopoiimeni = 22,
+        [Description("Πληρωθέν")]
+        Plirothen = 23,
+        [Description("Πριν την επαλήθευση")]
+        PrinEpalitheysi = 24,
+        [Description("Πρόβλημα")]
+        Problima = 25,
+        [Description("Προσωρινό")]
+        Prosorino = 26,
+        [Description("Πρόχειρος υπολογισμός")]
+        ProxeirosYpologismos = 27,
+        [Description("Τελικό")]
+        Teliko = 28,
+        [Description("Αρχειοθετήθηκε η ανάκληση")]
+        YpologismosArxeiothetithikeAnakliMisthodosias = 29,
+        [Description("Μαζικός υπολογισμός")]
+        YpologismosMazi = 30,
+        [Description("Υστεροφόρηση")]
+        Ysteroforisi = 31,
+        [Description("Εγκεκριμένος")]
+        ΕΓΚΕΚΡΙΜΕΝΟΣ = 32
     }
 }

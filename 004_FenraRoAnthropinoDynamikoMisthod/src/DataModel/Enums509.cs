@@ -58,7 +58,11 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
     public enum CalendarModalMode
     {
         LeitourgiaMeDbClick,
-        LeitourgiaMeEnaClick
+        LeitourgiaMeEnaClick,
+        OnlyAdd,
+        Remove,
+        NoAnadromiko,
+        Standard
     }
 
     public enum ComponentListMode
@@ -76,7 +80,19 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Default,
         EapView,
         MyProfile,
-        MisthodosiesErgazomenou
+        MisthodosiesErgazomenou,
+        Anadromiko,
+        Dashboard,
+        EksairoumenoiYpologismenoi,
+        EpistrofesWindow,
+        Ergazomenoi,
+        FlowDrop,
+        FlowERP,
+        FlowKinhsh,
+        Full,
+        OnlyAnadromika,
+        SearchByErgazomenos,
+        YpologismosMisthodosias
     }
 
     public enum VasikoStoicheioYpologismouMisthodosias

@@ -14,7 +14,55 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Εξαγορά")]
         Exagora = 4,
         [Description("Παρουσιολόγια")]
-        Parousiologia = 5
+        Parousiologia = 5,
+        [Description("Αποδοχές, κρατήσεις και άδειες")]
+        ApodoxesKaiKratiseisAdeies = 6,
+        [Description("Αποδοχή τέλους")]
+        ApodoxiTelous = 7,
+        [Description("Μικτό")]
+        BrutoMikto = 8,
+        [Description("Διαφορά φύρανσης")]
+        DiafporaFyrandas = 9,
+        [Description("Διαφορά κεφαλαίου")]
+        DiafporaKefalaio = 10,
+        [Description("Διορθωτικό χωρίς")]
+        DiorthotikoChoris = 11,
+        [Description("Διορθωτικό πολλών")]
+        DiorthotikoPolles = 12,
+        [Description("Διορθωτικό προηγούμενου μήνα")]
+        DiorthotikoProigoumenouMinos = 13,
+        [Description("Σύνολο στοιχείων είδους μισθοδοσίας")]
+        EidosMisthodosiasStoicheiaSynolo = 14,
+        [Description("Επιστροφή")]
+        Epistrofi = 15,
+        [Description("Εργαζόμενος ΜΑ")]
+        ErgazomenosMa = 16,
+        [Description("Εργαζόμενος ΜΗ")]
+        ErgazomenosMh = 17,
+        [Description("Σύνολο δώρου Χριστουγέννων")]
+        ErgazomenouDoroChristougennonSynolo = 18,
+        [Description("Σύνολο δώρου Πάσχα")]
+        ErgazomenouDoroPaschaSynolo = 19,
+        [Description("Σύνολο επιδόματος αδείας")]
+        ErgazomenouEpidomaAdeiasSynolo = 20,
+        [Description("Σύνολο μισθοδοσίας")]
+        ErgazomenouMisthodosiaSynolo = 21,
+        [Description("Κρατήσεις και άδειες")]
+        KratiseisAdeies = 22,
+        [Description("Μόνο με διαφορά")]
+        MonoMeDiafora = 23,
+        [Description("Μόνο προς και από καταβολές")]
+        MonoProsApoKataviles = 24,
+        [Description("Μόνο προς καταβολές")]
+        MonoProsKataviles = 25,
+        [Description("Όλα")]
+        Ola = 26,
+        [Description("Ξένη")]
+        Xeni = 27,
+        [Description("Υλικό")]
+        Yliko = 28,
+        [Description("Υποχρεωτικό")]
+        Ypoxreotiko = 29
     }
 
     public enum DaykKatastasiPayrollTypos

@@ -16,6 +16,20 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Δάνειο")]
         Daneio = 4,
         [Description("Φόρος")]
-        Foros = 5
+        Foros = 5,
+        [Description("Εισοδήματα")]
+        Eisodimata = 6,
+        [Description("Αποζημιώσεις")]
+        Apozimiwseis = 7,
+        [Description("Κράτηση ασφαλιστικού λογαριασμού")]
+        KratisiAsfalistikoLogariasmo = 8,
+        [Description("Κράτηση φορολογική")]
+        KratisiPhorologiki = 9,
+        [Description("Κράτηση άλλη")]
+        KratisiAllo = 10,
+        [Description("Μόνο προς")]
+        MonoPros = 11,
+        [Description("Μόνο από")]
+        MonoApo = 12
     }
 }

@@ -42,7 +42,7 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         /// Builds the notification group key for payslip e-mails from the most specific identifier
         /// given.
         /// </summary>
-        public static string GetEmailApodeixisPliromisNotificationGroup(YpologismosMisthodosiasBasicRequest request)
+        public static string GetEmailApodeixisPliromisNotificationGroup(this YpologismosMisthodosiasBasicRequest request)
         {
             if (request != null)
             {

@@ -105,6 +105,27 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         public int ImeresApergias { get; set; }
         public int LeptaApousias { get; set; }
         public int LeptaApergias { get; set; }
+        public bool IsArxiki { get; set; }
+        public bool IsAnadromiko { get; set; }
+        public bool IsDimosioForeas { get; set; }
+        public int? ARDilwsis { get; set; }
+        public bool IsMeApallagi { get; set; }
+        public int? KatastasiErgazomenou { get; set; }
+        public bool IsYpoxreotikaKathestosApallagis { get; set; }
+        public bool KatastasiErgazomenouAnadromikou { get; set; }
+        public DateTime? YpoxreotikaKathestosApallagis { get; set; }
+        public int KathestosApallagisDiagrafiAnadromikou { get; set; }
+        public EidosMisthodosiasEnum EidosMetavolis { get; set; }
+        public TypoiYpologismouAnadromikonEnum TypoiAnadromikwn { get; set; }
+        public bool IsMetavoliEidous { get; set; }
+        public bool ProeidopoihsiSfalmatwnYpologismou { get; set; }
+        public string ErrorsInYpologismos { get; set; }
+        public bool EinaiYpoxreotiki { get; set; }
+        public bool EinaiArxikoErgazomeno { get; set; }
+        public decimal? YpoxreotikiErgasiaPosostoProsafxisis { get; set; }
+        public decimal? YpoxreotikiErgasiaPosostoMeiosis { get; set; }
+        public string CalculatedByName { get; set; }
+        public string UtcTicksEisagogis { get; set; }
 
         public string Sfalma { get; set; }
         /// <summary>

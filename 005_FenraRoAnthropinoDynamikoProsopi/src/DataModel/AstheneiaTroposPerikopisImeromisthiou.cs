@@ -22,5 +22,9 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 
         [Description("Τρείς πρώτες ημέρες κάθε διαστήματος κάθε κατάστασης")]
         ΑnaYpologismoAnaDiastima,
+        [Description("Μισό ημερομίσθιο")]
+        MisoImeromisthio = 6,
+        [Description("Βάσει μισθολογίου")]
+        Misthologio = 7
     }
 }

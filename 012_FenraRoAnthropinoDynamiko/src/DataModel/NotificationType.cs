@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace FenraRo.AnthropinoDynamiko.DataModel
 {
     /// <summary>
-    /// Values run from 0 to 4 in rising order of severity; Question, for a dialog that asks, comes after them.
+    /// Values run from 0 to 4 in rising order of severity; Question, for a dialog that asks, and DeleteAction, for one that confirms a deletion, come after them.
     /// </summary>
     public enum NotificationType
     {
@@ -18,6 +18,8 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         [Description("Σοβαρό Σφάλμα")]
         Fatal = 4,
         [Description("Ερώτηση")]
-        Question = 5
+        Question = 5,
+        [Description("Διαγραφή")]
+        DeleteAction = 6
     }
 }

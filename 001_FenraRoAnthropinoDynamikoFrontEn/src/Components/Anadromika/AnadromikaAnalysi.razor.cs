@@ -4,7 +4,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.StateServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.Services.Interfaces;
+//TMPX using FenraRo.AnthropinoDynamiko.Services.Interfaces;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -29,7 +29,7 @@ public partial class AnadromikaAnalysi : ComponentBase
     {
         get
         {
-            return AnadromikaStateService.Anadromiko.KatastasiYpologismou != KatastasiYpologismouMisthodosias.OristikopoiimenosYpologismos
+            return AnadromikaStateService.Anadromiko.KatastasiYpologismou != KatastasiYpologismouMisthodosias.Oristikopoiimeni
                     && Model.KatastasiAnadromikouErgazomenou != KatastasiAnadromikouErgazomenou.Xorizei;
         }
     }

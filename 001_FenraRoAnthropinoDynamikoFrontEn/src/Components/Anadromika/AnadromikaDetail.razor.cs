@@ -12,7 +12,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.StateServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ViewDataServices;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.ViewDataServices;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -192,7 +192,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
             if (Model.Typos == TyposAnadromikon.Xeni)
             {
                 Model!.KatastasiAnadromikou = KatastasiYpologismouAnadromikou.Paid;
-                Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Completed;
+                Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Oloklirothike;
                 AnadromikaStateService.Anadromiko = await AnadromikaHttpService.Update(Model);
             }
 
@@ -228,7 +228,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
             if (Model.ChirokinitoAnadromiko)
             {
                 Model.KatastasiAnadromikou = KatastasiYpologismouAnadromikou.Paid;
-                Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Completed;
+                Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Oloklirothike;
                 AnadromikaStateService.Anadromiko = await AnadromikaHttpService.Update(Model);
             }
             else
@@ -248,7 +248,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
         if (AnadromikaStateService.YpologismosAnadromikouProgress != null && AnadromikaStateService.YpologismosAnadromikouProgress.HasStoppingError)
         {
             Model.KatastasiAnadromikou = KatastasiYpologismouAnadromikou.Error;
-            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Error;
+            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Sfalma;
         }
         StateHasChanged();
     }
@@ -411,7 +411,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
                         tabBuilder.OpenComponent<CompareStoicheiaLists>(34);
                         tabBuilder.AddAttribute(35, "AnadromikaStateService", AnadromikaStateService);
                         // Items can be edited only while the run is in the Calculated state.
-                        tabBuilder.AddAttribute(36, "IsEditable", Model.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.Calculated);
+                        tabBuilder.AddAttribute(36, "IsEditable", Model.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.OlokliromenosYpologismos);
                         tabBuilder.AddComponentReferenceCapture(37, value => CompareStoicheiaLists = (CompareStoicheiaLists)value);
                         tabBuilder.CloseComponent();
                     }));

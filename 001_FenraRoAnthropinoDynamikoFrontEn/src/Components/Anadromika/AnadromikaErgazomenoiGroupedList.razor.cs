@@ -234,7 +234,7 @@ public class AnadromikaErgazomenoiGroupedList : BaseList<AnadromikoErgazomenosLi
         builder.AddMarkupContent(6, "<h4 class=\"card-title my-auto\"><i class=\"fas fa-filter mr-1\"></i>ΦΙΛΤΡΑ</h4>");
         // The bulk clear-out button is offered only once the run is in the Ypologismeno state, so
         // zero amounts reflect an actual calculation.
-        if (AnadromikaStateService.Anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.Ypologismeno)
+        if (AnadromikaStateService.Anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.OlokliromenosYpologismos)
         {
             builder.OpenElement(7, "button");
             builder.AddAttribute(8, "class", "btn btn-outline-light btn-sm mb-0");
@@ -469,16 +469,16 @@ public class AnadromikaErgazomenoiGroupedList : BaseList<AnadromikoErgazomenosLi
                 case KatastasiAnadromikouErgazomenou.Neo:
                     cell.AddMarkupContent(2, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                     break;
-                case KatastasiAnadromikouErgazomenou.Oloklirothike:
+                case KatastasiAnadromikouErgazomenou.Ypologismeno:
                     cell.AddMarkupContent(3, "<i class=\"fas fa-check-circle k-color-success\"></i>");
                     break;
                 case KatastasiAnadromikouErgazomenou.Sfalma:
                     cell.AddMarkupContent(4, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                     break;
-                case KatastasiAnadromikouErgazomenou.Exoflimeno:
+                case KatastasiAnadromikouErgazomenou.Eksoflimeno:
                     cell.AddMarkupContent(5, "<i class=\"fas fa-lock k-color-dark\"></i>");
                     break;
-                case KatastasiAnadromikouErgazomenou.MerikosExoflimeno:
+                case KatastasiAnadromikouErgazomenou.MerikosEksoflimeno:
                     cell.AddMarkupContent(6, "<i class=\"fas fa-clock k-color-primary\"></i>");
                     break;
             }

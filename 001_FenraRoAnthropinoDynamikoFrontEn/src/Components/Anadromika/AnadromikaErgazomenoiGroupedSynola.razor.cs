@@ -8,7 +8,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
-using FenraRo.Core.Abstractions.DataModel;
+//TMPX using FenraRo.Core.Abstractions.DataModel;
 using System;
 using System.Collections.Generic;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;

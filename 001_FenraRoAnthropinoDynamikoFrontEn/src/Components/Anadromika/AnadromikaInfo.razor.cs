@@ -96,7 +96,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                     {
                         Section = "Ξεκλείδωμα",
                         IconClass = "fas fa-unlock-alt",
-                        IsVisible = Model != null && Model.Id > 0 && Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.Kleidomeno,
+                        IsVisible = Model != null && Model.Id > 0 && Model.KatastasiYpologismou == KatastasiYpologismouMisthodosias.Kleidomenos,
                         OnItemClicked = async obj => await this.OnKseKleidomaClicked()
                     }
                 }
@@ -145,7 +145,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                 KatastasiYpologismouMisthodosias.Plirothen => "primary",
                 KatastasiYpologismouMisthodosias.Akiroteo => "danger",
                 KatastasiYpologismouMisthodosias.Leitourgoun => "success",
-                KatastasiYpologismouMisthodosias.Kleidomeno => "grey darken-1",
+                KatastasiYpologismouMisthodosias.Kleidomenos => "grey darken-1",
                 _ => "info",
             };
         }
@@ -160,12 +160,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                 case TyposAnadromikon.DiorthotikoProigoumenouMinos:
                 case TyposAnadromikon.DiorthotikoChoris:
                 case TyposAnadromikon.DiorthotikoPolles:
-                    Model.TroposYpologismouKratiseon = TroposYpologismouKratiseon.YpologismosKratiseonKatiTiPliromi;
+                    Model.TroposYpologismouKratiseon = TroposYpologismouKratiseon.YpologismosKataTinPliromi;
                     IsVisibleTropos = true;
                     break;
 
                 case TyposAnadromikon.Exagora:
-                    Model.TroposYpologismouKratiseon = TroposYpologismouKratiseon.YpologismosKratiseonKatiTiPliromi;
+                    Model.TroposYpologismouKratiseon = TroposYpologismouKratiseon.YpologismosKataTinPliromi;
                     Model.ChirokinitoAnadromiko = true;
                     IsExagora = true;
                     break;
@@ -246,7 +246,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
 
         private async Task OnKleidomaClicked()
         {
-            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Kleidomeno;
+            Model.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Kleidomenos;
             await this.AnadromikaStateService.UpdateAnadromiko(this.Model);
         }
 

@@ -383,7 +383,7 @@ public class AnadromikaList : BaseList<AnadromikoListDto>
                 case KatastasiYpologismouAnadromikou.EpilogiErgazomenon:
                     b.AddMarkupContent(153, "<i class=\"fas fa-users k-color-info mr-1\"></i>");
                     break;
-                case KatastasiYpologismouAnadromikou.EpilogiStoixeion:
+                case KatastasiYpologismouAnadromikou.EpilogiStoicheion:
                     b.AddMarkupContent(154, "<i class=\"fab fa-elementor k-color-primary mr-1\"></i>");
                     break;
                 case KatastasiYpologismouAnadromikou.OlokliromenosYpologismos:
@@ -392,7 +392,7 @@ public class AnadromikaList : BaseList<AnadromikoListDto>
             }
             switch (item.KatastasiYpologismou)
             {
-                case KatastasiYpologismouMisthodosias.Neo:
+                case KatastasiYpologismouMisthodosias.Neos:
                     b.AddMarkupContent(156, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                     break;
                 case KatastasiYpologismouMisthodosias.SeYpologismo:
@@ -404,10 +404,10 @@ public class AnadromikaList : BaseList<AnadromikoListDto>
                 case KatastasiYpologismouMisthodosias.Sfalma:
                     b.AddMarkupContent(159, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                     break;
-                case KatastasiYpologismouMisthodosias.Kleidomeno:
+                case KatastasiYpologismouMisthodosias.Kleidomenos:
                     b.AddMarkupContent(160, "<i class=\"fas fa-lock k-color-dark\"></i>");
                     break;
-                case KatastasiYpologismouMisthodosias.MerikosYpologismeno:
+                case KatastasiYpologismouMisthodosias.MerikosYpologismenos:
                     b.AddMarkupContent(161, "<i class=\"fas fa-clock k-color-primary\"></i>");
                     break;
             }
@@ -502,7 +502,7 @@ public class AnadromikaList : BaseList<AnadromikoListDto>
                 b.CloseComponent();
                 // Locked records cannot be deleted from the list, and only the view button is
                 // shown for them.
-                if (itm.KatastasiYpologismou != KatastasiYpologismouMisthodosias.Kleidomeno)
+                if (itm.KatastasiYpologismou != KatastasiYpologismouMisthodosias.Kleidomenos)
                 {
                     b.OpenElement(213, "button");
                     b.AddAttribute(214, "class", "my-0 btn btn-sm btn-outline-danger");

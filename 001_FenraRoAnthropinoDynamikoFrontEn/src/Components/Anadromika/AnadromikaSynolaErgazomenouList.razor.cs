@@ -48,8 +48,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
         /// Each total is null only while ViewModels is null. Summing an empty list gives 0, so a
         /// loaded but empty list shows zero totals rather than blanks.
         /// </summary>
-        public decimal? Apodoxes => ViewModels?.Where(s => s.Synolo.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodoxi).Sum(s => s.Synolo.Poso);
-        public decimal? ErgodotikesEisfores => ViewModels?.Where(s => s.Synolo.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.ErgodotikiEisfora).Sum(s => s.Synolo.Poso);
+        public decimal? Apodoxes => ViewModels?.Where(s => s.Synolo.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodochi).Sum(s => s.Synolo.Poso);
+        public decimal? ErgodotikesEisfores => ViewModels?.Where(s => s.Synolo.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Ergodotiki).Sum(s => s.Synolo.Poso);
         /// <summary>
         /// Insurance, tax and other deductions are added together into one deductions figure.
         /// </summary>
@@ -329,7 +329,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                 return false;
             }
 
-            return (stoicheio.Synolo.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodoxi && SelectedTypos == TyposAnadromikon.ErgazomenouMisthodosiaSynolo)
+            return (stoicheio.Synolo.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodochi && SelectedTypos == TyposAnadromikon.ErgazomenouMisthodosiaSynolo)
                 || SelectedTypos == TyposAnadromikon.ErgazomenouEpidomaAdeiasSynolo
                 || SelectedTypos == TyposAnadromikon.ErgazomenouDoroChristougennonSynolo
                 || SelectedTypos == TyposAnadromikon.ErgazomenouDoroPaschaSynolo
@@ -475,7 +475,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                 childBuilder.OpenComponent<EidosSymvasisStoicheiaMisthodosiasList>(0);
                 // The selection list is limited to the contract type of the selected employee.
                 childBuilder.AddAttribute(1, "SelectedEidosSymvasisId", (int?)AnadromikaStateService.SelectedAnadromikoErgazomenos.EidosSymvasiId);
-                childBuilder.AddAttribute(2, "Mode", ComponentListMode.Selection);
+                childBuilder.AddAttribute(2, "Mode", ComponentListMode.Select);
                 childBuilder.AddAttribute(3, "IsAnadromikoView", true);
                 // Confirming the selection calls InsertSelectedStoicheia, which replaces Model
                 // with the server's list.

@@ -112,7 +112,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                     var anadromiko = AnadromikaStateService.Anadromiko;
 
                     // Totals need a completed calculation, whatever the back-pay type.
-                    if (anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.Oloklirothike)
+                    if (anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.OlokliromenosYpologismos)
                     {
                         tabs.OpenComponent<TabStripTab>(24);
                         tabs.AddAttribute(25, "Title", "Σύνολα");
@@ -145,7 +145,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
 
                     // The breakdown requires both a completed calculation and a record that is not
                     // Chirokinito.
-                    if (anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.Oloklirothike && !anadromiko.ChirokinitoAnadromiko)
+                    if (anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.OlokliromenosYpologismos && !anadromiko.ChirokinitoAnadromiko)
                     {
                         tabs.OpenComponent<TabStripTab>(37);
                         tabs.AddAttribute(38, "Title", "Ανάλυση");
@@ -161,7 +161,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
 
                     // Payments need only a completed calculation, so unlike the breakdown they
                     // also appear for Chirokinito records.
-                    if (anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.Oloklirothike)
+                    if (anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.OlokliromenosYpologismos)
                     {
                         tabs.OpenComponent<TabStripTab>(43);
                         tabs.AddAttribute(44, "Title", "Πληρωμές");

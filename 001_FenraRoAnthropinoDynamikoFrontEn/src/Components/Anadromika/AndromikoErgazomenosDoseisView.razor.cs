@@ -37,13 +37,13 @@ public class AndromikoErgazomenosDoseisView : ComponentBase
     /// saved.
     /// </summary>
     public bool IsDoseisApodoxwnVisible => TyposAnadromikou is 
-                                                 TyposAnadromikon.MonoApodoxes or 
-                                                 TyposAnadromikon.ApodoxesKaiKratiseis or 
+                                                 TyposAnadromikon.AnadromikaApodochon or 
+                                                 TyposAnadromikon.AnadromikaApodoxonKaiKratiseon or 
                                                  TyposAnadromikon.ApodoxesKaiKratiseisAdeies;
 
     public bool IsDoseisKratisewnVisible =>
-        TyposAnadromikou is TyposAnadromikon.MonoKratiseis
-            or TyposAnadromikon.ApodoxesKaiKratiseis
+        TyposAnadromikou is TyposAnadromikon.AnadromikaKratiseon
+            or TyposAnadromikon.AnadromikaApodoxonKaiKratiseon
             or TyposAnadromikon.KratiseisAdeies
             or TyposAnadromikon.ApodoxesKaiKratiseisAdeies;
 
@@ -235,10 +235,10 @@ public class AndromikoErgazomenosDoseisView : ComponentBase
         
         switch (SelectedTyposAnadromikou)
         {
-            case TyposAnadromikon.MonoApodoxes:
+            case TyposAnadromikon.AnadromikaApodochon:
                 ActiveTab = 0;
                 break;
-            case TyposAnadromikon.MonoKratiseis:
+            case TyposAnadromikon.AnadromikaKratiseon:
                 // With only deductions selected, the deductions tab is index 1 if the earnings tab
                 // is also shown, otherwise 0. Types not listed leave ActiveTab unchanged.
                 ActiveTab = IsDoseisApodoxwnVisible ? 1 : 0;
@@ -268,10 +268,10 @@ public class AndromikoErgazomenosDoseisView : ComponentBase
         SelectedTyposAnadromikou = (TyposAnadromikon)selectedTypos;
         switch (SelectedTyposAnadromikou)
         {
-            case TyposAnadromikon.MonoApodoxes:
+            case TyposAnadromikon.AnadromikaApodochon:
                 ActiveTab = 0;
                 break;
-            case TyposAnadromikon.MonoKratiseis or TyposAnadromikon.KratiseisAdeies:
+            case TyposAnadromikon.AnadromikaKratiseon or TyposAnadromikon.KratiseisAdeies:
                 ActiveTab = IsDoseisApodoxwnVisible ? 1 : 0;
                 break;
         }

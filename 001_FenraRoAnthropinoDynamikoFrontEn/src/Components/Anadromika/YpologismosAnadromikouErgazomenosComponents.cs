@@ -44,7 +44,7 @@ public partial class YpologismosAnadromikouErgazomenos
     /// allows edits. Every edit path and the save button depend on this check.
     /// </summary>
     public bool IsEditable => Model != null && 
-                                Model.Katastasi != KatastasiYpologismouArnadromikonErgazomenou.Ypologistike &&
+                                Model.Katastasi != KatastasiYpologismouArnadromikonErgazomenou.EcheiYpologistei &&
                                 IsAnadromikoEditable;
 
     public bool IsEidikiFormaModalOpen { get; set; }
@@ -107,7 +107,7 @@ public partial class YpologismosAnadromikouErgazomenos
         {
             EidosMisthodosiasId = Model.YpologismosMisthodosiasEidosMisthodosiasId,
             SymvasiIdForYpologismo = Model.SymvasiId,
-            EidikiFormaYpologismou = EidikiFormaYpologismou.Astheneia,
+            EidikiFormaYpologismou = EidikiFormaYpologismou.Astheneies,
             DedomenasEidikisFormasYpologismou = JsonSerializer.Serialize(dedomenaFormasAstheneias),
             ImerominiaApoYpologismou = Model.ImerominiaApo,
             ImerominiaEosYpologismou = Model.ImerominiaEos
@@ -315,7 +315,7 @@ public partial class YpologismosAnadromikouErgazomenos
                 x.ImerominiaApo.Date == selected.ImerominiaApo.Date &&
                 x.ImerominiaEos.Date == selected.ImerominiaEos.Date);
 
-        if (selected.FormaYpologismou == EidikiFormaYpologismou.Analysis1)
+        if (selected.FormaYpologismou == EidikiFormaYpologismou.FormaΑnalysis)
         {
             // The "as" cast gives null when the incoming data is of another type, so the item's
             // form data would be cleared.

@@ -1,10 +1,11 @@
 using System.Collections.ObjectModel;
-using FenraRo.AnthropinoDynamiko.Abstractions.ExternalServices;
+//TMPX using FenraRo.AnthropinoDynamiko.Abstractions.ExternalServices;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.Components;

@@ -96,14 +96,14 @@ public partial class EktyposiGiaTameiaForm
                 Section = "Εκτύπωση Συνόλων ΜΚ Συνοπτικά",
                 Page = $"/MisthodosiaViewReports/ReportGiaTameiaSynoptikaList",
                 CustomFormRequest = EktyposiGiaTameiaRequest,
-                IsVisible = EktyposiGiaTameiaRequest?.ProvoliEktyposisGiaTameia == ProvoliEktyposisGiaTameia.Tameia,
+                IsVisible = EktyposiGiaTameiaRequest?.ProvoliEktyposisGiaTameia == ProvoliEktyposisGiaTameia.TameioSynoptika,
             },
             new()
             {
                 Section = "Εκτύπωση Συνόλων ΜΚ Αναλυτικά ανα Υπάλληλο",
                 Page = $"/MisthodosiaViewReports/ReportGiaTameiaAnalytikaAnaYpalliloList",
                 CustomFormRequest = EktyposiGiaTameiaRequest,
-                IsVisible = EktyposiGiaTameiaRequest?.ProvoliEktyposisGiaTameia == ProvoliEktyposisGiaTameia.StoicheiaMistodosias,
+                IsVisible = EktyposiGiaTameiaRequest?.ProvoliEktyposisGiaTameia == ProvoliEktyposisGiaTameia.TameioAnalytikaAnaYpallilo,
             },
         };
     }
@@ -141,7 +141,7 @@ public partial class EktyposiGiaTameiaForm
         ActiveStep = EktyposiGiaTameiaSteps.Apotelesmata;
 
         IsLoadingApotelesmata = true;
-        if (EktyposiGiaTameiaRequest.ProvoliEktyposisGiaTameia == ProvoliEktyposisGiaTameia.Tameia)
+        if (EktyposiGiaTameiaRequest.ProvoliEktyposisGiaTameia == ProvoliEktyposisGiaTameia.TameioSynoptika)
         {
             var result = await _ypologismosMisthodosiasHttpService.GetApotelesmataGiaProvoliTameionSynoptika(EktyposiGiaTameiaRequest);
             if (result != null)

@@ -59,7 +59,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
             builder.OpenElement(6, "div");
             builder.AddAttribute(7, "class", "card-body");
             builder.OpenComponent<YpologismosMisthodosiasList>(8);
-            builder.AddAttribute(9, "Mode", ComponentListMode.Selection);
+            builder.AddAttribute(9, "Mode", ComponentListMode.Select);
             builder.AddAttribute(10, "YpologismoiMisthodosiasSelected", EventCallback.Factory.Create<List<YpologismosMisthodosiasListDto>>(this, misthodosies => OnConfirmMisthodosiesSelection(misthodosies)));
             // The optional id is passed straight through to the list; this page does nothing else
             // with it.

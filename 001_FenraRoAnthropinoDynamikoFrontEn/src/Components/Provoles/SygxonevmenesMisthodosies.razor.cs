@@ -66,7 +66,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
             builder.OpenElement(6, "div");
             builder.AddAttribute(7, "class", "card-body");
             builder.OpenComponent<YpologismosMisthodosiasList>(8);
-            builder.AddAttribute(9, "Mode", ComponentListMode.Selection);
+            builder.AddAttribute(9, "Mode", ComponentListMode.Select);
             builder.AddAttribute(10, "YpologismoiMisthodosiasSelected", EventCallback.Factory.Create<List<YpologismosMisthodosiasListDto>>(this, OnConfirmMisthodosiesSelection));
             builder.CloseComponent();
             builder.CloseElement();

@@ -16,6 +16,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles

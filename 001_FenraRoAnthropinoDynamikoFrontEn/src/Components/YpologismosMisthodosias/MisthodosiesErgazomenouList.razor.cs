@@ -1,7 +1,7 @@
 using System;
-using FenraRo.Core.Abstractions;
-using FenraRo.AnthropinoDynamiko.Ypiresies.Interfaces;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
+//TMPX using FenraRo.Core.Abstractions;
+//TMPX using FenraRo.AnthropinoDynamiko.Ypiresies.Interfaces;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -10,7 +10,7 @@ using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using Microsoft.JSInterop;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Pages;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Pages;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
@@ -74,7 +74,7 @@ public class MisthodosiesErgazomenouList : ComponentBase
             builder.AddAttribute(10, "ErgazomenosId", ErgazomenosId);
             // Ergazomenos mode together with ErgazomenosId limits the shared list to this
             // employee's calculations.
-            builder.AddAttribute(11, "Mode", YpologismosMisthodosiasErgazomenoiListMode.Ergazomenos);
+            builder.AddAttribute(11, "Mode", YpologismosMisthodosiasErgazomenoiListMode.MisthodosiesErgazomenou);
             builder.CloseComponent();
         }
         else

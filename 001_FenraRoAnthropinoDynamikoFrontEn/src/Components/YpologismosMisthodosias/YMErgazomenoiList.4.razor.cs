@@ -16,7 +16,6 @@ using Telerik.FontIcons;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias
 {
-    [Layout(typeof(LayoutChooser))]
     public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable
         where T : YpologismosMisthodosiasErgazomenosListDto
     {
@@ -59,13 +58,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             builder.AddAttribute(280, "class", "d-flex align-items-center justify-content-center");
             switch (eidosYpologismou.KatastasiYpologismouErgazomenou)
             {
-                case KatastasiYpologismouErgazomenou.MhYpologismenos:
+                case KatastasiYpologismouErgazomenou.DenEcheiYpologistei:
                     builder.AddMarkupContent(281, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                     break;
-                case KatastasiYpologismouErgazomenou.Ypologismenos:
+                case KatastasiYpologismouErgazomenou.EcheiYpologistei:
                     builder.AddMarkupContent(282, "<i class=\"fas fa-check-circle k-color-success\"></i>");
                     break;
-                case KatastasiYpologismouErgazomenou.YpologismosAnakliMisthodosias:
+                case KatastasiYpologismouErgazomenou.EcheiSfalma:
                     builder.AddMarkupContent(283, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                     break;
             }
@@ -94,16 +93,16 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             builder.AddAttribute(295, "class", "d-flex align-items-center justify-content-center");
             switch (aa.Katastasi)
             {
-                case KatastasiYpologismouArnadromikonErgazomenou.MhYpologismenos:
+                case KatastasiYpologismouArnadromikonErgazomenou.DenEcheiYpologistei:
                     builder.AddMarkupContent(296, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                     break;
-                case KatastasiYpologismouArnadromikonErgazomenou.Ypologismenos:
+                case KatastasiYpologismouArnadromikonErgazomenou.EcheiYpologistei:
                     builder.AddMarkupContent(297, "<i class=\"fas fa-check-circle k-color-success\"></i>");
                     break;
-                case KatastasiYpologismouArnadromikonErgazomenou.YpologismosAnakliMisthodosias:
+                case KatastasiYpologismouArnadromikonErgazomenou.EcheiSfalma:
                     builder.AddMarkupContent(298, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                     break;
-                case KatastasiYpologismouArnadromikonErgazomenou.YpologismosAnakliMisthodosiasLocked:
+                case KatastasiYpologismouArnadromikonErgazomenou.Kleidomeno:
                     builder.AddMarkupContent(299, "<i class=\"fas fa-lock k-color-dark\"></i>");
                     break;
             }
@@ -152,19 +151,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             builder.AddAttribute(358, "class", "d-flex align-items-center justify-content-center");
             switch (aa.KatastasiYpologismouMisthodosias)
             {
-                case KatastasiYpologismouMisthodosias.MhYpologismenos:
+                case KatastasiYpologismouMisthodosias.Neos:
                     builder.AddMarkupContent(359, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                     break;
                 case KatastasiYpologismouMisthodosias.Arxeiothetithike:
                     builder.AddMarkupContent(360, "<i class=\"fas fa-clock k-color-warning\"></i>");
                     break;
-                case KatastasiYpologismouMisthodosias.Ypologismenos:
+                case KatastasiYpologismouMisthodosias.Oloklirothike:
                     builder.AddMarkupContent(361, "<i class=\"fas fa-check-circle k-color-success\"></i>");
                     break;
-                case KatastasiYpologismouMisthodosias.YpologismosAnakliMisthodosias:
+                case KatastasiYpologismouMisthodosias.Sfalma:
                     builder.AddMarkupContent(362, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                     break;
-                case KatastasiYpologismouMisthodosias.YpologismosAnakliMisthodosiasLocked:
+                case KatastasiYpologismouMisthodosias.Kleidomenos:
                     builder.AddMarkupContent(363, "<i class=\"fas fa-lock k-color-dark\"></i>");
                     break;
                 case KatastasiYpologismouMisthodosias.YpologismosArxeiothetithikeAnakliMisthodosias:
@@ -297,7 +296,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             if (IsExcelExportEnabled)
             {
-                if (Mode == YpologismosMisthodosiasErgazomenoiListMode.ArcheioEap)
+                if (Mode == YpologismosMisthodosiasErgazomenoiListMode.EapView)
                 {
                     builder.OpenComponent<GridCommandButton>(252);
                     builder.AddAttribute(253, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnDeleteSelectedErgazomenoiClicked));

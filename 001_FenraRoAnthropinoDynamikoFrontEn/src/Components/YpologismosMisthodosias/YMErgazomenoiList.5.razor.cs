@@ -2,13 +2,13 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.MisthodosiaApp.ServiceContracts;
+//TMPX using FenraRo.AnthropinoDynamiko.MisthodosiaApp.ServiceContracts;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.ServiceContracts;
+//TMPX using FenraRo.AnthropinoDynamiko.OrganogrammaApp.ServiceContracts;
 using FenraRo.Core;
-using FenraRo.Core.Abstractions;
-using FenraRo.Core.Types;
+//TMPX using FenraRo.Core.Abstractions;
+//TMPX using FenraRo.Core.Types;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -20,7 +20,6 @@ using Telerik.SvgIcons;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias;
 
-[Layout(typeof(LayoutChooser))]
 public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where T : YpologismosMisthodosiasErgazomenosListDto
 {
     /// <summary>
@@ -40,15 +39,15 @@ public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where 
 
         // Both status columns are always added, and only the Visible flag swaps between them.
         // Their sequence numbers therefore stay stable between normal and retroactive views.
-        AddColumn(builder, 3, "KatastasiYpologismouErgazomenou", "", "80px", KatastasiYpologismouErgazomenouTemplate, visible: !IsAnadromikoView);
-        AddColumn(builder, 4, "KatastasiYpologismouErgazomenou", "", "60px", KatastasiYpologismouErgazomenouAnadromikoTemplate, visible: IsAnadromikoView);
+        AddColumn(builder, 3, "KatastasiYpologismouErgazomenou", "", "80px", DataGridTemplateColumnEidosFragment, visible: !IsAnadromikoView);
+        AddColumn(builder, 4, "KatastasiYpologismouErgazomenou", "", "60px", DataGridArnadromikosTemplateColumnEidosFragment, visible: IsAnadromikoView);
 
         if (IsErgazomenosColumnsVisible == true)
         {
             AddColumn(builder, 5, "ErgazomenosKodikos", "Κωδ. Εργ.", "150px");
-            AddColumn(builder, 6, "Eponimo", "Εργαζόμενος", "350px", ErgazomenosTemplate);
+            AddColumn(builder, 6, "Eponimo", "Εργαζόμενος", "350px", DataGridTemplateColumnCommandStatesFragment);
             AddColumn(builder, 7, "EidosSymvasisPerigrafi", "Είδος Σύμβασης", "150px");
-            AddColumn(builder, 8, "KatigoriaEkpaidefsis", "Κατηγορία Εκπ.", "150px", KatigoriaEkpaidefsisTemplate);
+            AddColumn(builder, 8, "KatigoriaEkpaidefsis", "Κατηγορία Εκπ.", "150px", DataGridTemplateColumnKatigoriaFragment);
         }
 
         // With no single run selected, rows may come from several runs, so the run-identifying
@@ -56,21 +55,21 @@ public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where 
         if (!YpologismosMisthodosiasId.HasValue)
         {
             AddColumn(builder, 9, "YpologismosMisthodosiasAA", "ΑΑ", "150px");
-            AddColumn(builder, 10, "YpologismosMisthodosiasPerigrafi", "Υπολ. Μισθ.", "200px", YpologismosMisthodosiasTemplate);
-            AddColumn(builder, 11, "KatastasiYpologismouMisthodosias", "Κατάσταση. Μισθ.", "200px", KatastasiYpologismouMisthodosiasTemplate);
+            AddColumn(builder, 10, "YpologismosMisthodosiasPerigrafi", "Υπολ. Μισθ.", "200px", YpologismosPerigrafiTemplate());
+            AddColumn(builder, 11, "KatastasiYpologismouMisthodosias", "Κατάσταση. Μισθ.", "200px", DataGridTemplateColumnKatastasiFragment);
             AddColumn(builder, 12, "YpologismosMisthodosiasEidosMisthodosiasPerigrafi", "Είδος Μισθ.", "150px");
-            AddColumn(builder, 13, "ImerominiaApo", "Περίοδος", "200px", PeriodosTemplate);
+            AddColumn(builder, 13, "ImerominiaApo", "Περίοδος", "200px", DataGridTemplateColumnYpologismosMisthodosiasFragment);
         }
 
-        if (Mode != YpologismosMisthodosiasErgazomenoiListMode.Ergazomenos && Mode != YpologismosMisthodosiasErgazomenoiListMode.ArcheioEap)
+        if (Mode != YpologismosMisthodosiasErgazomenoiListMode.MisthodosiesErgazomenou && Mode != YpologismosMisthodosiasErgazomenoiListMode.EapView)
         {
             AddColumn(builder, 14, "OmadaYpologismouMisthodosias", "Υπηρεσία", "200px");
             AddColumn(builder, 15, "TrapezikoiLogariasmoi", "Λογαριασμός", "120px");
         }
 
-        if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Ypologismos || Mode == YpologismosMisthodosiasErgazomenoiListMode.ArcheioEap)
+        if (Mode == YpologismosMisthodosiasErgazomenoiListMode.YpologismosMisthodosias || Mode == YpologismosMisthodosiasErgazomenoiListMode.EapView)
         {
-            AddColumn(builder, 16, "ArcheioEapId", "ΕΑΠ", "150px", ArcheioEapTemplate);
+            AddColumn(builder, 16, "ArcheioEapId", "ΕΑΠ", "150px", DataGridTemplateColumnArxeioEapFragment);
         }
 
         // In the advance-payments archive view, the working and insurance day columns and the
@@ -83,16 +82,16 @@ public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where 
 
         if (!IsArcheioProkatavolon)
         {
-            AddColumn(builder, 19, "SynolaApodoxwn", "Αποδοχές", "120px", SynolaApodoxwnTemplate, SynolaApodoxwnFooterTemplate);
-            AddColumn(builder, 20, "SynolaErgodotikwnEisforwn", "Εργοδοτικές", "120px", SynolaErgodotikwnEisforwnTemplate, SynolaErgodotikwnEisforwnFooterTemplate);
-            AddColumn(builder, 21, "SynolaKratisewn", "Κρατήσεις", "120px", SynolaKratisewnTemplate, SynolaKratisewnFooterTemplate);
-            AddColumn(builder, 22, "SynolaDaneiwn", "Δάνεια", "120px", SynolaDaneiwnTemplate, SynolaDaneiwnFooterTemplate);
-            AddColumn(builder, 23, "SynolaForwn", "Φόροι", "120px", SynolaForwnTemplate, SynolaForwnFooterTemplate);
-            AddColumn(builder, 24, "SynoloPliroteo", "Πληρωτέο", "180px", SynoloPliroteoTemplate, SynoloPliroteoFooterTemplate);
+            AddColumn(builder, 19, "SynolaApodoxwn", "Αποδοχές", "120px", apodoxesTemplate, csvApodoxesFooter);
+            AddColumn(builder, 20, "SynolaErgodotikwnEisforwn", "Εργοδοτικές", "120px", ergodotikiEisfoaTemplate, csvErgodotikiEisfoaFooter);
+            AddColumn(builder, 21, "SynolaKratisewn", "Κρατήσεις", "120px", kratisisTemplate, csvKratisisFooter);
+            AddColumn(builder, 22, "SynolaDaneiwn", "Δάνεια", "120px", daneioTemplate, csvDaneiaTemplate);
+            AddColumn(builder, 23, "SynolaForwn", "Φόροι", "120px", axaDaneioTemplate, csvAXADaneioFooter);
+            AddColumn(builder, 24, "SynoloPliroteo", "Πληρωτέο", "180px", SynoloPliroteoTemplate(cultureInfo), csvSynolikoFooter);
         }
         else
         {
-            AddColumn(builder, 25, "PosoProkatavolisEap", "Προκαταβολές", "180px", PosoProkatavolisEapTemplate, PosoProkatavolisEapFooterTemplate);
+            AddColumn(builder, 25, "PosoProkatavolisEap", "Προκαταβολές", "180px", PosoProkatavolisEapTemplate, csvKratisisProkatavolesTemplate);
         }
 
         // These columns are always present but hidden. They can still be referenced by field, for
@@ -109,7 +108,7 @@ public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where 
         builder.AddAttribute(31, "Title", "");
         builder.AddAttribute(32, "Width", "100px");
         builder.AddAttribute(33, "Resizable", false);
-        builder.AddAttribute(34, "Template", EnergeiesTemplate);
+        builder.AddAttribute(34, "Template", EnergeiesTemplate());
         builder.CloseComponent();
     }
 

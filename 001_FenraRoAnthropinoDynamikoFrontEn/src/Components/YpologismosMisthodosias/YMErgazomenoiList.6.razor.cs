@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.Domain;
+//TMPX using FenraRo.AnthropinoDynamiko.Domain;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
@@ -15,14 +15,13 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Configuration;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Grid;
+//TMPX using Telerik.Blazor.Components.Grid;
 using Telerik.FontIcons;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias
 {
-    [Layout(typeof(LayoutChooser))]
     public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where T : YpologismosMisthodosiasErgazomenosListDto
     {
         public YMErgazomenos? YMErgazomenosComp { get; set; } = null;
@@ -50,7 +49,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             // Only the "omikrovemenoi" key selects that state. Every other key, including an
             // unknown one, counts as false.
-            if (ps.Key == "omikrovemenoi")
+            if (ps.Value == "omikrovemenoi")
             {
                 await OnIsomikrovemenoiChanged(true);
             }
@@ -461,7 +460,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             var item = (YpologismosMisthodosiasErgazomenosListDto)context;
             return __builder =>
             {
-                __builder.AddContent(0, item.YpologismosMisthodosiasMina);
+                __builder.AddContent(0, item.YpologismosMisthodosiasMinas);
             };
         }
 
@@ -494,7 +493,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 // Removing a payroll entry is offered only in the own-employees and
                 // search-by-employee modes. Within those, it needs the normal (non-back-pay) view
                 // and the removal permission, and all three must hold.
-                if (Mode == YpologismosMisthodosiasErgazomenoiListMode.MyErgazomenoi || Mode == YpologismosMisthodosiasErgazomenoiListMode.SearchByErgazomenos)
+                if (Mode == YpologismosMisthodosiasErgazomenoiListMode.MyProfile || Mode == YpologismosMisthodosiasErgazomenoiListMode.SearchByErgazomenos)
                 {
                     if (IsAnadromikoView == false && CheckIfAllowed(MyPermissionTypes.YP_RemoveMisthodosiaErgazomenou))
                     {
@@ -525,7 +524,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                         // Opens the current page in a new tab with the back-pay flag and the
                         // employee id added, so that the back-pay view starts on that employee and
                         // this tab stays as it is.
-                        __builder.AddAttribute(14, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => await NavigationHelperFunctions.OpenInNewTab(Navigation.Uri + $"?anadromi=true&erg={item.ErgazomenosId}")));
+                        __builder.AddAttribute(14, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => await NavigationHelperFunctions.OpenInNewTab(NavigationManager.Uri + $"?anadromi=true&erg={item.ErgazomenosId}")));
                         __builder.CloseComponent();
                     }
                     else
@@ -538,7 +537,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                         // In the back-pay view this reopens the current address unchanged in a new
                         // tab. The view shown there is decided by the query the address already
                         // carries.
-                        __builder.AddAttribute(20, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => await NavigationHelperFunctions.OpenInNewTab(Navigation.Uri)));
+                        __builder.AddAttribute(20, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => await NavigationHelperFunctions.OpenInNewTab(NavigationManager.Uri)));
                         __builder.CloseComponent();
                     }
                 }
@@ -576,7 +575,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     __builder.AddAttribute(3, "IsAnadromikoView", IsAnadromikoView);
                     // The own-payroll flag passed down comes from the list mode, not from a
                     // separate setting.
-                    __builder.AddAttribute(4, "IsMyMisthodosiaView", Mode == YpologismosMisthodosiasErgazomenoiListMode.MyErgazomenoi);
+                    __builder.AddAttribute(4, "IsMyMisthodosiaView", Mode == YpologismosMisthodosiasErgazomenoiListMode.MyProfile);
                     // SelectedErgazomenosId and SelectedYpologismosMisthodosiasId are read with
                     // .Value. Both must have a value whenever IsPreviousNextLoading is false, or
                     // rendering throws.
@@ -644,7 +643,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             // The edit-request page opens in a new tab, so the list and its filters stay as they
             // were in this tab.
-            await NavigationHelperFunctions.OpenInNewTab(Navigation.BaseUri + "myPays");
+            await NavigationHelperFunctions.OpenInNewTab(NavigationManager.BaseUri + "myPays");
         }
 
         public void ShowRemoveSelectedErgazomenoiModal()
@@ -663,7 +662,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             // Removal of the checked rows is handled in the base list. This method only passes the
             // call on after the user confirms.
-            await id_DeleteSelectedCkbx_Clicked();
+            await OnRemoveSelectedErgazomenoiFromYpologismos();
         }
 
         public void ShowRemoveAllErgazomenousModal()
@@ -676,7 +675,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             // Removal of all employees is likewise handed to the base list after confirmation.
             // This method does not close the confirmation modal.
-            await id_DeleteAllCkbx_Clicked();
+            await OnRemoveAllErgazomenousFromYpologismos();
         }
 
         public void HideRemoveAllErgazomenousModal(object a)

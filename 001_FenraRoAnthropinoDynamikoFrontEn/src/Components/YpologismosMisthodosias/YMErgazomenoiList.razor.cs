@@ -13,13 +13,17 @@ using Sotsera.Blazor.Toaster;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.AnthropinoDynamiko.Abstractions;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Shared;
+using System.Globalization;
+using Microsoft.Extensions.Options;
+using Microsoft.JSInterop;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias
 {
     [Layout(typeof(LayoutChooser))]
     public partial class YMErgazomenoiList<T> : BaseList<T>, IAsyncDisposable where T : YpologismosMisthodosiasErgazomenosListDto
     {
-        public YMErgazomenos YMErgazomenosComp;
 
         [Parameter]
         public KatastasiYpologismouMisthodosias? Katastasi { get; set; }
@@ -214,7 +218,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     new ActionMenuItem()
                     {
                         Section = "Αποστολή Email Απόδειξης Πληρωμής",
-                        IsVisible = Mode != YpologismosMisthodosiasErgazomenoiListMode.Arxeio && Mode != YpologismosMisthodosiasErgazomenoiListMode.Anadromiko,
+                        IsVisible = Mode != YpologismosMisthodosiasErgazomenoiListMode.EapView && Mode != YpologismosMisthodosiasErgazomenoiListMode.Anadromiko,
                         OnItemClicked = o => OnApostoliEmailsClicked(),
                     }
                 };
@@ -241,8 +245,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             // Only applied when the parent left the parameter null. For a retroactive view or a
             // single-employee view, selection follows Mode and is off in Readonly. In every other
             // view selection stays on, even in Readonly.
-            IsGridSelectionEnabled ??= IsAnadromikoView || ErgazomenosId.HasValue ? (Mode != YpologismosMisthodosiasErgazomenoiListMode.Readonly) : true;
-            IsActionsVisible ??= Mode != YpologismosMisthodosiasErgazomenoiListMode.Readonly;
+            IsGridSelectionEnabled ??= IsAnadromikoView || ErgazomenosId.HasValue ? (Mode != YpologismosMisthodosiasErgazomenoiListMode.MyProfile) : true;
+            IsActionsVisible ??= Mode != YpologismosMisthodosiasErgazomenoiListMode.MyProfile;
             IsErgazomenosColumnsVisible ??= YpologismosMisthodosiasId.HasValue || EapArcheioId.HasValue;
 
             if (YpologismosMisthodosiasId.HasValue)
@@ -282,7 +286,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 InitialSorts.Add(new PropertySort("Eponimo", false));
             }
 
-            if(Mode == YpologismosMisthodosiasErgazomenoiListMode.Readonly)
+            if(Mode == YpologismosMisthodosiasErgazomenoiListMode.MyProfile)
             {
                 // Readonly mode shows only sent calculations of sent pay runs.
                 InitialFilters.Add(new PropertyFilter("katastasiYpologismouErgazomenou", ((int)KatastasiYpologismouErgazomenou.Apostalenta).ToString()));
@@ -305,7 +309,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 
         public override async Task LoadSubset()
         {
-            if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Readonly)
+            if (Mode == YpologismosMisthodosiasErgazomenoiListMode.MyProfile)
             {
                 var subset = await YpologismosMisthodosiasHttpService.GetMyMisthodosiesSubset(SubsetRequest);
                 // The `as` cast yields null if T does not match the service's row type.
@@ -364,8 +368,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             var item = (T)args.Item;
             // This sends the last values reported through OnMisthodosiaErgazomenosChanged, not the
             // grid item. The grid only reloads if the server reports success.
-            var result = await YpologismosMisthodosiasHttpService.UpdateEmployeeMisthodosiaTimesDaysEidikaMetavoles(EditedModelFields);
-            if (result)
+            var result = await YpologismosMisthodosiasHttpService.UpdateYpologismoMisthodosiasErgazomenos(EditedModelFields);
+            if (result != null)
                 ReloadGridData();
 
             StateHasChanged();
@@ -383,13 +387,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             {
                 // Normal mode deletes directly. Arxeio mode hands the id to the parent, which
                 // decides what removal means. Any other mode does nothing and keeps IdToDelete.
-                if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Normal)
+                if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Default)
                 {
                     await YpologismosMisthodosiasHttpService.DeleteYpologismoMisthodosiasErgazomenos((int)IdToDelete);
                     IdToDelete = null;
                     ReloadGridData();
                 }
-                else if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Arxeio)
+                else if (Mode == YpologismosMisthodosiasErgazomenoiListMode.EapView)
                 {
                     await YpologismoMisthodosiasErgazomenosCustomDelete.InvokeAsync(new List<int> { (int)IdToDelete });
                     IdToDelete = null;
@@ -413,7 +417,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             IsApodeixiSendEmailConfirmationModalOpen = false;
 
-            if(Mode == YpologismosMisthodosiasErgazomenoiListMode.Arxeio)
+            if(Mode == YpologismosMisthodosiasErgazomenoiListMode.EapView)
             {
                 // Blocks bulk sending from the EAP archive view.
                 _toaster.Error("Δεν επιτρέπεται η ενεργεια μεσα Απο την προβολή Αρχειου ΕΑΠ");
@@ -466,7 +470,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         {
             IsRemoveSelectedErgazomenoiConfirmModalOpen = false;
             // Removes pay-run calculation rows by their own id, not by employee id.
-            var ids = SelectedErgazomenoi.Select(x=> x.YpologismosMisthodosiasErgazomenosId).ToList();
+            var ids = SelectedErgazomenoi.Select(x=> x.Id).ToList();
             await YpologismosMisthodosiasHttpService.DeleteYpologismoiMisthodosiasErgazomenoi(ids);
             
             // Re-applying the current grid state makes the grid fetch its data again, keeping the
@@ -492,5 +496,100 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         }
 
         
+    
+        #region Members the markup and the other pieces call
+
+        [Inject]
+        private IOptions<MisthodosiaFrontEndSettings> settings { get; set; }
+
+        [Inject]
+        private IJSRuntime _jsRuntime { get => NavigationHelperFunctions.JSRuntime; set => NavigationHelperFunctions.JSRuntime = value; }
+
+        private readonly CultureInfo cultureInfo = CultureInfo.GetCultureInfo("el-GR");
+
+        /// <summary>
+        /// The initial (first) calculation of a payroll run; the columns of the checks before a
+        /// run show only for it.
+        /// </summary>
+        public bool IsArxiki { get; set; }
+
+        private SymmetoxikoProfilDto symmetoxikPrfilsDto { get; set; } = new();
+
+        public int? SelectedYpMisthodosiasErgId { get; set; }
+
+        private bool IsOmikrovemenoi { get; set; }
+
+        private RenderFragment NeaMisthodosiaTemplate => builder => builder.AddContent(0, "Νέα μισθοδοσία");
+
+        private RenderFragment KatastasiYpologismouTooltipTemplate => builder => builder.AddContent(0, "Κατάσταση υπολογισμού εργαζομένου");
+
+        private RenderFragment<object> bodyTooltipTemplate => context => builder =>
+            builder.AddContent(0, (context as YpologismosMisthodosiasErgazomenosListDto)?.Sfalma ?? "Υπάρχουν προειδοποιήσεις");
+
+        private RenderFragment<object> errorTooltipTemplate => context => builder =>
+            builder.AddContent(0, (context as YpologismosMisthodosiasErgazomenosListDto)?.ErrorsInYpologismos);
+
+        private bool CheckIfAllowed(MyPermissionTypes permission)
+        {
+            // Payroll actions are open to administrators and the payroll office.
+            return _appStateService.User.IsAdmin() || _appStateService.User.IsYpallilosGrafeiouMisthodosias();
+        }
+
+        private Task StartYpologismosErgazomenosDashboardFlowAsync()
+        {
+            NavigationManager.NavigateTo("/m/ypologismoi-misthodosias/Create");
+            return Task.CompletedTask;
+        }
+
+        private async Task StartYpologismosErgazomenosEditFlowAsync(int ypologismosMisthodosiasId, int ypologismosMisthodosiasErgazomenosId, YpologismosMisthodosiasErgazomenoiListMode mode)
+        {
+            var item = Subset?.Data?.FirstOrDefault(x => x.Id == ypologismosMisthodosiasErgazomenosId);
+            if (item != null)
+                await OnYpologismosErgazomenouModalOpen(ypologismosMisthodosiasId, item.ErgazomenosId);
+        }
+
+        private Task StartYpologismosErgazomenosDilwsiApodoxwnFlowAsync(YpologismosMisthodosiasErgazomenosListDto dto)
+        {
+            NavigationManager.NavigateTo($"YpologismosMisthodosias/{dto.YpologismosMisthodosiasId}/MisthodosiaErgazomenou/0/{dto.Id}/0/DilwseisApodoxon");
+            return Task.CompletedTask;
+        }
+
+        private Task OnSendEmailApodeixiMisthodosiasClickAsync(int ypologismosMisthodosiasErgazomenosId)
+        {
+            SelectedYpMisthodosiasErgId = ypologismosMisthodosiasErgazomenosId;
+            OnApostoliEmailsClicked();
+            return Task.CompletedTask;
+        }
+
+        private async Task OnIsomikrovemenoiChanged(bool isOmikrovemenoi)
+        {
+            IsOmikrovemenoi = isOmikrovemenoi;
+            await OnFilterChanged(new PropertyFilter("omikrovemenoi", isOmikrovemenoi.ToString()));
+        }
+
+        private async Task OnRefreshGridClicked()
+        {
+            await RefreshThroughState();
+        }
+
+        private async Task OnErgazomenosClicked(int ergazomenosId)
+        {
+            // Removes the employee's calculation from the payroll run through the parent.
+            await YpologismoMisthodosiasErgazomenosCustomDelete.InvokeAsync(new List<int> { ergazomenosId });
+            ReloadGridData();
+        }
+
+        private Task AddPliromi(int ergazomenosId)
+        {
+            NavigationManager.NavigateTo($"/m/Ergazomenos/{ergazomenosId}/");
+            return Task.CompletedTask;
+        }
+
+        private class SymmetoxikoProfilDto
+        {
+            public string Role { get; set; } = nameof(Helpers.AccessMode.OLOKLIRI);
+        }
+
+        #endregion
     }
 }

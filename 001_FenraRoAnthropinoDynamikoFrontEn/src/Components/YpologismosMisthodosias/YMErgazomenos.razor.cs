@@ -95,31 +95,31 @@ public partial class YMErgazomenos : ComponentBase, IAsyncDisposable
     public decimal SynolaApodoxwn =>
         ListModel
             .SelectMany(yme => yme.YpologismenaStoicheia)
-            .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodoxes)
+            .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodochi)
             .Sum(ys => ys.Poso);
 
     public decimal SynolaErgodotikwnEisforwn =>
         ListModel
         .SelectMany(yme => yme.YpologismenaStoicheia)
-        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.ErgodotikiEisfora)
+        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Ergodotiki)
         .Sum(ys => ys.Poso);
 
     public decimal SynolaKratisewn =>
         ListModel
         .SelectMany(yme => yme.YpologismenaStoicheia)
-        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Kratiseis)
+        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Kratisi)
         .Sum(ys => ys.Poso);
 
     public decimal SynolaDaneiwn =>
         ListModel
         .SelectMany(yme => yme.YpologismenaStoicheia)
-        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneia)
+        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneio)
         .Sum(ys => ys.Poso);
 
     public decimal SynolaForwn =>
         ListModel
         .SelectMany(yme => yme.YpologismenaStoicheia)
-        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Foroi)
+        .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Foros)
         .Sum(ys => ys.Poso);
 
     public decimal PosoProkatavolon => Prokatavoles.Sum(pr => pr.Poso);
@@ -833,24 +833,24 @@ public partial class YMErgazomenos : ComponentBase, IAsyncDisposable
         foreach (var ymeDetail in ListModel)
         {
             ymeDetail.SynolaApodoxwn = ymeDetail.YpologismenaStoicheia
-                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodoxes)
+                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodochi)
                 .Sum(ys => ys.Poso);
 
             ymeDetail.SynolaErgodotikwnEisforwn = ymeDetail.YpologismenaStoicheia
                 .Where(ys => ys.TyposOmadasStoicheiouMisthodosias ==
-                             TyposOmadasStoicheiouMisthodosias.ErgodotikiEisfora)
+                             TyposOmadasStoicheiouMisthodosias.Ergodotiki)
                 .Sum(ys => ys.Poso);
 
             ymeDetail.SynolaKratisewn = ymeDetail.YpologismenaStoicheia
-                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Kratiseis)
+                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Kratisi)
                 .Sum(ys => ys.Poso);
 
             ymeDetail.SynolaDaneiwn = ymeDetail.YpologismenaStoicheia
-                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneia)
+                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneio)
                 .Sum(ys => ys.Poso);
 
             ymeDetail.SynolaForwn = ymeDetail.YpologismenaStoicheia
-                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Foroi)
+                .Where(ys => ys.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Foros)
                 .Sum(ys => ys.Poso);
 
             // Advances are attached only to the regular entry and retroactive entries get zero, so
@@ -868,24 +868,24 @@ public partial class YMErgazomenos : ComponentBase, IAsyncDisposable
     private void RecalculateSynola()
     {
         Model!.SynolaApodoxwn = Model.YpologismenaStoicheia
-            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodoxes)
+            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Apodochi)
             .Sum(x => x.Poso);
 
         Model.SynolaDaneiwn = Model.YpologismenaStoicheia
-            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneia)
+            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneio)
             .Sum(x => x.Poso);
 
         Model.SynolaErgodotikwnEisforwn = Model.YpologismenaStoicheia
             .Where(x => x.TyposOmadasStoicheiouMisthodosias ==
-                        TyposOmadasStoicheiouMisthodosias.ErgodotikiEisfora)
+                        TyposOmadasStoicheiouMisthodosias.Ergodotiki)
             .Sum(x => x.Poso);
 
         Model.SynolaForwn = Model.YpologismenaStoicheia
-            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Foroi)
+            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Foros)
             .Sum(x => x.Poso);
 
         Model.SynolaKratisewn = Model.YpologismenaStoicheia
-            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Kratiseis)
+            .Where(x => x.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Kratisi)
             .Sum(x => x.Poso);
 
         StateHasChanged();

@@ -251,7 +251,7 @@ public class YMErgazomenosDetailBasicInfo : ComponentBase
         {
             EidosMisthodosiasId = this.YpologismosMisthodosias.EidosMisthodosiasId,
             SymvasiIdForYpologismo = Model.SymvasiId,
-            EidikiFormaYpologismou = FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel.EidikiFormaYpologismou.Astheneias,
+            EidikiFormaYpologismou = FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel.EidikiFormaYpologismou.Astheneies,
             DedomenasEidikisFormasYpologismou = JsonSerializer.Serialize<DedomenaFormasAstheneiasDto>(dedomenaFormasAstheneias),
             ImerominiaApoYpologismou = Model.ImerominiaApo,
             ImerominiaEosYpologismou = Model.ImerominiaEos

@@ -1,16 +1,16 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataAccess;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataAccess;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.Interfaces;
-using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataAccess;
+//TMPX using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataAccess;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.Organogramma;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataAccess;
+//TMPX using FenraRo.AnthropinoDynamiko.Organogramma;
+//TMPX using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataAccess;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using System;
@@ -78,7 +78,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
             // This is the same test as the total label further down. The fortnight rows and the
             // "Σύνολο" label therefore appear together, only in Eap mode when the item has a
             // payment period.
-            if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Eap && item.EapPeriodosPliromisId.HasValue)
+            if (Mode == YpologismosMisthodosiasErgazomenoiListMode.EapView && item.EapPeriodosPliromisId.HasValue)
             {
                 __builder3.OpenElement(517, "div");
                 __builder3.AddAttribute(518, "class", "d-flex justify-content-between");
@@ -107,7 +107,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 
             __builder3.OpenElement(531, "div");
             __builder3.AddAttribute(532, "class", "d-flex justify-content-between");
-            if (Mode == YpologismosMisthodosiasErgazomenoiListMode.Eap && item.EapPeriodosPliromisId.HasValue)
+            if (Mode == YpologismosMisthodosiasErgazomenoiListMode.EapView && item.EapPeriodosPliromisId.HasValue)
             {
                 __builder3.AddMarkupContent(533, "<b>Σύνολο:</b>");
             }

@@ -22,13 +22,12 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Services.Interfaces;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Services.Interfaces;
 
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias;
 
 [Authorize]
-[Layout(typeof(LayoutChooser))]
 [Route("/m/ypologismoi-misthodosias/Create")]
 [Route("/m/ypologismoi-misthodosias/{YpologismosMisthodosiasId:int}/")]
 public partial class YpologismosMisthodosiasDetail : ComponentBase, IAsyncDisposable
@@ -356,11 +355,11 @@ public partial class YpologismosMisthodosiasDetail : ComponentBase, IAsyncDispos
 
         return katastasiYpologismouMisthodosias.GetValueOrDefault() switch
         {
-            KatastasiYpologismouMisthodosias.Ypologizetai => "primary",
+            KatastasiYpologismouMisthodosias.SeYpologismo => "primary",
             KatastasiYpologismouMisthodosias.ApomakrismenoYpologismou => "secondary",
             KatastasiYpologismouMisthodosias.Antigrafetai => "primary",
             KatastasiYpologismouMisthodosias.Apetyxe => "danger",
-            KatastasiYpologismouMisthodosias.Oristiko => "success",
+            KatastasiYpologismouMisthodosias.Oristikopoiimeni => "success",
             KatastasiYpologismouMisthodosias.Diagramizetai => "grey darken-1",
             _ => "info"
         };

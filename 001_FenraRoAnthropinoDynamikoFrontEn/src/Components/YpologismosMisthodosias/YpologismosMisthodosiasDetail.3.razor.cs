@@ -79,7 +79,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 // open, still running or stopped with a problem has no final totals, and Synola
                 // may still be null even in the other states.
                 if (Model.Katastasi != KatastasiYpologismouMisthodosias.Anoikto
-                    && Model.Katastasi != KatastasiYpologismouMisthodosias.SeExelixi
+                    && Model.Katastasi != KatastasiYpologismouMisthodosias.SeYpologismo
                     && Model.Katastasi != KatastasiYpologismouMisthodosias.Problima
                     && Synola != null)
                 {
@@ -568,7 +568,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 {
                     // Saving is blocked while the calculation is running, so edits cannot collide
                     // with the server-side run.
-                    if (Model.Katastasi != KatastasiYpologismouMisthodosias.SeExelixi)
+                    if (Model.Katastasi != KatastasiYpologismouMisthodosias.SeYpologismo)
                     {
                         RenderButton(256, buttonClass, EventCallback.Factory.Create<MouseEventArgs>(this, OnSaveClicked), "<i class=\"fas fa-save\"></i> Αποθήκευση");
                     }
@@ -581,7 +581,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     // also before a first run or during one.
                     if (!Model.EinaiMplokarismenosAutomatosYpologismos
                         && Model.Katastasi != KatastasiYpologismouMisthodosias.Anoikto
-                        && Model.Katastasi != KatastasiYpologismouMisthodosias.SeExelixi)
+                        && Model.Katastasi != KatastasiYpologismouMisthodosias.SeYpologismo)
                     {
                         // "Calculate incomplete" is offered only when some employees were not
                         // calculated, and only in the states that leave employees pending: errors,
@@ -596,7 +596,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                         }
                         // This repeats the state test of the enclosing block, so inside it the
                         // test is always true.
-                        if (Model.Katastasi != KatastasiYpologismouMisthodosias.Anoikto && Model.Katastasi != KatastasiYpologismouMisthodosias.SeExelixi)
+                        if (Model.Katastasi != KatastasiYpologismouMisthodosias.Anoikto && Model.Katastasi != KatastasiYpologismouMisthodosias.SeYpologismo)
                         {
                             // Recalculate-all leads to a dialog warning that all employee data
                             // will be deleted before the run restarts.
@@ -660,7 +660,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     tab.OpenElement(1, "div");
                     // The progress bar is shown only while progress data exists and the run is
                     // still in progress. Progress being non-null on its own is not enough.
-                    if (YpologismosProgress != null && Model.Katastasi == KatastasiYpologismouMisthodosias.SeExelixi)
+                    if (YpologismosProgress != null && Model.Katastasi == KatastasiYpologismouMisthodosias.SeYpologismo)
                     {
                         RenderFragment header = content => content.AddContent(0, "Υπολογισμός Μισθοδοσίας");
                         RenderFragment info = content =>
@@ -752,7 +752,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 {
                     // If the payroll type allows no attendance data, a warning with a link to that
                     // type's settings is shown. The attendance list is rendered either way.
-                    if (Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei == ParousiologioEidosDedomenon.Kanena)
+                    if (Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei == ParousiologioEidosDedomenon.Tipota)
                     {
                         tab.OpenElement(0, "div");
                         tab.AddAttribute(1, "class", "alert alert-danger w-50");
@@ -824,7 +824,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     }
                     // The attendance tab needs the attendance module to be online. The
                     // null-conditional chain treats missing activation data as offline.
-                    if (appStateSrv?.HrisAppActivationStatus?.ParousiologioModuleStatus?.Status == ConsoleAppStatus.Online)
+                    if (appStateSrv?.HrisAppActivationStatus?.ParousiologioModuleStatus?.Status == ConsoleAppStatus.Active)
                     {
                         RenderTab(3, "Παρουσιολόγια", parousiologiaTab);
                     }

@@ -45,7 +45,7 @@ public partial class YpologismosMisthodosiasDetail : IAsyncDisposable
 
         // Model can be null here if the update returned a value whose run is missing, hence the
         // null-conditional check.
-        if (Model?.Katastasi == KatastasiYpologismouMisthodosias.Ypologismeno)
+        if (Model?.Katastasi == KatastasiYpologismouMisthodosias.Oloklirothike)
             IsYpologismeno = false;
 
         StateHasChanged();

@@ -153,7 +153,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 // The progress bar needs both a progress object and the run's state being in
                 // progress; a progress object alone, after the run has left that state, renders
                 // neither the bar nor the employee list.
-                if (YpologismosProgress != null && Model.Katastasi == KatastasiYpologismouMisthodosias.YpologismosSeExelixi)
+                if (YpologismosProgress != null && Model.Katastasi == KatastasiYpologismouMisthodosias.SeYpologismo)
                 {
                     tabBuilder.OpenElement(2, "div");
                     tabBuilder.AddAttribute(3, "class", "m-2");
@@ -271,7 +271,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     // With no usable attendance data a warning and a link to the payroll type's
                     // settings are shown; the attendance list below is still rendered in both
                     // branches.
-                    if (Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei == ParousiologioEidosDedomenon.Kanena)
+                    if (Model.DedomenaParousiologiouPouMporeiNaXrisimopoiisei == ParousiologioEidosDedomenon.Tipota)
                     {
                         tabBuilder.OpenElement(0, "div");
                         tabBuilder.AddAttribute(1, "class", "alert alert-danger w-50");

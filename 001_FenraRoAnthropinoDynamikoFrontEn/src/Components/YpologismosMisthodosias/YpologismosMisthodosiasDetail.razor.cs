@@ -15,14 +15,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DomainLogic;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromika;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Abstractions.Helpers;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Abstractions.Helpers;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Abstractions.Helpers;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Abstractions.Helpers;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataModel;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers;
 using Microsoft.JSInterop;
@@ -133,7 +133,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     {
                         Section="Ξεκλείδωμα",
                         IconClass="fas fa-unlock-alt",
-                        IsVisible = Model != null && Model.Id > 0 && Model.Katastasi == KatastasiYpologismouMisthodosias.Kleidomeno && (appStateSrv.User.IsAdmin() || appStateSrv.UserProfile.CanLockYpologismoMisthodosias),
+                        IsVisible = Model != null && Model.Id > 0 && Model.Katastasi == KatastasiYpologismouMisthodosias.Kleidomenos && (appStateSrv.User.IsAdmin() || appStateSrv.UserProfile.CanLockYpologismoMisthodosias),
                         OnItemClicked = async (object obj)=>
                         {
                            await OnKseKleidomaClicked();
@@ -395,8 +395,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         private async Task OnKleidomaClicked()
         {
             // Same order as unlocking: the page shows Kleidomeno before the server confirms it.
-            this.Model.Katastasi = KatastasiYpologismouMisthodosias.Kleidomeno;
-            await YpologismosMisthodosiasHttpService.UpdateKatastasiYpologismouMisthodosiasAsync(Model.Id, KatastasiYpologismouMisthodosias.Kleidomeno);
+            this.Model.Katastasi = KatastasiYpologismouMisthodosias.Kleidomenos;
+            await YpologismosMisthodosiasHttpService.UpdateKatastasiYpologismouMisthodosiasAsync(Model.Id, KatastasiYpologismouMisthodosias.Kleidomenos);
             StateHasChanged();
         }
     }

@@ -1,9 +1,9 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.Components.Shared.Controls;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Components.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Utility;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Utility;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;

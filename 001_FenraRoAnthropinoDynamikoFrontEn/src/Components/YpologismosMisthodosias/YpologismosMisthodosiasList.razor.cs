@@ -133,9 +133,9 @@ public partial class YpologismosMisthodosiasList : BaseList<YpologismosMisthodos
         this.Katastaseis = EnumHelper.GetDescriptionsList<KatastasiYpologismouMisthodosias>();
         this.KatastaseisEap = EnumHelper.GetDescriptionsList<KatastasiEap>();
         this.KatastaseisApd = EnumHelper.GetDescriptionsList<KatastasiApd>();
-        InitialSorts.Add(new PropertySort("AA", SortDirection: true));
-        InitialSorts.Add(new PropertySort("Etos", SortDirection: true));
-        if (Mode == ComponentListMode.CRUD)
+        InitialSorts.Add(new PropertySort("AA", descending: true));
+        InitialSorts.Add(new PropertySort("Etos", descending: true));
+        if (Mode == ComponentListMode.Default)
         {
             var state = AppFiltersStateStore.GetState("YpologismosMisthodosiasList");
             if (!state.SubsetRequest.Filters.Any(f => f.PropertyName == "Etos"))

@@ -1,7 +1,7 @@
 using FenraRo.AnthropinoDynamiko.Activation;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Features.Anadromika;
+//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Features.Anadromika;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
@@ -81,7 +81,7 @@ public class AnadromikaStateService
         get
         {
             return
-                    Anadromiko.KatastasiYpologismou == KatastasiYpologismouMisthodosias.OxiYpologismenh ||
+                    Anadromiko.KatastasiYpologismou == KatastasiYpologismouMisthodosias.Neos ||
                     Anadromiko.KatastasiAnadromikou == KatastasiYpologismouAnadromikou.AnaktithikanErgazomenoi;
         }
     }
@@ -113,7 +113,7 @@ public class AnadromikaStateService
     {
         get
         {
-            return Anadromiko.KatastasiYpologismou == KatastasiYpologismouMisthodosias.OxiYpologismenh;
+            return Anadromiko.KatastasiYpologismou == KatastasiYpologismouMisthodosias.Neos;
         }
     }
     /// <summary>
@@ -192,7 +192,7 @@ public class AnadromikaStateService
         {
             // A new, unsaved run starts as not calculated, which makes it editable and lets Step1
             // pass.
-            Anadromiko = new AnadromikoDetailDto { KatastasiYpologismou = KatastasiYpologismouMisthodosias.OxiYpologismenh };
+            Anadromiko = new AnadromikoDetailDto { KatastasiYpologismou = KatastasiYpologismouMisthodosias.Neos };
         }
     }
     public async Task UpdateSynolaAnadromikou()
@@ -247,7 +247,7 @@ public class AnadromikaStateService
         {
             // The status is only set locally on success and is not reloaded from the server.
             // IsLoading is not reset if the call throws.
-            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Ypologismenh;
+            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.Oloklirothike;
         }
         IsLoading = false;
     }
@@ -271,7 +271,7 @@ public class AnadromikaStateService
             // The status is set to in progress before the server call, so Step1 and Editable turn
             // false at once and a second click cannot start the step again. If the call throws,
             // the status stays in progress locally.
-            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeExelixi;
+            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeYpologismo;
             var request = new YpologismosAnadromikouRequestDto()
             {
                 AnadromikoId = Anadromiko.Id,
@@ -319,7 +319,7 @@ public class AnadromikaStateService
         // A manual run may prepare pay items without passing the Step2 gate.
         if (Step2 || Anadromiko.ChirokinitoAnadromiko)
         {
-            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeExelixi;
+            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeYpologismo;
             await MisthodosiaSignalrService.StartCreateAnadromikaStoicheiaSynolaAsync(Anadromiko.Id);
             YpologismosAnadromikouProgress = new YpologismosAnadromikouProgressDto
             {
@@ -347,7 +347,7 @@ public class AnadromikaStateService
         YpologismosAnadromikouProgress = null;
         if (Step3)
         {
-            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeExelixi;
+            Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeYpologismo;
             // The run status is cleared while calculating, so none of the step flags match until
             // the server reports a new status.
             Anadromiko.KatastasiAnadromikou = null;
