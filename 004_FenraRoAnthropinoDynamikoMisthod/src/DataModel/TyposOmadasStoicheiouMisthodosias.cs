@@ -17,19 +17,25 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Daneio = 4,
         [Description("Φόρος")]
         Foros = 5,
+        [Description("Πάγιο Συντάκτη")]
+        PagioSyntakti = 6,
+        [Description("Πάγιο Συντάκτη Νοεμβρίου από Δεκέμβριο")]
+        PagioSyntaktiNoemvrisApoDekemvri = 7,
+        [Description("Πιστωτικά")]
+        Pistotika = 8,
         [Description("Εισοδήματα")]
-        Eisodimata = 6,
+        Eisodimata = 9,
         [Description("Αποζημιώσεις")]
-        Apozimiwseis = 7,
+        Apozimiwseis = 10,
         [Description("Κράτηση ασφαλιστικού λογαριασμού")]
-        KratisiAsfalistikoLogariasmo = 8,
+        KratisiAsfalistikoLogariasmo = 11,
         [Description("Κράτηση φορολογική")]
-        KratisiPhorologiki = 9,
+        KratisiPhorologiki = 12,
         [Description("Κράτηση άλλη")]
-        KratisiAllo = 10,
+        KratisiAllo = 13,
         [Description("Μόνο προς")]
-        MonoPros = 11,
+        MonoPros = 14,
         [Description("Μόνο από")]
-        MonoApo = 12
+        MonoApo = 15
     }
 }
