@@ -100,6 +100,16 @@ public class ApiStore
             // An action posted with no body on the id of a stored item answers that item.
             if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
                 return Json(acted);
+            // A list sent to an Update... route replaces the stored items of the same Ids and adds the others.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JArray sentList)
+            {
+                foreach (var item in sentList.OfType<JObject>())
+                {
+                    var at2 = items.FindIndex(i => SameId(i, IdOf(item)));
+                    if (at2 >= 0) items[at2] = (JObject)item.DeepClone(); else items.Add((JObject)item.DeepClone());
+                }
+                return Json(sentList);
+            }
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
