@@ -175,7 +175,9 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Μηνιαία")]
         Miniaia = 1,
         [Description("Ετήσια")]
-        Etisia = 2
+        Etisia = 2,
+        [Description("Εκκαθάρισης")]
+        ekkathariseos = 3
     }
 
     public enum EidosArcheiouFmy
@@ -313,57 +315,63 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Kleidomenos = 5,
         [Description("Μερικώς υπολογισμένος")]
         MerikosYpologismenos = 6,
+        [Description("Σε Επεξεργασία")]
+        SeEpexergasia = 7,
+        [Description("Σε Αναμονή")]
+        SeAnamoni = 8,
+        [Description("Αποτυχία")]
+        apotyxialithos = 9,
         [Description("Ακυρωτέο")]
-        Akiroteo = 7,
+        Akiroteo = 10,
         [Description("Ανοικτό")]
-        Anoikto = 8,
+        Anoikto = 11,
         [Description("Αντιγράφεται")]
-        Antigrafetai = 9,
+        Antigrafetai = 12,
         [Description("Απέτυχε")]
-        Apetyxe = 10,
+        Apetyxe = 13,
         [Description("Απομακρυσμένο υπολογισμού")]
-        ApomakrismenoYpologismou = 11,
+        ApomakrismenoYpologismou = 14,
         [Description("Απεσταλμένο")]
-        Apostalmeno = 12,
+        Apostalmeno = 15,
         [Description("Αρχειοθετήθηκε")]
-        Arxeiothetithike = 13,
+        Arxeiothetithike = 16,
         [Description("Διαγράφεται")]
-        Diagramizetai = 14,
+        Diagramizetai = 17,
         [Description("Επικυρώθηκε το οργανόγραμμα")]
-        EpikyrothikanOrganogramma = 15,
+        EpikyrothikanOrganogramma = 18,
         [Description("Επιστροφή φόρμας")]
-        EpistrofaForminga = 16,
+        EpistrofaForminga = 19,
         [Description("Εργαζόμενοι αποχωρημένοι")]
-        ErgazomenoiApoxwrimsenoi = 17,
+        ErgazomenoiApoxwrimsenoi = 20,
         [Description("Εργαζόμενοι με λάθος")]
-        ErgazomenoiMeFilenadaLathos = 18,
+        ErgazomenoiMeFilenadaLathos = 21,
         [Description("Η φόρμα κληρώθηκε")]
-        FormingaKliraothike = 19,
+        FormingaKliraothike = 22,
         [Description("Λειτουργούν")]
-        Leitourgoun = 20,
+        Leitourgoun = 23,
         [Description("Οργανόγραμμα αποχωρημένων")]
-        OrganogrammaApoxwrisimenwn = 21,
+        OrganogrammaApoxwrisimenwn = 24,
         [Description("Οριστικοποιημένη")]
-        Oristikopoiimeni = 22,
+        Oristikopoiimeni = 25,
         [Description("Πληρωθέν")]
-        Plirothen = 23,
+        Plirothen = 26,
         [Description("Πριν την επαλήθευση")]
-        PrinEpalitheysi = 24,
+        PrinEpalitheysi = 27,
         [Description("Πρόβλημα")]
-        Problima = 25,
+        Problima = 28,
         [Description("Προσωρινό")]
-        Prosorino = 26,
+        Prosorino = 29,
         [Description("Πρόχειρος υπολογισμός")]
-        ProxeirosYpologismos = 27,
+        ProxeirosYpologismos = 30,
         [Description("Τελικό")]
-        Teliko = 28,
+        Teliko = 31,
         [Description("Αρχειοθετήθηκε η ανάκληση")]
-        YpologismosArxeiothetithikeAnakliMisthodosias = 29,
+        YpologismosArxeiothetithikeAnakliMisthodosias = 32,
         [Description("Μαζικός υπολογισμός")]
-        YpologismosMazi = 30,
+        YpologismosMazi = 33,
         [Description("Υστεροφόρηση")]
-        Ysteroforisi = 31,
+        Ysteroforisi = 34,
         [Description("Εγκεκριμένος")]
-        ΕΓΚΕΚΡΙΜΕΝΟΣ = 32
+        ΕΓΚΕΚΡΙΜΕΝΟΣ = 35
     }
 }
