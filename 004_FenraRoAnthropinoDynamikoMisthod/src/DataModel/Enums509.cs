@@ -80,7 +80,19 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         Default,
         EapView,
         MyProfile,
-        MisthodosiesErgazomenou
+        MisthodosiesErgazomenou,
+        Anadromiko,
+        Dashboard,
+        EksairoumenoiYpologismenoi,
+        EpistrofesWindow,
+        Ergazomenoi,
+        FlowDrop,
+        FlowERP,
+        FlowKinhsh,
+        Full,
+        OnlyAnadromika,
+        SearchByErgazomenos,
+        YpologismosMisthodosias
     }
 
     public enum VasikoStoicheioYpologismouMisthodosias

@@ -82,7 +82,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                                 case KatastasiYpologismouMisthodosias.Oloklirothike:
                                     cellBuilder.AddMarkupContent(22, "<i class=\"fas fa-check-circle k-color-success\"></i>");
                                     break;
-                                case KatastasiYpologismouMisthodosias.apotyxialithos:
+                                case KatastasiYpologismouMisthodosias.Apetyxe:
                                     cellBuilder.AddMarkupContent(23, "<i class=\"fas fa-times-circle k-color-error\"></i>");
                                     break;
                                 case KatastasiYpologismouMisthodosias.Kleidomenos:
