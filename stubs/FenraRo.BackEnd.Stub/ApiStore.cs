@@ -18,6 +18,7 @@ public class ApiStore
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
+    private readonly HashSet<string> _boolActions;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -33,10 +34,19 @@ public class ApiStore
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
     public async Task<IResult> Handle(HttpContext http, string path)
+    {
+        var result = await Act(http, path);
+        // A route named under BoolActions answers only that the store has acted on it.
+        var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+    }
+
+    private async Task<IResult> Act(HttpContext http, string path)
     {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);

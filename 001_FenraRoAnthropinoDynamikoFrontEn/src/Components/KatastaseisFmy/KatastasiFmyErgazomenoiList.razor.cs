@@ -68,6 +68,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Katastas
 
         protected override void OnInitialized()
         {
+            base.OnInitialized();
             // Set in the synchronous hook so the statement filter and the name sort are in place
             // before the awaits in OnInitializedAsync.
             InitialFilters = new List<PropertyFilter>() { new PropertyFilter(nameof(KatastasiFmyId), KatastasiFmyId.ToString()) };

@@ -35,6 +35,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
 
         protected override void OnInitialized()
         {
+            base.OnInitialized();
             AutoFitFlag = true;
             // A zero id adds no register filter.
             if (ParousiologioStateService.ParousiologioId != 0)

@@ -1,0 +1,45 @@
+using Bunit;
+using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.MisthodosiaErgazomenoi;
+
+/// <summary>
+/// The DAYK statements: the list of employees' DAYK records and the record with its tabs.
+/// </summary>
+public class DaykTests
+{
+    [Fact]
+    public async Task The_list_shows_the_stored_records_and_the_record_shows_its_own_salary_steps()
+    {
+        await using var ctx = await HrisContext.Start();
+        var dayk = await ctx.Store("Dayk", new { ErgazomenosId = 7, ErgazomenosOnoma = "Νίκος", ErgazomenosEponimo = "Παπαδόπουλος", ErgazomenosAfm = "123456789", PosostoTeleftaiouEXY = 3 });
+        await ctx.Store("DaykKlimakio", new { DaykErgazomenosId = (int)dayk["Id"], KlimakioPerigrafi = "ΜΚ 4", PosostoXronoepidomatos = 12.5 });
+
+        var list = ctx.RenderApp("/m/DaykErgazomenoi");
+        list.WaitForAssertion(() => Assert.Contains("123456789", list.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Νίκος Παπαδόπουλος", list.Find("tbody").TextContent);
+
+        var record = ctx.RenderApp($"/m/DaykErgazomenos/{dayk["Id"]}");
+        record.WaitForAssertion(() => Assert.Contains("ΜΚ 4", record.Markup), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("123456789", record.Find(".k-tabstrip-content").TextContent);
+    }
+
+    [Fact]
+    public async Task A_new_record_is_created_and_the_page_moves_to_its_address()
+    {
+        await using var ctx = await HrisContext.Start();
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+
+        var app = ctx.RenderApp("/m/DaykErgazomenos/0");
+        app.WaitForAssertion(() => Assert.Contains("Αποθήκευση", app.Markup), TimeSpan.FromSeconds(10));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        app.WaitForAssertion(() => Assert.Matches(@"/m/DaykErgazomenos/\d+$", navigation.Uri), TimeSpan.FromSeconds(10));
+        var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Dayk/GetAll"));
+        Assert.EndsWith($"/{stored.Single()["Id"]}", navigation.Uri);
+    }
+}
