@@ -92,8 +92,15 @@ public class ApiStore
                 return Json(Page(items, request));
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A list read by ids ("...ByIds") answers the stored items that have those ids.
+            if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
+                return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
+            // An Update... action on a stored item (by the Id it sends) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
+                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
+                return Json(items[stored] = (JObject)changed.DeepClone());
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);

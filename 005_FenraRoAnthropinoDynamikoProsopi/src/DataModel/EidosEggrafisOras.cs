@@ -31,5 +31,13 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 
         [Description("Άκυρο")]
         Akyro = 9,
+
+        Sygxrono = 10,
+
+        EksypiretisisPelati = 11,
+
+        HmateleisPelati = 12,
+
+        Diakopi = 13,
     }
 }

@@ -9,7 +9,9 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 
         Chtypimata = 1,
 
-        Dedoulevmena = 2
+        Dedoulevmena = 2,
+
+        Apous = 3
 
     }
 }

@@ -133,4 +133,11 @@ public class DedoulevmenoListDto : DedoulevmenoBaseDto
   public int LeptaOriouArgoporias { get; set; }
   public bool YpologismosArgoporiasGinetaiAthroistikaMeToOrio { get; set; }
   public int LeptaPrinTinOraEnarxisPouMetraneStaDedoulevmena { get; set; }
+
+  /// <summary>
+  /// The worked-time list's filters, sent by these names: the attendance mode and the date range.
+  /// </summary>
+  public ProsopikoApp.DataModel.ParousiesMode ParousiesMode { get; set; }
+  public DateTime? Apo { get; set; }
+  public DateTime? Eos { get; set; }
 }

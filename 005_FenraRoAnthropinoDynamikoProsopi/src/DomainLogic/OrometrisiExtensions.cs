@@ -4,7 +4,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 
 public static class OrometrisiExtensions
 {
-    public static List<EidosEggrafisOras> GetAvailableEidiChtypimatonByEidosTeleftaiou(EidosEggrafisOras? eidosTeleftaiouChtypimatos)
+    public static List<EidosEggrafisOras> GetAvailableEidiChtypimatonByEidosTeleftaiou(this EidosEggrafisOras? eidosTeleftaiouChtypimatos)
     {
         var result = new List<EidosEggrafisOras>();
 

@@ -68,3 +68,10 @@ taldevelBlazor.pushNotification = function (notification) {
     if (!("Notification" in window) || Notification.permission !== "granted") return;
     new Notification(notification.contentTitle || "", { body: notification.contentText || "" });
 };
+
+// Closes the open dropdown popups (Telerik's animation containers), as after a choice in a search box.
+taldevelBlazor.hideAllTelerikAnimationContainers = function () {
+    document.querySelectorAll(".k-animation-container").forEach(function (c) { c.style.display = "none"; });
+    var active = document.activeElement;
+    if (active && active.closest && active.closest(".k-combobox, .k-dropdown, .k-multiselect")) active.blur();
+};

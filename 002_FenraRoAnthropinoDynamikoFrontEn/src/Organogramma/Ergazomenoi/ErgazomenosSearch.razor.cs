@@ -260,7 +260,7 @@ public class ErgazomenosSearch : ComponentBase, IDisposable
 
         var ergazomenosMinimalDto = (await _ergazomenosHttpService.GetErgazomenosMinimalByIds(new[] { id.Value }))?.FirstOrDefault();
 
-        return new Pair<int?, string>(ergazomenosMinimalDto.Id, ergazomenosMinimalDto.GetErgazomenosDescription());
+        return new Pair<int?, string>(ergazomenosMinimalDto?.Id, ergazomenosMinimalDto?.GetErgazomenosDescription());
     }
 
     public void Dispose()

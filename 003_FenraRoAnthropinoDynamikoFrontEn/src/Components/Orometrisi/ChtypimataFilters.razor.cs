@@ -1,6 +1,7 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;

@@ -41,6 +41,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
 
         protected override void OnInitialized()
         {
+            base.OnInitialized();
             IsFiltersLoading = true;
 
             var today = System.DateTime.Now;

@@ -44,7 +44,7 @@ public partial class DedoulevmenoEdit : ComponentBase
         get
         {
             // A day marked as strike keeps its arrival and departure read-only, even for editors.
-            return IsEditEnabled && DedoulevmenoDetailDto?.Katastasi != KatastasiParousiasErgazomenou.ErgazomenosMougas;    
+            return IsEditEnabled && DedoulevmenoDetailDto?.Katastasi != KatastasiParousiasErgazomenou.Apergia;    
         }
     }
     
@@ -64,7 +64,7 @@ public partial class DedoulevmenoEdit : ComponentBase
     /// false.
     /// </summary>
     public bool ExeiChtypimaMonoExodou =>
-        DedoulevmenoDetailDto?.Chtypimata.Count == 1 && DedoulevmenoDetailDto.Chtypimata.First().EidosEggrafisOras == EidosEggrafisOras.Exodos;
+        DedoulevmenoDetailDto?.Chtypimata.Count == 1 && DedoulevmenoDetailDto.Chtypimata.First().EidosEggrafisOras == EidosEggrafisOras.Apochorisi;
     
     private bool ShowOraEisodouExplanationMessage
     {
@@ -141,38 +141,38 @@ public partial class DedoulevmenoEdit : ComponentBase
                         // Page entries render as links opening in a new tab. Date uses yyyy-MM-dd,
                         // and the bool interpolates as "False" or "True".
                         Section = "Μετατροπή σε Ημερήσια Άδεια",
-                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.KanonikosErgazomenos && DedoulevmenoDetailDto.LeptaProvlepomenisErgasias > 0,
+                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.Apon && DedoulevmenoDetailDto.LeptaProvlepomenisErgasias > 0,
                         Page = $"/Adeiologio/AitisiAdeias/0?ErgazomenosId={DedoulevmenoDetailDto.ErgazomenosId}&Date={DedoulevmenoDetailDto.ImerominiaEnarxisErgasias.ToString("yyyy-MM-dd")}&Oligoori={false}"
                     },
                     new()
                     {
                         Section = "Μετατροπή σε Απεργία",
-                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.KanonikosErgazomenos && DedoulevmenoDetailDto.LeptaProvlepomenisErgasias > 0,
-                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.ErgazomenosMougas)
+                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.Apon && DedoulevmenoDetailDto.LeptaProvlepomenisErgasias > 0,
+                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.Apergia)
                     },
                     new()
                     {
                         Section = "Δημιουργία Ολιγόωρης Άδειας",
-                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.YpolipomenosErgasias,
+                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.ΕllipisErgasia,
                         Page = $"/Adeiologio/AitisiAdeias/0?ErgazomenosId={DedoulevmenoDetailDto.ErgazomenosId}&Date={DedoulevmenoDetailDto.ImerominiaEnarxisErgasias.ToString("yyyy-MM-dd")}&Oligoori={true}"
                     },
                     new()
                     {
                         Section = "Μετατροπή σε Στάση Εργασίας",
-                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.YpolipomenosErgasias,
-                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.Stasi)
+                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.ΕllipisErgasia,
+                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.StasiErgasias)
                     },
                     new()
                     {
                         Section = "Μετατροπή σε Απουσία",
-                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.ErgazomenosMougas,
-                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.KanonikosErgazomenos)
+                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.Apergia,
+                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.Apon)
                     },
                     new()
                     {
                         Section = "Μετατροπή σε Ελλειπή Εργασία",
-                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.Stasi,
-                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.YpolipomenosErgasias)
+                        IsVisible = DedoulevmenoDetailDto.Katastasi == KatastasiParousiasErgazomenou.StasiErgasias,
+                        OnItemClicked = (s) => ChangeKatastasiDedoulevmenou(KatastasiParousiasErgazomenou.ΕllipisErgasia)
                     },
                     new()
                     {
@@ -280,13 +280,13 @@ public partial class DedoulevmenoEdit : ComponentBase
             // that type, it may not be the one just changed. If none does, Eisodos becomes null,
             // which also disables the departure picker.
             DedoulevmenoViewModel.Eisodos = DedoulevmenoViewModel.Dto.Chtypimata
-                .FirstOrDefault(c => c.EidosEggrafisOras == EidosEggrafisOras.Eisodos)?.Ora;
+                .FirstOrDefault(c => c.EidosEggrafisOras == EidosEggrafisOras.Proselefsi)?.Ora;
         }
         else if (dialogToHandle == "IsUpdateApochorisiDialogOpen")
         {
             // Mirrors the arrival case with the first Exodos punch. A null result clears Exodos.
             DedoulevmenoViewModel.Exodos = DedoulevmenoViewModel.Dto.Chtypimata
-                .FirstOrDefault(c => c.EidosEggrafisOras == EidosEggrafisOras.Exodos)?.Ora;
+                .FirstOrDefault(c => c.EidosEggrafisOras == EidosEggrafisOras.Apochorisi)?.Ora;
         }
     }
 
@@ -303,12 +303,12 @@ public partial class DedoulevmenoEdit : ComponentBase
 
         // The type is assigned before the dialog opens, so the confirmation handler already sees
         // this punch with its new type.
-        if (chtypima.EidosEggrafisOras == EidosEggrafisOras.Eisodos)
+        if (chtypima.EidosEggrafisOras == EidosEggrafisOras.Proselefsi)
         {
             Dialogs["IsUpdateProselefsiDialogOpen"] = true;
         }
 
-        if (chtypima.EidosEggrafisOras == EidosEggrafisOras.Exodos)
+        if (chtypima.EidosEggrafisOras == EidosEggrafisOras.Apochorisi)
         {
             Dialogs["IsUpdateApochorisiDialogOpen"] = true;
         }

@@ -38,7 +38,7 @@ public partial class WebChtypimaDetail : ComponentBase
     /// IAppStateService&lt;FrontEndOptions&gt;. Otherwise this is false.
     /// </summary>
     public bool IsKioskMode => _appStateService is IAppStateService<FrontEndOptions> appState 
-                               && appState.UserLayout == UserLayout.Kiosk;
+                               && appState.UserLayout == UserLayout.KioskLayout;
 
     protected override async Task OnInitializedAsync()
     {
@@ -94,8 +94,8 @@ public partial class WebChtypimaDetail : ComponentBase
     {
         return eidosChtypimatos switch
         {
-            EidosEggrafisOras.Eisodos => "success",
-            EidosEggrafisOras.Exodos => "danger",
+            EidosEggrafisOras.Proselefsi => "success",
+            EidosEggrafisOras.Apochorisi => "danger",
             EidosEggrafisOras.Sygxrono => "primary",
             EidosEggrafisOras.EksypiretisisPelati => "primary",
             EidosEggrafisOras.HmateleisPelati => "warning",
@@ -108,8 +108,8 @@ public partial class WebChtypimaDetail : ComponentBase
     {
         return eidosChtypimatos switch
         {
-            EidosEggrafisOras.Eisodos => "fas fa-sign-in-alt",
-            EidosEggrafisOras.Exodos => "fas fa-sign-out-alt",
+            EidosEggrafisOras.Proselefsi => "fas fa-sign-in-alt",
+            EidosEggrafisOras.Apochorisi => "fas fa-sign-out-alt",
             EidosEggrafisOras.Sygxrono => "fas fa-bell",
             EidosEggrafisOras.EksypiretisisPelati => "fas fa-store-alt",
             EidosEggrafisOras.HmateleisPelati => "fas fa-store-alt-slash",
