@@ -18,6 +18,7 @@ public class ApiStore
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
+    private readonly HashSet<string> _boolActions;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -33,6 +34,7 @@ public class ApiStore
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
@@ -119,12 +121,12 @@ public class ApiStore
                     var at2 = items.FindIndex(i => SameId(i, IdOf(item)));
                     if (at2 >= 0) items[at2] = (JObject)item.DeepClone(); else items.Add((JObject)item.DeepClone());
                 }
-                return Json(sentList);
+                return Json(_boolActions.Contains(name) ? true : sentList);
             }
             // An Update... action on a stored item (by the Id it sends) stores what was sent.
             if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
                 && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
-                return Json(items[stored] = (JObject)changed.DeepClone());
+                return Json(_boolActions.Contains(name) ? true : items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }

@@ -28,7 +28,7 @@ public class EkkremotitesTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Ekkremotita", Ekkremotita(typos: 1));
 
-        var app = ctx.RenderApp("/ekkremotites");
+        var app = ProsopikoScreens.Open(ctx, "/ekkremotites");
         app.WaitForAssertion(() => Assert.Contains("ΣΥΜΒ : Λήξη Συμβάσεων", app.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("1 εργαζόμενοι", app.Markup);
 

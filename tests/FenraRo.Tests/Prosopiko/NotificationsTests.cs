@@ -1,5 +1,7 @@
 using Bunit;
 using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace FenraRo.Tests.Prosopiko;
@@ -16,10 +18,10 @@ public class NotificationsTests
         await ctx.Store("Notification", new { ContentSortText = "Νέα αίτηση άδειας", DateCreated = new DateTime(2025, 3, 1) });
         await ctx.Store("ExternalNotifications", new { Apodektis = "maria@example.gr", SendStatus = 2, ErrorMessage = "SMTP" });
 
-        var app = ctx.RenderApp("/InAppNotificationsList");
+        var app = ProsopikoScreens.Open(ctx, "/InAppNotificationsList");
         app.WaitForAssertion(() => Assert.Contains("Νέα αίτηση άδειας", app.Markup), TimeSpan.FromSeconds(10));
 
-        app = ctx.RenderApp("/NotificationEmailsList");
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/NotificationEmailsList"));
         app.WaitForAssertion(() => Assert.Contains("maria@example.gr", app.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Αποτυχία αποστολής ή αποθήκευσης", app.Markup);
     }
@@ -29,7 +31,7 @@ public class NotificationsTests
     {
         await using var ctx = await HrisContext.Start();
         await ctx.Store("ExternalNotifications", new { Apodektis = "maria@example.gr", SendStatus = 2 });
-        var app = ctx.RenderApp("/NotificationEmailsList");
+        var app = ProsopikoScreens.Open(ctx, "/NotificationEmailsList");
         app.WaitForAssertion(() => app.Find("button[title='Επαναποστολή']").Click(), TimeSpan.FromSeconds(10));
 
         app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), TimeSpan.FromSeconds(10));

@@ -1,0 +1,112 @@
+using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+/// <summary>
+/// The time-keeping screens: punches, worked time, web punches and overtime limits.
+/// </summary>
+public class OrometrisiTests
+{
+    private static readonly DateTime Today = DateTime.Today;
+
+    [Fact]
+    public async Task A_worked_day_opens_from_its_list_and_its_comment_is_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Orometrisi/TermatikoEggrafi", new { ArithmosKartas = "5555", Ora = Today.AddHours(8), EidosEggrafisOrasPerigrafi = "Προσέλευση" });
+        var stored = await ctx.Store("Dedoulevmena", new
+        {
+            ErgazomenosId = 1, ErgazomenosFullPerigrafi = "Παπαδόπουλος Γιάννης", ImerominiaEnarxisErgasias = Today, Katastasi = 4,
+            Eisodos = Today.AddHours(8), LeptaProvlepomenisErgasias = 480, DedoulevmenaLepta = 470, Chtypimata = Array.Empty<object>()
+        });
+
+        var app = ProsopikoScreens.Open(ctx, "/Chtypimata");
+        app.WaitForAssertion(() => Assert.Contains("5555", app.Markup), TimeSpan.FromSeconds(10));
+
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Dedoulevmena"));
+        app.WaitForAssertion(() => app.Find("td button.btn-outline-info").Click(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find("textarea").Change("διορθώθηκε"), TimeSpan.FromSeconds(10));
+        app.FindAll("button.btn-primary").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
+
+        var id = (int)stored["Id"];
+        await WaitFor(async () => (string)JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Dedoulevmena/GetById/{id}"))["Sxolio"] == "διορθώθηκε");
+    }
+
+    [Fact]
+    public async Task A_web_punch_offers_what_may_follow_the_last_punch_and_stores_the_chosen_one()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Orometrisi/TermatikoEggrafi", new { ErgazomenosId = 1, Ora = Today.AddHours(8), EidosEggrafisOras = 1 });
+        var app = ProsopikoScreens.Open(ctx, "/");
+        ctx.Services.GetRequiredService<IProsopikoAppStateService>().User.ErgazomenosId = 1;
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/webchtypimata"));
+        app.WaitForAssertion(() => Assert.Contains("Αποχώρηση", app.Markup), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain(">Προσέλευση<", app.Markup.Replace("</i>", ">"));
+        app.FindAll("button.btn-lg").Single(b => b.TextContent.Contains("Αποχώρηση")).Click();
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/TermatikoEggrafi/GetAll")).Contains("\"EidosEggrafisOras\":2"));
+    }
+
+    [Fact]
+    public async Task The_overtime_limits_of_a_period_are_saved_in_hours_and_minutes()
+    {
+        await using var ctx = await HrisContext.Start();
+        var period = await ctx.Store("Orometrisi/OriaYperorias", new { ErgazomenosId = 1, Eponimo = "Παπαδόπουλος", Apo = new DateTime(2025, 1, 1), Eos = new DateTime(2025, 12, 31) });
+        await ctx.Store("Orometrisi/OriaYperoriasAnaEidos", new { ErgazomenosOrioYperoriasId = period["Id"], EidosYperoriasPerigrafi = "Απογευματινή", EidosYperoriasTyposYperorias = 1, LeptaYperorias = 90 });
+
+        var app = ProsopikoScreens.Open(ctx, $"/OriaYperorias/{period["Id"]}");
+        app.WaitForAssertion(() => app.FindAll(".k-numerictextbox input")[0].Change("3"), TimeSpan.FromSeconds(10));
+        app.FindAll("button").Single(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ ΟΡΙΩΝ")).Click();
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/OriaYperoriasAnaEidos/GetAll")).Contains("\"LeptaYperorias\":210"));
+    }
+
+    [Theory]
+    [InlineData(null, new[] { EidosEggrafisOras.Proselefsi })]
+    [InlineData(EidosEggrafisOras.Proselefsi, new[] { EidosEggrafisOras.DialeimmaExodos, EidosEggrafisOras.ExoterikiErgasiaExodos, EidosEggrafisOras.Apochorisi })]
+    [InlineData(EidosEggrafisOras.DialeimmaExodos, new[] { EidosEggrafisOras.DialeimmaEisodos })]
+    [InlineData(EidosEggrafisOras.Apochorisi, new[] { EidosEggrafisOras.Proselefsi })]
+    public void A_web_punch_may_follow_the_last_one_by_its_kind(EidosEggrafisOras? teleftaio, EidosEggrafisOras[] epomena)
+    {
+        Assert.Equal(epomena, teleftaio.GetAvailableEidiChtypimatonByEidosTeleftaiou());
+    }
+
+    [Fact]
+    public void Editing_a_worked_day_counts_its_minutes_from_the_counted_entry_to_the_exit()
+    {
+        var dto = new DedoulevmenoDetailDto
+        {
+            ImerominiaEnarxisErgasias = Today, Eisodos = Today.AddHours(8), DedoulevmenaLepta = 480,
+            Chtypimata = new() { new TermatikoEggrafiListDto { Ora = Today.AddHours(8), EidosEggrafisOras = EidosEggrafisOras.Proselefsi } }
+        };
+        var vm = new DedoulevmenoDetailVm(dto);
+        Assert.Equal(Today.AddHours(16), vm.Exodos);
+
+        vm.Exodos = Today.AddHours(15).AddSeconds(30);
+        Assert.Equal(421, dto.DedoulevmenaLepta);
+        vm.Exodos = null;
+        Assert.Equal(0, dto.DedoulevmenaLepta);
+
+        var monoExodos = new DedoulevmenoDetailVm(new DedoulevmenoDetailDto
+        {
+            Chtypimata = new() { new TermatikoEggrafiListDto { Ora = Today.AddHours(17), EidosEggrafisOras = EidosEggrafisOras.Apochorisi } }
+        });
+        Assert.True(monoExodos.ExeiChtypimaMonoExodou);
+        Assert.Equal(Today.AddHours(17), monoExodos.Exodos);
+    }
+
+    private static async Task WaitFor(Func<Task<bool>> condition)
+    {
+        for (var i = 0; i < 50 && !await condition(); i++) await Task.Delay(100);
+        Assert.True(await condition());
+    }
+}
