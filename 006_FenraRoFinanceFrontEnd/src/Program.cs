@@ -1,11 +1,13 @@
 using Blazored.LocalStorage;
 using FenraRo.Blazor.NorlaVex;
+using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
 using FenraRo.Finance.FrontEnd.Services;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
 using Microsoft.Extensions.DependencyInjection;
+using FluentValidation;
 
 namespace FenraRo.Finance.FrontEnd;
 
@@ -41,6 +43,10 @@ public class Program
         services.AddNorlaVex(baseAddress);
         services.AddTelerikBlazor();
 
+        // The forms' validators: those of the finance models and those of the app's view models.
+        services.AddValidatorsFromAssemblyContaining<ApodeixhEsodonDtoValidator>();
+        services.AddValidatorsFromAssemblyContaining<Program>();
+
         services.AddScoped<CrudHttpClient>();
         services.AddScoped<TaldevelUiService>();
         services.AddScoped<EtosXrisisDataService>();
@@ -56,5 +62,33 @@ public class Program
         services.AddScoped<ConfigurationApiService>();
         services.AddScoped<ReportsHttpService>();
         services.AddScoped<PrintFiltersDataService>();
+        services.AddScoped<AitiseisDapanonHttpService>();
+        services.AddScoped<DimotikaDiamerismataDataService>();
+        services.AddScoped<DimotikaDiamerismataHttpService>();
+        services.AddScoped<DoyDataService>();
+        services.AddScoped<DoyHttpService>();
+        services.AddScoped<EidiAnagnoristikonEggrafonDataService>();
+        services.AddScoped<EidiAnagnoristikonEggrafonHttpService>();
+        services.AddScoped<EpaggelmataDataService>();
+        services.AddScoped<EpaggelmataHttpService>();
+        services.AddScoped<GrammateiaHttpService>();
+        services.AddScoped<KaEsodonDataService>();
+        services.AddScoped<KaEsodonHttpService>();
+        services.AddScoped<KatastasiMetronEispraxhsHttpService>();
+        services.AddScoped<KleisimoTameiouHttpService>();
+        services.AddScoped<KrathseisEsodonHttpService>();
+        services.AddScoped<OfeiletesDataService>();
+        services.AddScoped<OfeiletesHttpService>();
+        services.AddScoped<OikothenDataService>();
+        services.AddScoped<OikothenHttpService>();
+        services.AddScoped<OikothenListHttpService>();
+        services.AddScoped<OptionsHttpService>();
+        services.AddScoped<ParastatikaEsodwnHttpService>();
+        services.AddScoped<ProiontaHttpService>();
+        services.AddScoped<TriplotipaHttpService>();
+        services.AddScoped<XrimatikiKatalogoiHttpService>();
+        services.AddScoped<XrimatikoiKatalogoiEispraxeisHttpService>();
+        services.AddScoped<YpalliloiHttpService>();
+        services.AddScoped<TrapezesHttpService>();
     }
 }

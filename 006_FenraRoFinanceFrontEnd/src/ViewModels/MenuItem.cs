@@ -8,6 +8,16 @@ namespace FenraRo.Finance.FrontEnd.ViewModels;
 /// </summary>
 public class MenuItem
 {
+    public MenuItem()
+    {
+    }
+
+    public MenuItem(string title, int sectionId)
+    {
+        Title = title;
+        SectionId = sectionId;
+    }
+
     public int SectionId { get; set; }
     public int? ParentId { get; set; }
     public string Title { get; set; } = "";

@@ -30,5 +30,12 @@ public enum EidosXreosisApodeiksisEnum
     Diefkolinsi = 7,
 
     [Display(Name = "Παραστατικό")]
-    Parastatiko = 8
+    Parastatiko = 8,
+
+    /// <summary>
+    /// Named by the receipt screen, which counts it with the οίκοθεν charges; it follows the
+    /// highest value above.
+    /// </summary>
+    [Display(Name = "Αποδοχή πληρωμής και τέλος")]
+    ApodoxiPliromisKaiTelos = 9
 }

@@ -80,5 +80,14 @@ public enum TiposEggrafou
     /// follow the highest one above.
     /// </summary>
     [PerigrafiEktipotikou("Κατάσταση οφειλομένων")]
-    ReportRequestedOfeilomena = 250
+    ReportRequestedOfeilomena = 250,
+
+    [PerigrafiEktipotikou("Έκφραση ανάλυσης πολλών αποδείξεων")]
+    EkfrasiAnalyshsPoluApodeixewnKatallhlothtas = 251,
+
+    [PerigrafiEktipotikou("Οίκοθεν οφειλέτη")]
+    OfeiletisOikothen = 252,
+
+    [PerigrafiEktipotikou("Επιταγή είσπραξης πελάτη")]
+    ΕΠΙΤΑΓΗ_ΕΙΣΠΡΑΞΗΣ_ΠΕΛΑΤΗ = 253
 }

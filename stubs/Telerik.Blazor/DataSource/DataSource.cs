@@ -105,6 +105,14 @@ namespace Telerik.DataSource
             _ => Compare(value, filterValue) == 0
         };
     }
+
+    /// <summary>One aggregate of a member: its method ("Sum") and value.</summary>
+    public class AggregateResult
+    {
+        public string AggregateMethodName { get; set; }
+        public string Member { get; set; }
+        public object Value { get; set; }
+    }
 }
 
 namespace Telerik.DataSource.Extensions
@@ -137,6 +145,15 @@ namespace Telerik.DataSource.Extensions
         public static void Each<T>(this IEnumerable<T> instance, Action<T> action)
         {
             foreach (var item in instance) action(item);
+        }
+    }
+
+    public static class CollectionExtensions
+    {
+        /// <summary>Adds the items to the collection, in their order.</summary>
+        public static void AddRange<T>(this ICollection<T> source, IEnumerable<T> items)
+        {
+            foreach (var item in items) source.Add(item);
         }
     }
 }

@@ -219,6 +219,9 @@ namespace Telerik.Blazor.Components
     {
         /// <summary>The column's total over the rows the grid holds.</summary>
         public object Sum { get; set; }
+
+        /// <summary>The column's aggregates (its total, as "Sum").</summary>
+        public IEnumerable<Telerik.DataSource.AggregateResult> AggregateResults { get; set; }
     }
 
     public class GridPopupEditFormTemplateContext

@@ -65,7 +65,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
 
     [CascadingParameter] public DialogFactory Dialogs { get; set; } = default!;
     private EditContext EditContext { get; set; } = default!;
-    public TiposEggrafou TyposEgrafouId => TiposEggrafou.ApodeixhEsodon;
+    public TiposEggrafou TyposEgrafouId => TiposEggrafou.Esoda_ApodeixhEsodon;
 
     public TelerikGrid<ApodeixhEsodonEggrafiDto> EggrafesGrid = default!;
 
@@ -129,7 +129,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
     private async Task LoadOptionsAsync()
     {
         var apodeixisOptions = await ApodeixeisEsodonHttpSrv.GetOptions();
-        if (apodeixisOptions.StatusCode == MethodStatusCode.ok)
+        if (apodeixisOptions.StatusCode == MethodStatusCode.Ok)
             ApodeixhOptions = apodeixisOptions.Entry!;
     }
 
@@ -201,7 +201,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         else
         {
             var apodeixhResp = await ApodeixeisEsodonHttpSrv.GetById(ApodeixhId);
-            if (apodeixhResp.StatusCode == MethodStatusCode.ok)
+            if (apodeixhResp.StatusCode == MethodStatusCode.Ok)
             {
                 HandleApodeixhResponse(apodeixhResp);
             }
@@ -250,7 +250,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
     private async Task LoadSeires()
     {
         var seiresResponse = await ApodeixeisEsodonHttpSrv.GetSeires();
-        if (seiresResponse.StatusCode == MethodStatusCode.ok)
+        if (seiresResponse.StatusCode == MethodStatusCode.Ok)
         {
             Seires = seiresResponse.Items!;
         }
@@ -267,50 +267,50 @@ public class ApodeixeisEsodonDetail : ComponentBase
         {
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.Akirosi,
+                SectionId = (int) EnergeiesApodeixhsEnum.AkirosiApli,
                 Title = "Ακύρωση Απλή",
                 IsDisabled = GetFormState() != ApodeixhFormStateEnum.Edit
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.AkyrotikoAkirosis,
+                SectionId = (int) EnergeiesApodeixhsEnum.AkirosiAkyrotiko,
                 Title = "Ακύρωση με Ακυρωτικό",
                 IsDisabled = GetFormState() != ApodeixhFormStateEnum.Edit
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.Prosauxiseis,
+                SectionId = (int) EnergeiesApodeixhsEnum.AddKratiseis,
                 Title = "Προσθήκη κρατήσεων",
                 IsDisabled = true
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.ElegxosAfm,
+                SectionId = (int) EnergeiesApodeixhsEnum.AfmCheck,
                 Title = "Έλεγχος Α.Φ.Μ.",
                 IsDisabled = true
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.Grammatio,
+                SectionId = (int) EnergeiesApodeixhsEnum.Grammatio,
                 Title = "Εμφάνιση Γραμματείου",
                 IsDisabled = (Model?.Grammatio?.Id ?? 0) == 0
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.ApodoxiPosoy,
+                SectionId = (int) EnergeiesApodeixhsEnum.EispraxhProsafksisis,
                 Title = "Είσπραξη προσαυξήσεων",
                 IsDisabled = !Model?.Eggrafes?.Any(x =>
                     x.EidosXreosisID == EidosXreosisApodeiksisEnum.ApodoxiPliromisKaiTelos) ?? true
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.HmerominiaApodosis,
+                SectionId = (int) EnergeiesApodeixhsEnum.SetImerominiaApodosis,
                 Title = "Ημ. Απόδοσης",
                 IsDisabled = GetFormState() != ApodeixhFormStateEnum.Edit
             },
             new()
             {
-                SectionId = (int) EnergeiesMenuItemsEnum.TropoiProsayxisis,
+                SectionId = (int) EnergeiesApodeixhsEnum.SetTroposProsafksiseon,
                 Title = "Τρόπος προσαυξήσεων",
                 IsDisabled = true
             }
@@ -322,21 +322,21 @@ public class ApodeixeisEsodonDetail : ComponentBase
         // Items with no case here do nothing when clicked.
         switch (item.SectionId)
         {
-            case (int) EnergeiesMenuItemsEnum.AkyrotikoAkirosis:
+            case (int) EnergeiesApodeixhsEnum.AkirosiAkyrotiko:
                 IsAkyrotikoModalOpen = true;
                 StateHasChanged();
                 break;
-            case (int) EnergeiesMenuItemsEnum.Akirosi:
+            case (int) EnergeiesApodeixhsEnum.AkirosiApli:
                 IsAkirosiModalOpen = true;
                 StateHasChanged();
                 break;
-            case (int) EnergeiesMenuItemsEnum.ApodoxiPosoy:
+            case (int) EnergeiesApodeixhsEnum.EispraxhProsafksisis:
                 ToasterSrv.Warning("Η λειτουργία δεν είναι υλοποιημένη ακόμα");
                 break;
-            case (int) EnergeiesMenuItemsEnum.Grammatio:
+            case (int) EnergeiesApodeixhsEnum.Grammatio:
                 OnShowGrammatio();
                 break;
-            case (int) EnergeiesMenuItemsEnum.HmerominiaApodosis:
+            case (int) EnergeiesApodeixhsEnum.SetImerominiaApodosis:
                 IsSettingHmerominiaApodosisModalOpen = true;
                 StateHasChanged();
                 break;
@@ -395,7 +395,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
 
         // The receipt kind is set only if it is still unset, so the first kind of charge added
         // decides it. OnEggrafiChanged can reassign it later.
-        if (Model.EidosApodeixhsID <= 0) Model.EidosApodeixhsID = (int) EidosApodeixhsEnum.OikothenAitisi;
+        if (Model.EidosApodeixhsID <= 0) Model.EidosApodeixhsID = (int) EidosApodeixisEnum.Oikothen;
 
         IsAddXreoseisOikothenModalOpen = false;
         var firstXreosi = xreoseis.FirstOrDefault();
@@ -470,7 +470,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
             }
         }
 
-        if (Model.EidosApodeixhsID <= 0) Model.EidosApodeixhsID = (int) EidosApodeixhsEnum.Ekkatharisis;
+        if (Model.EidosApodeixhsID <= 0) Model.EidosApodeixhsID = (int) EidosApodeixisEnum.Katalogos;
 
         // Recorded before the server call so the picker can exclude charges already on this
         // receipt.
@@ -518,7 +518,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         }
 
 
-        if (Model.EidosApodeixhsID <= 0) Model.EidosApodeixhsID = (int) EidosApodeixhsEnum.AitisiDoseisFactoring;
+        if (Model.EidosApodeixhsID <= 0) Model.EidosApodeixhsID = (int) EidosApodeixisEnum.Parastatiko;
 
         // The debtor is looked up from the first document only when the receipt has none. The
         // checks above guarantee every document shares that debtor.
@@ -579,18 +579,18 @@ public class ApodeixeisEsodonDetail : ComponentBase
 
         // change Apodeixis Type aftomata logika an prostethoun  oikothen/parastatika.
         if (Model.Eggrafes?.Any(x =>
-            x.EidosXreosisID != EidosXreosisApodeiksisEnum.Oikothen &&
-            x.EidosXreosisID != EidosXreosisApodeiksisEnum.OikothenAita) ?? false)
+            x.EidosXreosisID != EidosXreosisApodeiksisEnum.Parastatiko &&
+            x.EidosXreosisID != EidosXreosisApodeiksisEnum.Oikothen) ?? false)
         {
-            Model.EidosApodeixhsID = (int) EidosApodeixhsEnum.Ekkatharisis;
-        }
-        else if (Model.Eggrafes?.Any(x => x.EidosXreosisID == EidosXreosisApodeiksisEnum.OikothenAita) ?? false)
-        {
-            Model.EidosApodeixhsID = (int) EidosApodeixhsEnum.OikothenAitisi;
+            Model.EidosApodeixhsID = (int) EidosApodeixisEnum.Katalogos;
         }
         else if (Model.Eggrafes?.Any(x => x.EidosXreosisID == EidosXreosisApodeiksisEnum.Oikothen) ?? false)
         {
-            Model.EidosApodeixhsID = (int) EidosApodeixhsEnum.AitisiDoseisFactoring;
+            Model.EidosApodeixhsID = (int) EidosApodeixisEnum.Oikothen;
+        }
+        else if (Model.Eggrafes?.Any(x => x.EidosXreosisID == EidosXreosisApodeiksisEnum.Parastatiko) ?? false)
+        {
+            Model.EidosApodeixhsID = (int) EidosApodeixisEnum.Parastatiko;
         }
 
         StateHasChanged();
@@ -628,7 +628,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
             // Any default account switches the payment method to bank deposit.
             if (Model.TrapezikosLogariasmosId != null)
             {
-                Model.TroposEispraxhsID = (short) TroposPliromisEsodonEnum.TrapezaKatatheshsXrimatwn;
+                Model.TroposEispraxhsID = (short) TroposEispraxhsEsodonEnum.PistosiTrapLogariasmou;
             }
         }
 
@@ -700,7 +700,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         IsLoading = true;
         StateHasChanged();
 
-        if (response.StatusCode == MethodStatusCode.ok)
+        if (response.StatusCode == MethodStatusCode.Ok)
         {
             ToasterSrv.Success("Η ενέργεια ολοκληρώθηκε επιτυχώς!");
         }
@@ -739,7 +739,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
 
             if (response != null)
             {
-                if (response.StatusCode == MethodStatusCode.ok)
+                if (response.StatusCode == MethodStatusCode.Ok)
                 {
                     if (GetFormState() == ApodeixhFormStateEnum.New)
                     {
@@ -785,7 +785,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         if (response == null)
             return;
 
-        if (response.StatusCode != MethodStatusCode.ok)
+        if (response.StatusCode != MethodStatusCode.Ok)
         {
             if (!string.IsNullOrEmpty(response?.Message))
                 ToasterSrv.Warning(response.Message);
@@ -906,7 +906,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         {
             result.Add(new EntityStatePreviewItem
             {
-                Color = ThemeColor.error,
+                Color = ThemeColor.danger,
                 Icon = StatusIcons.Cancel,
                 Perigrafi = "Άκυρωμένη"
             });
@@ -1103,7 +1103,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
     {
         var isReadOnly = GetFormState() == ApodeixhFormStateEnum.ReadOnly;
 
-        builder.OpenComponent<FluentValidator<ApodeixhEsodonDtoValidator>>(0);
+        builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<ApodeixhEsodonDtoValidator>>(0);
         builder.CloseComponent();
 
         builder.OpenElement(1, "div");
@@ -1452,17 +1452,17 @@ public class ApodeixeisEsodonDetail : ComponentBase
         // Charges of an unlisted kind get an empty icon with title "-".
         switch (eggrafi.EidosXreosisID)
         {
-            case EidosXreosisApodeiksisEnum.OikothenAita:
+            case EidosXreosisApodeiksisEnum.Oikothen:
             case EidosXreosisApodeiksisEnum.ApodoxiPliromisKaiTelos:
                 builder.AddMarkupContent(4,
                     "<span class=\"fa-stack \"><i class=\"fa-solid fa-square fa-stack-2x \" style=\"color: var(--bs-primary)\"></i><i title=\"Οίκοθεν\" class=\"fa-solid fa-o fa-stack-1x fa-inverse\"></i></span>");
                 break;
             case EidosXreosisApodeiksisEnum.Katalogos:
-            case EidosXreosisApodeiksisEnum.ProsafxiseisKatalogou:
+            case EidosXreosisApodeiksisEnum.Prosafxisi:
                 builder.AddMarkupContent(5,
                     "<span class=\"fa-stack \"><i class=\"fa-solid fa-square fa-stack-2x\" style=\"color: var(--bs-primary)\"></i><i title=\"Κατάλογος\" class=\"fa-solid fa-k fa-stack-1x fa-inverse\"></i></span>");
                 break;
-            case EidosXreosisApodeiksisEnum.Oikothen:
+            case EidosXreosisApodeiksisEnum.Parastatiko:
                 builder.AddMarkupContent(6,
                     "<span class=\"fa-stack \"><i class=\"fa-solid fa-square fa-stack-2x\" style=\"color: var(--bs-primary)\"></i><i title=\"Παραστατικό\" class=\"fa-solid fa-pi fa-stack-1x fa-inverse\"></i></span>");
                 break;

@@ -51,7 +51,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis
         /// <summary>
         /// Falls back to the general receipts printout until a print menu item has been chosen.
         /// </summary>
-        public TiposEggrafou TyposEgrafouId => SelectedEktiposi.GetValueOrDefault(TiposEggrafou.ApodeixeisEsodon);
+        public TiposEggrafou TyposEgrafouId => SelectedEktiposi.GetValueOrDefault(TiposEggrafou.Esoda_KatastasiApodixeon);
         public List<FilterCriteriaDto> PrintFilterCriteria { get; set; } = default!;
 
         private async Task OnLeitourgiesMenuItemClicked(MenuItem item)

@@ -124,7 +124,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis
         private void BuildFormContent(RenderTreeBuilder builder)
         {
             // Rendered inside EditForm so it receives the cascaded EditContext.
-            builder.OpenComponent<FluentValidator<ApodeixhEsodonEggrafiDtoValidator>>(7);
+            builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<ApodeixhEsodonEggrafiDtoValidator>>(7);
             builder.CloseComponent();
 
             builder.OpenElement(9, "div");

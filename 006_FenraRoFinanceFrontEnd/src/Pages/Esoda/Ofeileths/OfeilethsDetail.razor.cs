@@ -409,7 +409,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
                         {
                             ofeilethsFilter
                         };
-                        SelectedTiposEggrafou = TiposEggrafou.OfeiletisKinisis;
+                        SelectedTiposEggrafou = TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi;
                         EktyposiHasFilters = true;
                         IsPrintModalOpen = true;
                         StateHasChanged();
@@ -470,7 +470,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
 
             Console.WriteLine(string.Join(",", InitialPrintFilters.Select(x => x.Name)));
 
-            SelectedTiposEggrafou = TiposEggrafou.OfeiletisEidopoiisi;
+            SelectedTiposEggrafou = TiposEggrafou.AtokimikiEidopoiisiOfeileth;
             IsPrintModalOpen = true;
             StateHasChanged();
         }

@@ -33,7 +33,6 @@ using Telerik.FontIcons;
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Oikothen;
 
 [Authorize]
-[Layout(typeof(MainLayout))]
 [Route("/esoda/oikothen/{OikothenId:long}")]
 public partial class OikothenDetail : ComponentBase
 {
@@ -86,7 +85,7 @@ public partial class OikothenDetail : ComponentBase
 
 
     private EditContext EditContext { get; set; } = null!;
-    public TiposEggrafou TyposEgrafouId { get; set; } = TiposEggrafou.ApodeixhVerified;
+    public TiposEggrafou TyposEgrafouId { get; set; } = TiposEggrafou.Oikothen;
 
     protected override async Task OnInitializedAsync()
     {
@@ -118,8 +117,8 @@ public partial class OikothenDetail : ComponentBase
         {
             items.Add(new EntityStatePreviewItem
             {
-                Color = ThemeColor.Success, 
-                Icon = StatusIcons.Check, 
+                Color = ThemeColor.success, 
+                Icon = StatusIcons.check, 
                 Perigrafi = "Έγκυρο"
             });
         }
@@ -127,8 +126,8 @@ public partial class OikothenDetail : ComponentBase
         {
             items.Add(new EntityStatePreviewItem
             {
-                Color = ThemeColor.Warning, 
-                Icon = StatusIcons.X, 
+                Color = ThemeColor.warning, 
+                Icon = StatusIcons.x, 
                 Perigrafi = "Ακυρωτικό"
             });
         }
@@ -136,8 +135,8 @@ public partial class OikothenDetail : ComponentBase
         {
             items.Add(new EntityStatePreviewItem
             {
-                Color = ThemeColor.Danger, 
-                Icon = StatusIcons.X, 
+                Color = ThemeColor.danger, 
+                Icon = StatusIcons.x, 
                 Perigrafi = "Άκυρωμένο"
             });
         }
@@ -405,7 +404,7 @@ public partial class OikothenDetail : ComponentBase
     private async Task OnProsthikiKratiseonClicked(bool onlyAuto = false, bool hideToaster = false)
     {
         var resultMissingKratiseis = await KratiseisEsodonApiSrv.GetMissingKrathseisOnOikothen(Model, onlyAuto);
-        if (resultMissingKratiseis.StatusCode == MethodStatusCode.Failure)
+        if (resultMissingKratiseis.StatusCode == MethodStatusCode.Error)
         {
             ToasterSrv.Error(resultMissingKratiseis.Message);
             return;

@@ -82,7 +82,7 @@ public class ParastatikaEsodwnDetail : ComponentBase
             : ParastatikaEsodonFormStateEnum.Add;
     }
 
-    public TiposEggrafou TyposEgrafouId { get; set; } = TiposEggrafou.ParastatikoEsodon;
+    public TiposEggrafou TyposEgrafouId { get; set; } = TiposEggrafou.Esoda_Parastatiko;
     
 
     /// <summary>
@@ -149,21 +149,21 @@ public class ParastatikaEsodwnDetail : ComponentBase
         {
             states.Add(new EntityStatePreviewItem()
             {
-                Color = ThemeColor.Success, Icon = StatusIcons.StatusLifecycleActive, Perigrafi = "Έγκυρο"
+                Color = ThemeColor.success, Icon = StatusIcons.StatusLifecycleActive, Perigrafi = "Έγκυρο"
             });
         }
         else if (Model.Akyrotiko)
         {
             states.Add(new EntityStatePreviewItem()
             {
-                Color = ThemeColor.Warning, Icon = StatusIcons.StatusLifecycleInactive, Perigrafi = "Ακυρωτικό"
+                Color = ThemeColor.warning, Icon = StatusIcons.StatusLifecycleInactive, Perigrafi = "Ακυρωτικό"
             });
         }
         else if (!Model.EinaiEgkyro)
         {
             states.Add(new EntityStatePreviewItem()
             {
-                Color = ThemeColor.Danger, Icon = StatusIcons.StatusLifecycleInactive, Perigrafi = "Άκυρωμένο"
+                Color = ThemeColor.danger, Icon = StatusIcons.StatusLifecycleInactive, Perigrafi = "Άκυρωμένο"
             });
         }
 

@@ -32,7 +32,7 @@ public partial class ParastatikaEsodwnList : BaseEntityComponentList<TriplotipoL
     /// Falls back to the general revenue-document print type until a print menu item has set
     /// SelectedEktiposi.
     /// </summary>
-    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.ΠΑΡΑΣΤΑΤΙΚΑ_ΕΣΟΔΩΝ;
+    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.Esoda_ParastatikaList;
     public TiposEggrafou? SelectedEktiposi { get; set; }
 
     protected override void OnAfterRender(bool firstRender)

@@ -25,7 +25,7 @@ public partial class GrammateiaList : BaseEntityComponentList<GrammatiaListDto>
     /// With no menu choice yet, falls back to KatastasiGrammation, so the razor shows the
     /// filter-based print preview rather than the single selected voucher.
     /// </summary>
-    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.KatastasiGrammation;
+    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.Esoda_Grammatio_AnazitisiGrammatiou;
     public TiposEggrafou? SelectedEktiposi { get; set; }
 
     private async Task OnEktyposeisMenuItemClicked(MenuItem item)

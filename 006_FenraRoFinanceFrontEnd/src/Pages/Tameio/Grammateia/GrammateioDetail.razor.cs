@@ -13,6 +13,7 @@ using FenraRo.Finance.FrontEnd.Shared.Printing;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using FenraRo.Finance.Core.Abstractions.Triplotipa;
+using FenraRo.Finance.Revenue.Core.Events;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -204,7 +205,7 @@ public class GrammateioDetail : ComponentBase
         {
             tmpReturn.Add(new EntityStatePreviewItem()
             {
-                Color = ThemeColor.error,
+                Color = ThemeColor.danger,
                 Icon = StatusIcons.error,
                 Perigrafi = "Άκυρωμένο"
             });
@@ -458,7 +459,7 @@ public class GrammateioDetail : ComponentBase
             // The prefill sets the collection type only when the options gave none.
             if (Model.EidosEispraksisID is null)
             {
-                Model.EidosEispraksisID = (short)EidosEispraksisGrammatiouEnum.ParastatikoEsodou;
+                Model.EidosEispraksisID = (short)EidosEispraksisGrammatiou.ParastatikoEsodou;
             }
             ToasterSrv.Success($"Οι χρεώσεις τριπλοτύπου προστέθηκαν επιτυχώς.");
         }
@@ -476,7 +477,7 @@ public class GrammateioDetail : ComponentBase
         ProsthikiXreoseonMenuItems = new List<MenuItem>()
         {
             new MenuItem
-            { Title="Παραστατικά", SectionId=(int)EidosEispraksisGrammatiouEnum.ParastatikoEsodou}
+            { Title="Παραστατικά", SectionId=(int)EidosEispraksisGrammatiou.ParastatikoEsodou}
         };
     }
     /// <summary>
@@ -496,7 +497,7 @@ public class GrammateioDetail : ComponentBase
             case 1:
                 this.IsAddXreoseisApodeixeonModalOpen = true;
                 break;
-            case (int)EidosEispraksisGrammatiouEnum.ParastatikoEsodou:
+            case (int)EidosEispraksisGrammatiou.ParastatikoEsodou:
                 System.Console.WriteLine("EidosEispraksisGrammatiou.ParastatikoEsodou");
                 this.IsAddXreoseisParastatikoModalOpen = true;
                 break;
@@ -550,7 +551,7 @@ public class GrammateioDetail : ComponentBase
             // new batch sets the type again even though an earlier value is still present.
             if (Model.EidosEispraksisID is null || Model.Eggrafes.Count == 0)
             {
-                Model.EidosEispraksisID = (short)EidosEispraksisGrammatiouEnum.ParastatikoEsodou;
+                Model.EidosEispraksisID = (short)EidosEispraksisGrammatiou.ParastatikoEsodou;
             }
             // With no debtor chosen yet, the debtor panel is filled from the first charge's
             // debtor. The checks above guarantee every charge shares that debtor.
@@ -854,7 +855,7 @@ public class GrammateioDetail : ComponentBase
             __builder.AddComponentParameter(315, "HasFilters", false);
             __builder.AddComponentParameter(316, "EntityId", (object)Model?.Id);
             __builder.AddComponentParameter(317, "PrintHttpService", (BaseHttpSeviceWithReports)GrammateiaHttpService);
-            __builder.AddComponentParameter(318, "TyposEggrafouId", TiposEggrafou.ApodeixiApo);
+            __builder.AddComponentParameter(318, "TyposEggrafouId", TiposEggrafou.Esoda_GrammatioEispraxhs);
             __builder.AddComponentParameter(319, "ClosePrint", EventCallback.Factory.Create<bool>(this, () =>
             {
                 IsPrintingModalOpen = false;

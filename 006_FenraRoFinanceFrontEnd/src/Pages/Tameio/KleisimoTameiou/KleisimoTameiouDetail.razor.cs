@@ -65,7 +65,7 @@ public partial class KleisimoTameiouDetail(){
     /// <summary>
     /// With no print option chosen yet, the type falls back to the collection-note document.
     /// </summary>
-    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.TameiakoGrammatioEisprakshs;
+    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.Esoda_GrammatioEispraxhs;
     public TiposEggrafou? SelectedEktiposi { get; set; }
     private List<MenuItem> EnergeiesMenu{ get; set; }
     private List<MenuItem> EktiposeisMenu{ get; set; }
@@ -384,7 +384,7 @@ public partial class KleisimoTameiouDetail(){
             return result;
         }
         
-        result.Add(new EntityStatePreviewItem { Color = ThemeColor.Success, Icon = StatusIcons.Valid, Perigrafi = "Έγκυρο" });
+        result.Add(new EntityStatePreviewItem { Color = ThemeColor.success, Icon = StatusIcons.Valid, Perigrafi = "Έγκυρο" });
         
         return result;
     }

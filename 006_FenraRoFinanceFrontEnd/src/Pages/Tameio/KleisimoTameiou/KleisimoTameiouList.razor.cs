@@ -32,7 +32,7 @@ public partial class KleisimoTameiouList : BaseEntityComponentList<KleisimoTamei
     /// <summary>
     /// Falls back to the collection slip type when no printout has been chosen.
     /// </summary>
-    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.TiposGrammatioEispraxis;
+    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.Esoda_GrammatioEispraxhs;
     public TiposEggrafou? SelectedEktiposi { get; set; }
 
     private async Task OnEktyposeisMenuItemClicked(MenuItem item)
@@ -45,14 +45,14 @@ public partial class KleisimoTameiouList : BaseEntityComponentList<KleisimoTamei
 
             switch (SelectedEktiposi)
             {
-                case TiposEggrafou.TiposGrammatioEispraxis:
-                case TiposEggrafou.TiposKleisimatosLog:
-                case TiposEggrafou.TiposKleisimatosApo:
+                case TiposEggrafou.Esoda_GrammatioEispraxhs:
+                case TiposEggrafou.Esoda_KatastasiApodixeon:
+                case TiposEggrafou.Esoda_KatastasiApodixeonAnalytika:
                     // First() assumes a row is selected; with single selection at most one row
                     // exists, and an empty selection throws here.
                     SelectedItemId = SelectedItems.First().GrammatioId;
                     break;
-                case TiposEggrafou.TiposTriplotipouVevaiosis:
+                case TiposEggrafou.Esoda_Triplotipo:
                     SelectedItemId = SelectedItems.First().TriplotipoId;
                     break;
             }

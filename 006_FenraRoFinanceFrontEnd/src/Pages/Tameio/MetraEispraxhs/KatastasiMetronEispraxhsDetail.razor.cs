@@ -241,7 +241,7 @@ public class KatastasiMetronEispraxhsDetail : ComponentBase
 
         // Placed inside the EditForm so it picks up the cascaded EditContext and reports to the
         // ValidationMessage components below.
-        builder.OpenComponent<FluentValidator<KatastasiMetronEispraxhsDtoValidator>>(30);
+        builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<KatastasiMetronEispraxhsDtoValidator>>(30);
         builder.CloseComponent();
 
         builder.OpenElement(32, "div");

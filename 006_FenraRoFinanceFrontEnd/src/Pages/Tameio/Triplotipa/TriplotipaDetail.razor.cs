@@ -98,9 +98,9 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             {
                 switch (Model?.AforaId)
                 {
-                    case (int)TriplotipoAfora.ChrimatikousKatalogous:
+                    case (int)TriplotipoAfora.XrimatikosKatalogos:
                         return "Προσθήκη Χρηματικού Καταλόγου";
-                    case (int)TriplotipoAfora.Vevaiotika:
+                    case (int)TriplotipoAfora.Veveotiko:
                         return "Προσθήκη Βεβαιωτικού Σημείωματος";
                     default:
                         return "Προσθήκη εγγραφής";
@@ -113,7 +113,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
         {
             // Lines can be edited only on direct-collection receipts that have no collection
             // voucher yet. Lines from billing lists take their amounts from the lists.
-            get => Model != null && Model.AforaId == (int)TriplotipoAfora.ApefthiasEispraxi && !Model.GrammatioId.HasValue;
+            get => Model != null && Model.AforaId == (int)TriplotipoAfora.Apeftheias && !Model.GrammatioId.HasValue;
         }
         bool IsAddEggrafesEnabled
         {
@@ -136,7 +136,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             TropoiPliromis = await TriplotipaHttpService.GetTropoiPliromis();
             // Only two kinds are offered here, even though AddXreoseis also handles Vevaiotika,
             // for example when it comes from the options.
-            AforaTriplotipou = new List<AforaTriplotipouDto>() { new AforaTriplotipouDto() { Id = (int)TriplotipoAfora.ChrimatikousKatalogous, Perigrafi = "Χρηματικούς Καταλόγους" }, new AforaTriplotipouDto() { Id = (int)TriplotipoAfora.ApefthiasEispraxi, Perigrafi = "Απευθείας Είσπραξη" } };
+            AforaTriplotipou = new List<AforaTriplotipouDto>() { new AforaTriplotipouDto() { Id = (int)TriplotipoAfora.XrimatikosKatalogos, Perigrafi = "Χρηματικούς Καταλόγους" }, new AforaTriplotipouDto() { Id = (int)TriplotipoAfora.Apeftheias, Perigrafi = "Απευθείας Είσπραξη" } };
 
             LoadEnergeiesMenu();
             IsLoading = false;
@@ -157,7 +157,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             {
                 items.Add(new EntityStatePreviewItem()
                 {
-                    Color = ThemeColor.Primary,
+                    Color = ThemeColor.primary,
                     Icon = StatusIcons.Ongoing,
                     Perigrafi = "Έγκυρο"
                 });
@@ -166,7 +166,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             {
                 items.Add(new EntityStatePreviewItem()
                 {
-                    Color = ThemeColor.Error,
+                    Color = ThemeColor.danger,
                     Icon = StatusIcons.Completed,
                     Perigrafi = "Ακυρωτικό"
                 });
@@ -175,7 +175,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             {
                 items.Add(new EntityStatePreviewItem()
                 {
-                    Color = ThemeColor.Warning,
+                    Color = ThemeColor.warning,
                     Icon = StatusIcons.Completed,
                     Perigrafi = "Άκυρωμένο"
                 });
@@ -211,7 +211,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
 
                 // Only receipts about billing lists track which lists they certify. Other kinds
                 // keep whatever InsertedXkIds already held.
-                if (Model.AforaId == (int)TriplotipoAfora.ChrimatikousKatalogous)
+                if (Model.AforaId == (int)TriplotipoAfora.XrimatikosKatalogos)
                 {
                     InsertedXkIds = await TriplotipaHttpService.GetXkIdsPouVevaioneiAsync(Model.Id);
                 }
@@ -280,7 +280,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
 
         async Task OnAddXrimatikoiKatalogoi(XrimatikosKatalogosSelectionResponseDto resp)
         {
-            if (resp.StatusCode == FenraRo.Core.Models.Common.MethodStatusCode.SUCCESS)
+            if (resp.StatusCode == FenraRo.Core.Models.Common.MethodStatusCode.Success)
             {
                 List<long> selectedKatalogoi = resp.SelectedXkids;
                 // InsertedXkIds is only filled from the server when the receipt is about billing
@@ -368,15 +368,15 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             if (response != null)
             {
                 Model = response.Entry;
-                if (response.StatusCode == MethodStatusCode.ERROR)
+                if (response.StatusCode == MethodStatusCode.Error)
                 {
                     ToasterSrv.Warning(response.Message, "Προειδοποίηση");
                 }
-                if (response.StatusCode == MethodStatusCode.SUCCESS)
+                if (response.StatusCode == MethodStatusCode.Success)
                 {
                     ToasterSrv.Success("Η αποθήκευση ολοκληρώθηκε επιτυχώς");
                 }
-                if (response.StatusCode == MethodStatusCode.WARNING)
+                if (response.StatusCode == MethodStatusCode.Warning)
                 {
                     ToasterSrv.Warning("Η αποθήκευση δεν ολοκληρώθηκε " + response.Message );
                 }
@@ -433,14 +433,14 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                 return;
             switch (Model.AforaId)
             {
-                case (int)TriplotipoAfora.ChrimatikousKatalogous:
+                case (int)TriplotipoAfora.XrimatikosKatalogos:
                     IsAddXrimatikoiKatalogoiModelOpen = true;
                     break;
-                case (int)TriplotipoAfora.Vevaiotika:
+                case (int)TriplotipoAfora.Veveotiko:
                     IsAddVevaiotikoModelOpen = true;
                     StateHasChanged();
                     break;
-                case (int)TriplotipoAfora.ApefthiasEispraxi:
+                case (int)TriplotipoAfora.Apeftheias:
                     await AddEggrafiApefthiasEispraxis();
                     break;
                 default:
@@ -498,7 +498,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
         //Ανάλογα με το που θα πειράξει ο χρήστης, από ότι τελείωσε το κείμενο και βγήκε από το control
         void OnPosaChanged(decimal newValue, TriplotipoEggrafiDto item, string type)
         {
-            if (item is null || Model.AforaId != (int)TriplotipoAfora.ApefthiasEispraxi)
+            if (item is null || Model.AforaId != (int)TriplotipoAfora.Apeftheias)
                 return;
 
             switch (type)
@@ -783,7 +783,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                 {
                     builder.OpenElement(177, "div");
                     builder.AddAttribute(178, "class", "d-flex gap-1 align-items-center w-100 justify-content-end");
-                    if (Model?.AforaId == (int)TriplotipoAfora.ChrimatikousKatalogous)
+                    if (Model?.AforaId == (int)TriplotipoAfora.XrimatikosKatalogos)
                     {
                         builder.OpenElement(179, "button");
                         builder.AddAttribute(180, "title", "Διαγραφή όλων");
@@ -791,7 +791,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                         builder.AddAttribute(182, "type", "button");
                         // This button is drawn only for billing-list receipts, so this disabled
                         // value is always false here.
-                        builder.AddAttribute(183, "disabled", !(Model.AforaId == (int)TriplotipoAfora.ChrimatikousKatalogous));
+                        builder.AddAttribute(183, "disabled", !(Model.AforaId == (int)TriplotipoAfora.XrimatikosKatalogos));
                         builder.AddAttribute(184, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnDeleteAllEggrafes));
                         builder.AddMarkupContent(185, "<i class=\"fa-solid fa-trash-can fa-fw\"></i> Διαγραφή όλων");
                         builder.CloseElement();
@@ -880,7 +880,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                 builder.AddAttribute(372, "HasFilters", false);
                 builder.AddAttribute(373, "EntityId", (object)Model.Id);
                 builder.AddAttribute(374, "PrintHttpService", TriplotipaHttpService);
-                builder.AddAttribute(375, "TyposEggrafouId", TiposEggrafou.Triplotipo);
+                builder.AddAttribute(375, "TyposEggrafouId", TiposEggrafou.Esoda_Triplotipo);
                 builder.AddAttribute(376, "ClosePrint", EventCallback.Factory.Create<bool>(this, () =>
                 {
                     IsPrintingModalOpen = false;

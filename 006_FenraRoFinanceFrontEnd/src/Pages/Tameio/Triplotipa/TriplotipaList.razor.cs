@@ -32,7 +32,7 @@ public class TriplotipaList : BaseEntityComponentList<TriplotipoListDto>
     /// When no print type has been chosen, printing falls back to the triple-copy income receipt
     /// document type.
     /// </summary>
-    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.EggrafoTriplotipoEsoda;
+    public TiposEggrafou TyposEgrafouId => SelectedEktiposi ?? TiposEggrafou.Esoda_Triplotipo;
 
     public TiposEggrafou? SelectedEktiposi { get; set; }
 

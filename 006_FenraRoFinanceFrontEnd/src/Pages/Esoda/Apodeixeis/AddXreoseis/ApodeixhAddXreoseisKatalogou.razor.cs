@@ -15,6 +15,7 @@ using Sotsera.Blazor.Toaster;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
 using Telerik.DataSource;
+using FilterOperator = Telerik.DataSource.FilterOperator;
 
 namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.AddXreoseis;
 
@@ -137,7 +138,7 @@ public partial class ApodeixhAddXreoseisKatalogou
     {
         SelectedEggrafi = Item;
         SelectedEggrafi.EispraksiSynolo = SelectedEggrafi.CurrentSynolo;
-        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.OlikiAnaliwsi;
+        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.SinolikoPoso;
 
         await EispraxiPosaCalc(SelectedEggrafi);
 
@@ -157,14 +158,14 @@ public partial class ApodeixhAddXreoseisKatalogou
     private async Task UpdatePosoEispraxisEpilegmenisEggrafisBySinolikoPoso(decimal posoEispraxis)
     {
         SelectedEggrafi.EispraksiSynolo = posoEispraxis;
-        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.OlikiAnaliwsi;
+        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.SinolikoPoso;
         await EispraxiPosaCalc(SelectedEggrafi);
     }
 
     private async Task UpdatePosoEispraxisEpilegmenisEggrafisByKatharoPoso(decimal posoEispraxis)
     {
         SelectedEggrafi.EispraksiKatharoPoso = posoEispraxis;
-        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.KatharoshPosou;
+        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.KatharoPoso;
         await EispraxiPosaCalc(SelectedEggrafi);
     }
 
@@ -172,7 +173,7 @@ public partial class ApodeixhAddXreoseisKatalogou
     {
         SelectedEggrafi.IsEispraxiProtsimouDiefkolinisiEnabled = !SelectedEggrafi.IsEispraxiProtsimouDiefkolinisiEnabled;
         SelectedEggrafi.EispraksiSynolo = SelectedEggrafi.CurrentSynolo;
-        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.OlikiAnaliwsi;
+        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.SinolikoPoso;
         await EispraxiPosaCalc(SelectedEggrafi);
     }
 
@@ -180,7 +181,7 @@ public partial class ApodeixhAddXreoseisKatalogou
     {
         SelectedEggrafi.IsEispraxiKratiseonEnabled = !SelectedEggrafi.IsEispraxiKratiseonEnabled;
         SelectedEggrafi.EispraksiSynolo = SelectedEggrafi.CurrentSynolo;
-        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.OlikiAnaliwsi;
+        SelectedEggrafi.TroposAnalisisPosouEispraxis = TroposAnalisisPosouEispraxis.SinolikoPoso;
         await EispraxiPosaCalc(SelectedEggrafi);
     }
 

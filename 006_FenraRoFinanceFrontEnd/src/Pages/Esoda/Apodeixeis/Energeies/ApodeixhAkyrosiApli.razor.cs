@@ -105,7 +105,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.Energeies
                 builder.AddComponentParameter(11, "EditContext", AkyrosiEditContext);
                 builder.AddAttribute(12, "ChildContent", (RenderFragment<EditContext>)(context => formBuilder =>
                 {
-                    formBuilder.OpenComponent<FluentValidator<AkyrosiApodeixiEsodonRequestValidator>>(13);
+                    formBuilder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<AkyrosiApodeixiEsodonRequestValidator>>(13);
                     formBuilder.CloseComponent();
 
                     formBuilder.OpenElement(15, "div");

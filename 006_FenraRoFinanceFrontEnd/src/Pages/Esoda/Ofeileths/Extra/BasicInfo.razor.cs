@@ -55,7 +55,7 @@ public class BasicInfo : ComponentBase
 
         // Placed inside the EditForm so it picks up the cascaded EditContext. It has no
         // parameters.
-        builder.OpenComponent<FluentValidator<OfeilethsDtoValidator>>(11);
+        builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<OfeilethsDtoValidator>>(11);
         builder.CloseComponent();
         builder.OpenElement(13, "div");
         builder.AddAttribute(14, "class", "accordion");

@@ -75,7 +75,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.Extra
             {
                 builder.OpenComponent<PrintPreview>(20);
                 builder.AddComponentParameter(21, "PrintHttpService", OfeiletesHttpSrv);
-                builder.AddComponentParameter(22, "TyposEggrafouId", TiposEggrafou.KiniseisOfeileti);
+                builder.AddComponentParameter(22, "TyposEggrafouId", TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi);
                 builder.AddComponentParameter(23, "InitialFilters", InitialPrintFilters);
                 builder.AddComponentParameter(24, "HasFilters", true);
                 // The preview reports closing through this callback; clearing the flag removes it
@@ -192,7 +192,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.Extra
         /// </summary>
         private void OnPrint()
         {
-            var c = new FilterCriteria.OfeiletesCriteria();
+            var c = new Core.Abstractions.FilterCriteria.OfeiletesCriteria();
             c.OfeilethsId.Value = OfeilethsId;
             // Only the OfeilethsId criterion is passed on, not the whole criteria object, so the
             // preview starts filtered to this debtor alone.

@@ -1,5 +1,6 @@
 using FenraRo.Finance.Core.Abstractions;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
+using FenraRo.Finance.Core.Abstractions.Triplotipa;
 using FenraRo.Finance.FrontEnd.Services;
 using FenraRo.Finance.FrontEnd.Services.Data;
 using FenraRo.Finance.FrontEnd.Services.Http;
@@ -83,7 +84,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.Extra
 
         private string GetQueryString(ParastatikaEsodonStatsDto dto)
         {
-            string QueryString = $"?OfeiletisId={OfeilethsId}&{nameof(AnalysiParamOfeiletisEsodou.OnlyParastatikaEsodon)}=true";
+            string QueryString = $"?OfeiletisId={OfeilethsId}&{nameof(TriplotipaListFilters.OnlyParastatikaEsodon)}=true";
 
             if (this.SelectedEtosXrisisId > 0)
             {

@@ -139,7 +139,7 @@ public class OfeilethsBasicWrite : ComponentBase
     /// </summary>
     private void BuildFormContent(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<FluentValidator<OfeilethsBasicViewModelValidator>>(0);
+        builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<OfeilethsBasicViewModelValidator>>(0);
         builder.CloseComponent();
 
         builder.OpenElement(1, "div");
