@@ -163,7 +163,11 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Δεν Έχει Υπολογιστεί")]
         DenEcheiYpologistei = 2,
         [Description("Έχει Σφάλμα")]
-        EcheiSfalma = 3
+        EcheiSfalma = 3,
+        [Description("Απεσταλμένα")]
+        Apostalenta = 4,
+        [Description("Κλειδωμένο")]
+        Kleidomeno = 5
     }
 
     public enum PeriodosKatastasisFmy
@@ -222,7 +226,9 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Μερικώς εξοφλημένο")]
         MerikosEksoflimeno = 4,
         [Description("Εξοφλημένο")]
-        Eksoflimeno = 5
+        Eksoflimeno = 5,
+        [Description("Χωρίζει")]
+        Xorizei = 6
     }
 
     public enum KatastasiYpologismouAnadromikou
@@ -238,7 +244,19 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Επιλογή Στοιχείων")]
         EpilogiStoicheion = 2,
         [Description("Ολοκληρωμένος Υπολογισμός")]
-        OlokliromenosYpologismos = 3
+        OlokliromenosYpologismos = 3,
+        [Description("Ανακτήθηκαν εργαζόμενοι")]
+        AnaktithikanErgazomenoi = 4,
+        [Description("Επικυρώθηκαν εργαζόμενοι")]
+        EpikyrothikanErgazomenoi = 5,
+        [Description("Επικυρώθηκαν στοιχεία")]
+        EpikyrothikanStoicheia = 6,
+        [Description("Ανοιχτό")]
+        Anoichto = 7,
+        [Description("Σφάλμα")]
+        Error = 8,
+        [Description("Πληρώθηκε")]
+        Paid = 9
     }
 
     public enum KatastasiDaneiou
@@ -303,5 +321,57 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         SeAnamoni = 8,
         [Description("Αποτυχία")]
         apotyxialithos = 9,
+        [Description("Ακυρωτέο")]
+        Akiroteo = 10,
+        [Description("Ανοικτό")]
+        Anoikto = 11,
+        [Description("Αντιγράφεται")]
+        Antigrafetai = 12,
+        [Description("Απέτυχε")]
+        Apetyxe = 13,
+        [Description("Απομακρυσμένο υπολογισμού")]
+        ApomakrismenoYpologismou = 14,
+        [Description("Απεσταλμένο")]
+        Apostalmeno = 15,
+        [Description("Αρχειοθετήθηκε")]
+        Arxeiothetithike = 16,
+        [Description("Διαγράφεται")]
+        Diagramizetai = 17,
+        [Description("Επικυρώθηκε το οργανόγραμμα")]
+        EpikyrothikanOrganogramma = 18,
+        [Description("Επιστροφή φόρμας")]
+        EpistrofaForminga = 19,
+        [Description("Εργαζόμενοι αποχωρημένοι")]
+        ErgazomenoiApoxwrimsenoi = 20,
+        [Description("Εργαζόμενοι με λάθος")]
+        ErgazomenoiMeFilenadaLathos = 21,
+        [Description("Η φόρμα κληρώθηκε")]
+        FormingaKliraothike = 22,
+        [Description("Λειτουργούν")]
+        Leitourgoun = 23,
+        [Description("Οργανόγραμμα αποχωρημένων")]
+        OrganogrammaApoxwrisimenwn = 24,
+        [Description("Οριστικοποιημένη")]
+        Oristikopoiimeni = 25,
+        [Description("Πληρωθέν")]
+        Plirothen = 26,
+        [Description("Πριν την επαλήθευση")]
+        PrinEpalitheysi = 27,
+        [Description("Πρόβλημα")]
+        Problima = 28,
+        [Description("Προσωρινό")]
+        Prosorino = 29,
+        [Description("Πρόχειρος υπολογισμός")]
+        ProxeirosYpologismos = 30,
+        [Description("Τελικό")]
+        Teliko = 31,
+        [Description("Αρχειοθετήθηκε η ανάκληση")]
+        YpologismosArxeiothetithikeAnakliMisthodosias = 32,
+        [Description("Μαζικός υπολογισμός")]
+        YpologismosMazi = 33,
+        [Description("Υστεροφόρηση")]
+        Ysteroforisi = 34,
+        [Description("Εγκεκριμένος")]
+        ΕΓΚΕΚΡΙΜΕΝΟΣ = 35
     }
 }
