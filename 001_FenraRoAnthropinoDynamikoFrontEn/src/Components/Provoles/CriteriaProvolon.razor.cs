@@ -170,14 +170,15 @@ public class CriteriaProvolon : ComponentBase
         builder.AddAttribute(12, "Class", "table-rows-sm");
         builder.AddAttribute(13, "Height", "513px");
         builder.AddAttribute(14, "Pageable", false);
+        builder.AddAttribute(1014, "GetDataFromBackend", false);
         builder.AddAttribute(15, "ShowSelectColumn", true);
-        builder.AddAttribute(16, "SelectionMode", GridSelectionMode.Multiple);
+        builder.AddAttribute(16, "GridSelectionMode", GridSelectionMode.Multiple);
         builder.AddAttribute(17, "Sortable", false);
-        builder.AddAttribute(18, "Data", OmadesYpologismou);
+        builder.AddAttribute(18, "GridObservableData", OmadesYpologismou);
         builder.AddAttribute(19, "SelectedItems", SelectedOmadesYpologismou);
         builder.AddAttribute(20, "SelectedItemsChanged",
             EventCallback.Factory.Create<IEnumerable<OmadaYpologismouMisthodosiasListDto>>(this, (IEnumerable<OmadaYpologismouMisthodosiasListDto> value) => SelectedOmadesYpologismou = value));
-        builder.AddAttribute(21, "GridColumns", (RenderFragment)(columns =>
+        builder.AddAttribute(21, "GridColumnsFragment", (RenderFragment)(columns =>
         {
             columns.OpenComponent<GridColumn>(22);
             columns.AddAttribute(23, "Title", "Ομάδα");
@@ -204,14 +205,15 @@ public class CriteriaProvolon : ComponentBase
         builder.AddAttribute(34, "Class", "table-rows-sm");
         builder.AddAttribute(35, "Height", "250px");
         builder.AddAttribute(36, "Pageable", false);
+        builder.AddAttribute(1036, "GetDataFromBackend", false);
         builder.AddAttribute(37, "ShowSelectColumn", true);
-        builder.AddAttribute(38, "SelectionMode", GridSelectionMode.Multiple);
+        builder.AddAttribute(38, "GridSelectionMode", GridSelectionMode.Multiple);
         builder.AddAttribute(39, "Sortable", false);
-        builder.AddAttribute(40, "Data", EidiSymvasis);
+        builder.AddAttribute(40, "GridObservableData", EidiSymvasis);
         builder.AddAttribute(41, "SelectedItems", SelectedEidiSymvasis);
         builder.AddAttribute(42, "SelectedItemsChanged",
             EventCallback.Factory.Create<IEnumerable<EidosSymvasisBaseDto>>(this, (IEnumerable<EidosSymvasisBaseDto> value) => SelectedEidiSymvasis = value));
-        builder.AddAttribute(43, "GridColumns", (RenderFragment)(columns =>
+        builder.AddAttribute(43, "GridColumnsFragment", (RenderFragment)(columns =>
         {
             columns.OpenComponent<GridColumn>(44);
             columns.AddAttribute(45, "Title", "Είδος Σύμβασης");
@@ -227,14 +229,15 @@ public class CriteriaProvolon : ComponentBase
         builder.AddAttribute(50, "Class", "table-rows-sm");
         builder.AddAttribute(51, "Height", "250px");
         builder.AddAttribute(52, "Pageable", false);
+        builder.AddAttribute(1052, "GetDataFromBackend", false);
         builder.AddAttribute(53, "ShowSelectColumn", true);
-        builder.AddAttribute(54, "SelectionMode", GridSelectionMode.Multiple);
+        builder.AddAttribute(54, "GridSelectionMode", GridSelectionMode.Multiple);
         builder.AddAttribute(55, "Sortable", false);
-        builder.AddAttribute(56, "Data", EidiMisthodosias);
+        builder.AddAttribute(56, "GridObservableData", EidiMisthodosias);
         builder.AddAttribute(57, "SelectedItems", SelectedEidiMisthodosias);
         builder.AddAttribute(58, "SelectedItemsChanged",
             EventCallback.Factory.Create<IEnumerable<EidosMisthodosiasListDto>>(this, (IEnumerable<EidosMisthodosiasListDto> value) => SelectedEidiMisthodosias = value));
-        builder.AddAttribute(59, "GridColumns", (RenderFragment)(columns =>
+        builder.AddAttribute(59, "GridColumnsFragment", (RenderFragment)(columns =>
         {
             columns.OpenComponent<GridColumn>(60);
             columns.AddAttribute(61, "Title", "Κωδ.");

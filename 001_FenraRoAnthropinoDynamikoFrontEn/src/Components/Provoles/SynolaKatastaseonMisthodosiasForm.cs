@@ -418,17 +418,18 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
             {
                 content.OpenComponent<EgDataTable<StoicheioMisthodosiasSynoloItemDto>>(0);
                 // With a page size of 10, a page normally stays within the 500px maximum height.
-                content.AddAttribute(1, "MaxHeight", "500px");
-                content.AddAttribute(2, "Results", items);
-                content.AddAttribute(3, "TableCssClass", "table-rows-sm");
-                content.AddAttribute(4, "PageSize", 10);
-                content.AddAttribute(5, "Paginable", true);
+                content.AddAttribute(1, "Height", "500px");
+                content.AddAttribute(2, "GridObservableData", items);
+                content.AddAttribute(1002, "GetDataFromBackend", false);
+                content.AddAttribute(3, "Class", "table-rows-sm");
+                content.AddAttribute(4, "SelectedPageSize", 10);
+                content.AddAttribute(5, "Pageable", true);
                 content.AddAttribute(6, "Filterable", true);
                 content.AddAttribute(7, "Reorderable", true);
                 // The Id includes the current tick count, so it is different on every render of
                 // this fragment, even when the tableIdPrefix is the same.
-                content.AddAttribute(8, "Id", $"{tableIdPrefix}_{DateTime.Now.Ticks}");
-                content.AddAttribute(9, "GridColumns", (RenderFragment)(columns =>
+                content.AddAttribute(8, "ListUniqueId", $"{tableIdPrefix}_{DateTime.Now.Ticks}");
+                content.AddAttribute(9, "GridColumnsFragment", (RenderFragment)(columns =>
                 {
                     columns.OpenComponent<GridColumn>(0);
                     columns.AddAttribute(1, "Title", "Κωδ. Εμφάνισης");

@@ -30,6 +30,9 @@ public partial class YpologismenoStoicheioMisthodosiasList<T> : ComponentBase wh
     public bool IsImeromisthio { get; set; }
 
     [Parameter]
+    public bool IsYpologismosEditable { get; set; }
+
+    [Parameter]
     public List<T> Model { get; set; }
 
     [Parameter]

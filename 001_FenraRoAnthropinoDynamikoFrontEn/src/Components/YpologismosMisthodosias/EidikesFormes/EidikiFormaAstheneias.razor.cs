@@ -314,7 +314,7 @@ public class EidikiFormaAstheneias : ComponentBase
         if (Model.StoicheiaMisthodosiasAstheneias.Any())
         {
             builder.OpenComponent<YpologismenoStoicheioMisthodosiasList<YpologismenoStoicheioMisthodosiasExtendedDto>>(127);
-            builder.AddAttribute(128, "Stoicheia", Model.StoicheiaMisthodosiasAstheneias);
+            builder.AddAttribute(128, "Model", Model.StoicheiaMisthodosiasAstheneias);
             builder.AddAttribute(129, "IsYpologismosEditable", true);
             builder.CloseComponent();
         }

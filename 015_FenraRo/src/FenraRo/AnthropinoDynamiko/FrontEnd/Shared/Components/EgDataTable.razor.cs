@@ -65,6 +65,9 @@ public partial class EgDataTable<TItemDto> : BaseList<TItemDto>
     public bool Multiple { get; set; }
 
     [Parameter]
+    public bool ShowSelectColumn { get; set; }
+
+    [Parameter]
     public EventCallback OnShowKrimenesStilesClicked { get; set; }
     
     [Parameter]
