@@ -108,6 +108,9 @@ public class ApiStore
                 return Json(Page(items, request));
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A list read by ids ("...ByIds") answers the stored items that have those ids.
+            if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
+                return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
@@ -128,6 +131,10 @@ public class ApiStore
                 }
                 return Json(sentList);
             }
+            // An Update... action on a stored item (by the Id it sends) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
+                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
+                return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
