@@ -38,7 +38,7 @@ public class DaykTests
         app.WaitForAssertion(() => Assert.Contains("Αποθήκευση", app.Markup), TimeSpan.FromSeconds(10));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 
-        app.WaitForAssertion(() => Assert.Matches(@"/m/DaykErgazomenos/\d+$", navigation.Uri), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Matches(@"/m/DaykErgazomenos/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
         var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Dayk/GetAll"));
         Assert.EndsWith($"/{stored.Single()["Id"]}", navigation.Uri);
     }

@@ -32,10 +32,10 @@ public class ParousiologioTests
 
         var app = ctx.RenderApp("/Parousiologia/0");
         app.WaitForAssertion(() => Assert.Contains("Δημιουργία Κατάστασης Παρουσιολογίου", app.Markup), TimeSpan.FromSeconds(10));
-        await app.InvokeAsync(() => app.Find("input.form-control").Change("Παρουσιολόγιο Ιουνίου"));
+        await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Περιγραφή").ParentElement.QuerySelector("input").Change("Παρουσιολόγιο Ιουνίου"));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 
-        app.WaitForAssertion(() => Assert.Matches(@"/Parousiologia/\d+$", navigation.Uri), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Matches(@"/Parousiologia/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
         var stored = (JObject)JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Parousiologio/GetAll")).Single();
         Assert.Equal("Παρουσιολόγιο Ιουνίου", (string)stored["Perigrafi"]);
         Assert.Equal(DateTime.Now.Month, (int)stored["Minas"]);
