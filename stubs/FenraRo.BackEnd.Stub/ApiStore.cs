@@ -18,7 +18,7 @@ public class ApiStore
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
-    private readonly HashSet<string> _doneActions;
+    private readonly HashSet<string> _boolActions;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -34,11 +34,19 @@ public class ApiStore
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
-        _doneActions = new HashSet<string>(json["DoneActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
     public async Task<IResult> Handle(HttpContext http, string path)
+    {
+        var result = await Act(http, path);
+        // A route named under BoolActions answers only that the store has acted on it.
+        var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+    }
+
+    private async Task<IResult> Act(HttpContext http, string path)
     {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
@@ -100,6 +108,9 @@ public class ApiStore
                 return Json(Page(items, request));
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A list read by ids ("...ByIds") answers the stored items that have those ids.
+            if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
+                return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
@@ -110,9 +121,6 @@ public class ApiStore
             // A read posted to the route of a store itself (nothing after it) answers the item it holds last.
             if (method == "POST" && action == "" && keyLength == segments.Length && items.Count > 0)
                 return Json(items[^1]);
-            // An action whose callers read only whether it was done (DoneActions) answers that it was.
-            if (_doneActions.Contains(name))
-                return Json(true);
             // An action posted with no body on the id of a stored item answers that item.
             if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
                 return Json(acted);
@@ -126,6 +134,10 @@ public class ApiStore
                 }
                 return Json(sentList);
             }
+            // An Update... action on a stored item (by the Id it sends) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
+                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
+                return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
