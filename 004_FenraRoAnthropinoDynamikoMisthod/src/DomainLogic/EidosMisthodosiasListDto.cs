@@ -14,7 +14,7 @@ public class EidosMisthodosiasListDto : EntityDto<int>
     public bool EpitrepeteYpologismosAnadromikon { get; set; }
     public bool EinaiAnadromiko { get; set; }
     public int? ErgodotisId { get; set; }
-    public ParousiologioEidosDedomenon DedomenaParousiologiouPouMporeiNaXrisimopoiisei { get; set; }
+    public ParousiologioEidosDedomenon? DedomenaParousiologiouPouMporeiNaXrisimopoiisei { get; set; }
 
     public string CombinedAA => $"{KodikosTaldevel} ({KodikosEmfanisis})";
 

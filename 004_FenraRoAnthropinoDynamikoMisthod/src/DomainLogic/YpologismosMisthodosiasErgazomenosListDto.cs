@@ -31,6 +31,7 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         public bool PigeEap => ArcheioEapId > 0;
         public DateTime? ImerominiaExoflisisEap { get; set; }
         public int EidosSymvasisId { get; set; }
+        public int EidosSymvasis { get; set; }
         public int YpologismosMisthodosiasId { get; set; }
         public string YpologismosMisthodosiasAA { get; set; }
         public string YpologismosMisthodosiasPerigrafi { get; set; }

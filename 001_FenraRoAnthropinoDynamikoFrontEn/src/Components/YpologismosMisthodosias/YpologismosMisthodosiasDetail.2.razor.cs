@@ -27,60 +27,8 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias;
 
-[Authorize]
-[Route("/m/ypologismoi-misthodosias/Create")]
-[Route("/m/ypologismoi-misthodosias/{YpologismosMisthodosiasId:int}/")]
 public partial class YpologismosMisthodosiasDetail : ComponentBase, IAsyncDisposable
 {
-    [Parameter]
-    public int? YpologismosMisthodosiasId { get; set; }
-
-    [Inject]
-    public YpologismosMisthodosiasHttpService YpologismosMisthodosiasHttpService { get; set; } = default!;
-
-    [Inject]
-    public PairsMisthodosiaHttpService PairsHttpService { get; set; } = default!;
-
-    [Inject]
-    public EidosMisthodosiasHttpService EidosMisthodosiasHttpService { get; set; } = default!;
-
-    [Inject]
-    public MisthodosiaSignalrService MisthodosiaSignalrService { get; set; } = default!;
-
-    [Inject]
-    private IJSRuntime _jSRuntime { get; set; } = default!;
-
-    public YpologismosMisthodosiasDto Model { get; set; } = default!;
-
-    public YpologismosProgressDto? YpologismosProgress { get; set; }
-
-
-    private Subset<EidosMisthodosiasListDto> EidiMisthodosiasList { get; set; } = default!;
-
-    public bool IsPliromiAnadromikonEnabled { get; set; }
-
-    public bool IsYpologismeno { get; set; }
-
-    public YMErgazomenoiList<YpologismosMisthodosiasErgazomenosListDto>? ErgazomenoiListComponent { get; set; }
-
-
-    public List<ErgazomenosEggrafoListDto> EggrafaYpologismouList { get; set; } = default!;
-
-    public SynolaYpologismonMisthodosiasByEtosDto? Synola { get; set; }
-
-    public bool IsFiltersInitialized { get; set; }
-    public List<EidosSymvasisBaseDto>? EidiSymvasis { get; set; }
-
-    public List<Pair<int, string>>? EidiApascholisis { get; set; }
-
-    public List<Pair<int, string>>? EidiErgazomenou { get; set; }
-
-    public List<Pair<int, string>>? OmadesMisthodosias { get; set; }
-
-    public List<int> SelectedEidiApascholisis { get; set; } = default!;
-    public List<int> SelectedEidiErgazomenou { get; set; } = default!;
-    public List<int> SelectedEidiSymvasis { get; set; } = default!;
-    public List<int>? SelectedOmadesMisthodosias { get; set; } = default;
     /// <summary>
     /// Throws if the selected payroll type is not in the loaded list. A type that does not allow
     /// retroactive payment forces it off, while a retroactive type forces it on and locks the
@@ -331,7 +279,7 @@ public partial class YpologismosMisthodosiasDetail : ComponentBase, IAsyncDispos
                 LoadList<Pair<int, string>>(lst => EidiErgazomenou = lst, PairsHttpService.GetEnumPairs("EidosErgazomenou")),
                 LoadList<EidosSymvasisBaseDto>(lst => EidiSymvasis = lst, PairsHttpService.GetEidiSymvasisBaseCached()),
                 LoadList<Pair<int, string>>(lst => OmadesMisthodosias = lst, PairsHttpService.GetOmadesYpologismouMisthodosiasAsync(false)),
-                LoadList<ErgazomenosEggrafoListDto>(lst => EggrafaYpologismouList = lst, _loadEggrafa())
+                LoadList<ErgazomenosEggrafoListDto>(lst => EggrafaYpologismouList = lst, LoadErgazomenoEggrafa())
         };
 
         // The type list is awaited before the other lists so that the filter below can drop types

@@ -570,7 +570,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     // with the server-side run.
                     if (Model.Katastasi != KatastasiYpologismouMisthodosias.SeYpologismo)
                     {
-                        RenderButton(256, buttonClass, EventCallback.Factory.Create<MouseEventArgs>(this, OnSaveClicked), "<i class=\"fas fa-save\"></i> Αποθήκευση");
+                        RenderButton(256, buttonClass, EventCallback.Factory.Create<MouseEventArgs>(this, Save), "<i class=\"fas fa-save\"></i> Αποθήκευση");
                     }
                     // The first calculation can be started only from the open state.
                     if (Model.Katastasi == KatastasiYpologismouMisthodosias.Anoikto)
@@ -606,7 +606,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 }
                 else
                 {
-                    RenderButton(260, buttonClass, EventCallback.Factory.Create<MouseEventArgs>(this, OnSaveClicked), "<i class=\"fas fa-save\"></i> Αποθήκευση");
+                    RenderButton(260, buttonClass, EventCallback.Factory.Create<MouseEventArgs>(this, Save), "<i class=\"fas fa-save\"></i> Αποθήκευση");
                     // This creates the run without loading any employees.
                     RenderButton(261, "btn btn-primary mb-0 text-uppercase", EventCallback.Factory.Create<MouseEventArgs>(this, OnSaveXorisErgazomenousClicked), "<i class=\"fas fa-save\"></i> Δημιουργία χωρίς Εργαζομένους");
                 }

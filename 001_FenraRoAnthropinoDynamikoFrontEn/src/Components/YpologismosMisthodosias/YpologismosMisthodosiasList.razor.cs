@@ -16,6 +16,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 
 [Authorize]
 [Layout(typeof(LayoutChooser))]
+[Route("/m/ypologismoi-misthodosias")]
 public partial class YpologismosMisthodosiasList : BaseList<YpologismosMisthodosiasListDto>
 {
     [Inject] YpologismosMisthodosiasHttpService _ypologismosHttpService { get; set; }
