@@ -49,6 +49,7 @@ public class DiaxeirisiMisthodosiasTests
         await app.InvokeAsync(() => app.FindAll(".k-window input")[1].Change("ΤΣΜΕΔΕ"));
         await app.InvokeAsync(() => app.FindAll(".k-window button").Single(b => b.TextContent.Contains("Δημιουργία")).Click());
 
+        app.WaitForAssertion(() => Assert.Contains("Αποθήκευση", app.Find(".k-window").TextContent), Wait);
         var held = await ctx.BackEndClient.GetStringAsync("api/EapForeaKratisis/GetAll");
         Assert.Contains("\"KodikosForea\":\"202\"", held);
         Assert.Contains("ΤΣΜΕΔΕ", held);
