@@ -1,0 +1,178 @@
+using Bunit;
+using FenraRo.Tests.HrisApp;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.Organogramma;
+
+/// <summary>
+/// The org chart screens (part 002) in the HRIS app, against the back-end stand-in.
+/// </summary>
+public class OrganogrammaScreensTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    /// <summary>
+    /// What the stand-in answers on the route, once it holds what the page saved (or after the wait).
+    /// </summary>
+    private static async Task<JToken> Held(HrisContext ctx, string route, Func<JToken, bool> saved)
+    {
+        for (var end = DateTime.Now + Wait; ; await Task.Delay(100))
+        {
+            var held = JToken.Parse(await ctx.BackEndClient.GetStringAsync($"api/{route}"));
+            if (saved(held) || DateTime.Now > end) return held;
+        }
+    }
+
+    [Fact]
+    public async Task The_dynamic_views_of_an_app_are_listed_by_group_with_their_links()
+    {
+        await using var ctx = await HrisContext.Start();
+        var view = await ctx.Store("DinamikesProvoles", new { Perigrafi = "Θέσεις ανά μονάδα", Group = "Οργανόγραμμα", Energi = true, AppId = 1 });
+        await ctx.Store("DinamikesProvoles", new { Perigrafi = "Κενές θέσεις", Group = "", Energi = true, AppId = 1 });
+
+        var app = ctx.RenderApp("/DynamikesProvoles/1");
+
+        app.WaitForAssertion(() => Assert.Contains("Θέσεις ανά μονάδα", app.Markup), Wait);
+        Assert.Contains("Γενικές Δυναμικές Προβολές", app.Markup);
+        Assert.NotNull(app.Find($"a[href='/DynamikiProvoli/1/{view["Id"]}']"));
+    }
+
+    [Fact]
+    public async Task The_administration_page_links_to_the_dynamic_views()
+    {
+        await using var ctx = await HrisContext.Start();
+
+        var app = ctx.RenderApp("/Diaxeirisi/DiaxeirisiPeriferiakonOrganogramma");
+
+        app.WaitForAssertion(() => Assert.NotNull(app.Find("a[href='/diaxeirisi/dynamikes-provoles']")), Wait);
+    }
+
+    [Fact]
+    public async Task A_new_dynamic_view_is_created_and_the_list_shows_the_stored_ones()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("DinamikesProvoles", new { Perigrafi = "Λίστα μονάδων", KodikosTaldevel = "DP01", Energi = true });
+        var app = ctx.RenderApp("/diaxeirisi/dynamikes-provoles");
+        app.WaitForAssertion(() => Assert.Contains("DP01", app.Markup), Wait);
+
+        app = ctx.RenderApp("/diaxeirisi/dynamikes-provoles/0");
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Περιγραφή").NextElementSibling.Change("Θέσεις ανά μονάδα"), Wait);
+        app.FindAll("button").First(b => b.TextContent.Contains("ΔΗΜΙΟΥΡΓΙΑ")).Click();
+
+        Assert.Contains("Θέσεις ανά μονάδα", (await Held(ctx, "DinamikesProvoles/GetAll", h => h.ToString().Contains("Θέσεις ανά μονάδα"))).ToString());
+    }
+
+    [Fact]
+    public async Task The_options_are_shown_by_group_and_saved_all_together()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Configurations", new
+        {
+            Description = "Γενικές ρυθμίσεις",
+            ConfigurationOptions = new[] { new { Id = "AppOptions:EmailHost", Description = "Διακομιστής email", ConfigurationType = 1, Value = "smtp.local" } }
+        });
+        var app = ctx.RenderApp("/diaxeirisi/options");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προβολή")).Click(), Wait);
+
+        app.WaitForAssertion(() => app.Find(".card-body input[type=text]").Change("smtp.example"), Wait);
+        app.FindAll("button").First(b => b.TextContent.Contains("Αποθήκευση")).Click();
+
+        Assert.Contains("smtp.example", (await Held(ctx, "Configurations/GetAllOptions", h => h.ToString().Contains("smtp.example"))).ToString());
+    }
+
+    [Fact]
+    public async Task Pulling_from_the_registry_refuses_a_chart_without_its_registry_code()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα" });
+        var app = ctx.RenderApp("/Diaxeirisi/UtilitiesOrganogramma");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Άντληση Οργανογράμματος")).Click(), Wait);
+
+        app.WaitForAssertion(() => app.Find("input[placeholder='Επιλέξτε Οργανόγραμμα...']").Focus(), Wait);
+        app.WaitForAssertion(() => app.Find("li.k-list-item").MouseDown(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("δεν έχει κωδικό απογραφής", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task The_data_checks_report_no_errors_when_the_back_end_finds_none()
+    {
+        await using var ctx = await HrisContext.Start();
+
+        var app = ctx.RenderApp("/Diaxeirisi/DatachecksOrganogramma");
+
+        app.WaitForAssertion(() => Assert.Contains("Σφάλματα Οργανογράμματος (0)", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_dynamic_view_shows_its_description_and_information()
+    {
+        await using var ctx = await HrisContext.Start();
+        var view = await ctx.Store("DinamikesProvoles", new { Perigrafi = "Λίστα μονάδων", Plirofories = "Οι ενεργές μονάδες", Energi = true });
+
+        var app = ctx.RenderApp($"/DynamikiProvoli/1/{view["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Contains("Λίστα μονάδων", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task The_employees_of_the_org_chart_are_listed()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Afm = "123456789", KatastasiErgazomenou = 1 });
+
+        var app = ctx.RenderApp("/o/Ergazomenoi/");
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task The_units_are_listed_and_a_unit_is_saved_from_its_page()
+    {
+        await using var ctx = await HrisContext.Start();
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", Kodikos = "D01", OrganogrammaId = 1, Energi = true, Episimi = true });
+        var app = ctx.RenderApp("/Monades");
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
+
+        app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Διακριτικό").NextElementSibling.Change("ΔΔ"), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click(), Wait);
+
+        var held = await Held(ctx, $"Monada/GetMonadaById/{unit["Id"]}", h => (string)h["Diakritiko"] == "ΔΔ");
+        Assert.Equal("ΔΔ", (string)held["Diakritiko"]);
+    }
+
+    [Fact]
+    public async Task The_tree_shows_the_units_of_the_current_version_and_a_new_chart_is_stored()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        await ctx.Store("OrganogrammaVersion", new { Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", EidosMonadasId = 1, Episimi = true });
+        var app = ctx.RenderApp("/OrganogrammaTree");
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
+
+        app.Find("button[aria-label='Προσθήκη']").Click();
+        app.Find("input[name='perigrafi']").Change("Περιφερειακό Οργανόγραμμα");
+        app.Find("form").Submit();
+
+        Assert.Contains("Περιφερειακό Οργανόγραμμα", (await Held(ctx, "Organogramma/Organogrammata", h => h.ToString().Contains("Περιφερειακό Οργανόγραμμα"))).ToString());
+    }
+
+    [Fact]
+    public async Task The_positions_are_listed_and_a_position_is_saved_from_its_page()
+    {
+        await using var ctx = await HrisContext.Start();
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος Διεύθυνσης", Kodikos = "T01", Energi = true, Episimi = true });
+        var app = ctx.RenderApp("/Theseis");
+        app.WaitForAssertion(() => Assert.Contains("Προϊστάμενος Διεύθυνσης", app.Markup), Wait);
+
+        app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Κωδικός").NextElementSibling.Change("T01-A"), Wait);
+        app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
+
+        var held = await Held(ctx, $"Monada/GetThesiById/{position["Id"]}", h => (string)h["Kodikos"] == "T01-A");
+        Assert.Equal("T01-A", (string)held["Kodikos"]);
+    }
+}
