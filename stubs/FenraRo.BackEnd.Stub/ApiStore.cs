@@ -18,6 +18,7 @@ public class ApiStore
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
+    private readonly HashSet<string> _boolActions;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -33,10 +34,19 @@ public class ApiStore
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
     public async Task<IResult> Handle(HttpContext http, string path)
+    {
+        var result = await Act(http, path);
+        // A route named under BoolActions answers only that the store has acted on it.
+        var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+    }
+
+    private async Task<IResult> Act(HttpContext http, string path)
     {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
@@ -98,6 +108,9 @@ public class ApiStore
                 return Json(Page(items, request));
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A list read by ids ("...ByIds") answers the stored items that have those ids.
+            if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
+                return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
@@ -118,6 +131,10 @@ public class ApiStore
                 }
                 return Json(sentList);
             }
+            // An Update... action on a stored item (by the Id it sends) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
+                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
+                return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }

@@ -22,6 +22,20 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Πάγιο Συντάκτη Νοεμβρίου από Δεκέμβριο")]
         PagioSyntaktiNoemvrisApoDekemvri = 7,
         [Description("Πιστωτικά")]
-        Pistotika = 8
+        Pistotika = 8,
+        [Description("Εισοδήματα")]
+        Eisodimata = 9,
+        [Description("Αποζημιώσεις")]
+        Apozimiwseis = 10,
+        [Description("Κράτηση ασφαλιστικού λογαριασμού")]
+        KratisiAsfalistikoLogariasmo = 11,
+        [Description("Κράτηση φορολογική")]
+        KratisiPhorologiki = 12,
+        [Description("Κράτηση άλλη")]
+        KratisiAllo = 13,
+        [Description("Μόνο προς")]
+        MonoPros = 14,
+        [Description("Μόνο από")]
+        MonoApo = 15
     }
 }

@@ -270,7 +270,7 @@ namespace FenraRo.AnthropinoDynamiko.DataModel
         public static IEnumerable<int> GetEnumerableFilter(this string filterString, char splitChar) =>
             GetEnumerableFilter<int>(filterString, splitChar);
 
-        public static FilterType[] GetEnumerableFilter<FilterType>(string filterString, char splitChar = ',')
+        public static FilterType[] GetEnumerableFilter<FilterType>(this string filterString, char splitChar = ',')
         {
             var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(FilterType));
             return GetEnumerableFilter<FilterType>(filterString, converter, splitChar);

@@ -16,6 +16,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 
 [Authorize]
 [Layout(typeof(LayoutChooser))]
+[Route("/m/ypologismoi-misthodosias")]
 public partial class YpologismosMisthodosiasList : BaseList<YpologismosMisthodosiasListDto>
 {
     [Inject] YpologismosMisthodosiasHttpService _ypologismosHttpService { get; set; }
@@ -133,9 +134,9 @@ public partial class YpologismosMisthodosiasList : BaseList<YpologismosMisthodos
         this.Katastaseis = EnumHelper.GetDescriptionsList<KatastasiYpologismouMisthodosias>();
         this.KatastaseisEap = EnumHelper.GetDescriptionsList<KatastasiEap>();
         this.KatastaseisApd = EnumHelper.GetDescriptionsList<KatastasiApd>();
-        InitialSorts.Add(new PropertySort("AA", SortDirection: true));
-        InitialSorts.Add(new PropertySort("Etos", SortDirection: true));
-        if (Mode == ComponentListMode.CRUD)
+        InitialSorts.Add(new PropertySort("AA", descending: true));
+        InitialSorts.Add(new PropertySort("Etos", descending: true));
+        if (Mode == ComponentListMode.Default)
         {
             var state = AppFiltersStateStore.GetState("YpologismosMisthodosiasList");
             if (!state.SubsetRequest.Filters.Any(f => f.PropertyName == "Etos"))
