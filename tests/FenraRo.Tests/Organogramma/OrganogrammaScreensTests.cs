@@ -1,5 +1,7 @@
 using Bunit;
 using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -11,6 +13,15 @@ namespace FenraRo.Tests.Organogramma;
 public class OrganogrammaScreensTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    /// <summary>
+    /// Waits until the page shows the element, then acts on it in the renderer's dispatcher.
+    /// </summary>
+    private static async Task Act(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act)
+    {
+        app.WaitForAssertion(() => find(), Wait);
+        await app.InvokeAsync(() => act(find()));
+    }
 
     /// <summary>
     /// What the stand-in answers on the route, once it holds what the page saved (or after the wait).
@@ -57,8 +68,8 @@ public class OrganogrammaScreensTests
         app.WaitForAssertion(() => Assert.Contains("DP01", app.Markup), Wait);
 
         app = ctx.RenderApp("/diaxeirisi/dynamikes-provoles/0");
-        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Περιγραφή").NextElementSibling.Change("Θέσεις ανά μονάδα"), Wait);
-        app.FindAll("button").First(b => b.TextContent.Contains("ΔΗΜΙΟΥΡΓΙΑ")).Click();
+        await Act(app, () => app.FindAll("label").First(l => l.TextContent == "Περιγραφή").NextElementSibling, e => e.Change("Θέσεις ανά μονάδα"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΔΗΜΙΟΥΡΓΙΑ")).Click());
 
         Assert.Contains("Θέσεις ανά μονάδα", (await Held(ctx, "DinamikesProvoles/GetAll", h => h.ToString().Contains("Θέσεις ανά μονάδα"))).ToString());
     }
@@ -73,10 +84,10 @@ public class OrganogrammaScreensTests
             ConfigurationOptions = new[] { new { Id = "AppOptions:EmailHost", Description = "Διακομιστής email", ConfigurationType = 1, Value = "smtp.local" } }
         });
         var app = ctx.RenderApp("/diaxeirisi/options");
-        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προβολή")).Click(), Wait);
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Προβολή")), e => e.Click());
 
-        app.WaitForAssertion(() => app.Find(".card-body input[type=text]").Change("smtp.example"), Wait);
-        app.FindAll("button").First(b => b.TextContent.Contains("Αποθήκευση")).Click();
+        await Act(app, () => app.Find(".card-body input[type=text]"), e => e.Change("smtp.example"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Αποθήκευση")).Click());
 
         Assert.Contains("smtp.example", (await Held(ctx, "Configurations/GetAllOptions", h => h.ToString().Contains("smtp.example"))).ToString());
     }
@@ -87,10 +98,10 @@ public class OrganogrammaScreensTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα" });
         var app = ctx.RenderApp("/Diaxeirisi/UtilitiesOrganogramma");
-        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Άντληση Οργανογράμματος")).Click(), Wait);
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Άντληση Οργανογράμματος")), e => e.Click());
 
-        app.WaitForAssertion(() => app.Find("input[placeholder='Επιλέξτε Οργανόγραμμα...']").Focus(), Wait);
-        app.WaitForAssertion(() => app.Find("li.k-list-item").MouseDown(), Wait);
+        await Act(app, () => app.Find("input[placeholder='Επιλέξτε Οργανόγραμμα...']"), e => e.Focus());
+        await Act(app, () => app.Find("li.k-list-item"), e => e.MouseDown());
 
         app.WaitForAssertion(() => Assert.Contains("δεν έχει κωδικό απογραφής", app.Markup), Wait);
     }
@@ -122,7 +133,11 @@ public class OrganogrammaScreensTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Afm = "123456789", KatastasiErgazomenou = 1 });
 
-        var app = ctx.RenderApp("/o/Ergazomenoi/");
+        // Opened from the home page, as the menu does, once the app has its front-end options.
+        var app = ctx.RenderApp();
+        app.WaitForAssertion(() => Assert.Contains("ΤΟ ΠΡΟΦΙΛ ΜΟΥ", app.Markup), Wait);
+
+        await app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/o/Ergazomenoi/"));
 
         app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
     }
@@ -136,8 +151,9 @@ public class OrganogrammaScreensTests
         app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
 
         app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
-        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Διακριτικό").NextElementSibling.Change("ΔΔ"), Wait);
-        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click(), Wait);
+        app.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Διακριτικό").NextElementSibling.Change("ΔΔ"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         var held = await Held(ctx, $"Monada/GetMonadaById/{unit["Id"]}", h => (string)h["Diakritiko"] == "ΔΔ");
         Assert.Equal("ΔΔ", (string)held["Diakritiko"]);
@@ -153,9 +169,9 @@ public class OrganogrammaScreensTests
         var app = ctx.RenderApp("/OrganogrammaTree");
         app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
 
-        app.Find("button[aria-label='Προσθήκη']").Click();
-        app.Find("input[name='perigrafi']").Change("Περιφερειακό Οργανόγραμμα");
-        app.Find("form").Submit();
+        await app.InvokeAsync(() => app.Find("button[aria-label='Προσθήκη']").Click());
+        await app.InvokeAsync(() => app.Find("input[name='perigrafi']").Change("Περιφερειακό Οργανόγραμμα"));
+        await app.InvokeAsync(() => app.Find("form").Submit());
 
         Assert.Contains("Περιφερειακό Οργανόγραμμα", (await Held(ctx, "Organogramma/Organogrammata", h => h.ToString().Contains("Περιφερειακό Οργανόγραμμα"))).ToString());
     }
@@ -169,8 +185,9 @@ public class OrganogrammaScreensTests
         app.WaitForAssertion(() => Assert.Contains("Προϊστάμενος Διεύθυνσης", app.Markup), Wait);
 
         app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
-        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Κωδικός").NextElementSibling.Change("T01-A"), Wait);
-        app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία Θέσης: Προϊστάμενος Διεύθυνσης", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Κωδικός").NextElementSibling.Change("T01-A"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         var held = await Held(ctx, $"Monada/GetThesiById/{position["Id"]}", h => (string)h["Kodikos"] == "T01-A");
         Assert.Equal("T01-A", (string)held["Kodikos"]);
