@@ -19,6 +19,7 @@ public class ApiStore
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
     private readonly HashSet<string> _boolActions;
+    private readonly HashSet<string> _objectActions;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -35,6 +36,7 @@ public class ApiStore
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _objectActions = new HashSet<string>(json["ObjectActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
@@ -96,9 +98,20 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
+            // was sent, any other name answers it (or what was sent, while there is none).
+            if (_objectActions.Contains(name))
+            {
+                if (name.StartsWith("Set", StringComparison.OrdinalIgnoreCase) && body is JObject replacing)
+                {
+                    items.Clear();
+                    items.Add((JObject)replacing.DeepClone());
+                }
+                return Json(items.LastOrDefault() ?? body ?? new JObject());
+            }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request));
-            if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
+            if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)

@@ -13,11 +13,11 @@ public static class AdeiesUtils
         // A null state matches no named arm, so it yields "info".
         return katastasiAitisis switch
         {
-            KatastasiAitisis.ProsOre => "primary",
-            KatastasiAitisis.Pros => "secondary",
+            KatastasiAitisis.Nea => "primary",
+            KatastasiAitisis.Ekkremis => "secondary",
             KatastasiAitisis.Lathos => "warning",
-            KatastasiAitisis.Aporrifthike => "danger",
-            KatastasiAitisis.Egrithike => "success",
+            KatastasiAitisis.Aporriptea => "danger",
+            KatastasiAitisis.Egkekrimeni => "success",
             _ => "info"
         };
     }
@@ -27,11 +27,11 @@ public static class AdeiesUtils
         // Null and unlisted states get the question-circle icon.
         return katastasiAitisis switch
         {
-            KatastasiAitisis.ProsOre => "fas fa-circle-notch",
-            KatastasiAitisis.Pros => "far fa-dot-circle",
+            KatastasiAitisis.Nea => "fas fa-circle-notch",
+            KatastasiAitisis.Ekkremis => "far fa-dot-circle",
             KatastasiAitisis.Lathos => "fas fa-ban",
-            KatastasiAitisis.Aporrifthike => "far fa-times-circle",
-            KatastasiAitisis.Egrithike => "far fa-check-circle",
+            KatastasiAitisis.Aporriptea => "far fa-times-circle",
+            KatastasiAitisis.Egkekrimeni => "far fa-check-circle",
             _ => "far fa-question-circle",
         };
     }

@@ -31,6 +31,14 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         AdeiaEnergi,
 
         [Display(Name = "Άδεια Ανενεργή")]
-        AdeiaAnenergi
+        AdeiaAnenergi,
+
+        KanonikiAdeia,
+        EpiploYpallilou,
+        RepoRepoEpaggelmatiki,
+        RepoRepoGameri,
+        Kyoferisi,
+        Meletiki,
+        Logou
     }
 }

@@ -20,6 +20,8 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Εκτός")]
         Ektos = 5,
         [Description("Εκτελεσμένη")]
-        Ektelesmeni = 6
+        Ektelesmeni = 6,
+        [Description("Λάθος")]
+        Lathos = 7
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
@@ -52,7 +51,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
             }
 
             // Runs to completion before the parallel lookup loads start.
-            await FillFiltersSubsets();
+            await FillOrganogrammaFilters();
             // The lookup lists are independent, so they are awaited together instead of one after
             // another. If any request fails, Task.WhenAll faults and the initialization fails,
             // although lists that already finished stay assigned.
@@ -144,7 +143,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
             // instead of emptying it.
             SubsetRequest.Filters = new()
             {
-                new PropertyFilter(nameof(ErgazomenoFull.KatastasiErgazomenou),
+                new PropertyFilter(nameof(ErgazomenosSnapshotDto.KatastasiErgazomenou),
                 1.ToString()),
                 new PropertyFilter($"{nameof(OrganogrammaFiltersDto.VareaStinEnergiSymvasi)}", true.ToString()),
                 new PropertyFilter($"{nameof(OrganogrammaFiltersDto.EidosSymvasisStinEnergiSymvasi)}", true.ToString()),

@@ -5,13 +5,8 @@ using System.Linq.Expressions;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Pages.Misthodosia.Ypologismos;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Pages.PeriptosiApo;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Pages.Proslipsis.Aitisis;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Pages.Seminario;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Services.UIServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
@@ -33,7 +28,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
 {
     [Authorize]
     [Authorize]
-    [Layout(typeof(LayoutChooser))]
     public partial class ErgazomenosFilters : ComponentBase
     {
         private const string FilterPlaceholder = "Επιλογή...";

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Telerik.Blazor.Components;
-using FenraRo.AnthropinoDynamiko.Abstractions.Services.Prosopiko;
-using FenraRo.AnthropinoDynamiko.Abstractions.Services.Organogramma;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -19,7 +17,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos
 {
     [Authorize]
-    [Layout(typeof(LayoutChooser))]
     [Authorize]
     public partial class ErgazomenosFilters
     {

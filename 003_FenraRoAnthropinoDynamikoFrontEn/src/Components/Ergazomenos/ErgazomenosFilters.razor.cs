@@ -13,6 +13,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos;

@@ -23,7 +23,7 @@ public class AnathesiOrariou : ComponentBase
             "<div class=\"col-12 d-flex align-items-center justify-content-center\">" +
             "<div class=\"row\">" +
             "<div class=\"col-sm-12 text-center\">" +
-            "<img src=\"https://purepng.com/public/uploads/medium/under-construction-hpw.png\" alt class=\"img-fluid maintenance-img mt-2\" height=\"300\" width=\"400\">\r\n                        " +
+            "<img src=\"/_content/FenraRo.AnthropinoDynamiko.FrontEnd/img/under-construction-hpw.png\" alt class=\"img-fluid maintenance-img mt-2\" height=\"300\" width=\"400\">\r\n                        " +
             "<h1 class=\"text-white mt-4\">Σύντομα κοντά σας!</h1>\r\n                        " +
             "<div class=\"w-75 mx-auto maintenance-text mt-3\"><p class=\"text-white\">\r\n                                Μαζική Ανάθεση Ωραρίου. \r\n                            </p></div>\r\n                        " +
             "<button class=\"btn btn-primary btn-lg mt-4\"><a href=\"/\" class=\"text-decoration-none text-white\">\r\n                                Back\r\n                                To Home\r\n                            </a></button>" +

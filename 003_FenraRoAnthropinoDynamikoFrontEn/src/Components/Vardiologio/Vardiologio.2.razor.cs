@@ -5,8 +5,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
 
     using FenraRo.AnthropinoDynamiko.DataModel;
     using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-    using FenraRo.AnthropinoDynamiko.FrontEnd.Abstractions;
-    using FenraRo.AnthropinoDynamiko.FrontEnd.Abstractions.State;
     using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
     using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
     using Sotsera.Blazor.Toaster;

@@ -3,6 +3,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
@@ -11,8 +12,6 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.Utilities.Logic;
-using FenraRo.Utilities.Logic;
-using FenraRo.Core.Abstractions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -27,7 +26,6 @@ using System.Linq.Expressions;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
 using Microsoft.AspNetCore.SignalR.Client;
-using FenraRo.Core.Logic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologio
@@ -802,7 +800,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
             // Only confirming runs RevertChanges. Cancelling just hides the dialog.
             builder.AddAttribute(543, "OnConfirm", EventCallback.Factory.Create(this, RevertChanges));
             builder.AddAttribute(544, "OnCancel", EventCallback.Factory.Create(this, () => { IsRevertChangesModalOpen = false; }));
-            builder.AddAttribute(545, "NotificationType", NotificationType.Warning);
+            builder.AddAttribute(545, "NotificationType", NotificationType.Warn);
             builder.AddAttribute(546, "ConfirmText", "Πρόκειται να χάσετε όλες τις μη-αποθηκευμένες αλλαγές του Βραδιολογίου. Είστε σίγουροι;");
             builder.AddAttribute(547, "ConfirmTitle", "Αναιρεση αλλαγών Βραδιολογίου");
             builder.CloseComponent();

@@ -1,7 +1,6 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Shared;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
@@ -31,7 +30,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
         /// <summary>
         /// Only schedules of the PoliapliBardia kind are offered by default.
         /// </summary>
-        public EidosOrariou[] EidosOrariouFilter { get; set; } = new EidosOrariou[] { EidosOrariou.PoliapliBardia };
+        public EidosOrariou[] EidosOrariouFilter { get; set; } = new EidosOrariou[] { EidosOrariou.Metavallomeno };
 
         /// <summary>
         /// The subset size of 9999 effectively requests every employee in one page for the employee

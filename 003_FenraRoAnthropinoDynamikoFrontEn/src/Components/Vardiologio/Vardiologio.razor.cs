@@ -13,6 +13,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
     using System.Collections.ObjectModel;
     using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
     using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
+    using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
+    using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 
     [Authorize]
     [Layout(typeof(LayoutChooser))]
@@ -131,7 +133,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
             // initialisation twice on the same request would add them twice.
             ErgazomenoiSubsetRequest.Filters.AddRange(new List<PropertyFilter>
             {
-                new (nameof(ErgazomenosForVardiesDto.KatastasiErgazomenou), ((int)KatastasiErgazomenou.EnEnergeia).ToString()),
+                new (nameof(ErgazomenosForVardiesDto.KatastasiErgazomenou), ((int)KatastasiErgazomenou.Energos).ToString()),
                 new (nameof(ErgazomenosForVardiesDto.VareaStinEnergiSymvasi), true.ToString()),
                 new (nameof(ErgazomenosForVardiesDto.EidosSymvasisStinEnergiSymvasi), true.ToString()),
                 new (nameof(ErgazomenosForVardiesDto.EidosApascholisisStinEnergiSymvasi), true.ToString()),
@@ -173,7 +175,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
             // request.
             var sr = new SubsetRequest(999);
             FilterHelper.SetFilter(sr, nameof(OrarioListDto.EidosOrariou),
-                ((int)EidosOrariou.TrexovasOrarioPerigrafi).ToString());
+                ((int)EidosOrariou.Metavallomeno).ToString());
             OrariaSubset = await OrarioHttpService.GetOrariaListSubset(sr);
         }
 

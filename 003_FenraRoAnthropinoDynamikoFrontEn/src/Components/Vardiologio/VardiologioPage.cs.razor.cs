@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
@@ -14,8 +13,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologio
 {
     [Authorize]
-    [Layout(typeof(LayoutChooser))]
-    [Route("/Vardiologio")]
     public partial class Vardiologio : ComponentBase
     {
         /// <summary>

@@ -1,0 +1,81 @@
+using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologio;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.Tests.HrisApp;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+/// <summary>
+/// The shift roster: a schedule's week, employees put on its shift cells and saved.
+/// </summary>
+public class VardiologioTests
+{
+    private static readonly DateTime Deftera = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+
+    [Fact]
+    public async Task An_employee_put_on_a_shift_of_the_chosen_schedule_is_saved_with_the_roster()
+    {
+        await using var ctx = await HrisContext.Start();
+        var orario = await ctx.Store("Orario", new
+        {
+            Perigrafi = "Βάρδιες Α", EidosOrariou = 2, LeptaEvdomadiaios = 2400,
+            Vardies = new[] { new { Id = 11, Perigrafi = "Πρωινή", OraEnarxis = "07:00:00", Lepta = 480, ImeresEvdomadas = 31 } }
+        });
+        await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιάννης" });
+        await ctx.Store("vardiologio", new
+        {
+            KeliVardiasDtos = new[] { new { Perigrafi = "Πρωινή", OrarioId = orario["Id"], OrarioVardiaId = 11, Apo = Deftera.AddHours(7), Eos = Deftera.AddHours(15), Ergazomenoi = Array.Empty<object>() } },
+            NotSavedErgazomenoiWithErrors = Array.Empty<object>()
+        });
+
+        var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
+        app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find(".ergazomenos-listing div").Click(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find(".keli-vardias button.btn-outline-primary").Click(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Πρωινή (1)", app.Markup), TimeSpan.FromSeconds(10));
+        app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση βαρδιών")).Click();
+
+        var saved = "";
+        for (var i = 0; i < 50 && !saved.Contains("Παπαδόπουλος"); i++, await Task.Delay(100))
+            saved = await ctx.BackEndClient.GetStringAsync("api/vardiologio/GetAll");
+        Assert.Contains("\"Ergazomenoi\":[{", saved.Replace(" ", ""));
+    }
+
+    [Fact]
+    public async Task Picking_from_the_list_offers_only_the_shifts_that_fit_the_days_limit()
+    {
+        await using var ctx = await HrisContext.Start();
+        var orario = new OrarioDetailDto
+        {
+            EpitrepetaiParapanwApoMiaAnathesiVardiasImerisios = true, MaxOresErgasiasImerisios = 8,
+            Vardies = new List<OrarioVardiaDto>
+            {
+                new() { Id = 1, Perigrafi = "Τετράωρη", OraEnarxis = TimeSpan.FromHours(7), Lepta = 240, ImeresEvdomadas = ImeresEvdomadas.Kathimerines },
+                new() { Id = 2, Perigrafi = "Πεντάωρη", OraEnarxis = TimeSpan.FromHours(11), Lepta = 300, ImeresEvdomadas = ImeresEvdomadas.Kathimerines },
+                new() { Id = 3, Perigrafi = "Απογευματινή", OraEnarxis = TimeSpan.FromHours(15), Lepta = 240, ImeresEvdomadas = ImeresEvdomadas.Kathimerines },
+            }
+        };
+        var state = new VardiologioStateService();
+        var form = ctx.Render<AnathesiApoListaForm>(p => p
+            .Add(f => f.Orario, orario)
+            .Add(f => f.Evdomada, Evdomada.GetEvdomadaImeras(Deftera))
+            .Add(f => f.SelectedErgazomenoi, new List<ErgazomenosForVardiesDto>())
+            .Add(f => f.KeliVardiasVms, new List<KeliVardiasVm>())
+            .Add(f => f.VardiologioStateService, state)
+            .Add(f => f.BlockedErgazomenosIds, new Dictionary<DateTime, HashSet<int>>()));
+
+        var deftera = form.FindAll(".k-multiselect")[0];
+        deftera.QuerySelector(".form-control")!.Click();
+        form.FindAll("li").First(li => li.TextContent.Contains("Τετράωρη")).Click();
+
+        form.FindAll(".k-multiselect")[0].QuerySelector(".form-control")!.Click();
+        var offered = form.FindAll("li").Select(li => li.TextContent.Trim()).ToList();
+        Assert.Contains(offered, o => o.Contains("Απογευματινή"));
+        Assert.DoesNotContain(offered, o => o.Contains("Πεντάωρη"));
+    }
+}
