@@ -42,6 +42,14 @@ public class ApiStore
 
     public async Task<IResult> Handle(HttpContext http, string path)
     {
+        var result = await Act(http, path);
+        // A route named under BoolActions answers only that the store has acted on it.
+        var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+    }
+
+    private async Task<IResult> Act(HttpContext http, string path)
+    {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
@@ -134,12 +142,12 @@ public class ApiStore
                     var at2 = items.FindIndex(i => SameId(i, IdOf(item)));
                     if (at2 >= 0) items[at2] = (JObject)item.DeepClone(); else items.Add((JObject)item.DeepClone());
                 }
-                return Json(_boolActions.Contains(name) ? true : sentList);
+                return Json(sentList);
             }
             // An Update... action on a stored item (by the Id it sends) stores what was sent.
             if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
                 && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
-                return Json(_boolActions.Contains(name) ? true : items[stored] = (JObject)changed.DeepClone());
+                return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }

@@ -76,7 +76,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                                 case KatastasiYpologismouMisthodosias.Neos:
                                     cellBuilder.AddMarkupContent(20, "<i class=\"fas fa-plus-circle k-color-info\"></i>");
                                     break;
-                                case KatastasiYpologismouMisthodosias.SeEpeksergasia:
+                                case KatastasiYpologismouMisthodosias.SeEpexergasia:
                                     cellBuilder.AddMarkupContent(21, "<i class=\"fas fa-clock k-color-warning\"></i>");
                                     break;
                                 case KatastasiYpologismouMisthodosias.Oloklirothike:
