@@ -1,7 +1,5 @@
 using Bunit;
 using FenraRo.Tests.HrisApp;
-using Microsoft.AspNetCore.Components;
-using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -133,11 +131,7 @@ public class OrganogrammaScreensTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Afm = "123456789", KatastasiErgazomenou = 1 });
 
-        // Opened from the home page, as the menu does, once the app has its front-end options.
-        var app = ctx.RenderApp();
-        app.WaitForAssertion(() => Assert.Contains("ΤΟ ΠΡΟΦΙΛ ΜΟΥ", app.Markup), Wait);
-
-        await app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/o/Ergazomenoi/"));
+        var app = ctx.RenderApp("/o/Ergazomenoi/");
 
         app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
     }

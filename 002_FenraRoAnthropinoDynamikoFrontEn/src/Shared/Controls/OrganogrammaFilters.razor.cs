@@ -398,7 +398,7 @@ public partial class OrganogrammaFilters : ComponentBase
         // A default organogramma from the front-end options is applied only when none is already
         // selected, and only if the caller asked for auto-selection or the user is a non-elevated
         // supervisor.
-        var setInitialOrganogramma = (_appStateService.FrontEndOptions.OrganogrammaId != null && SelectedFilters.OrganogrammaIds.Any() == false && (AutoSelectOrganogrammaOnInit || isProistamenos));
+        var setInitialOrganogramma = (_appStateService.FrontEndOptions?.OrganogrammaId != null && SelectedFilters.OrganogrammaIds.Any() == false && (AutoSelectOrganogrammaOnInit || isProistamenos));
         if (setInitialOrganogramma)
         {
             var organogrammaIds = new List<int> { _appStateService.FrontEndOptions.OrganogrammaId.Value };
