@@ -19,6 +19,8 @@ public class ApiStore
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
     private readonly JObject _routes;
+    private readonly JObject _envelopes;
+    private readonly JObject _bodies;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -34,13 +36,43 @@ public class ApiStore
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
+        _envelopes = json["Envelopes"] as JObject ?? new JObject();
+        _bodies = json["Bodies"] as JObject ?? new JObject();
     }
 
+    /// <summary>
+    /// Answers the route; a fixed answer or an envelope in the settings may also name the route by
+    /// its segments less the ids. A route under Envelopes is answered inside an object, under the
+    /// property that its callers read.
+    /// </summary>
     public async Task<IResult> Handle(HttpContext http, string path)
+    {
+        var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
+        if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
+            return Json(fixedAnswer);
+        var result = await Answer(http, path);
+        if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
+            return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
+        return result;
+    }
+
+    /// <summary>
+    /// The setting that names the route by its segments less the ids, with or without the method.
+    /// </summary>
+    private static JToken Named(JObject settings, string method, string path)
+    {
+        var bare = string.Join('/', (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).Where(s => !long.TryParse(s, out _)));
+        return settings.GetValue($"{method} {bare}", StringComparison.OrdinalIgnoreCase) ?? settings.GetValue(bare, StringComparison.OrdinalIgnoreCase);
+    }
+
+    private async Task<IResult> Answer(HttpContext http, string path)
     {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
+        // A route under Bodies sends its item inside an object, under the property named.
+        if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
+            body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
@@ -69,6 +101,14 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
+                case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
+                    // A Save, or an object sent to the controller itself, stores what was sent: under
+                    // its Id when that is stored, else as a new item.
+                    saved = (JObject)saved.DeepClone();
+                    var at3 = items.FindIndex(i => SameId(i, IdOf(saved)));
+                    if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
+                    else items[at3] = saved;
+                    return Json(saved);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
@@ -246,6 +286,10 @@ public class ApiStore
             if (to != null)
                 return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
         }
+        // Else a route named by its segments less the ids (ids inside it) is answered as the store
+        // route it names, its ids after it.
+        if (Named(_routes, method, string.Join('/', segments)) is JToken whole)
+            return whole.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Where(s => long.TryParse(s, out _))).ToArray();
         return segments;
     }
 
