@@ -18,6 +18,7 @@ public class ApiStore
     private readonly JObject _responses;
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
+    private readonly HashSet<string> _boolActions;
     private readonly JObject _routes;
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
@@ -35,6 +36,7 @@ public class ApiStore
         _responses = json["Responses"] as JObject ?? new JObject();
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
@@ -50,7 +52,11 @@ public class ApiStore
         var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
             return Json(fixedAnswer);
-        var result = await Answer(http, path);
+        var result = await Act(http, path);
+        // A route named under BoolActions answers only that the store has acted on it.
+        var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
+            return Json(true);
         if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
@@ -65,7 +71,7 @@ public class ApiStore
         return settings.GetValue($"{method} {bare}", StringComparison.OrdinalIgnoreCase) ?? settings.GetValue(bare, StringComparison.OrdinalIgnoreCase);
     }
 
-    private async Task<IResult> Answer(HttpContext http, string path)
+    private async Task<IResult> Act(HttpContext http, string path)
     {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
@@ -138,6 +144,9 @@ public class ApiStore
                 return Json(Page(items, request));
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A list read by ids ("...ByIds") answers the stored items that have those ids.
+            if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
+                return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
@@ -158,6 +167,10 @@ public class ApiStore
                 }
                 return Json(sentList);
             }
+            // An Update... action on a stored item (by the Id it sends) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
+                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
+                return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
