@@ -21,8 +21,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         Ektos = 5,
         [Description("Εκτελεσμένη")]
         Ektelesmeni = 6,
-        ProsOre = 7,
-        Pros = 8,
-        Lathos = 9
+        [Description("Λάθος")]
+        Lathos = 7
     }
 }
