@@ -378,6 +378,8 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Υστεροφόρηση")]
         Ysteroforisi = 34,
         [Description("Εγκεκριμένος")]
-        ΕΓΚΕΚΡΙΜΕΝΟΣ = 35
+        ΕΓΚΕΚΡΙΜΕΝΟΣ = 35,
+        [Description("Αναθέσιμο - Διανεμημένο")]
+        AnathesimoDianemimeni = 36
     }
 }

@@ -153,10 +153,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             {
 				switch (Model.EidikiFormaYpologismou)
 				{
-					case EidikiFormaYpologismou.Analysis:
+					case EidikiFormaYpologismou.FormaΑnalysis:
 						Model.DedomenaEidikisFormasAnalysis = new DedomenaFormasAnalysisDto();
 						break;
-					case EidikiFormaYpologismou.ParastasiEksodon:
+					case EidikiFormaYpologismou.ExodaParastasis:
 						Model.DedomenaEidikisFormasAnalysis = new DedomenaFormasExodonParastasis();
 						break;
 					default:
@@ -462,7 +462,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
 
                 var eidikiForma = Model.EidikiFormaYpologismou;
                 // Both form types are edited by the same EidikiFormaAnalysis component.
-                if (eidikiForma == EidikiFormaYpologismou.Analysis || eidikiForma == EidikiFormaYpologismou.ParastasiEksodon)
+                if (eidikiForma == EidikiFormaYpologismou.FormaΑnalysis || eidikiForma == EidikiFormaYpologismou.ExodaParastasis)
                 {
                     content.OpenComponent<EidikiFormaAnalysis>(0);
                     content.AddAttribute(1, "DedomenaFormasYpologismou", Model.DedomenaEidikisFormasAnalysis);
