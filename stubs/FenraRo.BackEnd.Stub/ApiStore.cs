@@ -23,6 +23,7 @@ public class ApiStore
     private readonly JObject _routes;
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
+    private readonly HashSet<string> _ownStores;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -42,6 +43,7 @@ public class ApiStore
         _routes = json["Routes"] as JObject ?? new JObject();
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
+        _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>
@@ -96,6 +98,8 @@ public class ApiStore
         var key = string.Join('/', segments.Take(keyLength));
         var action = at >= 1 ? segments[at] : "";
         var rest = segments.Skip(at >= 1 ? at + 1 : keyLength).ToArray();
+        // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
+        if (_ownStores.Contains(name)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
 
         lock (items)

@@ -1,3 +1,9 @@
+using Bunit;
+using FenraRo.Finance.FrontEnd.Services.Http;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
 namespace FenraRo.Tests.Finance;
 
 public static class FinanceContextExtensions
@@ -15,5 +21,17 @@ public static class FinanceContextExtensions
             answer = await read();
         }
         return answer;
+    }
+
+    /// <summary>
+    /// Opens the app, waits for the sidebar to pick the fiscal year (the lists show their grids
+    /// only then), and goes to the route as the menu would.
+    /// </summary>
+    public static IRenderedComponent<FenraRo.Finance.FrontEnd.App> OpenFromHome(this FinanceContext ctx, string route)
+    {
+        var app = ctx.RenderApp("/");
+        app.WaitForAssertion(() => Assert.False(string.IsNullOrEmpty(ctx.Services.GetRequiredService<CrudHttpClient>().FiscalYearId)), TimeSpan.FromSeconds(10));
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route)).Wait();
+        return app;
     }
 }

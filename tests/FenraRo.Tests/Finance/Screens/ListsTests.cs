@@ -1,0 +1,32 @@
+using Bunit;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.Finance.Screens;
+
+/// <summary>
+/// Each list screen of the finance app shows what its controller holds in the stand-in.
+/// </summary>
+public class ListsTests
+{
+    [Theory]
+    [InlineData("/esoda/ofeiletes", "ofeiletes", "Eponymia", "Ταβέρνα Ο Μύλος")]
+    [InlineData("/esoda/oikothen", "oikothenlist", "Eponymia", "Αρτοποιείο Η Στάρι")]
+    [InlineData("/esoda/parastatikaesodwn", "triplotipa", "Eponymia", "Κάμπινγκ Ακτή")]
+    [InlineData("/esoda/triplotipa", "triplotipa", "Eponymia", "Κτηνοτροφική Μονάδα")]
+    [InlineData("/esoda/xrimatikoikatalogoi", "xrimatikoiKatalogoi", "PerigrafiKatalogou", "Τέλη κοιμητηρίου 2026")]
+    [InlineData("/esoda/xrimatikoikatalogoieggrafes", "XrimatikoiKatalogoiEggrafes", "OfeilethsEponymia", "Γεωργίου Μαρία")]
+    [InlineData("/esoda/grammatia", "grammatia", "Eponymia", "Σύλλογος Γονέων")]
+    [InlineData("/esoda/kleisimotameiou", "KleisimoTameiou", "StoixeiaGrammatiou", "ΓΡ/88")]
+    [InlineData("/esoda/katastasimetroneispraxhs", "katastasimetroneispraxhs", "Aitiologia", "Κατάσχεση εις χείρας τρίτων")]
+    [InlineData("/dapanes/aitiseis", "aitiseisdapanon", "Aitiologia", "Προμήθεια γραφικής ύλης")]
+    public async Task List_shows_what_its_controller_holds(string route, string controller, string field, string value)
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store(controller, new JObject { [field] = value });
+
+        var app = ctx.OpenFromHome(route);
+
+        app.WaitForAssertion(() => Assert.Contains(value, app.Markup), TimeSpan.FromSeconds(10));
+    }
+}
