@@ -19,6 +19,7 @@ public class ApiStore
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
     private readonly HashSet<string> _boolActions;
+    private readonly JObject _envelopes;
     private readonly JObject _routes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -35,6 +36,7 @@ public class ApiStore
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _routes = json["Routes"] as JObject ?? new JObject();
     }
 
@@ -43,7 +45,13 @@ public class ApiStore
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
-        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+        if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
+            return Json(true);
+        // A route named under Envelopes answers what the store gave inside an object, under the property named there.
+        if (_envelopes.GetValue(calledName, StringComparison.OrdinalIgnoreCase) is JToken property
+            && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } content)
+            return Json(new JObject { [property.ToString()] = JToken.Parse(content.ResponseContent) });
+        return result;
     }
 
     private async Task<IResult> Act(HttpContext http, string path)
@@ -54,7 +62,7 @@ public class ApiStore
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
-        segments = Alias(method, segments);
+        segments = Alias(method, segments, out var named);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
@@ -115,6 +123,9 @@ public class ApiStore
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
                 return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            // A read whose route names the values in its segments answers the stored item that holds them.
+            if (method == "GET" && named != null)
+                return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
@@ -131,10 +142,14 @@ public class ApiStore
                 }
                 return Json(sentList);
             }
-            // An Update... action on a stored item (by the Id it sends) stores what was sent.
-            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
-                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
-                return Json(items[stored] = (JObject)changed.DeepClone());
+            // An Update... action on a stored item (by the Id it sends, or the Id of the one object it
+            // sends inside a request) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed)
+            {
+                var item = IdOf(changed) != null ? changed : changed.Properties().Select(p => p.Value).OfType<JObject>().FirstOrDefault(o => IdOf(o) != null);
+                if (item != null && items.FindIndex(i => SameId(i, IdOf(item))) is var stored and >= 0)
+                    return Json(items[stored] = (JObject)item.DeepClone());
+            }
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
@@ -217,6 +232,9 @@ public class ApiStore
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        // A day sent to filter a whole number (a year) matches that day's year.
+        if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+            return (long)value == day.Year;
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
@@ -254,14 +272,27 @@ public class ApiStore
     /// A route listed under Routes in the settings (its leading segments, optionally after the
     /// method) is answered as the route it names there, with the rest of its segments kept.
     /// </summary>
-    private string[] Alias(string method, string[] segments)
+    private string[] Alias(string method, string[] segments, out JObject named)
     {
+        named = null;
         for (var n = segments.Length; n > 0; n--)
         {
             var prefix = string.Join('/', segments.Take(n));
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
-            if (to != null)
-                return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
+            if (to == null) continue;
+            // Segments written "{Name}" in the route it names take the called route's next segments
+            // as the values of those properties.
+            var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
+            var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
+            var rest = segments.Skip(n).ToArray();
+            if (names.Count > 0)
+            {
+                named = new JObject();
+                foreach (var (name, value) in names.Zip(rest))
+                    named[name] = long.TryParse(value, out var number) ? number : value;
+                rest = rest.Skip(names.Count).ToArray();
+            }
+            return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
         }
         return segments;
     }

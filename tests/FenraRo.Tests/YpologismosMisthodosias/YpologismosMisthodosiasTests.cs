@@ -1,0 +1,53 @@
+using System.Globalization;
+using Bunit;
+using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.YpologismosMisthodosias;
+
+/// <summary>
+/// The payroll runs: their list, a new run and a run's employees.
+/// </summary>
+public class YpologismosMisthodosiasTests
+{
+    [Fact]
+    public async Task The_list_shows_the_stored_runs_and_a_new_run_is_saved_and_opened()
+    {
+        // The app runs in Greek (Program sets it); the list writes and reads back its year filter as a Greek date.
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("el-GR");
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("YpologismosMisthodosias", new { Perigrafi = "Μισθοδοσία Νοεμβρίου", Etos = DateTime.Now.Year, Minas = 11 });
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+
+        var list = ctx.RenderApp("/m/ypologismoi-misthodosias");
+        list.WaitForAssertion(() => Assert.Contains("Μισθοδοσία Νοεμβρίου", list.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+
+        var form = ctx.RenderApp("/m/ypologismoi-misthodosias/Create");
+        form.WaitForAssertion(() => Assert.Contains("Συμπλήρωση Περιγραφής", form.Markup), TimeSpan.FromSeconds(10));
+        await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent == "Συμπλήρωση Περιγραφής").Click());
+        await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        form.WaitForAssertion(() => Assert.Matches(@"/m/ypologismoi-misthodosias/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
+        var stored = (JObject)JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/YpologismosMisthodosias/GetAll")).Last;
+        // The description is filled in from the run's month and year.
+        Assert.Equal($"Μισθοδοσία {new DateTime(2022, DateTime.Now.Month, 1):MMMM} {DateTime.Now.Year}", (string)stored["Perigrafi"]);
+    }
+
+    [Fact]
+    public async Task A_run_lists_its_employees()
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store("YpologismosMisthodosias", new { Perigrafi = "Μισθοδοσία Οκτωβρίου", Etos = 2024, Minas = 10 });
+        await ctx.Store("YpologismosMisthodosiasErgazomenos", new { YpologismosMisthodosiasId = (int)run["Id"], ErgazomenosId = 7, Afm = "123456789", KatastasiYpologismouErgazomenou = 1 });
+        await ctx.Store("YpologismosMisthodosiasErgazomenos", new { YpologismosMisthodosiasId = (int)run["Id"] + 100, ErgazomenosId = 8, Afm = "987654321", KatastasiYpologismouErgazomenou = 1 });
+
+        var app = ctx.RenderApp($"/m/ypologismoi-misthodosias/{run["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("987654321", app.Markup);
+        Assert.Equal("Μισθοδοσία Οκτωβρίου", app.FindAll("label").First(l => l.TextContent.StartsWith("Περιγραφή")).ParentElement.QuerySelector("input").GetAttribute("value"));
+    }
+}
