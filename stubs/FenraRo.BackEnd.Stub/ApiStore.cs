@@ -19,8 +19,10 @@ public class ApiStore
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
     private readonly HashSet<string> _boolActions;
-    private readonly JObject _envelopes;
+    private readonly HashSet<string> _objectActions;
     private readonly JObject _routes;
+    private readonly JObject _envelopes;
+    private readonly JObject _bodies;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -36,22 +38,39 @@ public class ApiStore
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
-        _envelopes = json["Envelopes"] as JObject ?? new JObject();
+        _objectActions = new HashSet<string>(json["ObjectActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
+        _envelopes = json["Envelopes"] as JObject ?? new JObject();
+        _bodies = json["Bodies"] as JObject ?? new JObject();
     }
 
+    /// <summary>
+    /// Answers the route; a fixed answer or an envelope in the settings may also name the route by
+    /// its segments less the ids. A route under Envelopes is answered inside an object, under the
+    /// property that its callers read.
+    /// </summary>
     public async Task<IResult> Handle(HttpContext http, string path)
     {
+        var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
+        if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
+            return Json(fixedAnswer);
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
             return Json(true);
-        // A route named under Envelopes answers what the store gave inside an object, under the property named there.
-        if (_envelopes.GetValue(calledName, StringComparison.OrdinalIgnoreCase) is JToken property
-            && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } content)
-            return Json(new JObject { [property.ToString()] = JToken.Parse(content.ResponseContent) });
+        if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
+            return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
+    }
+
+    /// <summary>
+    /// The setting that names the route by its segments less the ids, with or without the method.
+    /// </summary>
+    private static JToken Named(JObject settings, string method, string path)
+    {
+        var bare = string.Join('/', (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).Where(s => !long.TryParse(s, out _)));
+        return settings.GetValue($"{method} {bare}", StringComparison.OrdinalIgnoreCase) ?? settings.GetValue(bare, StringComparison.OrdinalIgnoreCase);
     }
 
     private async Task<IResult> Act(HttpContext http, string path)
@@ -59,6 +78,9 @@ public class ApiStore
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
+        // A route under Bodies sends its item inside an object, under the property named.
+        if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
+            body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
@@ -87,6 +109,14 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
+                case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
+                    // A Save, or an object sent to the controller itself, stores what was sent: under
+                    // its Id when that is stored, else as a new item.
+                    saved = (JObject)saved.DeepClone();
+                    var at3 = items.FindIndex(i => SameId(i, IdOf(saved)));
+                    if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
+                    else items[at3] = saved;
+                    return Json(saved);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
@@ -112,9 +142,20 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
+            // was sent, any other name answers it (or what was sent, while there is none).
+            if (_objectActions.Contains(name))
+            {
+                if (name.StartsWith("Set", StringComparison.OrdinalIgnoreCase) && body is JObject replacing)
+                {
+                    items.Clear();
+                    items.Add((JObject)replacing.DeepClone());
+                }
+                return Json(items.LastOrDefault() ?? body ?? new JObject());
+            }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request));
-            if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
+            if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
@@ -142,14 +183,10 @@ public class ApiStore
                 }
                 return Json(sentList);
             }
-            // An Update... action on a stored item (by the Id it sends, or the Id of the one object it
-            // sends inside a request) stores what was sent.
-            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed)
-            {
-                var item = IdOf(changed) != null ? changed : changed.Properties().Select(p => p.Value).OfType<JObject>().FirstOrDefault(o => IdOf(o) != null);
-                if (item != null && items.FindIndex(i => SameId(i, IdOf(item))) is var stored and >= 0)
-                    return Json(items[stored] = (JObject)item.DeepClone());
-            }
+            // An Update... action on a stored item (by the Id it sends) stores what was sent.
+            if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
+                && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
+                return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
@@ -294,6 +331,10 @@ public class ApiStore
             }
             return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
         }
+        // Else a route named by its segments less the ids (ids inside it) is answered as the store
+        // route it names, its ids after it.
+        if (Named(_routes, method, string.Join('/', segments)) is JToken whole)
+            return whole.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Where(s => long.TryParse(s, out _))).ToArray();
         return segments;
     }
 
