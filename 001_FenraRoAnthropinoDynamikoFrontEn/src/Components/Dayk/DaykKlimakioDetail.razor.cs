@@ -178,6 +178,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
+            // Nothing renders while the edited record is still loading.
+            if (Model == null)
+            {
+                return;
+            }
+
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "card-body");
             // The category, table, grade and automatic-decision switch appear only when creating
