@@ -167,6 +167,9 @@ public class ApiStore
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
+            // A read posted to the route of a store itself (nothing after it) answers the item it holds last.
+            if (method == "POST" && action == "" && keyLength == segments.Length && items.Count > 0)
+                return Json(items[^1]);
             // An action posted with no body on the id of a stored item answers that item.
             if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
                 return Json(acted);
