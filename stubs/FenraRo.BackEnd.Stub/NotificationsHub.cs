@@ -17,7 +17,9 @@ public class NotificationsHub : Hub
     public void SetErgodotisId(int ergodotisId) { }
 
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
-    // imports are told at once that they have ended (every step finished, nothing read).
+    // imports and the payroll administration's jobs are told at once that they have ended, and the
+    // FMY statement's calculation and e-mails, the DAYK imports and calculations and the attendance
+    // register's fetches a moment after they start (nothing done).
 
     private static object ApografiEnded
     {
@@ -29,31 +31,45 @@ public class NotificationsHub : Hub
     }
 
 
+    // What an ended payroll job reports: finished, with no errors.
+    private static object Ended => new { Finished = true, YpologismosCompleted = true, HasStoppingError = false, Errors = Array.Empty<object>(), Started = true, Completed = true };
+
+    /// <summary>
+    /// Reports Ended to the caller once the call that started the job has returned, as a job that
+    /// runs on the back end would (the screen sets up its own progress after the call).
+    /// </summary>
+    private Task EndsLater(string progressed)
+    {
+        var caller = Clients.Caller;
+        _ = Task.Delay(300).ContinueWith(_ => caller.SendAsync(progressed, Ended));
+        return Task.CompletedTask;
+    }
+
     public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
-    public void StartAnathesiProtyponMisthodosias(object a1) { }
-    public void StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) { }
-    public void StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) { }
-    public void StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) { }
-    public void StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) { }
+    public Task StartAnathesiProtyponMisthodosias(object a1) => Clients.Caller.SendAsync("AnathesiProtyponMisthodosiasProgressed", Ended);
+    public Task StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApergionParousiologiouProgressed");
+    public Task StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApousionParousiologiouProgressed");
+    public Task StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonAstheneiasParousiologiouProgressed");
+    public Task StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonYperorionParousiologiouProgressed");
     public void StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() { }
-    public void StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) { }
-    public void StartAntlisiErgazomenonParousiologiou(object a1) { }
-    public void StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) { }
+    public Task StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) => Clients.Caller.SendAsync("AntlisiErgazomenonMeTaSostaStoicheiaProgressed", Ended);
+    public Task StartAntlisiErgazomenonParousiologiou(object a1) => EndsLater("AntlisiErgazomenonParousiologiouProgressed");
+    public Task StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) => EndsLater("AntlisiOlonTonDedomenonParousiologiouProgressed");
     public void StartApostoliEmailApodeixisPliromisErgazomenou(object a1) { }
     public void StartCheckKlimakia() { }
     public void StartCreateAnadromikaStoicheiaSynola(object a1) { }
-    public void StartDimiourgiaForon(object a1, object a2) { }
-    public void StartDimiourgiaParametronYpologismou(object a1) { }
-    public void StartEnimerosiOlonTonOsyk() { }
-    public void StartEnimerosiProtypaStoixeia() { }
-    public void StartEnimerosiSymvaseonErgani(object a1) { }
-    public void StartGetMergeErgazomenous(object a1) { }
-    public void StartImportArcheioDayk(object a1) { }
+    public Task StartDimiourgiaForon(object a1, object a2) => Clients.Caller.SendAsync("DimiourgiaForonProgressed", Ended);
+    public Task StartDimiourgiaParametronYpologismou(object a1) => Clients.Caller.SendAsync("DimiourgiaParametronYpologismouProgressed", Ended);
+    public Task StartEnimerosiOlonTonOsyk() => Clients.Caller.SendAsync("EnimerosiOlonTonOsykProgressed", Ended);
+    public Task StartEnimerosiProtypaStoixeia() => Clients.Caller.SendAsync("EnimerosiProtypaStoixeiaProgressed", Ended);
+    public Task StartEnimerosiSymvaseonErgani(object a1) => Clients.Caller.SendAsync("EnimerosiSymvaseonErganiProgressed", Ended);
+    public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", Ended);
+    public Task StartImportArcheioDayk(object a1) => EndsLater("ImportArcheioDaykProgressed");
     public void StartMazikiAllagiKladonEidikotiton() { }
     public void StartMazikiAnathesiOrarion(object a1) { }
     public void StartMazikiAntlisiEggrafon(object a1) { }
     public void StartMazikiApostoliEmailsApodeixisPliromis(object a1) { }
-    public void StartMazikiApostoliEmailsVevaiosiFmy(object a1) { }
+    public Task StartMazikiApostoliEmailsVevaiosiFmy(object a1) => EndsLater("MazikiApostoliEmailsVevaiosiFmyProgressed");
     public void StartMazikiEnarksiErgazomenon(object a1) { }
     public void StartMazikiEnarksiErgazomenonApothikeusi(object a1) { }
     public void StartMazikiLipsiEggrafon(object a1) { }
@@ -64,11 +80,11 @@ public class NotificationsHub : Hub
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public void StartSisxetisiEidikotiton() { }
     public void StartSisxetisiKladon() { }
-    public void StartYpologismoKatastasisFmy(object a1, object a2) { }
+    public Task StartYpologismoKatastasisFmy(object a1, object a2) => EndsLater("YpologismoKatastasisFmyProgressed");
     public void StartYpologismosAnadromikon(object a1) { }
     public void StartYpologismosDedouleumenon(object a1) { }
-    public void StartYpologismosEggrafonDaykApoProtypa(object a1) { }
-    public void StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) { }
+    public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
+    public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");
     public void StartYpologismosMoriodotisis(object a1) { }
     public void StartYpologismosOrionAdeias(object a1) { }
 }
