@@ -17,7 +17,9 @@ public class NotificationsHub : Hub
     public void SetErgodotisId(int ergodotisId) { }
 
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
-    // imports and the payroll administration's jobs are told at once that they have ended.
+    // imports and the payroll administration's jobs are told at once that they have ended, and the
+    // FMY statement's calculation and e-mails, the DAYK imports and calculations and the attendance
+    // register's fetches a moment after they start (nothing done).
 
     private static object ApografiEnded
     {
@@ -30,18 +32,29 @@ public class NotificationsHub : Hub
 
 
     // What an ended payroll job reports: finished, with no errors.
-    private static object Ended => new { Finished = true, YpologismosCompleted = true, HasStoppingError = false, Errors = Array.Empty<object>() };
+    private static object Ended => new { Finished = true, YpologismosCompleted = true, HasStoppingError = false, Errors = Array.Empty<object>(), Started = true, Completed = true };
+
+    /// <summary>
+    /// Reports Ended to the caller once the call that started the job has returned, as a job that
+    /// runs on the back end would (the screen sets up its own progress after the call).
+    /// </summary>
+    private Task EndsLater(string progressed)
+    {
+        var caller = Clients.Caller;
+        _ = Task.Delay(300).ContinueWith(_ => caller.SendAsync(progressed, Ended));
+        return Task.CompletedTask;
+    }
 
     public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
     public Task StartAnathesiProtyponMisthodosias(object a1) => Clients.Caller.SendAsync("AnathesiProtyponMisthodosiasProgressed", Ended);
-    public void StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) { }
-    public void StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) { }
-    public void StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) { }
-    public void StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) { }
+    public Task StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApergionParousiologiouProgressed");
+    public Task StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApousionParousiologiouProgressed");
+    public Task StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonAstheneiasParousiologiouProgressed");
+    public Task StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonYperorionParousiologiouProgressed");
     public void StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() { }
     public Task StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) => Clients.Caller.SendAsync("AntlisiErgazomenonMeTaSostaStoicheiaProgressed", Ended);
-    public void StartAntlisiErgazomenonParousiologiou(object a1) { }
-    public void StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) { }
+    public Task StartAntlisiErgazomenonParousiologiou(object a1) => EndsLater("AntlisiErgazomenonParousiologiouProgressed");
+    public Task StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) => EndsLater("AntlisiOlonTonDedomenonParousiologiouProgressed");
     public void StartApostoliEmailApodeixisPliromisErgazomenou(object a1) { }
     public void StartCheckKlimakia() { }
     public void StartCreateAnadromikaStoicheiaSynola(object a1) { }
@@ -51,12 +64,12 @@ public class NotificationsHub : Hub
     public Task StartEnimerosiProtypaStoixeia() => Clients.Caller.SendAsync("EnimerosiProtypaStoixeiaProgressed", Ended);
     public Task StartEnimerosiSymvaseonErgani(object a1) => Clients.Caller.SendAsync("EnimerosiSymvaseonErganiProgressed", Ended);
     public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", Ended);
-    public void StartImportArcheioDayk(object a1) { }
+    public Task StartImportArcheioDayk(object a1) => EndsLater("ImportArcheioDaykProgressed");
     public void StartMazikiAllagiKladonEidikotiton() { }
     public void StartMazikiAnathesiOrarion(object a1) { }
     public void StartMazikiAntlisiEggrafon(object a1) { }
     public void StartMazikiApostoliEmailsApodeixisPliromis(object a1) { }
-    public void StartMazikiApostoliEmailsVevaiosiFmy(object a1) { }
+    public Task StartMazikiApostoliEmailsVevaiosiFmy(object a1) => EndsLater("MazikiApostoliEmailsVevaiosiFmyProgressed");
     public void StartMazikiEnarksiErgazomenon(object a1) { }
     public void StartMazikiEnarksiErgazomenonApothikeusi(object a1) { }
     public void StartMazikiLipsiEggrafon(object a1) { }
@@ -67,11 +80,11 @@ public class NotificationsHub : Hub
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public void StartSisxetisiEidikotiton() { }
     public void StartSisxetisiKladon() { }
-    public void StartYpologismoKatastasisFmy(object a1, object a2) { }
+    public Task StartYpologismoKatastasisFmy(object a1, object a2) => EndsLater("YpologismoKatastasisFmyProgressed");
     public void StartYpologismosAnadromikon(object a1) { }
     public void StartYpologismosDedouleumenon(object a1) { }
-    public void StartYpologismosEggrafonDaykApoProtypa(object a1) { }
-    public void StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) { }
+    public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
+    public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");
     public void StartYpologismosMoriodotisis(object a1) { }
     public void StartYpologismosOrionAdeias(object a1) { }
 }
