@@ -23,6 +23,7 @@ public class ApiStore
     private readonly JObject _routes;
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
+    private readonly HashSet<string> _ownStores;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -42,6 +43,7 @@ public class ApiStore
         _routes = json["Routes"] as JObject ?? new JObject();
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
+        _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>
@@ -84,7 +86,7 @@ public class ApiStore
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
-        segments = Alias(method, segments);
+        segments = Alias(method, segments, out var named);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
@@ -96,6 +98,8 @@ public class ApiStore
         var key = string.Join('/', segments.Take(keyLength));
         var action = at >= 1 ? segments[at] : "";
         var rest = segments.Skip(at >= 1 ? at + 1 : keyLength).ToArray();
+        // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
+        if (_ownStores.Contains(name)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
 
         lock (items)
@@ -164,6 +168,9 @@ public class ApiStore
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
                 return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            // A read whose route names the values in its segments answers the stored item that holds them.
+            if (method == "GET" && named != null)
+                return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
@@ -269,6 +276,9 @@ public class ApiStore
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        // A day sent to filter a whole number (a year) matches that day's year.
+        if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+            return (long)value == day.Year;
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
@@ -306,14 +316,27 @@ public class ApiStore
     /// A route listed under Routes in the settings (its leading segments, optionally after the
     /// method) is answered as the route it names there, with the rest of its segments kept.
     /// </summary>
-    private string[] Alias(string method, string[] segments)
+    private string[] Alias(string method, string[] segments, out JObject named)
     {
+        named = null;
         for (var n = segments.Length; n > 0; n--)
         {
             var prefix = string.Join('/', segments.Take(n));
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
-            if (to != null)
-                return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
+            if (to == null) continue;
+            // Segments written "{Name}" in the route it names take the called route's next segments
+            // as the values of those properties.
+            var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
+            var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
+            var rest = segments.Skip(n).ToArray();
+            if (names.Count > 0)
+            {
+                named = new JObject();
+                foreach (var (name, value) in names.Zip(rest))
+                    named[name] = long.TryParse(value, out var number) ? number : value;
+                rest = rest.Skip(names.Count).ToArray();
+            }
+            return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
         }
         // Else a route named by its segments less the ids (ids inside it) is answered as the store
         // route it names, its ids after it.
