@@ -157,7 +157,7 @@ public class ApdArcheioDto : EntityDto<int>
 
         public int ErgodotisId { get; set; }
 
-        public List<ApdArcheioYpologismosMisthodosiasDto>? YpologismoiMisthodosiasArxeiou { get; set; }
+        public List<ApdArcheioYpologismosMisthodosiasDto>? YpologismoiMisthodosiasArxeiou { get; set; } = new();
 
 }
 
