@@ -58,6 +58,17 @@ public static class BackEnd
             return ApiStore.Json(info);
         });
 
+        // Reports (.../...ViewReports/{report}, posted as a form or opened by address): the report is
+        // a file to download, here one that lists the report asked for and the values it was sent.
+        app.MapMethods("/{area:regex(ViewReports$)}/{**report}", ["GET", "POST"], async (HttpContext http, string area, string report) =>
+        {
+            var name = (report ?? "").Trim('/').Replace('/', '_');
+            var lines = new List<string> { $"{area}/{report}" };
+            if (http.Request.HasFormContentType)
+                lines.AddRange((await http.Request.ReadFormAsync()).Select(f => $"{f.Key}: {f.Value}"));
+            lines.AddRange(http.Request.Query.Select(q => $"{q.Key}: {q.Value}"));
+            return Results.File(System.Text.Encoding.UTF8.GetBytes(string.Join("\n", lines) + "\n"), "text/plain; charset=utf-8", $"{name}.txt");
+        });
         app.MapHub<NotificationsHub>("/NotificationsHub");
         app.Map("/api/{**path}", (HttpContext http, string path, ApiStore store) => store.Handle(http, path));
         app.MapFallbackToFile("index.html");

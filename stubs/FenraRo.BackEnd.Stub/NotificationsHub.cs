@@ -18,8 +18,9 @@ public class NotificationsHub : Hub
 
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
     // imports and the payroll administration's jobs are told at once that they have ended, and the
-    // FMY statement's calculation and e-mails, the DAYK imports and calculations and the attendance
-    // register's fetches a moment after they start (nothing done).
+    // FMY statement's calculation and e-mails, the DAYK imports and calculations, the attendance
+    // register's fetches, the payroll run's calculation and payslip e-mails and the retroactive run's
+    // steps a moment after they start (nothing done).
 
     private static object ApografiEnded
     {
@@ -45,7 +46,7 @@ public class NotificationsHub : Hub
         return Task.CompletedTask;
     }
 
-    public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
+    public Task StartAnaktisiErgazomenonAnadromikou(object a1) => EndsLater("AnaktisiErgazomenonAnadromikouProgressed");
     public Task StartAnathesiProtyponMisthodosias(object a1) => Clients.Caller.SendAsync("AnathesiProtyponMisthodosiasProgressed", Ended);
     public Task StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApergionParousiologiouProgressed");
     public Task StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApousionParousiologiouProgressed");
@@ -55,9 +56,9 @@ public class NotificationsHub : Hub
     public Task StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) => Clients.Caller.SendAsync("AntlisiErgazomenonMeTaSostaStoicheiaProgressed", Ended);
     public Task StartAntlisiErgazomenonParousiologiou(object a1) => EndsLater("AntlisiErgazomenonParousiologiouProgressed");
     public Task StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) => EndsLater("AntlisiOlonTonDedomenonParousiologiouProgressed");
-    public void StartApostoliEmailApodeixisPliromisErgazomenou(object a1) { }
+    public Task StartApostoliEmailApodeixisPliromisErgazomenou(object a1) => EndsLater("ApostoliEmailApodeixisPliromisErgazomenouProgressed");
     public void StartCheckKlimakia() { }
-    public void StartCreateAnadromikaStoicheiaSynola(object a1) { }
+    public Task StartCreateAnadromikaStoicheiaSynola(object a1) => EndsLater("CreateAnadromikaStoicheiaSynolaProgressed");
     public Task StartDimiourgiaForon(object a1, object a2) => Clients.Caller.SendAsync("DimiourgiaForonProgressed", Ended);
     public Task StartDimiourgiaParametronYpologismou(object a1) => Clients.Caller.SendAsync("DimiourgiaParametronYpologismouProgressed", Ended);
     public Task StartEnimerosiOlonTonOsyk() => Clients.Caller.SendAsync("EnimerosiOlonTonOsykProgressed", Ended);
@@ -68,20 +69,20 @@ public class NotificationsHub : Hub
     public void StartMazikiAllagiKladonEidikotiton() { }
     public void StartMazikiAnathesiOrarion(object a1) { }
     public void StartMazikiAntlisiEggrafon(object a1) { }
-    public void StartMazikiApostoliEmailsApodeixisPliromis(object a1) { }
+    public Task StartMazikiApostoliEmailsApodeixisPliromis(object a1) => EndsLater("MazikiApostoliEmailsApodeixisPliromisProgressed");
     public Task StartMazikiApostoliEmailsVevaiosiFmy(object a1) => EndsLater("MazikiApostoliEmailsVevaiosiFmyProgressed");
     public void StartMazikiEnarksiErgazomenon(object a1) { }
     public void StartMazikiEnarksiErgazomenonApothikeusi(object a1) { }
     public void StartMazikiLipsiEggrafon(object a1) { }
     public void StartMazikiProsthikiEggrafon(object a1) { }
-    public void StartMazikoYpologismoMisthodosias(object a1) { }
+    public Task StartMazikoYpologismoMisthodosias(object a1) => EndsLater("YpologismosMisthodosiasProgressed");
     public void StartMazikoYpologismoProsopikou(object a1) { }
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public void StartSisxetisiEidikotiton() { }
     public void StartSisxetisiKladon() { }
     public Task StartYpologismoKatastasisFmy(object a1, object a2) => EndsLater("YpologismoKatastasisFmyProgressed");
-    public void StartYpologismosAnadromikon(object a1) { }
+    public Task StartYpologismosAnadromikon(object a1) => EndsLater("YpologismosAnadromikonProgressed");
     public void StartYpologismosDedouleumenon(object a1) { }
     public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
     public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");

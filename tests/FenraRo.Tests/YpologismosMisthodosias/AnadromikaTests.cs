@@ -36,6 +36,20 @@ public class AnadromikaTests
         Assert.Equal("Αναδρομικά Επιδόματος", (string)stored["Perigrafi"]);
     }
 
+    [Fact]
+    public async Task A_run_lists_its_own_employees()
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store("Anadromika", new { Perigrafi = "Αναδρομικά ΣΣΕ", Typos = (int)TyposAnadromikon.AnadromikaApodochon });
+        await ctx.Store("AnadromikoErgazomenos", new { AnadromikoId = (int)run["Id"], ErgazomenosId = 7, Afm = "111222333" });
+        await ctx.Store("AnadromikoErgazomenos", new { AnadromikoId = (int)run["Id"] + 100, ErgazomenosId = 8, Afm = "444555666" });
+
+        var app = ctx.RenderApp($"/m/anadromika/{run["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Contains("111222333", app.Markup), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("444555666", app.Markup);
+    }
+
     [Theory]
     [InlineData(KatastasiYpologismouMisthodosias.Neos, null, true, false, false, true)]
     [InlineData(KatastasiYpologismouMisthodosias.EpikyrothikanOrganogramma, KatastasiYpologismouAnadromikou.AnaktithikanErgazomenoi, true, false, false, false)]
