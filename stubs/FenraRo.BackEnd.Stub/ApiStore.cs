@@ -44,6 +44,7 @@ public class ApiStore
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));
         segments = Alias(method, segments);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
@@ -68,7 +69,7 @@ public class ApiStore
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
                     items.Add(created);
-                    return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
+                    return Json(_idActions.Contains(calledName) || _idActions.Contains(calledRoute) ? IdOf(created) : created);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));

@@ -13,7 +13,7 @@ public class OrganogrammaFiltersDto
     public List<int> TheseisIds { get; set; } = new();
     public List<int> ErgazomenoiIds { get; set; } = new();
     public List<int> OrarioIds { get; set; } = new();
-    public DateTime? ImerominiaOrganogrammatos { get; set; }
+    public DateTime? ImerominiaOrganogrammatos { get; set; } = DateTime.Today;
     public string Eponimo { get; set; }
     public string Onoma { get; set; }
     public bool KladosStinEnergiSymvasi { get; set; }

@@ -514,18 +514,21 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
         builder.CloseComponent();
 
         // Each section is wrapped in its own region so that its internal sequence numbers restart
-        // at zero and do not clash with the numbers used here.
-        builder.OpenRegion(9);
-        RenderSettings(builder);
-        builder.CloseRegion();
+        // at zero and do not clash with the numbers used here. They read Model, so they wait for it.
+        if (Model != null)
+        {
+            builder.OpenRegion(9);
+            RenderSettings(builder);
+            builder.CloseRegion();
 
-        builder.OpenRegion(10);
-        RenderMonadesCard(builder);
-        builder.CloseRegion();
+            builder.OpenRegion(10);
+            RenderMonadesCard(builder);
+            builder.CloseRegion();
 
-        builder.OpenRegion(11);
-        RenderEidiAdeiasCard(builder);
-        builder.CloseRegion();
+            builder.OpenRegion(11);
+            RenderEidiAdeiasCard(builder);
+            builder.CloseRegion();
+        }
 
         builder.CloseElement();
         builder.CloseElement();
@@ -783,11 +786,11 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
         builder.OpenComponent<EgDataTable<AitisiAdeiasEgkrisiRithmisiMonadesDto>>(16);
         builder.AddAttribute(17, "Class", "table-rows-sm");
         builder.AddAttribute(18, "Pageable", true);
-        builder.AddAttribute(19, "PageSize", 25);
+        builder.AddAttribute(19, "SelectedPageSize", 25);
         builder.AddAttribute(20, "Sortable", true);
         builder.AddAttribute(21, "Groupable", false);
         builder.AddAttribute(22, "Data", MonadesPouAfora);
-        builder.AddAttribute(23, "GridColumns", (RenderFragment)RenderMonadesColumns);
+        builder.AddAttribute(23, "GridColumnsFragment", (RenderFragment)RenderMonadesColumns);
         builder.CloseComponent();
         builder.CloseElement();
         builder.CloseElement();
