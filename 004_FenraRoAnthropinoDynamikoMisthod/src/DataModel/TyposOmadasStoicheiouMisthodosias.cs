@@ -26,6 +26,16 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Εισοδήματα")]
         Eisodimata = 9,
         [Description("Αποζημιώσεις")]
-        Apozimiwseis = 10
+        Apozimiwseis = 10,
+        [Description("Κράτηση ασφαλιστικού λογαριασμού")]
+        KratisiAsfalistikoLogariasmo = 11,
+        [Description("Κράτηση φορολογική")]
+        KratisiPhorologiki = 12,
+        [Description("Κράτηση άλλη")]
+        KratisiAllo = 13,
+        [Description("Μόνο προς")]
+        MonoPros = 14,
+        [Description("Μόνο από")]
+        MonoApo = 15
     }
 }
