@@ -107,6 +107,9 @@ public class ApiStore
             // answered with what it sent.
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request));
+            // An enum's pairs (GetEnumPairs/{name}) are the members of the front end's enum of that name.
+            if (method == "GET" && segments.Length >= 2 && segments[^2].Equals("GetEnumPairs", StringComparison.OrdinalIgnoreCase) && EnumPairs(segments[^1]) is JArray pairs)
+                return Json(pairs);
             if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
@@ -116,6 +119,9 @@ public class ApiStore
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
                 return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            // A Get... read on the id of a stored item answers that item.
+            if (method == "GET" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject got)
+                return Json(got);
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
@@ -154,6 +160,37 @@ public class ApiStore
         }
         return Results.Text(token.ToString(Formatting.None), "application/json");
     }
+
+    /// <summary>
+    /// The members of the enum of that name in the front end's assemblies (beside the stand-in),
+    /// each as its number and its description (or name); null when there is no such enum.
+    /// </summary>
+    private static JArray EnumPairs(string enumName) =>
+        Enums.Value.TryGetValue(enumName, out var type)
+            ? new JArray(Enum.GetValues(type).Cast<Enum>().Select(value =>
+            {
+                var member = type.GetField(value.ToString());
+                var text = member?.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false).OfType<System.ComponentModel.DescriptionAttribute>().FirstOrDefault()?.Description
+                           ?? member?.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), false).OfType<System.ComponentModel.DataAnnotations.DisplayAttribute>().FirstOrDefault()?.Name
+                           ?? value.ToString();
+                return new JObject { ["Key"] = Convert.ToInt32(value), ["Value"] = text };
+            }))
+            : null;
+
+    private static readonly Lazy<Dictionary<string, Type>> Enums = new(() =>
+    {
+        foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "FenraRo.*.dll"))
+        {
+            try { System.Reflection.Assembly.LoadFrom(file); } catch (Exception e) when (e is BadImageFormatException or FileLoadException) { }
+        }
+        var enums = new Dictionary<string, Type>();
+        foreach (var type in AppDomain.CurrentDomain.GetAssemblies()
+                     .Where(a => a.GetName().Name?.StartsWith("FenraRo.") == true)
+                     .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.OfType<Type>(); } })
+                     .Where(t => t.IsEnum))
+            enums.TryAdd(type.Name, type);
+        return enums;
+    });
 
     private static JObject Page(List<JObject> items, JObject request)
     {
@@ -218,6 +255,12 @@ public class ApiStore
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        // A range "[from,to]" (an empty bound is open, "(" or ")") holds dates or numbers between its bounds.
+        if (filter.Length > 2 && filter[0] is '[' or '(' && filter[^1] is ']' or ')' && filter.Count(c => c == ',') == 1)
+        {
+            var bounds = filter[1..^1].Split(',');
+            return InRange(value, bounds[0], (a, b) => a >= b) && InRange(value, bounds[1], (a, b) => a <= b);
+        }
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
@@ -230,6 +273,16 @@ public class ApiStore
     {
         var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JValue).ToList();
         return shared.Count > 0 && shared.All(p => string.Equals(Get(item, p.Name).ToString(), p.Value.ToString(), StringComparison.OrdinalIgnoreCase));
+    }
+
+    private static bool InRange(JToken value, string bound, Func<double, double, bool> holds)
+    {
+        if (string.IsNullOrWhiteSpace(bound)) return true;
+        var culture = System.Globalization.CultureInfo.InvariantCulture;
+        if (value.Type == JTokenType.Date || DateTime.TryParse(value.ToString(), culture, System.Globalization.DateTimeStyles.None, out _))
+            return DateTime.TryParse(bound, culture, System.Globalization.DateTimeStyles.None, out var limit)
+                   && holds(((DateTime)value).Date.Ticks, limit.Date.Ticks);
+        return double.TryParse(value.ToString(), culture, out var number) && double.TryParse(bound, culture, out var edge) && holds(number, edge);
     }
 
     private static int Compare(JToken a, JToken b) =>

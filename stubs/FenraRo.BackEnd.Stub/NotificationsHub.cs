@@ -17,7 +17,7 @@ public class NotificationsHub : Hub
     public void SetErgodotisId(int ergodotisId) { }
 
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
-    // imports are told at once that they have ended (every step finished, nothing read).
+    // imports and the jobs below are told at once that they have ended (every step finished, nothing read).
 
     private static object ApografiEnded
     {
@@ -35,7 +35,7 @@ public class NotificationsHub : Hub
     public void StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) { }
-    public void StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() { }
+    public Task StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAntlisiErgazomenonGiaAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public void StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) { }
     public void StartAntlisiErgazomenonParousiologiou(object a1) { }
     public void StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) { }
@@ -49,21 +49,32 @@ public class NotificationsHub : Hub
     public void StartEnimerosiSymvaseonErgani(object a1) { }
     public void StartGetMergeErgazomenous(object a1) { }
     public void StartImportArcheioDayk(object a1) { }
-    public void StartMazikiAllagiKladonEidikotiton() { }
-    public void StartMazikiAnathesiOrarion(object a1) { }
+    public Task StartMazikiAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
+    public Task StartMazikiAnathesiOrarion(object a1) => Clients.Caller.SendAsync("MazikiAnathesiOrarionProgressed", new { YpologismosCompleted = true, SynoloErgazomenon = Count(a1, "ErgazomenoiIds"), YpologismenoiErgazomenoi = Count(a1, "ErgazomenoiIds"), Errors = Array.Empty<object>() });
     public void StartMazikiAntlisiEggrafon(object a1) { }
     public void StartMazikiApostoliEmailsApodeixisPliromis(object a1) { }
     public void StartMazikiApostoliEmailsVevaiosiFmy(object a1) { }
-    public void StartMazikiEnarksiErgazomenon(object a1) { }
-    public void StartMazikiEnarksiErgazomenonApothikeusi(object a1) { }
+    public Task StartMazikiEnarksiErgazomenon(object a1) => Clients.Caller.SendAsync("MazikiEnarksiErgazomenonProgressed", new { Finished = true, ErganiErgazomenoiMitroo = Array.Empty<object>(), ErganiErgazomenoiEidikaEntypa = Array.Empty<object>(), Errors = Array.Empty<object>() });
+    public Task StartMazikiEnarksiErgazomenonApothikeusi(object a1) => Clients.Caller.SendAsync("MazikiEnarksiErgazomenonApothikeusiProgressed", new { Finished = true, SynoloEggrafon = Count(a1, "EpilegmenoiErgazomenoiAfms") + Count(a1, "ErgazomenoiExcel"), ApothikeumenesEggrafes = Count(a1, "EpilegmenoiErgazomenoiAfms") + Count(a1, "ErgazomenoiExcel"), ErganiErgazomenoiMitroo = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public void StartMazikiLipsiEggrafon(object a1) { }
     public void StartMazikiProsthikiEggrafon(object a1) { }
     public void StartMazikoYpologismoMisthodosias(object a1) { }
     public void StartMazikoYpologismoProsopikou(object a1) { }
+    // The bulk jobs of the staff administration screens are told at once that they have ended, with
+    // the counts of what they sent and nothing read.
+
+    private static object Ended => new { Finished = true, CurrentStep = 0, AllSteps = 0, HasStoppingError = false };
+
+    private static int Count(object request, string property) =>
+        request is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.Object } json
+            ? json.EnumerateObject().Where(p => p.Name.Equals(property, StringComparison.OrdinalIgnoreCase) && p.Value.ValueKind == System.Text.Json.JsonValueKind.Array)
+                  .Select(p => p.Value.GetArrayLength()).FirstOrDefault()
+            : 0;
+
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
-    public void StartSisxetisiEidikotiton() { }
-    public void StartSisxetisiKladon() { }
+    public Task StartSisxetisiEidikotiton() => Clients.Caller.SendAsync("SisxetisiEidikotitonProgressed", Ended);
+    public Task StartSisxetisiKladon() => Clients.Caller.SendAsync("SisxetisiKladonProgressed", Ended);
     public void StartYpologismoKatastasisFmy(object a1, object a2) { }
     public void StartYpologismosAnadromikon(object a1) { }
     public void StartYpologismosDedouleumenon(object a1) { }

@@ -789,7 +789,8 @@ public class AitisiAdeiasEgkrisiRithmiseisDetail : ComponentBase
         builder.AddAttribute(19, "SelectedPageSize", 25);
         builder.AddAttribute(20, "Sortable", true);
         builder.AddAttribute(21, "Groupable", false);
-        builder.AddAttribute(22, "Data", MonadesPouAfora);
+        builder.AddAttribute(22, "GridObservableData", MonadesPouAfora);
+        builder.AddAttribute(22, "GetDataFromBackend", false);
         builder.AddAttribute(23, "GridColumnsFragment", (RenderFragment)RenderMonadesColumns);
         builder.CloseComponent();
         builder.CloseElement();

@@ -9,21 +9,6 @@ public partial class EgDataTable<TItemDto> : BaseList<TItemDto>
 {
     [Parameter]
     public EventCallback OnLoadSubset { get; set; }
-
-    /// <summary>
-    /// Rows the caller holds: the table shows them and reads nothing from the back end.
-    /// </summary>
-    [Parameter]
-    public IEnumerable<TItemDto>? Data
-    {
-        get => GridObservableData;
-        set
-        {
-            GridObservableData = value as System.Collections.ObjectModel.ObservableCollection<TItemDto>
-                                 ?? (value == null ? null : new System.Collections.ObjectModel.ObservableCollection<TItemDto>(value));
-            GetDataFromBackend = false;
-        }
-    }
     
     [Parameter]
     public RenderFragment? GridColumnsFragment { get; set; }

@@ -1,0 +1,185 @@
+using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi.Users;
+using FenraRo.AnthropinoDynamiko.DataModel;
+using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+/// <summary>
+/// The staff administration screens: the peripheral tables, leave kinds and approval rules,
+/// employers, users and the bulk actions.
+/// </summary>
+public class DiaxeirisiTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    [Theory]
+    [InlineData("/Diaxeirisi/Trapeza", "Trapeza")]
+    [InlineData("/Diaxeirisi/TroposEntaksis", "EntaksiApochorisi/TroposEntaksis")]
+    [InlineData("/Diaxeirisi/TroposApochorisis", "EntaksiApochorisi/TroposApochorisis")]
+    [InlineData("/Diaxeirisi/ForeasEpimorfosis", "Morfosi/ForeasEpimorfosis")]
+    [InlineData("/Diaxeirisi/EkpaideftikoIdryma", "Morfosi/EkpaideftikoIdryma")]
+    [InlineData("/Diaxeirisi/EidosTitlouSpoudon", "Morfosi/EidosTitlouSpoudon")]
+    [InlineData("/Diaxeirisi/TitlosSpoudon", "Morfosi/TitlosSpoudon")]
+    [InlineData("/Diaxeirisi/Epimorfosi", "Morfosi/Epimorfosi")]
+    [InlineData("/Diaxeirisi/AitiologiaProypiresias", "Proipiresia/AitiologiaProypiresias")]
+    [InlineData("/Diaxeirisi/YgeionomikiEpitropi", "YgeionomikiEpitropi")]
+    [InlineData("/Diaxeirisi/TermatikaOrometrisis", "Orometrisi/Termatika")]
+    [InlineData("/Diaxeirisi/ProelefsisMetavolon", "ProelefsiMetavolis")]
+    [InlineData("/Diaxeirisi/EidosArgias", "EidosArgias", "{ TyposArgias: 1, Minas: 3, Imera: 25 }")]
+    [InlineData("/Diaxeirisi/EidosEggrafou", "EidosEggrafou")]
+    [InlineData("/Diaxeirisi/EidosSymvasis", "EidosSymvasis")]
+    [InlineData("/Diaxeirisi/Etiketes", "Etiketa")]
+    [InlineData("/Diaxeirisi/Klados", "Klados")]
+    [InlineData("/Diaxeirisi/Eidikotita", "Eidikotita")]
+    [InlineData("/Diaxeirisi/Orario", "Orario", "{ Vardies: [] }")]
+    [InlineData("/Diaxeirisi/EidosAdeias", "Adeia/EidosAdeias", "{ TyposAdeias: 6 }")]
+    [InlineData("/Diaxeirisi/AitisiAdeiasEgkrisiRithmisi", "Adeia/AitisiAdeiasEgkrisiRithmisi")]
+    public async Task A_table_lists_what_the_back_end_holds(string route, string controller, string kind = "{}")
+    {
+        await using var ctx = await HrisContext.Start();
+        var item = JObject.Parse(kind);
+        item["Perigrafi"] = "Καταχωρημένη εγγραφή";
+        item["EinaiEnergo"] = item["Energo"] = true;
+        // Stored as sent: some Create routes answer only the new Id.
+        (await ctx.BackEndClient.PostAsync($"api/{controller}/Create", new StringContent(item.ToString(), System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+
+        var app = ProsopikoScreens.Open(ctx, route);
+
+        app.WaitForAssertion(() => Assert.Contains("Καταχωρημένη εγγραφή", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_holiday_entered_on_its_page_is_stored_and_listed_in_its_year()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/Argia/0");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-combobox input"), i => i.GetAttribute("value") == "Αργία"), Wait);
+        await app.InvokeAsync(() => app.Find("input[required]").Change("Αγίου Πνεύματος"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Argia/GetAll")).Contains("Αγίου Πνεύματος"));
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Diaxeirisi/Argia"));
+        app.WaitForAssertion(() => Assert.Contains("Αγίου Πνεύματος", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_leave_kind_created_on_its_page_is_stored_and_its_page_moves_to_its_id()
+    {
+        await using var ctx = await HrisContext.Start();
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/EidosAdeias/Create");
+
+        app.WaitForAssertion(() => Assert.Contains("Δημιουργία Είδους Αδείας", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent.Contains("Περιγράφη")).ParentElement!.QuerySelector("input")!.Change("Άδεια αιμοδοσίας"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Adeia/EidosAdeias/GetAll")).Contains("Άδεια αιμοδοσίας"));
+        var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Adeia/EidosAdeias/GetAll")).Single();
+        app.WaitForAssertion(() => Assert.EndsWith($"/Diaxeirisi/EidosAdeias/{stored["Id"]}", navigation.Uri), Wait);
+    }
+
+    [Fact]
+    public async Task An_employer_opens_with_what_was_stored_for_it()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("Ergodotis", new { Perigrafi = "Δήμος Πλατανιά", AFM = "090000045" });
+
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/Ergodotis/{stored["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("090000045", app.FindAll("input").Select(i => i.GetAttribute("value"))), Wait);
+    }
+
+    [Theory]
+    [InlineData("/Diaxeirisi/Klados/{0}", "Klados")]
+    [InlineData("/Diaxeirisi/Eidikotita/{0}", "Eidikotita")]
+    public async Task A_branch_or_speciality_opens_with_its_description(string route, string controller)
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store(controller, new { Perigrafi = "ΠΕ Πληροφορικής" });
+
+        var app = ProsopikoScreens.Open(ctx, string.Format(route, stored["Id"]));
+
+        app.WaitForAssertion(() => Assert.Contains("ΠΕ Πληροφορικής", app.FindAll("input").Select(i => i.GetAttribute("value"))), Wait);
+    }
+
+    [Fact]
+    public async Task The_users_list_shows_the_users_the_back_end_holds_to_an_administrator()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ProsopikoUsers", new { Id = "u1", FullName = "Μαρία Ιωάννου", Email = "maria@example.org", Role = 1 });
+
+        var app = ProsopikoScreens.Open(ctx, "/diaxeirisi/users");
+
+        app.WaitForAssertion(() => Assert.Contains("maria@example.org", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task The_peripheral_tables_page_leads_to_the_tables()
+    {
+        await using var ctx = await HrisContext.Start();
+
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/DiaxeirisiPeriferiakonProsopiko");
+
+        app.WaitForAssertion(() => Assert.NotNull(app.Find("a[href='/diaxeirisi/EidosAdeias']")), Wait);
+    }
+
+    [Fact]
+    public async Task The_bulk_schedule_assignment_opens_with_the_org_chart_on_today()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/AnathesiOrariou");
+
+        app.WaitForAssertion(() => Assert.Contains("Δημιουργία Ωραρίων", app.Markup), Wait);
+        app.WaitForAssertion(() => Assert.Contains($"[ {DateTime.Today:dd/MM/yyyy} ]", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_schedule_without_its_weekly_hours_is_not_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/Orario/0/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("πρέπει να ειναι συμπληρωμένες", app.Markup), Wait);
+        Assert.Equal("[]", await ctx.BackEndClient.GetStringAsync("api/Orario/GetAll"));
+    }
+
+    [Fact]
+    public async Task An_approval_rule_for_no_units_is_not_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/AitisiAdeiasEgkrisiRithmisi/0");
+
+        app.WaitForAssertion(() => Assert.Contains("Μονάδες που Αφορά", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Δεν έχετε επιλέξει Μονάδες που Αφορά", app.Markup), Wait);
+        Assert.Equal("[]", await ctx.BackEndClient.GetStringAsync("api/Adeia/AitisiAdeiasEgkrisiRithmisi/GetAll"));
+    }
+
+    [Theory]
+    [InlineData(AppRole.YperanthistisDieuthintis, TopothetisiRole.Ergazomenos, PermissionToSubmitAdeies.TisYpomonadesIErgasies)]
+    [InlineData(AppRole.Ergazomenos, TopothetisiRole.EpoptisSeKapoiaMonada, PermissionToSubmitAdeies.TisYpomonadesIErgasies)]
+    [InlineData(AppRole.Ergazomenos, TopothetisiRole.Ergazomenos, PermissionToSubmitAdeies.MonoTiMonadaMou)]
+    public void A_user_keeps_a_wider_leave_permission_only_in_the_roles_that_may_hold_one(AppRole role, TopothetisiRole topothetisi, PermissionToSubmitAdeies expected)
+    {
+        var page = new UsersDetail { Model = new AppUserDto { TopothetisiRole = topothetisi, PermissionToSubmitAdeies = PermissionToSubmitAdeies.TisYpomonadesIErgasies } };
+
+        page.SelectedAppRole = (int)role;
+
+        Assert.Equal(expected, page.Model.PermissionToSubmitAdeies);
+    }
+
+    private static async Task WaitFor(Func<Task<bool>> condition)
+    {
+        for (var i = 0; i < 50 && !await condition(); i++) await Task.Delay(100);
+        Assert.True(await condition());
+    }
+}
