@@ -19,7 +19,10 @@ public class ApiStore
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
     private readonly HashSet<string> _boolActions;
+    private readonly HashSet<string> _objectActions;
     private readonly JObject _routes;
+    private readonly JObject _envelopes;
+    private readonly JObject _bodies;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -35,15 +38,39 @@ public class ApiStore
         _listActions = new HashSet<string>(json["ListActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _idActions = new HashSet<string>(json["IdActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _objectActions = new HashSet<string>(json["ObjectActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
+        _envelopes = json["Envelopes"] as JObject ?? new JObject();
+        _bodies = json["Bodies"] as JObject ?? new JObject();
     }
 
+    /// <summary>
+    /// Answers the route; a fixed answer or an envelope in the settings may also name the route by
+    /// its segments less the ids. A route under Envelopes is answered inside an object, under the
+    /// property that its callers read.
+    /// </summary>
     public async Task<IResult> Handle(HttpContext http, string path)
     {
+        var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
+        if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
+            return Json(fixedAnswer);
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
-        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+        if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
+            return Json(true);
+        if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
+            return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
+        return result;
+    }
+
+    /// <summary>
+    /// The setting that names the route by its segments less the ids, with or without the method.
+    /// </summary>
+    private static JToken Named(JObject settings, string method, string path)
+    {
+        var bare = string.Join('/', (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).Where(s => !long.TryParse(s, out _)));
+        return settings.GetValue($"{method} {bare}", StringComparison.OrdinalIgnoreCase) ?? settings.GetValue(bare, StringComparison.OrdinalIgnoreCase);
     }
 
     private async Task<IResult> Act(HttpContext http, string path)
@@ -51,6 +78,9 @@ public class ApiStore
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
+        // A route under Bodies sends its item inside an object, under the property named.
+        if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
+            body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
@@ -80,6 +110,14 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) || _idActions.Contains(calledRoute) ? IdOf(created) : created);
+                case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
+                    // A Save, or an object sent to the controller itself, stores what was sent: under
+                    // its Id when that is stored, else as a new item.
+                    saved = (JObject)saved.DeepClone();
+                    var at3 = items.FindIndex(i => SameId(i, IdOf(saved)));
+                    if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
+                    else items[at3] = saved;
+                    return Json(saved);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
@@ -105,12 +143,23 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
+            // was sent, any other name answers it (or what was sent, while there is none).
+            if (_objectActions.Contains(name))
+            {
+                if (name.StartsWith("Set", StringComparison.OrdinalIgnoreCase) && body is JObject replacing)
+                {
+                    items.Clear();
+                    items.Add((JObject)replacing.DeepClone());
+                }
+                return Json(items.LastOrDefault() ?? body ?? new JObject());
+            }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request));
             // An enum's pairs (GetEnumPairs/{name}) are the members of the front end's enum of that name.
             if (method == "GET" && segments.Length >= 2 && segments[^2].Equals("GetEnumPairs", StringComparison.OrdinalIgnoreCase) && EnumPairs(segments[^1]) is JArray pairs)
                 return Json(pairs);
-            if (method == "GET" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
+            if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
@@ -125,6 +174,9 @@ public class ApiStore
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
+            // A read posted to the route of a store itself (nothing after it) answers the item it holds last.
+            if (method == "POST" && action == "" && keyLength == segments.Length && items.Count > 0)
+                return Json(items[^1]);
             // An action posted with no body on the id of a stored item answers that item.
             if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
                 return Json(acted);
@@ -317,6 +369,10 @@ public class ApiStore
             if (to != null)
                 return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
         }
+        // Else a route named by its segments less the ids (ids inside it) is answered as the store
+        // route it names, its ids after it.
+        if (Named(_routes, method, string.Join('/', segments)) is JToken whole)
+            return whole.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Where(s => long.TryParse(s, out _))).ToArray();
         return segments;
     }
 

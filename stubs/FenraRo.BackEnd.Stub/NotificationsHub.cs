@@ -17,7 +17,8 @@ public class NotificationsHub : Hub
     public void SetErgodotisId(int ergodotisId) { }
 
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
-    // imports and the jobs below are told at once that they have ended (every step finished, nothing read).
+    // imports, the payroll administration's jobs and the staff administration's jobs below are told at once that they
+    // have ended.
 
     private static object ApografiEnded
     {
@@ -29,25 +30,28 @@ public class NotificationsHub : Hub
     }
 
 
+    // What an ended payroll job reports: finished, with no errors.
+    private static object Ended => new { Finished = true, YpologismosCompleted = true, HasStoppingError = false, Errors = Array.Empty<object>() };
+
     public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
-    public void StartAnathesiProtyponMisthodosias(object a1) { }
+    public Task StartAnathesiProtyponMisthodosias(object a1) => Clients.Caller.SendAsync("AnathesiProtyponMisthodosiasProgressed", Ended);
     public void StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) { }
     public void StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) { }
     public Task StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAntlisiErgazomenonGiaAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
-    public void StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) { }
+    public Task StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) => Clients.Caller.SendAsync("AntlisiErgazomenonMeTaSostaStoicheiaProgressed", Ended);
     public void StartAntlisiErgazomenonParousiologiou(object a1) { }
     public void StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) { }
     public void StartApostoliEmailApodeixisPliromisErgazomenou(object a1) { }
     public void StartCheckKlimakia() { }
     public void StartCreateAnadromikaStoicheiaSynola(object a1) { }
-    public void StartDimiourgiaForon(object a1, object a2) { }
-    public void StartDimiourgiaParametronYpologismou(object a1) { }
-    public void StartEnimerosiOlonTonOsyk() { }
-    public void StartEnimerosiProtypaStoixeia() { }
-    public void StartEnimerosiSymvaseonErgani(object a1) { }
-    public void StartGetMergeErgazomenous(object a1) { }
+    public Task StartDimiourgiaForon(object a1, object a2) => Clients.Caller.SendAsync("DimiourgiaForonProgressed", Ended);
+    public Task StartDimiourgiaParametronYpologismou(object a1) => Clients.Caller.SendAsync("DimiourgiaParametronYpologismouProgressed", Ended);
+    public Task StartEnimerosiOlonTonOsyk() => Clients.Caller.SendAsync("EnimerosiOlonTonOsykProgressed", Ended);
+    public Task StartEnimerosiProtypaStoixeia() => Clients.Caller.SendAsync("EnimerosiProtypaStoixeiaProgressed", Ended);
+    public Task StartEnimerosiSymvaseonErgani(object a1) => Clients.Caller.SendAsync("EnimerosiSymvaseonErganiProgressed", Ended);
+    public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", Ended);
     public void StartImportArcheioDayk(object a1) { }
     public Task StartMazikiAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public Task StartMazikiAnathesiOrarion(object a1) => Clients.Caller.SendAsync("MazikiAnathesiOrarionProgressed", new { YpologismosCompleted = true, SynoloErgazomenon = Count(a1, "ErgazomenoiIds"), YpologismenoiErgazomenoi = Count(a1, "ErgazomenoiIds"), Errors = Array.Empty<object>() });
@@ -60,11 +64,7 @@ public class NotificationsHub : Hub
     public void StartMazikiProsthikiEggrafon(object a1) { }
     public void StartMazikoYpologismoMisthodosias(object a1) { }
     public void StartMazikoYpologismoProsopikou(object a1) { }
-    // The bulk jobs of the staff administration screens are told at once that they have ended, with
-    // the counts of what they sent and nothing read.
-
-    private static object Ended => new { Finished = true, CurrentStep = 0, AllSteps = 0, HasStoppingError = false };
-
+    // The staff administration's bulk jobs report the counts of what they sent, and nothing read.
     private static int Count(object request, string property) =>
         request is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.Object } json
             ? json.EnumerateObject().Where(p => p.Name.Equals(property, StringComparison.OrdinalIgnoreCase) && p.Value.ValueKind == System.Text.Json.JsonValueKind.Array)
