@@ -85,7 +85,7 @@ public class ApiStore
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));
-        segments = Alias(method, segments);
+        segments = Alias(method, segments, out var named);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
@@ -168,6 +168,9 @@ public class ApiStore
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
                 return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            // A read whose route names the values in its segments answers the stored item that holds them.
+            if (method == "GET" && named != null)
+                return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
             // A Get... read on the id of a stored item answers that item.
             if (method == "GET" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject got)
                 return Json(got);
@@ -313,6 +316,9 @@ public class ApiStore
             var bounds = filter[1..^1].Split(',');
             return InRange(value, bounds[0], (a, b) => a >= b) && InRange(value, bounds[1], (a, b) => a <= b);
         }
+        // A day sent to filter a whole number (a year) matches that day's year.
+        if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+            return (long)value == day.Year;
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
@@ -360,14 +366,27 @@ public class ApiStore
     /// A route listed under Routes in the settings (its leading segments, optionally after the
     /// method) is answered as the route it names there, with the rest of its segments kept.
     /// </summary>
-    private string[] Alias(string method, string[] segments)
+    private string[] Alias(string method, string[] segments, out JObject named)
     {
+        named = null;
         for (var n = segments.Length; n > 0; n--)
         {
             var prefix = string.Join('/', segments.Take(n));
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
-            if (to != null)
-                return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
+            if (to == null) continue;
+            // Segments written "{Name}" in the route it names take the called route's next segments
+            // as the values of those properties.
+            var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
+            var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
+            var rest = segments.Skip(n).ToArray();
+            if (names.Count > 0)
+            {
+                named = new JObject();
+                foreach (var (name, value) in names.Zip(rest))
+                    named[name] = long.TryParse(value, out var number) ? number : value;
+                rest = rest.Skip(names.Count).ToArray();
+            }
+            return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
         }
         // Else a route named by its segments less the ids (ids inside it) is answered as the store
         // route it names, its ids after it.
