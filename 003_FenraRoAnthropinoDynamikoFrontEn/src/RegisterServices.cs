@@ -101,6 +101,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp
             // Scans the assembly holding this validator and registers every validator class in it;
             // validators in other assemblies are not picked up.
             services.AddValidatorsFromAssemblyContaining<AitisiAdeiasValidator>();
+            services.AddScoped<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Validators.ErganiArcheioValidator>();
         }
     }
 }

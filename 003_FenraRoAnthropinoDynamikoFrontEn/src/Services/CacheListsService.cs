@@ -124,7 +124,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
                 return EpimorfoseisList;
         }
 
-        public async Task<List<EidosTitlouSpoudonDto>> GetAllEidiTitlonSpoudonCached(bool refreshCache = false)
+        /// <summary>
+        /// includeInactive is taken for the callers that pass it; the degree kinds carry no
+        /// inactive flag, so the list is the same either way.
+        /// </summary>
+        public async Task<List<EidosTitlouSpoudonDto>> GetAllEidiTitlonSpoudonCached(bool refreshCache = false, bool includeInactive = true)
         {
             // Passing refreshCache refetches and replaces the list even when one is cached; the
             // other lists here have no such option and keep their first result for the life of

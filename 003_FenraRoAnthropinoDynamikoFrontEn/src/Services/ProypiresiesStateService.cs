@@ -191,13 +191,13 @@ public class ProypiresiesStateService
 
         // The dropdown is filtered by the eidosProypiresias argument, not by the edited row's own
         // type. Callers must pass the matching type when editing.
-        if (eidosProypiresias == EidosProypiresias.Mitrisi)
+        if (eidosProypiresias == EidosProypiresias.Thetiki)
         {
-            AitiologiesProipiresiasDropdown = AitiologiesProipiresiasList.Where(x => x.EidosProypiresias == EidosProypiresias.Mitrisi).ToList();
+            AitiologiesProipiresiasDropdown = AitiologiesProipiresiasList.Where(x => x.EidosProypiresias == EidosProypiresias.Thetiki).ToList();
         }
         else
         {
-            AitiologiesProipiresiasDropdown = AitiologiesProipiresiasList.Where(x => x.EidosProypiresias == EidosProypiresias.MiMitrisi).ToList();
+            AitiologiesProipiresiasDropdown = AitiologiesProipiresiasList.Where(x => x.EidosProypiresias == EidosProypiresias.Arnitiki).ToList();
         }
 
         IsAddModalOpen = true;
@@ -233,12 +233,12 @@ public class ProypiresiesStateService
     {
         // These lists are built only from the loaded page of at most 100 rows. They become null
         // when nothing has been loaded yet.
-        MetrithisesProipiresiesList = ProipiresiesSubset?.Data.Where(p => p.EidosProypiresias == EidosProypiresias.Mitrisi).ToList();
-        MiProsmetrithisesProipiresiesList = ProipiresiesSubset?.Data.Where(p => p.EidosProypiresias == EidosProypiresias.MiMitrisi).ToList();
+        MetrithisesProipiresiesList = ProipiresiesSubset?.Data.Where(p => p.EidosProypiresias == EidosProypiresias.Thetiki).ToList();
+        MiProsmetrithisesProipiresiesList = ProipiresiesSubset?.Data.Where(p => p.EidosProypiresias == EidosProypiresias.Arnitiki).ToList();
         SynolaProipiresion = ProipiresiesSubset?.Data.ToList().CalcSynolaProipiresion(ImerominiaYpologismou, ImerominiaDiorismouAnalipsis);
         // This throws if ProipiresiesSubset is null, because MetrithisesProipiresiesList is then
         // null.
-        MetrithisaIdiotikouTomea = MetrithisesProipiresiesList.Where(p => p.ProelefsiProypiresias == ProelefsiProypiresias.Idiotiko)
+        MetrithisaIdiotikouTomea = MetrithisesProipiresiesList.Where(p => p.ProelefsiProypiresias == ProelefsiProypiresias.Idiotikou)
                                                               .Sum(p => p.SynoloImeron);
     }
     /// <summary>

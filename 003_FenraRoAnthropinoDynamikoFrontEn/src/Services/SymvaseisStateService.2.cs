@@ -2,7 +2,6 @@ using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.Abstractions.Helpers;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Pages.Symvaseis;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
@@ -458,14 +457,14 @@ public class SymvaseisStateService<T> where T : SymvasiMeStoicheiaDto
     {
         if (etiketesIds == null || !etiketesIds.Any())
         {
-            symvasi.Etiketes = new List<Abstractions.SymvasiEtiketaDto>();
+            symvasi.Etiketes = new List<FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.SymvasiEtiketaDto>();
             return;
         }
         foreach (int etiketaId in etiketesIds)
         {
             if (symvasi.Etiketes.Any(e => e.EtiketaId == etiketaId) == false)
             {
-                symvasi.Etiketes.Add(new Abstractions.SymvasiEtiketaDto
+                symvasi.Etiketes.Add(new FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.SymvasiEtiketaDto
                 {
                     EtiketaId = etiketaId,
                     SymvasiId = symvasi.Id

@@ -141,7 +141,7 @@ public class DiastimaAdeiasBaseVm
 
     public override string ToString()
     {
-        return Dto.GetDescription(EidosAdeiasPerigrafi);
+        return ((IDiastimaAdeias)Dto).GetDescription(EidosAdeiasPerigrafi);
     }
 
     public DiastimaAdeiasBaseVm()

@@ -18,5 +18,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 
         [Description("ΙΕΚ Διετούς Φοίτησης")]
         IekDietes,
+        [Description("Κανένας")]
+        Kanenas
     }
 }

@@ -16,6 +16,8 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 
         [Description("Εκ Περιτροπής")]
         EkPeritropis,
+        [Description("Επί Χρόνου")]
+        EpiXronou
 
     }
 }

@@ -11,6 +11,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         Stathero = 1,
 
         [Description("Μεταβαλλόμενο")]
-        Metavallomeno = 2
+        Metavallomeno = 2,
+        [Description("Σύντομο Διάστημα Ωραρίου")]
+        SuntomoDiastimaOrariou = 3,
+        [Description("Έκτακτο Διάστημα Ωραρίου")]
+        EktakoDiastimaOrariou = 4
     }
 }

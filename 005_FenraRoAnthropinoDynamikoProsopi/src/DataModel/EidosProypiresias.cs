@@ -11,6 +11,8 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         Thetiki = 1,
         
         [Description("Αρνητική")]
-        Arnitiki = 2
+        Arnitiki = 2,
+        [Description("Διπλωματικός, Είδος Ημέρα")]
+        DiplomatikosEidosImemra = 3
     }
 }

@@ -10,6 +10,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Προεπιλογή")]
         Default = 0,
         [Description("Επιλογή")]
-        Select = 1
+        Select = 1,
+        [Description("Επεξεργασία")]
+        EditMode = 2,
+        [Description("Επιλογή σε Παράθυρο")]
+        ForModalSelection = 3
     }
 }

@@ -21,7 +21,17 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         Egkyro = 3,
 
         [Description("Άκυρο")]
-        Akyro = 4
+        Akyro = 4,
+        [Description("Υποβλήθηκε")]
+        Ypovlithike = 6,
+        [Description("Σε Επεξεργασία")]
+        ENARKSISEpexergasia = 7,
+        [Description("Οριστικό")]
+        Oristiko = 8,
+        [Description("Σε Εκκρεμότητα")]
+        SeLamekanoEkkremous = 9,
+        [Description("Προσκομίστηκε και Επαληθεύτηκε")]
+        ProskomiseKaiEpalitheutike = 10
 
     }
 }

@@ -16,6 +16,34 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Σφάλμα")]
         Sfalma = 4,
         [Description("Κλειδωμένος")]
-        Kleidomenos = 5
+        Kleidomenos = 5,
+        [Description("Δεν Υπολογίστηκε")]
+        DenYpologistike = 6,
+        [Description("Αρχικός Υπολογισμός Ισχύει")]
+        ArxikosYpologismosIschiei = 7,
+        [Description("Υπολογισμός Ολοκληρώθηκε")]
+        YpologismosOloklirothike = 8,
+        [Description("Οριστικοποιημένο")]
+        Oristikopoiimeno = 9,
+        [Description("Δημιουργήθηκε")]
+        Created = 10,
+        [Description("Σε Εξέλιξη")]
+        InProgress = 11,
+        [Description("Ολοκληρώθηκε")]
+        Completed = 12,
+        [Description("Ακυρώθηκε")]
+        Cancelled = 13,
+        [Description("Μόνο για Ανάγνωση")]
+        ReadOnly = 14,
+        [Description("Δημιουργημένος")]
+        Dimiourgimenos = 15,
+        [Description("Εκκρεμής")]
+        Ekkremis = 16,
+        [Description("Υπολογίστηκε")]
+        Ypologisthike = 17,
+        [Description("Αποτυχημένο από Εργοδότη")]
+        ApotyximenoApoErgodoti = 18,
+        [Description("Κλειστό")]
+        Kleisto = 19
     }
 }

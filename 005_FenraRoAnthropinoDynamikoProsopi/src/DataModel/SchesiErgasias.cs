@@ -16,6 +16,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Έργου")]
         Ergou = 4,
         [Description("Ανεξαρτήτων Υπηρεσιών")]
-        AnexartitonYpiresion = 5
+        AnexartitonYpiresion = 5,
+        [Description("Διερευνητές ΕΡΓΑΝΗ")]
+        DierefnitesERGANI = 6,
+        [Description("Μόνιμος Υπάλληλος")]
+        MonimosYpallilos = 7
     }
 }

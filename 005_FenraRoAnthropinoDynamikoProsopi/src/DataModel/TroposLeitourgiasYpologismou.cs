@@ -17,6 +17,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         StahtheroMk = 3,
 
         [Description("Χωρίς Υπολογισμό")]
-        ChorisYpologismo = 4
+        ChorisYpologismo = 4,
+        [Description("Δεν Υπολογίζεται")]
+        DenYpologizetai = 5,
+        [Description("Υπολογισμός με Βαθμό")]
+        YpologismosMeVathmou = 6
     }
 }

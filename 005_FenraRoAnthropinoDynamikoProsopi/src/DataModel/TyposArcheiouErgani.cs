@@ -25,6 +25,24 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Εισαγωγή Εργαζομένων Πρακτικής Άσκησης")]
         AntlisiErgazomenonApoErganiPraktikiAskisi = 15,
         [Description("Πίνακες Προσωπικού (ΝΕΟ) (Και για Ε4 ΕΤΗΣΙΟ)")]
-        PinakesProsopikouNeo = 20
+        PinakesProsopikouNeo = 20,
+        [Description("Παράταξη")]
+        Parakataxi = 21,
+        [Description("Επιστροφή")]
+        Epistrofi = 22,
+        [Description("Λήξη")]
+        Lixi = 23,
+        [Description("Κατάθεση")]
+        Katathesi = 24,
+        [Description("Πράξη Αναγνώρισης")]
+        PraxiAnagnorisis = 25,
+        [Description("Εργοδοτική Αναφορά Συλλόγου")]
+        ErgodotikiAnaforaSyllogou = 26,
+        [Description("Εργοδοτική Αναφορά Ελληνικού Δημοσίου")]
+        ErgodotikiAnaforaEllinikouDimosiou = 27,
+        [Description("Εργοδοτική Αναφορά Επιχείρησης")]
+        ErgodotikiAnaforaEpixeirisis = 28,
+        [Description("Μη Έγκυρο")]
+        Invalid = 0
     }
 }

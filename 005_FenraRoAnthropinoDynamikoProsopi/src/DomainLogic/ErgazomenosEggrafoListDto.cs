@@ -12,6 +12,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Stays null when the document has not been through a check yet, so it cannot be read as
         /// "checked".
         /// </summary>
+        public DateTime CreationTime { get; set; }
         public DateTime? ImerominiaApantisisElegxou { get; set; }
         public string ErgazomenosPerigrafi { get; set; }
         /// <summary>

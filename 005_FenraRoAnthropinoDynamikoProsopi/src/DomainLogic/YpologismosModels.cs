@@ -10,7 +10,9 @@ public enum TyposEnimerosisKartelasErgazomenou
 
     ApoErgani = 1,
 
-    ApoGovHub = 2
+    ApoGovHub = 2,
+    AlloiPara = 3,
+    Beltiotopoiisi = 4
 }
 public enum TyposPlasmatikouXronou
 {

@@ -19,7 +19,6 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 
 using FenraRo.Core;
-using FenraRo.Core.Abstractions;
 using FenraRo.AnthropinoDynamiko.FrontEnd;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;

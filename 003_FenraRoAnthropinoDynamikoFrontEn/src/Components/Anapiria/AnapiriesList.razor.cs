@@ -1,13 +1,9 @@
-using FenraRo.AnthropinoDynamiko.Abstractions.Dtos.LookUps;
-using FenraRo.AnthropinoDynamiko.DataAnnotations;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
-using FenraRo.AnthropinoDynamiko.Http.Services;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions.Dtos.LookUps;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;

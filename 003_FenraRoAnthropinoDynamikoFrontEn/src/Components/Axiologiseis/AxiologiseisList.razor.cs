@@ -11,7 +11,6 @@ using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;
 using Telerik.DataSource;
 using Microsoft.AspNetCore.Components.Routing;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.DiadikasiaAksiologisis;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;

@@ -423,7 +423,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Axiologise
             builder.OpenComponent<ErgazomenosList>(118);
             // The list opens in selection mode without reports or actions. It calls back once with
             // the full chosen set, not per row.
-            builder.AddAttribute(119, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+            builder.AddAttribute(119, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
             builder.AddAttribute(120, "ShowReportsAndActions", false);
             builder.AddAttribute(121, "SubsetRequest", ErgazomenoiSubsetRequest);
             builder.AddAttribute(122, "ErgazomenoiSelectionCompleted", EventCallback.Factory.Create<List<ErgazomenosProsopikoListDto>>(this, selectedErg => OnSelectedErgazomenoiChanged(selectedErg)));

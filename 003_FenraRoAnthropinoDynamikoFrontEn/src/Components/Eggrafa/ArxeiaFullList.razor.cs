@@ -50,7 +50,7 @@ public class ArxeiaFullList : BaseList<ErgazomenosEggrafoListDto>
             // Reloading the data is left to the caller, through OnFiltersChanged.
             if (_filterEidosEggrafou == value) return;
             _filterEidosEggrafou = value;
-            _setFilter(nameof(EggrafoErgazomenouDto.EidosEggrafouId), value.ToString());
+            _setFilter(nameof(ErgazomenosEggrafoListDto.EidosEggrafouId), value.ToString());
         }
     }
 
@@ -61,7 +61,7 @@ public class ArxeiaFullList : BaseList<ErgazomenosEggrafoListDto>
         {
             if (_filterKatastasiEggrafou == value) return;
             _filterKatastasiEggrafou = value;
-            _setFilter(nameof(EggrafoErgazomenouDto.KatastasiEggrafou), value.ToString());
+            _setFilter(nameof(ErgazomenosEggrafoListDto.KatastasiEggrafou), value.ToString());
         }
     }
 
@@ -72,7 +72,7 @@ public class ArxeiaFullList : BaseList<ErgazomenosEggrafoListDto>
         {
             if (_filterDocumentName == value) return;
             _filterDocumentName = value;
-            _setFilter(nameof(EggrafoErgazomenouDto.DocumentName), value?.ToString());
+            _setFilter(nameof(ErgazomenosEggrafoListDto.DocumentName), value?.ToString());
         }
     }
 
@@ -87,7 +87,7 @@ public class ArxeiaFullList : BaseList<ErgazomenosEggrafoListDto>
             _filterErgazomenoiId = value;
             // A null employee id is passed as null rather than an empty string, so _setFilter
             // removes the filter.
-            _setFilter(nameof(EggrafoErgazomenouDto.ErgazomenosId), value.HasValue ? value.ToString() : null);
+            _setFilter(nameof(ErgazomenosEggrafoListDto.ErgazomenosId), value.HasValue ? value.ToString() : null);
         }
     }
 
@@ -130,13 +130,13 @@ public class ArxeiaFullList : BaseList<ErgazomenosEggrafoListDto>
             Filters = new List<PropertyFilter>(),
             Sorts = new List<PropertySort>
             {
-                new(nameof(EggrafoErgazomenouDto.Id), true)
+                new(nameof(ErgazomenosEggrafoListDto.Id), true)
             }
         };
         // When specific document Ids are given, the list is limited to them. BuildRenderTree also
         // hides the filter card, so only this fixed filter applies.
         if (EggrafaErgazomenonIds != null && EggrafaErgazomenonIds.Count > 0)
-            SubsetRequest.Filters.Add(new PropertyFilter(nameof(EggrafoErgazomenouDto.Id),
+            SubsetRequest.Filters.Add(new PropertyFilter(nameof(ErgazomenosEggrafoListDto.Id),
                 // Convert the IEnumerable (List) object to a string
                 FilterHelper.EnumerableToPropertyFilterValue(EggrafaErgazomenonIds, false)));
 
@@ -192,7 +192,7 @@ public class ArxeiaFullList : BaseList<ErgazomenosEggrafoListDto>
     /// </summary>
     protected void _CreateDateFilter(DateTime? apo, DateTime? eos)
     {
-        _setFilter(nameof(EggrafoErgazomenouDto.ImerominiaApantisisElegxou), FilterHelper.CreateDateRangeFilterValue(apo, eos));
+        _setFilter(nameof(ErgazomenosEggrafoListDto.ImerominiaApantisisElegxou), FilterHelper.CreateDateRangeFilterValue(apo, eos));
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)

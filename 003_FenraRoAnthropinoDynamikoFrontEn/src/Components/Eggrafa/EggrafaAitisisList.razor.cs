@@ -7,7 +7,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.Interfaces;
-using FenraRo.AnthropinoDynamiko.LetterBuilderApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;

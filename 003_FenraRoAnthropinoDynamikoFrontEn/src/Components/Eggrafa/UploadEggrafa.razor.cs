@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.Abstractions.Extensions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;

@@ -2,7 +2,6 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.ControlsDesign;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;

@@ -193,7 +193,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.EntaksiApo
 
             builder.OpenComponent<ConfirmationDialog>(224);
             builder.AddAttribute(225, "OnConfirm", EventCallback.Factory.Create(this, OnDeleteItemClicked));
-            builder.AddAttribute(226, "NotificationType", NotificationType.Warning);
+            builder.AddAttribute(226, "NotificationType", NotificationType.Warn);
             // Visibility comes from SelectedForDeleteId alone, so setting that id is all a row's
             // delete button needs to do.
             builder.AddAttribute(227, "Visible", SelectedForDeleteId.HasValue);

@@ -6,7 +6,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.EntaksiApochorisi;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Gnwseis;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Pym;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Uniform;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismos;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;

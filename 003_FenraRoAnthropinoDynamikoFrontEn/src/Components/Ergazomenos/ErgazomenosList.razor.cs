@@ -74,12 +74,12 @@ public class ErgazomenosList : ComponentBase
         // SubsetRequest; the filters panel edits them in place through OrganogrammaFilters.
         OrganogrammaFilters = new OrganogrammaFiltersDto()
         {
-            OrganogrammaIds = SubsetRequest.GetFilterList<int>("organogrammaIds", addIfNotExists: true),
-            MonadesIds = SubsetRequest.GetFilterList<int>("monadesIds", addIfNotExists: true),
-            MeYpagomenesMonades = SubsetRequest.GetFilterSingle<bool>("meYpagomenesMonades", addIfNotExists: true),
-            ErgazomenoiIds = SubsetRequest.GetFilterList<int>("ergazomenoiIds", addIfNotExists: true),
-            Onoma = SubsetRequest.GetFilterSingle<string>("onoma", addIfNotExists: true),
-            Eponimo = SubsetRequest.GetFilterSingle<string>("eponimo", addIfNotExists: true),
+            OrganogrammaIds = SubsetRequest.GetFilterList<int>("organogrammaIds", createFilter: true),
+            MonadesIds = SubsetRequest.GetFilterList<int>("monadesIds", createFilter: true),
+            MeYpagomenesMonades = SubsetRequest.GetFilterSingle<bool>("meYpagomenesMonades", createFilter: true),
+            ErgazomenoiIds = SubsetRequest.GetFilterList<int>("ergazomenoiIds", createFilter: true),
+            Onoma = SubsetRequest.GetFilterSingle<string>("onoma", createFilter: true),
+            Eponimo = SubsetRequest.GetFilterSingle<string>("eponimo", createFilter: true),
         };
 
         // AddRange appends to any filters already present, and OnInitialized runs once per

@@ -3,11 +3,8 @@ using FenraRo.AnthropinoDynamiko.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Models;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Interfaces;
@@ -198,7 +195,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
             //load photo image
             if (file.ContentType.StartsWith("image/"))
             {
-                Eikona.DatabaseFileInfoType = DatabaseFileInfoType.Eikona;
+                Eikona.DatabaseFileInfoType = DatabaseFileInfoType.Image;
                 Eikona.FilePath = "/images/" + file.Name;
             }
         }

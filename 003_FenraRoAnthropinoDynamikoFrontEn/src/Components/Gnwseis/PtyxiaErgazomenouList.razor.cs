@@ -112,7 +112,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Gnwseis
         {
             // The kinds are reloaded with forceRefresh before the result is applied. The dialog
             // may have created data that the cached list does not hold yet.
-            EidiTitlonSpoudonList = await CacheListsService.GetAllEidiTitlonSpoudonCached(forceRefresh: true);
+            EidiTitlonSpoudonList = await CacheListsService.GetAllEidiTitlonSpoudonCached(refreshCache: true);
 
             IsEpilogiTitlouSpoudonModalOpen = false;
             // The entry is looked up on the current page only, by the id remembered when the

@@ -222,9 +222,9 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
         {
             switch (selectedMoriodotisiEidosThesis.Value)
             {
-                case (int)MoriodotisiEidosThesis.Tmima:
+                case (int)MoriodotisiEidosThesis.Tmimatos:
                     return 2;
-                case (int)MoriodotisiEidosThesis.Dieuthinsi:
+                case (int)MoriodotisiEidosThesis.Dieuthinsis:
                     return 1;
                 default:
                     return 0;
@@ -333,17 +333,17 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
 
             if (IsAddSeDieuthinsiEnabled)
             {
-                req.SelectedEidiThesis.Add(MoriodotisiEidosThesis.Dieuthinsi);
+                req.SelectedEidiThesis.Add(MoriodotisiEidosThesis.Dieuthinsis);
             }
 
             if (IsAddSeGenikiDieuthinsiEnabled)
             {
-                req.SelectedEidiThesis.Add(MoriodotisiEidosThesis.GeniatDieuthinsi);
+                req.SelectedEidiThesis.Add(MoriodotisiEidosThesis.GenikisDieuthinsis);
             }
 
             if (IsAddSeTmimaEnabled)
             {
-                req.SelectedEidiThesis.Add(MoriodotisiEidosThesis.Tmima);
+                req.SelectedEidiThesis.Add(MoriodotisiEidosThesis.Tmimatos);
             }
             
             foreach (var ergazomenos in selectedErgazomenoi)
@@ -711,9 +711,9 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
             builder.AddAttribute(30, "ActiveTabIndexChanged", EventCallback.Factory.Create<int>(this, value => ActiveTabIndex = value));
             builder.AddAttribute(31, "ChildContent", (RenderFragment)(tabs =>
             {
-                RenderEidosThesisTab(tabs, 0, "Γενική Διεύθυνση", MoriodotisiEidosThesis.GeniatDieuthinsi);
-                RenderEidosThesisTab(tabs, 1, "Διεύθυνση", MoriodotisiEidosThesis.Dieuthinsi);
-                RenderEidosThesisTab(tabs, 2, "Τμήμα", MoriodotisiEidosThesis.Tmima);
+                RenderEidosThesisTab(tabs, 0, "Γενική Διεύθυνση", MoriodotisiEidosThesis.GenikisDieuthinsis);
+                RenderEidosThesisTab(tabs, 1, "Διεύθυνση", MoriodotisiEidosThesis.Dieuthinsis);
+                RenderEidosThesisTab(tabs, 2, "Τμήμα", MoriodotisiEidosThesis.Tmimatos);
             }));
             builder.CloseComponent();
             builder.CloseElement();
@@ -808,7 +808,7 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
         builder.AddAttribute(5, "ChildContent", (RenderFragment)(content =>
         {
             content.OpenComponent<ErgazomenosList>(0);
-            content.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+            content.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
             content.AddAttribute(2, "ShowReportsAndActions", false);
             content.AddAttribute(3, "SubsetRequest", ErgazomenoiSubsetRequest);
             content.AddAttribute(4, "ErgazomenoiSelectionCompleted", EventCallback.Factory.Create<List<ErgazomenosProsopikoListDto>>(this, selectedErg => OnSelectedErgazomenoiChanged(selectedErg)));
@@ -833,11 +833,11 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
             fieldSet.OpenElement(0, "div");
             fieldSet.AddAttribute(1, "class", "d-flex");
             RenderEidosThesisCheckBox(fieldSet, 2, null, IsAddSeGenikiDieuthinsiEnabled,
-                value => IsAddSeGenikiDieuthinsiEnabled = value, () => IsAddSeGenikiDieuthinsiEnabled, MoriodotisiEidosThesis.GeniatDieuthinsi);
+                value => IsAddSeGenikiDieuthinsiEnabled = value, () => IsAddSeGenikiDieuthinsiEnabled, MoriodotisiEidosThesis.GenikisDieuthinsis);
             RenderEidosThesisCheckBox(fieldSet, 3, "ml-3", IsAddSeDieuthinsiEnabled,
-                value => IsAddSeDieuthinsiEnabled = value, () => IsAddSeDieuthinsiEnabled, MoriodotisiEidosThesis.Dieuthinsi);
+                value => IsAddSeDieuthinsiEnabled = value, () => IsAddSeDieuthinsiEnabled, MoriodotisiEidosThesis.Dieuthinsis);
             RenderEidosThesisCheckBox(fieldSet, 4, "ml-3", IsAddSeTmimaEnabled,
-                value => IsAddSeTmimaEnabled = value, () => IsAddSeTmimaEnabled, MoriodotisiEidosThesis.Tmima);
+                value => IsAddSeTmimaEnabled = value, () => IsAddSeTmimaEnabled, MoriodotisiEidosThesis.Tmimatos);
             fieldSet.CloseElement();
         }));
         builder.CloseComponent();

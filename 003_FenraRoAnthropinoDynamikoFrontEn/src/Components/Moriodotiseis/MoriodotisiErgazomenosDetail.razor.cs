@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Localization;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.Components;

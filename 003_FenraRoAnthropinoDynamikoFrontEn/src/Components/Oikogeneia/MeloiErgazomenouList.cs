@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Components.Common;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Gnwseis;
@@ -307,10 +306,10 @@ public class MeloiErgazomenouList : CollapsablePagedList<MelosDto, CollapsableMe
         // An EidosMelous outside the three cases leaves the header span empty.
         switch (EidosMelous)
         {
-            case EidosMelous.Teknon:
+            case EidosMelous.Tekno:
                 builder.AddContent(5, "Τέκνα");
                 break;
-            case EidosMelous.Syzygos:
+            case EidosMelous.Sizigos:
                 builder.AddContent(6, "Σύζυγοι");
                 break;
             case EidosMelous.Allo:
@@ -671,7 +670,7 @@ public class MeloiErgazomenouList : CollapsablePagedList<MelosDto, CollapsableMe
         builder.AddAttribute(176, "class", "col-md-2 mt-3 d-flex flex-column align-items-center");
         // The option is rendered for every kind of member but hidden unless the member is a child.
         // Its value is still kept in the DTO.
-        builder.AddAttribute(177, "hidden", melos.EidosMelous != EidosMelous.Teknon);
+        builder.AddAttribute(177, "hidden", melos.EidosMelous != EidosMelous.Tekno);
         builder.OpenElement(178, "div");
         builder.AddAttribute(179, "class", "col-12");
         builder.AddMarkupContent(180, "<label>Παράταση δευτεροβάθμιας</label> ");
@@ -697,7 +696,7 @@ public class MeloiErgazomenouList : CollapsablePagedList<MelosDto, CollapsableMe
         builder.CloseComponent();
         // The expiry date comes from the DTO and is shown only for children. It uses a fixed
         // dd/MM/yyyy format, unlike the culture-based short dates elsewhere.
-        if (melos.EidosMelous == EidosMelous.Teknon && melos.ImerominiaLixisEpidomatosEnilikiosis.HasValue)
+        if (melos.EidosMelous == EidosMelous.Tekno && melos.ImerominiaLixisEpidomatosEnilikiosis.HasValue)
         {
             builder.OpenElement(196, "small");
             builder.AddAttribute(197, "class", "d-block");

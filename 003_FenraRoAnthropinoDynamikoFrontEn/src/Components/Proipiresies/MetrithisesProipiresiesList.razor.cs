@@ -1,7 +1,6 @@
 using System.Linq;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -101,7 +100,7 @@ public class MetrithisesProipiresiesList : ComponentBase
                     case EidosApascholisis.Pliris:
                         builder.AddMarkupContent(21, "<i class=\"fas fa-circle\"></i>");
                         break;
-                    case EidosApascholisis.Meriki:
+                    case EidosApascholisis.Merikis:
                         builder.AddMarkupContent(22, "<i class=\"fas fa-dot-circle\"></i>");
                         break;
                     case EidosApascholisis.EkPeritropis:

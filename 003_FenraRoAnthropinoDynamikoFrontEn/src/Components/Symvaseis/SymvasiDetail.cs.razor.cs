@@ -7,14 +7,11 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis.Partials;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergani;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;
 
-using ModelsErgazomenos = FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis.Models;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels.StoixeiaSymvasisErgani;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis

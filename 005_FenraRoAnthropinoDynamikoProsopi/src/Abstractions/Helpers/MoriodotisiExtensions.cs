@@ -13,7 +13,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers
         /// Returns null for a null record. Each set of four weights sums to 1.00, e.g. 0.35 + 0.20
         /// + 0.20 + 0.25 for Dieuthinsis.
         /// </summary>
-        public static MoriodotisiErgazomenosVathmologisiInfo GetSynolikiVathmologiaInfo(IMoriodotisiErgazomenos moriodotisiErgazomenos)
+        public static MoriodotisiErgazomenosVathmologisiInfo GetSynolikiVathmologiaInfo(this IMoriodotisiErgazomenos moriodotisiErgazomenos)
         {
             if (moriodotisiErgazomenos == null)
             {

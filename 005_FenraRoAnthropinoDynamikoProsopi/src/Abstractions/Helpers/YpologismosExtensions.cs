@@ -19,7 +19,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers
         /// calculation date.
         /// </summary>
         public static SynolaProipiresionDto CalcSynolaProipiresion(
-            List<ErgazomenosProypiresiaDto> proipiresies,
+            this List<ErgazomenosProypiresiaDto> proipiresies,
             DateTime imerominiaYpologismou,
             DateTime imerominiaDiorismouAnalipsis)
         {

@@ -46,7 +46,7 @@ public class ErgazomenosOrariaList : BaseList<ErgazomenosOrarioDto>
         base.OnInitialized();
 
         // Sorting by the start date descending lists the newest assignment first.
-        InitialSorts.Add(new PropertySort("Apo", isDescending: true));
+        InitialSorts.Add(new PropertySort("Apo", descending: true));
         // The filter captures ErgazomenosId once, as a string, when the component initializes.
         // Reading a different employee needs a new instance.
         InitialFilters.Add(new PropertyFilter("ErgazomenosId", (ErgazomenosId.ToString())));

@@ -1,0 +1,103 @@
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+
+namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa;
+
+/// <summary>
+/// The documents of one domain record of an employee (a contract, the personal documents, ...),
+/// each with its document kind: upload under a chosen kind, download and delete. Every change is
+/// handed to OnEggrafaErgazomenouChange with the list as it now stands.
+/// </summary>
+public partial class EggrafaWithTypeList
+{
+    [Parameter] public string HeaderTitle { get; set; }
+    [Parameter] public int ErgazomenosId { get; set; }
+    [Parameter] public int? DmsDomainTypeId { get; set; }
+    [Parameter] public string DmsDomainTypeName { get; set; }
+    [Parameter] public string DmsDomainTypePerigrafi { get; set; }
+    /// <summary>
+    /// The domain type whose document kinds are offered.
+    /// </summary>
+    [Parameter] public string DmsDomainTypeNameFilter { get; set; }
+    [Parameter] public List<ErgazomenosEggrafoListDto> Eggrafa { get; set; }
+    [Parameter] public TroposProvolisFormasEggrafouErgazomenou TroposProvolis { get; set; }
+    [Parameter] public EventCallback<List<ErgazomenosEggrafoListDto>> OnEggrafaErgazomenouChange { get; set; }
+    /// <summary>
+    /// A caller may pass its own documents service; otherwise the registered one is used.
+    /// </summary>
+    [Parameter] public ErgazomenoiEggrafaHttpService ErgazomenoiEggrafaHttpService { get; set; }
+
+    [Inject] private ErgazomenoiEggrafaHttpService RegisteredEggrafaHttpService { get; set; }
+    [Inject] private CacheListsService CacheListsService { get; set; }
+    [Inject] private IProsopikoAppStateService AppStateSrv { get; set; }
+
+    private ErgazomenoiEggrafaHttpService EggrafaHttpService => ErgazomenoiEggrafaHttpService ?? RegisteredEggrafaHttpService;
+
+    public EidosEggrafouDto[] EidiEggrafou { get; set; }
+    public List<ErgazomenosEggrafoListDto> EggrafaList { get; set; } = new();
+    public int? SelectedEidosEggrafouId { get; set; }
+    public int? IdToDelete { get; set; }
+    public bool IsLoading { get; set; }
+
+    protected override async Task OnInitializedAsync()
+    {
+        EidiEggrafou = (await CacheListsService.GetAllEidiEggrafoyCached())
+            ?.Where(ee => ee.DmsDomainType?.Name == DmsDomainTypeNameFilter)
+            .ToArray();
+    }
+
+    protected override void OnParametersSet()
+    {
+        EggrafaList = Eggrafa != null ? new List<ErgazomenosEggrafoListDto>(Eggrafa) : new();
+    }
+
+    private async Task HandleFileUpload(InputFileChangeEventArgs e)
+    {
+        IsLoading = true;
+        var eggrafa = new List<ErgazomenosEggrafoListDto>();
+        var streams = new List<TaldevelStreamContent>();
+        foreach (var file in e.GetMultipleFiles(10))
+        {
+            streams.Add(new TaldevelStreamContent
+            {
+                FileName = file.Name,
+                StreamContent = new StreamContent(file.OpenReadStream(AppStateSrv.FrontEndOptions.MaxAllowedUploadSizeInBytes))
+            });
+            eggrafa.Add(new ErgazomenosEggrafoListDto
+            {
+                DmsDomainType = DmsDomainTypeName,
+                DmsDomainTypeId = DmsDomainTypeId,
+                DmsDomainTypePerigrafi = DmsDomainTypePerigrafi,
+                ErgazomenosId = ErgazomenosId,
+                EidosEggrafouId = SelectedEidosEggrafouId ?? 0,
+                DocumentName = file.Name,
+                MimeType = file.ContentType,
+                KatastasiEggrafou = KatastasiEggrafou.EcheiYpovlithei,
+                ImerominiaProskomisis = DateTime.Now
+            });
+        }
+
+        var uploaded = await EggrafaHttpService.UploadFilesToEggrafa(eggrafa, streams);
+        if (uploaded != null)
+        {
+            EggrafaList.AddRange(uploaded);
+            await OnEggrafaErgazomenouChange.InvokeAsync(EggrafaList);
+        }
+        IsLoading = false;
+    }
+
+    private async Task DeleteEggrafo()
+    {
+        if (IdToDelete.HasValue && await EggrafaHttpService.DeleteEggrafoErgazomenou(IdToDelete.Value))
+        {
+            EggrafaList.RemoveAll(e => e.Id == IdToDelete.Value);
+            await OnEggrafaErgazomenouChange.InvokeAsync(EggrafaList);
+        }
+        IdToDelete = null;
+    }
+}

@@ -1,0 +1,119 @@
+using Bunit;
+using FenraRo.Tests.HrisApp;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+/// <summary>
+/// The staff screens for employees and their records, opened in the app against the stand-in.
+/// </summary>
+public class ErgazomenoiTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    [Fact]
+    public async Task The_employee_list_shows_the_stored_active_employees()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+
+        var app = ctx.RenderApp("/Ergazomenoi");
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
+        Assert.Contains("E001", app.Markup);
+    }
+
+    [Theory]
+    [InlineData("/anapiries", "Anapiria/AnapiriaErgazomenou", "Κινητική")]
+    [InlineData("/entaksi-apochorisi", "EntaksiApochorisi", "Δήμος Αθηναίων")]
+    [InlineData("/arxeia", "ErgazomenoiEggrafa", "ptyxio.pdf")]
+    [InlineData("/Moriodotiseis", "Moriodotiseis", "Μοριοδότηση Α")]
+    [InlineData("/ArcheiaErgani", "ArcheiaErgani", "Αρχείο Ε3")]
+    public async Task Each_records_list_shows_what_was_stored(string route, string controller, string text)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store(controller, new
+        {
+            Perigrafi = text, DocumentName = text, Foreas = text, Typos = 1, ErgazomenosId = 1, ErgazomenosPerigrafi = "Παπαδόπουλος Νίκος",
+            DmsDomainType = "ProsopikaEggrafaErgazomenou", TopothetiseisPerigrafi = new[] { "Τμήμα Α" }, Katastasi = 1, TyposArcheiouErgani = 3,
+        });
+
+        var app = ctx.RenderApp(route);
+
+        app.WaitForAssertion(() => Assert.Contains(text, app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_new_evaluation_is_saved_with_what_was_entered()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/Axiologiseis/Create");
+        app.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", app.Markup), Wait);
+
+        await app.InvokeAsync(() => app.Find("input.form-control[type=text]").Change("Αξιολόγηση 2025"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        Assert.Contains("Αξιολόγηση 2025", await Stored(ctx, "api/Axiologiseis/GetAll", "Αξιολόγηση 2025"));
+    }
+
+    [Fact]
+    public async Task An_ergani_file_is_loaded_and_its_changes_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ArcheiaErgani", new { Perigrafi = "Αρχείο Ε3", TyposArcheiouErgani = 3, Ergazomenoi = Array.Empty<object>() });
+
+        var app = ctx.RenderApp($"/ArcheiaErgani/{stored["Id"]}/");
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("input.form-control"), i => i.GetAttribute("value") == "Αρχείο Ε3"), Wait);
+        await app.InvokeAsync(() => app.FindAll("input.form-control").First(i => i.GetAttribute("value") == "Αρχείο Ε3").Change("Αρχείο Ε3 Ιανουαρίου"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        Assert.Contains("Αρχείο Ε3 Ιανουαρίου", await Stored(ctx, $"api/ArcheiaErgani/GetById/{stored["Id"]}", "Αρχείο Ε3 Ιανουαρίου"));
+    }
+
+    /// <summary>
+    /// What the stand-in answers at the route once it holds the text (or after the wait).
+    /// </summary>
+    private static async Task<string> Stored(HrisContext ctx, string route, string text)
+    {
+        var answer = "";
+        for (var i = 0; i < 50 && !answer.Contains(text); i++)
+        {
+            await Task.Delay(200);
+            answer = await ctx.BackEndClient.GetStringAsync(route);
+        }
+        return answer;
+    }
+
+    [Fact]
+    public async Task The_employee_preview_shows_the_stored_profile()
+    {
+        await using var ctx = await HrisContext.Start();
+        var profile = await ctx.Store("ErgazomenosProfile", new { ErgazomenosSnapshot = new { Onoma = "Νίκος", Eponimo = "Παπαδόπουλος", Afm = "123456789" } });
+
+        var app = ctx.RenderApp($"/Ergazomenos/Preview/{profile["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), Wait);
+        Assert.Contains("Προφίλ: Νίκος Παπαδόπουλος", app.Markup);
+    }
+}
+
+/// <summary>
+/// Rules the staff screens hold.
+/// </summary>
+public class ErgazomenoiRulesTests
+{
+    [Fact]
+    public void An_ergani_file_needs_a_type_and_a_description()
+    {
+        var validator = new FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Validators.ErganiArcheioValidator();
+
+        var empty = validator.Validate(new FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.ErganiArcheioDetailDto());
+        var filled = validator.Validate(new FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.ErganiArcheioDetailDto
+        {
+            TyposArcheiouErgani = FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel.TyposArcheiouErgani.E3, Perigrafi = "Αναγγελίες",
+        });
+
+        Assert.Equal(new[] { "TyposArcheiouErgani", "Perigrafi" }, empty.Errors.Select(e => e.PropertyName));
+        Assert.True(filled.IsValid);
+    }
+}
