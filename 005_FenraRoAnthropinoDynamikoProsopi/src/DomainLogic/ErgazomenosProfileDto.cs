@@ -36,6 +36,19 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         : OrganogrammaApp.DomainLogic.ErgazomenosBaseDto
     {
         public string PaliosKodikos { get; set; }
+
+        // Contact details, edited on the employee card's contact tab (as the snapshot names them).
+        public string Email { get; set; }
+        public string EmailErgasias { get; set; }
+        public string Kinito { get; set; }
+        public string KinitoErgasias { get; set; }
+        public string Stathero { get; set; }
+        public string Odos { get; set; }
+        public string Arithmos { get; set; }
+        public string TK { get; set; }
+        public string Periochi { get; set; }
+        public int? ChoraId { get; set; }
+        public int? AutodioikisiId { get; set; }
     }
 
     [EntityType(entityName: "ErgazomenosProsopiko")]

@@ -21,7 +21,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using ProsopikoApp.Web.Client.Components.Ypologismos;
 using Sotsera.Blazor.Toaster;
 using System.Linq.Expressions;
 using Telerik.Blazor;
@@ -534,7 +533,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         // YpologismosMeImerominiaDiorismou is present. Example: YpologismosMeImerominiaDiorismou
         // true with ImerominiaDiorismou null sends no request and keeps the previous result.
         if (Model != null
-         && (Model.TroposLeitourgiasYpologismou != TroposLeitourgiasYpologismou.AFixedValue
+         && (Model.TroposLeitourgiasYpologismou != TroposLeitourgiasYpologismou.StahtheroMk
           && (Model.YpologismosMeImerominiaDiorismou == true && Model.ImerominiaDiorismou != null
              || Model.YpologismosMeImerominiaDiorismou == false && Model.ImerominiaAnalipsisKathikontwn != null)))
         {
@@ -622,12 +621,12 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
     /// </summary>
     private void OnEnimerosiApoErganiClicked()
     {
-        TyposEnimerosis = TyposEnimerosisKartelasErgazomenou.Ergani;
+        TyposEnimerosis = TyposEnimerosisKartelasErgazomenou.ApoErgani;
     }
 
     private void OnEnimerosiApoGovHubClicked()
     {
-        TyposEnimerosis = TyposEnimerosisKartelasErgazomenou.GovHub;
+        TyposEnimerosis = TyposEnimerosisKartelasErgazomenou.ApoGovHub;
     }
 
     /// <summary>
@@ -811,7 +810,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
 
         // The same parameter set serves every knowledge list. Only the component type and the
         // initial list vary.
-        void RenderGnwseis<TComponent>(RenderTreeBuilder b, object? initialList) where TComponent : IComponent
+        void RenderGnwseis<TComponent>(RenderTreeBuilder b, object? initialList) where TComponent : Microsoft.AspNetCore.Components.IComponent
         {
             b.OpenComponent<TComponent>(300);
             b.AddAttribute(301, "ErgazomenosId", (int?)Model!.Id);
@@ -822,7 +821,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             b.CloseComponent();
         }
 
-        void RenderEggrafaList<TComponent>(RenderTreeBuilder b) where TComponent : IComponent
+        void RenderEggrafaList<TComponent>(RenderTreeBuilder b) where TComponent : Microsoft.AspNetCore.Components.IComponent
         {
             b.OpenComponent<TComponent>(331);
             b.AddAttribute(332, "ErgazomenosId", Model!.Id);
@@ -964,7 +963,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             builder.AddAttribute(73, "EditContext", _editContext);
             builder.AddAttribute(74, "ChildContent", (RenderFragment<EditContext>)(context => form =>
             {
-                form.OpenComponent<FluentValidator<FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators.ErgazomenosProsopikoValidator>>(75);
+                form.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators.ErgazomenosProsopikoValidator>>(75);
                 form.CloseComponent();
                 if (Model != null)
                 {
@@ -1159,7 +1158,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
 
                         RenderTab(tabs, "Άδειες", tab =>
                         {
-                            tab.OpenComponent<OriaAdeionList>(231);
+                            tab.OpenComponent<ErgazomenosOriaAdeion>(231);
                             tab.AddAttribute(232, "ErgazomenosId", (int?)Model.Id);
                             tab.CloseComponent();
                             // The filters need the list's SubsetRequest, which exists only after
@@ -1212,7 +1211,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
                                 tab.CloseElement();
                             }
                             RenderMeloi(tab, EidosMelous.Tekno, value => TeknaErgazomenouListComponent = (MeloiErgazomenouList)value);
-                            RenderMeloi(tab, EidosMelous.Syzygos, value => SizigoiErgazomenouListComponent = (MeloiErgazomenouList)value);
+                            RenderMeloi(tab, EidosMelous.Sizigos, value => SizigoiErgazomenouListComponent = (MeloiErgazomenouList)value);
                             RenderMeloi(tab, EidosMelous.Allo, value => AllaErgazomenouListComponent = (MeloiErgazomenouList)value);
                         });
 
@@ -1430,7 +1429,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         {
             // In AFixedValue mode the date and the heavy-work checkbox are disabled, and the
             // calculation component is hidden.
-            bool isNotFixedValue = Model.TroposLeitourgiasYpologismou != TroposLeitourgiasYpologismou.AFixedValue;
+            bool isNotFixedValue = Model.TroposLeitourgiasYpologismou != TroposLeitourgiasYpologismou.StahtheroMk;
 
             builder.OpenElement(393, "div");
             builder.AddAttribute(394, "class", "row");
