@@ -165,13 +165,14 @@ public class ApiStore
                 return Json(pairs);
             if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A Tree... read answers a tree, whatever its later segments name (e.g. WithOrganogrammaId).
+            if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
+                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
-            if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
-                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
             // A read whose route names the values in its segments answers the stored item that holds them.
             if (method == "GET" && named != null)
                 return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));

@@ -50,4 +50,15 @@ public class YpologismosMisthodosiasTests
         Assert.DoesNotContain("987654321", app.Markup);
         Assert.Equal("Μισθοδοσία Οκτωβρίου", app.FindAll("label").First(l => l.TextContent.StartsWith("Περιγραφή")).ParentElement.QuerySelector("input").GetAttribute("value"));
     }
+
+    [Fact]
+    public async Task The_org_chart_tree_the_screens_read_at_start_answers_a_tree()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Monada", new { Perigrafi = "Διοίκηση" });
+
+        var tree = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Organogramma/TreeMeErgazomenous/WithOrganogrammaId/1/{DateTime.Today:yyyy-MM-dd}/"));
+
+        Assert.Equal("Διοίκηση", (string)tree["children"][0]["NodeData"]["Perigrafi"]);
+    }
 }
