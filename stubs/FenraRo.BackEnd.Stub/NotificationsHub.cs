@@ -19,7 +19,8 @@ public class NotificationsHub : Hub
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
     // imports and the payroll administration's jobs are told at once that they have ended, and the
     // FMY statement's calculation and e-mails, the DAYK imports and calculations and the attendance
-    // register's fetches a moment after they start (nothing done).
+    // register's fetches a moment after they start (nothing done); the staff administration's bulk jobs
+    // at once, with the counts of what they sent.
 
     private static object ApografiEnded
     {
@@ -45,13 +46,19 @@ public class NotificationsHub : Hub
         return Task.CompletedTask;
     }
 
+    private static int Count(object request, string property) =>
+        request is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.Object } json
+            ? json.EnumerateObject().Where(p => p.Name.Equals(property, StringComparison.OrdinalIgnoreCase) && p.Value.ValueKind == System.Text.Json.JsonValueKind.Array)
+                  .Select(p => p.Value.GetArrayLength()).FirstOrDefault()
+            : 0;
+
     public void StartAnaktisiErgazomenonAnadromikou(object a1) { }
     public Task StartAnathesiProtyponMisthodosias(object a1) => Clients.Caller.SendAsync("AnathesiProtyponMisthodosiasProgressed", Ended);
     public Task StartAntlisiDedomenonApergionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApergionParousiologiouProgressed");
     public Task StartAntlisiDedomenonApousionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonApousionParousiologiouProgressed");
     public Task StartAntlisiDedomenonAstheneiasParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonAstheneiasParousiologiouProgressed");
     public Task StartAntlisiDedomenonYperorionParousiologiou(object a1, object a2) => EndsLater("AntlisiDedomenonYperorionParousiologiouProgressed");
-    public void StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() { }
+    public Task StartAntlisiErgazomenonGiaAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAntlisiErgazomenonGiaAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public Task StartAntlisiErgazomenonMeTaSostaStoicheia(object a1) => Clients.Caller.SendAsync("AntlisiErgazomenonMeTaSostaStoicheiaProgressed", Ended);
     public Task StartAntlisiErgazomenonParousiologiou(object a1) => EndsLater("AntlisiErgazomenonParousiologiouProgressed");
     public Task StartAntlisiOlonTonDedomenonParousiologiou(object a1, object a2) => EndsLater("AntlisiOlonTonDedomenonParousiologiouProgressed");
@@ -65,21 +72,21 @@ public class NotificationsHub : Hub
     public Task StartEnimerosiSymvaseonErgani(object a1) => Clients.Caller.SendAsync("EnimerosiSymvaseonErganiProgressed", Ended);
     public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", Ended);
     public Task StartImportArcheioDayk(object a1) => EndsLater("ImportArcheioDaykProgressed");
-    public void StartMazikiAllagiKladonEidikotiton() { }
-    public void StartMazikiAnathesiOrarion(object a1) { }
+    public Task StartMazikiAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
+    public Task StartMazikiAnathesiOrarion(object a1) => Clients.Caller.SendAsync("MazikiAnathesiOrarionProgressed", new { YpologismosCompleted = true, SynoloErgazomenon = Count(a1, "ErgazomenoiIds"), YpologismenoiErgazomenoi = Count(a1, "ErgazomenoiIds"), Errors = Array.Empty<object>() });
     public void StartMazikiAntlisiEggrafon(object a1) { }
     public void StartMazikiApostoliEmailsApodeixisPliromis(object a1) { }
     public Task StartMazikiApostoliEmailsVevaiosiFmy(object a1) => EndsLater("MazikiApostoliEmailsVevaiosiFmyProgressed");
-    public void StartMazikiEnarksiErgazomenon(object a1) { }
-    public void StartMazikiEnarksiErgazomenonApothikeusi(object a1) { }
+    public Task StartMazikiEnarksiErgazomenon(object a1) => Clients.Caller.SendAsync("MazikiEnarksiErgazomenonProgressed", new { Finished = true, ErganiErgazomenoiMitroo = Array.Empty<object>(), ErganiErgazomenoiEidikaEntypa = Array.Empty<object>(), Errors = Array.Empty<object>() });
+    public Task StartMazikiEnarksiErgazomenonApothikeusi(object a1) => Clients.Caller.SendAsync("MazikiEnarksiErgazomenonApothikeusiProgressed", new { Finished = true, SynoloEggrafon = Count(a1, "EpilegmenoiErgazomenoiAfms") + Count(a1, "ErgazomenoiExcel"), ApothikeumenesEggrafes = Count(a1, "EpilegmenoiErgazomenoiAfms") + Count(a1, "ErgazomenoiExcel"), ErganiErgazomenoiMitroo = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public void StartMazikiLipsiEggrafon(object a1) { }
     public void StartMazikiProsthikiEggrafon(object a1) { }
     public void StartMazikoYpologismoMisthodosias(object a1) { }
     public void StartMazikoYpologismoProsopikou(object a1) { }
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
-    public void StartSisxetisiEidikotiton() { }
-    public void StartSisxetisiKladon() { }
+    public Task StartSisxetisiEidikotiton() => Clients.Caller.SendAsync("SisxetisiEidikotitonProgressed", Ended);
+    public Task StartSisxetisiKladon() => Clients.Caller.SendAsync("SisxetisiKladonProgressed", Ended);
     public Task StartYpologismoKatastasisFmy(object a1, object a2) => EndsLater("YpologismoKatastasisFmyProgressed");
     public void StartYpologismosAnadromikon(object a1) { }
     public void StartYpologismosDedouleumenon(object a1) { }
