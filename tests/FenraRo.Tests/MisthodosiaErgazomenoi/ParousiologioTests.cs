@@ -18,7 +18,10 @@ public class ParousiologioTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Parousiologio", new { Perigrafi = "Παρουσιολόγιο Μαΐου", Etos = 2024, Minas = 5 });
 
-        var app = ctx.RenderApp("/Parousiologia");
+        // Opened from the home page, as the menu does, once the app has its options.
+        var app = ctx.RenderApp();
+        app.WaitForAssertion(() => Assert.Contains("ΤΟ ΠΡΟΦΙΛ ΜΟΥ", app.Markup), TimeSpan.FromSeconds(10));
+        await app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Parousiologia"));
 
         app.WaitForAssertion(() => Assert.Contains("Προσεχώς video με παρουσίαση του Παρουσιολογίου", app.Markup), TimeSpan.FromSeconds(10));
         Assert.DoesNotContain("Παρουσιολόγιο Μαΐου", app.Markup);
