@@ -117,6 +117,16 @@ public class ApiStore
                     if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
                     else items[at3] = saved;
                     return Json(saved);
+                case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
+                    var createdItems = createdList.OfType<JObject>().Select(each =>
+                    {
+                        var copy = (JObject)each.DeepClone();
+                        copy["Id"] = Interlocked.Increment(ref _lastId);
+                        RemoveOtherIdCasings(copy);
+                        items.Add(copy);
+                        return copy;
+                    }).ToList();
+                    return Json(_idActions.Contains(calledName) ? new JArray(createdItems.Select(IdOf)) : new JArray(createdItems));
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));

@@ -75,3 +75,14 @@ taldevelBlazor.hideAllTelerikAnimationContainers = function () {
     var active = document.activeElement;
     if (active && active.closest && active.closest(".k-combobox, .k-dropdown, .k-multiselect")) active.blur();
 };
+
+// Shows the action buttons of an org chart tree node (its "m-node-<id>" element) while the pointer is over it.
+taldevelBlazor.onMouseOverTreeNode = function (node) {
+    var actions = document.getElementById("m-node-" + node.getAttribute("data-nid"));
+    if (actions) actions.classList.remove("d-none");
+};
+
+taldevelBlazor.onMouseLeaveTreeNode = function (node) {
+    var actions = document.getElementById("m-node-" + node.getAttribute("data-nid"));
+    if (actions) actions.classList.add("d-none");
+};

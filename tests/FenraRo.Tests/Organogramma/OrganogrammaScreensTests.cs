@@ -186,4 +186,49 @@ public class OrganogrammaScreensTests
         var held = await Held(ctx, $"Monada/GetThesiById/{position["Id"]}", h => (string)h["Kodikos"] == "T01-A");
         Assert.Equal("T01-A", (string)held["Kodikos"]);
     }
+
+    [Fact]
+    public async Task A_succession_is_saved_only_with_both_units_and_a_version()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("OrganogrammaVersion", new { Perigrafi = "Έκδοση 2024", Trechon = true });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = 1 });
+        await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας", OrganogrammaId = 1 });
+        var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+        await Act(app, () => app.FindAll("a.nav-link").First(a => a.TextContent == "Διαδοχές"), e => e.Click());
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Δημιουργία Διαδοχής")), e => e.Click());
+        var create = () => app.FindAll(".k-window button").Last(b => b.TextContent.Contains("Δημιουργία"));
+
+        await Act(app, create, e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Τα πεδία Προκάτοχος και Διάδοχος πρέπει να είναι συμπληρωμένα", app.Markup), Wait);
+
+        await Act(app, () => app.Find(".k-window input[placeholder='Επιλέξτε Διάδοχο']"), e => e.Focus());
+        await Act(app, () => app.FindAll(".k-window li.k-list-item").First(li => li.TextContent.Contains("Τμήμα Μισθοδοσίας")), e => e.MouseDown());
+        await Act(app, create, e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Η επιλογή έκδοσης οργανογράμματος είναι απαραίτητη", app.Markup), Wait);
+        Assert.Empty(await Held(ctx, "DiadochiMonadas/GetAll", _ => true));
+    }
+
+    [Fact]
+    public async Task Positions_made_in_bulk_are_named_by_the_unit_and_must_start_within_the_version()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("OrganogrammaVersion", new { Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = 1 });
+        var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Μαζική Δημιουργία Θέσεων")), e => e.Click());
+        await Act(app, () => app.Find(".k-window input[type=number]:not([disabled])"), e => e.Change("2"));
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης ΘΕΣΗ 2", app.Markup), Wait);
+        var create = () => app.FindAll(".k-window button").Last(b => b.TextContent.Contains("Δημιουργία"));
+
+        await Act(app, () => app.Find(".k-window input.k-datepicker"), e => e.Change("2023-06-01"));
+        await Act(app, create, e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("έχει Από μικρότερο του Επιτρεπόμενου", app.Markup), Wait);
+
+        await Act(app, () => app.Find(".k-window input.k-datepicker"), e => e.Change("2024-02-01"));
+        await Act(app, create, e => e.Click());
+        var held = await Held(ctx, "Thesi/GetAll", h => h.Count() == 2);
+        Assert.Equal(new[] { "Διεύθυνση Διοίκησης ΘΕΣΗ 1", "Διεύθυνση Διοίκησης ΘΕΣΗ 2" },
+            held.Select(t => ((string)t["Titlos"]).Split(" (")[0]));
+    }
 }

@@ -492,7 +492,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.These
                         tabsBuilder.AddAttribute(117, "ChildContent", (RenderFragment)(tabBuilder =>
                         {
                             tabBuilder.OpenComponent<TopothetiseisList>(118);
-                            tabBuilder.AddAttribute(119, "TopothetisiMode", TopothetisiMode.Thesi);
+                            tabBuilder.AddAttribute(119, "TopothetisiMode", TopothetisiMode.Ypallilos);
                             // The cast matches the child's int? parameter. Blazor does not convert
                             // parameter values, so the type passed must match exactly.
                             tabBuilder.AddAttribute(120, "ThesiId", (int?)Model.Id);

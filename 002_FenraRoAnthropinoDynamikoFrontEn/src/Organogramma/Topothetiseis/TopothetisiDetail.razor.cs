@@ -61,7 +61,7 @@ public partial class TopothetisiDetail
 
 	    EidiMonadas  = await MonadaHttpService.GetEidiMonadasCachedAsync();
 	    TropoiEpilogis = EnumHelper.GetDescriptionsListEnum<TroposEpilogis>();
-	    if (TopothetisiMode == TopothetisiMode.Ergazomenwn)
+	    if (TopothetisiMode == TopothetisiMode.Ypallilos)
 	    {
 		    SubsetRequest request = new()
 		    {

@@ -42,7 +42,7 @@ public class MonacoEditorComponent : ComponentBase
     /// </summary>
     private async Task EditorOnDidInit()
     {
-        await _editor.SetValue(Content);
+        await _editor.SetValue(Content ?? string.Empty);
     }
 
     private StandaloneEditorConstructionOptions EditorConstructionOptions(StandaloneCodeEditor editor)
