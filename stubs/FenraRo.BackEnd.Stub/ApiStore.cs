@@ -175,11 +175,12 @@ public class ApiStore
                 return Json(pairs);
             if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
+            // A Tree... read answers a tree, whatever its later segments name (e.g. WithOrganogrammaId).
+            if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
+                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
-            if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
-                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
             if (_listActions.Contains(name))
                 return Json(new JArray(items));
             // A read whose route names the values in its segments answers the stored item that holds them.
