@@ -17,6 +17,19 @@ public class ApdEapTests
     internal static IElement Input(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, string label) =>
         app.FindAll("label").First(l => l.TextContent.Trim() == label).ParentElement!.QuerySelector("input, textarea")!;
 
+    [Theory]
+    [InlineData("ΕΑΠ - Πληρωμές", "ΕΑΠ - Πληρωμές")]
+    [InlineData("Αρχεία ΑΠΔ", "Αρχεία ΑΠΔ")]
+    public async Task The_menu_entry_opens_its_screen(string title, string heading)
+    {
+        await using var ctx = await HrisContext.Start();
+        var entry = new FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.MisthodosiaFrontEndAppMenuService().GetMenuItems().Single(m => m.Title == title);
+
+        var app = ctx.RenderApp(entry.Path);
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".card-title"), t => t.TextContent.Contains(heading)), Wait);
+    }
+
     [Fact]
     public async Task The_EAP_files_list_shows_the_stored_files()
     {
