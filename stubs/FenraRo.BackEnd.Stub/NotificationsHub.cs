@@ -48,7 +48,9 @@ public class NotificationsHub : Hub
     }
 
     private static int Count(object request, string property) =>
-        request is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.Object } json
+        request is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.String } text
+            ? Count(System.Text.Json.JsonDocument.Parse(text.GetString() ?? "{}").RootElement, property)
+        : request is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.Object } json
             ? json.EnumerateObject().Where(p => p.Name.Equals(property, StringComparison.OrdinalIgnoreCase) && p.Value.ValueKind == System.Text.Json.JsonValueKind.Array)
                   .Select(p => p.Value.GetArrayLength()).FirstOrDefault()
             : 0;
@@ -75,13 +77,13 @@ public class NotificationsHub : Hub
     public Task StartImportArcheioDayk(object a1) => EndsLater("ImportArcheioDaykProgressed");
     public Task StartMazikiAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public Task StartMazikiAnathesiOrarion(object a1) => Clients.Caller.SendAsync("MazikiAnathesiOrarionProgressed", new { YpologismosCompleted = true, SynoloErgazomenon = Count(a1, "ErgazomenoiIds"), YpologismenoiErgazomenoi = Count(a1, "ErgazomenoiIds"), Errors = Array.Empty<object>() });
-    public void StartMazikiAntlisiEggrafon(object a1) { }
+    public Task StartMazikiAntlisiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiAntlisiEggrafonProgressed", new { Finished = true, EggrafaErgazomenon = new Dictionary<int, object[]>(), Errors = Array.Empty<object>() });
     public Task StartMazikiApostoliEmailsApodeixisPliromis(object a1) => EndsLater("MazikiApostoliEmailsApodeixisPliromisProgressed");
     public Task StartMazikiApostoliEmailsVevaiosiFmy(object a1) => EndsLater("MazikiApostoliEmailsVevaiosiFmyProgressed");
     public Task StartMazikiEnarksiErgazomenon(object a1) => Clients.Caller.SendAsync("MazikiEnarksiErgazomenonProgressed", new { Finished = true, ErganiErgazomenoiMitroo = Array.Empty<object>(), ErganiErgazomenoiEidikaEntypa = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public Task StartMazikiEnarksiErgazomenonApothikeusi(object a1) => Clients.Caller.SendAsync("MazikiEnarksiErgazomenonApothikeusiProgressed", new { Finished = true, SynoloEggrafon = Count(a1, "EpilegmenoiErgazomenoiAfms") + Count(a1, "ErgazomenoiExcel"), ApothikeumenesEggrafes = Count(a1, "EpilegmenoiErgazomenoiAfms") + Count(a1, "ErgazomenoiExcel"), ErganiErgazomenoiMitroo = Array.Empty<object>(), Errors = Array.Empty<object>() });
-    public void StartMazikiLipsiEggrafon(object a1) { }
-    public void StartMazikiProsthikiEggrafon(object a1) { }
+    public Task StartMazikiLipsiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiLipsiEggrafonProgressed", new { InfoMessage = (string)null, ZippedEggrafaStream = (object)null, Error = (string)null });
+    public Task StartMazikiProsthikiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiProsthikiEggrafonProgressed", new { Finished = true, EggrafaErgazomenonIds = Array.Empty<int>(), HasStoppingError = false });
     public Task StartMazikoYpologismoMisthodosias(object a1) => EndsLater("YpologismosMisthodosiasProgressed");
     public void StartMazikoYpologismoProsopikou(object a1) { }
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
@@ -94,5 +96,5 @@ public class NotificationsHub : Hub
     public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
     public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");
     public void StartYpologismosMoriodotisis(object a1) { }
-    public void StartYpologismosOrionAdeias(object a1) { }
+    public Task StartYpologismosOrionAdeias(object a1) => Clients.Caller.SendAsync("YpologismosOrionAdeiasProgressed", new { YpologismosStarted = true, YpologismosCompleted = true, SynoloEggrafon = Count(a1, "ErgazomenoiIds"), YpologismenesEggrafes = Count(a1, "ErgazomenoiIds"), CalculationErrors = Array.Empty<object>(), SavedOria = Array.Empty<object>() });
 }

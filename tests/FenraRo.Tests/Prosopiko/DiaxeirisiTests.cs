@@ -140,6 +140,22 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task Tags_are_sent_in_bulk_for_the_employees_chosen_and_the_page_reports_success()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesProsopiko/MazikiProsthikiEtiketon");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find("section, .card").ParentElement!.TextContent), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη ετικετών")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η ενέργεια ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task A_schedule_without_its_weekly_hours_is_not_saved()
     {
         await using var ctx = await HrisContext.Start();
