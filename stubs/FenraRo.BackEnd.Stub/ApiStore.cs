@@ -24,6 +24,7 @@ public class ApiStore
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
     private readonly HashSet<string> _ownStores;
+    private readonly JObject _idActionRoutes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -44,6 +45,8 @@ public class ApiStore
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        // IdActions may also name a whole route (segments less the ids).
+        _idActionRoutes = new JObject((json["IdActions"]?.Values<string>() ?? []).Where(a => a.Contains('/')).Distinct(StringComparer.OrdinalIgnoreCase).Select(a => new JProperty(a, true)));
     }
 
     /// <summary>
@@ -112,7 +115,7 @@ public class ApiStore
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
                     items.Add(created);
-                    return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
+                    return Json(_idActions.Contains(calledName) || Named(_idActionRoutes, method, path) != null ? IdOf(created) : created);
                 case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
                     // A Save, or an object sent to the controller itself, stores what was sent: under
                     // its Id when that is stored, else as a new item.

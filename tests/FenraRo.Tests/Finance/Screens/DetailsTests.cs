@@ -1,0 +1,56 @@
+using AngleSharp.Dom;
+using Bunit;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.Finance.Screens;
+
+/// <summary>
+/// The detail screens load what the stand-in holds and send it back changed on save.
+/// </summary>
+public class DetailsTests
+{
+    private static IElement Field(IRenderedComponent<FenraRo.Finance.FrontEnd.App> app, string label) =>
+        app.FindAll("label").First(l => l.TextContent.Trim() == label).ParentElement!.QuerySelector("textarea, input")!;
+
+    [Theory]
+    [InlineData("/esoda/apodeixeis/", "apodeixeisesodon", "GetByID/", "Αιτιολογία*", false)]
+    [InlineData("/esoda/grammatia/", "grammatia", "", "Περιγραφή", true)]
+    [InlineData("/esoda/triplotipa/", "triplotipa", "", "Περιγραφή", true)]
+    [InlineData("/esoda/parastatikaesodwn/", "triplotipa", "", "Περιγραφή", true)]
+    public async Task Detail_saves_the_changed_text(string route, string controller, string read, string label, bool input)
+    {
+        await using var ctx = await FinanceContext.Start();
+        var stored = await ctx.Store(controller, new
+        {
+            SeiraId = 1, SeiraAA = "Α/9", AA = 9, HmeromhniaEkdosis = new DateTime(2026, 3, 1), HmerominiaEkdosis = new DateTime(2026, 3, 1),
+            EidosApodeixhsID = 1, EidosParastatikouEsodonId = 1, YpalilosID = 2, YpallilosID = 2, TroposEispraxhsID = 1, AforaId = 3,
+            EinaiEgkyro = true, OfeilethsId = 7, OfeilethsID = 7, Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία",
+            Aitiologia = "Τέλη", Perigrafi = "Τέλη", Eggrafes = Array.Empty<object>()
+        });
+
+        var app = ctx.OpenFromHome(route + stored["Id"]);
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == label)), TimeSpan.FromSeconds(10));
+        await app.InvokeAsync(() => { if (input) Field(app, label).Input("Τέλη ύδρευσης"); else Field(app, label).Change("Τέλη ύδρευσης"); });
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/{controller}/{read}{stored["Id"]}"), s => s.Contains("Τέλη ύδρευσης"));
+        Assert.Contains("Τέλη ύδρευσης", saved);
+    }
+
+    [Fact]
+    public async Task Debtor_detail_saves_the_changed_name()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var katigoria = await ctx.Store("KatigoriesOfeileton", new { Perigrafi = "Επιχειρήσεις" });
+        var stored = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία", DoyId = 3, KatigoriaId = katigoria["Id"] });
+
+        var app = ctx.OpenFromHome($"/esoda/ofeiletes/{stored["Id"]}");
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == "Επωνυμία*")), TimeSpan.FromSeconds(10));
+        await app.InvokeAsync(() => Field(app, "Επωνυμία*").Change("Καφενείο Η Νέα Πλατεία"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/ofeiletes/GetOfeilethsDtoById/{stored["Id"]}"), s => s.Contains("Νέα Πλατεία"));
+        Assert.Contains("Καφενείο Η Νέα Πλατεία", saved);
+    }
+}
