@@ -24,7 +24,6 @@ public class ApiStore
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
     private readonly HashSet<string> _ownStores;
-    private readonly JObject _idActionRoutes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -45,8 +44,6 @@ public class ApiStore
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
-        // IdActions may also name a whole route (segments less the ids).
-        _idActionRoutes = new JObject((json["IdActions"]?.Values<string>() ?? []).Where(a => a.Contains('/')).Distinct(StringComparer.OrdinalIgnoreCase).Select(a => new JProperty(a, true)));
     }
 
     /// <summary>
@@ -89,6 +86,7 @@ public class ApiStore
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
+        var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));
         segments = Alias(method, segments, out var named);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
@@ -115,7 +113,7 @@ public class ApiStore
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
                     items.Add(created);
-                    return Json(_idActions.Contains(calledName) || Named(_idActionRoutes, method, path) != null ? IdOf(created) : created);
+                    return Json(_idActions.Contains(calledName) || _idActions.Contains(calledRoute) ? IdOf(created) : created);
                 case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
                     // A Save, or an object sent to the controller itself, stores what was sent: under
                     // its Id when that is stored, else as a new item.
@@ -162,6 +160,9 @@ public class ApiStore
             }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request));
+            // An enum's pairs (GetEnumPairs/{name}) are the members of the front end's enum of that name.
+            if (method == "GET" && segments.Length >= 2 && segments[^2].Equals("GetEnumPairs", StringComparison.OrdinalIgnoreCase) && EnumPairs(segments[^1]) is JArray pairs)
+                return Json(pairs);
             if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
@@ -174,6 +175,9 @@ public class ApiStore
             // A read whose route names the values in its segments answers the stored item that holds them.
             if (method == "GET" && named != null)
                 return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
+            // A Get... read on the id of a stored item answers that item.
+            if (method == "GET" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject got)
+                return Json(got);
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
@@ -215,6 +219,37 @@ public class ApiStore
         }
         return Results.Text(token.ToString(Formatting.None), "application/json");
     }
+
+    /// <summary>
+    /// The members of the enum of that name in the front end's assemblies (beside the stand-in),
+    /// each as its number and its description (or name); null when there is no such enum.
+    /// </summary>
+    private static JArray EnumPairs(string enumName) =>
+        Enums.Value.TryGetValue(enumName, out var type)
+            ? new JArray(Enum.GetValues(type).Cast<Enum>().Select(value =>
+            {
+                var member = type.GetField(value.ToString());
+                var text = member?.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false).OfType<System.ComponentModel.DescriptionAttribute>().FirstOrDefault()?.Description
+                           ?? member?.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), false).OfType<System.ComponentModel.DataAnnotations.DisplayAttribute>().FirstOrDefault()?.Name
+                           ?? value.ToString();
+                return new JObject { ["Key"] = Convert.ToInt32(value), ["Value"] = text };
+            }))
+            : null;
+
+    private static readonly Lazy<Dictionary<string, Type>> Enums = new(() =>
+    {
+        foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "FenraRo.*.dll"))
+        {
+            try { System.Reflection.Assembly.LoadFrom(file); } catch (Exception e) when (e is BadImageFormatException or FileLoadException) { }
+        }
+        var enums = new Dictionary<string, Type>();
+        foreach (var type in AppDomain.CurrentDomain.GetAssemblies()
+                     .Where(a => a.GetName().Name?.StartsWith("FenraRo.") == true)
+                     .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.OfType<Type>(); } })
+                     .Where(t => t.IsEnum))
+            enums.TryAdd(type.Name, type);
+        return enums;
+    });
 
     private static JObject Page(List<JObject> items, JObject request)
     {
@@ -279,6 +314,12 @@ public class ApiStore
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        // A range "[from,to]" (an empty bound is open, "(" or ")") holds dates or numbers between its bounds.
+        if (filter.Length > 2 && filter[0] is '[' or '(' && filter[^1] is ']' or ')' && filter.Count(c => c == ',') == 1)
+        {
+            var bounds = filter[1..^1].Split(',');
+            return InRange(value, bounds[0], (a, b) => a >= b) && InRange(value, bounds[1], (a, b) => a <= b);
+        }
         // A day sent to filter a whole number (a year) matches that day's year.
         if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
             return (long)value == day.Year;
@@ -294,6 +335,16 @@ public class ApiStore
     {
         var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JValue).ToList();
         return shared.Count > 0 && shared.All(p => string.Equals(Get(item, p.Name).ToString(), p.Value.ToString(), StringComparison.OrdinalIgnoreCase));
+    }
+
+    private static bool InRange(JToken value, string bound, Func<double, double, bool> holds)
+    {
+        if (string.IsNullOrWhiteSpace(bound)) return true;
+        var culture = System.Globalization.CultureInfo.InvariantCulture;
+        if (value.Type == JTokenType.Date || DateTime.TryParse(value.ToString(), culture, System.Globalization.DateTimeStyles.None, out _))
+            return DateTime.TryParse(bound, culture, System.Globalization.DateTimeStyles.None, out var limit)
+                   && holds(((DateTime)value).Date.Ticks, limit.Date.Ticks);
+        return double.TryParse(value.ToString(), culture, out var number) && double.TryParse(bound, culture, out var edge) && holds(number, edge);
     }
 
     private static int Compare(JToken a, JToken b) =>
