@@ -23,7 +23,9 @@ public class ListsTests
     public async Task List_shows_what_its_controller_holds(string route, string controller, string field, string value)
     {
         await using var ctx = await FinanceContext.Start();
-        await ctx.Store(controller, new JObject { [field] = value });
+        // Posted as the app's Create would be (some Create routes answer only the new Id).
+        (await ctx.BackEndClient.PostAsync($"api/{controller}/Create",
+            new StringContent(new JObject { [field] = value }.ToString(), System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
         var app = ctx.OpenFromHome(route);
 
