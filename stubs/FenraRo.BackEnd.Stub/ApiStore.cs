@@ -114,6 +114,12 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) || _idActions.Contains(calledRoute) ? IdOf(created) : created);
+                case "POST" when http.Request.HasFormContentType && body is JObject uploaded:
+                    // An upload is recorded: its store keeps what was sent, and the route answers it.
+                    uploaded = (JObject)uploaded.DeepClone();
+                    uploaded["Id"] = Interlocked.Increment(ref _lastId);
+                    items.Add(uploaded);
+                    return Json(uploaded);
                 case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
                     // A Save, or an object sent to the controller itself, stores what was sent: under
                     // its Id when that is stored, else as a new item.
@@ -424,9 +430,24 @@ public class ApiStore
 
     private static async Task<JToken> ReadBody(HttpRequest request)
     {
+        // An upload (a form with files) reads as its values (a "dto" part as the JSON it holds)
+        // with the files' names and sizes under "Files".
+        if (request.HasFormContentType)
+        {
+            var form = await request.ReadFormAsync();
+            var sent = form.TryGetValue("dto", out var dto) && TryParse(dto) is JObject parsed ? parsed : new JObject();
+            foreach (var field in form.Where(f => f.Key != "dto")) sent[field.Key] = field.Value.ToString();
+            sent["Files"] = new JArray(form.Files.Select(f => new JObject { ["FileName"] = f.FileName, ["Length"] = f.Length }));
+            return sent;
+        }
         if (request.ContentType?.Contains("json", StringComparison.OrdinalIgnoreCase) != true) return null;
         var text = await new StreamReader(request.Body).ReadToEndAsync();
         try { return string.IsNullOrWhiteSpace(text) ? null : JToken.Parse(text); }
         catch (JsonReaderException) { return null; }
+    }
+
+    private static JToken TryParse(string text)
+    {
+        try { return JToken.Parse(text); } catch (JsonReaderException) { return null; }
     }
 }

@@ -60,6 +60,22 @@ public class ApdEapTests
     }
 
     [Fact]
+    public async Task An_APD_file_imported_is_uploaded_to_the_back_end()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/m/ArcheiaApd");
+        app.WaitForAssertion(() => app.Find(".k-split-button-arrow").Click(), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-popup button").First(e => e.TextContent.Contains("Εισαγωγή Αρχείου")).Click());
+
+        app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
+        app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>()
+            .UploadFiles(InputFileContent.CreateFromText("ΑΠΔ αρχείο", "apd-2025-04.txt"));
+
+        app.WaitForAssertion(() => Assert.Contains("Μήνυμα Εργασίας Εισαγωγής", app.Markup), Wait);
+        Assert.Contains("apd-2025-04.txt", await ctx.BackEndClient.GetStringAsync("api/ApdArcheia/ImportApdFiles/GetAll"));
+    }
+
+    [Fact]
     public async Task The_merge_shows_the_employees_and_sends_the_merge()
     {
         await using var ctx = await HrisContext.Start();
