@@ -1,4 +1,5 @@
 using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.Tests.HrisApp;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -230,5 +231,22 @@ public class OrganogrammaScreensTests
         var held = await Held(ctx, "Thesi/GetAll", h => h.Count() == 2);
         Assert.Equal(new[] { "Διεύθυνση Διοίκησης ΘΕΣΗ 1", "Διεύθυνση Διοίκησης ΘΕΣΗ 2" },
             held.Select(t => ((string)t["Titlos"]).Split(" (")[0]));
+    }
+
+    [Theory]
+    [InlineData("Δεντρο Οργανογρ.", "Οργανόγραμμα")]
+    [InlineData("Μονάδες", "Μονάδες")]
+    [InlineData("Θέσεις", "Θέσεις")]
+    [InlineData("Εργαζόμενοι", "Εργαζόμενοι")]
+    public async Task The_menu_entry_opens_its_screen(string title, string heading)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var entry = new OrganogrammaFrontEndAppMenuService().GetMenuItems().Single(m => m.Title == title);
+
+        var app = ctx.RenderApp(entry.Path);
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".card-title"), t => t.TextContent.Contains(heading)), Wait);
+        Assert.Empty(app.FindAll("img.error-img"));
     }
 }
