@@ -74,5 +74,13 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
 
         [Description("Δημιουργία και Υποβολή")]
         CreateAndYpovoli = 11,
+
+        Eisagwgi = 12,
+
+        AnairesiAporripsis = 13,
+
+        CreateNaYpovlithikeAbAnaklisi = 14,
+
+        CreateNaYpovlithikeIsaxeri = 15,
     }
 }

@@ -37,6 +37,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Εσωτερική")]
         Esoteriki = 14,
         [Description("Άνευ Διακοπών")]
-        AnefDiakopon = 15
+        AnefDiakopon = 15,
+        Anarroti = 16
     }
 }

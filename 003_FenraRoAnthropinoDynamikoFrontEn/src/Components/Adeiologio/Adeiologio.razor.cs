@@ -12,7 +12,6 @@ using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
-using static FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.ProsopikoAppStateHelper;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 {
@@ -61,7 +60,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         /// This is false when the state service does not implement
         /// IAppStateService&lt;FrontEndOptions&gt;.
         /// </summary>
-        public bool IsKioskMode => (_appStateService as IAppStateService<FrontEndOptions>)?.UserLayout == UserLayout.Kiosk;
+        public bool IsKioskMode => (_appStateService as IAppStateService<FrontEndOptions>)?.UserLayout == UserLayout.KioskLayout;
 
         private List<Pair<int, string>> AdeiologioViewModesPairs { get; set; }
         private List<Pair<int, string>> KatastaseisPairs { get; set; }
@@ -103,8 +102,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             // Sorts by the application protocol date, with creation time as the tie-breaker.
             InitialSorts = new List<PropertySort>()
             {
-                new PropertySort(nameof(AitisiAdeiasThinDto.ProtokolloAitisisImerominia), true),
-                new PropertySort(nameof(ITrackable.CreationTime), true)
+                new PropertySort(nameof(AitisiAdeiasBaseDto.ProtokolloAitisisImerominia), true),
+                new PropertySort(nameof(FenraRo.Core.Domain.Auditing.IHasCreationTime.CreationTime), true)
             };
 
             // Rebuilds the unit and employee filter selections from the keys saved in the request.

@@ -83,7 +83,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             int? ergazomenosId = null;
             // The employee comes from the filters, not from ErgazomenosId. Without one, the
             // calendar shows an empty list and the server is not called.
-            FilterHelper.ExtractFilterVal(SubsetRequest.Filters, "ergazomenosId", ref ergazomenosId, false);
+            FilterHelper.ExtractFilterVal(SubsetRequest.Filters, "ergazomenosId", out ergazomenosId, false);
 
             if (!ergazomenosId.HasValue)
             {

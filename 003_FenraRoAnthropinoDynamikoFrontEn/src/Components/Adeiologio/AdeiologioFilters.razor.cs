@@ -433,10 +433,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
                 var filters = new List<PropertyFilter>();
 
-                if (SelectedAdeiologioViewMode.Value == AdeiologioViewMode.AitiseisMeApantisiProefdru)
+                if (SelectedAdeiologioViewMode.Value == AdeiologioViewMode.ListViewAitiseisProsApofasis)
                 {
                     var katsAitisis = SubsetRequest.GetFilterList<int>("katastasiAitisis");
-                    katsAitisis.Add((int)KatastasiAitisis.Eukyris);
+                    katsAitisis.Add((int)KatastasiAitisis.Egkekrimeni);
 
                     // FirstOrDefault expects an existing "echeiApofasi" filter in the request; if
                     // none is present this line throws.

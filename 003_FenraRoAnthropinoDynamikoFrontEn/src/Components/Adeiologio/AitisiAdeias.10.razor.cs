@@ -2,20 +2,13 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.SignalR.Client;
 using FenraRo.AnthropinoDynamiko.Abstractions;
-using FenraRo.AnthropinoDynamiko.Attributes;
-using FenraRo.AnthropinoDynamiko.Components;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.Enums;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.HttpServices;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.HttpServices.Adeiologio;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.Enums;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Editor;
 using Telerik.DataSource;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Proslipsis;
 using FenraRo.Core;
 using FenraRo.Dms.Core;
 using Telerik.DataSource.Extensions;
@@ -29,7 +22,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             // A request already in the Ektelesi state keeps its employee; the employee selection
             // below is skipped.
             if (Model != null
-                && Model.KatastasiAitisis == KatastasiAitisis.Ektelesi)
+                && Model.KatastasiAitisis == KatastasiAitisis.Ektelesmeni)
                 return;
 
             // An employee passed in by navigation wins; otherwise admins and leave officers start
@@ -63,9 +56,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
                 // Leave-office users get the notification addressed to the office's unit as a
                 // group, so the recipient is switched from the user to that unit id.
-                if (_appStateSrv.User.AdeiesRole == AdeiesRole.Grafeio)
+                if (_appStateSrv.User.AdeiesRole == AdeiesRole.YpallilosYpeythynosAdeion)
                 {
-                    notification.RecipientType = NotificationRecipientType.Group;
+                    notification.RecipientType = NotificationRecipientType.Monada;
                     notification.RecipientId = _appStateSrv.ProsopikoFrontEndOptions.MonadaIdGrafeiouAdeion?.ToString();
                 }
 

@@ -1,10 +1,6 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.Configuration;
-using FenraRo.AnthropinoDynamiko.Exceptions;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Common.Exceptions;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Dms.Client;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Clients;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
@@ -23,10 +19,7 @@ using Telerik.DataSource.Extensions;
 using Telerik.Blazor.Components;
 using Newtonsoft.Json.Linq;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Models;
 using FenraRo.AnthropinoDynamiko.Interfaces;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Common.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Common.IndexedDb;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio;
@@ -57,7 +50,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
         if (PrepeiNaPaeiYgeionomikiProepilegmeno)
             Model.PrepeiNaPaeiYgeionomikiEpitropi = true;
 
-        IsYpovoliButtonVisible = Model?.KatastasiAitisis == KatastasiAitisis.Pending && Model?.Id > default(int);
+        IsYpovoliButtonVisible = Model?.KatastasiAitisis == KatastasiAitisis.Nea && Model?.Id > default(int);
 
         // The buttons section shows when at least one action is available; reject and approve
         // rights are checked here only and have no property of their own.
@@ -73,7 +66,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
                 , Model.IsAllowedEgkrisi(_appStateSrv.User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions)
         }.Any(x => x == true);
 
-        IsEgkiseisTableVisible = Model?.KatastasiAitisis >= KatastasiAitisis.Submitted && Model?.EgkriseisAitisisAdeias?.Count > default(int);
+        IsEgkiseisTableVisible = Model?.KatastasiAitisis >= KatastasiAitisis.Ekkremis && Model?.EgkriseisAitisisAdeias?.Count > default(int);
 
         MinImerominiaDiastimatosApo = _getMinImerominiaApo();
         MaxImerominiaDiastimatonEos = _getMaxImerominiaEos();
@@ -147,7 +140,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
         }
 
         return Model?.Id > 0 &&
-            Model.KatastasiAitisis == KatastasiAitisis.Evaluated &&
+            Model.KatastasiAitisis == KatastasiAitisis.Egkekrimeni &&
             !Model.IsAitisiAdeiaPlirosAnaklitea() &&
             _appStateSrv.User.IsAdminOrYpeythynosAdeion();
     }

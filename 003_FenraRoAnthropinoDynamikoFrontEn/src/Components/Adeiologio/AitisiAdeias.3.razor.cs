@@ -1,6 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Helpers;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Models;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
@@ -19,7 +18,6 @@ using FenraRo.AnthropinoDynamiko.Abstractions;
 using Microsoft.AspNetCore.Components.Forms;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.Core.Extensions;
-using FenraRo.DataDictionary.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 
@@ -36,7 +34,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
     /// </summary>
     public async Task _OnEktelesiEnergeiasClicked(AitisiAdeiasActions action)
     {
-      var isDiagrafi = action == AitisiAdeiasActions.Diagrafi;
+      var isDiagrafi = action == AitisiAdeiasActions.Delete;
       // The new-request check is taken before the call, because Model is replaced by the server's
       // copy afterwards and would then carry an Id.
       var isNew = Model.Id == default;
@@ -57,7 +55,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
       {
         //Create the aitisi first and then submit it
         response = await _aitisiAdeiasHttpService
-          .EktelesiEnergeiasAitisisAdeias(AitisiAdeiasActions.Create, Model);
+          .EktelesiEnergeiasAitisisAdeias(AitisiAdeiasActions.Save, Model);
 
         // Ypovoli is sent only when Create succeeded, and with the created model so that it has
         // its Id.
@@ -89,12 +87,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
       // After a delete the code does not return, so it still runs the steps below it against the
       // deleted Model.
-      if (action == AitisiAdeiasActions.Diagrafi)
+      if (action == AitisiAdeiasActions.Delete)
       {
         _navManager.NavigateTo("/Adeiologio", false);
       }
 
-      if (action != AitisiAdeiasActions.Diagrafi && response != null)
+      if (action != AitisiAdeiasActions.Delete && response != null)
         Model = response.Model;
 
       IsLoading = false;
@@ -166,7 +164,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         // Declining the create-and-submit dialog still saves the request with Create; it just is
         // not submitted.
         if (action == AitisiAdeiasActions.CreateAndYpovoli && !confirmed)
-          await _OnEktelesiEnergeiasClicked(AitisiAdeiasActions.Create);
+          await _OnEktelesiEnergeiasClicked(AitisiAdeiasActions.Save);
 
         else if (confirmed)
           await _OnEktelesiEnergeiasClicked(action);
@@ -210,7 +208,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         var topothetiseisRequest = new ErgazomenoiWithDateRequest()
         {
           OnDate = ergazomenosByDateRequest.ImerominiaPouAfora,
-          ErgazomenoiIds = new[] { ergazomenosByDateRequest.ErgazomenosId }
+          ErgazomenoiIds = new List<int> { ergazomenosByDateRequest.ErgazomenosId }
         };
 
 
@@ -226,7 +224,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         };
 
         //Fetch Eidi Adeion for Ergazomeno
-        await GetEidiAdeias(eidiAdeiasAitisisRequest);
+        // The page holds two loaders of the leave types; the fuller one (LoadEidiAdeias, with the
+        // hourly and combination filters) is used.
+        await LoadEidiAdeias(eidiAdeiasAitisisRequest);
 
 
         //Fetch Proistamenos
@@ -258,34 +258,21 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
     }
 
-    private async Task GetEidiAdeias(EidiAdeiasAitisisRequest request)
-    {
-      EidosAdeiasProsopikoApiResponse eidiAdeiasResponse;
-
-      // Leave types are fetched only for a saved request with a reference date. Otherwise an empty
-      // response is used, so EidiAdeias comes from a default-constructed object.
-      if (request.ErgazomenosId > 0 && request.AitisiAdeiasId > 0 && request.ImerominiaAnaforas != null)
-        eidiAdeiasResponse = await _aitisiAdeiasHttpService
-          .GetEidiAdeiasGiaAitisi(request);
-
-      else
-        eidiAdeiasResponse = new();
-
-      //If adding, give dates
-      if (Model.Id == default)
-      {
-        // A new request has no requested count or days yet, so those are cleared.
-        eidiAdeiasResponse.AitoumenosArithmosAdeias = null;
-        eidiAdeiasResponse.AitoumenesHmeres = null;
-      }
-      EidiAdeias = eidiAdeiasResponse.EidosAdeiasDtos;
-    }
-
     /// <summary>
     /// Dialog flags sit in an ExpandoObject so Telerik components can bind to them by name. The
     /// keys here must match the strings used by _OnConfirmationResultReceived and
     /// OnDeleteButtonClicked.
     /// </summary>
+    // The dialog flags' keys, named as their Dialogs entries.
+    private bool IsAkirosiDialogOpen => (bool)Dialogs[nameof(IsAkirosiDialogOpen)];
+    private bool IsAnairesiAkirosisDialogOpen => (bool)Dialogs[nameof(IsAnairesiAkirosisDialogOpen)];
+    private bool IsDeleteDialogOpen => (bool)Dialogs[nameof(IsDeleteDialogOpen)];
+    private bool IsOlikiAnaklisiDialogOpen => (bool)Dialogs[nameof(IsOlikiAnaklisiDialogOpen)];
+    private bool IsEkdosiApofasisDialogOpen => (bool)Dialogs[nameof(IsEkdosiApofasisDialogOpen)];
+    private bool IsEgkrisiDialogOpen => (bool)Dialogs[nameof(IsEgkrisiDialogOpen)];
+    private bool IsAporripsiDialogOpen => (bool)Dialogs[nameof(IsAporripsiDialogOpen)];
+    private bool IsYpovoliDialogOpen => (bool)Dialogs[nameof(IsYpovoliDialogOpen)];
+
     private void _InitializeConfirmationDialogs()
     {
       //Exlicit delcaration to work with Telerik Razor components dynamic bindings
@@ -336,7 +323,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
       // Decision printouts are added only for approved requests, and they are hidden from plain
       // employees.
-      if (Model.KatastasiAitisis == KatastasiAitisis.Egrekste)
+      if (Model.KatastasiAitisis == KatastasiAitisis.Egkekrimeni)
       {
         //Append...
         var ekresis = AitisiReports.FirstOrDefault(m => m.Section == "Εκτυπώσεις");
@@ -380,10 +367,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
     private async Task _ClearUnreadNotificationsOfUser()
     {
-      await _appStateSrv.ClearUnreadNotificationsOfUser(new FenraRo.AnthropinoDynamiko.DataModel.NotificationUnreadRequest()
+      await _notificationsService.ClearUnreadNotifications(new NotificationInAppDto()
       {
-        EntityType = nameof(Aitisis),
-        EntityId = Model.Id,
+        EntityType = nameof(AitisiAdeias),
+        EntityId = Model.Id.ToString(),
       });
 
     }
@@ -394,7 +381,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
       if (_appStateSrv.User.IsErgazomenos())
       {
         //Sets the ErgazomenosId for the User is creating a new Aitisi
-        AssignAitisiToErgazomenos(_appStateSrv.User.ErgazomenosId);
+        await OnErgazomenosSelectedChanged(_appStateSrv.User.ErgazomenosId);
 
       }
 
@@ -406,11 +393,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
       // Any unlisted status, and null, fall back to "info".
       return katastasiAitisis switch
       {
-        KatastasiAitisis.Enarksi => "primary",
-        KatastasiAitisis.MiOristiki => "secondary",
-        KatastasiAitisis.CommentedAnaPosotita => "warning",
-        KatastasiAitisis.Apervifthi => "danger",
-        KatastasiAitisis.Egrekste => "success",
+        KatastasiAitisis.Nea => "primary",
+        KatastasiAitisis.Ekkremis => "secondary",
+        KatastasiAitisis.Lathos => "warning",
+        KatastasiAitisis.Aporriptea => "danger",
+        KatastasiAitisis.Egkekrimeni => "success",
         _ => "info",
       };
     }

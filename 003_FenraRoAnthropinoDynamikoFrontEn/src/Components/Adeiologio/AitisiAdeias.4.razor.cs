@@ -1,12 +1,10 @@
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi.Utilities;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Telerik.Blazor.Components;
-using FenraRo.AnthropinoDynamiko.Abstractions.Services.Data.ProsopikoApp;
 using Microsoft.AspNetCore.Components.Routing;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
@@ -14,9 +12,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Core.Abstractions.Services;
 using Microsoft.Extensions.Logging;
-using static FenraRo.AnthropinoDynamiko.Utilities.PermissionsUtilities;
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -29,8 +25,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Anapliros
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio;
 
 [Authorize]
-[Route("/Adeiologio/AitisiAdeias/{AitisiAdeiasId:int}")]
-[Layout(typeof(LayoutChooser))]
 public partial class AitisiAdeias : ComponentBase, IDisposable
 {
     /// <summary>
@@ -39,7 +33,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
     /// branch uses 4–26, the desktop branch 289–341 and the shared dialogs 724 upwards, so the two
     /// layouts never share a number. Never compute these numbers or reuse one at another call site.
     /// </summary>
-    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    private void BuildAitisiAdeiasPage(RenderTreeBuilder builder)
     {
         // The page title needs the request id, so it is emitted only after the model has loaded.
         if (Model != null)
@@ -99,7 +93,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
                 // The "saved but not submitted" alert needs both conditions. A new request (Id 0)
                 // has nothing saved yet, and after submission the status is no longer
                 // Apothikeumeni.
-                if (Model.KatastasiAitisis == KatastasiAitisis.Apothikeumeni && Model.Id > 0)
+                if (Model.KatastasiAitisis == KatastasiAitisis.Nea && Model.Id > 0)
                 {
                     builder.AddMarkupContent(23, "<div class=\"alert alert-warning d-flex align-items-center\" role=\"alert\"><i class=\"fas fa-exclamation-circle fa-2x mr-1\"></i>\r\n                    <span>\r\n                        Η αίτηση σας έχει αποθηκευθεί, αλλά δεν έχει Υποβληθεί ακόμα. Για να την Υποβολή της παρακαλώ πατήστε του Κουμπί\r\n                        <strong>\"Υποβολή\"</strong> στο κάτω-δεξιά μέρος της οθόνης.\r\n                    </span></div>");
                 }
@@ -107,7 +101,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
                 builder.AddAttribute(25, "EditContext", _editContext);
                 // The fragment ignores the EditContext argument, so RenderKioskForm works against
                 // _editContext directly.
-                builder.AddAttribute(26, "ChildContent", (RenderFragment<EditContext>)(context => RenderKioskForm));
+                builder.AddAttribute(26, "ChildContent", (RenderFragment<EditContext>)(context => RenderAitisiAdeiasBody));
                 builder.CloseComponent();
             }
             builder.CloseElement();
@@ -208,7 +202,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
             {
                 // Same rule as in the kiosk branch: the alert shows only for a stored request
                 // still in Apothikeumeni.
-                if (Model.KatastasiAitisis == KatastasiAitisis.Apothikeumeni && Model.Id > 0)
+                if (Model.KatastasiAitisis == KatastasiAitisis.Nea && Model.Id > 0)
                 {
                     builder.AddMarkupContent(338, "<div class=\"alert alert-warning d-flex align-items-center\" role=\"alert\"><i class=\"fas fa-exclamation-circle fa-2x mr-1\"></i>\r\n                            <span>\r\n                                Η αίτηση σας έχει αποθηκευθεί, αλλά δεν έχει Υποβληθεί ακόμα. Για να την Υποβολή της παρακαλώ πατήστε του Κουμπί\r\n                                <strong>\"Υποβολή\"</strong> στο κάτω-δεξιά μέρος της οθόνης.\r\n                            </span></div>");
                 }
@@ -248,10 +242,10 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
 
         builder.OpenComponent<ConfirmationDialog>(738);
         builder.AddAttribute(739, "Visible", Dialogs["IsDeleteDialogOpen"]);
-        builder.AddAttribute(740, "NotificationType", NotificationType.Danger);
-        builder.AddAttribute(741, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsDeleteDialogOpen", AitisiAdeiasActions.Diagrafi)));
-        builder.AddAttribute(742, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsDeleteDialogOpen", AitisiAdeiasActions.Diagrafi)));
-        builder.AddAttribute(743, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.Diagrafi) ?? "");
+        builder.AddAttribute(740, "NotificationType", NotificationType.Error);
+        builder.AddAttribute(741, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsDeleteDialogOpen", AitisiAdeiasActions.Delete)));
+        builder.AddAttribute(742, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsDeleteDialogOpen", AitisiAdeiasActions.Delete)));
+        builder.AddAttribute(743, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.Delete) ?? "");
         builder.AddAttribute(744, "Content", (RenderFragment)(contentBuilder =>
         {
             contentBuilder.AddMarkupContent(745, "<h6>Πρόκειται να διαγραφεί η αίτηση αδείας. Είστε σίγουροι;</h6>");
@@ -277,10 +271,10 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
 
         builder.OpenComponent<ConfirmationDialog>(751);
         builder.AddAttribute(752, "Visible", Dialogs["IsOlikiAnaklisiDialogOpen"]);
-        builder.AddAttribute(753, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsOlikiAnaklisiDialogOpen", AitisiAdeiasActions.OlikiAnaklisi)));
-        builder.AddAttribute(754, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsOlikiAnaklisiDialogOpen", AitisiAdeiasActions.OlikiAnaklisi)));
+        builder.AddAttribute(753, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsOlikiAnaklisiDialogOpen", AitisiAdeiasActions.AnaklisiOliki)));
+        builder.AddAttribute(754, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsOlikiAnaklisiDialogOpen", AitisiAdeiasActions.AnaklisiOliki)));
         builder.AddAttribute(755, "ConfirmText", "Πρόκειται να ανακληθούν πλήρως όλα τα διαστήματα αδείας. Είσαστε σίγουροι;");
-        builder.AddAttribute(756, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.OlikiAnaklisi) ?? "");
+        builder.AddAttribute(756, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.AnaklisiOliki) ?? "");
         builder.CloseComponent();
         builder.AddMarkupContent(757, "\r\n\r\n");
 
@@ -302,7 +296,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
         // A null EggrafaAdeias counts as having no pending documents. Only when at least one
         // document is SeAnamoni does the confirmation text add the sentence about automatic
         // approval of attachments.
-        bool hasEggrafaSeAnamoni = EggrafaAdeias?.Any(e => e.KatastasiEggrafou == KatastasiEggrafou.SeAnamoni) ?? false;
+        bool hasEggrafaSeAnamoni = EggrafaAdeias?.Any(e => e.KatastasiEggrafou == KatastasiEggrafou.EcheiYpovlithei) ?? false;
         builder.AddAttribute(771, "ConfirmText", "Πρόκειται να Εγκρίνετε την αίτηση Αδείας " + (hasEggrafaSeAnamoni ? "Τα συνημμένα Έγγραφα θα εγκριθούν αυτόματα κατά την Έγκριση" : "") + ". Είσαστε σίγουροι;");
         builder.AddAttribute(772, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.Egkrisi) ?? "");
         builder.CloseComponent();
@@ -310,7 +304,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
 
         builder.OpenComponent<ConfirmationDialog>(774);
         builder.AddAttribute(775, "Visible", Dialogs["IsAporripsiDialogOpen"]);
-        builder.AddAttribute(776, "NotificationType", NotificationType.Danger);
+        builder.AddAttribute(776, "NotificationType", NotificationType.Error);
         builder.AddAttribute(777, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsAporripsiDialogOpen", AitisiAdeiasActions.Aporripsi)));
         builder.AddAttribute(778, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsAporripsiDialogOpen", AitisiAdeiasActions.Aporripsi)));
         builder.AddAttribute(779, "ConfirmText", "Πρόκειται να Απορρίψετε την αίτηση Αδείας. Είσαστε σίγουροι;");
@@ -336,9 +330,9 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
             builder.AddAttribute(790, "Visible", Dialogs["IsCreateAndYpovoliDialogOpen"]);
             builder.AddAttribute(791, "NotificationType", NotificationType.Info);
             builder.AddAttribute(792, "ConfirmButtonText", "Αποθήκευση και Υποβολή");
-            builder.AddAttribute(793, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsCreateAndYpovoliDialogOpen", AitisiAdeiasActions.DimiourgiaKaiYpovoli)));
+            builder.AddAttribute(793, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsCreateAndYpovoliDialogOpen", AitisiAdeiasActions.CreateAndYpovoli)));
             builder.AddAttribute(794, "ConfirmText", "Θέλετε να υποβάλλετε τώρα την αίτηση σας; Με τη υποβολή η αίτηση θα πάρει πρωτόκολλο και θα κλειδώσει.");
-            builder.AddAttribute(795, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.DimiourgiaKaiYpovoli) ?? "");
+            builder.AddAttribute(795, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.CreateAndYpovoli) ?? "");
             builder.CloseComponent();
         }
         else
@@ -351,10 +345,10 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
             builder.AddAttribute(798, "NotificationType", NotificationType.Info);
             builder.AddAttribute(799, "ConfirmButtonText", "Αποθήκευση και Υποβολή");
             builder.AddAttribute(800, "CancelButtonText", "Αποθήκευση χωρίς Υποβολή");
-            builder.AddAttribute(801, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsCreateAndYpovoliDialogOpen", AitisiAdeiasActions.DimiourgiaKaiYpovoli)));
-            builder.AddAttribute(802, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsCreateAndYpovoliDialogOpen", AitisiAdeiasActions.DimiourgiaKaiYpovoli)));
+            builder.AddAttribute(801, "OnConfirm", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(true, "IsCreateAndYpovoliDialogOpen", AitisiAdeiasActions.CreateAndYpovoli)));
+            builder.AddAttribute(802, "OnCancel", EventCallback.Factory.Create(this, () => _OnConfirmationResultReceived(false, "IsCreateAndYpovoliDialogOpen", AitisiAdeiasActions.CreateAndYpovoli)));
             builder.AddAttribute(803, "ConfirmText", "Θέλετε να υποβάλλετε τώρα την αίτηση σας; Με τη υποβολή η αίτηση θα πάρει πρωτόκολλο και θα κλειδώσει.");
-            builder.AddAttribute(804, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.DimiourgiaKaiYpovoli) ?? "");
+            builder.AddAttribute(804, "ConfirmTitle", EnumHelper.GetDescription(AitisiAdeiasActions.CreateAndYpovoli) ?? "");
             builder.CloseComponent();
         }
 

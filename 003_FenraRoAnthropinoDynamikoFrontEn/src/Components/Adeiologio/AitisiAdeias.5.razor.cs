@@ -1,23 +1,14 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.Account;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Components.SystemIkonografiseis;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Components.UserInformation;
-using FenraRo.Core.APIBlazorIntegration.ClientConfigurations.Mvc;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Dromologio;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using System;
 using System.Collections.Generic;
-using FenraRo.Dms.Core.Dtos;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Telerik.Blazor.Components;
-using Telerik.Blazor.Components.Grid.Base;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio;
 
 [Authorize]
-[Layout(typeof(FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.LayoutChooser))]
-[Route($"/Adeiologio/AitisiAdeias/{{{nameof(AitisiAdeiasId)}:int}}")]
 public partial class AitisiAdeias : IDisposable
 {
     /// <summary>

@@ -1,14 +1,10 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
+using FenraRo.Blazor.NorlaVex.Components;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.Extensions;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Abstractions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.DataServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.Kiosk;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DataServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
@@ -34,9 +30,6 @@ using System.Linq;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
 using Telerik.DataSource.Extensions;
-using static FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel.ProsopikoCommonLookupDefinitions;
-using static FenraRo.AnthropinoDynamiko.ProsopikoApp.DataServices.IAdeiologioAppStateService;
-using static FenraRo.AnthropinoDynamiko.ProsopikoApp.ProsopikoPages;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 {
@@ -131,7 +124,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             }
             // Placed after all the branches, so the message appears under whichever employee
             // control was rendered.
-            __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeias.TypeInference.CreateValidationMessage_1(__builder2, 76, 77, () => Model.ErgazomenosId);
+            // (The component is opened here with its type spelled out: the page's own markup has
+            // no ValidationMessage, so Razor generates no inference helper for it.)
+            __builder2.OpenComponent<ValidationMessage<int>>(76);
+            __builder2.AddAttribute(77, "For", (System.Linq.Expressions.Expression<Func<int>>)(() => Model.ErgazomenosId));
+            __builder2.CloseComponent();
             __builder2.CloseElement();
             // Right-hand column with schedule, shift, contract and positions; it needs a loaded
             // snapshot.
@@ -288,7 +285,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                         __builder2.AddAttribute(137, "OnDiastimaChanged", RuntimeHelpers.TypeCheck<EventCallback<List<AitisiAdeiasDiastimaDto>>>(EventCallback.Factory.Create<List<AitisiAdeiasDiastimaDto>>(this, async (List<AitisiAdeiasDiastimaDto> allDiastimata) => { await _OnDiastimaChanged(allDiastimata); })));
                         // When the intervals component completes a withdrawal of intervals, the
                         // AnaklisiDiastimaton action runs through the same path as the buttons.
-                        __builder2.AddAttribute(138, "OnAnaklisiDiastimatonCompleted", RuntimeHelpers.TypeCheck<EventCallback>(EventCallback.Factory.Create(this, async () => await _OnEktelesiEnergeiasClicked(AitisiAdeiasActions.AnaklisiDiastimaton))));
+                        __builder2.AddAttribute(138, "OnAnaklisiDiastimatonCompleted", RuntimeHelpers.TypeCheck<EventCallback>(EventCallback.Factory.Create(this, async () => await _OnEktelesiEnergeiasClicked(AitisiAdeiasActions.Anaklisi))));
                         __builder2.CloseComponent();
                     }
                     __builder2.CloseElement();
@@ -550,7 +547,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                                 // in step by hand.
                                 __builder2.AddAttribute(266, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Dialogs["IsOlikiAnaklisiDialogOpen"] = true));
                                 __builder2.AddMarkupContent(267, "<i class=\"fas fa-undo-alt\"></i> ");
-                                __builder2.AddContent(268, AitisiAdeiasActions.OlikiAnaklisiMeAcroatiki.GetDescription());
+                                __builder2.AddContent(268, AitisiAdeiasActions.AnaklisiOliki.GetDescription());
                                 __builder2.CloseElement();
                             }
                             if (IsAnairesiAkirosisVisible)

@@ -10,8 +10,6 @@ using System;
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 {
     [Authorize]
-    [Route("/Adeiologio/AitisiAdeias/{AitisiAdeiasId:int}")]
-    [Layout(typeof(LayoutChooser))]
     public partial class AitisiAdeias : ComponentBase, IDisposable
     {
         private async Task OnErgazomenosValueChanged(int? id)

@@ -1,17 +1,10 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Calendars;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.DialogBox;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ViewServices;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.FrontendLogic.HttpServices;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.FrontendLogic.Validators;
 using FluentValidation;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
@@ -127,11 +120,6 @@ public partial class AitisiAdeias
         // Unlike the other workflow buttons, this runs the action directly, with no confirmation
         // dialog.
         await _OnEktelesiEnergeiasClicked(AitisiAdeiasActions.AnairesiAporripsis);
-    }
-
-    private async Task OnSaveButtonClicked()
-    {
-        await OnSaveClicked();
     }
 
     private void OnDeleteAitisiAdeiasButtonClicked()

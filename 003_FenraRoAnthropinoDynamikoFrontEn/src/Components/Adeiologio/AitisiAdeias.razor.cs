@@ -3,14 +3,9 @@ using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Extensions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.Eggrafa.Anadromika;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.Meres;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Dialogs;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Dialogs;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Extensions;
 using System.ComponentModel.DataAnnotations;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp;
@@ -32,9 +27,6 @@ using Sotsera.Blazor.Toaster;
 
 using System.Linq;
 
-using static FenraRo.AnthropinoDynamiko.Commons.Constants;
-using static FenraRo.AnthropinoDynamiko.Commons.Constants.WizardStepNames;
-using static FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel.Constants;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio;
 [Route("/Adeiologio/AitisiAdeias/{AitisiAdeiasId:int}")]
@@ -142,7 +134,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
                 // Shown only to administrators or leave managers while the request is in the
                 // Erkremes state, since only pending approval rows are rebuilt.
                 Section = "Αναδόμηση Εγκρίσεων Αδειών",
-                IsVisible = _appStateSrv.User.IsAdminOrYpeythynosAdeion() && Model?.KatastasiAitisis == KatastasiAitisis.Erkremes,
+                IsVisible = _appStateSrv.User.IsAdminOrYpeythynosAdeion() && Model?.KatastasiAitisis == KatastasiAitisis.Ekkremis,
                 OnItemClicked = async (object o) =>
                 {
                     await OnAnadomisiEgkriseonClicked();
@@ -296,10 +288,17 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
     }
 	/// <summary>
 	/// Documents are fetched by the route id, so a new request (id 0) asks for those of id 0.
+	/// The service has no call of its own for a request's documents; the page's subset loader
+	/// (SetEggrafaAitisisErgazomenou, filtered by the "Adeia-{Id}" domain type) does the fetching.
 	/// </summary>
 	async Task _loadEggrafaAdeias()
 	{
-		EggrafaAdeias = await _ergazomenosEggrafaHttpService.GetEggrafaAdeiasErgazomenou(new FetchEggrafaParams(AitisiAdeiasId));
+		if (Model is null)
+		{
+			EggrafaAdeias = new();
+			return;
+		}
+		await SetEggrafaAitisisErgazomenou();
 	}
 	public void Dispose()
     {
@@ -360,7 +359,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
         }
     }
 
-    public bool IsKioskMode => _appStateSrv?.UserLayout == UserLayout.Kiosk;
+    public bool IsKioskMode => _appStateSrv?.UserLayout == UserLayout.KioskLayout;
 
     public bool IsEditEnabled { get; set; }
 

@@ -6,7 +6,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
     using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
     using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
     using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-    #line hidden
     /// <summary>
     /// Renders the leave-period section of a leave request: the sick-leave entitlement badge, then
     /// one entry per period, as cards or as a table depending on window size. Below them it renders
@@ -38,11 +37,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                 __builder.OpenComponent<global::FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.EgLoader>(0);
                 __builder.AddAttribute(1, "IsLoading", 
 #nullable restore
-#line 8 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
 IsLoading
 
-#line default
-#line hidden
 #nullable disable
                 );
                 __builder.CloseComponent();
@@ -50,13 +46,10 @@ IsLoading
                 __builder.AddAttribute(3, "class", "taldevel-underlined-panel-header mt-2");
                 __builder.AddMarkupContent(4, "<span>Διαστήματα Άδειας</span>");
 #nullable restore
-#line 15 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                  // The entitlement badge is optional and controlled by the base class.
                  if (IsAnarrotikiInfoVisible)
                 {
 
-#line default
-#line hidden
 #nullable disable
                     __builder.OpenElement(5, "div");
                     __builder.AddAttribute(6, "class", "d-flex align-items-center");
@@ -66,10 +59,7 @@ IsLoading
                     // null AnarrotikesInfo all give the red "danger" style.
                     __builder.AddAttribute(9, "class", "badge badge-" + (
 #nullable restore
-#line 20 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                    this.AnarrotikesInfo?.SynoloImeronAll > 0 ? "success" : "danger"
-#line default
-#line hidden
 #nullable disable
                     ) + " badge-pill text-light ml-1");
                     __builder.AddAttribute(10, "style", "font-size:1.1rem;font-weight:700;");
@@ -77,41 +67,29 @@ IsLoading
                     // zero.
                     __builder.AddContent(11, 
 #nullable restore
-#line 20 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                               this.AnarrotikesInfo?.SynoloImeronAll
 
-#line default
-#line hidden
 #nullable disable
                     );
                     __builder.CloseElement();
                     __builder.CloseElement();
 #nullable restore
-#line 21 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                 }
 
-#line default
-#line hidden
 #nullable disable
                 __builder.CloseElement();
 #nullable restore
-#line 24 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                  // Only the Normal window size gets the card layout. Every other size falls
                  // through to the table.
-                 if (AppMediaQueriesManager.WindowSize == Models.EgWindowSize.Normal)
+                 if (AppMediaQueriesManager.WindowSize == global::FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components.MediaQueryBreakpointSize.ExtraSmall)
                 {
                     // Mobile View Mode
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 27 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                      if (IsDiastimataAdeiasControlsEnabled)
                     {
 
-#line default
-#line hidden
 #nullable disable
                         // The add button is shown only while the period controls are editable. It
                         // calls OnCreateItem(true) and renders the same way as the one in the
@@ -121,34 +99,24 @@ IsLoading
                         __builder.AddAttribute(14, "type", "button");
                         __builder.AddAttribute(15, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 29 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                                   _ => OnCreateItem(true)
 
-#line default
-#line hidden
 #nullable disable
                         ));
                         __builder.AddMarkupContent(16, "\r\n                Προσθήκη <i class=\"ml-3 fa fa-plus\"></i>");
                         __builder.CloseElement();
 #nullable restore
-#line 32 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                     }
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 33 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                      // The empty-state message depends on DiastimataVm. The cards themselves are
                      // built from DiastimataVmsXorisAnaklisi.
                      if (DiastimataVm?.Count > 0)
                     {
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 35 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                          for (var i = 0; i < DiastimataVmsXorisAnaklisi.Count; i++)
                         {
                             // Each row is copied into a local inside the loop body. The event
@@ -157,8 +125,6 @@ IsLoading
                             // final value.
                             var diastimaVm = DiastimataVmsXorisAnaklisi[i];
 
-#line default
-#line hidden
 #nullable disable
                             __builder.OpenElement(17, "div");
                             __builder.AddAttribute(18, "class", "diastima-adeias-box d-flex flex-row flex-wrap my-1");
@@ -166,49 +132,34 @@ IsLoading
                             __builder.AddAttribute(20, "class", "form-group col-12");
                             __builder.AddMarkupContent(21, "<label>Είδος Αδείας</label>");
 #nullable restore
-#line 40 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // When the dropdown is not offered, the type is shown as plain text
                              // from EidosAdeiasPerigrafi and cannot be edited.
                              if (diastimaVm.ShowDropDownEidosAdeias)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 // The first period may choose from every leave type. Later periods
                                 // are restricted to FilteredEidiAdeias, so changing which period
                                 // comes first changes which list each row is offered.
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikComboBox_0(__builder, 22, 23, "w-100", 24, "300px", 25, 
 #nullable restore
-#line 47 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                             i == 0 ? EidiAdeias : FilteredEidiAdeias
 
-#line default
-#line hidden
 #nullable disable
                                 , 26, "Perigrafi", 27, "Id", 28, 
 #nullable restore
-#line 49 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                             diastimaVm.EidosAdeiasId
 
-#line default
-#line hidden
 #nullable disable
                                 , 29, (
 #nullable restore
-#line 50 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                     () => diastimaVm.EidosAdeiasId
 
-#line default
-#line hidden
 #nullable disable
                                 ), 30, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 51 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                          int?
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, async (int? eidosAdeiasId) => // when using `bind-` we must specify the exact type (e.g. `int?`) if it is nullable
                                 {
@@ -219,47 +170,33 @@ IsLoading
                                     await OnEidosAdeiasChangedInner(diastimaVm, eidosAdeiasId);
                                 }), 31, "Επιλογή...", 32, IsDiastimataAdeiasControlsEnabled, 33, true, 34, true, 35, global::Telerik.Blazor.StringFilterOperator.Contains, 36, (global::Microsoft.AspNetCore.Components.RenderFragment<
 #nullable restore
-#line 58 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                      EidosAdeiasDto
 
-#line default
-#line hidden
 #nullable disable
                                 >)((context) => (__builder2) => {
                                     var eidos = context;
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 60 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                          // Sick-leave types show their day limit next to the name,
                                          // so the user can see the cap before choosing.
                                          if (eidos.TyposAdeias == TyposAdeias.Anarroti)
                                         {
 
-#line default
-#line hidden
 #nullable disable
                                             // For example, a type with ImeresOriou 10 is listed as
                                             // its description followed by "(10 Ημέρες)".
                                             __builder2.AddContent(37, $"{eidos.Perigrafi} ({eidos.ImeresOriou} Ημέρες)");
 #nullable restore
-#line 62 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                         }
                                         else
                                         {
 
-#line default
-#line hidden
 #nullable disable
                                             __builder2.AddContent(38, eidos.Perigrafi);
 #nullable restore
-#line 65 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                         }
 
-#line default
-#line hidden
 #nullable disable
                                     }), 39, (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                                     __builder2.OpenComponent<global::Telerik.Blazor.Components.ComboBoxPopupSettings>(40);
@@ -268,51 +205,37 @@ IsLoading
                                 }
                                 ));
 #nullable restore
-#line 50 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                                                                                          ;
                             }
                             else
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.AddContent(42, 
 #nullable restore
-#line 72 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                           diastimaVm.EidosAdeiasPerigrafi
 
-#line default
-#line hidden
 #nullable disable
                                 );
                             }
 
-#line default
-#line hidden
 #nullable disable
                             // Errors for the type are reported against Dto.EidosAdeiasId, not
                             // against the view model property bound above.
                             __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_1(__builder, 43, 44, (
 #nullable restore
-#line 75 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                         () => diastimaVm.Dto.EidosAdeiasId
 
-#line default
-#line hidden
 #nullable disable
                             ));
                             __builder.CloseElement();
 #nullable restore
-#line 78 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // A period with no type yet has a null EidosAdeias. The ?? false
                              // treats it like a type that does not allow hourly leave, so the
                              // hourly section is hidden.
                              if ((diastimaVm.EidosAdeias?.EpitrepeteOriaia ?? false))
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.OpenElement(45, "div");
                                 __builder.AddAttribute(46, "class", "form-group col-12");
@@ -323,91 +246,62 @@ IsLoading
                                 // between date pickers and time inputs on the next render.
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikCheckBox_2(__builder, 50, 51, "ml-1", 52, IsDiastimataAdeiasControlsEnabled, 53, 
 #nullable restore
-#line 86 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                              diastimaVm.Oligoori
 
-#line default
-#line hidden
 #nullable disable
                                 , 54, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 87 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                      bool
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Oligoori = __value, diastimaVm.Oligoori)), 55, (
 #nullable restore
-#line 92 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                           () => diastimaVm.Oligoori
 
-#line default
-#line hidden
 #nullable disable
                                 ));
 #nullable restore
-#line 95 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                  // Hourly leave covers a single day, so only one date is picked
                                  // here, into Apo. Its change handler passes false, unlike the
                                  // full-day pickers, which pass true.
                                  if (diastimaVm.Oligoori)
                                 {
 
-#line default
-#line hidden
 #nullable disable
                                     // Dates after MaxAllowedDateForAitisiAdeias cannot be picked.
                                     __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikDatePicker_3(__builder, 56, 57, "ml-1 w-100", 58, IsDiastimataAdeiasControlsEnabled, 59, 
 #nullable restore
-#line 105 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                              MaxAllowedDateForAitisiAdeias
 
-#line default
-#line hidden
 #nullable disable
                                     , 60, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Object>(this, async () =>
                                     {
                                         await OnDiastimaVmChanged(diastimaVm, false);
                                     }), 61, 
 #nullable restore
-#line 107 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                         diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                     , 62, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 108 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                          System.DateTime
 
-#line default
-#line hidden
 #nullable disable
                                     >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Apo = __value, diastimaVm.Apo)), 63, (
 #nullable restore
-#line 111 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                          () => diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                     ));
                                 }
 
-#line default
-#line hidden
 #nullable disable
                                 // Errors on Dto.Apo show under the hourly block as well as under
                                 // the start field, so the same message can appear twice.
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_4(__builder, 64, 65, (
 #nullable restore
-#line 113 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                         () => diastimaVm.Dto.Apo
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                                 __builder.CloseElement();
@@ -417,7 +311,6 @@ IsLoading
                             __builder.AddAttribute(67, "class", "form-group col-6");
                             __builder.AddMarkupContent(68, "<label>Από*</label>");
 #nullable restore
-#line 123 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // In hourly mode the start field takes a time of day. The date itself
                              // comes from the picker above.
                              if (diastimaVm.Oligoori)
@@ -425,20 +318,14 @@ IsLoading
                                 __builder.OpenComponent<global::FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.TimeInput>(69);
                                 __builder.AddAttribute(70, "Disabled", 
 #nullable restore
-#line 127 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       !IsDiastimataAdeiasControlsEnabled
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.AddAttribute(71, "Value", 
 #nullable restore
-#line 128 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       diastimaVm.OraEnarxisString
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.AddAttribute(72, "ValueChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.String>(this, async (string val) =>
@@ -457,52 +344,35 @@ IsLoading
                                 // with true.
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikDatePicker_5(__builder, 73, 74, "w-100", 75, IsDiastimataAdeiasControlsEnabled, 76, 
 #nullable restore
-#line 139 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                 MaxAllowedDateForAitisiAdeias
 
-#line default
-#line hidden
 #nullable disable
                                 , 77, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Object>(this, async () =>
                                     {
                                         await OnDiastimaVmChanged(diastimaVm, true);
                                     }), 78, 
 #nullable restore
-#line 141 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                            diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                 , 79, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 142 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             System.DateTime
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Apo = __value, diastimaVm.Apo)), 80, (
 #nullable restore
-#line 145 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             () => diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_6(__builder, 81, 82, (
 #nullable restore
-#line 147 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                         () => diastimaVm.Dto.Apo
 
-#line default
-#line hidden
 #nullable disable
                             ));
                             __builder.CloseElement();
@@ -511,7 +381,6 @@ IsLoading
                             __builder.AddAttribute(85, "class", "form-group col-6");
                             __builder.AddMarkupContent(86, "<label>Εώς*</label>");
 #nullable restore
-#line 152 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // Same switch as the start field: a time input when hourly, otherwise
                              // a date for Eos.
                              if (diastimaVm.Oligoori)
@@ -519,11 +388,8 @@ IsLoading
                                 __builder.OpenComponent<global::FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.TimeInput>(87);
                                 __builder.AddAttribute(88, "Value", 
 #nullable restore
-#line 156 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       diastimaVm.OraLixisString
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.AddAttribute(89, "ValueChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.String>(this, async (string val) =>
@@ -534,11 +400,8 @@ IsLoading
                                 }));
                                 __builder.AddAttribute(90, "Disabled", 
 #nullable restore
-#line 158 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                        !IsDiastimataAdeiasControlsEnabled
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.CloseComponent();
@@ -552,43 +415,29 @@ IsLoading
                                         await OnDiastimaVmChanged(diastimaVm, true);
                                     }), 95, 
 #nullable restore
-#line 167 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                            diastimaVm.Eos
 
-#line default
-#line hidden
 #nullable disable
                                 , 96, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 168 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             System.DateTime
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Eos = __value, diastimaVm.Eos)), 97, (
 #nullable restore
-#line 171 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             () => diastimaVm.Eos
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                             }
 
-#line default
-#line hidden
 #nullable disable
                             // Errors on Dto.Diarkeia are shown under the end field, because
                             // duration problems come from the end value.
                             __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_8(__builder, 98, 99, (
 #nullable restore
-#line 173 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                         () => diastimaVm.Dto.Diarkeia
 
-#line default
-#line hidden
 #nullable disable
                             ));
                             __builder.CloseElement();
@@ -599,74 +448,53 @@ IsLoading
                             // full width.
                             __builder.AddAttribute(102, "class", "form-group " + (
 #nullable restore
-#line 176 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                  diastimaVm.Anakliseis?.Count > 0 ? "col-6" : "col-12"
 
-#line default
-#line hidden
 #nullable disable
                             ) + " d-flex flex-column");
                             __builder.AddMarkupContent(103, "<label>Καθαρή Διάρκεια</label>");
 #nullable restore
-#line 179 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // While net days are being recalculated a spinner replaces the value,
                              // so a stale number is not shown.
                              if (diastimaVm?.IsKatharesImeresLoading ?? false)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.AddMarkupContent(104, "<i class=\"fas fa-spinner fa-spin text-primary\"></i>");
 #nullable restore
-#line 181 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
                             else if (diastimaVm.Oligoori)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 // Hourly periods show net hours and ignore KatharesImeres.
                                 __builder.AddContent(105, $"{diastimaVm?.KatharesOres} Ώρες");
 #nullable restore
-#line 184 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
                             else
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 // "0.###" keeps up to three decimals and drops trailing zeros: 2
                                 // gives "2", 1.5 gives "1.5", 0.3333 gives "0.333".
                                 __builder.AddContent(106, 
 #nullable restore
-#line 186 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             diastimaVm?.KatharesImeres.ToString("0.###") + " Ημέρες"
 
-#line default
-#line hidden
 #nullable disable
                                 );
 #nullable restore
-#line 186 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
 #nullable restore
-#line 188 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // In card mode the recall block, including its button, appears only
                              // when the period already has recalls. New recalls can therefore be
                              // added only from the table layout.
                              if (diastimaVm.Anakliseis?.Count > 0)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.OpenElement(107, "div");
                                 __builder.AddAttribute(108, "class", "form-group col-6");
@@ -676,54 +504,39 @@ IsLoading
                                 __builder.OpenElement(112, "div");
                                 __builder.AddAttribute(113, "class", "d-flex flex-column");
 #nullable restore
-#line 193 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                  // Each recall is rendered with its own string form, one per line.
                                  foreach (var anaklisi in diastimaVm.Anakliseis)
                                 {
 
-#line default
-#line hidden
 #nullable disable
                                     __builder.OpenElement(114, "span");
                                     __builder.AddContent(115, 
 #nullable restore
-#line 195 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                    anaklisi
 
-#line default
-#line hidden
 #nullable disable
                                     );
                                     __builder.CloseElement();
 #nullable restore
-#line 196 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                 }
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.CloseElement();
 #nullable restore
-#line 198 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                  // The recall button depends on a permission check for the current
                                  // user, not on whether the controls are editable. It can appear
                                  // on a read-only request.
                                  if (Model?.IsAllowedAnaklisi(_appStateSrv.User) ?? false)
                                 {
 
-#line default
-#line hidden
 #nullable disable
                                     __builder.OpenElement(116, "button");
                                     __builder.AddAttribute(117, "class", "btn btn-outline-warning btn-sm mb-0 px-2");
                                     __builder.AddAttribute(118, "type", "button");
                                     __builder.AddAttribute(119, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 204 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                                               e => OnAnaklisiDiastimatonOpenModalClicked(diastimaVm)
 
-#line default
-#line hidden
 #nullable disable
                                     ));
                                     __builder.OpenElement(120, "i");
@@ -731,38 +544,26 @@ IsLoading
                                     // always show the edit icon.
                                     __builder.AddAttribute(121, "class", " " + (
 #nullable restore
-#line 205 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                           diastimaVm.Anakliseis?.Count > 0 ? "far fa-edit" : "fas fa-plus"
 
-#line default
-#line hidden
 #nullable disable
                                     ));
                                     __builder.CloseElement();
                                     __builder.CloseElement();
 #nullable restore
-#line 208 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                 }
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.CloseElement();
                                 __builder.CloseElement();
 #nullable restore
-#line 210 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 211 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              if (IsDiastimataAdeiasControlsEnabled)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.OpenElement(122, "div");
                                 __builder.AddAttribute(123, "class", "form-group col-12 d-flex justify-content-center");
@@ -774,58 +575,40 @@ IsLoading
                                 // is non-null, and the period is removed only in OnConfirm.
                                 __builder.AddAttribute(127, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 216 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                               e => { DiastimaToDelete = diastimaVm; }
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                                 __builder.AddMarkupContent(128, "\r\n                                Διαγραφή <i class=\"ml-3 fa fa-minus\"></i>");
                                 __builder.CloseElement();
                                 __builder.CloseElement();
 #nullable restore
-#line 219 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
 #nullable restore
-#line 221 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                         }
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 222 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                     }
                     else
                     {
 
-#line default
-#line hidden
 #nullable disable
                         // Shown when there are no periods at all.
                         __builder.AddMarkupContent(129, "<tr class=\"py-2\"><td colspan=\"6\"><span class=\"text-warning\"><i class=\"fas fa-exclamation-circle\"></i> Δεν έχουν προστεθεί διαστήματα στην Αίτηση\r\n                    </span></td></tr>");
 #nullable restore
-#line 228 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                     }
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 229 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                 }
                 else
                 {
                     // Desktop View Mode
 
-#line default
-#line hidden
 #nullable disable
                     __builder.OpenElement(130, "div");
                     __builder.AddAttribute(131, "class", "table-responsive");
@@ -843,15 +626,12 @@ IsLoading
                     __builder.AddMarkupContent(141, "<th style=\"width: calc(100% / 6);\">Καθαρή Διάρκεια</th>\r\n                        ");
                     __builder.AddMarkupContent(142, "<th style=\"width: calc(100% / 6);\">Ανάκληση</th>");
 #nullable restore
-#line 239 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                      // An extra seventh column for the add and delete buttons exists only while
                      // the controls are editable. It must match the conditional cell at the end of
                      // each row.
                      if (IsDiastimataAdeiasControlsEnabled)
                     {
 
-#line default
-#line hidden
 #nullable disable
                         __builder.OpenElement(143, "th");
                         __builder.AddAttribute(144, "style", "width:70px;");
@@ -860,33 +640,25 @@ IsLoading
                         __builder.AddAttribute(147, "type", "button");
                         __builder.AddAttribute(148, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 241 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                               _ => OnCreateItem(true)
 
-#line default
-#line hidden
 #nullable disable
                         ));
                         __builder.AddMarkupContent(149, "<i class=\"fa fa-plus\"></i>");
                         __builder.CloseElement();
                         __builder.CloseElement();
 #nullable restore
-#line 245 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                     }
 
-#line default
-#line hidden
 #nullable disable
                     __builder.CloseElement();
                     __builder.CloseElement();
                     __builder.AddMarkupContent(150, "\r\n                ");
                     __builder.OpenElement(151, "tbody");
 #nullable restore
-#line 249 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                      if (DiastimataVm?.Count > 0)
                     {
 #nullable restore
-#line 251 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                          // Rows come from the same list as the cards, and i has the same meaning,
                          // so the first row gets the full type list.
                          for (var i = 0; i < DiastimataVmsXorisAnaklisi.Count; i++)
@@ -894,94 +666,63 @@ IsLoading
                             // A per-row local is used so each row's callbacks bind to that row.
                             var diastimaVm = DiastimataVmsXorisAnaklisi[i];
 
-#line default
-#line hidden
 #nullable disable
                             __builder.OpenElement(152, "tr");
                             __builder.OpenElement(153, "td");
 #nullable restore
-#line 255 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              if (diastimaVm.ShowDropDownEidosAdeias)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 // As in the card layout, only row 0 is offered every leave type.
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikComboBox_9(__builder, 154, 155, "w-100", 156, "300px", 157, 
 #nullable restore
-#line 262 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                             i == 0 ? EidiAdeias : FilteredEidiAdeias
 
-#line default
-#line hidden
 #nullable disable
                                 , 158, "Perigrafi", 159, "Id", 160, 
 #nullable restore
-#line 264 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                             diastimaVm.EidosAdeiasId
 
-#line default
-#line hidden
 #nullable disable
                                 , 161, (
 #nullable restore
-#line 265 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                     () => diastimaVm.EidosAdeiasId
 
-#line default
-#line hidden
 #nullable disable
                                 ), 162, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 266 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                          int?
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, async (int? eidosAdeiasId) => // when using `bind-` we must specify the exact type (e.g. `int?`) if it is nullable
                                 {
                                     await OnEidosAdeiasChangedInner(diastimaVm, eidosAdeiasId);
                                 }), 163, "Επιλογή...", 164, IsDiastimataAdeiasControlsEnabled, 165, true, 166, true, 167, global::Telerik.Blazor.StringFilterOperator.Contains, 168, (global::Microsoft.AspNetCore.Components.RenderFragment<
 #nullable restore
-#line 273 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                      EidosAdeiasDto
 
-#line default
-#line hidden
 #nullable disable
                                 >)((context) => (__builder2) => {
                                     var eidos = context;
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 275 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                         if (eidos.TyposAdeias == TyposAdeias.Anarroti)
                                         {
 
-#line default
-#line hidden
 #nullable disable
                                             __builder2.AddContent(169, $"{eidos.Perigrafi} ({eidos.ImeresOriou} Ημέρες)");
 #nullable restore
-#line 277 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                         }
                                         else
                                         {
 
-#line default
-#line hidden
 #nullable disable
                                             __builder2.AddContent(170, eidos.Perigrafi);
 #nullable restore
-#line 280 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                         }
 
-#line default
-#line hidden
 #nullable disable
                                     }), 171, (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                                     __builder2.OpenComponent<global::Telerik.Blazor.Components.ComboBoxPopupSettings>(172);
@@ -990,36 +731,25 @@ IsLoading
                                 }
                                 ));
 #nullable restore
-#line 265 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                                                                                          ;
                             }
                             else
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.AddContent(174, 
 #nullable restore
-#line 287 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       diastimaVm.EidosAdeiasPerigrafi
 
-#line default
-#line hidden
 #nullable disable
                                 );
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_10(__builder, 175, 176, (
 #nullable restore
-#line 290 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                     () => diastimaVm.Dto.EidosAdeiasId
 
-#line default
-#line hidden
 #nullable disable
                             ));
                             __builder.CloseElement();
@@ -1035,125 +765,86 @@ IsLoading
                                 __builder.AddMarkupContent(180, "<span> - </span>");
                             }
 #nullable restore
-#line 293 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             else if (diastimaVm.EidosAdeias.EpitrepeteOriaia)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.OpenElement(181, "div");
                                 __builder.AddAttribute(182, "class", "d-flex align-items-center justify-content-center");
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikCheckBox_11(__builder, 183, 184, "ml-1", 185, IsDiastimataAdeiasControlsEnabled, 186, 
 #nullable restore
-#line 301 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                              diastimaVm.Oligoori
 
-#line default
-#line hidden
 #nullable disable
                                 , 187, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 302 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                      bool
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Oligoori = __value, diastimaVm.Oligoori)), 188, (
 #nullable restore
-#line 307 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                           () => diastimaVm.Oligoori
 
-#line default
-#line hidden
 #nullable disable
                                 ));
 #nullable restore
-#line 310 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                  // The picker for the hourly day sits in the Ολιγόωρη column, next
                                  // to the checkbox.
                                  if (diastimaVm.Oligoori)
                                 {
 
-#line default
-#line hidden
 #nullable disable
                                     __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikDatePicker_12(__builder, 189, 190, "ml-1 w-100", 191, IsDiastimataAdeiasControlsEnabled, 192, 
 #nullable restore
-#line 320 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                              MaxAllowedDateForAitisiAdeias
 
-#line default
-#line hidden
 #nullable disable
                                     , 193, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Object>(this, async () =>
                                     {
                                         await OnDiastimaVmChanged(diastimaVm, false);
                                     }), 194, 
 #nullable restore
-#line 322 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                         diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                     , 195, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 323 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                          System.DateTime
 
-#line default
-#line hidden
 #nullable disable
                                     >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Apo = __value, diastimaVm.Apo)), 196, (
 #nullable restore
-#line 326 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                          () => diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                     ));
                                 }
 
-#line default
-#line hidden
 #nullable disable
                                 // This repeats the Dto.Apo message already shown under the start
                                 // column.
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_13(__builder, 197, 198, (
 #nullable restore
-#line 328 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                             () => diastimaVm.Dto.Apo
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                                 __builder.CloseElement();
 #nullable restore
-#line 330 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
                             else
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.AddMarkupContent(199, "<small class=\"text-warning mt-1\"><i class=\"fas fa-exclamation-circle\"></i> Δεν επιτρέπεται\r\n                                    </small>");
 #nullable restore
-#line 333 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
                             __builder.AddMarkupContent(200, "\r\n                            ");
                             __builder.OpenElement(201, "td");
 #nullable restore
-#line 335 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // The start column switches between a time input and a date picker
                              // based on Oligoori.
                              if (diastimaVm.Oligoori)
@@ -1161,20 +852,14 @@ IsLoading
                                 __builder.OpenComponent<global::FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.TimeInput>(202);
                                 __builder.AddAttribute(203, "Disabled", 
 #nullable restore
-#line 339 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       !IsDiastimataAdeiasControlsEnabled
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.AddAttribute(204, "Value", 
 #nullable restore
-#line 340 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       diastimaVm.OraEnarxisString
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.AddAttribute(205, "ValueChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.String>(this, async (string val) =>
@@ -1187,59 +872,41 @@ IsLoading
                             {
                                 __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateTelerikDatePicker_14(__builder, 206, 207, "w-100", 208, IsDiastimataAdeiasControlsEnabled, 209, 
 #nullable restore
-#line 351 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                 MaxAllowedDateForAitisiAdeias
 
-#line default
-#line hidden
 #nullable disable
                                 , 210, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Object>(this, async () =>
                                     {
                                         await OnDiastimaVmChanged(diastimaVm, true);
                                     }), 211, 
 #nullable restore
-#line 353 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                            diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                 , 212, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 354 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             System.DateTime
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Apo = __value, diastimaVm.Apo)), 213, (
 #nullable restore
-#line 357 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             () => diastimaVm.Apo
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_15(__builder, 214, 215, (
 #nullable restore
-#line 359 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                             () => diastimaVm.Dto.Apo
 
-#line default
-#line hidden
 #nullable disable
                             ));
                             __builder.CloseElement();
                             __builder.AddMarkupContent(216, "\r\n                            ");
                             __builder.OpenElement(217, "td");
 #nullable restore
-#line 362 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // The end column has the same switch. In hourly mode Eos is not
                              // edited here.
                              if (diastimaVm.Oligoori)
@@ -1247,11 +914,8 @@ IsLoading
                                 __builder.OpenComponent<global::FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.TimeInput>(218);
                                 __builder.AddAttribute(219, "Value", 
 #nullable restore
-#line 366 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       diastimaVm.OraLixisString
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.AddAttribute(220, "ValueChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.String>(this, async (string val) =>
@@ -1260,11 +924,8 @@ IsLoading
                                 }));
                                 __builder.AddAttribute(221, "Disabled", 
 #nullable restore
-#line 368 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                        !IsDiastimataAdeiasControlsEnabled
 
-#line default
-#line hidden
 #nullable disable
                                 );
                                 __builder.CloseComponent();
@@ -1276,93 +937,64 @@ IsLoading
                                     await OnDiastimaVmChanged(diastimaVm, true);
                                 }), 226, 
 #nullable restore
-#line 377 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                            diastimaVm.Eos
 
-#line default
-#line hidden
 #nullable disable
                                 , 227, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 378 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             System.DateTime
 
-#line default
-#line hidden
 #nullable disable
                                 >(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => diastimaVm.Eos = __value, diastimaVm.Eos)), 228, (
 #nullable restore
-#line 381 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             () => diastimaVm.Eos
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                             }
 
-#line default
-#line hidden
 #nullable disable
                             // Duration errors appear under the end column.
                             __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimata.TypeInference.CreateValidationMessage_17(__builder, 229, 230, (
 #nullable restore
-#line 383 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                             () => diastimaVm.Dto.Diarkeia
 
-#line default
-#line hidden
 #nullable disable
                             ));
                             __builder.CloseElement();
                             __builder.AddMarkupContent(231, "\r\n                            ");
                             __builder.OpenElement(232, "td");
 #nullable restore
-#line 386 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // Loading takes priority over both the hours and the days display.
                              if (diastimaVm?.IsKatharesImeresLoading ?? false)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.AddMarkupContent(233, "<i class=\"fas fa-spinner fa-spin text-primary\"></i>");
 #nullable restore
-#line 388 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
                             else if (diastimaVm.Oligoori)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.AddContent(234, $"{diastimaVm?.KatharesOres} Ώρες");
 #nullable restore
-#line 391 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
                             else
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 // With a null diastimaVm the ?. yields null, and the cell would
                                 // read just " Ημέρες".
                                 __builder.AddContent(235, 
 #nullable restore
-#line 393 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             diastimaVm?.KatharesImeres.ToString("0.###") + " Ημέρες"
 
-#line default
-#line hidden
 #nullable disable
                                 );
 #nullable restore
-#line 393 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
                             __builder.AddMarkupContent(236, "\r\n                            ");
@@ -1374,55 +1006,39 @@ IsLoading
                             __builder.OpenElement(240, "div");
                             __builder.AddAttribute(241, "class", "d-flex flex-column");
 #nullable restore
-#line 398 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              if (diastimaVm.Anakliseis?.Count > 0)
                             {
 #nullable restore
-#line 400 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                  foreach (var anaklisi in diastimaVm.Anakliseis)
                                 {
 
-#line default
-#line hidden
 #nullable disable
                                     __builder.OpenElement(242, "span");
                                     __builder.AddContent(243, 
 #nullable restore
-#line 402 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                    anaklisi
 
-#line default
-#line hidden
 #nullable disable
                                     );
                                     __builder.CloseElement();
 #nullable restore
-#line 403 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                 }
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
 #nullable restore
-#line 406 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              if (Model?.IsAllowedAnaklisi(_appStateSrv.User) ?? false)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.OpenElement(244, "button");
                                 __builder.AddAttribute(245, "class", "btn btn-outline-warning btn-sm mb-0 px-2");
                                 __builder.AddAttribute(246, "type", "button");
                                 __builder.AddAttribute(247, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 412 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                                               e => OnAnaklisiDiastimatonOpenModalClicked(diastimaVm)
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                                 __builder.OpenElement(248, "i");
@@ -1430,33 +1046,24 @@ IsLoading
                                 // when some exist.
                                 __builder.AddAttribute(249, "class", " " + (
 #nullable restore
-#line 413 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                       diastimaVm.Anakliseis?.Count > 0 ? "far fa-edit" : "fas fa-plus"
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                                 __builder.CloseElement();
                                 __builder.CloseElement();
 #nullable restore
-#line 416 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
                             __builder.CloseElement();
 #nullable restore
-#line 418 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                              // Per-row delete cell. It is present only when the header also has
                              // the seventh column.
                              if (IsDiastimataAdeiasControlsEnabled)
                             {
 
-#line default
-#line hidden
 #nullable disable
                                 __builder.OpenElement(250, "td");
                                 __builder.AddAttribute(251, "style", "width:70px;");
@@ -1465,49 +1072,34 @@ IsLoading
                                 __builder.AddAttribute(254, "type", "button");
                                 __builder.AddAttribute(255, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 424 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                                                                                               e => { DiastimaToDelete = diastimaVm; }
 
-#line default
-#line hidden
 #nullable disable
                                 ));
                                 __builder.AddMarkupContent(256, "<i class=\"fa fa-minus\"></i>");
                                 __builder.CloseElement();
                                 __builder.CloseElement();
 #nullable restore
-#line 427 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                             }
 
-#line default
-#line hidden
 #nullable disable
                             __builder.CloseElement();
 #nullable restore
-#line 429 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                         }
 
-#line default
-#line hidden
 #nullable disable
 #nullable restore
-#line 430 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                     }
                     else
                     {
 
-#line default
-#line hidden
 #nullable disable
                         // colspan 6 spans the data columns; the optional button column is not
                         // covered.
                         __builder.AddMarkupContent(257, "<tr class=\"py-2\"><td colspan=\"6\"><span class=\"text-warning\"><i class=\"fas fa-exclamation-circle\"></i> Δεν έχουν προστεθεί διαστήματα στην Αίτηση\r\n                            </span></td></tr>");
 #nullable restore
-#line 436 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                     }
 
-#line default
-#line hidden
 #nullable disable
                     __builder.CloseElement();
                     __builder.CloseElement();
@@ -1515,8 +1107,6 @@ IsLoading
                 }
             }
 
-#line default
-#line hidden
 #nullable disable
             // The modal is open whenever DiastimaForAnaklisi is non-null. Clearing that field, or
             // closing through OnAnaklisiModalClosed, hides it.
@@ -1525,77 +1115,53 @@ IsLoading
             __builder.AddAttribute(260, "Title", "Επιλέξτε τις ημερομηνίες αδειών προς Ανάκληση");
             __builder.AddAttribute(261, "IsOpen", 
 #nullable restore
-#line 446 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
       DiastimaForAnaklisi != null
 
-#line default
-#line hidden
 #nullable disable
             );
             __builder.AddAttribute(262, "ModalClosed", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 447 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                            bool
 
-#line default
-#line hidden
 #nullable disable
             >(this, 
 #nullable restore
-#line 448 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                          e => OnAnaklisiModalClosed()
 
-#line default
-#line hidden
 #nullable disable
             ));
             __builder.AddAttribute(263, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeiasDiastimataAnakliseis>(264);
                 __builder2.AddAttribute(265, "DiastimaForAnaklisi", 
 #nullable restore
-#line 454 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                        DiastimaForAnaklisi
 
-#line default
-#line hidden
 #nullable disable
                 );
                 __builder2.AddAttribute(266, "AnakliseisDiastimata", 
 #nullable restore
-#line 455 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                        AnakliseisDiastimatos
 
-#line default
-#line hidden
 #nullable disable
                 );
                 // The recall editor is always opened in edit mode from this screen.
                 __builder2.AddAttribute(267, "IsEditMode", 
 #nullable restore
-#line 456 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                        true
 
-#line default
-#line hidden
 #nullable disable
                 );
                 // The edited recall periods come back as a list and are applied by
                 // OnAnaklisiDiastimatonExecuted.
                 __builder2.AddAttribute(268, "OnAnaklisiEditCompleted", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<
 #nullable restore
-#line 457 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                                       List<DiastimaAdeiasVm>
 
-#line default
-#line hidden
 #nullable disable
                 >(this, 
 #nullable restore
-#line 458 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                             OnAnaklisiDiastimatonExecuted
 
-#line default
-#line hidden
 #nullable disable
                 ));
                 __builder2.CloseComponent();
@@ -1610,24 +1176,18 @@ IsLoading
             {
                 await OnDeleteItemClicked();
             }));
-            __builder.AddAttribute(272, "NotificationType", global::FenraRo.AnthropinoDynamiko.DataModel.NotificationType.Warning);
+            __builder.AddAttribute(272, "NotificationType", global::FenraRo.AnthropinoDynamiko.DataModel.NotificationType.Warn);
             __builder.AddAttribute(273, "Visible", 
 #nullable restore
-#line 463 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                       DiastimaToDelete != null
 
-#line default
-#line hidden
 #nullable disable
             );
             // Clearing the mark is enough to close the dialog on the next render.
             __builder.AddAttribute(274, "OnCancel", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, 
 #nullable restore
-#line 464 "I:\FenraRo2.0\Sources\FenraRo.AnthropinoDynamiko.Frontend.App\ProsopikoApp\Components\Adeiologio\AitisiAdeiasDiastimata.razor"
                                                 _ => DiastimaToDelete = null
 
-#line default
-#line hidden
 #nullable disable
             ));
             __builder.AddAttribute(275, "ConfirmText", "Είστε σίγουροι πως θέλετε να διαγράψετε το διάστημα Αδείας;");

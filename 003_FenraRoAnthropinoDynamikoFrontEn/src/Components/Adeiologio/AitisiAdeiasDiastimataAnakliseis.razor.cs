@@ -296,7 +296,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         {
             builder.OpenComponent<ConfirmationDialog>(0);
             builder.AddAttribute(1, "Visible", AnaklisiToDelete != null);
-            builder.AddAttribute(2, "NotificationType", NotificationType.Danger);
+            builder.AddAttribute(2, "NotificationType", NotificationType.Error);
             builder.AddAttribute(3, "OnConfirm", EventCallback.Factory.Create(this, () => OnDiastimaRemoved(AnaklisiToDelete)));
             builder.AddAttribute(4, "OnCancel", EventCallback.Factory.Create(this, () => AnaklisiToDelete = null));
             builder.AddAttribute(5, "ConfirmText", "Είστε σίγουροι πως θέλετε να διαγράψετε την Ανάκληση Διαστήματος Αδείας;");

@@ -92,7 +92,7 @@ public abstract class AitisiAdeiasDiastimataBase : ComponentBase
         }
         // Controls stay enabled for admins or leave officers on a submitted request even when
         // IsEditEnabled is false.
-        IsDiastimataAdeiasControlsEnabled = IsEditEnabled || (Model?.KatastasiAitisis == KatastasiAitisis.Ypovlithisa && _appStateSrv.User.IsAdminOrYpeythynosAdeion());
+        IsDiastimataAdeiasControlsEnabled = IsEditEnabled || (Model?.KatastasiAitisis == KatastasiAitisis.Ekkremis && _appStateSrv.User.IsAdminOrYpeythynosAdeion());
 
         _BuildDiastimaVmsSources();
     }

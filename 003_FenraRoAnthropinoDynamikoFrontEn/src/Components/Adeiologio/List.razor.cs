@@ -384,7 +384,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             IsLoading = true;
             // The request is cloned with the total length so the export covers every matching row,
             // not only the current page, without altering the grid's own request.
-            var reqClone = SubsetRequest.Clone(totalSubsetLength: Subset.TotalLength);
+            var reqClone = SubsetRequest.Clone(withLength: Subset.TotalLength);
 
             await OrioAdeiasHttpService.DownloadOriaAdeionExcelAsync(reqClone);
             IsLoading = false;

@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.Base;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using Microsoft.AspNetCore.Components;
