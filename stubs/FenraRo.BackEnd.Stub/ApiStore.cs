@@ -21,6 +21,8 @@ public class ApiStore
     private readonly HashSet<string> _boolActions;
     private readonly HashSet<string> _objectActions;
     private readonly JObject _routes;
+    private readonly JObject _envelopes;
+    private readonly JObject _bodies;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -38,14 +40,37 @@ public class ApiStore
         _boolActions = new HashSet<string>(json["BoolActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _objectActions = new HashSet<string>(json["ObjectActions"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _routes = json["Routes"] as JObject ?? new JObject();
+        _envelopes = json["Envelopes"] as JObject ?? new JObject();
+        _bodies = json["Bodies"] as JObject ?? new JObject();
     }
 
+    /// <summary>
+    /// Answers the route; a fixed answer or an envelope in the settings may also name the route by
+    /// its segments less the ids. A route under Envelopes is answered inside an object, under the
+    /// property that its callers read.
+    /// </summary>
     public async Task<IResult> Handle(HttpContext http, string path)
     {
+        var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
+        if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
+            return Json(fixedAnswer);
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
-        return _boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } ? Json(true) : result;
+        if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
+            return Json(true);
+        if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
+            return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
+        return result;
+    }
+
+    /// <summary>
+    /// The setting that names the route by its segments less the ids, with or without the method.
+    /// </summary>
+    private static JToken Named(JObject settings, string method, string path)
+    {
+        var bare = string.Join('/', (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).Where(s => !long.TryParse(s, out _)));
+        return settings.GetValue($"{method} {bare}", StringComparison.OrdinalIgnoreCase) ?? settings.GetValue(bare, StringComparison.OrdinalIgnoreCase);
     }
 
     private async Task<IResult> Act(HttpContext http, string path)
@@ -53,10 +78,13 @@ public class ApiStore
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
+        // A route under Bodies sends its item inside an object, under the property named.
+        if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
+            body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
-        segments = Alias(method, segments);
+        segments = Alias(method, segments, out var named);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
@@ -81,6 +109,14 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
+                case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
+                    // A Save, or an object sent to the controller itself, stores what was sent: under
+                    // its Id when that is stored, else as a new item.
+                    saved = (JObject)saved.DeepClone();
+                    var at3 = items.FindIndex(i => SameId(i, IdOf(saved)));
+                    if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
+                    else items[at3] = saved;
+                    return Json(saved);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
@@ -128,9 +164,15 @@ public class ApiStore
                 return Json(new JArray(items));
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
                 return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            // A read whose route names the values in its segments answers the stored item that holds them.
+            if (method == "GET" && named != null)
+                return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)
                 return Json(held);
+            // A read posted to the route of a store itself (nothing after it) answers the item it holds last.
+            if (method == "POST" && action == "" && keyLength == segments.Length && items.Count > 0)
+                return Json(items[^1]);
             // An action posted with no body on the id of a stored item answers that item.
             if (method == "POST" && body is null or { Type: JTokenType.Null } && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject acted)
                 return Json(acted);
@@ -230,6 +272,9 @@ public class ApiStore
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        // A day sent to filter a whole number (a year) matches that day's year.
+        if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
+            return (long)value == day.Year;
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);
@@ -267,15 +312,32 @@ public class ApiStore
     /// A route listed under Routes in the settings (its leading segments, optionally after the
     /// method) is answered as the route it names there, with the rest of its segments kept.
     /// </summary>
-    private string[] Alias(string method, string[] segments)
+    private string[] Alias(string method, string[] segments, out JObject named)
     {
+        named = null;
         for (var n = segments.Length; n > 0; n--)
         {
             var prefix = string.Join('/', segments.Take(n));
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
-            if (to != null)
-                return to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Skip(n)).ToArray();
+            if (to == null) continue;
+            // Segments written "{Name}" in the route it names take the called route's next segments
+            // as the values of those properties.
+            var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
+            var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
+            var rest = segments.Skip(n).ToArray();
+            if (names.Count > 0)
+            {
+                named = new JObject();
+                foreach (var (name, value) in names.Zip(rest))
+                    named[name] = long.TryParse(value, out var number) ? number : value;
+                rest = rest.Skip(names.Count).ToArray();
+            }
+            return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
         }
+        // Else a route named by its segments less the ids (ids inside it) is answered as the store
+        // route it names, its ids after it.
+        if (Named(_routes, method, string.Join('/', segments)) is JToken whole)
+            return whole.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(segments.Where(s => long.TryParse(s, out _))).ToArray();
         return segments;
     }
 
