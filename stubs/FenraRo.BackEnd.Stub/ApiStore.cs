@@ -111,11 +111,17 @@ public class ApiStore
                     return Json(_idActions.Contains(calledName) ? IdOf(created) : created);
                 case "PUT" or "POST" when action == "" && (name.Equals("Save", StringComparison.OrdinalIgnoreCase) || segments.Length == 1) && body is JObject saved:
                     // A Save, or an object sent to the controller itself, stores what was sent: under
-                    // its Id when that is stored, else as a new item.
+                    // its Id when that is stored (over it, so values the sender does not carry stay),
+                    // else as a new item.
                     saved = (JObject)saved.DeepClone();
                     var at3 = items.FindIndex(i => SameId(i, IdOf(saved)));
                     if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
-                    else items[at3] = saved;
+                    else
+                    {
+                        var over = (JObject)items[at3].DeepClone();
+                        over.Merge(saved, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                        items[at3] = saved = over;
+                    }
                     return Json(saved);
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));

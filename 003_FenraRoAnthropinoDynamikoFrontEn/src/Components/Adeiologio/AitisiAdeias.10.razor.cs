@@ -25,6 +25,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                 && Model.KatastasiAitisis == KatastasiAitisis.Ektelesmeni)
                 return;
 
+            // A saved request keeps its own employee too; the defaults below are for a new one.
+            if (Model?.Id > 0)
+                return;
+
             // An employee passed in by navigation wins; otherwise admins and leave officers start
             // with their own employee record.
             if (AitisiAdeiasNavigationParams?.ErgazomenosId != null)

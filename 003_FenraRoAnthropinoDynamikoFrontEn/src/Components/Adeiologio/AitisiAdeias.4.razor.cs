@@ -99,7 +99,7 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
                 }
                 builder.OpenComponent<EditForm>(24);
                 builder.AddAttribute(25, "EditContext", _editContext);
-                // The fragment ignores the EditContext argument, so RenderKioskForm works against
+                // The fragment ignores the EditContext argument, so RenderAitisiAdeiasBody works against
                 // _editContext directly.
                 builder.AddAttribute(26, "ChildContent", (RenderFragment<EditContext>)(context => RenderAitisiAdeiasBody));
                 builder.CloseComponent();

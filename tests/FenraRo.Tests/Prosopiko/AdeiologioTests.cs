@@ -1,0 +1,56 @@
+using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
+using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+/// <summary>
+/// The leave book: the list of leave requests and a request opened from it and saved.
+/// </summary>
+public class AdeiologioTests
+{
+    [Fact]
+    public async Task A_pending_request_shows_in_the_leave_book_and_its_comment_is_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        var eidos = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Κανονική Άδεια", IsEnergi = true });
+        await ctx.Store("ErgazomenosCustomPolicies", new { ErgazomenosId = ergazomenos["Id"], OrarioId = 1, OrarioPerigrafi = "Πρωινό 07:00-15:00" });
+        var aitisi = await ctx.Store("Adeia/AitisiAdeias", new
+        {
+            ErgazomenosId = ergazomenos["Id"], Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", KatastasiAitisis = KatastasiAitisis.Ekkremis,
+            CreationTime = new DateTime(2026, 3, 2, 9, 0, 0),
+            DiastimataAdeias = new[] { new { Id = 50, EidosAdeiasId = eidos["Id"], EidosAdeiasPerigrafi = "Κανονική Άδεια", Apo = new DateTime(2026, 3, 10), Eos = new DateTime(2026, 3, 12), Diarkeia = 3 } },
+            PerigrafiDiastimataAdeias = new[] { "10/03/2026 - 12/03/2026 Κανονική Άδεια" }
+        });
+
+        var app = ProsopikoScreens.Open(ctx, "/adeiologio");
+        app.WaitForAssertion(() => Assert.Contains("10/03/2026 - 12/03/2026 Κανονική Άδεια", app.Markup), TimeSpan.FromSeconds(10));
+
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo($"/Adeiologio/AitisiAdeias/{aitisi["Id"]}"));
+        app.WaitForAssertion(() => Assert.Contains("Πρωινό 07:00-15:00", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find("textarea").Change("Για οικογενειακούς λόγους"), TimeSpan.FromSeconds(10));
+        app.FindAll("button.btn-primary").Single(b => b.TextContent.Contains("θήκευση")).Click();
+
+        var saved = "";
+        for (var i = 0; i < 50 && saved != "Για οικογενειακούς λόγους"; i++, await Task.Delay(100))
+            saved = (string)JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Adeia/AitisiAdeias/GetById/{aitisi["Id"]}"))["Scholio"];
+        Assert.Equal("Για οικογενειακούς λόγους", saved);
+    }
+
+    [Theory]
+    [InlineData(KatastasiAitisis.Ekkremis, "secondary", "far fa-dot-circle")]
+    [InlineData(KatastasiAitisis.Lathos, "warning", "fas fa-ban")]
+    [InlineData(KatastasiAitisis.Akiri, "info", "far fa-question-circle")]
+    [InlineData(null, "info", "far fa-question-circle")]
+    public void A_request_state_is_shown_in_its_colour_and_icon(KatastasiAitisis? katastasi, string color, string icon)
+    {
+        Assert.Equal(color, AdeiesUtils.KatastasiAitisisToColor(katastasi));
+        Assert.Equal(icon, AdeiesUtils.KatastasiAitisisToIcon(katastasi));
+    }
+}
