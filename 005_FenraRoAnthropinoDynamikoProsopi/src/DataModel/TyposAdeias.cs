@@ -38,6 +38,8 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         Esoteriki = 14,
         [Description("Άνευ Διακοπών")]
         AnefDiakopon = 15,
-        Anarroti = 16
+        [Description("Όριο Μονογονεϊκής")]
+        OrioiMonogoneikis = 16,
+        Anarroti = 17
     }
 }
