@@ -23,6 +23,7 @@ public class ApiStore
     private readonly JObject _routes;
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
+    private readonly JObject _values;
     private readonly HashSet<string> _ownStores;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -43,6 +44,7 @@ public class ApiStore
         _routes = json["Routes"] as JObject ?? new JObject();
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
+        _values = json["Values"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
     }
 
@@ -83,6 +85,9 @@ public class ApiStore
         // A route under Bodies sends its item inside an object, under the property named.
         if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
             body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
+        // A route under Values answers the one value of the sent item that its callers read.
+        if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
+            return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
 
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";

@@ -53,6 +53,10 @@ public class DiastimaAdeiasBaseVm
         set { Dto.SetEos(value); }
     }
 
+    public TimeSpan OraEnarxis => Apo.TimeOfDay;
+
+    public TimeSpan OraLixis => Eos.TimeOfDay;
+
     public string OraEnarxisString => Apo.ToString("HH:mm");
 
     public string OraLixisString => Eos.ToString("HH:mm");
