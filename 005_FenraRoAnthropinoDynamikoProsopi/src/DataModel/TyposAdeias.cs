@@ -39,6 +39,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Άνευ Διακοπών")]
         AnefDiakopon = 15,
         [Description("Όριο Μονογονεϊκής")]
-        OrioiMonogoneikis = 16
+        OrioiMonogoneikis = 16,
+        Anarroti = 17
     }
 }
