@@ -17,8 +17,6 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         Aporriptea = 3,
         [Description("Εγκεκριμένη")]
         Egkekrimeni = 4,
-        [Description("Εκτός")]
-        Ektos = 5,
         [Description("Εκτελεσμένη")]
         Ektelesmeni = 6,
         [Description("Λάθος")]

@@ -100,9 +100,9 @@ public static class AitisiAdeiasPermisions
             // role.
             if (string.IsNullOrWhiteSpace(aitisi?.ProtokolloAitisisArithmos))
             {
-                // Requests in the Ektos or Ektelesmeni states are deletable by anyone once saved
+                // Requests in the Nea or Ektelesmeni states are deletable by anyone once saved
                 // without a protocol number.
-                if (aitisi.KatastasiAitisis == KatastasiAitisis.Ektos || aitisi.KatastasiAitisis == KatastasiAitisis.Ektelesmeni ||
+                if (aitisi.KatastasiAitisis == KatastasiAitisis.Nea || aitisi.KatastasiAitisis == KatastasiAitisis.Ektelesmeni ||
                     aitisi.CreatorUserId == appUserDto.Id ||
                     aitisi.ErgazomenosId == appUserDto.ErgazomenosId || appUserDto.IsSubmitAitiseisForOthersEnabled())
                 {
@@ -323,8 +323,8 @@ public static class AitisiAdeiasPermisions
             return false;
         }
 
-        // Requests in the Ektos state are editable by anyone who reaches this check.
-        if (aitisi.KatastasiAitisis == KatastasiAitisis.Ektos)
+        // Requests in the Nea state are editable by anyone who reaches this check.
+        if (aitisi.KatastasiAitisis == KatastasiAitisis.Nea)
         {
             return true;
         }

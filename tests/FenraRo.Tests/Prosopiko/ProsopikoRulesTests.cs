@@ -25,10 +25,10 @@ public class ProsopikoRulesTests
     }
 
     [Theory]
-    [InlineData(KatastasiAitisis.Ektos, true)]
+    [InlineData(KatastasiAitisis.Nea, true)]
     [InlineData(KatastasiAitisis.Ektelesmeni, true)]
     [InlineData(KatastasiAitisis.Ekkremis, false)]
-    public void Others_may_delete_only_ektos_or_ektelesmeni_leave_requests(KatastasiAitisis katastasi, bool allowed)
+    public void Others_may_delete_only_new_or_executed_leave_requests(KatastasiAitisis katastasi, bool allowed)
     {
         var aitisi = new AitisiAdeiasDto { Id = 7, ErgazomenosId = 1, CreatorUserId = "u1", KatastasiAitisis = katastasi };
         var user = new AppUserFullInfoDto { Id = "u2", ErgazomenosId = 2, Role = AppRole.Ergazomenos };
