@@ -25,6 +25,7 @@ public class ApiStore
     private readonly JObject _bodies;
     private readonly JObject _values;
     private readonly HashSet<string> _ownStores;
+    private readonly JObject _searches;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -46,6 +47,7 @@ public class ApiStore
         _bodies = json["Bodies"] as JObject ?? new JObject();
         _values = json["Values"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _searches = json["Searches"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -89,6 +91,7 @@ public class ApiStore
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
 
+        var searched = Named(_searches, method, path)?.Values<string>().ToArray();
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));
@@ -167,7 +170,7 @@ public class ApiStore
                 case "POST" when action.Contains("PreviousNext", StringComparison.OrdinalIgnoreCase):
                     return Json(PreviousNext(items, body as JObject ?? new JObject()));
                 case "POST" when Regex.IsMatch(action, "Subset|GetPaged|PagedAndSorted", RegexOptions.IgnoreCase):
-                    return Json(Page(items, body as JObject ?? new JObject()));
+                    return Json(Page(items, body as JObject ?? new JObject(), searched));
             }
 
             // Any other route answers from what the controller holds, in the shape its callers
@@ -186,7 +189,7 @@ public class ApiStore
                 return Json(items.LastOrDefault() ?? body ?? new JObject());
             }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
-                return Json(Page(items, request));
+                return Json(Page(items, request, searched));
             // An enum's pairs (GetEnumPairs/{name}) are the members of the front end's enum of that name.
             if (method == "GET" && segments.Length >= 2 && segments[^2].Equals("GetEnumPairs", StringComparison.OrdinalIgnoreCase) && EnumPairs(segments[^1]) is JArray pairs)
                 return Json(pairs);
@@ -279,9 +282,9 @@ public class ApiStore
         return enums;
     });
 
-    private static JObject Page(List<JObject> items, JObject request)
+    private static JObject Page(List<JObject> items, JObject request, string[] searched = null)
     {
-        var rows = Query(items, request);
+        var rows = Query(items, request, searched);
         var start = (int?)Get(request, "StartIndex") ?? (int?)Get(request, "Start") ?? 0;
         var length = (int?)Get(request, "Length") ?? 0;
         var data = rows.Skip(Math.Max(start, 0)).Take(length > 0 ? length : int.MaxValue);
@@ -309,10 +312,12 @@ public class ApiStore
     /// <summary>
     /// Filters (SubsetRequest.Filters or SearchPagingDto.SearchColumns) and sorts the items. A
     /// filter on a property the item lacks does not count; "{a,b}" matches any of a, b; text
-    /// matches by containment, other values by equality.
+    /// matches by containment, other values by equality. A word sent on each of the searched
+    /// properties (settings: Searches) matches when any of them holds it.
     /// </summary>
-    private static List<JObject> Query(List<JObject> items, JObject request)
+    private static List<JObject> Query(List<JObject> items, JObject request, string[] searched = null)
     {
+        var words = new HashSet<string>(searched ?? [], StringComparer.OrdinalIgnoreCase);
         var filters = ((Get(request, "Filters") ?? Get(request, "SearchColumns")) as JArray ?? new JArray())
             .OfType<JObject>()
             .Select(f => (Name: (string)(Get(f, "PropertyName") ?? Get(f, "ColumnName")), Value: (Get(f, "Filter") ?? Get(f, "Value"))?.ToString()))
@@ -322,7 +327,10 @@ public class ApiStore
 
         bool Matches(JObject item)
         {
-            var results = filters.Where(f => Get(item, f.Name) != null).Select(f => Match(Get(item, f.Name), f.Value)).ToList();
+            var results = filters.Where(f => !words.Contains(f.Name) && Get(item, f.Name) != null).Select(f => Match(Get(item, f.Name), f.Value))
+                .Concat(filters.Where(f => words.Contains(f.Name)).GroupBy(f => f.Value).Where(word => word.Any(f => Get(item, f.Name) != null))
+                    .Select(word => word.Any(f => Get(item, f.Name) is JToken v && Match(v, f.Value))))
+                .ToList();
             return results.Count == 0 || (any ? results.Any(r => r) : results.All(r => r));
         }
 

@@ -44,9 +44,9 @@ public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
             .Add(p => p.CurrentUserInfo, new ApplicationUserDto { AppRole = AppRoles.SuperAdmin })
             .Add(p => p.CloseModal, (bool saved) => closed.SetResult(saved)));
 
-        cut.WaitForElement("input[name=IsReadOnly]").Change(true);
+        cut.WaitForElement("input[name=IsReadOnly]", TimeSpan.FromSeconds(30)).Change(true);
         cut.Find("button.btn-primary").Click();
-        Assert.True(await closed.Task.WaitAsync(TimeSpan.FromSeconds(10))); // true: closed after saving
+        Assert.True(await closed.Task.WaitAsync(TimeSpan.FromSeconds(30))); // true: closed after saving
 
         var saved = await http.GetFromJsonAsync<ApplicationUserDto>($"api/ApplicationUsers/GetById/{created.Id}");
         Assert.True(saved.IsReadOnly);

@@ -70,6 +70,23 @@ public class OrometrisiTests
         await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/OriaYperoriasAnaEidos/GetAll")).Contains("\"LeptaYperorias\":210"));
     }
 
+    [Fact]
+    public async Task A_new_overtime_period_is_entered_for_the_employee_found_by_surname_and_first_name()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Kodikos = "100", KatastasiErgazomenou = 1 });
+        await ctx.Store("Ergazomenos", new { Eponimo = "Γεωργίου", Onoma = "Νίκος", Kodikos = "101", KatastasiErgazomenou = 1 });
+
+        var app = ProsopikoScreens.Open(ctx, "/OriaYperorias/0");
+        // The employee search of the form (the header's employer picker is the other combo box).
+        app.WaitForAssertion(() => app.Find(".k-combobox.w-100:not(.ergodotis-select) input").Input("Παπ Γιώ"), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", Assert.Single(app.FindAll(".k-combobox.w-100:not(.ergodotis-select) li.k-list-item")).TextContent), TimeSpan.FromSeconds(10));
+        app.Find(".k-combobox.w-100:not(.ergodotis-select) li.k-list-item").MouseDown();
+        app.FindAll("button").Single(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click();
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/OriaYperorias/GetAll")).Contains($"\"ErgazomenosId\":{ergazomenos["Id"]}"));
+    }
+
     [Theory]
     [InlineData(null, new[] { EidosEggrafisOras.Proselefsi })]
     [InlineData(EidosEggrafisOras.Proselefsi, new[] { EidosEggrafisOras.DialeimmaExodos, EidosEggrafisOras.ExoterikiErgasiaExodos, EidosEggrafisOras.Apochorisi })]
