@@ -28,7 +28,7 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
     /// <summary>
     /// Holds one list of specialties per key.
     /// </summary>
-    public Dictionary<string, List<IkaEidikotitaDto>> IkaEidikotites { get; set; }
+    public Dictionary<string, List<IkaEidikotitaDto>> IkaEidikotites { get; set; } = new();
   }
 
 }

@@ -65,14 +65,20 @@ public class ApdEapTests
         await using var ctx = await HrisContext.Start();
         var app = ctx.RenderApp("/m/ArcheiaApd");
         app.WaitForAssertion(() => app.Find(".k-split-button-arrow").Click(), Wait);
-        await app.InvokeAsync(() => app.FindAll(".k-popup button").First(e => e.TextContent.Contains("Εισαγωγή Αρχείου")).Click());
+        app.WaitForAssertion(() => app.FindAll(".k-popup button").First(e => e.TextContent.Contains("Εισαγωγή Αρχείου")).Click(), Wait);
 
         app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
         app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>()
             .UploadFiles(InputFileContent.CreateFromText("ΑΠΔ αρχείο", "apd-2025-04.txt"));
 
         app.WaitForAssertion(() => Assert.Contains("Μήνυμα Εργασίας Εισαγωγής", app.Markup), Wait);
-        Assert.Contains("apd-2025-04.txt", await ctx.BackEndClient.GetStringAsync("api/ApdArcheia/ImportApdFiles/GetAll"));
+        var uploaded = await ctx.BackEndClient.GetStringAsync("api/ApdArcheia/ImportApdFiles/GetAll");
+        for (var i = 0; i < 100 && !uploaded.Contains("apd-2025-04.txt"); i++)
+        {
+            await Task.Delay(100);
+            uploaded = await ctx.BackEndClient.GetStringAsync("api/ApdArcheia/ImportApdFiles/GetAll");
+        }
+        Assert.Contains("apd-2025-04.txt", uploaded);
     }
 
     [Fact]
