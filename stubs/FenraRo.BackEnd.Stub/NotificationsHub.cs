@@ -19,9 +19,9 @@ public class NotificationsHub : Hub
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
     // imports and the payroll administration's jobs are told at once that they have ended, and the
     // FMY statement's calculation and e-mails, the DAYK imports and calculations, the attendance
-    // register's fetches, the payroll run's calculation and payslip e-mails and the retroactive run's
-    // steps a moment after they start (nothing done); the staff administration's bulk jobs at once,
-    // with the counts of what they sent.
+    // register's fetches, the payroll run's calculation and payslip e-mails, the retroactive run's
+    // steps, the worked-hours calculation and the scoring run a moment after they start (nothing
+    // done); the staff administration's bulk jobs at once, with the counts of what they sent.
 
     private static object ApografiEnded
     {
@@ -92,9 +92,9 @@ public class NotificationsHub : Hub
     public Task StartSisxetisiKladon() => Clients.Caller.SendAsync("SisxetisiKladonProgressed", Ended);
     public Task StartYpologismoKatastasisFmy(object a1, object a2) => EndsLater("YpologismoKatastasisFmyProgressed");
     public Task StartYpologismosAnadromikon(object a1) => EndsLater("YpologismosAnadromikonProgressed");
-    public void StartYpologismosDedouleumenon(object a1) { }
+    public Task StartYpologismosDedouleumenon(object a1) => EndsLater("YpologismosDedouleumenonProgressed");
     public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
     public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");
-    public void StartYpologismosMoriodotisis(object a1) { }
+    public Task StartYpologismosMoriodotisis(object a1) => EndsLater("YpologismosMoriodotiseisProgressed");
     public Task StartYpologismosOrionAdeias(object a1) => Clients.Caller.SendAsync("YpologismosOrionAdeiasProgressed", new { YpologismosStarted = true, YpologismosCompleted = true, SynoloEggrafon = Count(a1, "ErgazomenoiIds"), YpologismenesEggrafes = Count(a1, "ErgazomenoiIds"), CalculationErrors = Array.Empty<object>(), SavedOria = Array.Empty<object>() });
 }
