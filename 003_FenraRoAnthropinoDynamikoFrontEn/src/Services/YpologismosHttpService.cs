@@ -233,6 +233,18 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             return (await httpSvc.GetJson<YpologismosProsopikouDetailDto>(url, null, toasterShowError)).Model;
         }
 
+        public async Task<List<ErgazomenosEggrafoListDto>> GetProsopikoErgazomenoEggrafoYpologismou(int ypologismosProsopikouId)
+        {
+            var url = $"{baseUrl}/YpologismosProsopikou/GetProsopikoErgazomenoEggrafoYpologismou/{ypologismosProsopikouId}";
+            return (await httpSvc.GetJson<List<ErgazomenosEggrafoListDto>>(url, null, toasterShowError)).Model;
+        }
+
+        public async Task<YpologismosProgressDto> GetYpologismosProgress(int ypologismosProsopikouId)
+        {
+            var url = $"{baseUrl}/YpologismosProsopikou/GetYpologismosProgress/{ypologismosProsopikouId}";
+            return (await httpSvc.GetJson<YpologismosProgressDto>(url, null, toasterShowError)).Model;
+        }
+
         public async Task<YpologismosProsopikouDetailDto> CreateYpologismosProsopikou(YpologismosProsopikouDetailDto dto)
         {
             var url = $"{baseUrl}/YpologismosProsopikou/Create";

@@ -12,38 +12,38 @@ public static class YpologismosUtils
     /// </summary>
     public static string KatastasiYpologismouToIcon(KatastasiYpologismou katastasiYpologismou)
     {
-        // Kleisto has its own lock icon; any value outside the listed states gets the
+        // Kleidomenos has its own lock icon; any value outside the listed states gets the
         // question-circle icon.
         return katastasiYpologismou switch
         {
-            KatastasiYpologismou.Dimiourgimenos => "fas fa-plus-circle",
+            KatastasiYpologismou.Neos => "fas fa-plus-circle",
             
-            KatastasiYpologismou.Ekkremis => "fas fa-clock",
+            KatastasiYpologismou.SeYpologismo => "fas fa-clock",
             
-            KatastasiYpologismou.Ypologisthike => "fas fa-check-circle",
+            KatastasiYpologismou.Oloklirothike => "fas fa-check-circle",
             
-            KatastasiYpologismou.ApotyximenoApoErgodoti => "fas fa-times-circle",
+            KatastasiYpologismou.Sfalma => "fas fa-times-circle",
             
-            KatastasiYpologismou.Kleisto => "fas fa-lock",
+            KatastasiYpologismou.Kleidomenos => "fas fa-lock",
             
             _ => "fas fa-question-circle"
         };
     }
 
     /// <summary>
-    /// Kleisto has no colour arm here, so closed runs and null both fall to "secondary".
+    /// Kleidomenos has no colour arm here, so closed runs and null both fall to "secondary".
     /// </summary>
     public static string KatastasiYpologismouToColor(KatastasiYpologismou? katastasiYpologismou)
     {
         return katastasiYpologismou switch
         {
-            KatastasiYpologismou.Dimiourgimenos => "primary",
+            KatastasiYpologismou.Neos => "primary",
             
-            KatastasiYpologismou.Ekkremis => "info",
+            KatastasiYpologismou.SeYpologismo => "info",
             
-            KatastasiYpologismou.Ypologisthike => "success",
+            KatastasiYpologismou.Oloklirothike => "success",
             
-            KatastasiYpologismou.ApotyximenoApoErgodoti => "danger",
+            KatastasiYpologismou.Sfalma => "danger",
             
             _ => "secondary"
         };

@@ -34,16 +34,6 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel
         [Description("Ακυρώθηκε")]
         Cancelled = 13,
         [Description("Μόνο για Ανάγνωση")]
-        ReadOnly = 14,
-        [Description("Δημιουργημένος")]
-        Dimiourgimenos = 15,
-        [Description("Εκκρεμής")]
-        Ekkremis = 16,
-        [Description("Υπολογίστηκε")]
-        Ypologisthike = 17,
-        [Description("Αποτυχημένο από Εργοδότη")]
-        ApotyximenoApoErgodoti = 18,
-        [Description("Κλειστό")]
-        Kleisto = 19
+        ReadOnly = 14
     }
 }

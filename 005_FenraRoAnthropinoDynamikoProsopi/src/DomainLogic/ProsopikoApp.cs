@@ -472,6 +472,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public int ErgazomenoiYpologismouMeAllagiKlimakiouCount { get; set; }
         public int ErgazomenoiYpologismouPouEcheiPartheiApofasiKlimakiouCount { get; set; }
         public int ErgazomenoiYpologismouPouEcheiPartheiApofasiVathmouCount { get; set; }
+        public EntityDto YpologismenoGrafeio { get; set; }
     }
     /// <summary>
     /// Stored parameters of a staff calculation run. The string properties hold the filter

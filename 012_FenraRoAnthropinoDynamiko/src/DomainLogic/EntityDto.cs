@@ -12,4 +12,12 @@ namespace FenraRo.AnthropinoDynamiko.DomainLogic
             return EntityDtoExtentions.GetEntityType<TPrimaryKey>(this);
         }
     }
+
+    /// <summary>
+    /// An entity known by its Id and name (e.g. the office a staff calculation is made by).
+    /// </summary>
+    public class EntityDto : EntityDto<int>
+    {
+        public string Onoma { get; set; }
+    }
 }

@@ -277,7 +277,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
         {
             // Adds the FluentValidation rules to the EditForm's context. This is what
             // _editContext.Validate() in SaveKlimakioApofasi evaluates.
-            builder.OpenComponent<FluentValidator<ApofasiVathmouValidator>>(9);
+            builder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<ApofasiVathmouValidator>>(9);
             builder.CloseComponent();
 
             if (ShowErgazomenosInfo)

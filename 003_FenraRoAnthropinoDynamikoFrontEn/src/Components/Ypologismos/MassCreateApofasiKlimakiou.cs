@@ -2,7 +2,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
@@ -89,7 +88,7 @@ public class MassCreateApofasiKlimakiou : ComponentBase
                 if (!apofasiKlimakiou.Any(e => e.ErgazomenosId == sel.ErgazomenosId))
                     ergAp.ErrorMessage = "Δεν είναι διαθέσιμος για Δημιουργία Απόφασης Κλιμακίου";
                 else
-                    ergAp.LogosApoktisis = sel.LogosApoktisisKlimakiou ?? LogosApoktisisKlimakiouVathmou.ANELIXIS;
+                    ergAp.LogosApoktisis = sel.LogosApoktisisKlimakiou ?? LogosApoktisisKlimakiouVathmou.FysikiEkseliksi;
 
                 lstLog.Add(ergAp);
             }

@@ -87,7 +87,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                         // Uses the employee's proposed reason when there is one. Otherwise it
                         // falls back to Kanoniki, so every available row starts with a reason and
                         // shows the combo box.
-                        erg.LogosApoktisis = sel.LogosApoktisisProtinomenouVathmou ?? LogosApoktisisKlimakiouVathmou.Kanoniki;
+                        erg.LogosApoktisis = sel.LogosApoktisisProtinomenouVathmou ?? LogosApoktisisKlimakiouVathmou.FysikiEkseliksi;
                     }
 
                     ergazomenoi.Add(erg);

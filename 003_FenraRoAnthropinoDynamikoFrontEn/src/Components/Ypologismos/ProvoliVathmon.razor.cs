@@ -2,6 +2,7 @@ using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Components;
@@ -59,7 +60,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
         public bool IsInMisthodosia => _navManager?.Uri?.Contains("/m/") ?? false;
         protected override async Task OnInitializedAsync()
         {
-            LogoiApoktisisPairs = await PairsHttpService.GetEnumPairs(nameof(PairDbEnum.LogosApoktisisKlimakiouVathmou));
+            LogoiApoktisisPairs = await PairsHttpService.GetEnumPairs(nameof(LogosApoktisisKlimakiouVathmou));
             
         }
 

@@ -4,7 +4,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.Core.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -85,9 +84,9 @@ public class UploadApofasiYpologismou : ComponentBase
     {
         switch (ApofasiYpologismouType)
         {
-            case ApofasiYpologismouType.VathmosYpologismou:
+            case ApofasiYpologismouType.ApofasiVathmou:
                 return await _ypologismosHttpService.GetDistinctApofaseisVathmouYpologismouPairs(YpologismosId);
-            case ApofasiYpologismouType.KlimakioYpologismou:
+            case ApofasiYpologismouType.ApofasiKlimakiou:
                 return await _ypologismosHttpService.GetDistinctApofaseisKlimakiouYpologismouPairs(YpologismosId);
             default:
                 // Only the grade and pay-step decision types have a lookup; any other type fails

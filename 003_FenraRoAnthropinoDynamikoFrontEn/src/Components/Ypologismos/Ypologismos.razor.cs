@@ -7,7 +7,6 @@ using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Dms.Models;
 using Microsoft.AspNetCore.Components;
 using System.Net.Http.Json;
 using Sotsera.Blazor.Toaster;

@@ -3,7 +3,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.CloneableEntities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
@@ -11,9 +10,7 @@ using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.Shared.View;
 using FenraRo.AnthropinoDynamiko.Utilities;
-using FenraRo.Dms.DataModel;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using System;
@@ -186,7 +183,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             // ranges on step-only ones. Any other LogosYpologismou shows both. These checks
             // dereference Model without a null check, so Model must be set whenever ErgazomenosId
             // has no value.
-            if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosVathmou)
+            if (Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi)
             {
                 __builder.OpenElement(104, "div");
                 __builder.AddAttribute(105, "class", "form-group col-3");
@@ -214,7 +211,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
                 __builder.CloseComponent();
                 __builder.CloseElement();
             }
-            if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosKlimakiou)
+            if (Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia)
             {
                 __builder.OpenElement(123, "div");
                 __builder.AddAttribute(124, "class", "form-group col-3");
@@ -240,7 +237,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
                 __builder.CloseComponent();
                 __builder.CloseElement();
             }
-            if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosVathmou)
+            if (Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi)
             {
                 __builder.OpenElement(142, "div");
                 __builder.AddAttribute(143, "class", "form-group col-3");
@@ -272,7 +269,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
                 __builder.CloseComponent();
                 __builder.CloseElement();
             }
-            if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosKlimakiou)
+            if (Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia)
             {
                 __builder.OpenElement(161, "div");
                 __builder.AddAttribute(162, "class", "form-group col-3");
@@ -357,7 +354,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
 
             __builder.OpenElement(223, "div");
             __builder.AddAttribute(224, "class", "row");
-            if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosVathmou)
+            if (Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi)
             {
                 __builder.OpenElement(225, "div");
                 __builder.AddAttribute(226, "class", "form-group col");
@@ -380,7 +377,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
                 __builder.CloseComponent();
                 __builder.CloseElement();
             }
-            if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosKlimakiou)
+            if (Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia)
             {
                 __builder.OpenElement(240, "div");
                 __builder.AddAttribute(241, "class", "form-group col");
@@ -450,7 +447,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
 
                 // Change counters follow the same type rule as the filters: no step counter on a
                 // grade-only calculation, and no grade counter on a step-only one.
-                if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosVathmou)
+                if (Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi)
                 {
                     __builder.OpenElement(277, "span");
                     __builder.AddAttribute(278, "class", "mr-4 position-relative");
@@ -464,7 +461,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
                     __builder.CloseElement();
                     __builder.CloseElement();
                 }
-                if (Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosKlimakiou)
+                if (Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia)
                 {
                     __builder.OpenElement(285, "span");
                     __builder.AddAttribute(286, "class", "mr-3 position-relative");
@@ -603,7 +600,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(357, "Width", "240px");
             // Visible expects bool?, hence the cast. The step columns drop out for grade-only
             // calculations, while their templates stay defined.
-            columnsBuilder.AddAttribute(358, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosVathmou));
+            columnsBuilder.AddAttribute(358, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi));
             columnsBuilder.AddAttribute(359, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var itm = context as YpologismosProsopikouErgazomenosListDto;
@@ -694,7 +691,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(401, "Title", "Χρόνοι Κλιμακίου");
             columnsBuilder.AddAttribute(402, "Sortable", false);
             columnsBuilder.AddAttribute(403, "Width", "280px");
-            columnsBuilder.AddAttribute(404, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosVathmou));
+            columnsBuilder.AddAttribute(404, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi));
             columnsBuilder.AddAttribute(405, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var t = context as YpologismosProsopikouErgazomenosListDto;
@@ -739,7 +736,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(434, "Field", nameof(YpologismosProsopikouErgazomenosListDto.VathmosId));
             columnsBuilder.AddAttribute(435, "Title", "Βαθμός");
             columnsBuilder.AddAttribute(436, "Width", "240px");
-            columnsBuilder.AddAttribute(437, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosKlimakiou));
+            columnsBuilder.AddAttribute(437, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia));
             columnsBuilder.AddAttribute(438, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var itm = context as YpologismosProsopikouErgazomenosListDto;
@@ -837,7 +834,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(485, "Title", "Χρόνοι Βαθμού");
             columnsBuilder.AddAttribute(486, "Sortable", false);
             columnsBuilder.AddAttribute(487, "Width", "280px");
-            columnsBuilder.AddAttribute(488, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.YpologismosKlimakiou));
+            columnsBuilder.AddAttribute(488, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia));
             columnsBuilder.AddAttribute(489, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var t = context as YpologismosProsopikouErgazomenosListDto;

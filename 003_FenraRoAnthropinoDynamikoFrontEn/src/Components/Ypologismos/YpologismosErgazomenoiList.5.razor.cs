@@ -1,4 +1,3 @@
-using FenraRo.AnthropinoDynamiko.FrontEnd.Common;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;

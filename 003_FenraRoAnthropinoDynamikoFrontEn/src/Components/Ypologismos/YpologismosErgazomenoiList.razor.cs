@@ -1,25 +1,11 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.DataModel.DataModelHelpers;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ExcelExport.PageExportButton.Providers;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DialogPageLogic.AdeiesExodou.NeaAdeiaExodou;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DialogPageLogic.AdeiesExodou.TaktopoiisiAdeias;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DialogPageLogic.TaktopoiisiApofaseon;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DomainLogic.Antistoixisis.AntistoixisiApofaseonKinisis;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.DomainLogic.MassCreateApofasis;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services.Antistoixiseis;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services.Ypologismos;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
-using FenraRo.AnthropinoDynamiko.GenericFormComponents.InclusiveMonthRangeComponents;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.Antistoixisis;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.Antistoixisis.Parousia;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.ApofasiGiaProch.Klimakio;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.ApofasiGiaProch.Vathmos;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
@@ -228,7 +214,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
     /// </summary>
     public bool IsYpologismeno
     {
-        get => Model != null && Model.Katastasi != KatastasiYpologismou.Akyro ||
+        get => Model != null && Model.Katastasi != KatastasiYpologismou.Cancelled ||
                Subset?.TotalLength > 0;
     }
 
@@ -250,8 +236,8 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             var actions = new List<ActionMenuItem>()
             {
                 new() { Section = "Ενημέρωση Αποφάσεων Εργαζομένων", OnItemClicked = async _ =>  await OnAntistoixisiApofaseonClicked()},
-                new() { Section = "Μαζική Δημιουργία Αποφάσεων Κλιμακίου", OnItemClicked =  async _ =>  await InvokeAsync(() => OnMassApofaseisKlimakiouClicked()), IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.ErgazomenouKlimaka},
-                new() { Section = "Μαζική Δημιουργία Αποφάσεων Βαθμού", OnItemClicked = async _ => await InvokeAsync(() => OnMassApofaseisVathmouClicked()), IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.ErgazomenouBathmo},
+                new() { Section = "Μαζική Δημιουργία Αποφάσεων Κλιμακίου", OnItemClicked =  async _ =>  await InvokeAsync(() => OnMassApofaseisKlimakiouClicked()), IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Klimakia},
+                new() { Section = "Μαζική Δημιουργία Αποφάσεων Βαθμού", OnItemClicked = async _ => await InvokeAsync(() => OnMassApofaseisVathmouClicked()), IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Proakteoi},
             };
 
             return actions;

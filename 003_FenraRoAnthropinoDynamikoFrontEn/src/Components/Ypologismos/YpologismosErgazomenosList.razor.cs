@@ -33,28 +33,28 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                 {
                     Section = "Εκτύπωση Πίνακα Αρχαιότητας",
                     Page = "/ProsopikoViewReports/PinakasArchaiotitasErgazomenonYpologismou",
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Promotheseis
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Arxaiotita
                 });
 
                 ypologismosReports.Add(new ReportMenuItem()
                 {
                     Section = "Εκτυπωση Απόφασης Χορήγησης MK",
                     Page = "/ProsopikoViewReports/ApofasiMKAtomikiReport",
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Metatheseis
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Klimakia
                 });
 
                 ypologismosReports.Add(new ReportMenuItem()
                 {
                     Section = "Εκτυπωση Προαγωγών Υπαλλήλων (προ Απόφασης)",
                     Page = "/ProsopikoViewReports/ProagogesVathmouProApofasisReport",
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Vathmos
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Proakteoi
                 });
 
                 ypologismosReports.Add(new ReportMenuItem()
                 {
                     Section = "Εκτυπωση Χορήγησης Βαθμών Υπαλλήλων (Προαγωγές)",
                     Page = "/ProsopikoViewReports/ProagogesVathmouReport",
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Vathmos
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Proakteoi
                 });
 
                 ypologismosReports.Add(new ReportMenuItem()
@@ -117,7 +117,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                     IconClass="fas fa-file-excel",
                     Page = "/ProsopikoViewReports/PinakasArchaiotitasErgazomenonYpologismouExcel",
                     PostInNewTab = false,
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Promotheseis
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Arxaiotita
                 });
 
                 ypologismosReports.Add(new ReportMenuItem()
@@ -126,7 +126,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                     IconClass="fas fa-file-excel",
                     Page = "/ProsopikoViewReports/ProagogesVathmouProApofasisReportExcel",
                     PostInNewTab = false,
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Vathmos
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Proakteoi
                 });
 
                 ypologismosReports.Add(new ReportMenuItem()
@@ -135,7 +135,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                     IconClass="fas fa-file-excel",
                     Page = "/ProsopikoViewReports/ProagogesVathmouReportExcel",
                     PostInNewTab = false,
-                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Vathmos
+                    IsVisible = Model.LogosYpologismou == LogosYpologismouProsopikou.Proakteoi
                 });
 
                 return ypologismosReports;
@@ -196,7 +196,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                 return;
             switch (Model.LogosYpologismou)
             {
-                case LogosYpologismouProsopikou.Metatheseis:
+                case LogosYpologismouProsopikou.Klimakia:
                     if (Model.ImerominiaApo != null)
                     {
                         ApoEktimomeniImerominiaLipsisKlimakiou = Model.ImerominiaApo;
@@ -244,10 +244,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                     // SetFilter is used here rather than InitialFilters.Add, so the differences
                     // filter is set directly on SubsetRequest, Lipsi for Metatheseis and Neoi for
                     // Vathmos.
-                    FilterHelper.SetFilter(SubsetRequest, new PropertyFilter("diaforesKlimakiaVathmoi", ((int)DiaforesKlimakiaVathmoi.Lipsi).ToString()));
+                    FilterHelper.SetFilter(SubsetRequest, new PropertyFilter("diaforesKlimakiaVathmoi", ((int)DiaforesKlimakiaVathmoi.DiaforaSeKlimakio).ToString()));
                     break;
 
-                case LogosYpologismouProsopikou.Vathmos:
+                case LogosYpologismouProsopikou.Proakteoi:
                     if (Model.ImerominiaApo != null)
                     {
                         ApoImerominiaLipsisProtinomenouVathmou = Model.ImerominiaApo;
@@ -287,7 +287,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                     {
                         SubsetRequest.Filters.Remove(____tableFilter);
                     }
-                    FilterHelper.SetFilter(SubsetRequest, new PropertyFilter("diaforesKlimakiaVathmoi", ((int)DiaforesKlimakiaVathmoi.Neoi).ToString()));
+                    FilterHelper.SetFilter(SubsetRequest, new PropertyFilter("diaforesKlimakiaVathmoi", ((int)DiaforesKlimakiaVathmoi.DiaforaSeVathmo).ToString()));
                     break;
 
 

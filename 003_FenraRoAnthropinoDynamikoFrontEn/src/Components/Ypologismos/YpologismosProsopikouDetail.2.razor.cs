@@ -120,7 +120,7 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
     private async Task OnYpologismosStarted()
     {
         YpologismosProsopikouId = Model.Id;
-        Model.Katastasi = KatastasiYpologismou.SeEkselixi;
+        Model.Katastasi = KatastasiYpologismou.SeYpologismo;
         ActiveTab = 1;
         await ProsopikoSignalrService.StartMazikoYpologismoProsopikouAsync(Model);
     }
@@ -176,10 +176,10 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
     {
         return katastasiYpologismou switch
         {
-            KatastasiYpologismou.ToProsxedio => "primary",
-            KatastasiYpologismou.SeEkselixi => "info",
-            KatastasiYpologismou.Lathos => "danger",
-            KatastasiYpologismou.Ypologistike => "success",
+            KatastasiYpologismou.Neos => "primary",
+            KatastasiYpologismou.SeYpologismo => "info",
+            KatastasiYpologismou.Sfalma => "danger",
+            KatastasiYpologismou.Oloklirothike => "success",
             _ => "secondary",
         };
     }

@@ -11,16 +11,11 @@ using Microsoft.JSInterop;
 using Sotsera.Blazor.Toaster.Core.Models;
 using System.Net.Http.Json;
 using Task = System.Threading.Tasks.Task;
-using FenraRo.AnthropinoDynamiko.Abstractions.ProsopikoApp.v1;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Models;
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using Microsoft.AspNetCore.Authorization;
-using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic.YpologismosProsopikou;
 using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.DataModel;
-using FenraRo.AnthropinoDynamiko.Shared.v1.RoutingModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
-using FenraRo.AnthropinoDynamiko.MnimoniologioApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
@@ -76,7 +71,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
             builder.CloseComponent();
             // Errors are shown only when text is present and the state is MeSfalmata. Text left
             // over from another state stays hidden.
-            if (!string.IsNullOrWhiteSpace(Model.Sfalmata) && Model.Katastasi == KatastasiYpologismou.MeSfalmata)
+            if (!string.IsNullOrWhiteSpace(Model.Sfalmata) && Model.Katastasi == KatastasiYpologismou.Sfalma)
             {
                 builder.OpenElement(188, "div");
                 builder.AddAttribute(189, "class", "d-flex flex-column w-100");
@@ -102,7 +97,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
                 builder.AddAttribute(200, "type", "button");
                 // Save and start are disabled while a run is in progress (SeExelixi). This
                 // prevents changing or restarting a calculation that is still executing.
-                builder.AddAttribute(201, "disabled", Model.Katastasi == KatastasiYpologismou.SeExelixi);
+                builder.AddAttribute(201, "disabled", Model.Katastasi == KatastasiYpologismou.SeYpologismo);
                 builder.AddAttribute(202, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnSaveClicked));
                 builder.AddMarkupContent(203, "<i class=\"fas fa-save\"></i> ΑΠΟΘΗΚΕΥΣΗ");
                 builder.CloseElement();
@@ -111,7 +106,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
                     builder.OpenElement(204, "button");
                     builder.AddAttribute(205, "class", "btn btn-primary mb-0");
                     builder.AddAttribute(206, "type", "button");
-                    builder.AddAttribute(207, "disabled", Model.Katastasi == KatastasiYpologismou.SeExelixi);
+                    builder.AddAttribute(207, "disabled", Model.Katastasi == KatastasiYpologismou.SeYpologismo);
                     builder.AddAttribute(208, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnYpologismosClicked));
                     builder.AddMarkupContent(209, "<i class=\"fas fa-calculator\"></i> ΕΝΑΡΞΗ ΥΠΟΛΟΓΙΣΜΟΥ");
                     builder.CloseElement();
@@ -129,7 +124,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
                 builder.CloseElement();
                 // Deletion is offered only for saved records that are not finalised
                 // (Oristikopoiithike).
-                if (Model.Id > 0 && Model.Katastasi != KatastasiYpologismou.Oristikopoiithike)
+                if (Model.Id > 0 && Model.Katastasi != KatastasiYpologismou.Oristikopoiimeno)
                 {
                     builder.OpenElement(215, "button");
                     builder.AddAttribute(216, "class", "btn btn-danger mb-0 ml-1");
@@ -205,7 +200,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
         tabs.AddAttribute(234, "Title", "Παράμετροι Υπολογισμού");
         // Parameters are locked while the run is in progress, so the filters cannot change under a
         // running calculation.
-        tabs.AddAttribute(235, "Disabled", Model.Katastasi == KatastasiYpologismou.SeExelixi);
+        tabs.AddAttribute(235, "Disabled", Model.Katastasi == KatastasiYpologismou.SeYpologismo);
         tabs.AddAttribute(236, "ChildContent", (RenderFragment)RenderParametroiYpologismou);
         tabs.CloseComponent();
 
@@ -233,7 +228,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
         {
             // While running, the progress bar replaces the employee list. Once the state leaves
             // SeExelixi, the list is rendered again and its reference is recaptured.
-            if (Model.Katastasi == KatastasiYpologismou.SeExelixi)
+            if (Model.Katastasi == KatastasiYpologismou.SeYpologismo)
             {
                 content.OpenElement(692, "div");
                 content.AddAttribute(693, "class", "d-flex flex-column align-items-center justify-content-center");
@@ -327,7 +322,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
 
         // The step-decision tab exists only for the Klimakio or Ola reasons. Vathmos alone omits
         // it.
-        if (Model.LogosYpologismou == LogosYpologismouProsopikou.Klimakio || Model.LogosYpologismou == LogosYpologismouProsopikou.Ola)
+        if (Model.LogosYpologismou == LogosYpologismouProsopikou.Klimakia || Model.LogosYpologismou == LogosYpologismouProsopikou.Allos)
         {
             tabs.OpenComponent<TabStripTab>(742);
             tabs.AddAttribute(743, "Disabled", !IsYpologismeno);
@@ -357,7 +352,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
         }
 
         // The grade-decision tab exists only for the Vathmos or Ola reasons.
-        if (Model.LogosYpologismou == LogosYpologismouProsopikou.Vathmos || Model.LogosYpologismou == LogosYpologismouProsopikou.Ola)
+        if (Model.LogosYpologismou == LogosYpologismouProsopikou.Proakteoi || Model.LogosYpologismou == LogosYpologismouProsopikou.Allos)
         {
             tabs.OpenComponent<TabStripTab>(755);
             tabs.AddAttribute(756, "Disabled", !IsYpologismeno);

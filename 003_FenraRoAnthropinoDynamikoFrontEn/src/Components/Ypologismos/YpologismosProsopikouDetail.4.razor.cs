@@ -7,7 +7,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
 
 public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposable
 {
-    private List<int> selectedEtiketes = new List<int>();
     public OrganogrammaFiltersDto OrganogrammaFilters { get; set; } = new OrganogrammaFiltersDto();
     /// <summary>
     /// Kept apart from OrganogrammaFilters so the list's filters can change without touching the

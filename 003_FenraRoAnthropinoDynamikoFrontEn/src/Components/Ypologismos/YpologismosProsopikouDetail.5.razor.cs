@@ -1,8 +1,7 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Utilities;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.UserCredentialsCustomAuthStateProvider;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Authorization;
@@ -14,7 +13,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Sotsera.Blazor.Toaster;
 using FluentValidation.Results;
 using FluentValidation;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Utilities.DmsService;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.Abstractions;
 using System.Linq.Expressions;
 
@@ -24,34 +22,8 @@ using Telerik.FontIcons;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismos;
 
-[Authorize]
-[Layout(typeof(LayoutChooser))]
-[Route("/YpologismosProsopikou/Create")]
-[Route("/YpologismosProsopikou/{YpologismosProsopikouId:int}/")]
 public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposable
 {
-    /// <summary>
-    /// Null on the Create route, where no id segment is present; set from the int route segment
-    /// when editing an existing calculation.
-    /// </summary>
-    [Parameter] public int? YpologismosProsopikouId { get; set; }
-
-    public YpologismosProsopikouDetailDto Model { get; set; } = null!;
-
-    public int? IdToDelete { get; set; } = null!;
-    public int ActiveTab { get; set; } = 0;
-
-    /// <summary>
-    /// A calculation counts as saved once the model carries a non-zero id, so a zero id means it
-    /// has not been created yet.
-    /// </summary>
-    public bool IsYpologismeno => Model.Id != 0;
-
-
-    public List<Pair<int,string>> LogoiYpologismou { get; set; }
-
-    public int SelectedLogosYpologismou { get; set; }
-
     /// <summary>
     /// Sequence numbers in this method are literals that never change between renders; adding
     /// elements means choosing new unused numbers rather than renumbering the existing ones.
@@ -165,6 +137,29 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
             builder.CloseElement();
             builder.CloseElement();
         }
+    }
+
+    /// <summary>
+    /// The first card's tabs: the basic fields, the report texts (closed while the calculation is
+    /// new) and the instructions for the calculation date.
+    /// </summary>
+    private void RenderInfoTabs(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<TabStripTab>(0);
+        builder.AddAttribute(1, "Title", "Βασικά Στοιχεία");
+        builder.AddAttribute(2, "ChildContent", (RenderFragment)RenderBasicInfo);
+        builder.CloseComponent();
+
+        builder.OpenComponent<TabStripTab>(3);
+        builder.AddAttribute(4, "Title", "Κείμενα Εκτυπώσεων");
+        builder.AddAttribute(5, "Disabled", Model?.Katastasi == KatastasiYpologismou.Neos);
+        builder.AddAttribute(6, "ChildContent", (RenderFragment)RenderReportTexts);
+        builder.CloseComponent();
+
+        builder.OpenComponent<TabStripTab>(7);
+        builder.AddAttribute(8, "Title", "Οδηγίες");
+        builder.AddAttribute(9, "ChildContent", (RenderFragment)(odigies => odigies.AddMarkupContent(0, "<div class=\"d-flex align-items-center\"><div><i class=\"fas fa-info-circle text-info fa-3x\"></i></div> <div class=\"d-flex flex-column\"><p> Παραδείγματα συμπλήρωσης της Ημερμηνίας Υπολογισμού στο μαζικό υπλογισμό του προσωπικού.<br> <b>Ο γενικός κανόνας είναι οτι βάζουμε στην Ημερομηνία Υπολογισμού το τέλος του διαστήματος που θέλουμε να εξετάσουμε.</b></p> <ol><li> Κάνουμε υπολογισμό κλιμακίων <b>ανά μήνα και θέλουμε να υπολογισούμε τα κλιμάκια που επόμενου μήνα</b>. <br> Έστω ότι είναι σήμερα Μάρτιος και θέλουμε να υπολογίσουμε τις αλλαγές του Απριλίου.<br> Τότε η <b>Ημερoμηνία Υπολογισμού είναι 30/4/20xx</b> (όπου 20xx το έτος μας π.χ. 2023). </li> <li> Κάνουμε υπολογισμό κλιμακίων <b>ανά εξάμηνο και θέλουμε να υπολογισούμε τα κλιμάκια που επόμενου εξαμήνου</b>. <br> Έστω ότι είναι σήμερα Ιούνιος και θέλουμε να υπολογίσουμε τις αλλαγές του Ιουλίου-Δεκεμβρίου.<br> Τότε η <b>Ημερoμηνία Υπολογισμού είναι 31/12/20xx</b> (όπου 20xx το έτος μας π.χ. 2023). </li> <li> Κάνουμε υπολογισμό για <b>πίνακα προακτέων</b>. <br> Έστω ότι σήμερα είναι Απρίλιος του 2022 και Θέλουμε να υπολογίσουμε τους εργαζομένους που πρέπει να αλλάξουν βαθμό εώς 30/4/2023.<br> Τότε η <b>Ημερoμηνία Υπολογισμού είναι 30/04/20xx/</b> (όπου 20xx το έτος μας π.χ. 2023). </li> <li> Θέλουμε να βγάλουμε <b>Πίνακα Αρχαιότητας.</b> <br> Έστω ότι σήμερα είναι Δεκέμβριος του 2022 και Θέλουμε να υπολογίσουμε το βάθμό των εργαζομένων στις 31/12/2022.<br> Τότε η <b>Ημερoμηνία Υπολογισμού είναι 31/12/20xx/</b> (όπου 20xx το έτος μας π.χ. 2022). </li></ol></div></div>")));
+        builder.CloseComponent();
     }
 
     private void RenderLabelWithTooltip(RenderTreeBuilder builder, int sequence, string text, string tooltipId, string tooltipMarkup)

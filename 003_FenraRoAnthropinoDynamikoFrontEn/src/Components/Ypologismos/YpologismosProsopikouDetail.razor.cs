@@ -1,6 +1,5 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Components.OrganogrammaContextData;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -16,6 +15,7 @@ using System.Threading.Tasks;
 using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 
@@ -77,8 +77,8 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
     /// null Model counts as not calculated.
     /// </summary>
     public bool IsYpologismeno =>
-        Model != null && Model.Katastasi != KatastasiYpologismou.EtoimoGiaEkkinisi &&
-        Model.Katastasi != KatastasiYpologismou.Akyromeno;
+        Model != null && Model.Katastasi != KatastasiYpologismou.Neos &&
+        Model.Katastasi != KatastasiYpologismou.Cancelled;
 
     public bool IsFiltersInitialized { get; set; } = false;
     public List<Pair<int, string>> Katastaseis { get; set; } = default!;
@@ -348,7 +348,7 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
             Model = await YpologismosHttpService.GetYpologismosProsopikouById(YpologismosProsopikouId.Value);
             // Any state other than ready-to-start opens on the second tab (index 1) instead of the
             // first.
-            if (Model.Katastasi != KatastasiYpologismou.EtoimoGiaEkkinisi)
+            if (Model.Katastasi != KatastasiYpologismou.Neos)
             {
                 ActiveTab = 1;
             }
@@ -382,7 +382,7 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
             Model.EosEnarksiSymvasis = Model.ImerominiaYpologismou;
 
             // A new calculation defaults to the active employee status and reason 0.
-            SelectedKatastasiErgazomenou = (int) KatastasiErgazomenouProsopikou.Energos;
+            SelectedKatastasiErgazomenou = (int) KatastasiErgazomenou.Energos;
             SelectedLogosYpologismou = 0;
         }
     }
@@ -481,64 +481,73 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
         {
             // Documents, calculated employees and progress exist only for calculations that have
             // started and were not cancelled. This is the same state test as IsYpologismeno.
-            if (Model.Katastasi != KatastasiYpologismou.EtoimoGiaEkkinisi &&
-                Model.Katastasi != KatastasiYpologismou.Akyromeno)
+            if (Model.Katastasi != KatastasiYpologismou.Neos &&
+                Model.Katastasi != KatastasiYpologismou.Cancelled)
             {
                 await _LoadEggrafaYpologismou();
             }
         }
 
-        Katastaseis = (await PairsHttpService.GetKatastaseisYpologismouPairs()).ToList();
-        LogoiYpologismou = (await PairsHttpService.GetLogoiYpologismouPairs()).ToList();
-        EksairesiApospasmenonTypes = (await PairsHttpService.GetEksairesiApospamenonPairs()).ToList();
-        Etiketes = (await PairsHttpService.GetEtiketesPairs()).ToList();
+        Katastaseis = EnumHelper.GetDescriptionsList<KatastasiErgazomenou>();
+        LogoiYpologismou = EnumHelper.GetDescriptionsList<LogosYpologismouProsopikou>();
+        EksairesiApospasmenonTypes = EnumHelper.GetDescriptionsList<EksairesiApospasmenonSelectionType>();
+        Etiketes = await PairsHttpService.GetEtiketes();
 
-        EidosApascholisis = (await PairsHttpService.GetEidosApascholisisPairs()).ToList();
-        EidosErgazomenou = (await PairsHttpService.GetEidosErgazomenouPairs()).ToList();
-        EidiSymvasis = (await TroposEntaksisHttpService.GetEidosSymvasisBaseAll()).ToList();
+        EidosApascholisis = EnumHelper.GetDescriptionsList<EidosApascholisis>();
+        EidosErgazomenou = EnumHelper.GetDescriptionsList<EidosErgazomenou>();
+        EidiSymvasis = await PairsHttpService.GetEidiSymvasisBaseCached();
 
-        EksairesiEntagmenonTropoiEntaksis = (await TroposEntaksisHttpService.GetTroposEntaksisAll()).ToList();
+        EksairesiEntagmenonTropoiEntaksis = (await TroposEntaksisHttpService.GetFullSubset(new SubsetRequest(999))).Data.ToList();
 
         // Fill Entities with values if null:
         if (Model != null)
             Model.YpologismenoGrafeio ??= new EntityDto() { Id = 1, Onoma = "Γραφείο Υπηρεσίας Δοκιμών" };
 
-        KatigoriesEkpaidefsis = (await PairsHttpService.GetKatigoriesEkpaideftikonPairs()).ToList();
+        KatigoriesEkpaidefsis = EnumHelper.GetDescriptionsList<KatigoriaEkpaidefsis>();
 
 
         // Branches and specialties load together, and doProclamations runs right after them.
         await FillKladoiEidikotites();
 
-        Fyla = (await PairsHttpService.GetFylaPairs()).ToList();
+        Fyla = EnumHelper.GetDescriptionsList<Fylo>();
 
-        Vathmoi = (await OrganogrammaPairsHttpService.GetVathmoiAll()).ToList();
+        Vathmoi = await YpologismosHttpService.GetAllUsedVathmous();
     }
 
     private async Task FillKladoiEidikotites()
     {
-        Kladoi = (await KladosHttpService.GetKladoiAll()).ToList();
-        Eidikotites = (await EidikotitaHttpService.GetEidikotitesAll()).ToList();
+        Kladoi = (await KladosHttpService.GetFullSubset(new SubsetRequest(999))).Data.OrderBy(k => k.Perigrafi).ToList();
+        Eidikotites = (await EidikotitaHttpService.GetFullSubset(new SubsetRequest(999))).Data.OrderBy(k => k.Perigrafi).ToList();
 
 
         await doProclamations();
+    }
+
+    /// <summary>
+    /// The branch and specialty choices start with the active ones (no end date); the model's
+    /// "show inactive" flags widen them once it has loaded.
+    /// </summary>
+    private Task doProclamations()
+    {
+        FilteredKladoi = Kladoi.Where(k => k.ImerominiaLixis == null).ToList();
+        FilteredEidikotites = Eidikotites.Where(k => k.ImerominiaLixis == null).ToList();
+        return Task.CompletedTask;
     }
 
     private async Task _LoadEggrafaYpologismou()
     {
         // This uses the route id rather than Model.Id, so it requires the page to have been opened
         // with an id.
-        YpologismenoiErgazomenoi = (await YpologismosHttpService.GetYpologismenoiErgazomenoi(
-            YpologismosProsopikouId!.Value))!;
+        YpologismenoiErgazomenoi = (await YpologismosHttpService.GetSubsetYpologismosProsopikouErgazomenos(
+            SubsetRequest))!;
 
         EggrafaYpologismouList =
             (await YpologismosHttpService.GetProsopikoErgazomenoEggrafoYpologismou(YpologismosProsopikouId.Value))!;
 
-        // Documents are sorted by employee surname, first name and father's name, then by document
+        // Documents are sorted by employee (surname, first name and father's name), then by document
         // state. This keeps each employee's documents together.
         EggrafaYpologismouList = EggrafaYpologismouList
-            .OrderBy(s => s.EponimoErgazomenou)
-            .ThenBy(s => s.OnomaErgazomenou)
-            .ThenBy(s => s.PatronimoErgazomenou)
+            .OrderBy(s => s.ErgazomenosPerigrafi)
             .ThenBy(s => s.KatastasiEggrafou)
             .ToList();
 

@@ -1,6 +1,4 @@
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.Navigation;
-using FenraRo.AnthropinoDynamiko.FrontEnd.Dms.UI.Components;
 using Microsoft.AspNetCore.Components;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;

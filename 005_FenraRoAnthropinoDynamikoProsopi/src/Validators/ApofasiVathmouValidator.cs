@@ -1,0 +1,19 @@
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FluentValidation;
+
+namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators;
+
+/// <summary>
+/// A grade decision carries its number and the dates of the decision and of its validity; a protocol
+/// date needs its protocol number.
+/// </summary>
+public class ApofasiVathmouValidator : AbstractValidator<VathmosApofasiDto>
+{
+    public ApofasiVathmouValidator()
+    {
+        RuleFor(a => a.ApofasiArithmos).NotEmpty().WithName("Αριθμός Απόφασης");
+        RuleFor(a => a.ImerominiaApofasis).NotEmpty().WithName("Ημ. Απόφασης");
+        RuleFor(a => a.ImerominiaIschyos).NotEmpty().WithName("Ημ. Ισχύος");
+        RuleFor(a => a.ProtokolloArithmos).NotEmpty().When(a => a.ProtokolloImerominia.HasValue).WithName("Αρ. Πρωτοκόλλου");
+    }
+}
