@@ -19,8 +19,8 @@ public class NotificationsHub : Hub
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
     // imports and the payroll administration's jobs are told at once that they have ended, and the
     // FMY statement's calculation and e-mails, the DAYK imports and calculations, the attendance
-    // register's fetches, the payroll run's calculation and payslip e-mails and the retroactive run's
-    // steps a moment after they start (nothing done); the staff administration's bulk jobs at once,
+    // register's fetches, the payroll run's calculation and payslip e-mails, the staff calculation and
+    // the retroactive run's steps a moment after they start (nothing done); the staff administration's bulk jobs at once,
     // with the counts of what they sent.
 
     private static object ApografiEnded
@@ -85,7 +85,7 @@ public class NotificationsHub : Hub
     public Task StartMazikiLipsiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiLipsiEggrafonProgressed", new { InfoMessage = (string)null, ZippedEggrafaStream = (object)null, Error = (string)null });
     public Task StartMazikiProsthikiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiProsthikiEggrafonProgressed", new { Finished = true, EggrafaErgazomenonIds = Array.Empty<int>(), HasStoppingError = false });
     public Task StartMazikoYpologismoMisthodosias(object a1) => EndsLater("YpologismosMisthodosiasProgressed");
-    public void StartMazikoYpologismoProsopikou(object a1) { }
+    public Task StartMazikoYpologismoProsopikou(object a1) => EndsLater("YpologismosProsopikouProgressed");
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public Task StartSisxetisiEidikotiton() => Clients.Caller.SendAsync("SisxetisiEidikotitonProgressed", Ended);
