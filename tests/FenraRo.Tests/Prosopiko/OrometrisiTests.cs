@@ -80,9 +80,13 @@ public class OrometrisiTests
         var app = ProsopikoScreens.Open(ctx, "/OriaYperorias/0");
         // The employee search of the form (the header's employer picker is the other combo box).
         app.WaitForAssertion(() => app.Find(".k-combobox.w-100:not(.ergodotis-select) input").Input("Παπ Γιώ"), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", Assert.Single(app.FindAll(".k-combobox.w-100:not(.ergodotis-select) li.k-list-item")).TextContent), TimeSpan.FromSeconds(10));
-        app.Find(".k-combobox.w-100:not(.ergodotis-select) li.k-list-item").MouseDown();
-        app.FindAll("button").Single(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click();
+        app.WaitForAssertion(() =>
+        {
+            var found = Assert.Single(app.FindAll(".k-combobox.w-100:not(.ergodotis-select) li.k-list-item"));
+            Assert.Contains("Παπαδόπουλος", found.TextContent);
+            found.MouseDown();
+        }, TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click(), TimeSpan.FromSeconds(10));
 
         await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/OriaYperorias/GetAll")).Contains($"\"ErgazomenosId\":{ergazomenos["Id"]}"));
     }
