@@ -1,0 +1,117 @@
+using Bunit;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators;
+using FenraRo.Tests.HrisApp;
+using Xunit;
+
+namespace FenraRo.Tests.Prosopiko;
+
+/// <summary>
+/// The staff calculations, opened in the app against the stand-in.
+/// </summary>
+public class YpologismosTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private const string Calculations = "Ypologismos/YpologismosProsopikou";
+
+    [Fact]
+    public async Task The_calculations_list_shows_the_stored_calculation()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store(Calculations, new { Perigrafi = "Κλιμάκια Απριλίου", ImerominiaYpologismou = new DateTime(2026, 4, 30), Katastasi = 3 });
+
+        var app = ctx.RenderApp("/YpologismosProsopikouList");
+
+        app.WaitForAssertion(() => Assert.Contains("Κλιμάκια Απριλίου", app.Markup), Wait);
+        Assert.Contains("30/04/2026", app.Markup);
+    }
+
+    [Fact]
+    public async Task A_new_calculation_is_saved_with_what_was_entered()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/YpologismosProsopikou/Create");
+        app.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", app.Markup), Wait);
+
+        await app.InvokeAsync(() => app.Find("input.form-control[type=text]").Change("Βαθμοί 2026"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        var stored = "";
+        for (var i = 0; i < 50 && !stored.Contains("Βαθμοί 2026"); i++)
+        {
+            await Task.Delay(200);
+            stored = await ctx.BackEndClient.GetStringAsync($"api/{Calculations}/GetAll");
+        }
+        Assert.Contains("Βαθμοί 2026", stored);
+    }
+
+    [Fact]
+    public async Task A_calculated_run_shows_its_employees_and_is_recalculated_not_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store(Calculations, new { Perigrafi = "Κλιμάκια Απριλίου", Katastasi = 3, LogosYpologismou = 1, ErgazomenoiYpologismouTotalCount = 1 });
+        var span = new { SynoloImeron = 400, ImeresErgasias = 360 };
+        await ctx.Store("Ypologismos/YpologismosProsopikouErgazomenos", new
+        {
+            YpologismosProsopikouId = run["Id"], ErgazomenosId = 7, Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", MisthologikoKlimakio = "ΜΚ3",
+            KlimakioSynolikiKatataksi = span, SynoloProipiresiasMisthologiou = span, KlimakioXronosPouDenProsmetrate = span,
+            KlimakioYpologismouPleonazonXronos = span, KlimakioPlasmatikosXronos = span,
+        });
+
+        var app = ctx.RenderApp($"/YpologismosProsopikou/{run["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Νίκος", app.Markup), Wait);
+        Assert.Contains("Υπολογισμός: Ολοκληρώθηκε", app.Markup);
+        Assert.Contains("ΕΠΑΝΑΥΠΟΛΟΓΙΣΜΟΣ", app.Markup);
+        Assert.DoesNotContain("ΑΠΟΘΗΚΕΥΣΗ</", app.Markup);
+    }
+
+    [Theory]
+    [InlineData(1, true, false)]
+    [InlineData(2, false, true)]
+    [InlineData(0, true, true)]
+    public async Task The_decision_tabs_follow_the_reason_of_the_calculation(int logos, bool klimakia, bool vathmoi)
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store(Calculations, new { Perigrafi = "Υπολογισμός", Katastasi = 3, LogosYpologismou = logos });
+
+        var app = ctx.RenderApp($"/YpologismosProsopikou/{run["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Εξαιρούμενοι Εργαζόμενοι", app.Markup), Wait);
+        Assert.Equal(klimakia, app.Markup.Contains("Αποφάσεις Κλιμακίων"));
+        Assert.Equal(vathmoi, app.Markup.Contains("Αποφάσεις Βαθμών"));
+    }
+}
+
+/// <summary>
+/// Rules the staff calculations hold.
+/// </summary>
+public class YpologismosRulesTests
+{
+    [Fact]
+    public void A_decision_needs_its_number_and_dates_and_a_protocol_date_its_number()
+    {
+        var empty = new ApofasiKlimakiouValidator().Validate(new KlimakioApofasiDto { ProtokolloImerominia = DateTime.Today });
+        var filled = new ApofasiVathmouValidator().Validate(new VathmosApofasiDto
+        {
+            ApofasiArithmos = "12/2026", ImerominiaApofasis = DateTime.Today, ImerominiaIschyos = DateTime.Today,
+        });
+
+        Assert.Equal(new[] { "ApofasiArithmos", "ImerominiaApofasis", "ImerominiaIschyos", "ProtokolloArithmos" }, empty.Errors.Select(e => e.PropertyName));
+        Assert.True(filled.IsValid);
+    }
+
+    [Theory]
+    [InlineData(1, "fas fa-plus-circle", "primary")]
+    [InlineData(2, "fas fa-clock", "info")]
+    [InlineData(3, "fas fa-check-circle", "success")]
+    [InlineData(4, "fas fa-times-circle", "danger")]
+    [InlineData(5, "fas fa-lock", "secondary")]
+    public void Each_state_of_a_calculation_has_its_icon_and_colour(int katastasi, string icon, string colour)
+    {
+        var state = (FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel.KatastasiYpologismou)katastasi;
+
+        Assert.Equal(icon, FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services.YpologismosUtils.KatastasiYpologismouToIcon(state));
+        Assert.Equal(colour, FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services.YpologismosUtils.KatastasiYpologismouToColor(state));
+    }
+}
