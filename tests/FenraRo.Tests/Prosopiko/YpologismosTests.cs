@@ -81,6 +81,27 @@ public class YpologismosTests
         Assert.Equal(klimakia, app.Markup.Contains("Αποφάσεις Κλιμακίων"));
         Assert.Equal(vathmoi, app.Markup.Contains("Αποφάσεις Βαθμών"));
     }
+
+    [Fact]
+    public async Task The_employee_card_shows_the_employee_and_the_calculations_made_for_them()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", Katastasi = 1 });
+        var span = new { SynoloImeron = 400, ImeresErgasias = 360 };
+        await ctx.Store("Ypologismos/YpologismosProsopikouErgazomenos", new
+        {
+            ErgazomenosId = ergazomenos["Id"], YpologismosProsopikouId = 1, YpologismosProsopikouPerigrafi = "Κλιμάκια Απριλίου",
+            KlimakioSynolikiKatataksi = span, SynoloProipiresiasMisthologiou = span, KlimakioXronosPouDenProsmetrate = span,
+            KlimakioYpologismouPleonazonXronos = span, KlimakioPlasmatikosXronos = span, VathmosSynolikiKatataksi = span,
+            SynoloProipiresiasVathmologiou = span, VathmosXronosPouDenProsmetrate = span, TrexonVathmosPleonazonXronos = span, VathmosPlasmatikosXronos = span,
+        });
+
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία: Γεωργίου Μαρία", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Contains("Υπολογισμοί Εργαζομένου")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Κλιμάκια Απριλίου", app.Markup), Wait);
+    }
 }
 
 /// <summary>

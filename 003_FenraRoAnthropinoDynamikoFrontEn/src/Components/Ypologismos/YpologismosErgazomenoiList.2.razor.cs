@@ -600,7 +600,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(357, "Width", "240px");
             // Visible expects bool?, hence the cast. The step columns drop out for grade-only
             // calculations, while their templates stay defined.
-            columnsBuilder.AddAttribute(358, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi));
+            columnsBuilder.AddAttribute(358, "Visible", (bool?)(Model?.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi));
             columnsBuilder.AddAttribute(359, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var itm = context as YpologismosProsopikouErgazomenosListDto;
@@ -691,7 +691,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(401, "Title", "Χρόνοι Κλιμακίου");
             columnsBuilder.AddAttribute(402, "Sortable", false);
             columnsBuilder.AddAttribute(403, "Width", "280px");
-            columnsBuilder.AddAttribute(404, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi));
+            columnsBuilder.AddAttribute(404, "Visible", (bool?)(Model?.LogosYpologismou != LogosYpologismouProsopikou.Proakteoi));
             columnsBuilder.AddAttribute(405, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var t = context as YpologismosProsopikouErgazomenosListDto;
@@ -736,7 +736,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(434, "Field", nameof(YpologismosProsopikouErgazomenosListDto.VathmosId));
             columnsBuilder.AddAttribute(435, "Title", "Βαθμός");
             columnsBuilder.AddAttribute(436, "Width", "240px");
-            columnsBuilder.AddAttribute(437, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia));
+            columnsBuilder.AddAttribute(437, "Visible", (bool?)(Model?.LogosYpologismou != LogosYpologismouProsopikou.Klimakia));
             columnsBuilder.AddAttribute(438, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var itm = context as YpologismosProsopikouErgazomenosListDto;
@@ -834,7 +834,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(485, "Title", "Χρόνοι Βαθμού");
             columnsBuilder.AddAttribute(486, "Sortable", false);
             columnsBuilder.AddAttribute(487, "Width", "280px");
-            columnsBuilder.AddAttribute(488, "Visible", (bool?)(Model.LogosYpologismou != LogosYpologismouProsopikou.Klimakia));
+            columnsBuilder.AddAttribute(488, "Visible", (bool?)(Model?.LogosYpologismou != LogosYpologismouProsopikou.Klimakia));
             columnsBuilder.AddAttribute(489, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var t = context as YpologismosProsopikouErgazomenosListDto;
