@@ -98,6 +98,7 @@ public class YpologismosTests
 
         var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
         app.WaitForAssertion(() => Assert.Contains("Επεξεργασία: Γεωργίου Μαρία", app.Markup), Wait);
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("a.k-link"), a => a.TextContent.Contains("Υπολογισμοί Εργαζομένου")), Wait);
         await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Contains("Υπολογισμοί Εργαζομένου")).Click());
 
         app.WaitForAssertion(() => Assert.Contains("Κλιμάκια Απριλίου", app.Markup), Wait);

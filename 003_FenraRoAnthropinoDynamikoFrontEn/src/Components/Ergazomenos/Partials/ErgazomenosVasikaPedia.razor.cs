@@ -139,8 +139,9 @@ public class ErgazomenosVasikaPedia : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         // When employee checks are turned off, the tax and social-security number labels below
-        // render without the required asterisk.
-        bool isErgazomenosChecksDisabled = AppStateService.FrontEndOptions.IsErgazomenosChecksDisabled;
+        // render without the required asterisk. The card may render before the app has loaded its
+        // options (a card opened at its own address); the checks then count as on.
+        bool isErgazomenosChecksDisabled = AppStateService.FrontEndOptions?.IsErgazomenosChecksDisabled == true;
 
         // Kodikos, Katastasi, Fylo, Imerominia Gennisis
         builder.OpenElement(0, "div");
