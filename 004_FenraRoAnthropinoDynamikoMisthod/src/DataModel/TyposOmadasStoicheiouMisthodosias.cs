@@ -36,6 +36,8 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel
         [Description("Μόνο προς")]
         MonoPros = 14,
         [Description("Μόνο από")]
-        MonoApo = 15
+        MonoApo = 15,
+        [Description("Κατασκευαστικό")]
+        Kataskeyastiko = 16
     }
 }

@@ -55,13 +55,13 @@ public partial class VevaioseisApd : BaseList<ErgazomenosMisthodosiaSnapshotDto>
         InitialFilters = new List<PropertyFilter>
         {
             new(nameof(ErgazomenosSnapshotDto.KatastasiErgazomenou), ((int)KatastasiErgazomenou.Energos).ToString()),
-            new(nameof(ErgazomenosSnapshotDto.VareaStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosSnapshotDto.EidosSymvasisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosSnapshotDto.EidosApascholisisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosSnapshotDto.KatigoriaEkpaidefsisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosSnapshotDto.EidosErgazomenouStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosSnapshotDto.KladosStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosSnapshotDto.EidikotitaStinEnergiSymvasi), true.ToString())
+            new(nameof(ErgazomenosProsopikoFormRequest.VareaStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidosSymvasisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidosApascholisisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.KatigoriaEkpaidefsisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidosErgazomenouStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.KladosStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidikotitaStinEnergiSymvasi), true.ToString())
         };
 
         InitialSorts = new List<PropertySort>

@@ -254,7 +254,7 @@ public class DimiourgiaParametronYpologismouMisthodosias : ComponentBase, IAsync
         builder.AddAttribute(21, "ChildContent", (RenderFragment)(modal =>
         {
             modal.OpenComponent<ErgazomenosList>(0);
-            modal.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Selection);
+            modal.AddAttribute(1, "Mode", (ErgazomenosListMode?)ErgazomenosListMode.Select);
             modal.AddAttribute(2, "ShowReportsAndActions", false);
             // The modal's selection is merged into the current one, not substituted for it.
             modal.AddAttribute(3, "ErgazomenoiSelectionCompleted",
