@@ -25,6 +25,8 @@ public class ApiStore
     private readonly JObject _bodies;
     private readonly JObject _values;
     private readonly HashSet<string> _ownStores;
+    private readonly HashSet<string> _downloads;
+    private readonly JObject _counts;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -46,6 +48,8 @@ public class ApiStore
         _bodies = json["Bodies"] as JObject ?? new JObject();
         _values = json["Values"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _downloads = new HashSet<string>(json["Downloads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _counts = json["Counts"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -63,6 +67,12 @@ public class ApiStore
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
             return Json(true);
+        // A route under Counts answers how many items what was sent holds under the property named.
+        if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
+            return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
+        // A route named under Downloads answers as a file named after the route, which its caller saves.
+        if (_downloads.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } download)
+            return Results.File(System.Text.Encoding.UTF8.GetBytes(download.ResponseContent ?? ""), "application/octet-stream", $"{calledName}.json");
         if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
