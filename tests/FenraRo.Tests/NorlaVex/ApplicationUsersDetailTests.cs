@@ -44,8 +44,9 @@ public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
             .Add(p => p.CurrentUserInfo, new ApplicationUserDto { AppRole = AppRoles.SuperAdmin })
             .Add(p => p.CloseModal, (bool saved) => closed.SetResult(saved)));
 
-        cut.WaitForElement("input[name=IsReadOnly]", TimeSpan.FromSeconds(30)).Change(true);
-        cut.Find("button.btn-primary").Click();
+        // The form renders again once its load has ended: each step retries on the current render.
+        cut.WaitForAssertion(() => cut.Find("input[name=IsReadOnly]").Change(true), TimeSpan.FromSeconds(30));
+        cut.WaitForAssertion(() => cut.Find("button.btn-primary").Click(), TimeSpan.FromSeconds(30));
         Assert.True(await closed.Task.WaitAsync(TimeSpan.FromSeconds(30))); // true: closed after saving
 
         var saved = await http.GetFromJsonAsync<ApplicationUserDto>($"api/ApplicationUsers/GetById/{created.Id}");
