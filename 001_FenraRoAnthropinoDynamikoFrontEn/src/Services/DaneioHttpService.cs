@@ -1,6 +1,6 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
-using FenraRo.Core.Models;
+using FenraRo.AnthropinoDynamiko.Utilities;
 using System.Net.Http.Json;
 
 

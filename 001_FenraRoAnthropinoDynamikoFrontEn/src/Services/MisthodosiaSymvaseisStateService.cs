@@ -30,8 +30,8 @@ public class MisthodosiaSymvaseisStateService : SymvaseisStateService<SymvasiMis
         // Both ids come from the first contract marked active. If there is none, or it has no
         // grade table, nothing is loaded and the previous Klimakia, KlimakiaApofaseis and flag are
         // kept.
-        var ergazomenosId = SymvaseisMeStoixeiaList.FirstOrDefault(s => s.IsEnergiSymvasi)?.Symvasi?.ErgazomenosId;
-        var KlimakioId = SymvaseisMeStoixeiaList.FirstOrDefault(s => s.IsEnergiSymvasi)?.PinakasKlimakion?.Id;
+        var ergazomenosId = SymvaseisMeStoicheiaList.FirstOrDefault(s => s.IsEnergiSymvasi)?.Symvasi?.ErgazomenosId;
+        var KlimakioId = SymvaseisMeStoicheiaList.FirstOrDefault(s => s.IsEnergiSymvasi)?.PinakasKlimakion?.Id;
         if (ergazomenosId != null && KlimakioId != null)
         {
             Klimakia = await YpologismosHttpService.GetKlimakiaByPinakasKlimakionId((int)KlimakioId);

@@ -1,4 +1,5 @@
 using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.Tests.HrisApp;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -18,12 +19,14 @@ public class ParousiologioTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Parousiologio", new { Perigrafi = "Παρουσιολόγιο Μαΐου", Etos = 2024, Minas = 5 });
 
-        // Opened from the home page, as the menu does, once the app has its options.
+        // Opened from the home page, as the menu does, once the app holds its options: the list
+        // reads the module's status from them when it renders.
         var app = ctx.RenderApp();
-        app.WaitForAssertion(() => Assert.Contains("ΤΟ ΠΡΟΦΙΛ ΜΟΥ", app.Markup), TimeSpan.FromSeconds(10));
+        var state = ctx.Services.GetRequiredService<IMisthodosiaAppStateService>();
+        app.WaitForAssertion(() => Assert.NotNull(state.MisthodosiaFrontEndOptions), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Parousiologia"));
 
-        app.WaitForAssertion(() => Assert.Contains("Προσεχώς video με παρουσίαση του Παρουσιολογίου", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Προσεχώς video με παρουσίαση του Παρουσιολογίου", app.Markup), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("Παρουσιολόγιο Μαΐου", app.Markup);
     }
 

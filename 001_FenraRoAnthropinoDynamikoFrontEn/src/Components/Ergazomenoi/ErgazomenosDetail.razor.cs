@@ -492,7 +492,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         // Departures are filtered to this employee and sorted on CreationTime. The first one
         // returned is preselected.
         FilterHelper.SetFilter(subsetRequest, nameof(ErgazomenosApochorisiDto.ErgazomenosId), ErgazomenosId?.ToString());
-        subsetRequest.Sorts.Add(new PropertySort(nameof(Entity.CreationTime), true));
+        subsetRequest.Sorts.Add(new PropertySort(nameof(FenraRo.Core.Domain.Auditing.IHasCreationTime.CreationTime), true));
         Subset<ErgazomenosApochorisiDto> subset = await ErgazomenosApochorisiHttpService.GetFullSubset(subsetRequest);
 
         ApochoriseisErgazomenou = subset?.Data?.ToList() ?? new List<ErgazomenosApochorisiDto>();
@@ -706,7 +706,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             builder.AddAttribute(69, "EditContext", _editContext);
             builder.AddAttribute(70, "ChildContent", (RenderFragment<EditContext>)(context => formBuilder =>
             {
-                formBuilder.OpenComponent<FluentValidator<ErgazomenosProsopikoValidator>>(71);
+                formBuilder.OpenComponent<FenraRo.Blazor.NorlaVex.Components.FluentValidator<ErgazomenosProsopikoValidator>>(71);
                 formBuilder.CloseComponent();
                 if (Model is not null)
                 {
@@ -889,7 +889,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             // Only the personal documents of the employee are passed here, selected by
             // DmsDomainType name.
             tab.AddAttribute(130, "Eggrafa", EggrafaErgazomenouList.Where(e => e.DmsDomainType == ProsopikoDmsDomainTypes.ProsopikaEggrafaErgazomenou.Name).ToList());
-            tab.AddAttribute(131, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.ProsopikaEggrafa);
+            tab.AddAttribute(131, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.MiniProvoliMeEidos);
             tab.AddAttribute(132, "OnEggrafaErgazomenouChange", EventCallback.Factory.Create<List<ErgazomenosEggrafoListDto>>(this, (List<ErgazomenosEggrafoListDto> lst) => OnEggrafaErgazomenouChanged(lst)));
             tab.CloseComponent();
             tab.CloseElement();
@@ -919,8 +919,8 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         {
             tab.OpenComponent<YMErgazomenoiList<YpologismosMisthodosiasErgazomenosListDto>>(178);
             // Only finalised payroll computations of this employee are listed.
-            tab.AddAttribute(179, "Katastasi", (KatastasiYpologismouMisthodosias?)KatastasiYpologismouMisthodosias.Oristikopoiimenos);
-            tab.AddAttribute(180, "Mode", YpologismosMisthodosiasErgazomenoiListMode.Ergazomenos);
+            tab.AddAttribute(179, "Katastasi", (KatastasiYpologismouMisthodosias?)KatastasiYpologismouMisthodosias.Oristikopoiimeni);
+            tab.AddAttribute(180, "Mode", YpologismosMisthodosiasErgazomenoiListMode.MisthodosiesErgazomenou);
             tab.AddAttribute(181, "ErgazomenosId", (int?)Model.Id);
             tab.CloseComponent();
         }));
@@ -988,7 +988,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
                 tab.OpenComponent<EggrafaFullList>(212);
                 tab.AddAttribute(213, "Eggrafa", EggrafaErgazomenouList);
                 tab.AddAttribute(214, "ErgazomenosId", Model.Id);
-                tab.AddAttribute(215, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.OlaTaEggrafa);
+                tab.AddAttribute(215, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.PlirisProvoli);
                 tab.AddAttribute(216, "OnEggrafaErgazomenouChange", EventCallback.Factory.Create<List<ErgazomenosEggrafoListDto>>(this, (List<ErgazomenosEggrafoListDto> lst) => OnEggrafaErgazomenouChanged(lst)));
                 tab.AddAttribute(217, "ErgazomenoiEggrafaHttpService", ErgazomenoiEggrafaHttpService);
                 tab.AddAttribute(218, "IsMisthodosiaView", true);

@@ -84,7 +84,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazome
 
         protected override async Task OnInitializedAsync()
         {
-            OmadesYpologismou = await _pairsMisthodosiaHttpService.GetOmadesYpologismouMisthodosiasAsync(includeNone: true);
+            OmadesYpologismou = await _pairsMisthodosiaHttpService.GetOmadesYpologismouMisthodosiasAsync(false);
             ProtypaApd = await _pairsMisthodosiaHttpService.GetProtypaApdAsync();
             ProtypaMisthodosias = await _pairsMisthodosiaHttpService.GetProtypaMistodosiasAsync();
             KatigoriesAsfalistikonEisforonEpikourikis = await _pairsMisthodosiaHttpService.GetKatigoriesAsfalistikonEisforonEpikourikisCachedAsync();

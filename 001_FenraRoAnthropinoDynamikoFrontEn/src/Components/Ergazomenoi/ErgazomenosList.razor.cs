@@ -35,7 +35,7 @@ public partial class ErgazomenosList : ComponentBase
     public List<PropertyFilter> DefaultAndLockedFilterList { get; set; }
 
     [Parameter]
-    public ErgazomenosListMode? Mode { get; set; } = ErgazomenosListMode.ViewOnly;
+    public ErgazomenosListMode? Mode { get; set; } = ErgazomenosListMode.EditMode;
 
     [Parameter]
     public bool ShowReportsAndActions { get; set; } = true;
@@ -79,12 +79,12 @@ public partial class ErgazomenosList : ComponentBase
 
         this.OrganogrammaFilters = new OrganogrammaFiltersDto
         {
-            OrganogrammaIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "organogrammaIds", includeMarkers: true),
-            MonadesIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "monadesIds", includeMarkers: true),
-            MeYpagomenesMonades = FilterHelper.GetFilterSingle<bool>(this.SubsetRequest, "meYpagomenesMonades", includeMarkers: true),
-            ErgazomenoiIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "ergazomenoiIds", includeMarkers: true),
-            Onoma = FilterHelper.GetFilterSingle<string>(this.SubsetRequest, "onoma", includeMarkers: true),
-            Eponimo = FilterHelper.GetFilterSingle<string>(this.SubsetRequest, "eponimo", includeMarkers: true)
+            OrganogrammaIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "organogrammaIds", createFilter: true),
+            MonadesIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "monadesIds", createFilter: true),
+            MeYpagomenesMonades = FilterHelper.GetFilterSingle<bool>(this.SubsetRequest, "meYpagomenesMonades", createFilter: true),
+            ErgazomenoiIds = FilterHelper.GetFilterList<int>(this.SubsetRequest, "ergazomenoiIds", createFilter: true),
+            Onoma = FilterHelper.GetFilterSingle<string>(this.SubsetRequest, "onoma", createFilter: true),
+            Eponimo = FilterHelper.GetFilterSingle<string>(this.SubsetRequest, "eponimo", createFilter: true)
         };
 
         if (this.InitialFilters is null)
@@ -100,15 +100,15 @@ public partial class ErgazomenosList : ComponentBase
         this.InitialFilters.AddRange(new List<PropertyFilter>
         {
             new(nameof(ErgazomenosSnapshotDto.KatastasiErgazomenou), ((int)KatastasiErgazomenou.Energos).ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.VareaStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidosSymvasisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidosApascholisisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.KatigoriaEkpaidefsisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidosErgazomenouStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.KladosStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EidikotitaStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.EtiketesSymvasisStinEnergiSymvasi), true.ToString()),
-            new(nameof(ErgazomenosMisthodosiaSnapshotDto.ImerominiaSymvasisStinTeleftaiaSymvasi), true.ToString())
+            new(nameof(ErgazomenosProsopikoFormRequest.VareaStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidosSymvasisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidosApascholisisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.KatigoriaEkpaidefsisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidosErgazomenouStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.KladosStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EidikotitaStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.EtiketesSymvasisStinEnergiSymvasi), true.ToString()),
+            new(nameof(ErgazomenosProsopikoFormRequest.ImerominiaSymvasisStinTeleftaiaSymvasi), true.ToString())
         });
 
         this.InitialSorts = new()
@@ -154,7 +154,7 @@ public partial class ErgazomenosList : ComponentBase
     {
         this.IsExcelExporting = true;
 
-        var subsetRequest = this.SubsetRequest.Clone(totalLengthOverwrite: this.Subset.TotalLength);
+        var subsetRequest = this.SubsetRequest.Clone(withLength: this.Subset.TotalLength);
 
         await this.ErgazomenosHttpService.DownloadErgazomenoiMisthodosiasExcel(subsetRequest);
 

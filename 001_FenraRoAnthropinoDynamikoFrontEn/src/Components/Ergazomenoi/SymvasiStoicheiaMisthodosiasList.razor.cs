@@ -269,7 +269,7 @@ public class SymvasiStoicheiaMisthodosiasList : ComponentBase
 
         // The loan picker is offered only for loan-group items that are not from the template;
         // every other case shows plain text.
-        if (stoicheio.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneia && !stoicheio.ApoProtypoMisthodosias)
+        if (stoicheio.TyposOmadasStoicheiouMisthodosias == TyposOmadasStoicheiouMisthodosias.Daneio && !stoicheio.ApoProtypoMisthodosias)
         {
             builder.AddContent(3, stoicheio.Syntomografia);
             builder.OpenComponent<TelerikComboBox<Pair<int, string>, int?>>(4);

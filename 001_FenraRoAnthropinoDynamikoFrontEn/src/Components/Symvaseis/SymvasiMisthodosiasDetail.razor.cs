@@ -239,7 +239,7 @@ public class SymvasiMisthodosiasDetail : ComponentBase
 						tab.AddAttribute(68, "Eggrafa", SymvaseisStateService.EggrafaSymvaseon
 							.Where(es => es.DmsDomainTypeId == SymvaseisStateService.EditSymvasi.Id)
 							.ToList());
-						tab.AddAttribute(69, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.Symvasi);
+						tab.AddAttribute(69, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.MiniProvoliMeEidos);
 						tab.AddAttribute(70, "OnEggrafaErgazomenouChange", EventCallback.Factory.Create<List<ErgazomenosEggrafoListDto>>(this,
 							(List<ErgazomenosEggrafoListDto> lst) => SymvaseisStateService.OnEggrafaErgazomenouChanged(lst)));
 						tab.AddAttribute(71, "ErgazomenoiEggrafaHttpService", (ErgazomenoiEggrafaHttpService)ErgazomenoiMisthodosiaEggrafaHttpService);

@@ -15,7 +15,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Symvasei
     [Layout(typeof(LayoutChooser))]
     public partial class ParametroiYpologismouMisthodosias
     : CollapsablePagedList<SymvasiParametroiYpologismouMisthodosiasDto,
-    ViewModels.CollapsableViewModel<SymvasiParametroiYpologismouMisthodosiasDto>>
+    FrontEnd.ViewModels.CollapsableViewModel<SymvasiParametroiYpologismouMisthodosiasDto>>
     {
         [Parameter]
         public MisthodosiaSymvaseisStateService? SymvaseisStateService { get; set; }

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using FenraRo.AnthropinoDynamiko.DomainLogic;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergodotes.Partials;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;

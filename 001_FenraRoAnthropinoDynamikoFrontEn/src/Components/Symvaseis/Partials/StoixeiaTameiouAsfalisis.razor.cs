@@ -1,7 +1,5 @@
 using FenraRo.AnthropinoDynamiko.FrontEnd.Components;
-using FenraRo.AnthropinoDynamiko.FrontEnd.ModelValidation;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
-using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Validators;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
