@@ -19,9 +19,10 @@ public class NotificationsHub : Hub
     // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
     // imports and the payroll administration's jobs are told at once that they have ended, and the
     // FMY statement's calculation and e-mails, the DAYK imports and calculations, the attendance
-    // register's fetches, the payroll run's calculation and payslip e-mails and the retroactive run's
-    // steps a moment after they start (nothing done); the staff administration's bulk jobs at once,
-    // with the counts of what they sent.
+    // register's fetches, the payroll run's calculation and payslip e-mails, the retroactive run's
+    // steps, the worked-hours calculation, the scoring run and the staff calculation a moment after
+    // they start (nothing done); the staff administration's bulk jobs at once, with the counts of
+    // what they sent.
 
     private static object ApografiEnded
     {
@@ -85,16 +86,16 @@ public class NotificationsHub : Hub
     public Task StartMazikiLipsiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiLipsiEggrafonProgressed", new { InfoMessage = (string)null, ZippedEggrafaStream = (object)null, Error = (string)null });
     public Task StartMazikiProsthikiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiProsthikiEggrafonProgressed", new { Finished = true, EggrafaErgazomenonIds = Array.Empty<int>(), HasStoppingError = false });
     public Task StartMazikoYpologismoMisthodosias(object a1) => EndsLater("YpologismosMisthodosiasProgressed");
-    public void StartMazikoYpologismoProsopikou(object a1) { }
+    public Task StartMazikoYpologismoProsopikou(object a1) => EndsLater("YpologismosProsopikouProgressed");
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public Task StartSisxetisiEidikotiton() => Clients.Caller.SendAsync("SisxetisiEidikotitonProgressed", Ended);
     public Task StartSisxetisiKladon() => Clients.Caller.SendAsync("SisxetisiKladonProgressed", Ended);
     public Task StartYpologismoKatastasisFmy(object a1, object a2) => EndsLater("YpologismoKatastasisFmyProgressed");
     public Task StartYpologismosAnadromikon(object a1) => EndsLater("YpologismosAnadromikonProgressed");
-    public void StartYpologismosDedouleumenon(object a1) { }
+    public Task StartYpologismosDedouleumenon(object a1) => EndsLater("YpologismosDedouleumenonProgressed");
     public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
     public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");
-    public void StartYpologismosMoriodotisis(object a1) { }
+    public Task StartYpologismosMoriodotisis(object a1) => EndsLater("YpologismosMoriodotiseisProgressed");
     public Task StartYpologismosOrionAdeias(object a1) => Clients.Caller.SendAsync("YpologismosOrionAdeiasProgressed", new { YpologismosStarted = true, YpologismosCompleted = true, SynoloEggrafon = Count(a1, "ErgazomenoiIds"), YpologismenesEggrafes = Count(a1, "ErgazomenoiIds"), CalculationErrors = Array.Empty<object>(), SavedOria = Array.Empty<object>() });
 }
