@@ -24,6 +24,7 @@ public class ApiStore
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
     private readonly JObject _values;
+    private readonly JObject _idsAs;
     private readonly HashSet<string> _ownStores;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -45,6 +46,7 @@ public class ApiStore
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
         _values = json["Values"] as JObject ?? new JObject();
+        _idsAs = json["IdsAs"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
     }
 
@@ -63,6 +65,14 @@ public class ApiStore
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
             return Json(true);
+        // A route under IdsAs answers each item's Id also under the name that its callers read it by.
+        if (Named(_idsAs, http.Request.Method, path) is JToken idName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } read)
+        {
+            var withIds = JToken.Parse(read.ResponseContent ?? "null");
+            foreach (var item in ((withIds as JObject)?["Data"] ?? withIds)?.OfType<JObject>() ?? [])
+                item[idName.ToString()] ??= item["Id"];
+            result = Json(withIds);
+        }
         if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;

@@ -19,13 +19,13 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public DateTime ImerominiaYpologismou { get; set; } = DateTime.Now;
         public bool TerminateRelatedDatesWhenApochorisi { get; set; }
 
-        public List<ErgazomenosOrarioDto> OrariaErgazomenou { get; set; }
+        public List<ErgazomenosOrarioDto> OrariaErgazomenou { get; set; } = new();
         public List<ErgazomenosGlossaDto> Glosses { get; set; }
         public List<ErgazomenosTitlosSpoudonDto> TitloiSpoudon { get; set; }
         public List<ErgazomenosEpimorfosiDto> Epimorfoseis { get; set; }
         public List<ErgazomenosDeksiotitaDto> Deksiotites { get; set; }
-        public List<MelosDto> Meloi { get; set; }
-        public List<ErgazomenosOikogeneiakiKatastasiDto> OikogeneiakesKatastaseis { get; set; }
+        public List<MelosDto> Meloi { get; set; } = new();
+        public List<ErgazomenosOikogeneiakiKatastasiDto> OikogeneiakesKatastaseis { get; set; } = new();
         public List<ErgazomenosAnapiriaDto> Anapiries { get; set; }
         
     }

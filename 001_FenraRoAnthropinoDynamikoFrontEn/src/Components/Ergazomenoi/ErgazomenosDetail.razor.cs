@@ -229,6 +229,8 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         // Every field change re-runs validation on the whole model, not only on the changed field.
         _editContext.OnFieldChanged += ValidateModel;
         StateHasChanged();
+        // A new employee has no contracts, grades or documents to load yet.
+        if (SymvaseisStateService is null) return;
         //Load μισθολογικά κλιμάκια και αποφάσεις κλιμακίων
         await SymvaseisStateService.LoadKlimakiaKaiKlimakiaApofaseis();
         // Loads the first 100 documents of this employee sorted on Id. The "!Adeia" filter keeps

@@ -141,7 +141,8 @@ public partial class ErgazomenosList : ComponentBase
             await this.ErgazomenosHttpService.Delete(this.IdToDelete.Value);
             this.IdToDelete = null;
 
-            await this.OnLoadSubset();
+            // The table reads its rows again (through OnLoadSubset), so the deleted one goes.
+            this.DataTable?.ReloadGridData();
         }
     }
 

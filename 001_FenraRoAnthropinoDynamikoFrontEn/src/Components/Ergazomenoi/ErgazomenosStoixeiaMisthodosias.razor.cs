@@ -82,9 +82,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazome
                 if(!SelectedEidosMisthodosiasId.HasValue)
                 {
                     // With no payroll type passed in, the default payroll type of the last active
-                    // contract's type is used. Otherwise the smallest id among the non-retroactive
-                    // types is used, and Min throws if that list is empty.
-                    SelectedEidosMisthodosiasId = SymvaseisStateService.TeleutaiaEnergiSymvasi.EidosSymvasisDefaultEidosMisthodosiasId ??
+                    // contract's type is used. Otherwise (or while the employee has no active contract)
+                    // the smallest id among the non-retroactive types is used, and Min throws if that
+                    // list is empty.
+                    SelectedEidosMisthodosiasId = SymvaseisStateService.TeleutaiaEnergiSymvasi?.EidosSymvasisDefaultEidosMisthodosiasId ??
                                                   EidiMisthodosias.Min(x => x.Id);
                 }
 

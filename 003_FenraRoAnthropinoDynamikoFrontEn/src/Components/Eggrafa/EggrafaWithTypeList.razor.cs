@@ -31,6 +31,10 @@ public partial class EggrafaWithTypeList
     /// A caller may pass its own documents service; otherwise the registered one is used.
     /// </summary>
     [Parameter] public ErgazomenoiEggrafaHttpService ErgazomenoiEggrafaHttpService { get; set; }
+    /// <summary>
+    /// The payroll screens view the documents only: no deletion.
+    /// </summary>
+    [Parameter] public bool IsMisthodosiaView { get; set; }
 
     [Inject] private ErgazomenoiEggrafaHttpService RegisteredEggrafaHttpService { get; set; }
     [Inject] private CacheListsService CacheListsService { get; set; }

@@ -1,0 +1,114 @@
+using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.Tests.HrisApp;
+using Newtonsoft.Json.Linq;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace FenraRo.Tests.MisthodosiaErgazomenoi;
+
+/// <summary>
+/// The payroll's employee screens: the list, the employee card and the profile.
+/// </summary>
+public class ErgazomenoiTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
+    [Fact]
+    public async Task The_list_shows_the_stored_employees_and_deletes_one()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", Kodikos = "E01", KatastasiErgazomenou = 1 });
+
+        var app = ctx.RenderApp("/m/Ergazomenoi");
+        app.WaitForAssertion(() => Assert.Contains("Παπαδοπούλου", app.Find("tbody").TextContent), Wait);
+        await app.InvokeAsync(() => app.Find("tbody button.btn-outline-danger").Click());
+        await app.InvokeAsync(() => app.Find(".k-dialog-buttongroup button.btn-success").Click());
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Παπαδοπούλου", app.Find("tbody").TextContent), Wait);
+        Assert.Empty(JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/ErgazomenosProsopiko/GetAll")));
+    }
+
+    [Fact]
+    public async Task The_card_shows_the_stored_employee_and_saves_what_was_entered()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", Kodikos = "E01", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία : Μαρία Παπαδοπούλου", app.Markup), Wait);
+        await app.InvokeAsync(() => Input(app, "Όνομα Πατρός").Change("Γεώργιος"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click());
+
+        var saved = "";
+        for (var i = 0; i < 150 && !saved.Contains("Γεώργιος"); i++, await Task.Delay(200))
+            saved = await ctx.BackEndClient.GetStringAsync($"api/ErgazomenosProsopiko/GetById/{stored["Id"]}");
+        Assert.Equal("Γεώργιος", (string)JObject.Parse(saved)["OnomaPatros"]);
+    }
+
+    [Fact]
+    public async Task A_new_employee_is_created_from_what_was_entered_and_opens_at_its_address()
+    {
+        await using var ctx = await HrisContext.Start();
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+
+        var app = OpenFromHome(ctx, "/m/Ergazomenos/Create");
+        app.WaitForAssertion(() => Assert.Contains("Όνομα Πατρός", app.Markup), Wait);
+        await app.InvokeAsync(() => Input(app, "Επώνυμο").Change("Νικολάου"));
+        await app.InvokeAsync(() => Input(app, "Όνομα").Change("Ελένη"));
+        await app.InvokeAsync(() => Input(app, "Ημ. Αν/ψης Καθηκόντων").Change("2020-01-01"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click());
+
+        app.WaitForAssertion(() => Assert.Matches(@"/m/Ergazomenos/[1-9]\d*$", navigation.Uri), Wait);
+        var stored = (JObject)JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/ErgazomenosProsopiko/GetAll")).Single();
+        Assert.Equal("Νικολάου", (string)stored["Eponimo"]);
+    }
+
+    [Fact]
+    public async Task The_profile_warns_a_user_without_an_employee()
+    {
+        await using var ctx = await HrisContext.Start();
+
+        var app = OpenFromHome(ctx, "/m/profile");
+
+        app.WaitForAssertion(() => Assert.Contains("Ο Χρήστης δεν έχει συσχετισμένο ErgazomenosId.", app.Markup), Wait);
+    }
+
+    [Theory]
+    [InlineData(false, 2025, true)]  // no decision used in payroll yet: any loaded one is pending
+    [InlineData(true, 2025, true)]   // one newer than the last used: pending
+    [InlineData(true, 2023, false)]  // only older ones unused: nothing pending
+    public void A_grade_decision_newer_than_the_last_used_one_is_pending(bool oneUsed, int unusedYear, bool pending)
+    {
+        var service = new MisthodosiaSymvaseisStateService(new SymvaseisComponentsViewData(), null, null, null, null, null, null, null, null, null, null, null)
+        {
+            KlimakiaApofaseis =
+            [
+                new KlimakioApofasiDto { Id = 1, ImerominiaIschyos = new DateTime(2024, 1, 1), ChrisiStiMisthodosia = oneUsed },
+                new KlimakioApofasiDto { Id = 2, ImerominiaIschyos = new DateTime(unusedYear, 1, 1) },
+            ]
+        };
+
+        service.CheckForErrorsMisthodosia();
+
+        Assert.Equal(pending, service.HasMiEnergopoiimenesApoFaseisKlimakiou);
+    }
+
+    /// <summary>
+    /// Opens the route from the home page, as the menu does, once the app holds the user and its options.
+    /// </summary>
+    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route)
+    {
+        var app = ctx.RenderApp();
+        var state = ctx.Services.GetRequiredService<IMisthodosiaAppStateService>();
+        app.WaitForAssertion(() => Assert.True(state.User != null && state.MisthodosiaFrontEndOptions != null), Wait);
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route)).Wait();
+        return app;
+    }
+
+    private static AngleSharp.Dom.IElement Input(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, string label) =>
+        app.FindAll("label").First(l => l.TextContent.Trim().TrimEnd('*').Trim() == label).ParentElement.QuerySelector("input");
+}
