@@ -118,7 +118,7 @@ public class ApiStore
         var action = at >= 1 ? segments[at] : "";
         var rest = segments.Skip(at >= 1 ? at + 1 : keyLength).ToArray();
         // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
-        if (_ownStores.Contains(name)) key = $"{key}/{name}";
+        if (_ownStores.Contains(name) && !key.EndsWith($"/{name}", StringComparison.OrdinalIgnoreCase)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
 
         lock (items)
