@@ -24,6 +24,7 @@ public class ApiStore
     private readonly JObject _envelopes;
     private readonly JObject _bodies;
     private readonly JObject _values;
+    private readonly JObject _idsAs;
     private readonly HashSet<string> _ownStores;
     private readonly HashSet<string> _downloads;
     private readonly JObject _counts;
@@ -48,6 +49,7 @@ public class ApiStore
         _envelopes = json["Envelopes"] as JObject ?? new JObject();
         _bodies = json["Bodies"] as JObject ?? new JObject();
         _values = json["Values"] as JObject ?? new JObject();
+        _idsAs = json["IdsAs"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _downloads = new HashSet<string>(json["Downloads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _counts = json["Counts"] as JObject ?? new JObject();
@@ -69,6 +71,14 @@ public class ApiStore
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
             return Json(true);
+        // A route under IdsAs answers each item's Id also under the name that its callers read it by.
+        if (Named(_idsAs, http.Request.Method, path) is JToken idName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } read)
+        {
+            var withIds = JToken.Parse(read.ResponseContent ?? "null");
+            foreach (var item in ((withIds as JObject)?["Data"] ?? withIds)?.OfType<JObject>() ?? [])
+                item[idName.ToString()] ??= item["Id"];
+            result = Json(withIds);
+        }
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
