@@ -885,11 +885,34 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
             columnsBuilder.AddAttribute(523, "Field", nameof(YpologismosProsopikouErgazomenosListDto.Id));
             columnsBuilder.AddAttribute(524, "Title", "Ενέργειες");
             columnsBuilder.AddAttribute(525, "Width", "80px");
-            // Locked keeps the actions column in place during horizontal scrolling. Its template
-            // is empty at present.
+            // Locked keeps the actions column in place during horizontal scrolling. A row without
+            // an error can be viewed; one without decisions can be taken out of the calculation.
             columnsBuilder.AddAttribute(526, "Locked", true);
             columnsBuilder.AddAttribute(527, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
+                var itm = context as YpologismosProsopikouErgazomenosListDto;
+                cellBuilder.OpenElement(528, "div");
+                cellBuilder.AddAttribute(529, "class", "d-flex align-items-center justify-content-center");
+                if (string.IsNullOrWhiteSpace(itm.Sfalma))
+                {
+                    cellBuilder.OpenElement(530, "button");
+                    cellBuilder.AddAttribute(531, "class", "btn btn-sm btn-outline-info mr-1 my-0");
+                    cellBuilder.AddAttribute(532, "type", "button");
+                    cellBuilder.AddAttribute(533, "title", "Προβολή");
+                    cellBuilder.AddAttribute(534, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OpenYpologismosModal(itm)));
+                    cellBuilder.AddMarkupContent(535, "<i class=\"fas fa-eye\"></i>");
+                    cellBuilder.CloseElement();
+                }
+                if (!itm.VathmosApofasiId.HasValue && !itm.KlimakioApofasiId.HasValue)
+                {
+                    cellBuilder.OpenElement(536, "button");
+                    cellBuilder.AddAttribute(537, "class", "my-0 btn btn-sm btn-outline-danger");
+                    cellBuilder.AddAttribute(538, "title", "Εξαιρεση από τον Υπολογισμό");
+                    cellBuilder.AddAttribute(539, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => IdToDelete = itm.Id));
+                    cellBuilder.AddMarkupContent(540, "<i class=\"fas fa-trash-alt\"></i>");
+                    cellBuilder.CloseElement();
+                }
+                cellBuilder.CloseElement();
             }));
             columnsBuilder.CloseComponent();
         }));
