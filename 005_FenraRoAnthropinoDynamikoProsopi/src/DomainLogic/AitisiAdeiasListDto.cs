@@ -9,7 +9,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
     [EntityType("AitisiAdeias")]
     public class AitisiAdeiasListDto : AitisiAdeiasDto
     {
-        public string[] PerigrafiDiastimataAdeias { get; set; }
+        public string[] PerigrafiDiastimataAdeias { get; set; } = [];
         public bool IsPlirosAneklimeni { get; set; }
         public bool IsMerikosAneklimeni { get; set; }
     }

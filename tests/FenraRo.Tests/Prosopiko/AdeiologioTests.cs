@@ -43,6 +43,17 @@ public class AdeiologioTests
         Assert.Equal("Για οικογενειακούς λόγους", saved);
     }
 
+    [Fact]
+    public async Task A_request_as_the_form_saves_it_shows_in_the_leave_book()
+    {
+        await using var ctx = await HrisContext.Start();
+        // The form sends no period descriptions (the list's text of its periods).
+        await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = 1, Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiAitisis = KatastasiAitisis.Nea, DiastimataAdeias = Array.Empty<object>() });
+
+        var app = ProsopikoScreens.Open(ctx, "/adeiologio");
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+    }
+
     [Theory]
     [InlineData(KatastasiAitisis.Ekkremis, "secondary", "far fa-dot-circle")]
     [InlineData(KatastasiAitisis.Lathos, "warning", "fas fa-ban")]
