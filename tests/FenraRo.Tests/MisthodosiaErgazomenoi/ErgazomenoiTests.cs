@@ -50,6 +50,23 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task The_card_lists_the_employees_contracts_and_opens_one()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisPerigrafi = "Αορίστου χρόνου", Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία : Μαρία Παπαδοπούλου", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Συμβάσεις").Click());
+        app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Find(".k-tabstrip-content-item").TextContent), Wait);
+        await app.InvokeAsync(() => app.Find(".k-tabstrip-content-item button.btn-outline-info").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία Σύμβασης", app.Markup), Wait);
+        Assert.Contains("Παράμετροι Υπολογισμού Μισθοδοσίας", app.Markup);
+    }
+
+    [Fact]
     public async Task A_new_employee_is_created_from_what_was_entered_and_opens_at_its_address()
     {
         await using var ctx = await HrisContext.Start();

@@ -13,6 +13,7 @@ public class MenuTests
     [Theory]
     [InlineData("Καταστάσεις ΦΜΥ", "Καταστάσεις ΦΜΥ")]
     [InlineData("Καταστάσεις ΔΑΥΚ", "ΔΑΥΚ")]
+    [InlineData("Εργαζόμενοι", "Εργαζόμενοι")]
     public async Task The_menu_entry_opens_its_screen(string title, string heading)
     {
         await using var ctx = await HrisContext.Start();
