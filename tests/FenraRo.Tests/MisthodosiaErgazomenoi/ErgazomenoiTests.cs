@@ -1,4 +1,5 @@
 using Bunit;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -94,6 +95,18 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => Assert.Contains("Ο Χρήστης δεν έχει συσχετισμένο ErgazomenosId.", app.Markup), Wait);
     }
 
+    [Fact]
+    public async Task The_profile_of_a_user_linked_to_an_employee_shows_that_employee()
+    {
+        await using var ctx = await HrisContext.Start();
+        var profile = await ctx.Store("ErgazomenosProfile", new { ErgazomenosSnapshot = new { Onoma = "Μαρία", Eponimo = "Παπαδοπούλου", Afm = "123456789" } });
+
+        var app = OpenFromHome(ctx, "/profile", user => user.ErgazomenosId = (int)profile["Id"]);
+
+        app.WaitForAssertion(() => Assert.Contains("Προφίλ: Μαρία Παπαδοπούλου", app.Markup), Wait);
+        Assert.DoesNotContain("δεν έχει συσχετισμένο", app.Markup);
+    }
+
     [Theory]
     [InlineData(false, 2025, true)]  // no decision used in payroll yet: any loaded one is pending
     [InlineData(true, 2025, true)]   // one newer than the last used: pending
@@ -117,11 +130,12 @@ public class ErgazomenoiTests
     /// <summary>
     /// Opens the route from the home page, as the menu does, once the app holds the user and its options.
     /// </summary>
-    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route)
+    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route, Action<AppUserFullInfoDto> user = null)
     {
         var app = ctx.RenderApp();
         var state = ctx.Services.GetRequiredService<IMisthodosiaAppStateService>();
         app.WaitForAssertion(() => Assert.True(state.User != null && state.MisthodosiaFrontEndOptions != null), Wait);
+        user?.Invoke(state.User);
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route)).Wait();
         return app;
     }
