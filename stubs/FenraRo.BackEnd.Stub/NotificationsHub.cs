@@ -1,6 +1,6 @@
 // Stand-in for the suite's back end (another program, not in this repository): generic, for running
 // the front ends on this machine. The notifications hub accepts the front ends' connections and the
-// methods they invoke; there are no notifications, and the long jobs are accepted without running.
+// methods they invoke; there are no notifications, and the long jobs end without running.
 using Microsoft.AspNetCore.SignalR;
 
 namespace FenraRo.BackEnd.Stub;
@@ -16,13 +16,8 @@ public class NotificationsHub : Hub
     public Task LeaveGroup(string group) => Groups.RemoveFromGroupAsync(Context.ConnectionId, group);
     public void SetErgodotisId(int ergodotisId) { }
 
-    // Long jobs: accepted; nothing runs, so no progress is reported, except that the org chart's
-    // imports and the payroll administration's jobs are told at once that they have ended, and the
-    // FMY statement's calculation and e-mails, the DAYK imports and calculations, the attendance
-    // register's fetches, the payroll run's calculation and payslip e-mails, the retroactive run's
-    // steps, the worked-hours calculation, the scoring run and the staff calculation a moment after
-    // they start (nothing done); the staff administration's bulk jobs at once, with the counts of
-    // what they sent.
+    // Long jobs: nothing runs; each is told that it has ended (finished, nothing done, no errors),
+    // at once or a moment after it starts, with the counts of what it sent where the screen shows them.
 
     private static object ApografiEnded
     {
