@@ -1,4 +1,5 @@
 using Bunit;
+using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -50,6 +51,23 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task The_card_lists_the_employees_contracts_and_opens_one()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisPerigrafi = "Αορίστου χρόνου", Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία : Μαρία Παπαδοπούλου", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Συμβάσεις").Click());
+        app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Find(".k-tabstrip-content-item").TextContent), Wait);
+        await app.InvokeAsync(() => app.Find(".k-tabstrip-content-item button.btn-outline-info").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία Σύμβασης", app.Markup), Wait);
+        Assert.Contains("Παράμετροι Υπολογισμού Μισθοδοσίας", app.Markup);
+    }
+
+    [Fact]
     public async Task A_new_employee_is_created_from_what_was_entered_and_opens_at_its_address()
     {
         await using var ctx = await HrisContext.Start();
@@ -77,6 +95,18 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => Assert.Contains("Ο Χρήστης δεν έχει συσχετισμένο ErgazomenosId.", app.Markup), Wait);
     }
 
+    [Fact]
+    public async Task The_profile_of_a_user_linked_to_an_employee_shows_that_employee()
+    {
+        await using var ctx = await HrisContext.Start();
+        var profile = await ctx.Store("ErgazomenosProfile", new { ErgazomenosSnapshot = new { Onoma = "Μαρία", Eponimo = "Παπαδοπούλου", Afm = "123456789" } });
+
+        var app = OpenFromHome(ctx, "/profile", user => user.ErgazomenosId = (int)profile["Id"]);
+
+        app.WaitForAssertion(() => Assert.Contains("Προφίλ: Μαρία Παπαδοπούλου", app.Markup), Wait);
+        Assert.DoesNotContain("δεν έχει συσχετισμένο", app.Markup);
+    }
+
     [Theory]
     [InlineData(false, 2025, true)]  // no decision used in payroll yet: any loaded one is pending
     [InlineData(true, 2025, true)]   // one newer than the last used: pending
@@ -100,11 +130,12 @@ public class ErgazomenoiTests
     /// <summary>
     /// Opens the route from the home page, as the menu does, once the app holds the user and its options.
     /// </summary>
-    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route)
+    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route, Action<AppUserFullInfoDto> user = null)
     {
         var app = ctx.RenderApp();
         var state = ctx.Services.GetRequiredService<IMisthodosiaAppStateService>();
         app.WaitForAssertion(() => Assert.True(state.User != null && state.MisthodosiaFrontEndOptions != null), Wait);
+        user?.Invoke(state.User);
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route)).Wait();
         return app;
     }
