@@ -6,10 +6,13 @@ namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp;
 public static class OrganogrammaExtensions
 {
     /// <summary>
-    /// "Surname Name (Code)", without the parentheses when there is no code.
+    /// "Surname Name (Code)", without the parentheses when there is no code; empty before the
+    /// employee has loaded (the leave request form shows it while its snapshot may still be null).
     /// </summary>
     public static string GetErgazomenosDescription(this IProsopo prosopo)
     {
+        if (prosopo == null)
+            return "";
         return string.IsNullOrWhiteSpace(prosopo.Kodikos)
             ? $"{prosopo.Eponimo} {prosopo.Onoma}"
             : $"{prosopo.Eponimo} {prosopo.Onoma} ({prosopo.Kodikos})";
