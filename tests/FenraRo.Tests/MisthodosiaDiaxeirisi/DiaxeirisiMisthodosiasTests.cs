@@ -38,6 +38,16 @@ public class DiaxeirisiMisthodosiasTests
     }
 
     [Fact]
+    public async Task The_payroll_utilities_open_at_the_address_the_administration_menu_gives()
+    {
+        await using var ctx = await HrisContext.Start();
+
+        var app = ctx.RenderApp("/diaxeirisi/UtilitiesMisthodosia");
+
+        app.WaitForAssertion(() => Assert.Contains("Λειτουργίες Μισθοδοσίας", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task The_EAP_fund_form_creates_the_fund_entered()
     {
         await using var ctx = await HrisContext.Start();

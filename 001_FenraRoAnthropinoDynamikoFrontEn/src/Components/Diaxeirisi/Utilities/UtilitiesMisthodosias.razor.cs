@@ -14,6 +14,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
 
 
 
+[Route("/diaxeirisi/UtilitiesMisthodosia")]
 [Microsoft.AspNetCore.Components.Layout(typeof(LayoutChooser))]
 public partial class UtilitiesMisthodosias : ComponentBase, IAsyncDisposable
 {
