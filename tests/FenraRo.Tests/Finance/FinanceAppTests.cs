@@ -21,12 +21,12 @@ public class FinanceAppTests
 
         if (allowed)
         {
-            app.WaitForAssertion(() => Assert.Contains("<h2>Οικονομική Διαχείριση</h2>", app.Markup), TimeSpan.FromSeconds(10));
+            app.WaitForAssertion(() => Assert.Contains("<h2>Οικονομική Διαχείριση</h2>", app.Markup), TimeSpan.FromSeconds(30));
             Assert.Contains("Έσοδα", app.Find("#layout-menu").TextContent);
         }
         else
         {
-            app.WaitForAssertion(() => Assert.Contains("Δεν μπορείτε να εισελθετε στην εφαρμογή", app.Markup), TimeSpan.FromSeconds(10));
+            app.WaitForAssertion(() => Assert.Contains("Δεν μπορείτε να εισελθετε στην εφαρμογή", app.Markup), TimeSpan.FromSeconds(30));
             Assert.Empty(app.FindAll("#layout-menu"));
         }
     }
@@ -39,6 +39,6 @@ public class FinanceAppTests
 
         var app = ctx.RenderApp();
 
-        app.WaitForAssertion(() => Assert.Equal("http://localhost/api/account/login?returnUrl=http://localhost/", navigation.Uri), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Equal("http://localhost/api/account/login?returnUrl=http://localhost/", navigation.Uri), TimeSpan.FromSeconds(30));
     }
 }

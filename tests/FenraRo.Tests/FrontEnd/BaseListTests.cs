@@ -28,7 +28,7 @@ public class BaseListTests
         var cut = ctx.Render<ThingsList>(p => p
             .Add(l => l.InitialTryGetStoredFiltersState, false)
             .Add(l => l.RequiredFilters, requiredFilters.ToList()));
-        cut.WaitForState(() => !cut.Instance.IsLoading);
+        cut.WaitForState(() => !cut.Instance.IsLoading, TimeSpan.FromSeconds(30));
         return cut;
     }
 

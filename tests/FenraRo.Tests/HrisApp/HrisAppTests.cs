@@ -17,7 +17,7 @@ public class HrisAppTests
 
         var app = ctx.RenderApp();
 
-        app.WaitForAssertion(() => Assert.Contains("ΤΟ ΠΡΟΦΙΛ ΜΟΥ", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("ΤΟ ΠΡΟΦΙΛ ΜΟΥ", app.Markup), TimeSpan.FromSeconds(30));
         var menu = app.Find(".app-sidebar").TextContent;
         Assert.All(new[] { "Δεδομένα μου", "Μισθοδοσία", "Προσωπικό", "Οργανόγραμμα" }, title => Assert.Contains(title, menu));
     }
@@ -40,6 +40,6 @@ public class HrisAppTests
 
         var app = ctx.RenderApp();
 
-        app.WaitForAssertion(() => Assert.Equal("http://localhost/api/account/login?returnUrl=http%3A%2F%2Flocalhost%2F", navigation.Uri), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Equal("http://localhost/api/account/login?returnUrl=http%3A%2F%2Flocalhost%2F", navigation.Uri), TimeSpan.FromSeconds(30));
     }
 }

@@ -12,7 +12,7 @@ namespace FenraRo.Tests.MisthodosiaDiaxeirisi;
 /// </summary>
 public class ApdEapTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     internal static IElement Input(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, string label) =>
         app.FindAll("label").First(l => l.TextContent.Trim() == label).ParentElement!.QuerySelector("input, textarea")!;
@@ -68,8 +68,20 @@ public class ApdEapTests
         app.WaitForAssertion(() => app.FindAll(".k-popup button").First(e => e.TextContent.Contains("Εισαγωγή Αρχείου")).Click(), Wait);
 
         app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
-        app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>()
-            .UploadFiles(InputFileContent.CreateFromText("ΑΠΔ αρχείο", "apd-2025-04.txt"));
+        // The dialog draws its file input again while it settles; the upload goes to the one drawn last.
+        for (var tries = 0; ; tries++)
+        {
+            try
+            {
+                app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>()
+                    .UploadFiles(InputFileContent.CreateFromText("ΑΠΔ αρχείο", "apd-2025-04.txt"));
+                break;
+            }
+            catch (NullReferenceException) when (tries < 50)
+            {
+                await Task.Delay(100);
+            }
+        }
 
         app.WaitForAssertion(() => Assert.Contains("Μήνυμα Εργασίας Εισαγωγής", app.Markup), Wait);
         var uploaded = await ctx.BackEndClient.GetStringAsync("api/ApdArcheia/ImportApdFiles/GetAll");

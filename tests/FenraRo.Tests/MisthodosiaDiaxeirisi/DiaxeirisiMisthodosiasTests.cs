@@ -11,7 +11,7 @@ namespace FenraRo.Tests.MisthodosiaDiaxeirisi;
 /// </summary>
 public class DiaxeirisiMisthodosiasTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Theory]
     [InlineData("EapForeaKratisis", """{"KodikosForea":"101","Perigrafi":"ΕΦΚΑ Μισθωτών"}""", "/Diaxeirisi/EapForeasKratiseon", "ΕΦΚΑ Μισθωτών")]

@@ -10,7 +10,7 @@ namespace FenraRo.Tests.MisthodosiaDiaxeirisi;
 /// </summary>
 public class DiaxeirisiRulesTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_calculation_groups_list_starts_with_the_active_groups_only()

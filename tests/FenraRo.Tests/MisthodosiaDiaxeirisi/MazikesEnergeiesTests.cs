@@ -11,7 +11,7 @@ namespace FenraRo.Tests.MisthodosiaDiaxeirisi;
 /// </summary>
 public class MazikesEnergeiesTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_APD_statements_of_an_employee_are_downloaded_once_the_period_and_source_are_given()

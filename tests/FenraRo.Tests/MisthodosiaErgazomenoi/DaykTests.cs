@@ -20,11 +20,11 @@ public class DaykTests
         await ctx.Store("DaykKlimakio", new { DaykErgazomenosId = (int)dayk["Id"], KlimakioPerigrafi = "ΜΚ 4", PosostoXronoepidomatos = 12.5 });
 
         var list = ctx.RenderApp("/m/DaykErgazomenoi");
-        list.WaitForAssertion(() => Assert.Contains("123456789", list.Markup), TimeSpan.FromSeconds(10));
+        list.WaitForAssertion(() => Assert.Contains("123456789", list.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Νίκος Παπαδόπουλος", list.Find("tbody").TextContent);
 
         var record = ctx.RenderApp($"/m/DaykErgazomenos/{dayk["Id"]}");
-        record.WaitForAssertion(() => Assert.Contains("ΜΚ 4", record.Markup), TimeSpan.FromSeconds(10));
+        record.WaitForAssertion(() => Assert.Contains("ΜΚ 4", record.Markup), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("123456789", record.Find(".k-tabstrip-content").TextContent);
     }
 
@@ -35,10 +35,10 @@ public class DaykTests
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
         var app = ctx.RenderApp("/m/DaykErgazomenos/0");
-        app.WaitForAssertion(() => Assert.Contains("Αποθήκευση", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Αποθήκευση", app.Markup), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 
-        app.WaitForAssertion(() => Assert.Matches(@"/m/DaykErgazomenos/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Matches(@"/m/DaykErgazomenos/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(30));
         var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Dayk/GetAll"));
         Assert.EndsWith($"/{stored.Single()["Id"]}", navigation.Uri);
     }

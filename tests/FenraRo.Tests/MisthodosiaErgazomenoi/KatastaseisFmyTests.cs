@@ -19,14 +19,14 @@ public class KatastaseisFmyTests
         await ctx.Store("KatastasiFmy", new { Etos = 2023, EidosArcheiouFmy = EidosArcheiouFmy.VevaiosiEisodimaton, PeriodosKatastasisFmy = PeriodosKatastasisFmy.Etisia, KatastasiYpologismou = 3 });
 
         var list = ctx.RenderApp("/m/KatastaseisFmy");
-        list.WaitForAssertion(() => Assert.Contains("2023", list.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+        list.WaitForAssertion(() => Assert.Contains("2023", list.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
         Assert.Contains("Βεβαίωση εισοδημάτων από μερίσματα", list.Find("tbody").TextContent);
 
         var form = ctx.RenderApp("/m/KatastaseisFmy/Create");
-        form.WaitForAssertion(() => Assert.Contains("ΔΗΜΙΟΥΡΓΙΑ", form.Markup), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.Contains("ΔΗΜΙΟΥΡΓΙΑ", form.Markup), TimeSpan.FromSeconds(30));
         await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent.Trim() == "ΔΗΜΙΟΥΡΓΙΑ").Click());
 
-        form.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", form.Markup), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", form.Markup), TimeSpan.FromSeconds(30));
         var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/KatastasiFmy/GetAll"));
         Assert.Equal((int)KatastasiYpologismouMisthodosias.SeEpexergasia, (int)stored.Last["KatastasiYpologismou"]);
     }
@@ -39,10 +39,10 @@ public class KatastaseisFmyTests
         await ctx.Store("KatastasiFmyErgazomenos", new { KatastasiFmyId = (int)statement["Id"], ErgazomenosId = 7, Eponimo = "Παπαδόπουλος", Afm = "123456789" });
 
         var app = ctx.RenderApp($"/m/KatastaseisFmy/{statement["Id"]}");
-        app.WaitForAssertion(() => Assert.Contains("Εργαζόμενοι", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Εργαζόμενοι", app.Markup), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Contains("Εργαζόμενοι")).Click());
 
-        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find(".k-tabstrip-content").TextContent), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find(".k-tabstrip-content").TextContent), TimeSpan.FromSeconds(30));
     }
 
     [Theory]

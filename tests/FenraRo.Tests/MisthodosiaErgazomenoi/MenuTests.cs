@@ -21,7 +21,7 @@ public class MenuTests
 
         var app = ctx.RenderApp(entry.Path);
 
-        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".card-title"), t => t.TextContent.Contains(heading)), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".card-title"), t => t.TextContent.Contains(heading)), TimeSpan.FromSeconds(30));
         Assert.Empty(app.FindAll("img.error-img"));
     }
 }

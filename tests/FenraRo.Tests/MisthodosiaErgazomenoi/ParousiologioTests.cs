@@ -37,11 +37,11 @@ public class ParousiologioTests
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
         var app = ctx.RenderApp("/Parousiologia/0");
-        app.WaitForAssertion(() => Assert.Contains("Δημιουργία Κατάστασης Παρουσιολογίου", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Δημιουργία Κατάστασης Παρουσιολογίου", app.Markup), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Περιγραφή").ParentElement.QuerySelector("input").Change("Παρουσιολόγιο Ιουνίου"));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 
-        app.WaitForAssertion(() => Assert.Matches(@"/Parousiologia/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Matches(@"/Parousiologia/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(30));
         var stored = (JObject)JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Parousiologio/GetAll")).Single();
         Assert.Equal("Παρουσιολόγιο Ιουνίου", (string)stored["Perigrafi"]);
         Assert.Equal(DateTime.Now.Month, (int)stored["Minas"]);

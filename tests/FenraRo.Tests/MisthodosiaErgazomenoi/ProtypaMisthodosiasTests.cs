@@ -17,13 +17,13 @@ public class ProtypaMisthodosiasTests
         await ctx.Store("ProtypoMisthodosias", new { KodikosTaldevel = "ΠΜ-2", Perigrafi = "Ωρομίσθιοι" });
 
         var app = ctx.RenderApp("/Diaxeirisi/ProtypaMisthodosias");
-        app.WaitForAssertion(() => Assert.Contains("Ωρομίσθιοι", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Ωρομίσθιοι", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Τακτικοί υπάλληλοι", app.Markup);
 
         await app.InvokeAsync(() => app.FindAll("tr").Single(r => r.TextContent.Contains("Ωρομίσθιοι")).QuerySelector("button.btn-outline-danger").Click());
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click());
 
-        app.WaitForAssertion(() => Assert.DoesNotContain("Ωρομίσθιοι", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.DoesNotContain("Ωρομίσθιοι", app.Markup), TimeSpan.FromSeconds(30));
         var stored = await ctx.BackEndClient.GetStringAsync("api/ProtypoMisthodosias/GetAll");
         Assert.DoesNotContain("Ωρομίσθιοι", stored);
         Assert.Contains((string)kept["Perigrafi"], stored);

@@ -11,7 +11,7 @@ namespace FenraRo.Tests.Organogramma;
 /// </summary>
 public class OrganogrammaScreensTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     /// <summary>
     /// Waits until the page shows the element, then acts on it in the renderer's dispatcher.

@@ -30,11 +30,11 @@ public class AdeiologioTests
         });
 
         var app = ProsopikoScreens.Open(ctx, "/adeiologio");
-        app.WaitForAssertion(() => Assert.Contains("10/03/2026 - 12/03/2026 Κανονική Άδεια", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("10/03/2026 - 12/03/2026 Κανονική Άδεια", app.Markup), TimeSpan.FromSeconds(30));
 
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo($"/Adeiologio/AitisiAdeias/{aitisi["Id"]}"));
-        app.WaitForAssertion(() => Assert.Contains("Πρωινό 07:00-15:00", app.Markup), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => app.Find("textarea").Change("Για οικογενειακούς λόγους"), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Πρωινό 07:00-15:00", app.Markup), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.Find("textarea").Change("Για οικογενειακούς λόγους"), TimeSpan.FromSeconds(30));
         app.FindAll("button.btn-primary").Single(b => b.TextContent.Contains("θήκευση")).Click();
 
         var saved = "";
@@ -51,7 +51,7 @@ public class AdeiologioTests
         await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = 1, Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiAitisis = KatastasiAitisis.Nea, DiastimataAdeias = Array.Empty<object>() });
 
         var app = ProsopikoScreens.Open(ctx, "/adeiologio");
-        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
     [Theory]

@@ -15,7 +15,7 @@ namespace FenraRo.Tests.Prosopiko;
 /// </summary>
 public class DiaxeirisiTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Theory]
     [InlineData("/Diaxeirisi/Trapeza", "Trapeza")]

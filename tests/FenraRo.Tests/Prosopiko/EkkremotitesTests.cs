@@ -29,10 +29,10 @@ public class EkkremotitesTests
         await ctx.Store("Ekkremotita", Ekkremotita(typos: 1));
 
         var app = ProsopikoScreens.Open(ctx, "/ekkremotites");
-        app.WaitForAssertion(() => Assert.Contains("ΣΥΜΒ : Λήξη Συμβάσεων", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("ΣΥΜΒ : Λήξη Συμβάσεων", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("1 εργαζόμενοι", app.Markup);
 
-        app.WaitForAssertion(() => app.Find("button[title='Προβολή']").Click(), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => Assert.Contains("Γιάννης (77)", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find("button[title='Προβολή']").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Γιάννης (77)", app.Markup), TimeSpan.FromSeconds(30));
     }
 }

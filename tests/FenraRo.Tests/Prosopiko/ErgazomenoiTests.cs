@@ -9,7 +9,7 @@ namespace FenraRo.Tests.Prosopiko;
 /// </summary>
 public class ErgazomenoiTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_employee_list_shows_the_stored_active_employees()

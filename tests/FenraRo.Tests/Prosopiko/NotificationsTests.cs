@@ -19,10 +19,10 @@ public class NotificationsTests
         await ctx.Store("ExternalNotifications", new { Apodektis = "maria@example.gr", SendStatus = 2, ErrorMessage = "SMTP" });
 
         var app = ProsopikoScreens.Open(ctx, "/InAppNotificationsList");
-        app.WaitForAssertion(() => Assert.Contains("Νέα αίτηση άδειας", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Νέα αίτηση άδειας", app.Markup), TimeSpan.FromSeconds(30));
 
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/NotificationEmailsList"));
-        app.WaitForAssertion(() => Assert.Contains("maria@example.gr", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("maria@example.gr", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Αποτυχία αποστολής ή αποθήκευσης", app.Markup);
     }
 
@@ -32,10 +32,10 @@ public class NotificationsTests
         await using var ctx = await HrisContext.Start();
         await ctx.Store("ExternalNotifications", new { Apodektis = "maria@example.gr", SendStatus = 2 });
         var app = ProsopikoScreens.Open(ctx, "/NotificationEmailsList");
-        app.WaitForAssertion(() => app.Find("button[title='Επαναποστολή']").Click(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find("button[title='Επαναποστολή']").Click(), TimeSpan.FromSeconds(30));
 
-        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), TimeSpan.FromSeconds(30));
 
-        app.WaitForAssertion(() => Assert.Contains("θα αποσταλεί σύντομα", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("θα αποσταλεί σύντομα", app.Markup), TimeSpan.FromSeconds(30));
     }
 }

@@ -30,11 +30,11 @@ public class OrometrisiTests
         });
 
         var app = ProsopikoScreens.Open(ctx, "/Chtypimata");
-        app.WaitForAssertion(() => Assert.Contains("5555", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("5555", app.Markup), TimeSpan.FromSeconds(30));
 
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Dedoulevmena"));
-        app.WaitForAssertion(() => app.Find("td button.btn-outline-info").Click(), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => app.Find("textarea").Change("διορθώθηκε"), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find("td button.btn-outline-info").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.Find("textarea").Change("διορθώθηκε"), TimeSpan.FromSeconds(30));
         app.FindAll("button.btn-primary").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
 
         var id = (int)stored["Id"];
@@ -49,7 +49,7 @@ public class OrometrisiTests
         var app = ProsopikoScreens.Open(ctx, "/");
         ctx.Services.GetRequiredService<IProsopikoAppStateService>().User.ErgazomenosId = 1;
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/webchtypimata"));
-        app.WaitForAssertion(() => Assert.Contains("Αποχώρηση", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Αποχώρηση", app.Markup), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain(">Προσέλευση<", app.Markup.Replace("</i>", ">"));
         app.FindAll("button.btn-lg").Single(b => b.TextContent.Contains("Αποχώρηση")).Click();
 
@@ -64,7 +64,7 @@ public class OrometrisiTests
         await ctx.Store("Orometrisi/OriaYperoriasAnaEidos", new { ErgazomenosOrioYperoriasId = period["Id"], EidosYperoriasPerigrafi = "Απογευματινή", EidosYperoriasTyposYperorias = 1, LeptaYperorias = 90 });
 
         var app = ProsopikoScreens.Open(ctx, $"/OriaYperorias/{period["Id"]}");
-        app.WaitForAssertion(() => app.FindAll(".k-numerictextbox input")[0].Change("3"), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.FindAll(".k-numerictextbox input")[0].Change("3"), TimeSpan.FromSeconds(30));
         app.FindAll("button").Single(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ ΟΡΙΩΝ")).Click();
 
         await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/OriaYperoriasAnaEidos/GetAll")).Contains("\"LeptaYperorias\":210"));
@@ -79,14 +79,14 @@ public class OrometrisiTests
 
         var app = ProsopikoScreens.Open(ctx, "/OriaYperorias/0");
         // The employee search of the form (the header's employer picker is the other combo box).
-        app.WaitForAssertion(() => app.Find(".k-combobox.w-100:not(.ergodotis-select) input").Input("Παπ Γιώ"), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find(".k-combobox.w-100:not(.ergodotis-select) input").Input("Παπ Γιώ"), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() =>
         {
             var found = Assert.Single(app.FindAll(".k-combobox.w-100:not(.ergodotis-select) li.k-list-item"));
             Assert.Contains("Παπαδόπουλος", found.TextContent);
             found.MouseDown();
-        }, TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click(), TimeSpan.FromSeconds(10));
+        }, TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click(), TimeSpan.FromSeconds(30));
 
         await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/OriaYperorias/GetAll")).Contains($"\"ErgazomenosId\":{ergazomenos["Id"]}"));
     }

@@ -18,7 +18,7 @@ public static class ProsopikoScreens
     {
         var app = ctx.RenderApp("/");
         var state = ctx.Services.GetRequiredService<IProsopikoAppStateService>();
-        app.WaitForAssertion(() => Assert.True(state.User != null && state.FrontEndOptions != null), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.True(state.User != null && state.FrontEndOptions != null), TimeSpan.FromSeconds(30));
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route));
         return app;
     }

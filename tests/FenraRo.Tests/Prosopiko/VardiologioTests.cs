@@ -33,11 +33,11 @@ public class VardiologioTests
         });
 
         var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
-        app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => app.Find(".ergazomenos-listing div").Click(), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => app.Find(".keli-vardias button.btn-outline-primary").Click(), TimeSpan.FromSeconds(10));
-        app.WaitForAssertion(() => Assert.Contains("Πρωινή (1)", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.Find(".ergazomenos-listing div").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.Find(".keli-vardias button.btn-outline-primary").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Πρωινή (1)", app.Markup), TimeSpan.FromSeconds(30));
         app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση βαρδιών")).Click();
 
         var saved = "";

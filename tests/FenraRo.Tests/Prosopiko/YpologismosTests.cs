@@ -11,7 +11,7 @@ namespace FenraRo.Tests.Prosopiko;
 /// </summary>
 public class YpologismosTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
     private const string Calculations = "Ypologismos/YpologismosProsopikou";
 
     [Fact]

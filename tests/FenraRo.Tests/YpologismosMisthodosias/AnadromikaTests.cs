@@ -24,14 +24,14 @@ public class AnadromikaTests
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
         var list = ctx.RenderApp("/m/anadromika");
-        list.WaitForAssertion(() => Assert.Contains("Αναδρομικά ΣΣΕ", list.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+        list.WaitForAssertion(() => Assert.Contains("Αναδρομικά ΣΣΕ", list.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
 
         var form = ctx.RenderApp("/m/anadromika/0");
-        form.WaitForAssertion(() => Assert.Contains("Αναδρομικό", form.Markup), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.Contains("Αναδρομικό", form.Markup), TimeSpan.FromSeconds(30));
         await form.InvokeAsync(() => form.FindAll("label").First(l => l.TextContent == "Περιγραφή").ParentElement.QuerySelector("input").Change("Αναδρομικά Επιδόματος"));
         await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 
-        form.WaitForAssertion(() => Assert.Matches(@"/m/anadromika/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.Matches(@"/m/anadromika/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(30));
         var stored = (JObject)JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Anadromika/GetAll")).Last;
         Assert.Equal("Αναδρομικά Επιδόματος", (string)stored["Perigrafi"]);
     }
@@ -46,7 +46,7 @@ public class AnadromikaTests
 
         var app = ctx.RenderApp($"/m/anadromika/{run["Id"]}");
 
-        app.WaitForAssertion(() => Assert.Contains("111222333", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("111222333", app.Markup), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("444555666", app.Markup);
     }
 

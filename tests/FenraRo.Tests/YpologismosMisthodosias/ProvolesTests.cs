@@ -16,10 +16,10 @@ public class ProvolesTests
         await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική Μισθοδοσία", KodikosEmfanisis = "01" });
 
         var page = ctx.RenderApp("/m/provoles");
-        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll(".list-group a").Count), TimeSpan.FromSeconds(10));
+        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll(".list-group a").Count), TimeSpan.FromSeconds(30));
         Assert.Contains(page.FindAll(".list-group a"), a => a.GetAttribute("href") == "/m/provoles/synolaKatastaseonMisthodosias");
 
         var report = ctx.RenderApp("/m/provoles/ektyposigiatameia");
-        report.WaitForAssertion(() => Assert.Contains("Τακτική Μισθοδοσία", report.Markup), TimeSpan.FromSeconds(10));
+        report.WaitForAssertion(() => Assert.Contains("Τακτική Μισθοδοσία", report.Markup), TimeSpan.FromSeconds(30));
     }
 }

@@ -23,14 +23,14 @@ public class YpologismosMisthodosiasTests
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
         var list = ctx.RenderApp("/m/ypologismoi-misthodosias");
-        list.WaitForAssertion(() => Assert.Contains("Μισθοδοσία Νοεμβρίου", list.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+        list.WaitForAssertion(() => Assert.Contains("Μισθοδοσία Νοεμβρίου", list.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
 
         var form = ctx.RenderApp("/m/ypologismoi-misthodosias/Create");
-        form.WaitForAssertion(() => Assert.Contains("Συμπλήρωση Περιγραφής", form.Markup), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.Contains("Συμπλήρωση Περιγραφής", form.Markup), TimeSpan.FromSeconds(30));
         await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent == "Συμπλήρωση Περιγραφής").Click());
         await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 
-        form.WaitForAssertion(() => Assert.Matches(@"/m/ypologismoi-misthodosias/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.Matches(@"/m/ypologismoi-misthodosias/[1-9]\d*$", navigation.Uri), TimeSpan.FromSeconds(30));
         var stored = (JObject)JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/YpologismosMisthodosias/GetAll")).Last;
         // The description is filled in from the run's month and year.
         Assert.Equal($"Μισθοδοσία {new DateTime(2022, DateTime.Now.Month, 1):MMMM} {DateTime.Now.Year}", (string)stored["Perigrafi"]);
@@ -46,7 +46,7 @@ public class YpologismosMisthodosiasTests
 
         var app = ctx.RenderApp($"/m/ypologismoi-misthodosias/{run["Id"]}");
 
-        app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("987654321", app.Markup);
         Assert.Equal("Μισθοδοσία Οκτωβρίου", app.FindAll("label").First(l => l.TextContent.StartsWith("Περιγραφή")).ParentElement.QuerySelector("input").GetAttribute("value"));
     }

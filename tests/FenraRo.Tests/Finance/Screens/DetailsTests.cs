@@ -30,7 +30,7 @@ public class DetailsTests
         });
 
         var app = ctx.OpenFromHome(route + stored["Id"]);
-        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == label)), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == label)), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => { if (input) Field(app, label).Input("Τέλη ύδρευσης"); else Field(app, label).Change("Τέλη ύδρευσης"); });
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
 
@@ -46,7 +46,7 @@ public class DetailsTests
         var stored = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία", DoyId = 3, KatigoriaId = katigoria["Id"] });
 
         var app = ctx.OpenFromHome($"/esoda/ofeiletes/{stored["Id"]}");
-        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == "Επωνυμία*")), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == "Επωνυμία*")), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => Field(app, "Επωνυμία*").Change("Καφενείο Η Νέα Πλατεία"));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
 

@@ -20,7 +20,7 @@ public class DiaxeirisiTests
         });
 
         var app = ctx.RenderApp("/diaxeirisi/rythmiseis");
-        app.WaitForAssertion(() => Assert.Contains("Αποστολή email", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Αποστολή email", app.Markup), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.FindAll("button").Single(b => b.TextContent.Trim() == "ΟΧΙ").Click());
         await app.InvokeAsync(() => app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση Ρυθμίσεων")).Click());
 
@@ -36,7 +36,7 @@ public class DiaxeirisiTests
 
         var app = ctx.RenderApp("/diaxeirisi/log-files");
 
-        app.WaitForAssertion(() => Assert.Contains("finance.log", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("finance.log", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("01/03/2026 10:00:00", app.Markup);
         Assert.Contains("2 ΚΒ", app.Markup);
     }

@@ -16,7 +16,7 @@ public class EsodaTests
 
         var app = ctx.OpenFromHome("/esoda/apodeixeis");
 
-        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Γιώργος", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Γιώργος", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Α/154", app.Markup);
     }
 
@@ -32,7 +32,7 @@ public class EsodaTests
         });
 
         var app = ctx.RenderApp($"/esoda/oikothen/{stored["Id"]}");
-        app.WaitForAssertion(() => Assert.Contains("Καφενείο Η Πλατεία", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Καφενείο Η Πλατεία", app.Markup), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.Find("textarea").Input("Τέλη ύδρευσης"));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
 

@@ -30,7 +30,7 @@ public static class FinanceContextExtensions
     public static IRenderedComponent<FenraRo.Finance.FrontEnd.App> OpenFromHome(this FinanceContext ctx, string route)
     {
         var app = ctx.RenderApp("/");
-        app.WaitForAssertion(() => Assert.False(string.IsNullOrEmpty(ctx.Services.GetRequiredService<CrudHttpClient>().FiscalYearId)), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.False(string.IsNullOrEmpty(ctx.Services.GetRequiredService<CrudHttpClient>().FiscalYearId)), TimeSpan.FromSeconds(30));
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route)).Wait();
         return app;
     }

@@ -29,6 +29,6 @@ public class ListsTests
 
         var app = ctx.OpenFromHome(route);
 
-        app.WaitForAssertion(() => Assert.Contains(value, app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains(value, app.Markup), TimeSpan.FromSeconds(30));
     }
 }

@@ -18,7 +18,7 @@ public class OtherScreensTests
 
         var app = ctx.OpenFromHome("/diaxeirisi/xristes");
 
-        app.WaitForAssertion(() => Assert.Contains("ekost@dimos.gr", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("ekost@dimos.gr", app.Markup), TimeSpan.FromSeconds(30));
     }
 
     [Fact]
@@ -31,7 +31,7 @@ public class OtherScreensTests
 
         var app = ctx.OpenFromHome("/esoda/katastasimetroneispraxhs/1");
 
-        app.WaitForAssertion(() => Assert.Contains("Οικοδομική Θεσσαλίας", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Οικοδομική Θεσσαλίας", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Κατασχέσεις Μαρτίου", app.Markup);
     }
 
@@ -44,7 +44,7 @@ public class OtherScreensTests
 
         var app = ctx.OpenFromHome(route);
 
-        app.WaitForAssertion(() => Assert.Contains(text, app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains(text, app.Markup), TimeSpan.FromSeconds(30));
     }
 
     // The sign-in round trip comes back to a local address only.

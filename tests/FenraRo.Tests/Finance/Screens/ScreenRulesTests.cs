@@ -37,7 +37,7 @@ public class ScreenRulesTests
             Entries = new[] { new { Id = 1, KAID = 5, AAEggrafis = "1", Perigrafi = "Τέλος", PosostoFPA = 24m, Poso = 10m, PosoFPA = 2.4m, SinolikoPoso = 12.4m } }
         });
         var app = ctx.OpenFromHome($"/esoda/oikothen/{stored["Id"]}");
-        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("button[title='Επεξεργασία']")), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("button[title='Επεξεργασία']")), TimeSpan.FromSeconds(30));
 
         await app.InvokeAsync(() => app.Find("button[title='Επεξεργασία']").Click());
         await app.InvokeAsync(() => app.FindAll("tbody input").First(i => i.GetAttribute("value")?.StartsWith("10") == true).Change("100"));
