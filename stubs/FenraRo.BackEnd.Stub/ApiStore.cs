@@ -27,6 +27,7 @@ public class ApiStore
     private readonly JObject _idsAs;
     private readonly HashSet<string> _ownStores;
     private readonly HashSet<string> _downloads;
+    private readonly HashSet<string> _results;
     private readonly JObject _counts;
     private readonly JObject _searches;
     private readonly ILogger<ApiStore> _logger;
@@ -52,6 +53,7 @@ public class ApiStore
         _idsAs = json["IdsAs"] as JObject ?? new JObject();
         _ownStores = new HashSet<string>(json["OwnStores"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _downloads = new HashSet<string>(json["Downloads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _results = new HashSet<string>(json["Results"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _counts = json["Counts"] as JObject ?? new JObject();
         _searches = json["Searches"] as JObject ?? new JObject();
     }
@@ -142,8 +144,9 @@ public class ApiStore
                     RemoveOtherIdCasings(created);
                     items.Add(created);
                     return Json(_idActions.Contains(calledName) || _idActions.Contains(calledRoute) ? IdOf(created) : created);
-                case "POST" when http.Request.HasFormContentType && body is JObject uploaded:
-                    // An upload is recorded: its store keeps what was sent, and the route answers it.
+                case "POST" when http.Request.HasFormContentType && body is JObject uploaded && !_listActions.Contains(name):
+                    // An upload is recorded: its store keeps what was sent, and the route answers it
+                    // (one to a route whose callers read a list answers that list, below).
                     uploaded = (JObject)uploaded.DeepClone();
                     uploaded["Id"] = Interlocked.Increment(ref _lastId);
                     items.Add(uploaded);
@@ -197,6 +200,16 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // A route under Results answers the stored result that holds every id sent (a number
+            // under a name ending in Id, or in a list under one ending in Ids) as the value of one
+            // of its own ...Id properties, at any depth; nothing while none holds them.
+            if (_results.Contains(name) && body is JObject asked)
+            {
+                var sentIds = asked.Properties().Where(p => p.Name.EndsWith("Id", StringComparison.OrdinalIgnoreCase) || p.Name.EndsWith("Ids", StringComparison.OrdinalIgnoreCase))
+                    .SelectMany(p => p.Value is JArray list ? list.Children() : (IEnumerable<JToken>)[p.Value]).Where(v => v.Type == JTokenType.Integer).Select(v => v.ToString()).ToList();
+                return Json(items.FirstOrDefault(i => sentIds.Count > 0 && sentIds.All(id => i.DescendantsAndSelf().OfType<JProperty>()
+                    .Any(p => p.Name.EndsWith("Id", StringComparison.OrdinalIgnoreCase) && p.Value is JValue v && v.ToString() == id))) ?? (JToken)JValue.CreateNull());
+            }
             // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
             // was sent, any other name answers it (or what was sent, while there is none).
             if (_objectActions.Contains(name))
@@ -226,8 +239,8 @@ public class ApiStore
             // A read whose route names the values in its segments answers the stored item that holds them.
             if (method == "GET" && named != null)
                 return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
-            // A Get... read on the id of a stored item answers that item.
-            if (method == "GET" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject got)
+            // A Get... read (or a download) on the id of a stored item answers that item.
+            if (method == "GET" && (name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) || _downloads.Contains(name)) && segments.Length > 0 && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject got)
                 return Json(got);
             // A Get... read by posted values answers the stored item that holds the same values.
             if (method == "POST" && name.StartsWith("Get", StringComparison.OrdinalIgnoreCase) && body is JObject sent && items.FirstOrDefault(i => HoldsValues(i, sent)) is JObject held)

@@ -94,6 +94,36 @@ public class ApdEapTests
     }
 
     [Fact]
+    public async Task An_APD_file_and_its_accompanying_file_are_saved_under_their_names()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Ika/IkaEidikotites", new { IkaEidikotites = new Dictionary<string, object[]>() });
+        var file = await ctx.Store("ApdArcheia", new { Perigrafi = "ΑΠΔ Μαΐου", ApoEtos = 2025, ApoMina = 5, EosEtos = 2025, EosMina = 5 });
+        var app = ctx.RenderApp($"/m/ArcheiaApd/{file["Id"]}/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Εξαγωγή Αρχείου ΑΠΔ")).Click(), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Εξαγωγή Συνοδευτικού Αρχείου ΑΠΔ")).Click());
+
+        app.WaitForAssertion(() => Assert.Equal(2, ctx.JSInterop.Invocations.Count(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray")), Wait);
+        var saved = ctx.JSInterop.Invocations.Where(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray").Select(i => Newtonsoft.Json.Linq.JObject.FromObject(i.Arguments[0]!)).ToList();
+        Assert.Equal(new[] { "ExportApdArcheio.json", "ExportApdSynodeutikoArcheio.json" }, saved.Select(f => (string)f["fileName"]!).Order());
+        Assert.All(saved, f => Assert.Contains("ΑΠΔ Μαΐου", System.Text.Encoding.UTF8.GetString(f["bytes"]!.ToObject<byte[]>()!)));
+    }
+
+    [Fact]
+    public async Task An_APD_file_reports_its_employees_data_synchronised()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Ika/IkaEidikotites", new { IkaEidikotites = new Dictionary<string, object[]>() });
+        var file = await ctx.Store("ApdArcheia", new { Perigrafi = "ΑΠΔ Μαΐου", ApoEtos = 2025, ApoMina = 5, EosEtos = 2025, EosMina = 5 });
+        var app = ctx.RenderApp($"/m/ArcheiaApd/{file["Id"]}/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Συγχρονισμός Δεδομένων Εργαζομένων")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Η ανανέωση των δεδομένων εργαζομένων έγινε με επιτυχία", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task The_merge_shows_the_employees_and_sends_the_merge()
     {
         await using var ctx = await HrisContext.Start();

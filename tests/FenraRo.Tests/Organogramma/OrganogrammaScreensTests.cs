@@ -106,6 +106,19 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task The_utilities_save_each_of_their_three_files_under_its_name()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/Diaxeirisi/UtilitiesOrganogramma");
+
+        foreach (var button in new[] { "Λήψη Αρχείου Ρυθμίσεων", "Λήψη Αρχείου Εργαζομένων", "Εξαγωγή Δεδομένων" })
+            await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains(button)), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Equal(new[] { "AuthOptionsFile.json", "ErgazomenoiAuthExcel.json", "ExportOrganogrammaData.json" },
+            ctx.JSInterop.Invocations.Where(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray").Select(i => (string)JObject.FromObject(i.Arguments[0]!)["fileName"]!).Order()), Wait);
+    }
+
+    [Fact]
     public async Task The_data_checks_report_no_errors_when_the_back_end_finds_none()
     {
         await using var ctx = await HrisContext.Start();

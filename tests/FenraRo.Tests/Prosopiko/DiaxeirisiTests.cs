@@ -156,6 +156,79 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task The_contracts_of_the_employees_left_chosen_are_ended_in_bulk_and_the_page_reports_success()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", Katastasi = 1 });
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", Katastasi = 1 });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/MazikiLiksiErgazomenon");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        for (var row = 0; row < 2; row++)
+            app.WaitForAssertion(() => app.FindAll(".k-window tbody tr input[type=checkbox]")[row].Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+        app.WaitForAssertion(() => app.FindAll("tbody tr").First(r => r.TextContent.Contains("Γεωργίου")).QuerySelector("button.btn-outline-danger")!.Click(), Wait);
+        app.WaitForAssertion(() => Assert.DoesNotContain("Γεωργίου", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Λήξη Εργαζομένων").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η ενέργεια ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        Assert.DoesNotContain("Παπαδόπουλος", app.Markup);
+    }
+
+    [Fact]
+    public async Task The_rows_the_back_end_reads_from_an_uploaded_Excel_of_new_hires_are_listed()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("MazikesEnergies/UploadExcelErgazomenon", new { Eponimo = "Αντωνίου", Onoma = "Ελένη", Afm = "123456789" });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/MazikiEnarksiErgazomenon");
+
+        app.WaitForAssertion(() => app.Find(".card-body .k-combobox input").Focus(), Wait);
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").First(l => l.TextContent.Contains("Αρχείο Excel")).MouseDown(), Wait);
+        app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>()
+            .UploadFiles(InputFileContent.CreateFromText("Επώνυμο;Όνομα", "neoi.xlsx")), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Αντωνίου", app.Markup), Wait);
+        Assert.Contains("Το ανέβασμα του αρχείου ολοκληρώθηκε με επιτυχία", app.Markup);
+    }
+
+    [Fact]
+    public async Task The_leave_kind_replacement_shows_the_results_the_back_end_holds_from_the_first_page()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Κανονική", EinaiEnergo = true, TyposAdeias = 6 });
+        await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Αιμοδοσίας", EinaiEnergo = true, TyposAdeias = 6 });
+        await ctx.Store("Adeia/AitisiAdeias/AntistoixisiEidonAdeiasAitiseonAdeion", new { AitisiAdeiasId = 7, ErgazomenosPerigrafi = "Παπαδόπουλος Νίκος", Success = true });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/MazikiAntistoixisiEidonAdeiasAitiseon");
+
+        app.WaitForAssertion(() => app.FindAll("input[type=date]")[0].Change("2025-01-01"), Wait);
+        await app.InvokeAsync(() => app.FindAll("input[type=date]")[1].Change("2025-12-31"));
+        await app.InvokeAsync(() => app.FindAll("a.nav-link").First(a => a.TextContent.Contains("Αντιστοιχίσεις")).Click());
+        foreach (var (column, kind) in new[] { (0, "Κανονική"), (1, "Αιμοδοσίας") })
+        {
+            app.WaitForAssertion(() => app.FindAll("tbody tr .k-combobox input")[column].Focus(), Wait);
+            app.WaitForAssertion(() => app.FindAll("li.k-list-item").First(l => l.TextContent.Contains(kind)).MouseDown(), Wait);
+        }
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("ΕΚΤΕΛΕΣΗ")).Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Νίκος", app.Markup), Wait);
+        Assert.Equal("1 - 1 / 1", app.Find(".k-pager-info").TextContent.Trim());
+    }
+
+    [Fact]
+    public async Task The_schedule_picker_of_the_bulk_assignment_shows_each_schedule_with_its_kind()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Orario", new { Perigrafi = "Πρωινό 8ωρο", EidosOrariou = 1, PliresOrario = true, Vardies = Array.Empty<object>() });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/AnathesiOrariou");
+
+        app.WaitForAssertion(() => app.Find(".k-dropdowngrid input").Focus(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Σταθερό", app.FindAll(".k-dropdowngrid tbody tr").Single(r => r.TextContent.Contains("Πρωινό 8ωρο")).TextContent), Wait);
+        Assert.DoesNotContain("RenderFragment", app.Find(".k-dropdowngrid").TextContent);
+    }
+
+    [Fact]
     public async Task A_schedule_without_its_weekly_hours_is_not_saved()
     {
         await using var ctx = await HrisContext.Start();

@@ -52,6 +52,21 @@ public class YpologismosMisthodosiasTests
     }
 
     [Fact]
+    public async Task A_run_lists_its_excluded_employees()
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store("YpologismosMisthodosias", new { Perigrafi = "Μισθοδοσία Μαΐου", Etos = 2025, Minas = 5 });
+        await ctx.Store("ErgazomenosMisthodosiaForYpologismo", new { YpologismosMisthodosiasId = (int)run["Id"], ErgazomenosId = 3, Eponimo = "Παπαδόπουλος", Afm = "123456789", EidosErgazomenou = 1 });
+        await ctx.Store("ErgazomenosMisthodosiaForYpologismo", new { YpologismosMisthodosiasId = (int)run["Id"] + 100, ErgazomenosId = 4, Eponimo = "Γεωργίου", Afm = "987654321", EidosErgazomenou = 1 });
+        var app = ctx.RenderApp($"/m/ypologismoi-misthodosias/{run["Id"]}");
+
+        app.WaitForAssertion(() => app.FindAll("a.nav-link").First(a => a.TextContent.Contains("Εξαιρούμενοι Εργαζόμενοι")).Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("987654321", app.Markup);
+    }
+
+    [Fact]
     public async Task The_org_chart_tree_the_screens_read_at_start_answers_a_tree()
     {
         await using var ctx = await HrisContext.Start();
