@@ -48,6 +48,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp
 
         };
 
+        // The routes are shown once the signed-in user is set (or the visitor is known), so that a
+        // page opened at its own address finds the user in the app state.
+        private bool userLoaded;
+
         protected override async Task OnInitializedAsync()
         {
             try
@@ -100,6 +104,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp
                 // still renders even if sign-in handling or preloading failed.
                 Console.Error.WriteLine(Ex.GetAllMessages());
             }
+            userLoaded = true;
         }
 
         void AddConnectiondToServerCache(object sender, string e)
@@ -227,6 +232,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp
 
         private void RenderRouter(RenderTreeBuilder builder)
         {
+            if (!userLoaded) return;
             builder.OpenComponent<Router>(11);
             // Routable pages are found in this assembly plus the module assemblies listed in
             // AdditionalAssemblies. A page in a module that is not listed is never matched.

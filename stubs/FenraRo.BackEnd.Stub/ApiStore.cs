@@ -65,7 +65,7 @@ public class ApiStore
     {
         var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
-            return Json(fixedAnswer);
+            return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
@@ -88,6 +88,23 @@ public class ApiStore
         if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
+    }
+
+    /// <summary>
+    /// A fixed answer's value written "{Controller.Property}" is that property of the first item the
+    /// controller's store holds (null while it holds none), e.g. the local user's employee.
+    /// </summary>
+    private JToken WithStored(JToken answer)
+    {
+        answer = answer.DeepClone();
+        foreach (var value in (answer as JContainer)?.Descendants().OfType<JValue>().ToList() ?? [])
+        {
+            if (value.Value is not string text || Regex.Match(text, @"^\{([\w/]+)\.(\w+)\}$") is not { Success: true } named) continue;
+            JObject first = null;
+            if (_controllers.TryGetValue(named.Groups[1].Value, out var items)) lock (items) first = items.FirstOrDefault();
+            value.Replace(first == null ? JValue.CreateNull() : Get(first, named.Groups[2].Value)?.DeepClone() ?? JValue.CreateNull());
+        }
+        return answer;
     }
 
     /// <summary>

@@ -42,4 +42,29 @@ public class HrisAppTests
 
         app.WaitForAssertion(() => Assert.Equal("http://localhost/api/account/login?returnUrl=http%3A%2F%2Flocalhost%2F", navigation.Uri), TimeSpan.FromSeconds(30));
     }
+
+    [Theory]
+    [InlineData("/diaxeirisi/log-files", "hris20260101.log")]
+    [InlineData("/diaxeirisi/ekdoseis", "ΠΛΗΡΟΦΟΡΙΕΣ ΕΓΚΑΤΕΣΤΗΜΕΝΩΝ ΕΚΔΟΣΕΩΝ")]
+    public async Task The_administration_menus_log_files_and_versions_open_their_pages(string route, string shown)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Configurations", new { FileName = "hris20260101.log", FileSize = 2048, LastModified = new DateTime(2026, 1, 1) });
+
+        var app = ctx.RenderApp(route);
+
+        app.WaitForAssertion(() => Assert.Contains(shown, app.Markup), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("Page Not Found", app.Markup);
+    }
+
+    [Fact]
+    public async Task The_upgrade_page_reaches_100_percent_and_returns_to_the_app()
+    {
+        await using var ctx = await HrisContext.Start();
+
+        var app = ctx.RenderApp("/diaxeirisi/anavathmisi");
+
+        app.WaitForAssertion(() => Assert.Contains("100 %", app.Markup), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("location.assign"), TimeSpan.FromSeconds(30));
+    }
 }

@@ -60,7 +60,7 @@ public sealed class HrisContext : BunitContext
         ctx.Services.RemoveAll<IAuthorizationPolicyProvider>();
         ctx.Services.AddSingleton<ILoggerProvider>(NullLoggerProvider.Instance);
         await HrisProgram.RegisterBlazorDI(ctx.Services, new HostEnvironment(), new BlazorAppOptions { AppTitle = "HRIS", HrApp = HrApp.Misthodosia });
-        foreach (var name in new[] { "default", "authorizedClient" })
+        foreach (var name in new[] { "default", "authorizedClient", "CrudHttpClient" })
         {
             ctx.Services.AddHttpClient(name)
                .ConfigurePrimaryHttpMessageHandler(() => backEnd.GetTestServer().CreateHandler())

@@ -1,5 +1,4 @@
 using Bunit;
-using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
@@ -86,22 +85,22 @@ public class ErgazomenoiTests
     }
 
     [Fact]
-    public async Task The_profile_warns_a_user_without_an_employee()
+    public async Task The_profile_opened_at_its_address_warns_a_user_without_an_employee()
     {
         await using var ctx = await HrisContext.Start();
 
-        var app = OpenFromHome(ctx, "/m/profile");
+        var app = ctx.RenderApp("/m/profile");
 
         app.WaitForAssertion(() => Assert.Contains("Ο Χρήστης δεν έχει συσχετισμένο ErgazomenosId.", app.Markup), Wait);
     }
 
     [Fact]
-    public async Task The_profile_of_a_user_linked_to_an_employee_shows_that_employee()
+    public async Task The_profile_opened_at_its_address_shows_the_employee_the_user_is_linked_to()
     {
         await using var ctx = await HrisContext.Start();
-        var profile = await ctx.Store("ErgazomenosProfile", new { ErgazomenosSnapshot = new { Onoma = "Μαρία", Eponimo = "Παπαδοπούλου", Afm = "123456789" } });
+        await ctx.Store("ErgazomenosProsopiko", new { Onoma = "Μαρία", Eponimo = "Παπαδοπούλου", Afm = "123456789" });
 
-        var app = OpenFromHome(ctx, "/profile", user => user.ErgazomenosId = (int)profile["Id"]);
+        var app = ctx.RenderApp("/m/profile");
 
         app.WaitForAssertion(() => Assert.Contains("Προφίλ: Μαρία Παπαδοπούλου", app.Markup), Wait);
         Assert.DoesNotContain("δεν έχει συσχετισμένο", app.Markup);
@@ -130,12 +129,11 @@ public class ErgazomenoiTests
     /// <summary>
     /// Opens the route from the home page, as the menu does, once the app holds the user and its options.
     /// </summary>
-    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route, Action<AppUserFullInfoDto> user = null)
+    private static IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> OpenFromHome(HrisContext ctx, string route)
     {
         var app = ctx.RenderApp();
         var state = ctx.Services.GetRequiredService<IMisthodosiaAppStateService>();
         app.WaitForAssertion(() => Assert.True(state.User != null && state.MisthodosiaFrontEndOptions != null), Wait);
-        user?.Invoke(state.User);
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route)).Wait();
         return app;
     }

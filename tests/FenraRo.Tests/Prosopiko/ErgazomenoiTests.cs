@@ -85,12 +85,12 @@ public class ErgazomenoiTests
     }
 
     [Fact]
-    public async Task The_employee_preview_shows_the_stored_profile()
+    public async Task The_employee_preview_shows_the_stored_employee()
     {
         await using var ctx = await HrisContext.Start();
-        var profile = await ctx.Store("ErgazomenosProfile", new { ErgazomenosSnapshot = new { Onoma = "Νίκος", Eponimo = "Παπαδόπουλος", Afm = "123456789" } });
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Onoma = "Νίκος", Eponimo = "Παπαδόπουλος", Afm = "123456789" });
 
-        var app = ctx.RenderApp($"/Ergazomenos/Preview/{profile["Id"]}/");
+        var app = ctx.RenderApp($"/Ergazomenos/Preview/{stored["Id"]}/");
 
         app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), Wait);
         Assert.Contains("Προφίλ: Νίκος Παπαδόπουλος", app.Markup);

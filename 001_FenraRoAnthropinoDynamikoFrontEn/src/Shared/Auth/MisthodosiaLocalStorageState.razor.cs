@@ -7,7 +7,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Shared.Auth;
 /// <summary>
 /// Wraps the app content and loads employer and payroll front-end settings into the shared state
-/// before marking the options as ready.
+/// before marking the options as ready; the content is shown only once they are loaded.
 /// </summary>
 public class MisthodosiaLocalStorageState : ComponentBase
 {
@@ -23,9 +23,12 @@ public class MisthodosiaLocalStorageState : ComponentBase
 
 	[Parameter] public RenderFragment ChildContent { get; set; }
 
+	bool dataLoaded;
+
 	protected override void BuildRenderTree(RenderTreeBuilder builder)
 	{
-		builder.AddContent(0, ChildContent);
+		if (dataLoaded)
+			builder.AddContent(0, ChildContent);
 	}
 
 	protected override async Task OnInitializedAsync()
@@ -49,5 +52,6 @@ public class MisthodosiaLocalStorageState : ComponentBase
 		_appStateSrv.MisthodosiaFrontEndOptions = frontEndOptionsTask.Result;
 		// Signals that the options are in place; it must run after they are assigned.
 		_appStateSrv.SetFrontEndOptionsReady();
+		dataLoaded = true;
 	}
 }
