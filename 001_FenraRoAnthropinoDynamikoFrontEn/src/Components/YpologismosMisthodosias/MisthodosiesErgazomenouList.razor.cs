@@ -1,4 +1,5 @@
 using System;
+using Microsoft.AspNetCore.Authorization;
 //TMPX using FenraRo.Core.Abstractions;
 //TMPX using FenraRo.AnthropinoDynamiko.Ypiresies.Interfaces;
 //TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
@@ -21,6 +22,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 /// <summary>
 /// Εμφανίζει τη λίστα των ΜΙΣΘΟΔΟΣΙΩΝ του Εργαζομένου που ΕΙΝΑΙ ΣΥΝΔΕΔΕΜΕΝΟΣ.
 /// </summary>
+[Authorize]
 [Layout(typeof(LayoutChooser))]
 [Route(@"/m/misthodosies-mou")]
 public class MisthodosiesErgazomenouList : ComponentBase
