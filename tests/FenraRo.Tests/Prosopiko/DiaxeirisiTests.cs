@@ -184,8 +184,8 @@ public class DiaxeirisiTests
 
         app.WaitForAssertion(() => app.Find(".card-body .k-combobox input").Focus(), Wait);
         app.WaitForAssertion(() => app.FindAll("li.k-list-item").First(l => l.TextContent.Contains("Αρχείο Excel")).MouseDown(), Wait);
-        app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>()
-            .UploadFiles(InputFileContent.CreateFromText("Επώνυμο;Όνομα", "neoi.xlsx")), Wait);
+        app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
+        app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromText("Επώνυμο;Όνομα", "neoi.xlsx"));
 
         app.WaitForAssertion(() => Assert.Contains("Αντωνίου", app.Markup), Wait);
         Assert.Contains("Το ανέβασμα του αρχείου ολοκληρώθηκε με επιτυχία", app.Markup);
