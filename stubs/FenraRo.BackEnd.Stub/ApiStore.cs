@@ -29,6 +29,7 @@ public class ApiStore
     private readonly HashSet<string> _downloads;
     private readonly JObject _counts;
     private readonly JObject _searches;
+    private readonly JObject _rows;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -54,6 +55,7 @@ public class ApiStore
         _downloads = new HashSet<string>(json["Downloads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _counts = json["Counts"] as JObject ?? new JObject();
         _searches = json["Searches"] as JObject ?? new JObject();
+        _rows = json["Rows"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -82,6 +84,9 @@ public class ApiStore
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
+        // A route under Rows answers how many items it stored, under the property its callers read.
+        if (Named(_rows, http.Request.Method, path) is JToken rowsProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } stored)
+            return Json(new JObject { [rowsProperty.ToString()] = (TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0 });
         // A route named under Downloads answers as a file named after the route, which its caller saves.
         if (_downloads.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } download)
             return Results.File(System.Text.Encoding.UTF8.GetBytes(download.ResponseContent ?? ""), "application/octet-stream", $"{calledName}.json");
@@ -180,6 +185,10 @@ public class ApiStore
                 case "DELETE" when rest.Length == 1 && (action.Equals("Delete", StringComparison.OrdinalIgnoreCase) || action == ""):
                     var removed = items.RemoveAll(i => SameId(i, rest[0]));
                     return removed > 0 ? Json(new JObject()) : NotFound(rest[0]);
+                case "POST" when action.Equals("Delete", StringComparison.OrdinalIgnoreCase) && rest.Length == 0 && body is JObject deleting:
+                    // A Delete posted with the item removes the stored item of its Id.
+                    items.RemoveAll(i => SameId(i, IdOf(deleting)));
+                    return Json(deleting);
                 case "GET" when action.EndsWith("ById", StringComparison.OrdinalIgnoreCase) && rest.Length == 1:
                 case "GET" when action == "" && rest.Length == 1 && items.Any(i => SameId(i, rest[0])):
                     var found = items.FirstOrDefault(i => SameId(i, rest[0]));
@@ -331,8 +340,9 @@ public class ApiStore
 
     /// <summary>
     /// Filters (SubsetRequest.Filters or SearchPagingDto.SearchColumns) and sorts the items. A
-    /// filter on a property the item lacks does not count; "{a,b}" matches any of a, b; text
-    /// matches by containment, other values by equality. A word sent on each of the searched
+    /// filter on a property the item lacks does not count, one it holds as null never matches;
+    /// "{a,b}" matches any of a, b; text matches by containment, a day ("dd/MM/yyyy") a date of
+    /// that day, other values by equality. A word sent on each of the searched
     /// properties (settings: Searches) matches when any of them holds it.
     /// </summary>
     private static List<JObject> Query(List<JObject> items, JObject request, string[] searched = null)
@@ -347,7 +357,7 @@ public class ApiStore
 
         bool Matches(JObject item)
         {
-            var results = filters.Where(f => !words.Contains(f.Name) && Get(item, f.Name) != null).Select(f => Match(Get(item, f.Name), f.Value))
+            var results = filters.Where(f => !words.Contains(f.Name) && item.GetValue(f.Name, StringComparison.OrdinalIgnoreCase) != null).Select(f => Match(item.GetValue(f.Name, StringComparison.OrdinalIgnoreCase), f.Value))
                 .Concat(filters.Where(f => words.Contains(f.Name)).GroupBy(f => f.Value).Where(word => word.Any(f => Get(item, f.Name) != null))
                     .Select(word => word.Any(f => Get(item, f.Name) is JToken v && Match(v, f.Value))))
                 .ToList();
@@ -370,6 +380,8 @@ public class ApiStore
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
+        // A null never matches a value.
+        if (value.Type == JTokenType.Null) return false;
         // A range "[from,to]" (an empty bound is open, "(" or ")") holds dates or numbers between its bounds.
         if (filter.Length > 2 && filter[0] is '[' or '(' && filter[^1] is ']' or ')' && filter.Count(c => c == ',') == 1)
         {
@@ -379,6 +391,9 @@ public class ApiStore
         // A day sent to filter a whole number (a year) matches that day's year.
         if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
             return (long)value == day.Year;
+        // A day sent as text ("dd/MM/yyyy") matches a stored date of that day.
+        if (value.Type == JTokenType.Date && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date))
+            return ((DateTime)value).Date == date;
         return value.Type == JTokenType.String
             ? value.ToString().Contains(filter, StringComparison.OrdinalIgnoreCase)
             : string.Equals(value.ToString(), filter, StringComparison.OrdinalIgnoreCase);

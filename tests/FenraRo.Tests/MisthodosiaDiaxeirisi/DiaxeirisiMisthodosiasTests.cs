@@ -38,6 +38,21 @@ public class DiaxeirisiMisthodosiasTests
     }
 
     [Fact]
+    public async Task An_APD_template_deleted_from_its_list_leaves_it()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ApdProtypo", new { Perigrafi = "Πρότυπο μισθωτών", AforaAsfalismenous = 1 });
+        await ctx.Store("ApdProtypo", new { Perigrafi = "Πρότυπο μαθητευομένων", AforaAsfalismenous = 1 });
+        var app = ctx.RenderApp("/Diaxeirisi/Protypa-apd");
+
+        app.WaitForAssertion(() => app.FindAll("tbody tr").First(r => r.TextContent.Contains("μαθητευομένων")).QuerySelector("button.btn-outline-danger")!.Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Πρότυπο μαθητευομένων", app.Markup), Wait);
+        Assert.Contains("Πρότυπο μισθωτών", app.Markup);
+    }
+
+    [Fact]
     public async Task The_payroll_utilities_open_at_the_address_the_administration_menu_gives()
     {
         await using var ctx = await HrisContext.Start();

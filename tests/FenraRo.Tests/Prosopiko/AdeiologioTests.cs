@@ -54,6 +54,39 @@ public class AdeiologioTests
         app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
+    [Fact]
+    public async Task A_request_deleted_on_its_form_leaves_the_leave_book()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosCustomPolicies", new { ErgazomenosId = ergazomenos["Id"], OrarioId = 1, OrarioPerigrafi = "Πρωινό 07:00-15:00" });
+        var aitisi = await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = ergazomenos["Id"], Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiAitisis = KatastasiAitisis.Nea, DiastimataAdeias = Array.Empty<object>() });
+        await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = 2, Eponimo = "Γεωργίου", Onoma = "Άννα", KatastasiAitisis = KatastasiAitisis.Nea, DiastimataAdeias = Array.Empty<object>() });
+
+        var app = ProsopikoScreens.Open(ctx, $"/Adeiologio/AitisiAdeias/{aitisi["Id"]}");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Διαγραφή").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() => Assert.Contains("Γεωργίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("Νικολάου", app.Find("tbody").TextContent);
+    }
+
+    [Fact]
+    public async Task The_leave_limits_list_shows_the_limits_of_its_year()
+    {
+        // The app runs in Greek (Program sets it); the list reads back its year's dates as Greek dates.
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("el-GR");
+        await using var ctx = await HrisContext.Start();
+        var year = DateTime.Now.Year;
+        await ctx.Store("Adeia/OrioAdeias", new { ErgazomenosId = 1, Apo = new DateTime(year, 1, 1), Eos = new DateTime(year, 12, 31), Imeres = 20, Sxolia = "Όριο τρέχοντος έτους" });
+        await ctx.Store("Adeia/OrioAdeias", new { ErgazomenosId = 1, Apo = new DateTime(year - 1, 1, 1), Eos = new DateTime(year - 1, 12, 31), Imeres = 20, Sxolia = "Όριο περσινού έτους" });
+
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/OrioAdeias");
+
+        app.WaitForAssertion(() => Assert.Contains("Όριο τρέχοντος έτους", app.Markup), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("Όριο περσινού έτους", app.Markup);
+    }
+
     [Theory]
     [InlineData(KatastasiAitisis.Ekkremis, "secondary", "far fa-dot-circle")]
     [InlineData(KatastasiAitisis.Lathos, "warning", "fas fa-ban")]

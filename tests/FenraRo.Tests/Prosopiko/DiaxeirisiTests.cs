@@ -109,6 +109,57 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task A_branch_lists_only_its_own_specialities()
+    {
+        await using var ctx = await HrisContext.Start();
+        var klados = await ctx.Store("Klados", new { Perigrafi = "ΠΕ Διοικητικού" });
+        await ctx.Store("Eidikotita", new { Perigrafi = "ΠΕ Διοικητικού-Οικονομικού", KladosId = klados["Id"] });
+        await ctx.Store("Eidikotita", new { Perigrafi = "ΔΕ Οδηγών", KladosId = (int?)null });
+
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/Klados/{klados["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Contains("ΠΕ Διοικητικού-Οικονομικού", app.Markup), Wait);
+        Assert.DoesNotContain("ΔΕ Οδηγών", app.Markup);
+    }
+
+    [Theory]
+    [InlineData("/Diaxeirisi/Argia/0", "EidosArgias", "Είδος Αργίας")]
+    [InlineData("/Diaxeirisi/MazikesEnergeiesProsopiko/MazikiProsthikiEtiketon", "Etiketa", "Ετικέτες")]
+    [InlineData("/Diaxeirisi/StoicheioMisthodosiasProtypo", "EapForeaKratisis", "Φορέας ΕΑΠ")]
+    [InlineData("/Moriodotiseis/Create", "MoriodotisiSistima", "Σύστημα")]
+    [InlineData("/m/ArcheiaEap/Create", "EapPeriodosPliromis", "Περίοδος Πληρωμής")]
+    public async Task A_form_offers_the_items_kept_where_their_own_screen_saves_them(string route, string controller, string label)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store(controller, new { Perigrafi = "Καταχωρημένη εγγραφή", KodikosEap = 1 });
+
+        var app = ProsopikoScreens.Open(ctx, route);
+
+        app.WaitForAssertion(() => ProsopikoScreens.OpenList(app, label), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("li.k-list-item"), li => li.TextContent.StartsWith("Καταχωρημένη εγγραφή")), Wait);
+    }
+
+    [Fact]
+    public async Task The_bulk_restart_reports_success_when_no_employee_failed()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        // What an earlier bulk action of the same controller left with the back end.
+        await ctx.Store("MazikesEnergies", new { Files = new[] { new { FileName = "lixi.xlsx" } } });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/MazikiEpanenarksiErgazomenon");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Επανέναρξη Εργαζομένων")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η ενέργεια ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        Assert.DoesNotContain("Λίστα σφαλμάτων", app.Markup);
+    }
+
+    [Fact]
     public async Task The_users_list_shows_the_users_the_back_end_holds_to_an_administrator()
     {
         await using var ctx = await HrisContext.Start();

@@ -57,6 +57,37 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task An_evaluation_gets_the_employees_chosen_for_it()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        var axiologisi = await ctx.Store("Axiologiseis", new { Perigrafi = "Αξιολόγηση 2026", EtosAfora = 2026 });
+        var app = ProsopikoScreens.Open(ctx, $"/Axiologiseis/Edit/{axiologisi["Id"]}/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η δημιουργία των εγγραφών ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        app.WaitForAssertion(() => Assert.DoesNotContain("No records available", app.Find("tbody").TextContent), Wait);
+    }
+
+    [Fact]
+    public async Task The_employee_card_placements_tab_lists_the_employees_schedules()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", Katastasi = 1 });
+        var orario = await ctx.Store("Orario", new { Perigrafi = "Πρωινό 07:00-15:00", EidosOrariou = 3, Vardies = Array.Empty<object>() });
+        await ctx.Store("ErgazomenosOrario", new { ErgazomenosId = ergazomenos["Id"], OrarioId = orario["Id"], Apo = new DateTime(2026, 1, 1) });
+
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("a.k-link").First(a => a.TextContent.Contains("Τοποθετήσεις")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Πρωινό 07:00-15:00", app.Find(".k-tabstrip-content").TextContent), Wait);
+        Assert.Contains("01/01/2026", app.Find(".k-tabstrip-content").TextContent);
+    }
+
+    [Fact]
     public async Task An_ergani_file_is_loaded_and_its_changes_saved()
     {
         await using var ctx = await HrisContext.Start();

@@ -22,4 +22,15 @@ public static class ProsopikoScreens
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route));
         return app;
     }
+
+    /// <summary>
+    /// Opens the list of the combo box (or multi-select) that follows the label.
+    /// </summary>
+    public static void OpenList(IRenderedComponent<App> app, string label)
+    {
+        var field = app.FindAll("label").First(l => l.TextContent.Trim().StartsWith(label)).ParentElement!;
+        while (field.QuerySelector(".k-combobox input, .k-multiselect .form-control") == null) field = field.ParentElement!;
+        if (field.QuerySelector(".k-combobox input") is { } input) input.Focus();
+        else field.QuerySelector(".k-multiselect .form-control")!.Click();
+    }
 }

@@ -66,6 +66,28 @@ public class YpologismosTests
         Assert.DoesNotContain("ΑΠΟΘΗΚΕΥΣΗ</", app.Markup);
     }
 
+    [Fact]
+    public async Task An_employee_excluded_from_a_calculation_leaves_its_employees()
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store(Calculations, new { Perigrafi = "Κλιμάκια Απριλίου", Katastasi = 3, LogosYpologismou = 1, ErgazomenoiYpologismouTotalCount = 2 });
+        var span = new { SynoloImeron = 400, ImeresErgasias = 360 };
+        foreach (var (eponimo, id) in new[] { ("Παπαδόπουλος", 7), ("Κωνσταντίνου", 8) })
+            await ctx.Store("Ypologismos/YpologismosProsopikouErgazomenos", new
+            {
+                YpologismosProsopikouId = run["Id"], ErgazomenosId = id, Eponimo = eponimo, Onoma = "Νίκος",
+                KlimakioSynolikiKatataksi = span, SynoloProipiresiasMisthologiou = span, KlimakioXronosPouDenProsmetrate = span,
+                KlimakioYpologismouPleonazonXronos = span, KlimakioPlasmatikosXronos = span,
+            });
+
+        var app = ctx.RenderApp($"/YpologismosProsopikou/{run["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("tbody tr").First(r => r.TextContent.Contains("Κωνσταντίνου")).QuerySelector("button[title^='Εξαιρεση']")!.Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Κωνσταντίνου Νίκος", app.Markup), Wait);
+        Assert.Contains("Παπαδόπουλος Νίκος", app.Markup);
+    }
+
     [Theory]
     [InlineData(1, true, false)]
     [InlineData(2, false, true)]
