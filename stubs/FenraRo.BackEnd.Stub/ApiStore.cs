@@ -29,6 +29,14 @@ public class ApiStore
     private readonly HashSet<string> _downloads;
     private readonly JObject _counts;
     private readonly JObject _searches;
+    private readonly JObject _parents;
+    private readonly JObject _ancestors;
+    private readonly JObject _namesAs;
+    private readonly JObject _lookups;
+    private readonly JObject _tallies;
+    private readonly JObject _objectKeys;
+    private readonly JObject _matches;
+    private readonly JObject _jobs;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -54,6 +62,14 @@ public class ApiStore
         _downloads = new HashSet<string>(json["Downloads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _counts = json["Counts"] as JObject ?? new JObject();
         _searches = json["Searches"] as JObject ?? new JObject();
+        _parents = json["Parents"] as JObject ?? new JObject();
+        _ancestors = json["Ancestors"] as JObject ?? new JObject();
+        _namesAs = json["NamesAs"] as JObject ?? new JObject();
+        _lookups = json["Lookups"] as JObject ?? new JObject();
+        _tallies = json["Tallies"] as JObject ?? new JObject();
+        _objectKeys = json["ObjectKeys"] as JObject ?? new JObject();
+        _matches = json["Matches"] as JObject ?? new JObject();
+        _jobs = json["Jobs"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -78,6 +94,30 @@ public class ApiStore
             foreach (var item in ((withIds as JObject)?["Data"] ?? withIds)?.OfType<JObject>() ?? [])
                 item[idName.ToString()] ??= item["Id"];
             result = Json(withIds);
+        }
+        // A route under NamesAs answers each item's values also under the names its callers read them by.
+        if (Named(_namesAs, http.Request.Method, path) is JObject names && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } renamed)
+        {
+            var withNames = JToken.Parse(renamed.ResponseContent ?? "null");
+            foreach (var item in ((withNames as JObject)?["Data"] ?? withNames)?.OfType<JObject>() ?? [])
+                foreach (var (readName, storedName) in names)
+                    item[readName] = Get(item, storedName?.ToString());
+            result = Json(withNames);
+        }
+        // A route under Lookups answers each item, where it holds none, with a value of the item of another
+        // store that its id names ("store/{IdProperty}/Property"), under the name its callers read.
+        if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
+        {
+            var withValues = JToken.Parse(looked.ResponseContent ?? "null");
+            foreach (var item in ((withValues as JObject)?["Data"] ?? withValues)?.OfType<JObject>() ?? [])
+                foreach (var (readName, from) in lookups)
+                {
+                    var parts = from.ToString().Split('/');
+                    var at = Array.FindIndex(parts, p => p.StartsWith('{'));
+                    if (Get(item, readName) == null && Items(string.Join('/', parts[..at])).FirstOrDefault(i => SameId(i, Get(item, parts[at][1..^1]))) is JObject source)
+                        item[readName] = Get(source, parts[^1]);
+                }
+            result = Json(withValues);
         }
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
@@ -130,6 +170,13 @@ public class ApiStore
         // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
         if (_ownStores.Contains(name) && !key.EndsWith($"/{name}", StringComparison.OrdinalIgnoreCase)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
+        // Each item of a store under Tallies holds how many items of another store name it ("store/property").
+        foreach (var (property, source) in _tallies.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+        {
+            var from = source.ToString();
+            var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
+            lock (items) items.ForEach(i => i[property] = others.Count(o => SameId(i, Get(o, from.Split('/')[^1]))));
+        }
 
         lock (items)
         {
@@ -175,7 +222,10 @@ public class ApiStore
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
-                    items[index] = (JObject)updated.DeepClone();
+                    // What the sender does not carry stays as stored.
+                    var kept = (JObject)items[index].DeepClone();
+                    kept.Merge(updated, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                    items[index] = kept;
                     return Json(items[index]);
                 case "DELETE" when rest.Length == 1 && (action.Equals("Delete", StringComparison.OrdinalIgnoreCase) || action == ""):
                     var removed = items.RemoveAll(i => SameId(i, rest[0]));
@@ -186,7 +236,8 @@ public class ApiStore
                     return found != null ? Json(found) : NotFound(rest[0]);
                 case "GET" when action == "" && rest.Length == 0:
                 case "GET" or "POST" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
-                    return Json(new JArray(items));
+                    // A list whose route names values in its segments holds the items that hold them.
+                    return Json(new JArray(named == null ? items : items.Where(i => HoldsValues(i, named))));
                 case "POST" when action.Contains("PreviousNext", StringComparison.OrdinalIgnoreCase):
                     return Json(PreviousNext(items, body as JObject ?? new JObject()));
                 case "POST" when Regex.IsMatch(action, "Subset|GetPaged|PagedAndSorted", RegexOptions.IgnoreCase):
@@ -199,14 +250,20 @@ public class ApiStore
             // answered with what it sent.
             // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
             // was sent, any other name answers it (or what was sent, while there is none).
+            // A controller under ObjectKeys keeps one such object per value of the filters named (By), sent
+            // in a subset request or in the object's own; for values with none stored it answers Empty.
             if (_objectActions.Contains(name))
             {
+                var keys = _objectKeys.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject;
+                string KeyOf(JToken sent) => string.Join('|', keys?["By"]?.Values<string>().Select(f => FilterValue(sent, f)) ?? []);
+                var kept = items.Where(i => KeyOf(i) == KeyOf(body)).ToList();
                 if (name.StartsWith("Set", StringComparison.OrdinalIgnoreCase) && body is JObject replacing)
                 {
-                    items.Clear();
+                    items.RemoveAll(kept.Contains);
                     items.Add((JObject)replacing.DeepClone());
+                    kept = [items[^1]];
                 }
-                return Json(items.LastOrDefault() ?? body ?? new JObject());
+                return Json(kept.LastOrDefault() ?? keys?["Empty"] ?? body ?? new JObject());
             }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request, searched));
@@ -215,9 +272,30 @@ public class ApiStore
                 return Json(pairs);
             if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
-            // A Tree... read answers a tree, whatever its later segments name (e.g. WithOrganogrammaId).
+            // A Tree... read answers a tree of the items that hold the values its route names (e.g. the
+            // version asked): each under the item its parent property names (settings: Parents), the
+            // others under one root; whatever its later segments name (e.g. WithOrganogrammaId).
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
-                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            {
+                var shown = named == null ? items : items.Where(i => HoldsValues(i, named)).ToList();
+                var parent = _parents.GetValue(key, StringComparison.OrdinalIgnoreCase)?.ToString();
+                JObject Above(JObject item) => Get(item, parent) is JToken p ? shown.FirstOrDefault(h => SameId(h, p)) : null;
+                JArray Under(JObject above) => new(shown.Where(i => Above(i) == above).Select(i => new JObject { ["NodeData"] = i, ["children"] = Under(i) }));
+                return Json(new JObject { ["NodeData"] = null, ["children"] = Under(null) });
+            }
+            // A route under Ancestors answers the stored items above the one whose Id is sent under the
+            // property named, its parent first (settings: Parents).
+            if (Named(_ancestors, method, path) is JToken sentId && body is JObject child)
+            {
+                var parent = _parents.GetValue(key, StringComparison.OrdinalIgnoreCase)?.ToString();
+                var chain = new JArray();
+                for (var up = items.FirstOrDefault(i => SameId(i, Get(child, sentId.ToString()))); up != null && chain.Count < items.Count;)
+                    if ((up = Get(up, parent) is JToken p ? items.FirstOrDefault(i => SameId(i, p)) : null) != null) chain.Add(up);
+                return Json(chain);
+            }
+            // A route under Matches answers the stored items that hold the sent values of the properties named.
+            if (Named(_matches, method, path) is JArray matched && body is JObject wanted)
+                return Json(new JArray(items.Where(i => matched.Values<string>().All(p => Get(wanted, p) is JToken v && string.Equals(Get(i, p)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)))));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
@@ -254,6 +332,40 @@ public class ApiStore
                 return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
+    }
+
+    /// <summary>
+    /// What a store holds now (a copy of its list).
+    /// </summary>
+    public List<JObject> Items(string store)
+    {
+        if (!_controllers.TryGetValue(store ?? "", out var items)) return [];
+        lock (items) return items.ToList();
+    }
+
+    /// <summary>
+    /// The settings of a job that the notifications hub reports (Jobs), by its name.
+    /// </summary>
+    public JObject Job(string name) => _jobs.GetValue(name, StringComparison.OrdinalIgnoreCase) as JObject;
+
+    /// <summary>
+    /// Sets the values on the stored item of that Id, as the back end marks the item of a job at its end.
+    /// </summary>
+    public void Mark(string store, JToken id, JObject values)
+    {
+        if (!_controllers.TryGetValue(store ?? "", out var items)) return;
+        lock (items) items.FirstOrDefault(i => SameId(i, id))?.Merge(values);
+    }
+
+    /// <summary>
+    /// The value of the filter of that name in a subset request, or in the subset request an object carries.
+    /// </summary>
+    private static string FilterValue(JToken sent, string name)
+    {
+        if (sent is not JObject request) return null;
+        var filters = Get(request, "Filters") ?? (Get(request, "SubsetRequest") is JObject inner ? Get(inner, "Filters") : null);
+        return (filters as JArray)?.OfType<JObject>().FirstOrDefault(f => string.Equals((string)Get(f, "PropertyName"), name, StringComparison.OrdinalIgnoreCase)) is JObject filter
+            ? Get(filter, "Filter")?.ToString() : null;
     }
 
     /// <summary>

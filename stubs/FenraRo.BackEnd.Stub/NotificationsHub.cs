@@ -2,11 +2,16 @@
 // the front ends on this machine. The notifications hub accepts the front ends' connections and the
 // methods they invoke; there are no notifications, and the long jobs end without running.
 using Microsoft.AspNetCore.SignalR;
+using Newtonsoft.Json.Linq;
 
 namespace FenraRo.BackEnd.Stub;
 
 public class NotificationsHub : Hub
 {
+    private readonly ApiStore _store;
+
+    public NotificationsHub(ApiStore store) => _store = store;
+
     private static object NoNotifications => new { Notifications = Array.Empty<object>(), TotalNotifications = 0 };
 
     public object GetUnreadNotificationsAsync() => NoNotifications;
@@ -18,14 +23,46 @@ public class NotificationsHub : Hub
 
     // Long jobs: nothing runs; each is told that it has ended (finished, nothing done, no errors),
     // at once or a moment after it starts, with the counts of what it sent where the screen shows them.
+    // Settings (Jobs in appsettings.json) name the stores whose items a job's end reports, and the
+    // stored item that a job's end marks with the values its screen reads as done.
 
-    private static object ApografiEnded
+    private object ApografiEnded
     {
         get
         {
-            var step = new { AllItemsCount = 0, ItemsCreated = 0, ItemsUpdated = 0, Finished = true };
-            return new { Finished = true, HasStoppingError = false, MonadesProg = step, MonadesIerarxiaProg = step, TheseisProg = step, ErgazomenoiProg = step };
+            // Nothing is fetched: each step reports how many items its store holds.
+            var stores = _store.Job("PullOrganogrammaApografis");
+            object Step(string name) => new { AllItemsCount = stores?[name] is JToken store ? _store.Items(store.ToString()).Count : 0, ItemsCreated = 0, ItemsUpdated = 0, Finished = true };
+            return new { Finished = true, HasStoppingError = false, MonadesProg = Step("MonadesProg"), MonadesIerarxiaProg = Step("MonadesIerarxiaProg"), TheseisProg = Step("TheseisProg"), ErgazomenoiProg = Step("ErgazomenoiProg") };
         }
+    }
+
+    /// <summary>
+    /// The merge search's end: nothing is compared, so each stored employee comes as a group of its own.
+    /// </summary>
+    private object MergeEnded
+    {
+        get
+        {
+            var employees = _store.Items(_store.Job("GetMergeErgazomenous")?["Ergazomenoi"]?.ToString() ?? "").Select(e =>
+            {
+                var employee = (JObject)e.DeepClone();
+                employee["ErgazomenosId"] ??= employee["Id"];
+                return new JObject { ["KiriaKartelaErgazomenosId"] = employee["Id"], ["KiriaKartelaErgazomenou"] = employee, ["Ergazomenoi"] = new JArray(employee) };
+            }).ToList();
+            return new { Finished = true, YpologismosCompleted = true, HasStoppingError = false, SynoloErgazomenon = employees.Count, YpologismenoiErgazomenoi = employees.Count, Ergazomenoi = System.Text.Json.JsonDocument.Parse(new JArray(employees).ToString()).RootElement };
+        }
+    }
+
+    /// <summary>
+    /// What marks the stored item of the job (by the Id of the item sent) with the values its screen reads as done.
+    /// </summary>
+    private Action MarkDone(string job, object sent)
+    {
+        if (_store.Job(job) is JObject done && sent is System.Text.Json.JsonElement { ValueKind: System.Text.Json.JsonValueKind.Object } item
+            && JObject.Parse(item.GetRawText()).GetValue("Id", StringComparison.OrdinalIgnoreCase) is JToken id)
+            return () => _store.Mark(done["Store"]?.ToString(), id, done["Done"] as JObject);
+        return null;
     }
 
 
@@ -36,10 +73,10 @@ public class NotificationsHub : Hub
     /// Reports Ended to the caller once the call that started the job has returned, as a job that
     /// runs on the back end would (the screen sets up its own progress after the call).
     /// </summary>
-    private Task EndsLater(string progressed)
+    private Task EndsLater(string progressed, Action ending = null)
     {
         var caller = Clients.Caller;
-        _ = Task.Delay(300).ContinueWith(_ => caller.SendAsync(progressed, Ended));
+        _ = Task.Delay(300).ContinueWith(_ => { ending?.Invoke(); return caller.SendAsync(progressed, Ended); });
         return Task.CompletedTask;
     }
 
@@ -69,7 +106,7 @@ public class NotificationsHub : Hub
     public Task StartEnimerosiOlonTonOsyk() => Clients.Caller.SendAsync("EnimerosiOlonTonOsykProgressed", Ended);
     public Task StartEnimerosiProtypaStoixeia() => Clients.Caller.SendAsync("EnimerosiProtypaStoixeiaProgressed", Ended);
     public Task StartEnimerosiSymvaseonErgani(object a1) => Clients.Caller.SendAsync("EnimerosiSymvaseonErganiProgressed", Ended);
-    public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", Ended);
+    public Task StartGetMergeErgazomenous(object a1) => Clients.Caller.SendAsync("GetMergeErgazomenousProgressed", MergeEnded);
     public Task StartImportArcheioDayk(object a1) => EndsLater("ImportArcheioDaykProgressed");
     public Task StartMazikiAllagiKladonEidikotiton() => Clients.Caller.SendAsync("MazikiAllagiKladonEidikotitonProgressed", new { Finished = true, Ergazomenoi = Array.Empty<object>(), Errors = Array.Empty<object>() });
     public Task StartMazikiAnathesiOrarion(object a1) => Clients.Caller.SendAsync("MazikiAnathesiOrarionProgressed", new { YpologismosCompleted = true, SynoloErgazomenon = Count(a1, "ErgazomenoiIds"), YpologismenoiErgazomenoi = Count(a1, "ErgazomenoiIds"), Errors = Array.Empty<object>() });
@@ -81,7 +118,7 @@ public class NotificationsHub : Hub
     public Task StartMazikiLipsiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiLipsiEggrafonProgressed", new { InfoMessage = (string)null, ZippedEggrafaStream = (object)null, Error = (string)null });
     public Task StartMazikiProsthikiEggrafon(object a1) => Clients.Caller.SendAsync("MazikiProsthikiEggrafonProgressed", new { Finished = true, EggrafaErgazomenonIds = Array.Empty<int>(), HasStoppingError = false });
     public Task StartMazikoYpologismoMisthodosias(object a1) => EndsLater("YpologismosMisthodosiasProgressed");
-    public Task StartMazikoYpologismoProsopikou(object a1) => EndsLater("YpologismosProsopikouProgressed");
+    public Task StartMazikoYpologismoProsopikou(object a1) => EndsLater("YpologismosProsopikouProgressed", MarkDone("MazikoYpologismoProsopikou", a1));
     public Task StartPullOrganogrammaApografisExcel(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisExcelProgressed", ApografiEnded);
     public Task StartPullOrganogrammaApografisPublicApi(object a1) => Clients.Caller.SendAsync("PullOrganogrammaApografisPublicApiProgressed", ApografiEnded);
     public Task StartSisxetisiEidikotiton() => Clients.Caller.SendAsync("SisxetisiEidikotitonProgressed", Ended);
@@ -91,6 +128,6 @@ public class NotificationsHub : Hub
     public Task StartYpologismosDedouleumenon(object a1) => EndsLater("YpologismosDedouleumenonProgressed");
     public Task StartYpologismosEggrafonDaykApoProtypa(object a1) => EndsLater("YpologismosEggrafonDaykApoProtypaProgressed");
     public Task StartYpologismosEggrafonDaykApoYparxousesMisthodosies(object a1) => EndsLater("YpologismosEggrafonDaykApoYparxousesMisthodosiesProgressed");
-    public Task StartYpologismosMoriodotisis(object a1) => EndsLater("YpologismosMoriodotiseisProgressed");
+    public Task StartYpologismosMoriodotisis(object a1) => EndsLater("YpologismosMoriodotiseisProgressed", MarkDone("YpologismosMoriodotisis", a1));
     public Task StartYpologismosOrionAdeias(object a1) => Clients.Caller.SendAsync("YpologismosOrionAdeiasProgressed", new { YpologismosStarted = true, YpologismosCompleted = true, SynoloEggrafon = Count(a1, "ErgazomenoiIds"), YpologismenesEggrafes = Count(a1, "ErgazomenoiIds"), CalculationErrors = Array.Empty<object>(), SavedOria = Array.Empty<object>() });
 }

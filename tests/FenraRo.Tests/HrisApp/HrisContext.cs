@@ -39,11 +39,17 @@ public sealed class HrisContext : BunitContext
     /// </summary>
     public HttpClient BackEndClient { get; }
 
-    public static async Task<HrisContext> Start(bool signIn = true)
+    /// <summary>
+    /// Starts the stand-in and the app's services; withHub serves the stand-in on a loopback port
+    /// instead, so that the app's notifications hub service connects and its jobs report their end.
+    /// </summary>
+    public static async Task<HrisContext> Start(bool signIn = true, bool withHub = false)
     {
-        var backEnd = StubBackEnd.Create([], b => b.WebHost.UseTestServer());
+        var backEnd = StubBackEnd.Create([], b => { if (withHub) b.WebHost.UseUrls("http://127.0.0.1:0"); else b.WebHost.UseTestServer(); });
         await backEnd.StartAsync();
-        var client = backEnd.GetTestClient();
+        var address = withHub ? backEnd.Urls.First() + "/" : "http://localhost/";
+        HttpMessageHandler Handler() => withHub ? new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false } : backEnd.GetTestServer().CreateHandler();
+        var client = new HttpClient(Handler()) { BaseAddress = new Uri(address) };
         string cookie = null;
         if (signIn)
         {
@@ -59,11 +65,11 @@ public sealed class HrisContext : BunitContext
         ctx.Services.RemoveAll<IAuthorizationService>();
         ctx.Services.RemoveAll<IAuthorizationPolicyProvider>();
         ctx.Services.AddSingleton<ILoggerProvider>(NullLoggerProvider.Instance);
-        await HrisProgram.RegisterBlazorDI(ctx.Services, new HostEnvironment(), new BlazorAppOptions { AppTitle = "HRIS", HrApp = HrApp.Misthodosia });
+        await HrisProgram.RegisterBlazorDI(ctx.Services, new HostEnvironment(address), new BlazorAppOptions { AppTitle = "HRIS", HrApp = HrApp.Misthodosia });
         foreach (var name in new[] { "default", "authorizedClient" })
         {
             ctx.Services.AddHttpClient(name)
-               .ConfigurePrimaryHttpMessageHandler(() => backEnd.GetTestServer().CreateHandler())
+               .ConfigurePrimaryHttpMessageHandler(Handler)
                .ConfigureHttpClient(c => { if (cookie != null) c.DefaultRequestHeaders.Add("Cookie", cookie); });
         }
         await HrisProgram.InitApp(ctx.Services);
@@ -97,9 +103,9 @@ public sealed class HrisContext : BunitContext
         await BackEnd.DisposeAsync();
     }
 
-    private sealed class HostEnvironment : IWebAssemblyHostEnvironment
+    private sealed class HostEnvironment(string baseAddress) : IWebAssemblyHostEnvironment
     {
         public string Environment => "Development";
-        public string BaseAddress => "http://localhost/";
+        public string BaseAddress => baseAddress;
     }
 }

@@ -1,6 +1,9 @@
 using AngleSharp.Dom;
 using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.Tests.HrisApp;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -45,6 +48,24 @@ public class MazikesEnergeiesTests
         app.WaitForAssertion(() => Assert.Contains(eponimo, app.Find(".k-window").TextContent), Wait);
         await app.InvokeAsync(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true));
         await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+    }
+
+    [Fact]
+    public async Task The_merge_search_reports_the_stored_employees()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος" });
+        await ctx.Store("Ergazomenos", new { Eponimo = "Κωνσταντίνου", Onoma = "Μαρία" });
+        var hub = ctx.Services.GetRequiredService<MisthodosiaSignalrService>();
+        var ended = new TaskCompletionSource<MergeErgazomenoiProgressDto>();
+        hub.OnGetMergeErgazomenousProgressed += (_, e) => ended.TrySetResult(e);
+        await hub.InitHubAsync();
+
+        await hub.StartGetMergeErgazomenousAsync(new MergeErgazomenousRequest { TroposLeitourgias = TroposLeitourgias.Tautotites });
+
+        var progress = await ended.Task.WaitAsync(Wait);
+        Assert.True(progress.YpologismosCompleted);
+        Assert.Equal(new[] { "Παπαδόπουλος", "Κωνσταντίνου" }, progress.Ergazomenoi.Select(e => e.KiriaKartelaErgazomenou.Eponimo));
     }
 
     [Fact]

@@ -1,6 +1,9 @@
 using Bunit;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
+using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.Tests.HrisApp;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -106,6 +109,26 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task Pulling_a_chart_from_the_registry_reports_the_units_and_positions_held()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης" });
+        await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας" });
+        await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος Τμήματος" });
+        var hub = ctx.Services.GetRequiredService<NotificationsSignalrService>();
+        var ended = new TaskCompletionSource<ApografiProgressDto>();
+        hub.OnPullOrganogrammaApografisPublicApiProgressed += (_, e) => ended.TrySetResult(e);
+        await hub.InitHubAsync();
+
+        await hub.StartPullOrganogrammaApografisPublicApiAsync(new CreateOrgApografisPublicApiRequestDto { OrganogrammaId = 1, KodikosApografis = "ΑΠ-100" });
+
+        var progress = await ended.Task.WaitAsync(Wait);
+        Assert.Equal(2, progress.MonadesProg.AllItemsCount);
+        Assert.Equal(1, progress.TheseisProg.AllItemsCount);
+        Assert.True(progress.ErgazomenoiProg.Finished);
+    }
+
+    [Fact]
     public async Task The_data_checks_report_no_errors_when_the_back_end_finds_none()
     {
         await using var ctx = await HrisContext.Start();
@@ -141,26 +164,29 @@ public class OrganogrammaScreensTests
     public async Task The_units_are_listed_and_a_unit_is_saved_from_its_page()
     {
         await using var ctx = await HrisContext.Start();
-        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", Kodikos = "D01", OrganogrammaId = 1, Energi = true, Episimi = true });
+        var parent = await ctx.Store("Monada", new { Titlos = "Γενική Διεύθυνση", Kodikos = "G01", OrganogrammaId = 1 });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", Kodikos = "D01", OrganogrammaId = 1, Energi = true, Episimi = true, GoneasId = parent["Id"] });
         var app = ctx.RenderApp("/Monades");
         app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
 
         app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
-        app.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", app.Markup), Wait);
+        app.WaitForAssertion(() => Assert.NotNull(app.Find($"a[href='/Monada/{parent["Id"]}']")), Wait);
+        Assert.Contains(app.FindAll("input"), i => i.GetAttribute("value") == "Γενική Διεύθυνση");
         await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Διακριτικό").NextElementSibling.Change("ΔΔ"));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         var held = await Held(ctx, $"Monada/GetMonadaById/{unit["Id"]}", h => (string)h["Diakritiko"] == "ΔΔ");
         Assert.Equal("ΔΔ", (string)held["Diakritiko"]);
+        Assert.Equal((int)parent["Id"], (int)held["GoneasId"]);
     }
 
     [Fact]
     public async Task The_tree_shows_the_units_of_the_current_version_and_a_new_chart_is_stored()
     {
         await using var ctx = await HrisContext.Start();
-        await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
-        await ctx.Store("OrganogrammaVersion", new { Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
-        await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", EidosMonadasId = 1, Episimi = true });
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", EidosMonadasId = 1, Episimi = true, OrganogrammaVersionId = version["Id"] });
         var app = ctx.RenderApp("/OrganogrammaTree");
         app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
 
@@ -169,6 +195,52 @@ public class OrganogrammaScreensTests
         await app.InvokeAsync(() => app.Find("form").Submit());
 
         Assert.Contains("Περιφερειακό Οργανόγραμμα", (await Held(ctx, "Organogramma/Organogrammata", h => h.ToString().Contains("Περιφερειακό Οργανόγραμμα"))).ToString());
+    }
+
+    [Fact]
+    public async Task A_unit_shows_under_its_parent_in_the_tree_of_its_own_charts_version()
+    {
+        await using var ctx = await HrisContext.Start();
+        var other = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = 99, Perigrafi = "Έκδοση άλλου", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2025", Trechon = true, Apo = new DateTime(2025, 1, 1) });
+        var parent = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", EidosMonadasId = 1, OrganogrammaVersionId = version["Id"] });
+        await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας", EidosMonadasId = 2, OrganogrammaVersionId = version["Id"], GoneasId = parent["Id"] });
+        await ctx.Store("Monada", new { Titlos = "Γραφείο Περιφέρειας", EidosMonadasId = 2, OrganogrammaVersionId = other["Id"] });
+
+        var app = ctx.RenderApp("/OrganogrammaTree");
+
+        app.WaitForAssertion(() => Assert.Contains("Τμήμα Μισθοδοσίας", app.Find($"li:has([data-nid='{parent["Id"]}']) ul.k-group").TextContent), Wait);
+        Assert.DoesNotContain("Γραφείο Περιφέρειας", app.Markup);
+    }
+
+    [Fact]
+    public async Task The_org_chart_filter_reads_the_positions_of_the_unit_chosen()
+    {
+        await using var ctx = await HrisContext.Start();
+        var unit = await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας" });
+        var other = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης" });
+        await ctx.Store("Thesi", new { Titlos = "Υπάλληλος Μισθοδοσίας", MonadaId = unit["Id"] });
+        await ctx.Store("Thesi", new { Titlos = "Διευθυντής Διοίκησης", MonadaId = other["Id"] });
+
+        var theseis = await ctx.Services.GetRequiredService<OrganogrammaFiltersHttpService>().GetTheseisMonadas((int)unit["Id"], DateTime.Today, false);
+
+        Assert.Equal("Υπάλληλος Μισθοδοσίας", Assert.Single(theseis).Titlos);
+    }
+
+    [Fact]
+    public async Task A_dynamic_view_asks_for_its_required_parameters()
+    {
+        await using var ctx = await HrisContext.Start();
+        var view = await ctx.Store("DinamikesProvoles", new
+        {
+            Perigrafi = "Θέσεις ανά μονάδα", Energi = true,
+            Parameters = new[] { new { Order = 1, Required = true, Perigrafi = "Μονάδα", ParameterName = "monadaId", TyposPediou = 1 } }
+        });
+
+        var app = ctx.RenderApp($"/DynamikiProvoli/1/{view["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Contains("Μονάδα (*)", app.Markup), Wait);
     }
 
     [Fact]
@@ -192,7 +264,7 @@ public class OrganogrammaScreensTests
     public async Task A_succession_is_saved_only_with_both_units_and_a_version()
     {
         await using var ctx = await HrisContext.Start();
-        await ctx.Store("OrganogrammaVersion", new { Perigrafi = "Έκδοση 2024", Trechon = true });
+        await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = 1, Perigrafi = "Έκδοση 2024", Trechon = true });
         var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = 1 });
         await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας", OrganogrammaId = 1 });
         var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
@@ -214,7 +286,7 @@ public class OrganogrammaScreensTests
     public async Task Positions_made_in_bulk_are_named_by_the_unit_and_must_start_within_the_version()
     {
         await using var ctx = await HrisContext.Start();
-        await ctx.Store("OrganogrammaVersion", new { Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = 1, Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
         var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = 1 });
         var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
         await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Μαζική Δημιουργία Θέσεων")), e => e.Click());

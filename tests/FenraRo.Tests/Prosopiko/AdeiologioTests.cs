@@ -54,6 +54,22 @@ public class AdeiologioTests
         app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
+    [Fact]
+    public async Task An_employees_limits_page_lists_the_limits_stored_for_that_employee()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        var kanoniki = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Κανονική Άδεια", IsEnergi = true });
+        var anarrotiki = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Αναρρωτική Άδεια", IsEnergi = true });
+        await ctx.Store("Adeia/OrioAdeias", new { ErgazomenosId = ergazomenos["Id"], EidosAdeiasId = kanoniki["Id"], Apo = new DateTime(2026, 1, 1), Eos = new DateTime(2026, 12, 31), Imeres = 25 });
+        await ctx.Store("Adeia/OrioAdeias", new { ErgazomenosId = (int)ergazomenos["Id"]! + 100, EidosAdeiasId = anarrotiki["Id"], Apo = new DateTime(2026, 1, 1), Eos = new DateTime(2026, 12, 31), Imeres = 10 });
+
+        var app = ProsopikoScreens.Open(ctx, $"/OriaKaiYpoloipaAdeionMou/{ergazomenos["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Contains("Κανονική Άδεια", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("Αναρρωτική Άδεια", app.Find("tbody").TextContent);
+    }
+
     [Theory]
     [InlineData(KatastasiAitisis.Ekkremis, "secondary", "far fa-dot-circle")]
     [InlineData(KatastasiAitisis.Lathos, "warning", "fas fa-ban")]

@@ -28,6 +28,7 @@ public class VardiologioTests
         await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιάννης" });
         await ctx.Store("vardiologio", new
         {
+            SubsetRequest = Week(orario),
             KeliVardiasDtos = new[] { new { Perigrafi = "Πρωινή", OrarioId = orario["Id"], OrarioVardiaId = 11, Apo = Deftera.AddHours(7), Eos = Deftera.AddHours(15), Ergazomenoi = Array.Empty<object>() } },
             NotSavedErgazomenoiWithErrors = Array.Empty<object>()
         });
@@ -45,6 +46,40 @@ public class VardiologioTests
             saved = await ctx.BackEndClient.GetStringAsync("api/vardiologio/GetAll");
         Assert.Contains("\"Ergazomenoi\":[{", saved.Replace(" ", ""));
     }
+
+    [Fact]
+    public async Task Each_week_of_the_schedule_shows_its_own_roster()
+    {
+        await using var ctx = await HrisContext.Start();
+        var orario = await ctx.Store("Orario", new
+        {
+            Perigrafi = "Βάρδιες Α", EidosOrariou = 2, LeptaEvdomadiaios = 2400,
+            Vardies = new[] { new { Id = 11, Perigrafi = "Πρωινή", OraEnarxis = "07:00:00", Lepta = 480, ImeresEvdomadas = 31 } }
+        });
+        await ctx.Store("vardiologio", new
+        {
+            SubsetRequest = Week(orario),
+            KeliVardiasDtos = new[] { new { Perigrafi = "Πρωινή", OrarioId = orario["Id"], OrarioVardiaId = 11, Apo = Deftera.AddHours(7), Eos = Deftera.AddHours(15), Ergazomenoi = Array.Empty<object>() } },
+        });
+        var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
+        app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Πρωινή", app.Find(".keli-vardias").TextContent), TimeSpan.FromSeconds(30));
+
+        await app.InvokeAsync(() => app.Find("button:has(i.fa-arrow-right)").Click());
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".keli-vardias")), TimeSpan.FromSeconds(30));
+
+        await app.InvokeAsync(() => app.Find("button:has(i.fa-arrow-left)").Click());
+        app.WaitForAssertion(() => Assert.Contains("Πρωινή", app.Find(".keli-vardias").TextContent), TimeSpan.FromSeconds(30));
+    }
+
+    /// <summary>
+    /// The subset request of this week's roster of the schedule, as the page asks for it.
+    /// </summary>
+    private static object Week(Newtonsoft.Json.Linq.JObject orario) => new
+    {
+        Filters = new[] { new { PropertyName = "Apo", Filter = Deftera.ToString("s") }, new { PropertyName = "OrarioIds", Filter = orario["Id"]!.ToString() } }
+    };
 
     [Fact]
     public async Task Picking_from_the_list_offers_only_the_shifts_that_fit_the_days_limit()

@@ -1,7 +1,9 @@
 using Bunit;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.Tests.HrisApp;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace FenraRo.Tests.Prosopiko;
@@ -64,6 +66,49 @@ public class YpologismosTests
         Assert.Contains("Υπολογισμός: Ολοκληρώθηκε", app.Markup);
         Assert.Contains("ΕΠΑΝΑΥΠΟΛΟΓΙΣΜΟΣ", app.Markup);
         Assert.DoesNotContain("ΑΠΟΘΗΚΕΥΣΗ</", app.Markup);
+    }
+
+    [Fact]
+    public async Task A_calculation_whose_job_has_ended_opens_completed_with_its_employees_tab_enabled()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        var run = await ctx.Store(Calculations, new { Perigrafi = "Βαθμοί 2026", Katastasi = 1, LogosYpologismou = 1 });
+        var model = await ctx.Services.GetRequiredService<YpologismosHttpService>().GetYpologismosProsopikouById((int)run["Id"]!);
+        await RunJob(ctx, (hub, end) => hub.OnYpologismosProsopikouProgressed += end, hub => hub.StartMazikoYpologismoProsopikouAsync(model));
+
+        var app = ctx.RenderApp($"/YpologismosProsopikou/{run["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Υπολογισμός: Ολοκληρώθηκε", app.Markup), Wait);
+        Assert.DoesNotContain("disabled", app.FindAll("a.nav-link").Single(a => a.TextContent.Contains("Σχετικοί Εργαζόμενοι")).ClassName);
+    }
+
+    [Fact]
+    public async Task A_scoring_run_opens_completed_once_its_job_has_ended_and_counts_its_stored_employees()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        var run = await ctx.Store("Moriodotiseis", new { Perigrafi = "Προκήρυξη Διευθυντών", Katastasi = 6 });
+        foreach (var ergazomenosId in new[] { 7, 8 })
+            await ctx.Store("MoriodotiseisErgazomenoi", new { MoriodotisiId = run["Id"], ErgazomenosId = ergazomenosId });
+        var model = await ctx.Services.GetRequiredService<MoriodotiseisHttpService>().GetById((int)run["Id"]!);
+        await RunJob(ctx, (hub, end) => hub.OnYpologismosMoriodotisisProgressed += end, hub => hub.StartYpologismoMoriodotisisAsync(model));
+
+        var app = ProsopikoScreens.Open(ctx, $"/Moriodotiseis/Edit/{run["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Κατάσταση Υπολογισμού: Υπολογισμός Ολοκληρώθηκε", app.Find("h4.card-title").TextContent), Wait);
+        Assert.Contains("ΕΝΑΡΞΗ ΥΠΟΛΟΓΙΣΜΟΥ", app.Markup);
+    }
+
+    /// <summary>
+    /// Starts a job through the app's hub service, as its page does, and waits for the end the hub reports.
+    /// </summary>
+    private static async Task RunJob(HrisContext ctx, Action<ProsopikoSignalrService, EventHandler<YpologismosProgressDto>> listen, Func<ProsopikoSignalrService, Task> start)
+    {
+        var hub = ctx.Services.GetRequiredService<ProsopikoSignalrService>();
+        var ended = new TaskCompletionSource();
+        listen(hub, (_, _) => ended.TrySetResult());
+        await hub.InitHubAsync();
+        await start(hub);
+        await ended.Task.WaitAsync(Wait);
     }
 
     [Theory]
