@@ -20,10 +20,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public bool TerminateRelatedDatesWhenApochorisi { get; set; }
 
         public List<ErgazomenosOrarioDto> OrariaErgazomenou { get; set; } = new();
-        public List<ErgazomenosGlossaDto> Glosses { get; set; }
-        public List<ErgazomenosTitlosSpoudonDto> TitloiSpoudon { get; set; }
-        public List<ErgazomenosEpimorfosiDto> Epimorfoseis { get; set; }
-        public List<ErgazomenosDeksiotitaDto> Deksiotites { get; set; }
+        public List<ErgazomenosGlossaDto> Glosses { get; set; } = new();
+        public List<ErgazomenosTitlosSpoudonDto> TitloiSpoudon { get; set; } = new();
+        public List<ErgazomenosEpimorfosiDto> Epimorfoseis { get; set; } = new();
+        public List<ErgazomenosDeksiotitaDto> Deksiotites { get; set; } = new();
         public List<MelosDto> Meloi { get; set; } = new();
         public List<ErgazomenosOikogeneiakiKatastasiDto> OikogeneiakesKatastaseis { get; set; } = new();
         public List<ErgazomenosAnapiriaDto> Anapiries { get; set; }

@@ -135,6 +135,11 @@ public class OrganogrammaScreensTests
         var app = ctx.RenderApp("/o/Ergazomenoi/");
 
         app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
+        // The filters' calendar button opens the chart's date, and the accepted date is shown.
+        await Act(app, () => app.Find("button:has(i.fa-calendar-alt)"), b => b.Click());
+        await Act(app, () => app.FindAll("input[type=date]").Last(), i => i.Change("2024-03-15"));
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποδοχή"), b => b.Click());
+        app.WaitForAssertion(() => Assert.Contains("[ 15/03/2024 ]", app.Markup), Wait);
     }
 
     [Fact]

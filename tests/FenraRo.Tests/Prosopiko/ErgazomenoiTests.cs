@@ -21,6 +21,52 @@ public class ErgazomenoiTests
 
         app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
         Assert.Contains("E001", app.Markup);
+        // The status filter starts on the active employees, named as the screens name them.
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-combobox input"), i => i.GetAttribute("value") == "Ενεργός"), Wait);
+    }
+
+    /// <summary>
+    /// Opens the card of a stored employee at one of its tabs.
+    /// </summary>
+    private static async Task<Bunit.IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App>> OpenCard(HrisContext ctx, object ergazomenosId, string tab)
+    {
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenosId}/");
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("a.k-link"), a => a.TextContent.Trim() == tab), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == tab).Click());
+        return app;
+    }
+
+    [Fact]
+    public async Task The_knowledge_tab_shows_the_employees_languages_and_its_empty_lists()
+    {
+        await using var ctx = await HrisContext.Start();
+        var glossa = await ctx.Store("Morfosi/Glossa", new { Perigrafi = "Αγγλικά", Kodikos = "EN" });
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Glosses = new[] { new { Id = 1, GlossaId = glossa["Id"], Glossa = "Αγγλικά" } } });
+
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Γνώσεις");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".gnoseis-section .k-combobox input"), i => i.GetAttribute("value") == "Αγγλικά"), Wait);
+        Assert.Equal(3, app.FindAll(".gnoseis-section").Count(s => s.TextContent.Contains("Δεν υπάρχουν στοιχεία")));
+    }
+
+    [Theory]
+    [InlineData("Αποσπάσεις/Εντάξεις", "ErgazomenosEntaksi", "TropoiEntaksis", "ForeasProeleusis")]
+    [InlineData("Αποσπάσεις/Αποχωρήσεις", "ErgazomenosApochorisi", "TropoiApochorisis", "ForeasApochorisis")]
+    public async Task An_entry_or_exit_opened_on_the_employee_card_shows_its_fields_and_saves_them(string list, string store, string tropoi, string foreas)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store($"Pairs/{tropoi}", new { Key = 1, Value = "Μετάταξη" });
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        await ctx.Store($"EntaksiApochorisi/{store}", new Dictionary<string, object> { ["ErgazomenosId"] = ergazomenos["Id"], [foreas] = "Δήμος Πειραιά" });
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Ένταξη / Αποχώρηση");
+
+        app.WaitForAssertion(() => app.FindAll(".card").Last(c => c.TextContent.Contains(list)).QuerySelector("button:has(i.fa-edit)")!.Click(), Wait);
+        Func<AngleSharp.Dom.IElement> input = () => app.FindAll("label").First(l => l.TextContent == "Φορέας").ParentElement!.QuerySelector("input")!;
+        app.WaitForAssertion(() => Assert.Equal("Δήμος Πειραιά", input().GetAttribute("value")), Wait);
+        await app.InvokeAsync(() => input().Change("Δήμος Αθηναίων"));
+        await app.InvokeAsync(() => app.FindAll(".card.my-0 .card-footer .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        Assert.Contains("Δήμος Αθηναίων", await Stored(ctx, $"api/EntaksiApochorisi/{store}/GetAll", "Δήμος Αθηναίων"));
     }
 
     [Theory]

@@ -41,13 +41,17 @@ public class YpologismosMisthodosiasTests
     {
         await using var ctx = await HrisContext.Start();
         var run = await ctx.Store("YpologismosMisthodosias", new { Perigrafi = "Μισθοδοσία Οκτωβρίου", Etos = 2024, Minas = 10 });
-        await ctx.Store("YpologismosMisthodosiasErgazomenos", new { YpologismosMisthodosiasId = (int)run["Id"], ErgazomenosId = 7, Afm = "123456789", KatastasiYpologismouErgazomenou = 1 });
+        await ctx.Store("YpologismosMisthodosiasErgazomenos", new { YpologismosMisthodosiasId = (int)run["Id"], ErgazomenosId = 7, Afm = "123456789", KatastasiYpologismouErgazomenou = 1,
+            Kodikos = "E007", Onoma = "Νίκος", Eponimo = "Παπαδόπουλος", OmadaYpologismouMisthodosias = "Διοίκηση" });
         await ctx.Store("YpologismosMisthodosiasErgazomenos", new { YpologismosMisthodosiasId = (int)run["Id"] + 100, ErgazomenosId = 8, Afm = "987654321", KatastasiYpologismouErgazomenou = 1 });
 
         var app = ctx.RenderApp($"/m/ypologismoi-misthodosias/{run["Id"]}");
 
         app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("987654321", app.Markup);
+        var row = app.FindAll("tbody tr").Single(r => r.TextContent.Contains("123456789")).Children.Select(c => c.TextContent.Trim()).ToList();
+        Assert.Equal(new[] { "E007", "Νίκος", "Παπαδόπουλος", "123456789" }, row.SkipWhile(c => c != "E007").Take(4));
+        Assert.Contains("Διοίκηση", row);
         Assert.Equal("Μισθοδοσία Οκτωβρίου", app.FindAll("label").First(l => l.TextContent.StartsWith("Περιγραφή")).ParentElement.QuerySelector("input").GetAttribute("value"));
     }
 
