@@ -29,6 +29,7 @@ public class ApiStore
     private readonly HashSet<string> _downloads;
     private readonly JObject _counts;
     private readonly JObject _searches;
+    private readonly JObject _ofSent;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -54,6 +55,7 @@ public class ApiStore
         _downloads = new HashSet<string>(json["Downloads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _counts = json["Counts"] as JObject ?? new JObject();
         _searches = json["Searches"] as JObject ?? new JObject();
+        _ofSent = json["OfSent"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -197,6 +199,16 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // A route under OfSent answers the stored items whose property named there holds the Id of
+            // an item sent (the entries of the lists chosen); "Property/Lines" answers their lines.
+            // They are read in the caller's shape, so the values they do not hold (nulls) are left out.
+            if (Named(_ofSent, method, path)?.ToString().Split('/') is [var by, .. var lines] && body is JArray sentItems)
+            {
+                var owned = items.Where(i => sentItems.Any(s => Get(i, by) is JToken v && string.Equals(v.ToString(), (s is JObject o ? IdOf(o) : s)?.ToString(), StringComparison.OrdinalIgnoreCase)));
+                var answered = (lines.Length == 0 ? owned : owned.SelectMany(i => Get(i, lines[0]) as JArray ?? new JArray())).Select(i => i.DeepClone()).ToList();
+                foreach (var none in answered.OfType<JObject>().SelectMany(i => i.Properties()).Where(p => p.Value.Type == JTokenType.Null).ToList()) none.Remove();
+                return Json(new JArray(answered));
+            }
             // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
             // was sent, any other name answers it (or what was sent, while there is none).
             if (_objectActions.Contains(name))
@@ -221,8 +233,9 @@ public class ApiStore
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
+            // A list read sent with filters (SearchColumns, Filters) answers the items that match them.
             if (_listActions.Contains(name))
-                return Json(new JArray(items));
+                return Json(new JArray(body is JObject query && (Get(query, "SearchColumns") ?? Get(query, "Filters")) is JArray ? Query(items, query, searched) : items));
             // A read whose route names the values in its segments answers the stored item that holds them.
             if (method == "GET" && named != null)
                 return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));

@@ -4,7 +4,8 @@ namespace FenraRo.Finance.FrontEnd.ViewModels;
 
 /// <summary>
 /// The sidebar menu of the app: the screens by area. Paths are relative to the base address;
-/// SectionIds are unique and ParentId points at the area an entry belongs to.
+/// SectionIds are unique and ParentId points at the area an entry belongs to. A list that draws only
+/// inside another screen (the measures of a statement, /esoda/metraeispraxhs) has no entry.
 /// </summary>
 public static class MenuClass
 {
@@ -31,7 +32,6 @@ public static class MenuClass
                 new MenuItem { SectionId = 21, ParentId = 2, Title = "Γραμμάτια Είσπραξης", Path = "esoda/grammatia" },
                 new MenuItem { SectionId = 22, ParentId = 2, Title = "Τριπλότυπα", Path = "esoda/triplotipa" },
                 new MenuItem { SectionId = 23, ParentId = 2, Title = "Κλείσιμο Ταμείου", Path = "esoda/kleisimotameiou" },
-                new MenuItem { SectionId = 24, ParentId = 2, Title = "Μέτρα Είσπραξης", Path = "esoda/metraeispraxhs" },
                 new MenuItem { SectionId = 25, ParentId = 2, Title = "Καταστάσεις Μέτρων Είσπραξης", Path = "esoda/katastasimetroneispraxhs" },
             }
         },

@@ -23,6 +23,8 @@ public class FinanceAppTests
         {
             app.WaitForAssertion(() => Assert.Contains("<h2>Οικονομική Διαχείριση</h2>", app.Markup), TimeSpan.FromSeconds(30));
             Assert.Contains("Έσοδα", app.Find("#layout-menu").TextContent);
+            // The statement's measures draw only inside a statement, so the menu does not name them.
+            Assert.DoesNotContain("Μέτρα Είσπραξης", app.Find("#layout-menu").TextContent);
         }
         else
         {

@@ -18,6 +18,10 @@ namespace FenraRo.Finance.FrontEnd.Shared.Abstract
         [Parameter] public string Label { get; set; }
         [Parameter] public bool IsDisabled { get; set; }
         [Parameter] public string EmptyOptionText { get; set; } = "";
+        /// <summary>
+        /// Where the pick list's drop-down opens; the line editors pass it empty (the default place).
+        /// </summary>
+        [Parameter] public string Position { get; set; }
 
         public ICollection<TItem> Items { get; set; }
         public TItem Item { get; set; }

@@ -1,4 +1,5 @@
 using Bunit;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace FenraRo.Tests.Finance.Screens;
@@ -39,5 +40,80 @@ public class EsodaTests
         var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/oikothen/GetByID/{stored["Id"]}"), s => s.Contains("Τέλη ύδρευσης"));
         Assert.Contains("Τέλη ύδρευσης", saved);
         Assert.Contains("\"OfeilethsId\":7", saved);
+    }
+
+    [Fact]
+    public async Task Receipt_takes_the_charges_of_a_stored_document_and_is_saved()
+    {
+        await using var ctx = await FinanceContext.Start();
+        // Stored first, so that it holds Id 1: the issuer the receipt options name.
+        await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        await ctx.Store("SeiresApodeixeon", new { SeiraId = 1, Perigrafi = "ΑΠ-Α", IsPos = false });
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = 2, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, PosostoFpa = 24m, PosoFpa = 24m, SinolikoPoso = 124m, XreosiId = (long?)null } }
+        });
+        await ctx.Store("triplotipa", new { OfeilethsId = (int)debtor["Id"] + 100, Seira = "ΠΕ", ArithmosTriplotipou = 6, Perigrafi = "Άλλου οφειλέτη" });
+
+        var app = ctx.OpenFromHome("/esoda/apodeixeis/0");
+        await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Πλατεία"));
+        app.WaitForAssertion(() => Assert.Equal("Κ-7", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("button[title=Παραστατικό]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        Assert.DoesNotContain("Άλλου οφειλέτη", app.Find(".k-window").TextContent);
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        await app.Act(() => app.Find("textarea[name=Aitiologia]"), e => e.Change("Μίσθωμα Μαρτίου"));
+        await app.Pick("TroposEispraxhsId", "Μετρητά");
+        await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/apodeixeisesodon"), s => s.Contains("Μίσθωμα Μαρτίου"));
+        var receipt = Newtonsoft.Json.Linq.JArray.Parse(saved).Single();
+        Assert.Equal(1, (int)receipt["YpalilosID"]);
+        Assert.Equal(124m, (decimal)receipt["Eggrafes"].Single()["SinolikoPoso"]);
+    }
+
+    [Fact]
+    public async Task New_oikothen_is_saved_for_the_installation_s_department_and_listed()
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        await ctx.Store("SeiresOikothen", new { SeiraId = 8, Perigrafi = "ΟΙΚ-Α" });
+        await ctx.Store("ofeiletes", new { Kodikos = "Κ-8", AFM = "800123456", Eponymia = "Οικοδομική Θεσσαλίας" });
+
+        var app = ctx.OpenFromHome("/esoda/oikothen/0");
+        await app.Pick("SeiraSelect", "ΟΙΚ-Α");
+        await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Θεσσαλίας"));
+        app.WaitForAssertion(() => Assert.Equal("Κ-8", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("textarea"), e => e.Input("Χρήση πεζοδρομίου"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/oikothen"), s => s.Contains("Χρήση πεζοδρομίου"));
+        Assert.Equal(1, (int)Newtonsoft.Json.Linq.JArray.Parse(saved).Single()["TmimaID"]);
+
+        await app.InvokeAsync(() => ctx.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/esoda/oikothen"));
+        app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
+
+    // Each line editor opens with its revenue-code (Κ.Α.) picker: a document's, a triplicate's
+    // (new ones are of direct collection, as the options say) and a receipt line's.
+    [Theory]
+    [InlineData("/esoda/parastatikaesodwn/0", "button", "Προσθήκη")]
+    [InlineData("/esoda/triplotipa/0", "button", "Προσθήκη εγγραφής")]
+    [InlineData("/esoda/apodeixeis/{id}", "tbody tr", "Τέλος πεζοδρομίου")]
+    public async Task Line_editor_opens_with_its_revenue_code_picker(string route, string opener, string text)
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("kaesodon", new { KA = "0452", AnalitikiPerigrafi = "Τέλη ύδρευσης" });
+        var receipt = await ctx.Store("apodeixeisesodon", new
+        {
+            SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
+            OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 1, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
+        });
+
+        var app = ctx.OpenFromHome(route.Replace("{id}", receipt["Id"].ToString()));
+        await app.Act(() => app.FindAll(opener).First(e => opener == "button" ? e.TextContent.Trim() == text : e.TextContent.Contains(text)), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.NotNull(app.Find(".k-window #KaSelect")), TimeSpan.FromSeconds(30));
     }
 }

@@ -24,6 +24,24 @@ public static class FinanceContextExtensions
     }
 
     /// <summary>
+    /// Waits (up to 30 s) for the element the page draws, then acts on it as the user would.
+    /// </summary>
+    public static async Task Act(this IRenderedComponent<FenraRo.Finance.FrontEnd.App> app, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act)
+    {
+        app.WaitForAssertion(() => find(), TimeSpan.FromSeconds(30));
+        await app.InvokeAsync(() => act(find()));
+    }
+
+    /// <summary>
+    /// Picks the entry of the drop-down list or combo box (by its id) that holds the text.
+    /// </summary>
+    public static async Task Pick(this IRenderedComponent<FenraRo.Finance.FrontEnd.App> app, string id, string text)
+    {
+        await app.Act(() => app.Find($"#{id} .k-input-inner"), e => { if (e.TagName == "INPUT") e.Focus(); else e.Click(); });
+        await app.Act(() => app.FindAll($"#{id} li.k-list-item").First(li => li.TextContent.Contains(text)), e => e.MouseDown());
+    }
+
+    /// <summary>
     /// Opens the app, waits for the sidebar to pick the fiscal year (the lists show their grids
     /// only then), and goes to the route as the menu would.
     /// </summary>

@@ -11,7 +11,7 @@ public class ListsTests
 {
     [Theory]
     [InlineData("/esoda/ofeiletes", "ofeiletes", "Eponymia", "Ταβέρνα Ο Μύλος")]
-    [InlineData("/esoda/oikothen", "oikothenlist", "Eponymia", "Αρτοποιείο Η Στάρι")]
+    [InlineData("/esoda/oikothen", "oikothen", "Eponymia", "Αρτοποιείο Η Στάρι")]
     [InlineData("/esoda/parastatikaesodwn", "triplotipa", "Eponymia", "Κάμπινγκ Ακτή")]
     [InlineData("/esoda/triplotipa", "triplotipa", "Eponymia", "Κτηνοτροφική Μονάδα")]
     [InlineData("/esoda/xrimatikoikatalogoi", "xrimatikoiKatalogoi", "PerigrafiKatalogou", "Τέλη κοιμητηρίου 2026")]

@@ -1,4 +1,5 @@
 using Bunit;
+using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -33,6 +34,30 @@ public class OtherScreensTests
 
         app.WaitForAssertion(() => Assert.Contains("Οικοδομική Θεσσαλίας", app.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Κατασχέσεις Μαρτίου", app.Markup);
+    }
+
+    [Fact]
+    public async Task Statement_of_collection_measures_is_created_from_a_stored_list()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var list = await ctx.Store("xrimatikoiKatalogoi", new { PerigrafiKatalogou = "Τέλη κοιμητηρίου 2026", Etos = "2026" });
+        var other = await ctx.Store("xrimatikoiKatalogoi", new { PerigrafiKatalogou = "Τέλη ύδρευσης 2025", Etos = "2025" });
+        await ctx.Store("XrimatikoiKatalogoiEggrafes", new { XrimatikosKatalogosId = list["Id"], OfeilethsEponymia = "Οικοδομική Θεσσαλίας", OfeilethsAfm = "800123456", SinolikoPoso = 310.5m });
+        await ctx.Store("XrimatikoiKatalogoiEggrafes", new { XrimatikosKatalogosId = other["Id"], OfeilethsEponymia = "Καφενείο Η Πλατεία", OfeilethsAfm = "099999999", SinolikoPoso = 45m });
+
+        var app = ctx.OpenFromHome("/esoda/katastasimetroneispraxhs/create/4");
+        await app.Act(() => app.Find("button[title='Προσθήκη Οφειλετών']"), e => e.Click());
+        await app.Act(() => app.FindAll(".k-window tbody tr").First(r => r.TextContent.Contains("Τέλη κοιμητηρίου 2026")).QuerySelector("input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Εισαγωγή Επιλεγμένων ΧΚ")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Οικοδομική Θεσσαλίας", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("Καφενείο Η Πλατεία", app.Markup);
+        await app.Act(() => app.Find("input[name=Aitiologia]"), e => e.Change("Κατασχέσεις Δεκεμβρίου"));
+        await app.InvokeAsync(() => app.Find("button[title=Δημιουργία]").Click());
+
+        var stored = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/katastasimetroneispraxhs"), s => s.Contains("Κατασχέσεις Δεκεμβρίου"));
+        Assert.Equal("800123456", (string)JArray.Parse(stored).Single()["MetraEispraxhs"].Single()["OfeilethsAFM"]);
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+        Assert.EndsWith($"/esoda/katastasimetroneispraxhs/{JArray.Parse(stored).Single()["Id"]}", navigation.Uri);
     }
 
     [Theory]

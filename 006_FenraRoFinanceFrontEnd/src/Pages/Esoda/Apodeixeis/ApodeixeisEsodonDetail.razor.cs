@@ -1361,9 +1361,15 @@ public class ApodeixeisEsodonDetail : ComponentBase
         builder.AddAttribute(35, "GridColumns", (RenderFragment) RenderGridColumns);
         builder.AddAttribute(36, "NoDataTemplate",
             (RenderFragment) (noData => noData.AddMarkupContent(0, "<strong>Δεν υπάρχουν εγγραφές.</strong>")));
+        // A row opens in the line window ("Δημιουργία/Προβολή Εγγραφής").
+        builder.AddAttribute(37, "OnRowClick", EventCallback.Factory.Create<GridRowClickEventArgs>(this, args =>
+        {
+            SelectedEggrafi = (ApodeixhEsodonEggrafiDto) args.Item;
+            IsEggrafiModalOpen = true;
+        }));
         // Keeps EggrafesGrid pointing at the live grid instance, so the add methods can call
         // Rebind after changing Model.Eggrafes in place.
-        builder.AddComponentReferenceCapture(37,
+        builder.AddComponentReferenceCapture(38,
             grid => EggrafesGrid = (TelerikGrid<ApodeixhEsodonEggrafiDto>) grid);
         builder.CloseComponent();
         builder.CloseElement();
