@@ -46,9 +46,10 @@ public class EsodaTests
     public async Task Receipt_takes_the_charges_of_a_stored_document_and_is_saved()
     {
         await using var ctx = await FinanceContext.Start();
-        // Stored first, so that it holds Id 1: the issuer the receipt options name.
-        await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
-        await ctx.Store("SeiresApodeixeon", new { SeiraId = 1, Perigrafi = "ΑΠ-Α", IsPos = false });
+        await ctx.Store("kaesodon", new { KA = "0311", AnalitikiPerigrafi = "Τέλη καθαριότητας" });
+        // The first employee stored is the issuer the receipt options name.
+        var issuer = await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        await ctx.Store("SeiresApodeixeon", new { SeiraId = 5, Perigrafi = "ΑΠ-Α", IsPos = false });
         var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
         await ctx.Store("triplotipa", new
         {
@@ -70,7 +71,8 @@ public class EsodaTests
 
         var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/apodeixeisesodon"), s => s.Contains("Μίσθωμα Μαρτίου"));
         var receipt = Newtonsoft.Json.Linq.JArray.Parse(saved).Single();
-        Assert.Equal(1, (int)receipt["YpalilosID"]);
+        Assert.Equal((int)issuer["Id"], (int)receipt["YpalilosID"]);
+        Assert.Equal(5, (int)receipt["SeiraId"]);
         Assert.Equal(124m, (decimal)receipt["Eggrafes"].Single()["SinolikoPoso"]);
     }
 
