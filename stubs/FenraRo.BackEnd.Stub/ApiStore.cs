@@ -37,6 +37,7 @@ public class ApiStore
     private readonly JObject _objectKeys;
     private readonly JObject _matches;
     private readonly JObject _jobs;
+    private readonly JObject _ofSent;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -70,6 +71,7 @@ public class ApiStore
         _objectKeys = json["ObjectKeys"] as JObject ?? new JObject();
         _matches = json["Matches"] as JObject ?? new JObject();
         _jobs = json["Jobs"] as JObject ?? new JObject();
+        _ofSent = json["OfSent"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -81,7 +83,7 @@ public class ApiStore
     {
         var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
-            return Json(fixedAnswer);
+            return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
@@ -128,6 +130,23 @@ public class ApiStore
         if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
+    }
+
+    /// <summary>
+    /// A fixed answer's value written "{Controller.Property}" is that property of the first item the
+    /// controller's store holds (null while it holds none), e.g. the local user's employee.
+    /// </summary>
+    private JToken WithStored(JToken answer)
+    {
+        answer = answer.DeepClone();
+        foreach (var value in (answer as JContainer)?.Descendants().OfType<JValue>().ToList() ?? [])
+        {
+            if (value.Value is not string text || Regex.Match(text, @"^\{([\w/]+)\.(\w+)\}$") is not { Success: true } named) continue;
+            JObject first = null;
+            if (_controllers.TryGetValue(named.Groups[1].Value, out var items)) lock (items) first = items.FirstOrDefault();
+            value.Replace(first == null ? JValue.CreateNull() : Get(first, named.Groups[2].Value)?.DeepClone() ?? JValue.CreateNull());
+        }
+        return answer;
     }
 
     /// <summary>
@@ -248,6 +267,16 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // A route under OfSent answers the stored items whose property named there holds the Id of
+            // an item sent (the entries of the lists chosen); "Property/Lines" answers their lines.
+            // They are read in the caller's shape, so the values they do not hold (nulls) are left out.
+            if (Named(_ofSent, method, path)?.ToString().Split('/') is [var by, .. var lines] && body is JArray sentItems)
+            {
+                var owned = items.Where(i => sentItems.Any(s => Get(i, by) is JToken v && string.Equals(v.ToString(), (s is JObject o ? IdOf(o) : s)?.ToString(), StringComparison.OrdinalIgnoreCase)));
+                var answered = (lines.Length == 0 ? owned : owned.SelectMany(i => Get(i, lines[0]) as JArray ?? new JArray())).Select(i => i.DeepClone()).ToList();
+                foreach (var none in answered.OfType<JObject>().SelectMany(i => i.Properties()).Where(p => p.Value.Type == JTokenType.Null).ToList()) none.Remove();
+                return Json(new JArray(answered));
+            }
             // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
             // was sent, any other name answers it (or what was sent, while there is none).
             // A controller under ObjectKeys keeps one such object per value of the filters named (By), sent
@@ -299,8 +328,9 @@ public class ApiStore
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
+            // A list read sent with filters (SearchColumns, Filters) answers the items that match them.
             if (_listActions.Contains(name))
-                return Json(new JArray(items));
+                return Json(new JArray(body is JObject query && (Get(query, "SearchColumns") ?? Get(query, "Filters")) is JArray ? Query(items, query, searched) : items));
             // A read whose route names the values in its segments answers the stored item that holds them.
             if (method == "GET" && named != null)
                 return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));

@@ -66,7 +66,7 @@ public sealed class HrisContext : BunitContext
         ctx.Services.RemoveAll<IAuthorizationPolicyProvider>();
         ctx.Services.AddSingleton<ILoggerProvider>(NullLoggerProvider.Instance);
         await HrisProgram.RegisterBlazorDI(ctx.Services, new HostEnvironment(address), new BlazorAppOptions { AppTitle = "HRIS", HrApp = HrApp.Misthodosia });
-        foreach (var name in new[] { "default", "authorizedClient" })
+        foreach (var name in new[] { "default", "authorizedClient", "CrudHttpClient" })
         {
             ctx.Services.AddHttpClient(name)
                .ConfigurePrimaryHttpMessageHandler(Handler)
