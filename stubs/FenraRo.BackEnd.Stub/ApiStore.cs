@@ -30,6 +30,15 @@ public class ApiStore
     private readonly JObject _counts;
     private readonly JObject _searches;
     private readonly JObject _rows;
+    private readonly JObject _parents;
+    private readonly JObject _ancestors;
+    private readonly JObject _namesAs;
+    private readonly JObject _lookups;
+    private readonly JObject _tallies;
+    private readonly JObject _objectKeys;
+    private readonly JObject _matches;
+    private readonly JObject _jobs;
+    private readonly JObject _ofSent;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -56,6 +65,15 @@ public class ApiStore
         _counts = json["Counts"] as JObject ?? new JObject();
         _searches = json["Searches"] as JObject ?? new JObject();
         _rows = json["Rows"] as JObject ?? new JObject();
+        _parents = json["Parents"] as JObject ?? new JObject();
+        _ancestors = json["Ancestors"] as JObject ?? new JObject();
+        _namesAs = json["NamesAs"] as JObject ?? new JObject();
+        _lookups = json["Lookups"] as JObject ?? new JObject();
+        _tallies = json["Tallies"] as JObject ?? new JObject();
+        _objectKeys = json["ObjectKeys"] as JObject ?? new JObject();
+        _matches = json["Matches"] as JObject ?? new JObject();
+        _jobs = json["Jobs"] as JObject ?? new JObject();
+        _ofSent = json["OfSent"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -67,7 +85,7 @@ public class ApiStore
     {
         var envelope = Named(_envelopes, http.Request.Method, path)?.ToString();
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
-            return Json(fixedAnswer);
+            return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
@@ -81,6 +99,30 @@ public class ApiStore
                 item[idName.ToString()] ??= item["Id"];
             result = Json(withIds);
         }
+        // A route under NamesAs answers each item's values also under the names its callers read them by.
+        if (Named(_namesAs, http.Request.Method, path) is JObject names && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } renamed)
+        {
+            var withNames = JToken.Parse(renamed.ResponseContent ?? "null");
+            foreach (var item in ((withNames as JObject)?["Data"] ?? withNames)?.OfType<JObject>() ?? [])
+                foreach (var (readName, storedName) in names)
+                    item[readName] = Get(item, storedName?.ToString());
+            result = Json(withNames);
+        }
+        // A route under Lookups answers each item, where it holds none, with a value of the item of another
+        // store that its id names ("store/{IdProperty}/Property"), under the name its callers read.
+        if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
+        {
+            var withValues = JToken.Parse(looked.ResponseContent ?? "null");
+            foreach (var item in ((withValues as JObject)?["Data"] ?? withValues)?.OfType<JObject>() ?? [])
+                foreach (var (readName, from) in lookups)
+                {
+                    var parts = from.ToString().Split('/');
+                    var at = Array.FindIndex(parts, p => p.StartsWith('{'));
+                    if (Get(item, readName) == null && Items(string.Join('/', parts[..at])).FirstOrDefault(i => SameId(i, Get(item, parts[at][1..^1]))) is JObject source)
+                        item[readName] = Get(source, parts[^1]);
+                }
+            result = Json(withValues);
+        }
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
@@ -93,6 +135,23 @@ public class ApiStore
         if (envelope != null && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answer)
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
+    }
+
+    /// <summary>
+    /// A fixed answer's value written "{Controller.Property}" is that property of the first item the
+    /// controller's store holds (null while it holds none), e.g. the local user's employee.
+    /// </summary>
+    private JToken WithStored(JToken answer)
+    {
+        answer = answer.DeepClone();
+        foreach (var value in (answer as JContainer)?.Descendants().OfType<JValue>().ToList() ?? [])
+        {
+            if (value.Value is not string text || Regex.Match(text, @"^\{([\w/]+)\.(\w+)\}$") is not { Success: true } named) continue;
+            JObject first = null;
+            if (_controllers.TryGetValue(named.Groups[1].Value, out var items)) lock (items) first = items.FirstOrDefault();
+            value.Replace(first == null ? JValue.CreateNull() : Get(first, named.Groups[2].Value)?.DeepClone() ?? JValue.CreateNull());
+        }
+        return answer;
     }
 
     /// <summary>
@@ -135,6 +194,13 @@ public class ApiStore
         // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
         if (_ownStores.Contains(name) && !key.EndsWith($"/{name}", StringComparison.OrdinalIgnoreCase)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
+        // Each item of a store under Tallies holds how many items of another store name it ("store/property").
+        foreach (var (property, source) in _tallies.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+        {
+            var from = source.ToString();
+            var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
+            lock (items) items.ForEach(i => i[property] = others.Count(o => SameId(i, Get(o, from.Split('/')[^1]))));
+        }
 
         lock (items)
         {
@@ -180,7 +246,10 @@ public class ApiStore
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     var index = items.FindIndex(i => SameId(i, IdOf(updated)));
                     if (index < 0) return NotFound(IdOf(updated));
-                    items[index] = (JObject)updated.DeepClone();
+                    // What the sender does not carry stays as stored.
+                    var kept = (JObject)items[index].DeepClone();
+                    kept.Merge(updated, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                    items[index] = kept;
                     return Json(items[index]);
                 case "DELETE" when rest.Length == 1 && (action.Equals("Delete", StringComparison.OrdinalIgnoreCase) || action == ""):
                     var removed = items.RemoveAll(i => SameId(i, rest[0]));
@@ -195,7 +264,8 @@ public class ApiStore
                     return found != null ? Json(found) : NotFound(rest[0]);
                 case "GET" when action == "" && rest.Length == 0:
                 case "GET" or "POST" when Regex.IsMatch(action, "^(GetAll|GetList)$", RegexOptions.IgnoreCase):
-                    return Json(new JArray(items));
+                    // A list whose route names values in its segments holds the items that hold them.
+                    return Json(new JArray(named == null ? items : items.Where(i => HoldsValues(i, named))));
                 case "POST" when action.Contains("PreviousNext", StringComparison.OrdinalIgnoreCase):
                     return Json(PreviousNext(items, body as JObject ?? new JObject()));
                 case "POST" when Regex.IsMatch(action, "Subset|GetPaged|PagedAndSorted", RegexOptions.IgnoreCase):
@@ -206,16 +276,32 @@ public class ApiStore
             // read: a page for a subset request, a Pair list, the list (names under ListActions in
             // the settings) or one object. A call that only acts is recorded in the log above and
             // answered with what it sent.
+            // A route under OfSent answers the stored items whose property named there holds the Id of
+            // an item sent (the entries of the lists chosen); "Property/Lines" answers their lines.
+            // They are read in the caller's shape, so the values they do not hold (nulls) are left out.
+            if (Named(_ofSent, method, path)?.ToString().Split('/') is [var by, .. var lines] && body is JArray sentItems)
+            {
+                var owned = items.Where(i => sentItems.Any(s => Get(i, by) is JToken v && string.Equals(v.ToString(), (s is JObject o ? IdOf(o) : s)?.ToString(), StringComparison.OrdinalIgnoreCase)));
+                var answered = (lines.Length == 0 ? owned : owned.SelectMany(i => Get(i, lines[0]) as JArray ?? new JArray())).Select(i => i.DeepClone()).ToList();
+                foreach (var none in answered.OfType<JObject>().SelectMany(i => i.Properties()).Where(p => p.Value.Type == JTokenType.Null).ToList()) none.Remove();
+                return Json(new JArray(answered));
+            }
             // The one object a controller keeps (settings: ObjectActions): Set... replaces it with what
             // was sent, any other name answers it (or what was sent, while there is none).
+            // A controller under ObjectKeys keeps one such object per value of the filters named (By), sent
+            // in a subset request or in the object's own; for values with none stored it answers Empty.
             if (_objectActions.Contains(name))
             {
+                var keys = _objectKeys.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject;
+                string KeyOf(JToken sent) => string.Join('|', keys?["By"]?.Values<string>().Select(f => FilterValue(sent, f)) ?? []);
+                var kept = items.Where(i => KeyOf(i) == KeyOf(body)).ToList();
                 if (name.StartsWith("Set", StringComparison.OrdinalIgnoreCase) && body is JObject replacing)
                 {
-                    items.Clear();
+                    items.RemoveAll(kept.Contains);
                     items.Add((JObject)replacing.DeepClone());
+                    kept = [items[^1]];
                 }
-                return Json(items.LastOrDefault() ?? body ?? new JObject());
+                return Json(kept.LastOrDefault() ?? keys?["Empty"] ?? body ?? new JObject());
             }
             if (method == "POST" && body is JObject request && (Get(request, "StartIndex") ?? Get(request, "Start")) != null && !_listActions.Contains(name))
                 return Json(Page(items, request, searched));
@@ -224,14 +310,36 @@ public class ApiStore
                 return Json(pairs);
             if (method is "GET" or "POST" && (name.EndsWith("Pairs", StringComparison.OrdinalIgnoreCase) || key.Equals("Pairs", StringComparison.OrdinalIgnoreCase)))
                 return Json(new JArray(items.Select(i => new JObject { ["Key"] = IdOf(i), ["Value"] = Describe(i) })));
-            // A Tree... read answers a tree, whatever its later segments name (e.g. WithOrganogrammaId).
+            // A Tree... read answers a tree of the items that hold the values its route names (e.g. the
+            // version asked): each under the item its parent property names (settings: Parents), the
+            // others under one root; whatever its later segments name (e.g. WithOrganogrammaId).
             if (method == "GET" && rest.FirstOrDefault()?.StartsWith("Tree", StringComparison.OrdinalIgnoreCase) == true)
-                return Json(new JObject { ["NodeData"] = null, ["children"] = new JArray(items.Select(i => new JObject { ["NodeData"] = i, ["children"] = new JArray() })) });
+            {
+                var shown = named == null ? items : items.Where(i => HoldsValues(i, named)).ToList();
+                var parent = _parents.GetValue(key, StringComparison.OrdinalIgnoreCase)?.ToString();
+                JObject Above(JObject item) => Get(item, parent) is JToken p ? shown.FirstOrDefault(h => SameId(h, p)) : null;
+                JArray Under(JObject above) => new(shown.Where(i => Above(i) == above).Select(i => new JObject { ["NodeData"] = i, ["children"] = Under(i) }));
+                return Json(new JObject { ["NodeData"] = null, ["children"] = Under(null) });
+            }
+            // A route under Ancestors answers the stored items above the one whose Id is sent under the
+            // property named, its parent first (settings: Parents).
+            if (Named(_ancestors, method, path) is JToken sentId && body is JObject child)
+            {
+                var parent = _parents.GetValue(key, StringComparison.OrdinalIgnoreCase)?.ToString();
+                var chain = new JArray();
+                for (var up = items.FirstOrDefault(i => SameId(i, Get(child, sentId.ToString()))); up != null && chain.Count < items.Count;)
+                    if ((up = Get(up, parent) is JToken p ? items.FirstOrDefault(i => SameId(i, p)) : null) != null) chain.Add(up);
+                return Json(chain);
+            }
+            // A route under Matches answers the stored items that hold the sent values of the properties named.
+            if (Named(_matches, method, path) is JArray matched && body is JObject wanted)
+                return Json(new JArray(items.Where(i => matched.Values<string>().All(p => Get(wanted, p) is JToken v && string.Equals(Get(i, p)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)))));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
+            // A list read sent with filters (SearchColumns, Filters) answers the items that match them.
             if (_listActions.Contains(name))
-                return Json(new JArray(items));
+                return Json(new JArray(body is JObject query && (Get(query, "SearchColumns") ?? Get(query, "Filters")) is JArray ? Query(items, query, searched) : items));
             // A read whose route names the values in its segments answers the stored item that holds them.
             if (method == "GET" && named != null)
                 return items.FirstOrDefault(i => HoldsValues(i, named)) is JObject match ? Json(match) : NotFound(named.ToString(Formatting.None));
@@ -263,6 +371,40 @@ public class ApiStore
                 return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
+    }
+
+    /// <summary>
+    /// What a store holds now (a copy of its list).
+    /// </summary>
+    public List<JObject> Items(string store)
+    {
+        if (!_controllers.TryGetValue(store ?? "", out var items)) return [];
+        lock (items) return items.ToList();
+    }
+
+    /// <summary>
+    /// The settings of a job that the notifications hub reports (Jobs), by its name.
+    /// </summary>
+    public JObject Job(string name) => _jobs.GetValue(name, StringComparison.OrdinalIgnoreCase) as JObject;
+
+    /// <summary>
+    /// Sets the values on the stored item of that Id, as the back end marks the item of a job at its end.
+    /// </summary>
+    public void Mark(string store, JToken id, JObject values)
+    {
+        if (!_controllers.TryGetValue(store ?? "", out var items)) return;
+        lock (items) items.FirstOrDefault(i => SameId(i, id))?.Merge(values);
+    }
+
+    /// <summary>
+    /// The value of the filter of that name in a subset request, or in the subset request an object carries.
+    /// </summary>
+    private static string FilterValue(JToken sent, string name)
+    {
+        if (sent is not JObject request) return null;
+        var filters = Get(request, "Filters") ?? (Get(request, "SubsetRequest") is JObject inner ? Get(inner, "Filters") : null);
+        return (filters as JArray)?.OfType<JObject>().FirstOrDefault(f => string.Equals((string)Get(f, "PropertyName"), name, StringComparison.OrdinalIgnoreCase)) is JObject filter
+            ? Get(filter, "Filter")?.ToString() : null;
     }
 
     /// <summary>
