@@ -411,7 +411,7 @@ public class StoicheioMisthodosiasIstorikoDetail : ComponentBase
 		builder.OpenElement(128, "div");
 		builder.AddAttribute(129, "class", "col-md-3");
 		builder.AddMarkupContent(130, "<label>Ειδική Κατηγορία ΑΠΔ</label>");
-		builder.OpenComponent<TelerikComboBox<Pair<ApdEidikiKatigoria?, string>, ApdEidikiKatigoria>>(131);
+		builder.OpenComponent<TelerikComboBox<Pair<ApdEidikiKatigoria?, string>, ApdEidikiKatigoria?>>(131);
 		builder.AddAttribute(132, "Class", "w-100");
 		builder.AddAttribute(133, "FilterOperator", StringFilterOperator.Contains);
 		builder.AddAttribute(134, "Data", ApdEidikesKatigories);
