@@ -1,3 +1,4 @@
+using AngleSharp.Dom;
 using Bunit;
 using FenraRo.Tests.HrisApp;
 using Newtonsoft.Json.Linq;
@@ -92,5 +93,31 @@ public class DiaxeirisiMisthodosiasTests
 
         app.WaitForAssertion(() => Assert.Contains("Επεξεργασία Πρότυπου Μισθοδοσίας", app.Markup), Wait);
         Assert.Contains("Πρότυπο ωρομισθίων", await ctx.BackEndClient.GetStringAsync("api/ProtypoMisthodosias/GetAll"));
+    }
+
+    [Fact]
+    public async Task A_payroll_item_history_row_saves_the_APD_category_and_EAP_code_picked()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("StoicheioMisthodosiasProtypo", new { AAEmfanisis = "01", Onoma = "Βασικός Μισθός", TyposOmadasStoicheiouMisthodosias = 1 });
+        var code = await ctx.Store("EapKodikosApodoxon", new { Perigrafi = "01 Τακτικές αποδοχές" });
+        var app = ctx.RenderApp("/Diaxeirisi/StoicheioMisthodosiasProtypo");
+        app.WaitForAssertion(() => app.FindAll("tbody tr").First(r => r.TextContent.Contains("Βασικός Μισθός")).QuerySelector("button.btn-outline-primary")!.Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Προσθήκη")).Click(), Wait);
+        void Pick(string label, string text)
+        {
+            IElement Combo() => app.FindAll(".k-window label").Last(l => l.TextContent == label).ParentElement!.QuerySelector(".k-combobox")!;
+            app.WaitForAssertion(() => Combo().QuerySelector("input")!.Focus(), Wait);
+            app.WaitForAssertion(() => Combo().QuerySelectorAll("li").First(li => li.TextContent == text).MouseDown(), Wait);
+        }
+
+        Pick("Ειδική Κατηγορία ΑΠΔ", "ΑΠΔ ΕΔΟΕΑΠ");
+        Pick("Κωδικός ΕΑΠ Αποδοχών", "01 Τακτικές αποδοχές");
+        await app.InvokeAsync(() => app.FindAll(".k-window button").Last(b => b.TextContent.Contains("Δημιουργία")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-window button"), b => b.TextContent.Contains("Αποθήκευση")), Wait);
+        var held = await ctx.BackEndClient.GetStringAsync("api/StoicheioMisthodosiasIstoriko/GetAll");
+        Assert.Contains("\"ApdEidikiKatigoria\":2", held);
+        Assert.Contains($"\"KodikosEAPTyposApodoxon\":{code["Id"]}", held);
     }
 }
