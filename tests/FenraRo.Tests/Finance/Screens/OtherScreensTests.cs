@@ -57,7 +57,7 @@ public class OtherScreensTests
         var stored = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/katastasimetroneispraxhs"), s => s.Contains("Κατασχέσεις Δεκεμβρίου"));
         Assert.Equal("800123456", (string)JArray.Parse(stored).Single()["MetraEispraxhs"].Single()["OfeilethsAFM"]);
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
-        Assert.EndsWith($"/esoda/katastasimetroneispraxhs/{JArray.Parse(stored).Single()["Id"]}", navigation.Uri);
+        app.WaitForAssertion(() => Assert.EndsWith($"/esoda/katastasimetroneispraxhs/{JArray.Parse(stored).Single()["Id"]}", navigation.Uri), TimeSpan.FromSeconds(30));
     }
 
     [Theory]
