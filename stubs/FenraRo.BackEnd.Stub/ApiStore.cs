@@ -39,6 +39,7 @@ public class ApiStore
     private readonly JObject _matches;
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
+    private readonly JObject _beside;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -74,6 +75,7 @@ public class ApiStore
         _matches = json["Matches"] as JObject ?? new JObject();
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
+        _beside = json["Beside"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -170,7 +172,21 @@ public class ApiStore
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
         // A route under Bodies sends its item inside an object, under the property named.
         if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
+        {
             body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
+            // A route under Beside stores on each item of that list a value sent beside it (item name: sent
+            // name); a list of values stores the item once for each of them.
+            if (Named(_beside, method, path) is JObject beside && body is JArray list)
+            {
+                var each = list.OfType<JObject>();
+                foreach (var (itemName, sentName) in beside)
+                {
+                    var values = Get(wrapped, sentName.ToString()) is JArray many ? many.ToList() : [Get(wrapped, sentName.ToString()) ?? JValue.CreateNull()];
+                    each = each.SelectMany(i => values.Select(v => { var copy = (JObject)i.DeepClone(); copy[itemName] = v.DeepClone(); return copy; })).ToList();
+                }
+                body = new JArray(each);
+            }
+        }
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
@@ -484,7 +500,7 @@ public class ApiStore
     /// Filters (SubsetRequest.Filters or SearchPagingDto.SearchColumns) and sorts the items. A
     /// filter on a property the item lacks does not count, one it holds as null never matches;
     /// "{a,b}" matches any of a, b; text matches by containment, a day ("dd/MM/yyyy") a date of
-    /// that day, other values by equality. A word sent on each of the searched
+    /// that day, an enum member's name its number, other values by equality. A word sent on each of the searched
     /// properties (settings: Searches) matches when any of them holds it.
     /// </summary>
     private static List<JObject> Query(List<JObject> items, JObject request, string[] searched = null)
@@ -499,7 +515,7 @@ public class ApiStore
 
         bool Matches(JObject item)
         {
-            var results = filters.Where(f => !words.Contains(f.Name) && item.GetValue(f.Name, StringComparison.OrdinalIgnoreCase) != null).Select(f => Match(item.GetValue(f.Name, StringComparison.OrdinalIgnoreCase), f.Value))
+            var results = filters.Where(f => !words.Contains(f.Name) && item.GetValue(f.Name, StringComparison.OrdinalIgnoreCase) != null).Select(f => Match(item.GetValue(f.Name, StringComparison.OrdinalIgnoreCase), f.Value, f.Name))
                 .Concat(filters.Where(f => words.Contains(f.Name)).GroupBy(f => f.Value).Where(word => word.Any(f => Get(item, f.Name) != null))
                     .Select(word => word.Any(f => Get(item, f.Name) is JToken v && Match(v, f.Value))))
                 .ToList();
@@ -518,7 +534,7 @@ public class ApiStore
         return rows.ToList();
     }
 
-    private static bool Match(JToken value, string filter)
+    private static bool Match(JToken value, string filter, string name = null)
     {
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
@@ -530,6 +546,11 @@ public class ApiStore
             var bounds = filter[1..^1].Split(',');
             return InRange(value, bounds[0], (a, b) => a >= b) && InRange(value, bounds[1], (a, b) => a <= b);
         }
+        // A member's name sent to filter a number matches that member of the front end's enum named
+        // after the property (EidosThesis: MoriodotisiEidosThesis).
+        if (value.Type == JTokenType.Integer && name != null && !long.TryParse(filter, out _)
+            && Enums.Value.Values.FirstOrDefault(t => t.Name.EndsWith(name, StringComparison.OrdinalIgnoreCase) && Enum.IsDefined(t, filter)) is Type enumType)
+            return (long)value == Convert.ToInt64(Enum.Parse(enumType, filter));
         // A day sent to filter a whole number (a year) matches that day's year.
         if (value.Type == JTokenType.Integer && DateTime.TryParseExact(filter, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day))
             return (long)value == day.Year;

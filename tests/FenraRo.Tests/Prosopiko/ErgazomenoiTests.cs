@@ -115,7 +115,26 @@ public class ErgazomenoiTests
         await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
 
         app.WaitForAssertion(() => Assert.Contains("Η δημιουργία των εγγραφών ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
-        app.WaitForAssertion(() => Assert.DoesNotContain("No records available", app.Find("tbody").TextContent), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("E001", app.Find("tbody").TextContent);
+    }
+
+    [Fact]
+    public async Task A_scoring_run_shows_the_employees_added_under_the_position_type_chosen()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        var run = await ctx.Store("Moriodotiseis", new { Perigrafi = "Προκήρυξη Τμηματαρχών", Katastasi = 1 });
+        var app = ProsopikoScreens.Open(ctx, $"/Moriodotiseis/Edit/{run["Id"]}/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll(".k-window label").First(l => l.TextContent == "Τμήμα").ParentElement!.QuerySelector("input[type=checkbox]")!.Change(true), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-window")), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Τμήμα").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find(".k-tabstrip-content tbody").TextContent), Wait);
     }
 
     [Fact]
