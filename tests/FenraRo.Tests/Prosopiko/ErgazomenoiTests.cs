@@ -135,6 +135,11 @@ public class ErgazomenoiTests
         await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Τμήμα").Click());
 
         app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find(".k-tabstrip-content tbody").TextContent), Wait);
+
+        // The entry is deleted from the run.
+        await app.InvokeAsync(() => app.Find(".k-tabstrip-content tbody button.btn-outline-danger").Click());
+        app.WaitForAssertion(() => app.Find(".k-dialog-buttongroup .btn-success").Click(), Wait);
+        app.WaitForAssertion(() => Assert.DoesNotContain("Παπαδόπουλος", app.Find(".k-tabstrip-content tbody").TextContent), Wait);
     }
 
     [Fact]

@@ -115,11 +115,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Moriodotis
             // Reached from the dialog's OnConfirm. When nothing is pending it does nothing, so a
             // repeated confirm makes no second delete call.
             if(IdToDelete.HasValue) {
-                // Deletes through the round-level service by IdToDelete, an employee-entry row Id.
+                // Deletes the employee entry of IdToDelete through the entries' service.
                 // Clearing IdToDelete hides the confirmation dialog on the next render. The grid
                 // is reloaded only after the delete call returns; if Delete throws, the id stays
                 // set and the dialog stays open.
-                await _moriodotiseisHttpService.Delete(IdToDelete.Value);
+                await _moriodotiseisErgazomenoiHttpService.Delete(IdToDelete.Value);
                 IdToDelete = null;
                 ReloadGridData();
             }
