@@ -167,8 +167,9 @@ public class ErgazomenosOrariaList : BaseList<ErgazomenosOrarioDto>
         builder.AddAttribute(11, "Template", (RenderFragment<object>)(context => templateBuilder =>
         {
             // Each row's OrarioId must be in OrarioList, which holds only short-period and extra
-            // schedules. First throws for any other id, and it also fails if this renders before
-            // OnInitializedAsync has filled OrarioList.
+            // schedules; First throws for any other id. The cell stays empty until
+            // OnInitializedAsync has filled OrarioList, whose end draws the rows again.
+            if (OrarioList == null) return;
             var onomaOrariou = OrarioList.Where(x => x.Id == (context as ErgazomenosOrarioDto).OrarioId).First();
             // The label is Perigrafi, a space, and the type's description, with " Πλήρες" added
             // when PliresOrario is set.
