@@ -21,6 +21,52 @@ public class ErgazomenoiTests
 
         app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Markup), Wait);
         Assert.Contains("E001", app.Markup);
+        // The status filter starts on the active employees, named as the screens name them.
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-combobox input"), i => i.GetAttribute("value") == "Ενεργός"), Wait);
+    }
+
+    /// <summary>
+    /// Opens the card of a stored employee at one of its tabs.
+    /// </summary>
+    private static async Task<Bunit.IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App>> OpenCard(HrisContext ctx, object ergazomenosId, string tab)
+    {
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenosId}/");
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("a.k-link"), a => a.TextContent.Trim() == tab), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == tab).Click());
+        return app;
+    }
+
+    [Fact]
+    public async Task The_knowledge_tab_shows_the_employees_languages_and_its_empty_lists()
+    {
+        await using var ctx = await HrisContext.Start();
+        var glossa = await ctx.Store("Morfosi/Glossa", new { Perigrafi = "Αγγλικά", Kodikos = "EN" });
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Glosses = new[] { new { Id = 1, GlossaId = glossa["Id"], Glossa = "Αγγλικά" } } });
+
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Γνώσεις");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".gnoseis-section .k-combobox input"), i => i.GetAttribute("value") == "Αγγλικά"), Wait);
+        Assert.Equal(3, app.FindAll(".gnoseis-section").Count(s => s.TextContent.Contains("Δεν υπάρχουν στοιχεία")));
+    }
+
+    [Theory]
+    [InlineData("Αποσπάσεις/Εντάξεις", "ErgazomenosEntaksi", "TropoiEntaksis", "ForeasProeleusis")]
+    [InlineData("Αποσπάσεις/Αποχωρήσεις", "ErgazomenosApochorisi", "TropoiApochorisis", "ForeasApochorisis")]
+    public async Task An_entry_or_exit_opened_on_the_employee_card_shows_its_fields_and_saves_them(string list, string store, string tropoi, string foreas)
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store($"Pairs/{tropoi}", new { Key = 1, Value = "Μετάταξη" });
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        await ctx.Store($"EntaksiApochorisi/{store}", new Dictionary<string, object> { ["ErgazomenosId"] = ergazomenos["Id"], [foreas] = "Δήμος Πειραιά" });
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Ένταξη / Αποχώρηση");
+
+        app.WaitForAssertion(() => app.FindAll(".card").Last(c => c.TextContent.Contains(list)).QuerySelector("button:has(i.fa-edit)")!.Click(), Wait);
+        Func<AngleSharp.Dom.IElement> input = () => app.FindAll("label").First(l => l.TextContent == "Φορέας").ParentElement!.QuerySelector("input")!;
+        app.WaitForAssertion(() => Assert.Equal("Δήμος Πειραιά", input().GetAttribute("value")), Wait);
+        await app.InvokeAsync(() => input().Change("Δήμος Αθηναίων"));
+        await app.InvokeAsync(() => app.FindAll(".card.my-0 .card-footer .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        Assert.Contains("Δήμος Αθηναίων", await Stored(ctx, $"api/EntaksiApochorisi/{store}/GetAll", "Δήμος Αθηναίων"));
     }
 
     [Theory]
@@ -54,6 +100,61 @@ public class ErgazomenoiTests
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         Assert.Contains("Αξιολόγηση 2025", await Stored(ctx, "api/Axiologiseis/GetAll", "Αξιολόγηση 2025"));
+    }
+
+    [Fact]
+    public async Task An_evaluation_gets_the_employees_chosen_for_it()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        var axiologisi = await ctx.Store("Axiologiseis", new { Perigrafi = "Αξιολόγηση 2026", EtosAfora = 2026 });
+        var app = ProsopikoScreens.Open(ctx, $"/Axiologiseis/Edit/{axiologisi["Id"]}/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η δημιουργία των εγγραφών ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("E001", app.Find("tbody").TextContent);
+    }
+
+    [Fact]
+    public async Task A_scoring_run_shows_the_employees_added_under_the_position_type_chosen()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        var run = await ctx.Store("Moriodotiseis", new { Perigrafi = "Προκήρυξη Τμηματαρχών", Katastasi = 1 });
+        var app = ProsopikoScreens.Open(ctx, $"/Moriodotiseis/Edit/{run["Id"]}/");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll(".k-window label").First(l => l.TextContent == "Τμήμα").ParentElement!.QuerySelector("input[type=checkbox]")!.Change(true), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-window")), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Τμήμα").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find(".k-tabstrip-content tbody").TextContent), Wait);
+
+        // The entry is deleted from the run.
+        await app.InvokeAsync(() => app.Find(".k-tabstrip-content tbody button.btn-outline-danger").Click());
+        app.WaitForAssertion(() => app.Find(".k-dialog-buttongroup .btn-success").Click(), Wait);
+        app.WaitForAssertion(() => Assert.DoesNotContain("Παπαδόπουλος", app.Find(".k-tabstrip-content tbody").TextContent), Wait);
+    }
+
+    [Fact]
+    public async Task The_employee_card_placements_tab_lists_the_employees_schedules()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", Katastasi = 1 });
+        var orario = await ctx.Store("Orario", new { Perigrafi = "Πρωινό 07:00-15:00", EidosOrariou = 3, Vardies = Array.Empty<object>() });
+        await ctx.Store("ErgazomenosOrario", new { ErgazomenosId = ergazomenos["Id"], OrarioId = orario["Id"], Apo = new DateTime(2026, 1, 1) });
+
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("a.k-link").First(a => a.TextContent.Contains("Τοποθετήσεις")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Πρωινό 07:00-15:00", app.Find(".k-tabstrip-content").TextContent), Wait);
+        Assert.Contains("01/01/2026", app.Find(".k-tabstrip-content").TextContent);
     }
 
     [Fact]
