@@ -143,8 +143,9 @@ public class ErgazomenosList : ComponentBase
             SelectedErgazomenoi = new List<ErgazomenosProsopikoListDto>(selectedErgazomenoi);
         }
 
-        // StateHasChanged passes the new Subset and selection to the grid, which receives them
-        // only as parameters on the next render.
+        // The table reads Subset as soon as this returns; when the answer came at once, inside a
+        // render, the re-render below is only queued, so the subset is handed to the table here.
+        if (DataTable != null) DataTable.Subset = Subset;
         StateHasChanged();
     }
 
