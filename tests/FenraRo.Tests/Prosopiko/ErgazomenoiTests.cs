@@ -63,7 +63,7 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => app.FindAll(".card").Last(c => c.TextContent.Contains(list)).QuerySelector("button:has(i.fa-edit)")!.Click(), Wait);
         Func<AngleSharp.Dom.IElement> input = () => app.FindAll("label").First(l => l.TextContent == "Φορέας").ParentElement!.QuerySelector("input")!;
         app.WaitForAssertion(() => Assert.Equal("Δήμος Πειραιά", input().GetAttribute("value")), Wait);
-        await app.InvokeAsync(() => input().Change("Δήμος Αθηναίων"));
+        app.WaitForAssertion(() => input().Change("Δήμος Αθηναίων"), Wait);
         await app.InvokeAsync(() => app.FindAll(".card.my-0 .card-footer .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         Assert.Contains("Δήμος Αθηναίων", await Stored(ctx, $"api/EntaksiApochorisi/{store}/GetAll", "Δήμος Αθηναίων"));

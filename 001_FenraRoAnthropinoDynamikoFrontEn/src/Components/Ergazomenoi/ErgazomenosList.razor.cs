@@ -126,6 +126,9 @@ public partial class ErgazomenosList : ComponentBase
     private async Task OnLoadSubset()
     {
         this.Subset = await this.ErgazomenosHttpService.GetErgazomenosMisthodosiaListSubset(this.SubsetRequest);
+        // The table reads Subset as soon as this returns; an answer that came at once, inside a
+        // render, would reach it only on a later render, so it is handed to the table here.
+        if (this.DataTable != null) this.DataTable.Subset = this.Subset;
 
         if (this.SelectedErgazomenoiIds?.Any() == true)
         {

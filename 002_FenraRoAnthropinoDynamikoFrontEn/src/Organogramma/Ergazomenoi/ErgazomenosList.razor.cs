@@ -80,6 +80,9 @@ public class ErgazomenosList : ComponentBase
     public async Task OnLoadSubset()
     {
         Subset = await ErgazomenosHttpService.GetSubsetErgazomenos(SubsetRequest);
+        // The table reads Subset as soon as this returns; an answer that came at once, inside a
+        // render, would reach it only on a later render, so it is handed to the table here.
+        if (DataTable != null) DataTable.Subset = Subset;
     }
 
     /// <summary>

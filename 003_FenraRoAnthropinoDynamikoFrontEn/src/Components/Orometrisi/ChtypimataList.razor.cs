@@ -76,6 +76,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
         public async Task OnLoadSubset()
         {
             Subset = await _orometrisiHttpService.GetEggrafesTermatikonSubset(SubsetRequest);
+            // The table reads Subset as soon as this returns; an answer that came at once, inside a
+            // render, would reach it only on a later render, so it is handed to the table here.
+            if (DataTable != null) DataTable.Subset = Subset;
         }
 
         private async Task AntlisiOrometrisis()
@@ -140,8 +143,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
             builder.AddAttribute(19, "InitialSorts", InitialSorts);
             builder.AddAttribute(20, "RequiredFilters", RequiredFilters);
             builder.AddAttribute(21, "OnLoadSubset", EventCallback.Factory.Create(this, OnLoadSubset));
-            // Subset is set inside OnLoadSubset. The callback is created with this as receiver, so
-            // this component re-renders afterwards and passes the new Subset down.
+            // Subset is set inside OnLoadSubset, which also hands it to the table; the callback is
+            // created with this as receiver, so this component re-renders afterwards as well.
             builder.AddAttribute(22, "Subset", Subset);
             builder.AddAttribute(23, "GridColumnsFragment", (RenderFragment)BuildGridColumns);
             // The table reference is captured only after the first render, so DataTable stays null
