@@ -91,6 +91,10 @@ public class ApiStore
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
             return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
+        // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures).
+        if (http.Request.Method == "GET" && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
+            && TryParse(whole.ResponseContent ?? "") is JObject heldIn)
+            result = Json(Get(heldIn, held.ToString()) ?? JValue.CreateNull());
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
@@ -99,17 +103,17 @@ public class ApiStore
         if (Named(_idsAs, http.Request.Method, path) is JToken idName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } read)
         {
             var withIds = JToken.Parse(read.ResponseContent ?? "null");
-            foreach (var item in ((withIds as JObject)?["Data"] ?? withIds)?.OfType<JObject>() ?? [])
+            foreach (var item in ItemsOf(withIds))
                 item[idName.ToString()] ??= item["Id"];
             result = Json(withIds);
         }
-        // A route under NamesAs answers each item's values also under the names its callers read them by.
+        // A route under NamesAs answers each item's values also under the names its callers read them by (where it holds them).
         if (Named(_namesAs, http.Request.Method, path) is JObject names && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } renamed)
         {
             var withNames = JToken.Parse(renamed.ResponseContent ?? "null");
-            foreach (var item in ((withNames as JObject)?["Data"] ?? withNames)?.OfType<JObject>() ?? [])
+            foreach (var item in ItemsOf(withNames))
                 foreach (var (readName, storedName) in names)
-                    item[readName] = Get(item, storedName?.ToString());
+                    if (Get(item, storedName?.ToString()) is JToken value) item[readName] = value;
             result = Json(withNames);
         }
         // A route under Lookups answers each item, where it holds none, with a value of the item of another
@@ -117,7 +121,7 @@ public class ApiStore
         if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
         {
             var withValues = JToken.Parse(looked.ResponseContent ?? "null");
-            foreach (var item in ((withValues as JObject)?["Data"] ?? withValues)?.OfType<JObject>() ?? [])
+            foreach (var item in ItemsOf(withValues))
                 foreach (var (readName, from) in lookups)
                 {
                     var parts = from.ToString().Split('/');
@@ -140,6 +144,12 @@ public class ApiStore
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
     }
+
+    /// <summary>
+    /// The items of an answer that renamings and lookups act on: a page's, a list's, or the one object answered.
+    /// </summary>
+    private static IEnumerable<JObject> ItemsOf(JToken answer) =>
+        (answer as JObject)?["Data"] is JArray page ? page.OfType<JObject>() : answer is JObject one ? [one] : answer?.OfType<JObject>() ?? [];
 
     /// <summary>
     /// A fixed answer's value written "{Controller.Property}" is that property of the first item the
