@@ -13,40 +13,44 @@ public class EsodaTests
     public async Task Receipts_list_shows_the_stored_receipts()
     {
         await using var ctx = await FinanceContext.Start();
-        await ctx.Store("apodeixeisesodon", new { SeiraAA = "Α/154", Eponymia = "Παπαδόπουλος Γιώργος", AFM = "123456789", EinaiEgkyro = true });
+        // Stored as the receipt's form sends it: the debtor's name under OfeilethsEponymia.
+        await ctx.Store("apodeixeisesodon", new { SeiraId = 5, AA = 154, OfeilethsEponymia = "Παπαδόπουλος Γιώργος", OfeilethsAFM = "123456789", Aitiologia = "Τέλη", EinaiEgkyro = true });
 
         var app = ctx.OpenFromHome("/esoda/apodeixeis");
 
-        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Γιώργος", app.Markup), TimeSpan.FromSeconds(30));
-        Assert.Contains("Α/154", app.Markup);
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Γιώργος", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
     [Fact]
-    public async Task Oikothen_detail_saves_the_changed_description()
+    public async Task Oikothen_reopens_with_its_debtor_and_charges_and_saves_the_changed_description()
     {
         await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        // Stored as the screen's save sends it: the charges under Eggrafes, the debtor by its id only.
         var stored = await ctx.Store("oikothen", new
         {
-            SeiraId = 1, AAOikothen = 12, HmerominiaEkdosis = new DateTime(2026, 3, 2), OfeilethsId = 7, TmimaId = 2, YpalilosId = 3,
-            EinaiEgkyro = true, Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία", Perigrafi = "Τέλη καθαριότητας",
-            Entries = new[] { new { Id = 1, KAID = 5, AAEggrafis = "1", Perigrafi = "Τέλος", Poso = 10m, SinolikoPoso = 10m } }
+            SeiraId = 1, AAOikothen = 12, HmerominiaEkdosis = new DateTime(2026, 3, 2), OfeilethsId = debtor["Id"], TmimaID = 2, YpalilosID = 3, EinaiEgkyro = true, Perigrafi = "Τέλη καθαριότητας",
+            Eggrafes = new[] { new { KAID = 5, AAEggrafis = "1", Perigrafi = "Τέλος κάδων", Poso = 10m, SinolikoPoso = 10m }, new { KAID = 6, AAEggrafis = "2", Perigrafi = "Τέλος πεζοδρομίου", Poso = 20m, SinolikoPoso = 20m } }
         });
 
         var app = ctx.RenderApp($"/esoda/oikothen/{stored["Id"]}");
-        app.WaitForAssertion(() => Assert.Contains("Καφενείο Η Πλατεία", app.Markup), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Equal("Κ-7", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        Assert.Equal("Καφενείο Η Πλατεία", app.Find("input[name=OfeiletisWriteEponymia]").GetAttribute("value"));
+        Assert.Contains("Τέλος κάδων", app.Find("tbody").TextContent);
+        Assert.Contains("Τέλος πεζοδρομίου", app.Find("tbody").TextContent);
         await app.InvokeAsync(() => app.Find("textarea").Input("Τέλη ύδρευσης"));
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
 
         var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/oikothen/GetByID/{stored["Id"]}"), s => s.Contains("Τέλη ύδρευσης"));
         Assert.Contains("Τέλη ύδρευσης", saved);
-        Assert.Contains("\"OfeilethsId\":7", saved);
+        Assert.Contains($"\"OfeilethsId\":{debtor["Id"]}", saved);
     }
 
     [Fact]
-    public async Task Receipt_takes_the_charges_of_a_stored_document_and_is_saved()
+    public async Task Receipt_takes_the_charges_of_a_stored_document_with_their_revenue_code_and_is_saved()
     {
         await using var ctx = await FinanceContext.Start();
-        await ctx.Store("kaesodon", new { KA = "0311", AnalitikiPerigrafi = "Τέλη καθαριότητας" });
+        var ka = await ctx.Store("kaesodon", new { KA = "0311", AnalitikiPerigrafi = "Τέλη καθαριότητας" });
         // The first employee stored is the issuer the receipt options name.
         var issuer = await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
         await ctx.Store("SeiresApodeixeon", new { SeiraId = 5, Perigrafi = "ΑΠ-Α", IsPos = false });
@@ -54,7 +58,7 @@ public class EsodaTests
         await ctx.Store("triplotipa", new
         {
             OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
-            Eggrafes = new[] { new { KaEsodonId = 2, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, PosostoFpa = 24m, PosoFpa = 24m, SinolikoPoso = 124m, XreosiId = (long?)null } }
+            Eggrafes = new[] { new { KaEsodonId = (int)ka["Id"], KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, PosostoFpa = 24m, PosoFpa = 24m, SinolikoPoso = 124m, XreosiId = (long?)null } }
         });
         await ctx.Store("triplotipa", new { OfeilethsId = (int)debtor["Id"] + 100, Seira = "ΠΕ", ArithmosTriplotipou = 6, Perigrafi = "Άλλου οφειλέτη" });
 
@@ -74,6 +78,7 @@ public class EsodaTests
         Assert.Equal((int)issuer["Id"], (int)receipt["YpalilosID"]);
         Assert.Equal(5, (int)receipt["SeiraId"]);
         Assert.Equal(124m, (decimal)receipt["Eggrafes"].Single()["SinolikoPoso"]);
+        Assert.Equal((int)ka["Id"], (int)receipt["Eggrafes"].Single()["KAID"]);
     }
 
     [Fact]

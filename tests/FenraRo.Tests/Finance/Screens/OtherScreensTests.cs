@@ -23,16 +23,21 @@ public class OtherScreensTests
     }
 
     [Fact]
-    public async Task Statement_of_collection_measures_opens_with_its_measures()
+    public async Task Statement_of_collection_measures_opens_with_its_debtors()
     {
         await using var ctx = await FinanceContext.Start();
-        (await ctx.BackEndClient.PostAsync("api/katastasimetroneispraxhs/Create", new StringContent(
-            "{\"AA\":14,\"Aitiologia\":\"Κατασχέσεις Μαρτίου\",\"HmeromhniaEkdoshs\":\"2026-03-10T00:00:00\"}", System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
-        await ctx.Store("KatastasiMetronEispraxhsDetails", new { AA = 1, Eponymia = "Οικοδομική Θεσσαλίας", AFM = "800123456" });
+        // Stored as the create page sends it, one measure for each debtor of the lists chosen.
+        (await ctx.BackEndClient.PostAsync("api/katastasimetroneispraxhs/Create", new StringContent(JObject.FromObject(new
+        {
+            AA = 14, Aitiologia = "Κατασχέσεις Μαρτίου", HmeromhniaEkdoshs = new DateTime(2026, 3, 10),
+            MetraEispraxhs = new[] { new { OfeilethsId = 6, OfeilethsEponymia = "Οικοδομική Θεσσαλίας", OfeilethsAFM = "800123456", SynolikoYpoloipo = 310.5m },
+                                     new { OfeilethsId = 7, OfeilethsEponymia = "Καφενείο Η Πλατεία", OfeilethsAFM = "099999999", SynolikoYpoloipo = 45m } }
+        }).ToString(), System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
         var app = ctx.OpenFromHome("/esoda/katastasimetroneispraxhs/1");
 
-        app.WaitForAssertion(() => Assert.Contains("Οικοδομική Θεσσαλίας", app.Markup), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Καφενείο Η Πλατεία", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        Assert.Contains("800123456", app.Find("tbody").TextContent);
         Assert.Contains("Κατασχέσεις Μαρτίου", app.Markup);
     }
 
