@@ -41,6 +41,7 @@ public class ApiStore
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
     private readonly JObject _beside;
+    private readonly JObject _defaults;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -78,6 +79,7 @@ public class ApiStore
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
         _beside = json["Beside"] as JObject ?? new JObject();
+        _defaults = json["Defaults"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -130,6 +132,15 @@ public class ApiStore
                         item[readName] = Get(source, parts[^1]);
                 }
             result = Json(withValues);
+        }
+        // A route under Defaults answers each item, where it holds none, with the values given there.
+        if (Named(_defaults, http.Request.Method, path) is JObject defaults && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } plain)
+        {
+            var withDefaults = JToken.Parse(plain.ResponseContent ?? "null");
+            foreach (var item in ItemsOf(withDefaults))
+                foreach (var (readName, value) in defaults)
+                    if (Get(item, readName) == null) item[readName] = value.DeepClone();
+            result = Json(withDefaults);
         }
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
