@@ -81,6 +81,35 @@ public class EsodaTests
         Assert.Equal((int)ka["Id"], (int)receipt["Eggrafes"].Single()["KAID"]);
     }
 
+    // A document's line reaches the receipt with its Κ.Α. and its kind (Παραστατικό), so its window
+    // saves it once the number the form asks for is entered.
+    [Fact]
+    public async Task Receipt_line_taken_from_a_document_saves_in_its_window()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var ka = await ctx.Store("kaesodon", new { KA = "0311", AnalitikiPerigrafi = "Τέλη καθαριότητας" });
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = (int)ka["Id"], KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/apodeixeis/0");
+        await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Πλατεία"));
+        app.WaitForAssertion(() => Assert.Equal("Κ-7", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("button[title=Παραστατικό]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        await app.Act(() => app.FindAll("tbody tr").First(r => r.TextContent.Contains("Μίσθωμα Μαρτίου")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("0311", app.Find(".k-window #KaSelect input").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find(".k-window input[name=ArithmosXreosis]"), e => e.Input("1"));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("1", app.FindAll("tbody tr").First(r => r.TextContent.Contains("Μίσθωμα Μαρτίου")).QuerySelectorAll("td")[1].TextContent), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("απαραίτητο", app.Find(".k-window").TextContent);
+    }
+
     [Fact]
     public async Task New_oikothen_is_saved_for_the_installation_s_department_and_listed()
     {
