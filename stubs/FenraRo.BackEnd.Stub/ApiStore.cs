@@ -36,6 +36,7 @@ public class ApiStore
     private readonly JObject _namesAs;
     private readonly JObject _lookups;
     private readonly JObject _tallies;
+    private readonly JObject _holds;
     private readonly JObject _objectKeys;
     private readonly JObject _matches;
     private readonly JObject _jobs;
@@ -73,6 +74,7 @@ public class ApiStore
         _namesAs = json["NamesAs"] as JObject ?? new JObject();
         _lookups = json["Lookups"] as JObject ?? new JObject();
         _tallies = json["Tallies"] as JObject ?? new JObject();
+        _holds = json["Holds"] as JObject ?? new JObject();
         _objectKeys = json["ObjectKeys"] as JObject ?? new JObject();
         _matches = json["Matches"] as JObject ?? new JObject();
         _jobs = json["Jobs"] as JObject ?? new JObject();
@@ -218,6 +220,13 @@ public class ApiStore
             var from = source.ToString();
             var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
             lock (items) items.ForEach(i => i[property] = others.Count(o => SameId(i, Get(o, from.Split('/')[^1]))));
+        }
+        // Each item of a store under Holds holds the items of another store that name it ("store/property").
+        foreach (var (property, source) in _holds.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+        {
+            var from = source.ToString();
+            var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
+            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, from.Split('/')[^1]))).Select(o => o.DeepClone())));
         }
 
         lock (items)

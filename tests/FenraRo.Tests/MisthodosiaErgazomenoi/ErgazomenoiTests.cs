@@ -67,6 +67,37 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_contracts_calculation_parameters_keep_the_group_and_base_salary_source_picked()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("OmadaYpologismouMisthodosias", new { Perigrafi = "Ομάδα Α" });
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisPerigrafi = "Αορίστου χρόνου", Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Συμβάσεις").Click(), Wait);
+        void OpenParametroi()
+        {
+            app.WaitForAssertion(() => app.Find(".k-tabstrip-content-item button.btn-outline-info").Click(), Wait);
+            app.WaitForAssertion(() => app.FindAll(".k-link").First(t => t.TextContent.Trim() == "Παράμετροι Υπολογισμού Μισθοδοσίας").Click(), Wait);
+        }
+        string Picked(string label) => app.FindAll("label").First(l => l.TextContent == label).ParentElement!.QuerySelector(".k-combobox input")!.GetAttribute("value");
+
+        OpenParametroi();
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη").Click(), Wait);
+        foreach (var (label, text) in new[] { ("Ομάδα Υπολογισμού Μισθοδοσίας", "Ομάδα Α"), ("Προέλευση Βασικού Μισθού", "Ελεύθερος") })
+        {
+            app.WaitForAssertion(() => Prosopiko.ProsopikoScreens.OpenList(app, label), Wait);
+            app.WaitForAssertion(() => app.FindAll("li.k-list-item").First(li => li.TextContent == text).MouseDown(), Wait);
+        }
+        await app.InvokeAsync(() => app.Find("button.mx-2:has(i.fa-save)").Click());
+        app.WaitForAssertion(() => Assert.Contains("Η δημιουργία ολοκληρώθηκε", app.Markup), Wait);
+
+        await app.InvokeAsync(() => app.Find(".k-window-actions button").Click());
+        OpenParametroi();
+        app.WaitForAssertion(() => Assert.Equal(("Ομάδα Α", "Ελεύθερος"), (Picked("Ομάδα Υπολογισμού Μισθοδοσίας"), Picked("Προέλευση Βασικού Μισθού"))), Wait);
+    }
+
+    [Fact]
     public async Task A_new_employee_is_created_from_what_was_entered_and_opens_at_its_address()
     {
         await using var ctx = await HrisContext.Start();
