@@ -44,6 +44,35 @@ public class AdeiologioTests
     }
 
     [Fact]
+    public async Task A_sick_leave_request_keeps_the_committee_and_its_state_picked()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosCustomPolicies", new { ErgazomenosId = ergazomenos["Id"], OrarioId = 1, OrarioPerigrafi = "Πρωινό 07:00-15:00" });
+        var eidos = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Αναρρωτική Άδεια", IsEnergi = true, EinaiAnarotiki = true });
+        var epitropi = await ctx.Store("YgeionomikiEpitropi", new { Perigrafi = "ΑΥΕ Πειραιά" });
+        var aitisi = await ctx.Store("Adeia/AitisiAdeias", new
+        {
+            ErgazomenosId = ergazomenos["Id"], Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", KatastasiAitisis = KatastasiAitisis.Ekkremis,
+            DiastimataAdeias = new[] { new { Id = 50, EidosAdeiasId = eidos["Id"], EidosAdeiasPerigrafi = "Αναρρωτική Άδεια", EidosAdeiasEinaiAnarotiki = true, Apo = new DateTime(2026, 3, 10), Eos = new DateTime(2026, 3, 12), Diarkeia = 3 } }
+        });
+
+        var app = ProsopikoScreens.Open(ctx, $"/Adeiologio/AitisiAdeias/{aitisi["Id"]}");
+        app.WaitForAssertion(() => app.Find(".stoixeia-aitisis-section-ygeionomiki input[type=checkbox]").Change(true), TimeSpan.FromSeconds(30));
+        foreach (var (label, text) in new[] { ("Υγειονομική Επιτροπή", "ΑΥΕ Πειραιά"), ("Κατάσταση Υγειονομικής", "Εγκεκριμένη") })
+        {
+            // The section moves once the employee's limits arrive, so the list is opened and picked from at once.
+            app.WaitForAssertion(() => { ProsopikoScreens.OpenList(app, label); app.FindAll("li.k-list-item").First(li => li.TextContent == text).MouseDown(); }, TimeSpan.FromSeconds(30));
+        }
+        app.FindAll("button.btn-primary").Single(b => b.TextContent.Contains("θήκευση")).Click();
+
+        JObject saved = null;
+        for (var i = 0; i < 50 && saved?["YgeionomikiEpitropiId"]?.Type is null or JTokenType.Null; i++, await Task.Delay(100))
+            saved = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Adeia/AitisiAdeias/GetById/{aitisi["Id"]}"));
+        Assert.Equal(((int)epitropi["Id"]!, (int)KatastasiYgeionomikisEpitropisAitisis.Egkekrimeni), ((int)saved["YgeionomikiEpitropiId"]!, (int)saved["KatastasiYgeionomikisEpitropis"]!));
+    }
+
+    [Fact]
     public async Task A_request_as_the_form_saves_it_shows_in_the_leave_book()
     {
         await using var ctx = await HrisContext.Start();

@@ -16,7 +16,7 @@ public partial class AitisiAdeiasStoixeiaYgeionomikisEpitropis
     public AitisiAdeiasDto Model { get; set; }
 
     /// <summary>
-    /// Items are shown by Key and bound by Value, which is the committee id.
+    /// Items are shown by Value and bound by Key, which is the committee id.
     /// </summary>
     [Parameter]
     public List<Pair<int, string>> YgeionomikesEpitropes { get; set; }
