@@ -120,6 +120,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
             {
                 this.VardiologioDto.KeliVardiasDtos.Add(kv);
                 KeliVardiasVms.Add(new KeliVardiasVm(kv));
+                _BuildVisibleKeliaRelatedStuff();
             }
 
             this.IsCreatingVardia = false;

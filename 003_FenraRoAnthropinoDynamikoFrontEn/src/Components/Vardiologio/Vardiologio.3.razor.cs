@@ -126,7 +126,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                     builder.AddMarkupContent(54, "\r\n                            ");
                     // The multiselect needs a List, so the Vardies of the chosen Orario are copied
                     // into a new list on every render.
-                    var vardies = SelectedOrario?.Vardies.ToList() ?? new List<OrarioVardiaDto>();
+                    var vardies = SelectedOrario?.Vardies?.ToList() ?? new List<OrarioVardiaDto>();
                     builder.OpenComponent<TelerikMultiSelect<OrarioVardiaDto, int>>(55);
                     builder.AddAttribute(56, "Class", "w-100");
                     builder.AddAttribute(57, "FilterOperator", StringFilterOperator.Contains);
