@@ -25,6 +25,21 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-combobox input"), i => i.GetAttribute("value") == "Ενεργός"), Wait);
     }
 
+    [Fact]
+    public async Task A_deleted_employee_leaves_the_list_at_once()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Άννα", KatastasiErgazomenou = 1 });
+
+        var app = ctx.RenderApp("/Ergazomenoi");
+        app.WaitForAssertion(() => app.FindAll("tbody tr").Single(r => r.TextContent.Contains("Γεωργίου")).QuerySelector("button.btn-outline-danger")!.Click(), Wait);
+        await app.InvokeAsync(() => app.Find(".k-dialog-buttongroup button.btn-success").Click());
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Γεωργίου", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent);
+    }
+
     /// <summary>
     /// Opens the card of a stored employee at one of its tabs.
     /// </summary>

@@ -157,7 +157,7 @@ public class ErgazomenosList : ComponentBase
             // IdToDelete.HasValue, closes on the next render.
             await ErgazomenosHttpService.Delete(IdToDelete.Value);
             IdToDelete = null;
-            await OnLoadSubset();
+            DataTable.ReloadGridData();
         }
     }
 
