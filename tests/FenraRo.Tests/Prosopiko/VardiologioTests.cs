@@ -36,8 +36,12 @@ public class VardiologioTests
         var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
         app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
-        app.WaitForAssertion(() => app.Find(".ergazomenos-listing div").Click(), TimeSpan.FromSeconds(30));
-        app.WaitForAssertion(() => app.Find(".keli-vardias button.btn-outline-primary").Click(), TimeSpan.FromSeconds(30));
+        // A reload of the employee list drops its ticks, so the employee is ticked again until the cell offers it.
+        app.WaitForAssertion(() =>
+        {
+            if (app.FindAll(".ergazomenos-listing .fa-square").Any()) app.Find(".ergazomenos-listing div").Click();
+            app.Find(".keli-vardias button.btn-outline-primary").Click();
+        }, TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => Assert.Contains("Πρωινή (1)", app.Markup), TimeSpan.FromSeconds(30));
         app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση βαρδιών")).Click();
 
@@ -58,14 +62,18 @@ public class VardiologioTests
         var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
         app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
-        app.WaitForAssertion(() => app.Find(".ergazomenos-listing div").Click(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Ανάθεση σε προκαθορισμένη Βάρδια")).Click(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.Find("button:has(i.fa-plus)").Click(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.Find(".k-window input.form-control[type=text]").Change("Έκτακτη"), TimeSpan.FromSeconds(30));
         app.FindAll(".k-window button").Single(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
 
         app.WaitForAssertion(() => Assert.Contains("Έκτακτη", app.Find(".keli-vardias").TextContent), TimeSpan.FromSeconds(30));
-        app.WaitForAssertion(() => app.Find(".keli-vardias button.btn-outline-primary").Click(), TimeSpan.FromSeconds(30));
+        // As above: the employee is ticked again until the new cell offers it.
+        app.WaitForAssertion(() =>
+        {
+            if (app.FindAll(".ergazomenos-listing .fa-square").Any()) app.Find(".ergazomenos-listing div").Click();
+            app.Find(".keli-vardias button.btn-outline-primary").Click();
+        }, TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση βαρδιών")).Click(), TimeSpan.FromSeconds(30));
 
         var saved = "";
