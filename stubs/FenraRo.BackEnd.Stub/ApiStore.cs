@@ -41,6 +41,9 @@ public class ApiStore
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
     private readonly JObject _beside;
+    private readonly JObject _defaults;
+    private readonly JObject _collects;
+    private readonly JObject _detached;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -78,6 +81,9 @@ public class ApiStore
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
         _beside = json["Beside"] as JObject ?? new JObject();
+        _defaults = json["Defaults"] as JObject ?? new JObject();
+        _collects = json["Collects"] as JObject ?? new JObject();
+        _detached = json["Detached"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -127,6 +133,11 @@ public class ApiStore
                 }
             result = Json(withValues);
         }
+        // A route under Detached answers only the items of its answer that are out of the tree: with no parent
+        // under the property named and no item of the answer under them.
+        if (Named(_detached, http.Request.Method, path) is JToken parentName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
+            && TryParse(whole.ResponseContent ?? "") is JArray all)
+            result = Json(new JArray(all.OfType<JObject>().Where(i => Get(i, parentName.ToString()) == null && !all.OfType<JObject>().Any(o => SameId(i, Get(o, parentName.ToString()))))));
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
@@ -219,13 +230,23 @@ public class ApiStore
             var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
             lock (items) items.ForEach(i => i[property] = others.Count(o => SameId(i, Get(o, from.Split('/')[^1]))));
         }
+        // Each item of a store under Collects holds, under a property, the values of a property of the items of
+        // another store that name it ("store/{IdProperty}/Property", or "store/{IdProperty}/other/{IdProperty}/Property"
+        // for the property of the item of another store that each of them names), e.g. the units an employee is placed in.
+        foreach (var (property, source) in _collects.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+        {
+            var parts = source.ToString().Split('/');
+            var by = Array.FindIndex(parts, p => p.StartsWith('{'));
+            var others = Items(string.Join('/', parts[..by]));
+            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, parts[by][1..^1]))).Select(o => ValueAt(o, parts[(by + 1)..])).Where(v => v != null)));
+        }
 
         lock (items)
         {
             switch (method)
             {
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JObject created:
-                    created = (JObject)created.DeepClone();
+                    created = WithDefaults(key, (JObject)created.DeepClone());
                     var id = Interlocked.Increment(ref _lastId);
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
@@ -255,7 +276,7 @@ public class ApiStore
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
                     var createdItems = createdList.OfType<JObject>().Select(each =>
                     {
-                        var copy = (JObject)each.DeepClone();
+                        var copy = WithDefaults(key, (JObject)each.DeepClone());
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
                         items.Add(copy);
@@ -277,6 +298,10 @@ public class ApiStore
                     // A Delete posted with the item removes the stored item of its Id.
                     items.RemoveAll(i => SameId(i, IdOf(deleting)));
                     return Json(deleting);
+                case "PATCH" when named != null && items.FirstOrDefault(i => SameId(i, Get(named, "Id"))) is JObject patched:
+                    // A PATCH whose route names values (settings: Routes) sets them on the stored item of the Id it names.
+                    patched.Merge(named, new JsonMergeSettings { MergeNullValueHandling = MergeNullValueHandling.Merge });
+                    return Json(patched);
                 case "GET" when action.EndsWith("ById", StringComparison.OrdinalIgnoreCase) && rest.Length == 1:
                 case "GET" when action == "" && rest.Length == 1 && items.Any(i => SameId(i, rest[0])):
                     var found = items.FirstOrDefault(i => SameId(i, rest[0]));
@@ -409,6 +434,32 @@ public class ApiStore
     {
         if (!_controllers.TryGetValue(store ?? "", out var items)) return [];
         lock (items) return items.ToList();
+    }
+
+    /// <summary>
+    /// The value of an item's property ("Property"), or of the item of another store that its id names
+    /// ("store/{IdProperty}/Property").
+    /// </summary>
+    private JToken ValueAt(JObject item, string[] path)
+    {
+        var at = Array.FindIndex(path, p => p.StartsWith('{'));
+        if (at < 0) return Get(item, path[^1]);
+        var named = Items(string.Join('/', path[..at])).FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
+        return named == null ? null : ValueAt(named, path[(at + 1)..]);
+    }
+
+    /// <summary>
+    /// A new item of a store under Defaults, with the values named there where the sender sent none.
+    /// </summary>
+    private JObject WithDefaults(string store, JObject created)
+    {
+        foreach (var (name, value) in _defaults.GetValue(store, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+            if (Get(created, name) == null)
+            {
+                created.Properties().FirstOrDefault(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase))?.Remove();
+                created[name] = value.DeepClone();
+            }
+        return created;
     }
 
     /// <summary>
@@ -549,6 +600,8 @@ public class ApiStore
 
     private static bool Match(JToken value, string filter, string name = null)
     {
+        // A list matches when one of its values does.
+        if (value is JArray values) return values.Any(v => Match(v, filter, name));
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
         // A null never matches a value.
@@ -626,15 +679,15 @@ public class ApiStore
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
             if (to == null) continue;
             // Segments written "{Name}" in the route it names take the called route's next segments
-            // as the values of those properties.
+            // as the values of those properties (none where no segment is left).
             var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
             var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
             var rest = segments.Skip(n).ToArray();
             if (names.Count > 0)
             {
                 named = new JObject();
-                foreach (var (name, value) in names.Zip(rest))
-                    named[name] = long.TryParse(value, out var number) ? number : value;
+                foreach (var (name, at) in names.Select((n, i) => (n, i)))
+                    named[name] = at >= rest.Length ? JValue.CreateNull() : long.TryParse(rest[at], out var number) ? number : rest[at];
                 rest = rest.Skip(names.Count).ToArray();
             }
             return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
