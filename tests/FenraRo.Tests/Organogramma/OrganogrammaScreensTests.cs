@@ -323,6 +323,127 @@ public class OrganogrammaScreensTests
             held.Select(t => ((string)t["Titlos"]).Split(" (")[0]));
     }
 
+    [Fact]
+    public async Task A_unit_added_in_the_tree_and_positions_made_in_bulk_show_in_their_default_lists()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        await ctx.Store("EidosMonadas", new { Perigrafi = "Διεύθυνση", Ierarchia = 5 });
+        var app = ctx.RenderApp("/OrganogrammaTree");
+        await Act(app, () => app.Find("button:has(i.fa-4x)"), e => e.Click());
+        await Act(app, () => app.Find("input[name='titlos']"), e => e.Change("Διεύθυνση Διοίκησης"));
+        await Act(app, () => app.Find("form .k-combobox input"), e => e.Focus());
+        await Act(app, () => app.Find("li.k-list-item"), e => e.MouseDown());
+        await Act(app, () => app.Find("form input[role=switch]"), e => e.Change(true));
+        await app.InvokeAsync(() => app.Find("form").Submit());
+        var unit = (await Held(ctx, "Monada/GetAll", h => h.Any())).Single();
+
+        app = ctx.RenderApp("/Monades");
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Find("tbody").TextContent), Wait);
+
+        app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Μαζική Δημιουργία Θέσεων")), e => e.Click());
+        await Act(app, () => app.Find(".k-window input[type=number]:not([disabled])"), e => e.Change("1"));
+        await Act(app, () => app.Find(".k-window tbody input[role=switch]"), e => e.Change(true));
+        await Act(app, () => app.FindAll(".k-window button").Last(b => b.TextContent.Contains("Δημιουργία")), e => e.Click());
+        await Held(ctx, "Thesi/GetAll", h => h.Any());
+
+        app = ctx.RenderApp("/Theseis");
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης ΘΕΣΗ 1", app.Find("tbody").TextContent), Wait);
+    }
+
+    [Fact]
+    public async Task A_unit_moved_unlinked_and_linked_again_is_stored_under_its_new_parent()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        var root = await ctx.Store("Monada", new { Titlos = "Γενική Διεύθυνση", EidosMonadasId = 1, OrganogrammaVersionId = version["Id"] });
+        var other = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Οικονομικών", EidosMonadasId = 2, OrganogrammaVersionId = version["Id"], GoneasId = root["Id"] });
+        var unit = await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας", EidosMonadasId = 3, OrganogrammaVersionId = version["Id"], GoneasId = root["Id"] });
+        var app = ctx.RenderApp("/OrganogrammaTree");
+        var node = (JToken id) => app.Find($"li:has(> div [data-nid='{id}'])");
+        async Task<JToken> Parent(Func<JToken, bool> moved) => (await Held(ctx, $"Monada/GetMonadaById/{unit["Id"]}", h => moved(h["GoneasId"])))["GoneasId"];
+
+        await Act(app, () => node(unit["Id"]), e => e.DragStart());
+        await app.InvokeAsync(() => node(other["Id"]).Drop());
+        Assert.Equal((int)other["Id"], (int)await Parent(p => p.Type == JTokenType.Integer && (int)p == (int)other["Id"]));
+
+        await Act(app, () => app.Find($"#m-node-{unit["Id"]} button[title='Αποσύνδεση από το δέντρο']"), e => e.Click());
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent == "Ναι"), e => e.Click());
+        Assert.Equal(JTokenType.Null, (await Parent(p => p.Type == JTokenType.Null)).Type);
+
+        await Act(app, () => app.Find($"#m-node-{root["Id"]} button[title='Σύνδεση στο δέντρο']"), e => e.Click());
+        await Act(app, () => app.Find(".k-window .k-combobox input"), e => e.Focus());
+        await Act(app, () => Assert.Single(app.FindAll(".k-window li.k-list-item")), e => e.MouseDown());
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Αποθήκευση")).Click());
+        Assert.Equal((int)root["Id"], (int)await Parent(p => p.Type == JTokenType.Integer));
+    }
+
+    [Fact]
+    public async Task A_position_shows_the_chart_and_unit_it_is_in_and_moves_to_another_unit()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = chart["Id"] });
+        var other = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Οικονομικών", OrganogrammaId = chart["Id"] });
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος", MonadaId = unit["Id"] });
+        var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+        var unitCombo = () => app.FindAll("label").First(l => l.TextContent == "Μονάδα").ParentElement!.ParentElement!.QuerySelector(".k-combobox input")!;
+
+        app.WaitForAssertion(() => Assert.Equal("Διεύθυνση Διοίκησης", unitCombo().GetAttribute("value")), Wait);
+        Assert.Contains(app.FindAll("input"), i => i.GetAttribute("value") == "Κεντρικό Οργανόγραμμα");
+        await app.InvokeAsync(() => unitCombo().Focus());
+        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == "Διεύθυνση Οικονομικών"), e => e.MouseDown());
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        var held = await Held(ctx, $"Monada/GetThesiById/{position["Id"]}", h => (int)h["MonadaId"] == (int)other["Id"]);
+        Assert.Equal((int)other["Id"], (int)held["MonadaId"]);
+    }
+
+    [Fact]
+    public async Task The_placements_of_a_position_name_their_employees()
+    {
+        await using var ctx = await HrisContext.Start();
+        var employee = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Afm = "123456789", Amka = "01018012345" });
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος" });
+        await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = position["Id"], Apo = new DateTime(2024, 1, 1) });
+
+        var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος", app.Find(".k-tabstrip tbody").TextContent), Wait);
+        Assert.Contains("123456789", app.Find(".k-tabstrip tbody").TextContent);
+        Assert.Contains("01018012345", app.Find(".k-tabstrip tbody").TextContent);
+    }
+
+    [Fact]
+    public async Task The_unit_filter_keeps_the_employees_placed_on_the_units_positions()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        foreach (var (title, surname) in new[] { ("Διεύθυνση Οικονομικών", "Παπαδόπουλος"), ("Διεύθυνση Προσωπικού", "Νικολάου") })
+        {
+            var unit = await ctx.Store("Monada", new { Titlos = title, EidosMonadasId = 1, OrganogrammaId = chart["Id"], OrganogrammaVersionId = version["Id"] });
+            var position = await ctx.Store("Thesi", new { Titlos = $"Προϊστάμενος {title}", MonadaId = unit["Id"] });
+            var employee = await ctx.Store("Ergazomenos", new { Eponimo = surname, Onoma = "Γιώργος", KatastasiErgazomenou = 1 });
+            await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = position["Id"], Apo = new DateTime(2024, 1, 1) });
+        }
+        var app = ctx.RenderApp("/o/Ergazomenoi/");
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), Wait);
+
+        await Act(app, () => app.Find(".k-multiselect > span.form-control"), e => e.Click());
+        await Act(app, () => app.Find("li.k-list-item"), e => e.Click());
+        // The units' list opens once they have loaded (a click before that finds it disabled).
+        for (var end = DateTime.Now + Wait; !app.FindAll("li.k-list-item").Any() && DateTime.Now < end; await Task.Delay(200))
+            await app.InvokeAsync(() => app.FindAll(".k-multiselect > span.form-control")[1].Click());
+        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == "Διεύθυνση Οικονομικών"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Νικολάου", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent);
+    }
+
     [Theory]
     [InlineData("Δεντρο Οργανογρ.", "Οργανόγραμμα")]
     [InlineData("Μονάδες", "Μονάδες")]
