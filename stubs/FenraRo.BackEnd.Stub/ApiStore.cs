@@ -686,8 +686,8 @@ public class ApiStore
             if (names.Count > 0)
             {
                 named = new JObject();
-                foreach (var (name, at) in names.Select((n, i) => (n, i)))
-                    named[name] = at >= rest.Length ? JValue.CreateNull() : long.TryParse(rest[at], out var number) ? number : rest[at];
+                for (var i = 0; i < names.Count; i++)
+                    named[names[i]] = i >= rest.Length ? JValue.CreateNull() : long.TryParse(rest[i], out var number) ? number : rest[i];
                 rest = rest.Skip(names.Count).ToArray();
             }
             return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
