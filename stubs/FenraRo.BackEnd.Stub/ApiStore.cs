@@ -150,8 +150,8 @@ public class ApiStore
         }
         // A route under Detached answers only the items of its answer that are out of the tree: with no parent
         // under the property named and no item of the answer under them.
-        if (Named(_detached, http.Request.Method, path) is JToken parentName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
-            && TryParse(whole.ResponseContent ?? "") is JArray all)
+        if (Named(_detached, http.Request.Method, path) is JToken parentName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } answered
+            && TryParse(answered.ResponseContent ?? "") is JArray all)
             result = Json(new JArray(all.OfType<JObject>().Where(i => Get(i, parentName.ToString()) == null && !all.OfType<JObject>().Any(o => SameId(i, Get(o, parentName.ToString()))))));
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
