@@ -41,6 +41,10 @@ public class ApiStore
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
     private readonly JObject _beside;
+    private readonly JObject _sets;
+    private readonly JObject _moves;
+    private readonly JObject _unions;
+    private readonly JObject _makes;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -78,6 +82,10 @@ public class ApiStore
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
         _beside = json["Beside"] as JObject ?? new JObject();
+        _sets = json["Sets"] as JObject ?? new JObject();
+        _moves = json["Moves"] as JObject ?? new JObject();
+        _unions = json["Unions"] as JObject ?? new JObject();
+        _makes = json["Makes"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -189,6 +197,10 @@ public class ApiStore
                 body = new JArray(each);
             }
         }
+        // A route under Sets stores the sent item with the values given there ("{Today}": today's date).
+        if (Named(_sets, method, path) is JObject sets && body is JObject setOn)
+            foreach (var (setName, value) in sets)
+                setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified) });
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
@@ -220,8 +232,46 @@ public class ApiStore
             lock (items) items.ForEach(i => i[property] = others.Count(o => SameId(i, Get(o, from.Split('/')[^1]))));
         }
 
+        // A route under Moves moves the stored items it names (the Id after it, or each one sent) into the store
+        // named; "store/{Property}": the ids sent name them by that property, among those holding the route's values.
+        if (Named(_moves, method, path)?.ToString().Split("/{") is [var into, .. var byProperty])
+        {
+            var ids = body is JArray sentIds ? sentIds.Select(i => i.ToString()).ToList() : [rest.LastOrDefault()];
+            List<JObject> moved;
+            lock (items) items.RemoveAll((moved = items.Where(i => (named == null || HoldsValues(i, named)) && ids.Contains(Get(i, byProperty.FirstOrDefault()?.TrimEnd('}') ?? "Id")?.ToString())).ToList()).Contains);
+            var target = _controllers.GetOrAdd(into, _ => new List<JObject>());
+            lock (target) target.AddRange(moved);
+            return Json(new JArray(moved));
+        }
+        // A route under Unions answers, as a page, the items of the stores named, each with the values given there
+        // where it holds none.
+        if (Named(_unions, method, path) is JObject unions)
+            return Json(Page(unions.Properties().SelectMany(u => Items(u.Name).Select(i =>
+            {
+                var one = (JObject)i.DeepClone();
+                foreach (var (valueName, value) in Made((JObject)u.Value, i, named)) one[valueName] = Get(one, valueName) ?? value;
+                return one;
+            })).ToList(), body as JObject ?? new JObject(), searched));
+        // A route under Makes stores, for each item of the store named that holds every value given there, an item
+        // of those values, unless one holding the same is stored.
+        if (Named(_makes, method, path) is JObject makes)
+            lock (items)
+            {
+                var made = makes.Properties().SelectMany(m => Items(m.Name).Select(i => Made((JObject)m.Value, i, named)))
+                    .Where(m => m.Properties().All(p => p.Value.Type != JTokenType.Null) && !items.Any(i => m.Properties().All(p => JToken.DeepEquals(Get(i, p.Name), p.Value)))).ToList();
+                made.ForEach(m => { m["Id"] = Interlocked.Increment(ref _lastId); items.Add(m); });
+                return Json(new JArray(made));
+            }
+
         lock (items)
         {
+            // A route under Matches answers the stored items that hold the sent values of the properties named
+            // (or, named stored: sent, the sent values of other names).
+            if (Named(_matches, method, path) is JContainer matched && body is JObject wanted)
+            {
+                var sentAs = matched is JObject byName ? byName.Properties().Select(p => (Stored: p.Name, Sent: p.Value.ToString())) : matched.Values<string>().Select(p => (Stored: p, Sent: p));
+                return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)))));
+            }
             switch (method)
             {
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JObject created:
@@ -360,9 +410,6 @@ public class ApiStore
                     if ((up = Get(up, parent) is JToken p ? items.FirstOrDefault(i => SameId(i, p)) : null) != null) chain.Add(up);
                 return Json(chain);
             }
-            // A route under Matches answers the stored items that hold the sent values of the properties named.
-            if (Named(_matches, method, path) is JArray matched && body is JObject wanted)
-                return Json(new JArray(items.Where(i => matched.Values<string>().All(p => Get(wanted, p) is JToken v && string.Equals(Get(i, p)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)))));
             // A list read by ids ("...ByIds") answers the stored items that have those ids.
             if (_listActions.Contains(name) && name.EndsWith("ByIds", StringComparison.OrdinalIgnoreCase) && body is JArray ids)
                 return Json(new JArray(items.Where(i => ids.Any(id => SameId(i, id)))));
@@ -400,6 +447,23 @@ public class ApiStore
                 return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
+    }
+
+    /// <summary>
+    /// The values given, each written "{Property}" taken from the item (else from the route's values); one
+    /// written with such parts is the text they make, or the day it reads as ("{Etos}-{Minas}-{Imera}").
+    /// </summary>
+    private static JObject Made(JObject values, JObject from, JObject named) =>
+        new(values.Properties().Select(v => new JProperty(v.Name, Filled(v.Value, from, named) ?? JValue.CreateNull())));
+
+    private static JToken Filled(JToken value, JObject from, JObject named)
+    {
+        if (value.Type != JTokenType.String || !value.ToString().Contains('{')) return value.DeepClone();
+        JToken Part(string name) => Get(from, name) ?? (named == null ? null : Get(named, name));
+        if (Regex.Match(value.ToString(), @"^\{(\w+)\}$") is { Success: true } whole) return Part(whole.Groups[1].Value)?.DeepClone();
+        var missing = false;
+        var text = Regex.Replace(value.ToString(), @"\{(\w+)\}", m => Part(m.Groups[1].Value)?.ToString() ?? (missing = true).ToString());
+        return missing ? null : DateTime.TryParseExact(text, "yyyy-M-d", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day) ? day : text;
     }
 
     /// <summary>
