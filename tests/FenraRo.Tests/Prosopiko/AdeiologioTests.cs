@@ -72,6 +72,24 @@ public class AdeiologioTests
     }
 
     [Fact]
+    public async Task A_request_submitted_on_its_form_is_pending_with_its_submission_date()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosCustomPolicies", new { ErgazomenosId = ergazomenos["Id"], OrarioId = 1, OrarioPerigrafi = "Πρωινό 07:00-15:00" });
+        var aitisi = await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = ergazomenos["Id"], KatastasiAitisis = KatastasiAitisis.Nea, DiastimataAdeias = Array.Empty<object>() });
+
+        var app = ProsopikoScreens.Open(ctx, $"/Adeiologio/AitisiAdeias/{aitisi["Id"]}");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Υποβολή").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() => Assert.Contains("Εκκρεμής", app.Find(".card-header").TextContent), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("δεν έχει Υποβληθεί", app.Markup);
+        var stored = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Adeia/AitisiAdeias/GetById/{aitisi["Id"]}"));
+        Assert.Equal(DateTime.Today, (DateTime?)stored["ImerominiaYpovolis"]);
+    }
+
+    [Fact]
     public async Task The_leave_limits_list_shows_the_limits_of_its_year()
     {
         // The app runs in Greek (Program sets it); the list reads back its year's dates as Greek dates.

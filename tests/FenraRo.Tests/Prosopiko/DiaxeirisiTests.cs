@@ -69,6 +69,21 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task The_years_holidays_are_made_from_the_holiday_kinds_with_a_fixed_day()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("EidosArgias", new { Perigrafi = "Θεοφάνεια", TyposArgias = 1, Imera = 6, Minas = 1 });
+        await ctx.Store("EidosArgias", new { Perigrafi = "Αγίου Πνεύματος", TyposArgias = 1, ImeresApoPascha = 50 });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/Argia");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Αυτόματη Δημιουργία")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains($"06/01/{DateTime.Now.Year}", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("Θεοφάνεια", app.Find("tbody").TextContent);
+        Assert.DoesNotContain("Αγίου Πνεύματος", app.Find("tbody").TextContent);
+    }
+
+    [Fact]
     public async Task A_leave_kind_created_on_its_page_is_stored_and_its_page_moves_to_its_id()
     {
         await using var ctx = await HrisContext.Start();

@@ -71,7 +71,6 @@ public class ErgazomenoiTests
 
     [Theory]
     [InlineData("/anapiries", "Anapiria/AnapiriaErgazomenou", "Κινητική")]
-    [InlineData("/entaksi-apochorisi", "EntaksiApochorisi", "Δήμος Αθηναίων")]
     [InlineData("/arxeia", "ErgazomenoiEggrafa", "ptyxio.pdf")]
     [InlineData("/Moriodotiseis", "Moriodotiseis", "Μοριοδότηση Α")]
     [InlineData("/ArcheiaErgani", "ArcheiaErgani", "Αρχείο Ε3")]
@@ -87,6 +86,31 @@ public class ErgazomenoiTests
         var app = ctx.RenderApp(route);
 
         app.WaitForAssertion(() => Assert.Contains(text, app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task The_entries_and_exits_list_shows_the_entries_and_exits_stored_on_the_employee_card()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = 1, ForeasProeleusis = "Δήμος Πάτρας", ImerominiaEntaksis = new DateTime(2026, 2, 1), ImerominiaApofasis = (DateTime?)null });
+        await ctx.Store("EntaksiApochorisi/ErgazomenosApochorisi", new { ErgazomenosId = 1, ForeasApochorisis = "Δήμος Βόλου", ImerominiaApochorisis = new DateTime(2026, 6, 30) });
+
+        var app = ProsopikoScreens.Open(ctx, "/entaksi-apochorisi");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Ένταξη") && r.TextContent.Contains("Δήμος Πάτρας") && r.TextContent.Contains("01/02/2026")), Wait);
+        Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Αποχώρηση") && r.TextContent.Contains("Δήμος Βόλου") && r.TextContent.Contains("30/06/2026"));
+    }
+
+    [Fact]
+    public async Task A_disabilities_row_shows_its_employees_name_and_afm()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Ζαχαρίου", Onoma = "Άννα", Afm = "090000045" });
+        await ctx.Store("Anapiria/AnapiriaErgazomenou", new { ErgazomenosId = ergazomenos["Id"], Perigrafi = "Κινητική", PosostoAnapirias = 67 });
+
+        var app = ProsopikoScreens.Open(ctx, "/anapiries");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Ζαχαρίου") && r.TextContent.Contains("Άννα") && r.TextContent.Contains("090000045")), Wait);
     }
 
     [Fact]

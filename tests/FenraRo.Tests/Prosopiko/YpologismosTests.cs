@@ -69,7 +69,7 @@ public class YpologismosTests
     }
 
     [Fact]
-    public async Task An_employee_excluded_from_a_calculation_leaves_its_employees()
+    public async Task An_employee_excluded_from_a_calculation_shows_on_its_excluded_tab_and_comes_back_on_restore()
     {
         await using var ctx = await HrisContext.Start();
         var run = await ctx.Store(Calculations, new { Perigrafi = "Κλιμάκια Απριλίου", Katastasi = 3, LogosYpologismou = 1, ErgazomenoiYpologismouTotalCount = 2 });
@@ -88,6 +88,13 @@ public class YpologismosTests
 
         app.WaitForAssertion(() => Assert.DoesNotContain("Κωνσταντίνου Νίκος", app.Markup), Wait);
         Assert.Contains("Παπαδόπουλος Νίκος", app.Markup);
+
+        await app.InvokeAsync(() => app.FindAll("a.nav-link").First(a => a.TextContent.Contains("Εξαιρούμενοι Εργαζόμενοι")).Click());
+        app.WaitForAssertion(() => app.FindAll("tbody tr").Single(r => r.TextContent.Contains("Κωνσταντίνου Νίκος")).QuerySelector("input[type=checkbox]")!.Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΕΠΑΝΑΦΟΡΑ")).Click());
+
+        // Back among the calculation's employees, whose rows offer the exclusion.
+        app.WaitForAssertion(() => Assert.NotNull(app.FindAll("tbody tr").Single(r => r.TextContent.Contains("Κωνσταντίνου Νίκος")).QuerySelector("button[title^='Εξαιρεση']")), Wait);
     }
 
     [Fact]
