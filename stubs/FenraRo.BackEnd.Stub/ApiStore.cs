@@ -41,6 +41,7 @@ public class ApiStore
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
     private readonly JObject _beside;
+    private readonly JObject _gathers;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -78,6 +79,7 @@ public class ApiStore
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
         _beside = json["Beside"] as JObject ?? new JObject();
+        _gathers = json["Gathers"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -117,13 +119,16 @@ public class ApiStore
         if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
         {
             var withValues = JToken.Parse(looked.ResponseContent ?? "null");
-            foreach (var item in ((withValues as JObject)?["Data"] ?? withValues)?.OfType<JObject>() ?? [])
+            var rows = (withValues as JObject)?["Data"] ?? withValues;
+            // One item answered alone (a Get...ById) is looked up as that item.
+            foreach (var item in rows is JObject one ? [one] : rows?.OfType<JObject>() ?? [])
                 foreach (var (readName, from) in lookups)
                 {
                     var parts = from.ToString().Split('/');
                     var at = Array.FindIndex(parts, p => p.StartsWith('{'));
-                    if (Get(item, readName) == null && Items(string.Join('/', parts[..at])).FirstOrDefault(i => SameId(i, Get(item, parts[at][1..^1]))) is JObject source)
-                        item[readName] = Get(source, parts[^1]);
+                    if (Get(item, readName) == null && Items(string.Join('/', parts[..at])).FirstOrDefault(i => SameId(i, Get(item, parts[at][1..^1]))) is JObject source
+                        && Get(source, parts[^1]) is JToken value)
+                        item[readName] = value;
                 }
             result = Json(withValues);
         }
@@ -175,7 +180,11 @@ public class ApiStore
         // A route under Bodies sends its item inside an object, under the property named.
         if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
         {
-            body = wrapped.GetValue(bodyProperty.ToString(), StringComparison.OrdinalIgnoreCase);
+            // Written "Property/Name": a list of plain values (ids), each stored as an item that holds it under Name.
+            var (sentList, valueName) = bodyProperty.ToString().Split('/') is [var listName, var heldAs] ? (listName, heldAs) : (bodyProperty.ToString(), null);
+            body = wrapped.GetValue(sentList, StringComparison.OrdinalIgnoreCase);
+            if (valueName != null && body is JArray plain)
+                body = new JArray(plain.Select(v => v as JObject ?? new JObject { [valueName] = v }));
             // A route under Beside stores on each item of that list a value sent beside it (item name: sent
             // name); a list of values stores the item once for each of them.
             if (Named(_beside, method, path) is JObject beside && body is JArray list)
@@ -188,6 +197,15 @@ public class ApiStore
                 }
                 body = new JArray(each);
             }
+        }
+        // A route under Gathers answers, under each name of Ids, its Each filled for the id sent under the
+        // property named there (for each id of a list, a list).
+        if (Named(_gathers, method, path) is JObject gather && body is JObject askedFor)
+        {
+            var answer = new JObject();
+            foreach (var (answerName, sentName) in gather["Ids"] as JObject ?? new JObject())
+                answer[answerName] = Get(askedFor, sentName.ToString()) is JArray ids ? new JArray(ids.Select(id => Fill(gather["Each"], id))) : Fill(gather["Each"], Get(askedFor, sentName.ToString()));
+            return Json(answer);
         }
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
@@ -400,6 +418,46 @@ public class ApiStore
                 return Json(items[stored] = (JObject)changed.DeepClone());
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
+    }
+
+    /// <summary>
+    /// A Gathers template filled for an id: "{Id}" is the id, "{Store}" the stored item of that id,
+    /// "{Store.Property}" a value of it, "{Store[Property]}" the stored items whose Property holds the id, and a
+    /// trailing "[Name=Value]" keeps the items of a list that hold Value. A list of one template holds it once
+    /// for each item of the list that its placeholder finds; an object's "" takes the properties of what its
+    /// placeholder finds, beside its own.
+    /// </summary>
+    private JToken Fill(JToken template, JToken id, string placeholder = null, JToken found = null)
+    {
+        switch (template)
+        {
+            case JValue { Type: JTokenType.String } text when Regex.Match((string)text, @"^\{(.+)\}$") is { Success: true } named:
+                return named.Groups[1].Value == placeholder ? found.DeepClone() : Found(named.Groups[1].Value, id);
+            case JArray { Count: 1 } each when (each[0] is JContainer inner ? inner.DescendantsAndSelf() : [each[0]]).OfType<JValue>().Select(v => Regex.Match(v.ToString(), @"^\{(.+)\}$")).FirstOrDefault(m => m.Success) is { } listed:
+                return new JArray((Found(listed.Groups[1].Value, id) as JArray ?? []).Select(item => Fill(each[0], id, listed.Groups[1].Value, item)));
+            case JObject shape:
+                var filled = new JObject();
+                foreach (var (name, value) in shape) if (name != "") filled[name] = Fill(value, id, placeholder, found);
+                if (shape.ContainsKey("") && Fill(shape[""], id, placeholder, found) is JObject spread)
+                    foreach (var property in spread.Properties()) filled[property.Name] ??= property.Value.DeepClone();
+                return filled;
+            default:
+                return template?.DeepClone();
+        }
+    }
+
+    private JToken Found(string path, JToken id)
+    {
+        if (path == "Id") return id;
+        var parts = Regex.Match(path, @"^([\w/]+?)((?:\.\w+)*)(?:\[(\w+)(?:=([^\]]*))?\])?$");
+        var store = Items(parts.Groups[1].Value);
+        if (parts.Groups[3].Success && !parts.Groups[4].Success)
+            return new JArray(store.Where(i => string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), id?.ToString(), StringComparison.OrdinalIgnoreCase)));
+        JToken value = store.FirstOrDefault(i => SameId(i, id));
+        foreach (var name in parts.Groups[2].Value.Split('.', StringSplitOptions.RemoveEmptyEntries)) value = value is JObject o ? Get(o, name) : null;
+        if (parts.Groups[4].Success && value is JArray list)
+            value = new JArray(list.OfType<JObject>().Where(i => string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), parts.Groups[4].Value, StringComparison.OrdinalIgnoreCase)));
+        return value?.DeepClone() ?? JValue.CreateNull();
     }
 
     /// <summary>
