@@ -124,33 +124,16 @@ public class ApdEapTests
     }
 
     [Fact]
-    public async Task The_merge_shows_the_employees_and_sends_the_merge()
+    public async Task The_merge_shows_the_employees_with_their_contracts_and_members_and_sends_the_merge()
     {
         await using var ctx = await HrisContext.Start();
-        object Info(int id, string eponymo) => new
-        {
-            Ergazomenos = new { Id = id, Eponymo = eponymo },
-            Simvaseis = Array.Empty<object>(), Logariasmoi = Array.Empty<object>(), Oraria = Array.Empty<object>(),
-            OikogeneiakesKatastasis = Array.Empty<object>(), Tekna = Array.Empty<object>(), Sizigoi = Array.Empty<object>(),
-            AllaMeloi = Array.Empty<object>(), Spoudes = Array.Empty<object>(), Glosses = Array.Empty<object>(),
-            Epimorfoseis = Array.Empty<object>(), Deksiotites = Array.Empty<object>(),
-            KartesOrometrisis = new { Plithos = 3 }, Proipiresies = new { Plithos = 0 }, AmoivesPoines = new { Plithos = 0 },
-            YpiresiakesMetavoles = new { Plithos = 0 }, Entaksis = new { Plithos = 0 }, Apospasis = new { Plithos = 0 },
-            Topothetiseis = new { Plithos = 0 }, Anapiries = new { Plithos = 0 }, ProsopikaEggrafa = new { Plithos = 0 },
-            Eggrafa = new { Plithos = 0 }, ArcheiaErgani = new { Plithos = 0 }, ArcheiaApd = new { Plithos = 0 },
-            Adeies = new { Plithos = 0 }, ApofasisKlimakion = new { Plithos = 0 }, ApofasisVathmon = new { Plithos = 0 },
-            Dedouleumena = new { Plithos = 0 }, KatastasisFMY = new { Plithos = 0 },
-        };
-        await ctx.Store("MazikesEnergeiesMisthodosias", new
-        {
-            KyriosErgazomenosId = 41,
-            KiriaKartelaErgazomenou = Info(41, "Παπαδόπουλος"),
-            Ergazomenoi = new[] { Info(42, "Παπαδόπουλος") },
-            Pedia = new[] { new { Perigrafi = "ΑΦΜ", ToKeepFromErgazomenosId = 41 } },
-        });
+        var kyrios = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Meloi = new[] { new { EidosMelous = 1, Onoma = "Άννα" } } });
+        var allos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Γεώργιος" });
+        await ctx.Store("Symvasi", new { ErgazomenosId = allos["Id"], EidosApascholisis = 1 });
 
-        var app = ctx.RenderApp("/MergeErgazomenosDetail?KyriosErgazomenosId=41&ErgazomenoiIds=42");
-        app.WaitForAssertion(() => Assert.Contains("Εργαζόμενος με Id 42", app.Markup), Wait);
+        var app = ctx.RenderApp($"/MergeErgazomenosDetail?KyriosErgazomenosId={kyrios["Id"]}&ErgazomenoiIds={allos["Id"]}");
+        app.WaitForAssertion(() => Assert.Contains("Γεώργιος Παπαδόπουλος", app.Find("section").TextContent), Wait);
+        Assert.Equal(new[] { "Βασικά Πεδία", "Πλήθη", "Συμβάσεις", "Τέκνα" }, app.FindAll(".k-tabstrip-items .k-link").Select(t => t.TextContent.Trim()));
 
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΣΥΓΧΩΝΕΥΣΗ")).Click());
 

@@ -42,6 +42,24 @@ public class DiaxeirisiRulesTests
     }
 
     [Fact]
+    public async Task The_payroll_items_chosen_for_a_contract_type_are_linked_to_it_and_listed()
+    {
+        await using var ctx = await HrisContext.Start();
+        var eidos = await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
+        await ctx.Store("StoicheioMisthodosiasProtypo", new { AAEmfanisis = "01", Onoma = "Βασικός μισθός", TyposOmadasStoicheiouMisthodosias = 1 });
+        await ctx.Store("StoicheioMisthodosiasProtypo", new { AAEmfanisis = "02", Onoma = "Επίδομα θέσης", TyposOmadasStoicheiouMisthodosias = 1 });
+        var app = ctx.RenderApp($"/Diaxeirisi/EidosSymvasisStoicheiaMisthodosias/{eidos["Id"]}");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Προσθήκη").Click(), Wait);
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll(".k-window tbody tr input[type=checkbox]").Count), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window tbody tr input[type=checkbox]")[0].Change(true));
+        await app.InvokeAsync(() => app.FindAll(".k-window tbody tr input[type=checkbox]")[1].Change(true));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Εισαγωγή").Click());
+
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll(".k-grid").First().QuerySelectorAll("tbody tr").Count(r => r.TextContent.Contains("Βασικός μισθός") || r.TextContent.Contains("Επίδομα θέσης"))), Wait);
+    }
+
+    [Fact]
     public async Task The_APD_file_offers_only_the_runs_in_the_statuses_it_takes()
     {
         await using var ctx = await HrisContext.Start();

@@ -16,7 +16,8 @@ public class DaykTests
     public async Task The_list_shows_the_stored_records_and_the_record_shows_its_own_salary_steps()
     {
         await using var ctx = await HrisContext.Start();
-        var dayk = await ctx.Store("Dayk", new { ErgazomenosId = 7, ErgazomenosOnoma = "Νίκος", ErgazomenosEponimo = "Παπαδόπουλος", ErgazomenosAfm = "123456789", PosostoTeleftaiouEXY = 3 });
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Onoma = "Νίκος", Eponimo = "Παπαδόπουλος", Afm = "123456789" });
+        var dayk = await ctx.Store("Dayk", new { ErgazomenosId = ergazomenos["Id"], PosostoTeleftaiouEXY = 3 });
         await ctx.Store("DaykKlimakio", new { DaykErgazomenosId = (int)dayk["Id"], KlimakioPerigrafi = "ΜΚ 4", PosostoXronoepidomatos = 12.5 });
 
         var list = ctx.RenderApp("/m/DaykErgazomenoi");
@@ -25,6 +26,7 @@ public class DaykTests
 
         var record = ctx.RenderApp($"/m/DaykErgazomenos/{dayk["Id"]}");
         record.WaitForAssertion(() => Assert.Contains("ΜΚ 4", record.Markup), TimeSpan.FromSeconds(30));
+        Assert.Equal(new[] { "Παπαδόπουλος Νίκος", "123456789" }, record.FindAll("input[disabled]").Take(2).Select(i => i.GetAttribute("value")));
         Assert.DoesNotContain("123456789", record.Find(".k-tabstrip-content").TextContent);
     }
 

@@ -54,7 +54,8 @@ public class ErgazomenoiTests
     {
         await using var ctx = await HrisContext.Start();
         var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
-        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisPerigrafi = "Αορίστου χρόνου", Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
+        var eidos = await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
+        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisId = eidos["Id"], Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
 
         var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
         app.WaitForAssertion(() => Assert.Contains("Επεξεργασία : Μαρία Παπαδοπούλου", app.Markup), Wait);
