@@ -36,11 +36,15 @@ public class ApiStore
     private readonly JObject _namesAs;
     private readonly JObject _lookups;
     private readonly JObject _tallies;
+    private readonly JObject _holds;
     private readonly JObject _objectKeys;
     private readonly JObject _matches;
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
     private readonly JObject _beside;
+    private readonly JObject _defaults;
+    private readonly JObject _collects;
+    private readonly JObject _detached;
     private readonly JObject _gathers;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
@@ -74,11 +78,15 @@ public class ApiStore
         _namesAs = json["NamesAs"] as JObject ?? new JObject();
         _lookups = json["Lookups"] as JObject ?? new JObject();
         _tallies = json["Tallies"] as JObject ?? new JObject();
+        _holds = json["Holds"] as JObject ?? new JObject();
         _objectKeys = json["ObjectKeys"] as JObject ?? new JObject();
         _matches = json["Matches"] as JObject ?? new JObject();
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
         _beside = json["Beside"] as JObject ?? new JObject();
+        _defaults = json["Defaults"] as JObject ?? new JObject();
+        _collects = json["Collects"] as JObject ?? new JObject();
+        _detached = json["Detached"] as JObject ?? new JObject();
         _gathers = json["Gathers"] as JObject ?? new JObject();
     }
 
@@ -93,6 +101,10 @@ public class ApiStore
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
             return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
+        // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures).
+        if (http.Request.Method == "GET" && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
+            && TryParse(whole.ResponseContent ?? "") is JObject heldIn)
+            result = Json(Get(heldIn, held.ToString()) ?? JValue.CreateNull());
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
@@ -101,17 +113,17 @@ public class ApiStore
         if (Named(_idsAs, http.Request.Method, path) is JToken idName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } read)
         {
             var withIds = JToken.Parse(read.ResponseContent ?? "null");
-            foreach (var item in ((withIds as JObject)?["Data"] ?? withIds)?.OfType<JObject>() ?? [])
+            foreach (var item in ItemsOf(withIds))
                 item[idName.ToString()] ??= item["Id"];
             result = Json(withIds);
         }
-        // A route under NamesAs answers each item's values also under the names its callers read them by.
+        // A route under NamesAs answers each item's values also under the names its callers read them by (where it holds them).
         if (Named(_namesAs, http.Request.Method, path) is JObject names && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } renamed)
         {
             var withNames = JToken.Parse(renamed.ResponseContent ?? "null");
-            foreach (var item in ((withNames as JObject)?["Data"] ?? withNames)?.OfType<JObject>() ?? [])
+            foreach (var item in ItemsOf(withNames))
                 foreach (var (readName, storedName) in names)
-                    item[readName] = Get(item, storedName?.ToString());
+                    if (Get(item, storedName?.ToString()) is JToken value) item[readName] = value;
             result = Json(withNames);
         }
         // A route under Lookups answers each item, where it holds none, with a value of the item of another
@@ -119,9 +131,7 @@ public class ApiStore
         if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
         {
             var withValues = JToken.Parse(looked.ResponseContent ?? "null");
-            var rows = (withValues as JObject)?["Data"] ?? withValues;
-            // One item answered alone (a Get...ById) is looked up as that item.
-            foreach (var item in rows is JObject one ? [one] : rows?.OfType<JObject>() ?? [])
+            foreach (var item in ItemsOf(withValues))
                 foreach (var (readName, from) in lookups)
                 {
                     var parts = from.ToString().Split('/');
@@ -132,6 +142,20 @@ public class ApiStore
                 }
             result = Json(withValues);
         }
+        // A route under Defaults answers each item, where it holds none, with the values given there.
+        if (Named(_defaults, http.Request.Method, path) is JObject defaults && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } plain)
+        {
+            var withDefaults = JToken.Parse(plain.ResponseContent ?? "null");
+            foreach (var item in ItemsOf(withDefaults))
+                foreach (var (readName, value) in defaults)
+                    if (Get(item, readName) == null) item[readName] = value.DeepClone();
+            result = Json(withDefaults);
+        }
+        // A route under Detached answers only the items of its answer that are out of the tree: with no parent
+        // under the property named and no item of the answer under them.
+        if (Named(_detached, http.Request.Method, path) is JToken parentName && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
+            && TryParse(whole.ResponseContent ?? "") is JArray all)
+            result = Json(new JArray(all.OfType<JObject>().Where(i => Get(i, parentName.ToString()) == null && !all.OfType<JObject>().Any(o => SameId(i, Get(o, parentName.ToString()))))));
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
@@ -145,6 +169,12 @@ public class ApiStore
             return Json(new JObject { [envelope] = JToken.Parse(answer.ResponseContent ?? "null") });
         return result;
     }
+
+    /// <summary>
+    /// The items of an answer that renamings and lookups act on: a page's, a list's, or the one object answered.
+    /// </summary>
+    private static IEnumerable<JObject> ItemsOf(JToken answer) =>
+        (answer as JObject)?["Data"] is JArray page ? page.OfType<JObject>() : answer is JObject one ? [one] : answer?.OfType<JObject>() ?? [];
 
     /// <summary>
     /// A fixed answer's value written "{Controller.Property}" is that property of the first item the
@@ -237,13 +267,30 @@ public class ApiStore
             var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
             lock (items) items.ForEach(i => i[property] = others.Count(o => SameId(i, Get(o, from.Split('/')[^1]))));
         }
+        // Each item of a store under Collects holds, under a property, the values of a property of the items of
+        // another store that name it ("store/{IdProperty}/Property", or "store/{IdProperty}/other/{IdProperty}/Property"
+        // for the property of the item of another store that each of them names), e.g. the units an employee is placed in.
+        foreach (var (property, source) in _collects.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+        {
+            var parts = source.ToString().Split('/');
+            var by = Array.FindIndex(parts, p => p.StartsWith('{'));
+            var others = Items(string.Join('/', parts[..by]));
+            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, parts[by][1..^1]))).Select(o => ValueAt(o, parts[(by + 1)..])).Where(v => v != null)));
+        }
+        // Each item of a store under Holds holds the items of another store that name it ("store/property").
+        foreach (var (property, source) in _holds.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+        {
+            var from = source.ToString();
+            var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
+            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, from.Split('/')[^1]))).Select(o => o.DeepClone())));
+        }
 
         lock (items)
         {
             switch (method)
             {
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JObject created:
-                    created = (JObject)created.DeepClone();
+                    created = WithDefaults(key, (JObject)created.DeepClone());
                     var id = Interlocked.Increment(ref _lastId);
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
@@ -273,7 +320,7 @@ public class ApiStore
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
                     var createdItems = createdList.OfType<JObject>().Select(each =>
                     {
-                        var copy = (JObject)each.DeepClone();
+                        var copy = WithDefaults(key, (JObject)each.DeepClone());
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
                         items.Add(copy);
@@ -295,6 +342,10 @@ public class ApiStore
                     // A Delete posted with the item removes the stored item of its Id.
                     items.RemoveAll(i => SameId(i, IdOf(deleting)));
                     return Json(deleting);
+                case "PATCH" when named != null && items.FirstOrDefault(i => SameId(i, Get(named, "Id"))) is JObject patched:
+                    // A PATCH whose route names values (settings: Routes) sets them on the stored item of the Id it names.
+                    patched.Merge(named, new JsonMergeSettings { MergeNullValueHandling = MergeNullValueHandling.Merge });
+                    return Json(patched);
                 case "GET" when action.EndsWith("ById", StringComparison.OrdinalIgnoreCase) && rest.Length == 1:
                 case "GET" when action == "" && rest.Length == 1 && items.Any(i => SameId(i, rest[0])):
                     var found = items.FirstOrDefault(i => SameId(i, rest[0]));
@@ -470,6 +521,32 @@ public class ApiStore
     }
 
     /// <summary>
+    /// The value of an item's property ("Property"), or of the item of another store that its id names
+    /// ("store/{IdProperty}/Property").
+    /// </summary>
+    private JToken ValueAt(JObject item, string[] path)
+    {
+        var at = Array.FindIndex(path, p => p.StartsWith('{'));
+        if (at < 0) return Get(item, path[^1]);
+        var named = Items(string.Join('/', path[..at])).FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
+        return named == null ? null : ValueAt(named, path[(at + 1)..]);
+    }
+
+    /// <summary>
+    /// A new item of a store under Defaults, with the values named there where the sender sent none.
+    /// </summary>
+    private JObject WithDefaults(string store, JObject created)
+    {
+        foreach (var (name, value) in _defaults.GetValue(store, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+            if (Get(created, name) == null)
+            {
+                created.Properties().FirstOrDefault(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase))?.Remove();
+                created[name] = value.DeepClone();
+            }
+        return created;
+    }
+
+    /// <summary>
     /// The settings of a job that the notifications hub reports (Jobs), by its name.
     /// </summary>
     public JObject Job(string name) => _jobs.GetValue(name, StringComparison.OrdinalIgnoreCase) as JObject;
@@ -607,6 +684,8 @@ public class ApiStore
 
     private static bool Match(JToken value, string filter, string name = null)
     {
+        // A list matches when one of its values does.
+        if (value is JArray values) return values.Any(v => Match(v, filter, name));
         if (filter.StartsWith('{') && filter.EndsWith('}'))
             return filter[1..^1].Split(',').Any(f => string.Equals(value.ToString(), f, StringComparison.OrdinalIgnoreCase));
         // A null never matches a value.
@@ -684,15 +763,15 @@ public class ApiStore
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
             if (to == null) continue;
             // Segments written "{Name}" in the route it names take the called route's next segments
-            // as the values of those properties.
+            // as the values of those properties (none where no segment is left).
             var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
             var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
             var rest = segments.Skip(n).ToArray();
             if (names.Count > 0)
             {
                 named = new JObject();
-                foreach (var (name, value) in names.Zip(rest))
-                    named[name] = long.TryParse(value, out var number) ? number : value;
+                for (var i = 0; i < names.Count; i++)
+                    named[names[i]] = i >= rest.Length ? JValue.CreateNull() : long.TryParse(rest[i], out var number) ? number : rest[i];
                 rest = rest.Skip(names.Count).ToArray();
             }
             return target.Where(t => !t.StartsWith('{')).Concat(rest).ToArray();
