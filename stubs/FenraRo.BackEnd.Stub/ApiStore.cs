@@ -141,13 +141,8 @@ public class ApiStore
             var withValues = JToken.Parse(looked.ResponseContent ?? "null");
             foreach (var item in ItemsOf(withValues))
                 foreach (var (readName, from) in lookups)
-                {
-                    var parts = from.ToString().Split('/');
-                    var at = Array.FindIndex(parts, p => p.StartsWith('{'));
-                    if (Get(item, readName) == null && Items(string.Join('/', parts[..at])).FirstOrDefault(i => SameId(i, Get(item, parts[at][1..^1]))) is JObject source
-                        && Get(source, parts[^1]) is JToken value)
+                    if (Get(item, readName) == null && ValueAt(item, from.ToString().Split('/')) is JToken value)
                         item[readName] = value;
-                }
             result = Json(withValues);
         }
         // A route under Defaults answers each item, where it holds none, with the values given there.
