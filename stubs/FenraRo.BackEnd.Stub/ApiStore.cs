@@ -50,6 +50,7 @@ public class ApiStore
     private readonly JObject _unions;
     private readonly JObject _makes;
     private readonly JObject _gathers;
+    private readonly JObject _sorts;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -96,6 +97,7 @@ public class ApiStore
         _unions = json["Unions"] as JObject ?? new JObject();
         _makes = json["Makes"] as JObject ?? new JObject();
         _gathers = json["Gathers"] as JObject ?? new JObject();
+        _sorts = json["Sorts"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -113,6 +115,10 @@ public class ApiStore
         if (http.Request.Method == "GET" && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
             && TryParse(whole.ResponseContent ?? "") is JObject heldIn)
             result = Json(Get(heldIn, held.ToString()) ?? JValue.CreateNull());
+        // A route under Sorts answers its list in the order given there (sorts as a subset request sends them).
+        if (Named(_sorts, http.Request.Method, path) is JArray sorts && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } unsorted
+            && TryParse(unsorted.ResponseContent ?? "") is JArray listed)
+            result = Json(new JArray(Query(listed.OfType<JObject>().ToList(), new JObject { ["Sorts"] = sorts })));
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
@@ -335,7 +341,7 @@ public class ApiStore
             switch (method)
             {
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JObject created:
-                    created = WithDefaults(key, (JObject)created.DeepClone());
+                    created = WithNewIds(WithDefaults(key, (JObject)created.DeepClone()));
                     var id = Interlocked.Increment(ref _lastId);
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
@@ -352,7 +358,7 @@ public class ApiStore
                     // A Save, or an object sent to the controller itself, stores what was sent: under
                     // its Id when that is stored (over it, so values the sender does not carry stay),
                     // else as a new item.
-                    saved = (JObject)saved.DeepClone();
+                    saved = WithNewIds((JObject)saved.DeepClone());
                     var at3 = items.FindIndex(i => SameId(i, IdOf(saved)));
                     if (at3 < 0) { saved["Id"] = Interlocked.Increment(ref _lastId); RemoveOtherIdCasings(saved); items.Add(saved); }
                     else
@@ -365,7 +371,7 @@ public class ApiStore
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
                     var createdItems = createdList.OfType<JObject>().Select(each =>
                     {
-                        var copy = WithDefaults(key, (JObject)each.DeepClone());
+                        var copy = WithNewIds(WithDefaults(key, (JObject)each.DeepClone()));
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
                         items.Add(copy);
@@ -378,7 +384,7 @@ public class ApiStore
                     // What the sender does not carry stays as stored.
                     var kept = (JObject)items[index].DeepClone();
                     kept.Merge(updated, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
-                    items[index] = kept;
+                    items[index] = WithNewIds(kept);
                     return Json(items[index]);
                 case "DELETE" when rest.Length == 1 && (action.Equals("Delete", StringComparison.OrdinalIgnoreCase) || action == ""):
                     var removed = items.RemoveAll(i => SameId(i, rest[0]));
@@ -508,7 +514,7 @@ public class ApiStore
             // An Update... action on a stored item (by the Id it sends) stores what was sent.
             if (method is "POST" or "PUT" && name.StartsWith("Update", StringComparison.OrdinalIgnoreCase) && body is JObject changed
                 && items.FindIndex(i => SameId(i, IdOf(changed))) is var stored and >= 0)
-                return Json(items[stored] = (JObject)changed.DeepClone());
+                return Json(items[stored] = WithNewIds((JObject)changed.DeepClone()));
             return Json(method is "POST" or "PUT" ? body ?? new JObject() : new JObject());
         }
     }
@@ -533,18 +539,20 @@ public class ApiStore
     /// <summary>
     /// A Gathers template filled for an id: "{Id}" is the id, "{Store}" the stored item of that id,
     /// "{Store.Property}" a value of it, "{Store[Property]}" the stored items whose Property holds the id, and a
-    /// trailing "[Name=Value]" keeps the items of a list that hold Value. A list of one template holds it once
-    /// for each item of the list that its placeholder finds; an object's "" takes the properties of what its
-    /// placeholder finds, beside its own.
+    /// trailing "[Name=Value]" keeps the items of a list that hold Value; a property read on a list is read on each
+    /// of its items. A list of one template holds it once for each item of the list that its placeholder finds, its
+    /// other placeholders filled for that item's id, or read through it ("store/{IdProperty}/Property"); an object's
+    /// "" takes the properties of what its placeholder finds, beside its own.
     /// </summary>
     private JToken Fill(JToken template, JToken id, string placeholder = null, JToken found = null)
     {
         switch (template)
         {
             case JValue { Type: JTokenType.String } text when Regex.Match((string)text, @"^\{(.+)\}$") is { Success: true } named:
-                return named.Groups[1].Value == placeholder ? found.DeepClone() : Found(named.Groups[1].Value, id);
+                return named.Groups[1].Value == placeholder ? found.DeepClone()
+                    : found is JObject item && named.Groups[1].Value.Contains("/{") ? ValueAt(item, named.Groups[1].Value.Split('/'))?.DeepClone() ?? JValue.CreateNull() : Found(named.Groups[1].Value, id);
             case JArray { Count: 1 } each when (each[0] is JContainer inner ? inner.DescendantsAndSelf() : [each[0]]).OfType<JValue>().Select(v => Regex.Match(v.ToString(), @"^\{(.+)\}$")).FirstOrDefault(m => m.Success) is { } listed:
-                return new JArray((Found(listed.Groups[1].Value, id) as JArray ?? []).Select(item => Fill(each[0], id, listed.Groups[1].Value, item)));
+                return new JArray((Found(listed.Groups[1].Value, id) as JArray ?? []).Select(item => Fill(each[0], (item is JObject one ? IdOf(one) : null) ?? id, listed.Groups[1].Value, item)));
             case JObject shape:
                 var filled = new JObject();
                 foreach (var (name, value) in shape) if (name != "") filled[name] = Fill(value, id, placeholder, found);
@@ -559,14 +567,18 @@ public class ApiStore
     private JToken Found(string path, JToken id)
     {
         if (path == "Id") return id;
-        var parts = Regex.Match(path, @"^([\w/]+?)((?:\.\w+)*)(?:\[(\w+)(?:=([^\]]*))?\])?$");
+        var parts = Regex.Match(path, @"^([\w/]+?)((?:\.\w+)*)(?:\[(\w+)(?:=([^\]]*))?\])?((?:\.\w+)*)$");
         var store = Items(parts.Groups[1].Value);
-        if (parts.Groups[3].Success && !parts.Groups[4].Success)
-            return new JArray(store.Where(i => string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), id?.ToString(), StringComparison.OrdinalIgnoreCase)));
-        JToken value = store.FirstOrDefault(i => SameId(i, id));
-        foreach (var name in parts.Groups[2].Value.Split('.', StringSplitOptions.RemoveEmptyEntries)) value = value is JObject o ? Get(o, name) : null;
+        // A property read on a list is read on each of its items.
+        static JToken Read(JToken value, string name) =>
+            value is JObject o ? Get(o, name) : value is JArray list ? new JArray(list.OfType<JObject>().Select(i => Get(i, name)).Where(v => v != null)) : null;
+        JToken value = parts.Groups[3].Success && !parts.Groups[4].Success
+            ? new JArray(store.Where(i => string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), id?.ToString(), StringComparison.OrdinalIgnoreCase)))
+            : store.FirstOrDefault(i => SameId(i, id));
+        foreach (var name in parts.Groups[2].Value.Split('.', StringSplitOptions.RemoveEmptyEntries)) value = Read(value, name);
         if (parts.Groups[4].Success && value is JArray list)
             value = new JArray(list.OfType<JObject>().Where(i => string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), parts.Groups[4].Value, StringComparison.OrdinalIgnoreCase)));
+        foreach (var name in parts.Groups[5].Value.Split('.', StringSplitOptions.RemoveEmptyEntries)) value = Read(value, name);
         return value?.DeepClone() ?? JValue.CreateNull();
     }
 
@@ -589,6 +601,18 @@ public class ApiStore
         if (at < 0) return Get(item, path[^1]);
         var named = Items(string.Join('/', path[..at])).FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
         return named == null ? null : ValueAt(named, path[(at + 1)..]);
+    }
+
+    /// <summary>
+    /// The item, each new item of its lists (an Id of 0 or below, as the sender's temporary one) with an id of
+    /// its own, as the back end's store gives it; items that hold an id keep it.
+    /// </summary>
+    private JObject WithNewIds(JObject item)
+    {
+        foreach (var id in item.Descendants().OfType<JProperty>().Where(p => p.Name.Equals("Id", StringComparison.OrdinalIgnoreCase) && p.Parent?.Parent is JArray
+                     && p.Value.Type == JTokenType.Integer && (long)p.Value <= 0).ToList())
+            id.Value = Interlocked.Increment(ref _lastId);
+        return item;
     }
 
     /// <summary>

@@ -124,6 +124,23 @@ public class ApdEapTests
     }
 
     [Fact]
+    public async Task The_merge_shows_each_contracts_kind_entries_and_parameters()
+    {
+        await using var ctx = await HrisContext.Start();
+        var kyrios = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Αλεξίου" });
+        var allos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Αλεξίου" });
+        var eidos = await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου Χρόνου" });
+        var symvasi = await ctx.Store("Symvasi", new { ErgazomenosId = allos["Id"], EidosSymvasisId = eidos["Id"], StoicheiaSymvasis = new[] { new { Id = 0, KladosPerigrafi = "ΠΕ Πληροφορικής" } } });
+        await ctx.Store("ParametroiYpologismouMisthodosias", new { SymvasiId = symvasi["Id"], ImerominiaApo = new DateTime(2025, 2, 1) });
+
+        var app = ctx.RenderApp($"/MergeErgazomenosDetail?KyriosErgazomenosId={kyrios["Id"]}&ErgazomenoiIds={allos["Id"]}");
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Contains("Συμβάσεις")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Equal(new[] { "Αορίστου Χρόνου", "ΠΕ Πληροφορικής", "2025-02-01T00:00:00" },
+            new[] { "Είδος Σύμβασης", "Στοιχεία Σύμβασης", "Παράμετροι" }.Select(row => app.FindAll("tr").First(r => r.TextContent.StartsWith(row)).QuerySelector("td")!.TextContent)), Wait);
+    }
+
+    [Fact]
     public async Task The_merge_shows_the_employees_with_their_contracts_and_members_and_sends_the_merge()
     {
         await using var ctx = await HrisContext.Start();

@@ -64,6 +64,21 @@ public class ErgazomenoiTests
         Assert.Equal(3, app.FindAll(".gnoseis-section").Count(s => s.TextContent.Contains("Δεν υπάρχουν στοιχεία")));
     }
 
+    [Fact]
+    public async Task Family_members_saved_on_the_card_get_ids_of_their_own()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Ιωάννου", Onoma = "Μαρία", Afm = "123456783", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Οικογένεια");
+
+        foreach (var section in new[] { "Τέκνα", "Σύζυγοι" })
+            app.WaitForAssertion(() => app.FindAll("section").First(s => s.QuerySelector("h5 span")?.TextContent == section).QuerySelector("button")!.Click(), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        var meloi = Newtonsoft.Json.Linq.JObject.Parse(await Stored(ctx, $"api/Ergazomenos/GetById/{ergazomenos["Id"]}", "EidosMelous"))["Meloi"]!.Select(m => (int)m["Id"]!).ToList();
+        Assert.Equal(2, meloi.Distinct().Count(id => id > 0));
+    }
+
     [Theory]
     [InlineData("Αποσπάσεις/Εντάξεις", "ErgazomenosEntaksi", "TropoiEntaksis", "ForeasProeleusis")]
     [InlineData("Αποσπάσεις/Αποχωρήσεις", "ErgazomenosApochorisi", "TropoiApochorisis", "ForeasApochorisis")]

@@ -57,6 +57,20 @@ public class OrometrisiTests
     }
 
     [Fact]
+    public async Task After_a_second_web_punch_the_buttons_follow_it()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/");
+        ctx.Services.GetRequiredService<IProsopikoAppStateService>().User.ErgazomenosId = 1;
+        app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/webchtypimata"));
+
+        foreach (var punch in new[] { "Προσέλευση", "Αποχώρηση" })
+            app.WaitForAssertion(() => app.FindAll("button.btn-lg").Single(b => b.TextContent.Contains(punch)).Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() => Assert.Equal("Προσέλευση", app.FindAll("button.btn-lg").Single().TextContent.Trim()), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
     public async Task The_overtime_limits_of_a_period_are_saved_in_hours_and_minutes()
     {
         await using var ctx = await HrisContext.Start();
