@@ -82,9 +82,9 @@ public class EsodaTests
     }
 
     // A document's line reaches the receipt with its Κ.Α. and its kind (Παραστατικό), so its window
-    // saves it once the number the form asks for is entered.
+    // saves it once the number the form asks for is entered, and it stays one row.
     [Fact]
-    public async Task Receipt_line_taken_from_a_document_saves_in_its_window()
+    public async Task Receipt_line_taken_from_a_document_saves_in_its_window_as_one_row()
     {
         await using var ctx = await FinanceContext.Start();
         var ka = await ctx.Store("kaesodon", new { KA = "0311", AnalitikiPerigrafi = "Τέλη καθαριότητας" });
@@ -108,6 +108,7 @@ public class EsodaTests
 
         app.WaitForAssertion(() => Assert.Contains("1", app.FindAll("tbody tr").First(r => r.TextContent.Contains("Μίσθωμα Μαρτίου")).QuerySelectorAll("td")[1].TextContent), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("απαραίτητο", app.Find(".k-window").TextContent);
+        Assert.Single(app.FindAll("tbody tr"), r => r.TextContent.Contains("Μίσθωμα Μαρτίου"));
     }
 
     [Fact]

@@ -561,12 +561,13 @@ public class ApodeixeisEsodonDetail : ComponentBase
     }
 
     /// <summary>
-    /// A row with Id 0 is treated as new and appended. A row with a non-zero Id replaces the
-    /// existing row with the same Id.
+    /// A row the grid already holds was edited in place by the window and stays where it is.
+    /// Otherwise a row with Id 0 is appended, and a row with a non-zero Id replaces the existing
+    /// row with the same Id.
     /// </summary>
     private void OnEggrafiChanged(ApodeixhEsodonEggrafiDto eggrafi)
     {
-        if (eggrafi != null)
+        if (eggrafi != null && !Model.Eggrafes.Contains(eggrafi))
         {
             if (eggrafi.Id != 0)
             {
