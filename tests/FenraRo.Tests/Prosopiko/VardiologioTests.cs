@@ -37,8 +37,10 @@ public class VardiologioTests
         app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
         // A reload of the employee list drops its ticks, so the employee is ticked again until the cell offers it.
+        // Choosing a schedule loads the roster twice; the cells are used once both loads have ended.
         app.WaitForAssertion(() =>
         {
+            Assert.Empty(app.FindAll(".k-loader-container"));
             if (app.FindAll(".ergazomenos-listing .fa-square").Any()) app.Find(".ergazomenos-listing div").Click();
             app.Find(".keli-vardias button.btn-outline-primary").Click();
         }, TimeSpan.FromSeconds(30));
@@ -63,7 +65,11 @@ public class VardiologioTests
         app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Ανάθεση σε προκαθορισμένη Βάρδια")).Click(), TimeSpan.FromSeconds(30));
-        app.WaitForAssertion(() => app.Find("button:has(i.fa-plus)").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() =>
+        {
+            Assert.Empty(app.FindAll(".k-loader-container"));
+            app.Find("button:has(i.fa-plus)").Click();
+        }, TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.Find(".k-window input.form-control[type=text]").Change("Έκτακτη"), TimeSpan.FromSeconds(30));
         app.FindAll(".k-window button").Single(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
 
