@@ -131,6 +131,21 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
+    [Fact]
+    public async Task Document_reopens_with_its_debtor()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-9", AFM = "800123456", Eponymia = "Κάμπινγκ Ακτή" });
+        // Stored as the document's save sends it: the debtor by its id only.
+        var stored = await ctx.Store("triplotipa", new { SeiraId = 1, EidosParastatikouId = 1, HmerominiaEkdosis = new DateTime(2026, 3, 2), OfeilethsId = debtor["Id"], EinaiEgkyro = true, Perigrafi = "Μίσθωση" });
+
+        var app = ctx.OpenFromHome($"/esoda/parastatikaesodwn/{stored["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Equal("Κ-9", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        Assert.Equal("800123456", app.Find("input[name=OfeiletisWriteAfm]").GetAttribute("value"));
+        Assert.Equal("Κάμπινγκ Ακτή", app.Find("input[name=OfeiletisWriteEponymia]").GetAttribute("value"));
+    }
+
     // Each line editor opens with its revenue-code (Κ.Α.) picker: a document's, a triplicate's
     // (new ones are of direct collection, as the options say) and a receipt line's.
     [Theory]

@@ -31,4 +31,21 @@ public class ListsTests
 
         app.WaitForAssertion(() => Assert.Contains(value, app.Markup), TimeSpan.FromSeconds(30));
     }
+
+    // Stored as their forms send them: the debtor by its id only.
+    [Theory]
+    [InlineData("/esoda/oikothen", "oikothen", "OfeilethsId")]
+    [InlineData("/esoda/grammatia", "grammatia", "OfeilethsID")]
+    [InlineData("/esoda/parastatikaesodwn", "triplotipa", "OfeilethsId")]
+    public async Task List_shows_each_row_s_debtor(string route, string controller, string debtorId)
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-9", AFM = "800123456", Eponymia = "Κάμπινγκ Ακτή" });
+        await ctx.Store(controller, new JObject { [debtorId] = debtor["Id"], ["Perigrafi"] = "Μίσθωση" });
+
+        var app = ctx.OpenFromHome(route);
+
+        app.WaitForAssertion(() => Assert.Contains("Κάμπινγκ Ακτή", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        Assert.Contains("800123456", app.Find("tbody").TextContent);
+    }
 }

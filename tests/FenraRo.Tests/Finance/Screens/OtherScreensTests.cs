@@ -65,6 +65,21 @@ public class OtherScreensTests
         app.WaitForAssertion(() => Assert.EndsWith($"/esoda/katastasimetroneispraxhs/{JArray.Parse(stored).Single()["Id"]}", navigation.Uri), TimeSpan.FromSeconds(30));
     }
 
+    [Fact]
+    public async Task New_statement_opens_with_the_stored_kinds_of_measures()
+    {
+        await using var ctx = await FinanceContext.Start();
+        // The back end's table of kinds, stored in its order: Ids 1 to 4.
+        foreach (var kind in new[] { "Δέσμευση Φορολογικής Ενημερότητας", "Κατάσχεση κινητών", "Κατάσχεση ακινήτων", "Κατάσχεση εις χείρας τρίτου" })
+            await ctx.Store("EidosMetrouEispraxhs", new { Perigrafi = kind });
+
+        var app = ctx.OpenFromHome("/esoda/katastasimetroneispraxhs");
+        await app.Act(() => app.FindAll("button").First(b => b.TextContent.Contains("Νέο")), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Κατάσχεση κινητών", app.Find(".k-window").TextContent), TimeSpan.FromSeconds(30));
+        Assert.Contains("Κατάσχεση εις χείρας τρίτου", app.Find(".k-window a[href='/esoda/katastasimetroneispraxhs/create/4']").TextContent);
+    }
+
     [Theory]
     [InlineData("/help", "Εκδόσεις")]
     [InlineData("/diaxeirisi/versionupdater", "Ενημέρωση εφαρμογής")]
