@@ -50,6 +50,8 @@ public class ApiStore
     private readonly JObject _unions;
     private readonly JObject _makes;
     private readonly JObject _gathers;
+    private readonly JObject _spawns;
+    private readonly JObject _under;
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -96,6 +98,8 @@ public class ApiStore
         _unions = json["Unions"] as JObject ?? new JObject();
         _makes = json["Makes"] as JObject ?? new JObject();
         _gathers = json["Gathers"] as JObject ?? new JObject();
+        _spawns = json["Spawns"] as JObject ?? new JObject();
+        _under = json["Under"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -264,6 +268,11 @@ public class ApiStore
         var key = string.Join('/', segments.Take(keyLength));
         var action = at >= 1 ? segments[at] : "";
         var rest = segments.Skip(at >= 1 ? at + 1 : keyLength).ToArray();
+        // A store under Under, read by a route that names an Id of the store given there, also answers the items of
+        // the Ids under that one (Parents) when the route's value named after the store is true (a unit's sub-units).
+        foreach (var (idName, under) in _under.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
+            if (named != null && under.ToString().Split('/') is [var tree, var flag] && string.Equals(Get(named, flag)?.ToString(), "true", StringComparison.OrdinalIgnoreCase) && Get(named, idName) is JToken top)
+                named[idName] = new JArray(AndUnder(tree, top));
         // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
         if (_ownStores.Contains(name) && !key.EndsWith($"/{name}", StringComparison.OrdinalIgnoreCase)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
@@ -340,6 +349,7 @@ public class ApiStore
                     created["Id"] = created.GetValue("Id", StringComparison.OrdinalIgnoreCase)?.Type == JTokenType.String ? (JToken)id.ToString() : id;
                     RemoveOtherIdCasings(created);
                     items.Add(created);
+                    Spawn(method, path, created);
                     return Json(_idActions.Contains(calledName) || _idActions.Contains(calledRoute) ? IdOf(created) : created);
                 case "POST" when http.Request.HasFormContentType && body is JObject uploaded && !_listActions.Contains(name):
                     // An upload is recorded: its store keeps what was sent, and the route answers it
@@ -369,6 +379,7 @@ public class ApiStore
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
                         items.Add(copy);
+                        Spawn(method, path, copy);
                         return copy;
                     }).ToList();
                     return Json(_idActions.Contains(calledName) ? new JArray(createdItems.Select(IdOf)) : new JArray(createdItems));
@@ -581,14 +592,47 @@ public class ApiStore
 
     /// <summary>
     /// The value of an item's property ("Property"), or of the item of another store that its id names
-    /// ("store/{IdProperty}/Property").
+    /// ("store/{IdProperty}/Property"), or of the last item of another store that names it ("store/[IdProperty]/Property");
+    /// with no property after it, that whole item.
     /// </summary>
     private JToken ValueAt(JObject item, string[] path)
     {
-        var at = Array.FindIndex(path, p => p.StartsWith('{'));
+        if (path.Length == 0) return item;
+        var at = Array.FindIndex(path, p => p.StartsWith('{') || p.StartsWith('['));
         if (at < 0) return Get(item, path[^1]);
-        var named = Items(string.Join('/', path[..at])).FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
+        var others = Items(string.Join('/', path[..at]));
+        var named = path[at].StartsWith('[') ? others.LastOrDefault(i => SameId(item, Get(i, path[at][1..^1]))) : others.FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
         return named == null ? null : ValueAt(named, path[(at + 1)..]);
+    }
+
+    /// <summary>
+    /// The Id given and the Ids of the items of the store under it, at any depth (settings: Parents).
+    /// </summary>
+    private List<JToken> AndUnder(string store, JToken id)
+    {
+        var parent = _parents.GetValue(store, StringComparison.OrdinalIgnoreCase)?.ToString();
+        var all = Items(store);
+        var ids = new List<JToken> { id };
+        for (var i = 0; i < ids.Count; i++)
+            ids.AddRange(all.Where(u => Get(u, parent)?.ToString() == ids[i].ToString() && !ids.Any(known => SameId(u, known))).Select(IdOf).ToList());
+        return ids;
+    }
+
+    /// <summary>
+    /// A route under Spawns stores, beside each item it stores, an item of the values given in each store named
+    /// ("{Property}": the stored item's value), where the stored item holds the first of them (e.g. a new position's
+    /// placement of the employee sent with it).
+    /// </summary>
+    private void Spawn(string method, string path, JObject created)
+    {
+        foreach (var (store, values) in Named(_spawns, method, path) as JObject ?? new JObject())
+        {
+            var made = Made((JObject)values, created, null);
+            if (made.Properties().FirstOrDefault()?.Value.Type is null or JTokenType.Null) continue;
+            made["Id"] = Interlocked.Increment(ref _lastId);
+            var into = _controllers.GetOrAdd(store, _ => new List<JObject>());
+            lock (into) into.Add(made);
+        }
     }
 
     /// <summary>
@@ -772,12 +816,12 @@ public class ApiStore
     }
 
     /// <summary>
-    /// True when the item has at least one of the sent plain values and all the ones it has match.
+    /// True when the item has at least one of the sent plain values and all the ones it has match (a list: one of its values).
     /// </summary>
     private static bool HoldsValues(JObject item, JObject sent)
     {
-        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JValue).ToList();
-        return shared.Count > 0 && shared.All(p => string.Equals(Get(item, p.Name).ToString(), p.Value.ToString(), StringComparison.OrdinalIgnoreCase));
+        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } or JArray && Get(item, p.Name) is JValue).ToList();
+        return shared.Count > 0 && shared.All(p => (p.Value as JArray ?? new JArray(p.Value)).Any(v => string.Equals(Get(item, p.Name).ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)));
     }
 
     private static bool InRange(JToken value, string bound, Func<double, double, bool> holds)

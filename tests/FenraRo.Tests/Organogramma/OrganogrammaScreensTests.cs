@@ -444,6 +444,76 @@ public class OrganogrammaScreensTests
         Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent);
     }
 
+    [Fact]
+    public async Task Positions_made_in_bulk_with_employees_list_their_placements()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = 1, Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = 1 });
+        await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", Katastasi = 1 });
+        await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Μαρία", Katastasi = 1 });
+        var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Contains("Μαζική Δημιουργία Θέσεων")), e => e.Click());
+        await Act(app, () => app.Find(".k-window input[type=number]:not([disabled])"), e => e.Change("2"));
+        foreach (var (row, surname) in new[] { (0, "Παπαδόπουλος"), (1, "Νικολάου") })
+        {
+            await Act(app, () => app.FindAll(".k-window tbody tr")[row].QuerySelectorAll(".k-combobox input")[1], e => e.Focus());
+            await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent.Contains(surname)), e => e.MouseDown());
+        }
+        await Act(app, () => app.FindAll(".k-window button").Last(b => b.TextContent.Contains("Δημιουργία")), e => e.Click());
+        var positions = await Held(ctx, "Thesi/GetAll", h => h.Count() == 2);
+
+        app = ctx.RenderApp($"/Thesi/{positions[1]!["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find(".k-tabstrip tbody").TextContent), Wait);
+    }
+
+    [Fact]
+    public async Task A_parent_unit_chosen_alone_keeps_the_employees_placed_under_its_sub_units()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2024", Trechon = true, Apo = new DateTime(2024, 1, 1) });
+        var parent = await ctx.Store("Monada", new { Titlos = "Γενική Διεύθυνση", EidosMonadasId = 1, OrganogrammaId = chart["Id"], OrganogrammaVersionId = version["Id"] });
+        var unit = await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας", EidosMonadasId = 1, OrganogrammaId = chart["Id"], OrganogrammaVersionId = version["Id"], GoneasId = parent["Id"] });
+        await ctx.Store("Thesi", new { Titlos = "Γενικός Διευθυντής", MonadaId = parent["Id"] });
+        var position = await ctx.Store("Thesi", new { Titlos = "Υπάλληλος Μισθοδοσίας", MonadaId = unit["Id"] });
+        var employee = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", KatastasiErgazomenou = 1 });
+        await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = position["Id"], Apo = new DateTime(2024, 1, 1) });
+        await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        var app = ctx.RenderApp("/o/Ergazomenoi/");
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), Wait);
+
+        await Act(app, () => app.Find(".k-multiselect > span.form-control"), e => e.Click());
+        await Act(app, () => app.Find("li.k-list-item"), e => e.Click());
+        for (var end = DateTime.Now + Wait; !app.FindAll("li.k-list-item").Any() && DateTime.Now < end; await Task.Delay(200))
+            await app.InvokeAsync(() => app.FindAll(".k-multiselect > span.form-control")[1].Click());
+        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == "Γενική Διεύθυνση"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Νικολάου", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent);
+    }
+
+    [Fact]
+    public async Task The_rows_of_the_positions_and_units_lists_show_their_names()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var kind = await ctx.Store("EidosMonadas", new { Perigrafi = "Διεύθυνση", Ierarchia = 5 });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = chart["Id"], EidosMonadasId = kind["Id"], Energi = true, Episimi = true });
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος", MonadaId = unit["Id"], Energi = true, Episimi = true });
+        var employee = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος" });
+        await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = position["Id"], Apo = new DateTime(2024, 1, 1) });
+
+        var app = ctx.RenderApp("/Theseis");
+        app.WaitForAssertion(() => Assert.Contains("Παπαδόπουλος Γιώργος", app.Find("tbody").TextContent), Wait);
+        Assert.Contains("Διεύθυνση Διοίκησης", app.Find("tbody").TextContent);
+
+        app = ctx.RenderApp("/Monades");
+        app.WaitForAssertion(() => Assert.Contains("Κεντρικό Οργανόγραμμα", app.Find("tbody").TextContent), Wait);
+        Assert.Contains(app.FindAll("tbody td"), td => td.TextContent.Trim() == "Διεύθυνση");
+    }
+
     [Theory]
     [InlineData("Δεντρο Οργανογρ.", "Οργανόγραμμα")]
     [InlineData("Μονάδες", "Μονάδες")]
