@@ -82,9 +82,9 @@ public class EsodaTests
     }
 
     // A document's line reaches the receipt with its Κ.Α. and its kind (Παραστατικό), so its window
-    // saves it once the number the form asks for is entered.
+    // saves it once the number the form asks for is entered, and it stays one row.
     [Fact]
-    public async Task Receipt_line_taken_from_a_document_saves_in_its_window()
+    public async Task Receipt_line_taken_from_a_document_saves_in_its_window_as_one_row()
     {
         await using var ctx = await FinanceContext.Start();
         var ka = await ctx.Store("kaesodon", new { KA = "0311", AnalitikiPerigrafi = "Τέλη καθαριότητας" });
@@ -108,6 +108,7 @@ public class EsodaTests
 
         app.WaitForAssertion(() => Assert.Contains("1", app.FindAll("tbody tr").First(r => r.TextContent.Contains("Μίσθωμα Μαρτίου")).QuerySelectorAll("td")[1].TextContent), TimeSpan.FromSeconds(30));
         Assert.DoesNotContain("απαραίτητο", app.Find(".k-window").TextContent);
+        Assert.Single(app.FindAll("tbody tr"), r => r.TextContent.Contains("Μίσθωμα Μαρτίου"));
     }
 
     [Fact]
@@ -129,6 +130,21 @@ public class EsodaTests
 
         await app.InvokeAsync(() => ctx.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/esoda/oikothen"));
         app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
+    public async Task Document_reopens_with_its_debtor()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-9", AFM = "800123456", Eponymia = "Κάμπινγκ Ακτή" });
+        // Stored as the document's save sends it: the debtor by its id only.
+        var stored = await ctx.Store("triplotipa", new { SeiraId = 1, EidosParastatikouId = 1, HmerominiaEkdosis = new DateTime(2026, 3, 2), OfeilethsId = debtor["Id"], EinaiEgkyro = true, Perigrafi = "Μίσθωση" });
+
+        var app = ctx.OpenFromHome($"/esoda/parastatikaesodwn/{stored["Id"]}");
+
+        app.WaitForAssertion(() => Assert.Equal("Κ-9", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        Assert.Equal("800123456", app.Find("input[name=OfeiletisWriteAfm]").GetAttribute("value"));
+        Assert.Equal("Κάμπινγκ Ακτή", app.Find("input[name=OfeiletisWriteEponymia]").GetAttribute("value"));
     }
 
     // Each line editor opens with its revenue-code (Κ.Α.) picker: a document's, a triplicate's
