@@ -47,5 +47,6 @@ public class ListsTests
 
         app.WaitForAssertion(() => Assert.Contains("Κάμπινγκ Ακτή", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
         Assert.Contains("800123456", app.Find("tbody").TextContent);
+        if (controller == "oikothen") Assert.Contains(app.FindAll("tbody a"), a => a.GetAttribute("href") == $"/esoda/ofeiletes/{debtor["Id"]}");
     }
 }
