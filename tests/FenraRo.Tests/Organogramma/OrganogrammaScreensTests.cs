@@ -26,6 +26,19 @@ public class OrganogrammaScreensTests
     }
 
     /// <summary>
+    /// Chooses the first chart, then the unit of that title, on the staff list's filters.
+    /// </summary>
+    private static async Task ChooseUnit(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, string title)
+    {
+        await Act(app, () => app.Find(".k-multiselect > span.form-control"), e => e.Click());
+        await Act(app, () => app.Find("li.k-list-item"), e => e.Click());
+        // The units' list opens once they have loaded (a click before that finds it disabled).
+        for (var end = DateTime.Now + Wait; !app.FindAll("li.k-list-item").Any() && DateTime.Now < end; await Task.Delay(200))
+            await app.InvokeAsync(() => app.FindAll(".k-multiselect > span.form-control")[1].Click());
+        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == title), e => e.Click());
+    }
+
+    /// <summary>
     /// What the stand-in answers on the route, once it holds what the page saved (or after the wait).
     /// </summary>
     private static async Task<JToken> Held(HrisContext ctx, string route, Func<JToken, bool> saved)
@@ -433,12 +446,7 @@ public class OrganogrammaScreensTests
         var app = ctx.RenderApp("/o/Ergazomenoi/");
         app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), Wait);
 
-        await Act(app, () => app.Find(".k-multiselect > span.form-control"), e => e.Click());
-        await Act(app, () => app.Find("li.k-list-item"), e => e.Click());
-        // The units' list opens once they have loaded (a click before that finds it disabled).
-        for (var end = DateTime.Now + Wait; !app.FindAll("li.k-list-item").Any() && DateTime.Now < end; await Task.Delay(200))
-            await app.InvokeAsync(() => app.FindAll(".k-multiselect > span.form-control")[1].Click());
-        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == "Διεύθυνση Οικονομικών"), e => e.Click());
+        await ChooseUnit(app, "Διεύθυνση Οικονομικών");
 
         app.WaitForAssertion(() => Assert.DoesNotContain("Νικολάου", app.Find("tbody").TextContent), Wait);
         Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent);
@@ -484,11 +492,7 @@ public class OrganogrammaScreensTests
         var app = ctx.RenderApp("/o/Ergazomenoi/");
         app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), Wait);
 
-        await Act(app, () => app.Find(".k-multiselect > span.form-control"), e => e.Click());
-        await Act(app, () => app.Find("li.k-list-item"), e => e.Click());
-        for (var end = DateTime.Now + Wait; !app.FindAll("li.k-list-item").Any() && DateTime.Now < end; await Task.Delay(200))
-            await app.InvokeAsync(() => app.FindAll(".k-multiselect > span.form-control")[1].Click());
-        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == "Γενική Διεύθυνση"), e => e.Click());
+        await ChooseUnit(app, "Γενική Διεύθυνση");
 
         app.WaitForAssertion(() => Assert.DoesNotContain("Νικολάου", app.Find("tbody").TextContent), Wait);
         Assert.Contains("Παπαδόπουλος", app.Find("tbody").TextContent);
