@@ -155,13 +155,14 @@ public class ApiStore
                         item[readName] = value;
             result = Json(withValues);
         }
-        // A route under Defaults answers each item, where it holds none, with the values given there.
+        // A route under Defaults answers each item, where it holds none, with the values given there ("{Property}":
+        // the item's own value, a text with such parts the text they make; none while one of them is missing).
         if (Named(_defaults, http.Request.Method, path) is JObject defaults && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } plain)
         {
             var withDefaults = JToken.Parse(plain.ResponseContent ?? "null");
             foreach (var item in ItemsOf(withDefaults))
                 foreach (var (readName, value) in defaults)
-                    if (Get(item, readName) == null) item[readName] = value.DeepClone();
+                    if (Get(item, readName) == null && Filled(value, item, null) is JToken filled) item[readName] = filled;
             result = Json(withDefaults);
         }
         // A route under Detached answers only the items of its answer that are out of the tree: with no parent

@@ -147,7 +147,9 @@ public class MazikesEnergeiesTests
     public async Task The_template_assignment_fetches_employees_only_once_kind_contract_and_template_are_chosen()
     {
         await using var ctx = await HrisContext.Start();
-        await ctx.Store("Pairs", new { Perigrafi = "Τακτική μισθοδοσία" });
+        // The kinds and templates of payroll as their screens save them.
+        await ctx.Store("EidosMisthodosias", new { KodikosEmfanisis = "01", Perigrafi = "Τακτική μισθοδοσία" });
+        await ctx.Store("ProtypoMisthodosias", new { KodikosTaldevel = "Π1", Perigrafi = "Πρότυπο τακτικών" });
         await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
         var app = ctx.RenderApp("/Diaxeirisi/MazikesEnergeiesMisthodosia/AnathesiProtyponMisthodosias");
 
@@ -155,7 +157,7 @@ public class MazikesEnergeiesTests
         app.WaitForAssertion(() => Assert.Contains("Στοιχεία Μισθοδοσίας που εξαιρούνται", app.Markup), Wait);
         Choose(app, "Είδος Σύμβασης", "Αορίστου χρόνου");
         Assert.DoesNotContain("Άντληση Εργαζομένων", app.Markup);
-        Choose(app, "Πρότυπο Μισθοδοσίας", "Τακτική μισθοδοσία");
+        Choose(app, "Πρότυπο Μισθοδοσίας", "Πρότυπο τακτικών");
 
         app.WaitForAssertion(() => Assert.Contains("Άντληση Εργαζομένων", app.Markup), Wait);
     }

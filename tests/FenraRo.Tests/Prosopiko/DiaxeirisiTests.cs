@@ -307,6 +307,20 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task An_approval_rule_by_position_offers_the_stored_positions_by_title()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Thesi", new { Kodikos = "Θ-01", Titlos = "Προϊστάμενος Τμήματος" });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/AitisiAdeiasEgkrisiRithmisi/0");
+
+        app.WaitForAssertion(() => ProsopikoScreens.OpenList(app, "Τρόπος Έγκρισης"), Wait);
+        app.WaitForAssertion(() => app.FindAll("li").First(li => li.TextContent == "Επιλογή Θέσης Οργανογράμματος").MouseDown(), Wait);
+        app.WaitForAssertion(() => ProsopikoScreens.OpenList(app, "Εγκρίτρια Θέση"), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("li"), li => li.TextContent == "Προϊστάμενος Τμήματος"), Wait);
+    }
+
+    [Fact]
     public async Task An_approval_rule_for_no_units_is_not_saved()
     {
         await using var ctx = await HrisContext.Start();

@@ -65,6 +65,20 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_degree_on_the_card_shows_its_title_with_the_title_kind()
+    {
+        await using var ctx = await HrisContext.Start();
+        var eidos = await ctx.Store("Morfosi/EidosTitlouSpoudon", new { Perigrafi = "Πτυχίο ΑΕΙ" });
+        var idryma = await ctx.Store("Morfosi/EkpaideftikoIdryma", new { Perigrafi = "Πανεπιστήμιο Αθηνών" });
+        var titlos = await ctx.Store("Morfosi/TitlosSpoudon", new { Perigrafi = "Φυσική", EidosTitlouSpoudonId = eidos["Id"], EkpaideftikoIdrymaId = idryma["Id"] });
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", TitloiSpoudon = new[] { new { Id = 1, TitlosSpoudonId = titlos["Id"] } } });
+
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Γνώσεις");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".gnoseis-section .k-combobox input"), i => i.GetAttribute("value") == "Φυσική (Πτυχίο ΑΕΙ)"), Wait);
+    }
+
+    [Fact]
     public async Task Family_members_saved_on_the_card_get_ids_of_their_own()
     {
         await using var ctx = await HrisContext.Start();

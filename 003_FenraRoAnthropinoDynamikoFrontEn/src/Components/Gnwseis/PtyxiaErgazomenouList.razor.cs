@@ -326,9 +326,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Gnwseis
                 return;
             foreach (var item in pageData)
             {
-                // The null-conditional covers a render or parameter set that happens before
-                // OnInitializedAsync has loaded the catalogues.
-                var ts = TitloiSpoudonList?.FirstOrDefault(ts => ts.Id == item.Model.TitlosSpoudonId);
+                // The null checks cover a render or parameter set that happens before
+                // OnInitializedAsync has loaded all three catalogues.
+                var ts = EidiTitlonSpoudonList is null || EkpaideftikaIdrymataList is null ? null : TitloiSpoudonList?.FirstOrDefault(ts => ts.Id == item.Model.TitlosSpoudonId);
                 if (ts is not null)
                 {
                     item.Model.TitlosSpoudonId = ts.Id;
