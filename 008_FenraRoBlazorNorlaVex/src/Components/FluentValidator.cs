@@ -20,6 +20,8 @@ namespace FenraRo.Blazor.NorlaVex.Components
         private static readonly char[] Separators = { '.', '[' };
         private TValidator? _validator;
         private bool _disposedValue;
+        private EventHandler<FieldChangedEventArgs>? _onFieldChanged;
+        private EventHandler<ValidationRequestedEventArgs>? _onValidationRequested;
 
         [CascadingParameter]
         public EditContext EditContext { get; set; }
@@ -49,8 +51,8 @@ namespace FenraRo.Blazor.NorlaVex.Components
             if (TryGetValidator(out _validator))
             {
                 messages = new ValidationMessageStore(EditContext);
-                EditContext.OnFieldChanged += EditContext_OnFieldChanged;
-                EditContext.OnValidationRequested += EditContext_OnValidationRequested;
+                EditContext.OnFieldChanged += _onFieldChanged = EditContext_OnFieldChanged;
+                EditContext.OnValidationRequested += _onValidationRequested = EditContext_OnValidationRequested;
             }
             else
             {
@@ -167,7 +169,8 @@ namespace FenraRo.Blazor.NorlaVex.Components
 
         /// <summary>
         /// _disposedValue turns repeated calls into no-ops. When disposing is false, the scope is
-        /// left alone but the references are still dropped.
+        /// left alone but the references are still dropped. The handlers leave the EditContext,
+        /// which may outlive this component.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
@@ -177,6 +180,8 @@ namespace FenraRo.Blazor.NorlaVex.Components
                 {
                     ServiceScope.Dispose();
                 }
+                EditContext.OnFieldChanged -= _onFieldChanged;
+                EditContext.OnValidationRequested -= _onValidationRequested;
                 ServiceScope = null!;
                 _validator = null!;
                 _disposedValue = true;

@@ -30,12 +30,16 @@ public class DetailsTests
         });
 
         var app = ctx.OpenFromHome(route + stored["Id"]);
-        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == label)), TimeSpan.FromSeconds(30));
-        await app.InvokeAsync(() => { if (input) Field(app, label).Input("Τέλη ύδρευσης"); else Field(app, label).Change("Τέλη ύδρευσης"); });
-        await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
+        // Saved twice in the same page: the second save goes through the form shown again after the first.
+        foreach (var text in new[] { "Τέλη ύδρευσης", "Τέλη αποχέτευσης" })
+        {
+            app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("label").Where(l => l.TextContent.Trim() == label)), TimeSpan.FromSeconds(30));
+            await app.InvokeAsync(() => { if (input) Field(app, label).Input(text); else Field(app, label).Change(text); });
+            await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
 
-        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/{controller}/{read}{stored["Id"]}"), s => s.Contains("Τέλη ύδρευσης"));
-        Assert.Contains("Τέλη ύδρευσης", saved);
+            var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/{controller}/{read}{stored["Id"]}"), s => s.Contains(text));
+            Assert.Contains(text, saved);
+        }
     }
 
     [Fact]
