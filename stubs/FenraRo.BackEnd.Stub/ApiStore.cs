@@ -341,11 +341,13 @@ public class ApiStore
         lock (items)
         {
             // A route under Matches answers the stored items that hold the sent values of the properties named
-            // (or, named stored: sent, the sent values of other names).
+            // (or, named stored: sent, the sent values of other names); a date sent matches a stored date of that day.
             if (Named(_matches, method, path) is JContainer matched && body is JObject wanted)
             {
                 var sentAs = matched is JObject byName ? byName.Properties().Select(p => (Stored: p.Name, Sent: p.Value.ToString())) : matched.Values<string>().Select(p => (Stored: p, Sent: p));
-                return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)))));
+                return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && (v.Type == JTokenType.Date
+                    ? Get(i, p.Stored) is { Type: JTokenType.Date } day && ((DateTime)day).Date == ((DateTime)v).Date
+                    : string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase))))));
             }
             switch (method)
             {
@@ -594,10 +596,12 @@ public class ApiStore
     }
 
     /// <summary>
-    /// What a store holds now (a copy of its list).
+    /// What a store holds now (a copy of its list); "GetEnumPairs/{EnumName}" holds that enum's pairs.
     /// </summary>
     public List<JObject> Items(string store)
     {
+        // The members of a front-end enum ("GetEnumPairs/{EnumName}", as that route answers them), each under its number's Id.
+        if (store?.Split('/') is ["GetEnumPairs", var enumName] && EnumPairs(enumName) is JArray pairs) return pairs.OfType<JObject>().Select(p => new JObject(p) { ["Id"] = p["Key"] }).ToList();
         if (!_controllers.TryGetValue(store ?? "", out var items)) return [];
         lock (items) return items.ToList();
     }

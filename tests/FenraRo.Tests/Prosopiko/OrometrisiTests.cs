@@ -22,7 +22,8 @@ public class OrometrisiTests
     public async Task A_worked_day_opens_from_its_list_and_its_comment_is_saved()
     {
         await using var ctx = await HrisContext.Start();
-        await ctx.Store("Orometrisi/TermatikoEggrafi", new { ArithmosKartas = "5555", Ora = Today.AddHours(8), EidosEggrafisOrasPerigrafi = "Προσέλευση" });
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη" });
+        await ctx.Store("Orometrisi/TermatikoEggrafi", new { ArithmosKartas = "5555", ErgazomenosId = (int)ergazomenos["Id"], Ora = Today.AddHours(8), EidosEggrafisOras = 1 });
         var stored = await ctx.Store("Dedoulevmena", new
         {
             ErgazomenosId = 1, ErgazomenosFullPerigrafi = "Παπαδόπουλος Γιάννης", ImerominiaEnarxisErgasias = Today, Katastasi = 4,
@@ -31,6 +32,9 @@ public class OrometrisiTests
 
         var app = ProsopikoScreens.Open(ctx, "/Chtypimata");
         app.WaitForAssertion(() => Assert.Contains("5555", app.Markup), TimeSpan.FromSeconds(30));
+        var row = app.FindAll("tr").Single(r => r.TextContent.Contains("5555")).TextContent;
+        Assert.Contains("Νικολάου Ελένη", row);
+        Assert.Contains("Προσέλευση", row);
 
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Dedoulevmena"));
         app.WaitForAssertion(() => app.Find("td button.btn-outline-info").Click(), TimeSpan.FromSeconds(30));
@@ -46,11 +50,15 @@ public class OrometrisiTests
     {
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Orometrisi/TermatikoEggrafi", new { ErgazomenosId = 1, Ora = Today.AddHours(8), EidosEggrafisOras = 1 });
+        // Another employee's punch of today and the user's of another day are not the user's punches of today.
+        await ctx.Store("Orometrisi/TermatikoEggrafi", new { ErgazomenosId = 2, Ora = Today.AddHours(9), EidosEggrafisOras = 2 });
+        await ctx.Store("Orometrisi/TermatikoEggrafi", new { ErgazomenosId = 1, Ora = Today.AddDays(-1).AddHours(17), EidosEggrafisOras = 2 });
         var app = ProsopikoScreens.Open(ctx, "/");
         ctx.Services.GetRequiredService<IProsopikoAppStateService>().User.ErgazomenosId = 1;
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/webchtypimata"));
         app.WaitForAssertion(() => Assert.Contains("Αποχώρηση", app.Markup), TimeSpan.FromSeconds(30));
-        Assert.DoesNotContain(">Προσέλευση<", app.Markup.Replace("</i>", ">"));
+        Assert.DoesNotContain(app.FindAll("button.btn-lg"), b => b.TextContent.Contains("Προσέλευση"));
+        Assert.Equal("Προσέλευση", app.FindAll("tbody tr").Single().Children[1].TextContent.Trim());
         app.FindAll("button.btn-lg").Single(b => b.TextContent.Contains("Αποχώρηση")).Click();
 
         await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Orometrisi/TermatikoEggrafi/GetAll")).Contains("\"EidosEggrafisOras\":2"));
