@@ -50,6 +50,29 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_new_child_deleted_before_saving_leaves_the_new_spouse_to_be_saved()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        // The family tab reads the employee's documents, loaded after the card shows.
+        app.WaitForAssertion(() => Assert.NotNull(app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazomenoi.ErgazomenosDetail>().Instance.EggrafaErgazomenouList), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Οικογένεια").Click());
+        Func<string, AngleSharp.Dom.IElement> section = name => app.FindAll("section").First(s => s.QuerySelector("h5 span")?.TextContent == name);
+        foreach (var name in new[] { "Τέκνα", "Σύζυγοι" })
+            app.WaitForAssertion(() => section(name).QuerySelector("button")!.Click(), Wait);
+        await app.InvokeAsync(() => section("Τέκνα").QuerySelector("button.btn-danger")!.Click());
+        await app.InvokeAsync(() => app.Find(".k-dialog-buttongroup button.btn-success").Click());
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click());
+
+        var saved = "";
+        for (var i = 0; i < 150 && !saved.Contains("EidosMelous"); i++, await Task.Delay(200))
+            saved = await ctx.BackEndClient.GetStringAsync($"api/ErgazomenosProsopiko/GetById/{stored["Id"]}");
+        Assert.Equal(2, (int)JObject.Parse(saved)["Meloi"]!.Single()["EidosMelous"]!);
+    }
+
+    [Fact]
     public async Task The_card_lists_the_employees_contracts_and_opens_one()
     {
         await using var ctx = await HrisContext.Start();

@@ -104,8 +104,9 @@ public abstract class CollapsablePagedList<Dto, CVm> : ComponentBase
 	{
 		if (IdToDelete != null)
 		{
-			var dtoToDelete = InitialList.Where(ge => ge.Id == IdToDelete).FirstOrDefault();
 			var vMtoDelete = CollapsableVM.Where(a => a.Model.Id == IdToDelete).FirstOrDefault();
+			// The row's own item first: lists that share one InitialList each number their new rows from -1.
+			var dtoToDelete = InitialList.Where(ge => ge == vMtoDelete?.Model).FirstOrDefault() ?? InitialList.Where(ge => ge.Id == IdToDelete).FirstOrDefault();
 
 			InitialList.Remove(dtoToDelete);
 			CollapsableVM.Remove(vMtoDelete);
