@@ -144,15 +144,24 @@ public class ApiStore
                     if (Get(item, storedName?.ToString()) is JToken value) item[readName] = value;
             result = Json(withNames);
         }
-        // A route under Lookups answers each item, where it holds none, with a value of the item of another
-        // store that its id names ("store/{IdProperty}/Property"), under the name its callers read.
+        // A route under Lookups answers each item with a value of the item of another store that its id names
+        // ("store/{IdProperty}/Property"), under the name its callers read. The value follows the id: it replaces
+        // what the item holds, and the item answers none where the item its id names holds none, or where no item
+        // names it ("store/[IdProperty]/..."); an item whose id names no stored item, or that holds none, keeps its own.
         if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
         {
             var withValues = JToken.Parse(looked.ResponseContent ?? "null");
             foreach (var item in ItemsOf(withValues))
                 foreach (var (readName, from) in lookups)
-                    if (Get(item, readName) == null && ValueAt(item, from.ToString().Split('/')) is JToken value)
-                        item[readName] = value;
+                {
+                    var steps = from.ToString().Split('/');
+                    var own = item.Property(readName, StringComparison.OrdinalIgnoreCase);
+                    var at = Array.FindIndex(steps, step => step.StartsWith('{') || step.StartsWith('['));
+                    if (ValueAt(item, steps) is JToken value)
+                        item[own?.Name ?? readName] = value;
+                    else if (at >= 0 && (steps[at].StartsWith('[') || Items(string.Join('/', steps[..at])).Any(i => SameId(i, Get(item, steps[at][1..^1])))))
+                        own?.Remove();
+                }
             result = Json(withValues);
         }
         // A route under Defaults answers each item, where it holds none, with the values given there.

@@ -196,7 +196,9 @@ public class OrganogrammaScreensTests
     {
         await using var ctx = await HrisContext.Start();
         var parent = await ctx.Store("Monada", new { Titlos = "Γενική Διεύθυνση", Kodikos = "G01", OrganogrammaId = 1 });
-        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", Kodikos = "D01", OrganogrammaId = 1, Energi = true, Episimi = true, GoneasId = parent["Id"] });
+        var kind = await ctx.Store("EidosMonadas", new { Perigrafi = "Διεύθυνση", Ierarchia = 5 });
+        await ctx.Store("EidosMonadas", new { Perigrafi = "Τμήμα", Ierarchia = 6 });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", Kodikos = "D01", OrganogrammaId = 1, EidosMonadasId = kind["Id"], Energi = true, Episimi = true, GoneasId = parent["Id"] });
         var app = ctx.RenderApp("/Monades");
         app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Διοίκησης", app.Markup), Wait);
 
@@ -204,11 +206,16 @@ public class OrganogrammaScreensTests
         app.WaitForAssertion(() => Assert.NotNull(app.Find($"a[href='/Monada/{parent["Id"]}']")), Wait);
         Assert.Contains(app.FindAll("input"), i => i.GetAttribute("value") == "Γενική Διεύθυνση");
         await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Διακριτικό").NextElementSibling.Change("ΔΔ"));
+        // The unit's kind changed on its page is the one its row in the units' list names.
+        await app.InvokeAsync(() => app.FindAll("label").First(l => l.TextContent == "Είδος Μονάδας").ParentElement!.QuerySelector(".k-combobox input")!.Focus());
+        await Act(app, () => app.FindAll("li.k-list-item").First(li => li.TextContent == "Τμήμα"), e => e.MouseDown());
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         var held = await Held(ctx, $"Monada/GetMonadaById/{unit["Id"]}", h => (string)h["Diakritiko"] == "ΔΔ");
         Assert.Equal("ΔΔ", (string)held["Diakritiko"]);
         Assert.Equal((int)parent["Id"], (int)held["GoneasId"]);
+        app = ctx.RenderApp("/Monades");
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody td"), td => td.TextContent.Trim() == "Τμήμα"), Wait);
     }
 
     [Fact]
@@ -401,7 +408,9 @@ public class OrganogrammaScreensTests
         var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
         var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = chart["Id"] });
         var other = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Οικονομικών", OrganogrammaId = chart["Id"] });
-        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος", MonadaId = unit["Id"] });
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος", MonadaId = unit["Id"], Episimi = true });
+        var employee = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος" });
+        await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = position["Id"], Apo = new DateTime(2024, 1, 1) });
         var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
         var unitCombo = () => app.FindAll("label").First(l => l.TextContent == "Μονάδα").ParentElement!.ParentElement!.QuerySelector(".k-combobox input")!;
 
@@ -413,6 +422,14 @@ public class OrganogrammaScreensTests
 
         var held = await Held(ctx, $"Monada/GetThesiById/{position["Id"]}", h => (int)h["MonadaId"] == (int)other["Id"]);
         Assert.Equal((int)other["Id"], (int)held["MonadaId"]);
+        // With its placement deleted too, the positions' list names the new unit and no employee.
+        await Act(app, () => app.Find(".k-tabstrip tbody button.btn-outline-danger"), e => e.Click());
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι"), e => e.Click());
+        await Held(ctx, "Topothetisi/GetAll", h => !h.Any());
+        app = ctx.RenderApp("/Theseis");
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Οικονομικών", app.Find("tbody").TextContent), Wait);
+        Assert.DoesNotContain("Διεύθυνση Διοίκησης", app.Find("tbody").TextContent);
+        Assert.DoesNotContain("Παπαδόπουλος", app.Find("tbody").TextContent);
     }
 
     [Fact]

@@ -72,8 +72,14 @@ public class OtherScreensTests
         // The back end's table of kinds, stored in its order: Ids 1 to 4.
         foreach (var kind in new[] { "Δέσμευση Φορολογικής Ενημερότητας", "Κατάσχεση κινητών", "Κατάσχεση ακινήτων", "Κατάσχεση εις χείρας τρίτου" })
             await ctx.Store("EidosMetrouEispraxhs", new { Perigrafi = kind });
+        // A statement stored as the create page of the fourth kind sends it: the kind by its id only.
+        (await ctx.BackEndClient.PostAsync("api/katastasimetroneispraxhs/Create", new StringContent(JObject.FromObject(new
+        {
+            AA = 14, Aitiologia = "Κατασχέσεις Μαρτίου", HmeromhniaEkdoshs = new DateTime(2026, 3, 10), EidosID = 4
+        }).ToString(), System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
         var app = ctx.OpenFromHome("/esoda/katastasimetroneispraxhs");
+        app.WaitForAssertion(() => Assert.Contains("Κατάσχεση εις χείρας τρίτου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
         await app.Act(() => app.FindAll("button").First(b => b.TextContent.Contains("Νέο")), e => e.Click());
 
         app.WaitForAssertion(() => Assert.Contains("Κατάσχεση κινητών", app.Find(".k-window").TextContent), TimeSpan.FromSeconds(30));
