@@ -144,15 +144,24 @@ public class ApiStore
                     if (Get(item, storedName?.ToString()) is JToken value) item[readName] = value;
             result = Json(withNames);
         }
-        // A route under Lookups answers each item, where it holds none, with a value of the item of another
-        // store that its id names ("store/{IdProperty}/Property"), under the name its callers read.
+        // A route under Lookups answers each item with a value of the item of another store that its id names
+        // ("store/{IdProperty}/Property"), under the name its callers read. The value follows the id: it replaces
+        // what the item holds, and the item answers none where the item its id names holds none, or where no item
+        // names it ("store/[IdProperty]/..."); an item whose id names no stored item, or that holds none, keeps its own.
         if (Named(_lookups, http.Request.Method, path) is JObject lookups && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } looked)
         {
             var withValues = JToken.Parse(looked.ResponseContent ?? "null");
             foreach (var item in ItemsOf(withValues))
                 foreach (var (readName, from) in lookups)
-                    if (Get(item, readName) == null && ValueAt(item, from.ToString().Split('/')) is JToken value)
-                        item[readName] = value;
+                {
+                    var steps = from.ToString().Split('/');
+                    var own = item.Property(readName, StringComparison.OrdinalIgnoreCase);
+                    var at = Array.FindIndex(steps, step => step.StartsWith('{') || step.StartsWith('['));
+                    if (ValueAt(item, steps) is JToken value)
+                        item[own?.Name ?? readName] = value;
+                    else if (at >= 0 && (steps[at].StartsWith('[') || Items(string.Join('/', steps[..at])).Any(i => SameId(i, Get(item, steps[at][1..^1])))))
+                        own?.Remove();
+                }
             result = Json(withValues);
         }
         // A route under Defaults answers each item, where it holds none, with the values given there ("{Property}":
@@ -342,11 +351,13 @@ public class ApiStore
         lock (items)
         {
             // A route under Matches answers the stored items that hold the sent values of the properties named
-            // (or, named stored: sent, the sent values of other names).
+            // (or, named stored: sent, the sent values of other names); a date sent matches a stored date of that day.
             if (Named(_matches, method, path) is JContainer matched && body is JObject wanted)
             {
                 var sentAs = matched is JObject byName ? byName.Properties().Select(p => (Stored: p.Name, Sent: p.Value.ToString())) : matched.Values<string>().Select(p => (Stored: p, Sent: p));
-                return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)))));
+                return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && (v.Type == JTokenType.Date
+                    ? Get(i, p.Stored) is { Type: JTokenType.Date } day && ((DateTime)day).Date == ((DateTime)v).Date
+                    : string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase))))));
             }
             switch (method)
             {
@@ -595,10 +606,12 @@ public class ApiStore
     }
 
     /// <summary>
-    /// What a store holds now (a copy of its list).
+    /// What a store holds now (a copy of its list); "GetEnumPairs/{EnumName}" holds that enum's pairs.
     /// </summary>
     public List<JObject> Items(string store)
     {
+        // The members of a front-end enum ("GetEnumPairs/{EnumName}", as that route answers them), each under its number's Id.
+        if (store?.Split('/') is ["GetEnumPairs", var enumName] && EnumPairs(enumName) is JArray pairs) return pairs.OfType<JObject>().Select(p => new JObject(p) { ["Id"] = p["Key"] }).ToList();
         if (!_controllers.TryGetValue(store ?? "", out var items)) return [];
         lock (items) return items.ToList();
     }
