@@ -398,6 +398,7 @@ public class ApiStore
                     items[index] = WithNewIds(kept);
                     return Json(items[index]);
                 case "DELETE" when rest.Length == 1 && (action.Equals("Delete", StringComparison.OrdinalIgnoreCase) || action == ""):
+                case "GET" when rest.Length == 1 && action.Equals("Delete", StringComparison.OrdinalIgnoreCase): // a Delete sent as a GET on the id
                     var removed = items.RemoveAll(i => SameId(i, rest[0]));
                     return removed > 0 ? Json(new JObject()) : NotFound(rest[0]);
                 case "POST" when action.Equals("Delete", StringComparison.OrdinalIgnoreCase) && rest.Length == 0 && body is JObject deleting:

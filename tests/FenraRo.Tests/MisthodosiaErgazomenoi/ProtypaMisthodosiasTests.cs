@@ -5,10 +5,12 @@ using Xunit;
 namespace FenraRo.Tests.MisthodosiaErgazomenoi;
 
 /// <summary>
-/// The list of payroll templates.
+/// The list of payroll templates, and a template's kinds of payroll.
 /// </summary>
 public class ProtypaMisthodosiasTests
 {
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
+
     [Fact]
     public async Task The_list_shows_the_stored_templates_and_deletes_the_one_confirmed()
     {
@@ -27,5 +29,31 @@ public class ProtypaMisthodosiasTests
         var stored = await ctx.BackEndClient.GetStringAsync("api/ProtypoMisthodosias/GetAll");
         Assert.DoesNotContain("Ωρομίσθιοι", stored);
         Assert.Contains((string)kept["Perigrafi"], stored);
+    }
+
+    [Fact]
+    public async Task A_kind_saved_in_a_template_is_there_with_its_items_when_the_template_is_opened_again()
+    {
+        await using var ctx = await HrisContext.Start();
+        var template = await ctx.Store("ProtypoMisthodosias", new { Perigrafi = "Τακτικοί υπάλληλοι" });
+        await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική μισθοδοσία" });
+        await ctx.Store("StoicheioMisthodosiasProtypo", new { AAEmfanisis = "01", Onoma = "Βασικός Μισθός", Syntomografia = "ΒΑΣΙΚΟΣ", TyposOmadasStoicheiouMisthodosias = 1 });
+        var route = $"/Diaxeirisi/ProtypaMisthodosias/{template["Id"]}";
+        var app = ctx.RenderApp(route);
+
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Προσθήκη Είδους Μισθοδοσίας")).Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("label").Single(l => l.TextContent.StartsWith("Είδος Μισθοδοσίας")).ParentElement!.QuerySelector("input")!.Focus(), Wait);
+        app.WaitForAssertion(() => app.FindAll("li").First(li => li.TextContent == "Τακτική μισθοδοσία").MouseDown(), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").Last(b => b.TextContent.Contains("Δημιουργία")).Click());
+        app.WaitForAssertion(() => Assert.Equal("Τακτική μισθοδοσία", app.Find(".k-tabstrip-items .k-link").TextContent), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Προσθήκη Στοιχείων")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window tbody tr input[type=checkbox]").Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Εισαγωγή")).Click());
+        await app.InvokeAsync(() => app.FindAll("button").Last(b => b.TextContent.Contains("Αποθήκευση")).Click());
+        app.WaitForAssertion(() => Assert.Contains("Η αποθήκευση του Είδους Μισθοδοσίας ολοκληρώθηκε!", app.Markup), Wait);
+
+        var again = ctx.RenderApp(route);
+        again.WaitForAssertion(() => Assert.Contains("ΒΑΣΙΚΟΣ", again.Find(".k-tabstrip-content tbody").TextContent), Wait);
+        again.WaitForAssertion(() => Assert.Equal("Τακτική μισθοδοσία", again.Find(".k-tabstrip-items .k-link").TextContent), Wait);
     }
 }
