@@ -147,6 +147,7 @@ public class MazikesEnergeiesTests
     public async Task The_template_assignment_fetches_employees_only_once_kind_contract_and_template_are_chosen()
     {
         await using var ctx = await HrisContext.Start();
+        await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική μισθοδοσία" });
         await ctx.Store("Pairs", new { Perigrafi = "Τακτική μισθοδοσία" });
         await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
         var app = ctx.RenderApp("/Diaxeirisi/MazikesEnergeiesMisthodosia/AnathesiProtyponMisthodosias");
