@@ -50,15 +50,15 @@ public class ErgazomenoiTests
     }
 
     [Fact]
-    public async Task A_new_child_deleted_before_saving_leaves_the_new_spouse_to_be_saved()
+    public async Task A_new_child_deleted_before_saving_leaves_the_new_spouse_to_be_saved_from_the_family_tab_opened_early()
     {
         await using var ctx = await HrisContext.Start();
         var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
 
         var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
-        // The family tab reads the employee's documents, loaded after the card shows.
-        app.WaitForAssertion(() => Assert.NotNull(app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazomenoi.ErgazomenosDetail>().Instance.EggrafaErgazomenouList), Wait);
-        await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Οικογένεια").Click());
+        // The family tab is opened in the render that first shows the card, before the card has
+        // asked for the employee's documents.
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Οικογένεια").Click(), Wait);
         Func<string, AngleSharp.Dom.IElement> section = name => app.FindAll("section").First(s => s.QuerySelector("h5 span")?.TextContent == name);
         foreach (var name in new[] { "Τέκνα", "Σύζυγοι" })
             app.WaitForAssertion(() => section(name).QuerySelector("button")!.Click(), Wait);

@@ -136,7 +136,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
     public bool IsLoading { get; set; } = false;
     public int ActiveTab { get; set; }
     public string TitleModalLixisSimvasis { get; set; }
-    public List<ErgazomenosEggrafoListDto> EggrafaErgazomenouList { get; set; }
+    public List<ErgazomenosEggrafoListDto> EggrafaErgazomenouList { get; set; } = new List<ErgazomenosEggrafoListDto>();
     /// <summary>
     /// Gives false when the state service, its options or the flag are missing.
     /// </summary>
