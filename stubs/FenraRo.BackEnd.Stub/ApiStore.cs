@@ -260,10 +260,12 @@ public class ApiStore
                 answer[answerName] = Get(askedFor, sentName.ToString()) is JArray ids ? new JArray(ids.Select(id => Fill(gather["Each"], id))) : Fill(gather["Each"], Get(askedFor, sentName.ToString()));
             return Json(answer);
         }
-        // A route under Sets stores the sent item with the values given there ("{Today}": today's date).
+        // A route under Sets stores the sent item with the values given there ("{Today}": today's date; null: the sent
+        // value is not stored, the stored item keeps its own).
         if (Named(_sets, method, path) is JObject sets && body is JObject setOn)
             foreach (var (setName, value) in sets)
-                setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified) });
+                if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
+                else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified) });
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
@@ -402,8 +404,9 @@ public class ApiStore
                     }).ToList();
                     return Json(_idActions.Contains(calledName) ? new JArray(createdItems.Select(IdOf)) : new JArray(createdItems));
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
-                    var index = items.FindIndex(i => SameId(i, IdOf(updated)));
-                    if (index < 0) return NotFound(IdOf(updated));
+                    // An item sent without its Id updates the stored item of the id after the route (e.g. a receipt's cancel, under Routes).
+                    var index = items.FindIndex(i => SameId(i, IdOf(updated) ?? rest.LastOrDefault()));
+                    if (index < 0) return NotFound(IdOf(updated) ?? rest.LastOrDefault());
                     // What the sender does not carry stays as stored.
                     var kept = (JObject)items[index].DeepClone();
                     kept.Merge(updated, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });

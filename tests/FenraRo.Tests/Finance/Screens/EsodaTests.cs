@@ -168,4 +168,33 @@ public class EsodaTests
 
         app.WaitForAssertion(() => Assert.NotNull(app.Find(".k-window #KaSelect")), TimeSpan.FromSeconds(30));
     }
+
+    // A saved receipt cancelled either way stays on its page, drawn cancelled with its lines, as the
+    // stand-in answers it from the stored receipt; the store keeps its lines and its issue date.
+    [Theory]
+    [InlineData("Ακύρωση Απλή")]
+    [InlineData("Ακύρωση με Ακυρωτικό")]
+    public async Task Receipt_cancelled_stays_on_its_page_with_its_lines(string action)
+    {
+        await using var ctx = await FinanceContext.Start();
+        var receipt = await ctx.Store("apodeixeisesodon", new
+        {
+            SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
+            OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 0, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
+        });
+
+        var app = ctx.OpenFromHome($"/esoda/apodeixeis/{receipt["Id"]}");
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == action), e => e.Click());
+        await app.Act(() => app.Find(".k-window textarea"), e => e.Input("Λάθος οφειλέτης"));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Αποθήκευση")).Click());
+
+        app.WaitForAssertion(() =>
+        {
+            Assert.Contains("Άκυρωμένη", app.Markup);
+            Assert.Contains("Τέλος πεζοδρομίου", app.Find("tbody").TextContent);
+        }, TimeSpan.FromSeconds(30));
+        var stored = await ctx.BackEndClient.GetStringAsync($"api/apodeixeisesodon/GetByID/{receipt["Id"]}");
+        Assert.Contains("Τέλος πεζοδρομίου", stored);
+        Assert.Contains("2026-03-01", stored);
+    }
 }
