@@ -105,7 +105,7 @@ public class ApdEapTests
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Εξαγωγή Συνοδευτικού Αρχείου ΑΠΔ")).Click());
 
         app.WaitForAssertion(() => Assert.Equal(2, ctx.JSInterop.Invocations.Count(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray")), Wait);
-        var saved = ctx.JSInterop.Invocations.Where(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray").Select(i => Newtonsoft.Json.Linq.JObject.FromObject(i.Arguments[0]!)).ToList();
+        var saved = await app.InvokeAsync(() => ctx.JSInterop.Invocations.Where(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray").Select(i => Newtonsoft.Json.Linq.JObject.FromObject(i.Arguments[0]!)).ToList());
         Assert.Equal(new[] { "ExportApdArcheio.json", "ExportApdSynodeutikoArcheio.json" }, saved.Select(f => (string)f["fileName"]!).Order());
         Assert.All(saved, f => Assert.Contains("ΑΠΔ Μαΐου", System.Text.Encoding.UTF8.GetString(f["bytes"]!.ToObject<byte[]>()!)));
     }

@@ -33,7 +33,8 @@ public class MazikesEnergeiesTests
         await app.InvokeAsync(() => app.FindAll("tbody button").First(b => b.InnerHtml.Contains("fa-file-download")).Click());
 
         app.WaitForAssertion(() => Assert.Single(ctx.JSInterop.Invocations, i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray"), Wait);
-        var file = JObject.FromObject(ctx.JSInterop.Invocations.Single(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray").Arguments[0]!);
+        // Read in the renderer's dispatcher, where the page may still be calling the browser.
+        var file = JObject.FromObject((await app.InvokeAsync(() => ctx.JSInterop.Invocations.Single(i => i.Identifier == "taldevelBlazor.saveAsFileFromByteArray"))).Arguments[0]!);
         var sent = JObject.Parse(System.Text.Encoding.UTF8.GetString(file["bytes"]!.ToObject<byte[]>()!));
         Assert.Equal(new[] { (int)ergazomenos["Id"]! }, sent["ErgazomenoiIds"]!.ToObject<int[]>());
         Assert.True((bool)sent["AntlisiStoicheioApoApd"]!);

@@ -17,12 +17,14 @@ public class OrganogrammaScreensTests
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     /// <summary>
-    /// Waits until the page shows the element, then acts on it in the renderer's dispatcher.
+    /// Waits until the page shows the element, then acts on it in the renderer's dispatcher; where the page
+    /// redraws in between (a tree reloading after a change), it waits for the element again.
     /// </summary>
     private static async Task Act(IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act)
     {
-        app.WaitForAssertion(() => find(), Wait);
-        await app.InvokeAsync(() => act(find()));
+        for (var end = DateTime.Now + Wait; ; await Task.Delay(100))
+            try { app.WaitForAssertion(() => find(), Wait); await app.InvokeAsync(() => act(find())); return; }
+            catch (Exception) when (DateTime.Now < end) { }
     }
 
     /// <summary>
