@@ -260,12 +260,16 @@ public class ApiStore
                 answer[answerName] = Get(askedFor, sentName.ToString()) is JArray ids ? new JArray(ids.Select(id => Fill(gather["Each"], id))) : Fill(gather["Each"], Get(askedFor, sentName.ToString()));
             return Json(answer);
         }
-        // A route under Sets stores the sent item with the values given there ("{Today}": today's date; null: the sent
-        // value is not stored, the stored item keeps its own).
-        if (Named(_sets, method, path) is JObject sets && body is JObject setOn)
+        // A route under Sets stores the sent item with the values given there ("{Today}": today's date; "{Sent}": the
+        // plain value sent, e.g. a date, stored as an item holding it there; null: the sent value is not stored, the
+        // stored item keeps its own).
+        if (Named(_sets, method, path) is JObject sets && (body as JObject ?? (body is JValue ? new JObject() : null)) is JObject setOn)
+        {
             foreach (var (setName, value) in sets)
                 if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
-                else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified) });
+                else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
+            body = setOn;
+        }
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());

@@ -197,4 +197,33 @@ public class EsodaTests
         Assert.Contains("Τέλος πεζοδρομίου", stored);
         Assert.Contains("2026-03-01", stored);
     }
+
+    // A saved receipt's remittance date (a bare date sent for its id) is stored on it, and the page stays on the
+    // receipt with its lines, the date shown when the action is opened again.
+    [Fact]
+    public async Task Receipt_remittance_date_is_stored_and_shown_again_with_its_lines()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var receipt = await ctx.Store("apodeixeisesodon", new
+        {
+            SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
+            OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 0, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
+        });
+
+        var app = ctx.OpenFromHome($"/esoda/apodeixeis/{receipt["Id"]}");
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == "Ημ. Απόδοσης"), e => e.Click());
+        await app.Act(() => app.Find(".k-window input[type=date]"), e => e.Change("2026-03-05"));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Αποθήκευση")).Click());
+
+        app.WaitForAssertion(() =>
+        {
+            Assert.Empty(app.FindAll(".k-window"));
+            Assert.Contains("Τέλος πεζοδρομίου", app.Find("tbody").TextContent);
+        }, TimeSpan.FromSeconds(30));
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == "Ημ. Απόδοσης"), e => e.Click());
+        app.WaitForAssertion(() => Assert.Equal("2026-03-05", app.Find(".k-window input[type=date]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        var stored = await ctx.BackEndClient.GetStringAsync($"api/apodeixeisesodon/GetByID/{receipt["Id"]}");
+        Assert.Contains("\"HmerominiaApodosis\":\"2026-03-05", stored);
+        Assert.Contains("Τέλος πεζοδρομίου", stored);
+    }
 }
