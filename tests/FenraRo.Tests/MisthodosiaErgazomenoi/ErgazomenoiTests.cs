@@ -33,7 +33,7 @@ public class ErgazomenoiTests
     }
 
     [Fact]
-    public async Task The_card_shows_the_stored_employee_and_saves_what_was_entered()
+    public async Task The_card_shows_the_stored_employee_saves_what_was_entered_and_then_refuses_an_empty_surname()
     {
         await using var ctx = await HrisContext.Start();
         var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", Kodikos = "E01", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
@@ -47,6 +47,11 @@ public class ErgazomenoiTests
         for (var i = 0; i < 150 && !saved.Contains("Γεώργιος"); i++, await Task.Delay(200))
             saved = await ctx.BackEndClient.GetStringAsync($"api/ErgazomenosProsopiko/GetById/{stored["Id"]}");
         Assert.Equal("Γεώργιος", (string)JObject.Parse(saved)["OnomaPatros"]);
+
+        await app.InvokeAsync(() => Input(app, "Επώνυμο").Change(""));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click());
+        app.WaitForAssertion(() => Assert.Contains("Το πεδίο 'Επώνυμο' είναι υποχρεωτικό.", app.FindAll(".validation-message").Select(m => m.TextContent)), Wait);
+        Assert.Equal("Παπαδοπούλου", (string)JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/ErgazomenosProsopiko/GetById/{stored["Id"]}"))["Eponimo"]);
     }
 
     [Fact]

@@ -62,8 +62,8 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
     public MeloiErgazomenouList AllaErgazomenouListComponent;
 
     /// <summary>
-    /// Bound to the Model instance that exists when OnInitializedAsync builds it. The
-    /// FluentValidator inside the EditForm validates against this context.
+    /// Bound to the Model instance that OnInitializedAsync builds, and rebuilt when a save replaces
+    /// Model. The FluentValidator inside the EditForm validates against this context.
     /// </summary>
     private EditContext _editContext;
 
@@ -315,6 +315,8 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             if (updated is not null)
             {
                 Model = updated;
+                _editContext = new EditContext(Model);
+                _editContext.OnFieldChanged += ValidateModel;
             }
             // Clears the ΙsVMInitialized flag on each family-member list that has been rendered,
             // so that list is no longer marked as initialised after the save.
