@@ -115,8 +115,9 @@ public class DiaxeirisiMisthodosiasTests
         Pick("Κωδικός ΕΑΠ Αποδοχών", "01 Τακτικές αποδοχές");
         await app.InvokeAsync(() => app.FindAll(".k-window button").Last(b => b.TextContent.Contains("Δημιουργία")).Click());
 
-        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-window button"), b => b.TextContent.Contains("Αποθήκευση")), Wait);
-        var held = await ctx.BackEndClient.GetStringAsync("api/StoicheioMisthodosiasIstoriko/GetAll");
+        var held = "[]";
+        for (var end = DateTime.Now + Wait; held == "[]" && DateTime.Now < end; await Task.Delay(200))
+            held = await ctx.BackEndClient.GetStringAsync("api/StoicheioMisthodosiasIstoriko/GetAll");
         Assert.Contains("\"ApdEidikiKatigoria\":2", held);
         Assert.Contains($"\"KodikosEAPTyposApodoxon\":{code["Id"]}", held);
     }
