@@ -79,7 +79,7 @@ public class ErgazomenoiTests
     }
 
     [Fact]
-    public async Task Family_members_saved_on_the_card_get_ids_of_their_own()
+    public async Task Family_members_saved_on_the_card_get_ids_of_their_own_and_the_saved_card_refuses_an_empty_surname()
     {
         await using var ctx = await HrisContext.Start();
         var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Ιωάννου", Onoma = "Μαρία", Afm = "123456783", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
@@ -91,6 +91,12 @@ public class ErgazomenoiTests
 
         var meloi = Newtonsoft.Json.Linq.JObject.Parse(await Stored(ctx, $"api/Ergazomenos/GetById/{ergazomenos["Id"]}", "EidosMelous"))["Meloi"]!.Select(m => (int)m["Id"]!).ToList();
         Assert.Equal(2, meloi.Distinct().Count(id => id > 0));
+
+        // The saved card validates the employee it was answered: an emptied surname is refused.
+        await app.InvokeAsync(() => app.FindAll("a.k-link")[0].Click());
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent.Trim().TrimEnd('*').Trim() == "Επώνυμο").ParentElement!.QuerySelector("input")!.Change(""), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        app.WaitForAssertion(() => Assert.Contains("Το πεδίο 'Επώνυμο' είναι υποχρεωτικό.", app.FindAll(".validation-message").Select(m => m.TextContent)), Wait);
     }
 
     [Theory]

@@ -433,7 +433,12 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         {
             var rslt = await ErgazomenosHttpService.UpdateErgazomenoProsopikouDetail(Model!);
             // A null result keeps the locally edited Model rather than clearing it.
-            if (rslt != null) Model = rslt;
+            if (rslt != null)
+            {
+                Model = rslt;
+                _editContext = new EditContext(Model);
+                _editContext.OnFieldChanged += ValidateModel;
+            }
             // Resetting this flag on the family-member lists makes them rebuild their view model
             // from the refreshed Model.Meloi on the next render.
             if (TeknaErgazomenouListComponent != null) TeknaErgazomenouListComponent.ΙsVMInitialized = false;
