@@ -157,11 +157,7 @@ public class EsodaTests
     {
         await using var ctx = await FinanceContext.Start();
         await ctx.Store("kaesodon", new { KA = "0452", AnalitikiPerigrafi = "Τέλη ύδρευσης" });
-        var receipt = await ctx.Store("apodeixeisesodon", new
-        {
-            SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
-            OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 1, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
-        });
+        var receipt = await StoreReceipt(ctx);
 
         var app = ctx.OpenFromHome(route.Replace("{id}", receipt["Id"].ToString()));
         await app.Act(() => app.FindAll(opener).First(e => opener == "button" ? e.TextContent.Trim() == text : e.TextContent.Contains(text)), e => e.Click());
@@ -177,11 +173,7 @@ public class EsodaTests
     public async Task Receipt_cancelled_stays_on_its_page_with_its_lines(string action)
     {
         await using var ctx = await FinanceContext.Start();
-        var receipt = await ctx.Store("apodeixeisesodon", new
-        {
-            SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
-            OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 0, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
-        });
+        var receipt = await StoreReceipt(ctx);
 
         var app = ctx.OpenFromHome($"/esoda/apodeixeis/{receipt["Id"]}");
         await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == action), e => e.Click());
@@ -204,11 +196,7 @@ public class EsodaTests
     public async Task Receipt_remittance_date_is_stored_and_shown_again_with_its_lines()
     {
         await using var ctx = await FinanceContext.Start();
-        var receipt = await ctx.Store("apodeixeisesodon", new
-        {
-            SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
-            OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 0, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
-        });
+        var receipt = await StoreReceipt(ctx);
 
         var app = ctx.OpenFromHome($"/esoda/apodeixeis/{receipt["Id"]}");
         await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == "Ημ. Απόδοσης"), e => e.Click());
@@ -226,4 +214,13 @@ public class EsodaTests
         Assert.Contains("\"HmerominiaApodosis\":\"2026-03-05", stored);
         Assert.Contains("Τέλος πεζοδρομίου", stored);
     }
+
+    /// <summary>
+    /// A saved receipt of one line (Τέλος πεζοδρομίου, 50), issued on 1 March 2026.
+    /// </summary>
+    private static Task<Newtonsoft.Json.Linq.JObject> StoreReceipt(FinanceContext ctx) => ctx.Store("apodeixeisesodon", new
+    {
+        SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
+        OfeilethsId = 7, Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 0, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
+    });
 }
