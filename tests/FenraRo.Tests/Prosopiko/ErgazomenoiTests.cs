@@ -217,7 +217,7 @@ public class ErgazomenoiTests
     }
 
     [Fact]
-    public async Task The_employee_card_placements_tab_lists_the_employees_schedules()
+    public async Task The_employee_card_placements_tab_lists_the_employees_schedules_and_makes_a_time_keeping_card()
     {
         await using var ctx = await HrisContext.Start();
         var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", Katastasi = 1 });
@@ -229,6 +229,14 @@ public class ErgazomenoiTests
 
         app.WaitForAssertion(() => Assert.Contains("Πρωινό 07:00-15:00", app.Find(".k-tabstrip-content").TextContent), Wait);
         Assert.Contains("01/01/2026", app.Find(".k-tabstrip-content").TextContent);
+
+        AngleSharp.Dom.IElement Kartes() => app.FindAll("h4").Single(h => h.TextContent.Contains("Κάρτες Ωρομέτρησης")).Closest(".card")!;
+        Kartes().QuerySelector("button.k-grid-add")!.Click();
+        app.WaitForAssertion(() => Kartes().QuerySelector("tbody input[type=text]")!.Change("1001"), Wait);
+        Kartes().QuerySelector("button.k-grid-save")!.Click();
+        app.WaitForAssertion(() => Assert.Contains("1001", Kartes().QuerySelector("tbody")!.TextContent), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        Assert.DoesNotContain("Σφάλμα", app.Markup);
     }
 
     [Fact]
