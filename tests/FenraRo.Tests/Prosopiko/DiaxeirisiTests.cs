@@ -307,7 +307,7 @@ public class DiaxeirisiTests
     }
 
     [Fact]
-    public async Task An_approval_rule_by_position_offers_the_stored_positions_by_title()
+    public async Task An_approval_rule_by_position_offers_the_stored_positions_by_title_and_is_listed_with_it()
     {
         await using var ctx = await HrisContext.Start();
         await ctx.Store("Thesi", new { Kodikos = "Θ-01", Titlos = "Προϊστάμενος Τμήματος" });
@@ -317,7 +317,13 @@ public class DiaxeirisiTests
         app.WaitForAssertion(() => app.FindAll("li").First(li => li.TextContent == "Επιλογή Θέσης Οργανογράμματος").MouseDown(), Wait);
         app.WaitForAssertion(() => ProsopikoScreens.OpenList(app, "Εγκρίτρια Θέση"), Wait);
 
-        app.WaitForAssertion(() => Assert.Contains(app.FindAll("li"), li => li.TextContent == "Προϊστάμενος Τμήματος"), Wait);
+        app.WaitForAssertion(() => app.FindAll("li").Single(li => li.TextContent == "Προϊστάμενος Τμήματος").MouseDown(), Wait);
+        app.FindAll("label").First(l => l.TextContent.StartsWith("Αφορά όλους")).ParentElement!.QuerySelector("input[role=switch]")!.Change(true);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+        app.WaitForAssertion(() => Assert.DoesNotMatch("/0$", navigation.Uri), Wait);
+        app.InvokeAsync(() => navigation.NavigateTo("/Diaxeirisi/AitisiAdeiasEgkrisiRithmisi"));
+        app.WaitForAssertion(() => Assert.Contains("Προϊστάμενος Τμήματος", app.Find(".k-grid tbody").TextContent), Wait);
     }
 
     [Fact]
