@@ -238,6 +238,27 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task On_an_empty_store_the_first_chart_its_version_and_a_unit_are_made_in_the_tree()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/OrganogrammaTree");
+
+        await Act(app, () => app.Find("button[aria-label='Προσθήκη']"), e => e.Click());
+        await Act(app, () => app.Find("input[name='perigrafi']"), e => e.Change("Κεντρικό Οργανόγραμμα"));
+        await app.InvokeAsync(() => app.Find("form").Submit());
+        await Act(app, () => app.FindAll("button[aria-label='Προσθήκη']")[1], e => e.Click());
+        await Act(app, () => app.Find("input[name='perigrafi']"), e => e.Change("Έκδοση 2026"));
+        await app.InvokeAsync(() => app.Find("form").Submit());
+        await Act(app, () => app.Find("button:has(i.fa-4x)"), e => e.Click());
+        await Act(app, () => app.Find("input[name='titlos']"), e => e.Change("Γενική Διεύθυνση"));
+        await app.InvokeAsync(() => app.Find("form").Submit());
+
+        app.WaitForAssertion(() => Assert.Contains("Γενική Διεύθυνση", app.Find("[data-nid]").TextContent), Wait);
+        var chart = (await Held(ctx, "Organogramma/Organogrammata", h => h.Any())).Single();
+        Assert.Equal((int)chart["Id"], (int)(await Held(ctx, "Monada/GetAll", h => h.Any())).Single()["OrganogrammaId"]);
+    }
+
+    [Fact]
     public async Task A_unit_shows_under_its_parent_in_the_tree_of_its_own_charts_version()
     {
         await using var ctx = await HrisContext.Start();
