@@ -173,11 +173,9 @@ public class MisthodosiaAppStateService : IMisthodosiaAppStateService
             this.UserProfile = loggedUserProfileInfo as UIOrganogrammaUserProfileInfoDto;
         }
 
-        // Handlers return a Task that is not awaited, so state is persisted before any async
-        // handler finishes.
+        // Handlers return a Task that is not awaited. Nothing is persisted here: the user lives in
+        // memory, and at start it is set before ReloadState reads the stored context back.
         OnAppUserChange?.Invoke();
-
-        PersistState();
     }
 
     public void SetFrontEndOptionsReady()

@@ -23,6 +23,43 @@ public class HrisAppTests
     }
 
     [Fact]
+    public async Task The_header_shows_the_first_allowed_employer_and_a_picked_one_after_its_reload()
+    {
+        static Task<HrisContext> Start() => HrisContext.Start(stored: async c =>
+        {
+            await c.Store("Ergodotis", new { Perigrafi = "Δήμος Α" });
+            await c.Store("Ergodotis", new { Perigrafi = "Δήμος Β" });
+        });
+        await using var ctx = await Start();
+        ctx.JSInterop.AddInvocationHandler(new StoredState(ctx.JSInterop, null));
+
+        var app = ctx.RenderApp();
+        app.WaitForAssertion(() => Assert.Equal("Δήμος Α", app.Find(".ergodotis-select input").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        app.Find(".ergodotis-select input").Focus();
+        app.WaitForAssertion(() => app.FindAll(".ergodotis-select li").Single(li => li.TextContent == "Δήμος Β").MouseDown(), TimeSpan.FromSeconds(30));
+
+        await using var reloaded = await Start();
+        reloaded.JSInterop.AddInvocationHandler(new StoredState(reloaded.JSInterop, StoredState.Of(ctx.JSInterop)));
+        var again = reloaded.RenderApp();
+        again.WaitForAssertion(() => Assert.Equal("Δήμος Β", again.Find(".ergodotis-select input").GetAttribute("value")), TimeSpan.FromSeconds(30));
+    }
+
+    /// <summary>
+    /// The app's state in the browser's storage: what the app last stored there, else what a
+    /// previous load left.
+    /// </summary>
+    private sealed class StoredState(BunitJSInterop js, string before)
+        : JSRuntimeInvocationHandler<string>(i => i.Identifier == "localStorage.getItem" && Equals(i.Arguments[0], Key), false)
+    {
+        private const string Key = "prosopiko-persisted-state";
+
+        public static string Of(BunitJSInterop js) =>
+            js.Invocations["localStorage.setItem"].LastOrDefault(i => Equals(i.Arguments[0], Key)).Arguments?[1] as string;
+
+        protected override Task<string> HandleAsync(JSRuntimeInvocation invocation) => Task.FromResult(Of(js) ?? before);
+    }
+
+    [Fact]
     public async Task Every_service_the_app_registers_can_be_made()
     {
         await using var ctx = await HrisContext.Start(signIn: false);

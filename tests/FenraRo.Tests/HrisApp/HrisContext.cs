@@ -41,9 +41,10 @@ public sealed class HrisContext : BunitContext
 
     /// <summary>
     /// Starts the stand-in and the app's services; withHub serves the stand-in on a loopback port
-    /// instead, so that the app's notifications hub service connects and its jobs report their end.
+    /// instead, so that the app's notifications hub service connects and its jobs report their end;
+    /// stored stores items before the app starts, as for a browser opened once they are stored.
     /// </summary>
-    public static async Task<HrisContext> Start(bool signIn = true, bool withHub = false)
+    public static async Task<HrisContext> Start(bool signIn = true, bool withHub = false, Func<HrisContext, Task> stored = null)
     {
         var backEnd = StubBackEnd.Create([], b => { if (withHub) b.WebHost.UseUrls("http://127.0.0.1:0"); else b.WebHost.UseTestServer(); });
         await backEnd.StartAsync();
@@ -72,6 +73,7 @@ public sealed class HrisContext : BunitContext
                .ConfigurePrimaryHttpMessageHandler(Handler)
                .ConfigureHttpClient(c => { if (cookie != null) c.DefaultRequestHeaders.Add("Cookie", cookie); });
         }
+        if (stored != null) await stored(ctx);
         await HrisProgram.InitApp(ctx.Services);
         return ctx;
     }

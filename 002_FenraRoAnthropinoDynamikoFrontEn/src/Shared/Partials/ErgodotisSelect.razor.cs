@@ -62,8 +62,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Partials
         {
             ErgodotesPairs = await _configurationHttpService.GetErgodotesPairsCached();
             // Subscribed only after the list has been fetched, so OnUserChanged always filters a
-            // loaded list.
+            // loaded list; a user set before that is taken now.
             _appStateSrv.OnAppUserChange += OnUserChanged;
+            if (_appStateSrv.User != null) await OnUserChanged();
         }
 
         public void Dispose()

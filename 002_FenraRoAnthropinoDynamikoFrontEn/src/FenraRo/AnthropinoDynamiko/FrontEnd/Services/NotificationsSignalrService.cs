@@ -286,11 +286,12 @@ public class NotificationsSignalrService : IAsyncDisposable
     }
 
     /// <summary>
-    /// Sends the currently selected ergodotis id. It must run after the connection has started, and
-    /// is re-sent on every reconnect.
+    /// Sends the currently selected ergodotis id. Before the connection has started it sends
+    /// nothing: InitHubAsync sends it once connected, and it is re-sent on every reconnect.
     /// </summary>
     public async Task SetErgodotisId()
     {
+        if (!IsConnected) return;
         int _ergodotisId = _appStateService.SelectedErgodotisId;
         await _hubConnection.InvokeAsync("SetErgodotisId", _ergodotisId);
 
