@@ -35,6 +35,7 @@ namespace Telerik.Blazor.Components
     {
         public object Item { get; set; }
         public bool IsEditing { get; set; }
+        public bool InPopup { get; set; }
     }
 
     /// <summary>Parts that register with the grid around them and take any further attribute.</summary>
@@ -129,8 +130,9 @@ namespace Telerik.Blazor.Components
 
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
-            // In a row, buttons marked ShowInEdit show while the row is edited and the others while it is not.
-            if (!Visible || (Row != null && ShowInEdit != Row.IsEditing)) return;
+            // In a row, buttons marked ShowInEdit show while the row is edited and the others while it is not;
+            // in the popup edit form every button shows.
+            if (!Visible || (Row is { InPopup: false } && ShowInEdit != Row.IsEditing)) return;
             builder.OpenElement(0, "button");
             builder.AddMultipleAttributes(1, AdditionalAttributes);
             builder.AddAttribute(2, "type", "button");

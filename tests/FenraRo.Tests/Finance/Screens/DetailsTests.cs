@@ -57,4 +57,30 @@ public class DetailsTests
         var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/ofeiletes/GetOfeilethsDtoById/{stored["Id"]}"), s => s.Contains("Νέα Πλατεία"));
         Assert.Contains("Καφενείο Η Νέα Πλατεία", saved);
     }
+
+    // A new debtor saved in the list's window, then changed and saved again there, is updated: one debtor holds the change.
+    [Fact]
+    public async Task New_debtor_saved_twice_in_its_window_stays_one_debtor()
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("KatigoriesOfeileton", new { Perigrafi = "Επιχειρήσεις" });
+        await ctx.Store("Doy", new { Perigrafi = "Α ΛΑΡΙΣΑΣ" });
+
+        var app = ctx.OpenFromHome("/esoda/ofeiletes");
+        await app.Act(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Νέο"), e => e.Click());
+        await app.Act(() => app.Find(".k-window input[name=Kodikos]"), e => e.Change("Κ-100"));
+        await app.InvokeAsync(() => app.Find(".k-window input[name=AFM]").Change("123456783"));
+        await app.Pick("DoySelect", "ΛΑΡΙΣΑΣ");
+        await app.Act(() => app.FindAll(".k-window label").First(l => l.TextContent == "Κατηγορία").ParentElement!.QuerySelector(".k-input-inner")!, e => e.Click());
+        await app.Act(() => app.FindAll(".k-window li.k-list-item").First(li => li.TextContent.Contains("Επιχειρήσεις")), e => e.MouseDown());
+        foreach (var (name, toast) in new[] { ("Φούρνος Η Γωνιά", "Η δημιουργία οφειλέτη ολοκληρώθηκε"), ("Φούρνος Η Νέα Γωνιά", "Η ενημέρωση οφειλέτη ολοκληρώθηκε") })
+        {
+            await app.InvokeAsync(() => Field(app, "Επωνυμία*").Change(name));
+            await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+            app.WaitForAssertion(() => Assert.Contains(toast, app.Markup), TimeSpan.FromSeconds(30));
+        }
+
+        var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/ofeiletes/GetAll"));
+        Assert.Equal("Φούρνος Η Νέα Γωνιά", (string)stored.Single()["Eponymia"]!);
+    }
 }

@@ -165,6 +165,30 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.NotNull(app.Find(".k-window #KaSelect")), TimeSpan.FromSeconds(30));
     }
 
+    // A triplicate's line window changes a stored line and adds one through its own buttons, and the save keeps both.
+    [Fact]
+    public async Task Triplicate_line_window_changes_and_adds_lines_that_the_save_keeps()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var stored = await ctx.Store("triplotipa", new
+        {
+            AforaId = 3, OfeilethsId = 7, HmerominiaEkdosis = new DateTime(2026, 3, 2), EinaiEgkyro = true,
+            Eggrafes = new[] { new { KA = "0452", Perigrafi = "Τέλος ύδρευσης", Poso = 40m, SinolikoPoso = 40m } }
+        });
+
+        var app = ctx.OpenFromHome($"/esoda/triplotipa/{stored["Id"]}");
+        foreach (var (opener, text, button) in new[] { ("tbody button.k-grid-edit", "Τέλος ύδρευσης Μαρτίου", "Ενημέρωση"), ("button[title='Προσθήκη εγγραφής']", "Τέλος καθαριότητας", "Προσθήκη") })
+        {
+            await app.Act(() => app.Find(opener), e => e.Click());
+            await app.Act(() => app.FindAll(".k-grid-edit-window label").First(l => l.TextContent == "Περιγραφή").ParentElement!.QuerySelector("input")!, e => e.Input(text));
+            await app.Act(() => app.FindAll(".k-grid-edit-window button").First(b => b.TextContent == button), e => e.Click());
+        }
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/triplotipa/{stored["Id"]}"), s => s.Contains("Τέλος καθαριότητας"));
+        Assert.Equal(["Τέλος ύδρευσης Μαρτίου", "Τέλος καθαριότητας"], Newtonsoft.Json.Linq.JObject.Parse(saved)["Eggrafes"]!.Select(l => (string)l["Perigrafi"]!));
+    }
+
     // A saved receipt cancelled either way stays on its page, drawn cancelled with its lines, as the
     // stand-in answers it from the stored receipt; the store keeps its lines and its issue date.
     [Theory]

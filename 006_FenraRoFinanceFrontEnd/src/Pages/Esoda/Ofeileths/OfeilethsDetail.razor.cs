@@ -589,10 +589,10 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
 
                 string message = "";
 
-                // An id of 0 means the page was opened for a new debtor, so this is a create; any
-                // other id is an update. On success the returned Dto replaces Model, so
-                // server-assigned values such as Id appear in the form.
-                if (OfeilethsId == 0)
+                // A model id of 0 means a debtor not saved yet, so this is a create; any other id
+                // is an update. On success the returned Dto replaces Model, so server-assigned
+                // values such as Id appear in the form and the next save updates that debtor.
+                if (Model.Id == 0)
                 {
                     CreateOrUpdateOfeilethsRequest request = new CreateOrUpdateOfeilethsRequest { OfeilethsDto = Model };
                     response = await OfeiletesHttpSrv.Create(request);
