@@ -124,9 +124,18 @@ public class EsodaTests
         await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Θεσσαλίας"));
         app.WaitForAssertion(() => Assert.Equal("Κ-8", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
         await app.Act(() => app.Find("textarea"), e => e.Input("Χρήση πεζοδρομίου"));
+        // Two charges added and the second changed before the first save: both are kept.
+        foreach (var (opener, text) in new[] { ("button.k-grid-add", "Κάδοι"), ("button.k-grid-add", "Πεζοδρόμιο"), ("tbody tr:nth-child(2) button.k-grid-edit", "Πεζοδρόμιο Μαρτίου") })
+        {
+            await app.Act(() => app.Find(opener), e => e.Click());
+            await app.Act(() => app.Find("tbody input.k-input[type=text]"), e => e.Change(text));
+            await app.Act(() => app.Find("tbody button.k-grid-save"), e => e.Click());
+        }
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
         var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/oikothen"), s => s.Contains("Χρήση πεζοδρομίου"));
-        Assert.Equal(1, (int)Newtonsoft.Json.Linq.JArray.Parse(saved).Single()["TmimaID"]);
+        var oikothen = Newtonsoft.Json.Linq.JArray.Parse(saved).Single();
+        Assert.Equal(1, (int)oikothen["TmimaID"]);
+        Assert.Equal(["Κάδοι", "Πεζοδρόμιο Μαρτίου"], oikothen["Eggrafes"]!.Select(l => (string)l["Perigrafi"]!));
 
         await app.InvokeAsync(() => ctx.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/esoda/oikothen"));
         app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
@@ -165,19 +174,16 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.NotNull(app.Find(".k-window #KaSelect")), TimeSpan.FromSeconds(30));
     }
 
-    // A triplicate's line window changes a stored line and adds one through its own buttons, and the save keeps both.
+    // A triplicate's line window adds two lines and changes the second, not yet saved, through its own buttons, and the save keeps each.
     [Fact]
     public async Task Triplicate_line_window_changes_and_adds_lines_that_the_save_keeps()
     {
         await using var ctx = await FinanceContext.Start();
-        var stored = await ctx.Store("triplotipa", new
-        {
-            AforaId = 3, OfeilethsId = 7, HmerominiaEkdosis = new DateTime(2026, 3, 2), EinaiEgkyro = true,
-            Eggrafes = new[] { new { KA = "0452", Perigrafi = "Τέλος ύδρευσης", Poso = 40m, SinolikoPoso = 40m } }
-        });
+        var stored = await ctx.Store("triplotipa", new { AforaId = 3, OfeilethsId = 7, HmerominiaEkdosis = new DateTime(2026, 3, 2), EinaiEgkyro = true });
 
         var app = ctx.OpenFromHome($"/esoda/triplotipa/{stored["Id"]}");
-        foreach (var (opener, text, button) in new[] { ("tbody button.k-grid-edit", "Τέλος ύδρευσης Μαρτίου", "Ενημέρωση"), ("button[title='Προσθήκη εγγραφής']", "Τέλος καθαριότητας", "Προσθήκη") })
+        var add = "button[title='Προσθήκη εγγραφής']";
+        foreach (var (opener, text, button) in new[] { (add, "Τέλος ύδρευσης", "Προσθήκη"), (add, "Τέλος καθαριότητας", "Προσθήκη"), ("tbody tr:nth-child(2) button.k-grid-edit", "Τέλος καθαριότητας Μαρτίου", "Ενημέρωση") })
         {
             await app.Act(() => app.Find(opener), e => e.Click());
             await app.Act(() => app.FindAll(".k-grid-edit-window label").First(l => l.TextContent == "Περιγραφή").ParentElement!.QuerySelector("input")!, e => e.Input(text));
@@ -185,8 +191,8 @@ public class EsodaTests
         }
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
 
-        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/triplotipa/{stored["Id"]}"), s => s.Contains("Τέλος καθαριότητας"));
-        Assert.Equal(["Τέλος ύδρευσης Μαρτίου", "Τέλος καθαριότητας"], Newtonsoft.Json.Linq.JObject.Parse(saved)["Eggrafes"]!.Select(l => (string)l["Perigrafi"]!));
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/triplotipa/{stored["Id"]}"), s => s.Contains("Μαρτίου"));
+        Assert.Equal(["Τέλος ύδρευσης", "Τέλος καθαριότητας Μαρτίου"], Newtonsoft.Json.Linq.JObject.Parse(saved)["Eggrafes"]!.Select(l => (string)l["Perigrafi"]!));
     }
 
     // A saved receipt cancelled either way stays on its page, drawn cancelled with its lines, as the

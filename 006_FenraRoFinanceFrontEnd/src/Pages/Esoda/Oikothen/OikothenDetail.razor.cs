@@ -668,12 +668,14 @@ public partial class OikothenDetail : ComponentBase
         StateHasChanged();
     }
 
+    OikothenEggrafhDto EditedEggrafi;
+    void EditHandler(GridCommandEventArgs args) => EditedEggrafi = (OikothenEggrafhDto)args.Item;
+
     void UpdateHandler(GridCommandEventArgs args)
     {
         var item = (OikothenEggrafhDto)args.Item;
-        // Rows are matched by Id, so a new row that is not yet saved and has the same Id as
-        // another row replaces the first row with that Id.
-        int index = Model.Entries.ToList().FindIndex(i => i.Id == item.Id);
+        // The edited row replaces the row opened for editing.
+        int index = Model.Entries.ToList().IndexOf(EditedEggrafi);
         if (index != -1) 
         {
             var eg = Model.Entries.ToList();

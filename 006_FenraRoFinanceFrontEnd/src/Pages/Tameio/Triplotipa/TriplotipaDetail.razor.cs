@@ -395,13 +395,15 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             StateHasChanged();
         }
 
+        TriplotipoEggrafiDto EditedEggrafi;
+        void EditHandler(GridCommandEventArgs args) => EditedEggrafi = (TriplotipoEggrafiDto)args.Item;
+
         void UpdateHandler(GridCommandEventArgs args)
         {
             TriplotipoEggrafiDto item = (TriplotipoEggrafiDto)args.Item;
-            // The edited line replaces the one with the same Id. Lines not yet saved may share Id
-            // 0, in which case the first such line is replaced. Assigning a new list makes the
+            // The edited line replaces the line opened for editing. Assigning a new list makes the
             // grid see a changed Data reference.
-            var i = Model.Eggrafes.ToList().FindIndex(i => i.Id == item.Id);
+            var i = Model.Eggrafes.ToList().IndexOf(EditedEggrafi);
             if (i != -1)
             {
                 var lst = Model.Eggrafes.ToList();
@@ -858,6 +860,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                     }));
                     b2.CloseComponent();
                 }));
+                builder.AddAttribute(222, "OnEdit", EventCallback.Factory.Create<GridCommandEventArgs>(this, EditHandler));
                 builder.AddAttribute(229, "GridColumns", (RenderFragment)RenderGridColumns);
                 builder.AddAttribute(368, "NoDataTemplate", (RenderFragment)(b2 =>
                 {
