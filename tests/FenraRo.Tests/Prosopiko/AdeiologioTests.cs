@@ -101,7 +101,7 @@ public class AdeiologioTests
     }
 
     [Fact]
-    public async Task A_request_submitted_on_its_form_is_pending_with_its_submission_date()
+    public async Task A_request_submitted_on_its_form_is_pending_with_its_submission_date_and_then_approved()
     {
         await using var ctx = await HrisContext.Start();
         var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiErgazomenou = 1 });
@@ -116,6 +116,10 @@ public class AdeiologioTests
         Assert.DoesNotContain("δεν έχει Υποβληθεί", app.Markup);
         var stored = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Adeia/AitisiAdeias/GetById/{aitisi["Id"]}"));
         Assert.Equal(DateTime.Today, (DateTime?)stored["ImerominiaYpovolis"]);
+
+        app.FindAll("button").First(b => b.TextContent.Trim() == "Έγκριση").Click();
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Εγκεκριμένη", app.Find(".card-header").TextContent), TimeSpan.FromSeconds(30));
     }
 
     [Fact]

@@ -37,6 +37,8 @@ public class OrometrisiTests
         Assert.Contains("Προσέλευση", row);
 
         app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo("/Dedoulevmena"));
+        // The actions menu's root entry opens its list and runs nothing itself.
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "ΕΝΕΡΓΕΙΕΣ").Click(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.Find("td button.btn-outline-info").Click(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.Find("textarea").Change("διορθώθηκε"), TimeSpan.FromSeconds(30));
         app.FindAll("button.btn-primary").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();

@@ -74,7 +74,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls
                         itemBuilder.OpenElement(13, "button");
                         itemBuilder.AddAttribute(14, "type", "button");
                         itemBuilder.AddAttribute(15, "class", buttonClass);
-                        itemBuilder.AddAttribute(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { item.OnItemClicked.Invoke(item); }));
+                        itemBuilder.AddAttribute(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { item.OnItemClicked?.Invoke(item); }));
                         // For items with children the browser default and bubbling are suppressed.
                         // Leaf item clicks bubble on to the menu.
                         itemBuilder.AddEventPreventDefaultAttribute(17, "onclick", item.SubSectionList != null);
