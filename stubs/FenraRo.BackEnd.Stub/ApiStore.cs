@@ -30,6 +30,7 @@ public class ApiStore
     private readonly HashSet<string> _results;
     private readonly JObject _counts;
     private readonly JObject _searches;
+    private readonly JObject _filtersAs;
     private readonly JObject _rows;
     private readonly JObject _parents;
     private readonly JObject _ancestors;
@@ -79,6 +80,7 @@ public class ApiStore
         _results = new HashSet<string>(json["Results"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _counts = json["Counts"] as JObject ?? new JObject();
         _searches = json["Searches"] as JObject ?? new JObject();
+        _filtersAs = json["FiltersAs"] as JObject ?? new JObject();
         _rows = json["Rows"] as JObject ?? new JObject();
         _parents = json["Parents"] as JObject ?? new JObject();
         _ancestors = json["Ancestors"] as JObject ?? new JObject();
@@ -275,6 +277,10 @@ public class ApiStore
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
 
         var searched = Named(_searches, method, path)?.Values<string>().ToArray();
+        // A route under FiltersAs reads a filter sent under a name given there as a filter on the stored name given.
+        if (Named(_filtersAs, method, path) is JObject filtersAs && body is JObject filtered && Get(filtered, "Filters") is JArray sentFilters)
+            foreach (var filter in sentFilters.OfType<JObject>())
+                if (filtersAs.GetValue((string)Get(filter, "PropertyName") ?? "", StringComparison.OrdinalIgnoreCase) is JToken storedName) filter["PropertyName"] = storedName;
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));

@@ -154,6 +154,21 @@ public class AdeiologioTests
         Assert.DoesNotContain("Αναρρωτική Άδεια", app.Find("tbody").TextContent);
     }
 
+    [Fact]
+    public async Task The_employee_cards_leave_tab_lists_that_employees_requests()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = ergazomenos["Id"], CreationTime = new DateTime(2026, 3, 2), DiastimataAdeias = Array.Empty<object>() });
+        await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = (int)ergazomenos["Id"]! + 100, CreationTime = new DateTime(2026, 4, 5), DiastimataAdeias = Array.Empty<object>() });
+
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Άδειες").Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() => Assert.Contains("02/03/2026", app.Find(".k-tabstrip-content").TextContent), TimeSpan.FromSeconds(30));
+        Assert.DoesNotContain("05/04/2026", app.Find(".k-tabstrip-content").TextContent);
+    }
+
     [Theory]
     [InlineData(KatastasiAitisis.Ekkremis, "secondary", "far fa-dot-circle")]
     [InlineData(KatastasiAitisis.Lathos, "warning", "fas fa-ban")]
