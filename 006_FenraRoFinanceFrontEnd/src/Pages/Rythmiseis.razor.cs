@@ -110,6 +110,8 @@ public class Rythmiseis : ComponentBase
             // Each foreach iteration gets its own group variable, so each button stores its own
             // id.
             builder.AddAttribute(36, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { ActiveGroupId = group.Id; }));
+            // The click only opens the group; the "#" link is not followed to another address.
+            builder.AddEventPreventDefaultAttribute(38, "onclick", true);
             builder.AddContent(37, group.Description);
             builder.CloseElement();
         }

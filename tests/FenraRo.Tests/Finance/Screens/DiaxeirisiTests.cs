@@ -21,6 +21,8 @@ public class DiaxeirisiTests
 
         var app = ctx.RenderApp("/diaxeirisi/rythmiseis");
         app.WaitForAssertion(() => Assert.Contains("Αποστολή email", app.Markup), TimeSpan.FromSeconds(30));
+        // The group's "#" link opens the group on the page, not the address it names.
+        Assert.True(app.Find("a[data-bs-toggle=collapse]").HasAttribute("blazor:onclick:preventdefault"));
         await app.InvokeAsync(() => app.FindAll("button").Single(b => b.TextContent.Trim() == "ΟΧΙ").Click());
         await app.InvokeAsync(() => app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση Ρυθμίσεων")).Click());
 

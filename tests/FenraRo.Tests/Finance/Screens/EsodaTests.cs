@@ -13,8 +13,8 @@ public class EsodaTests
     public async Task Receipts_list_shows_the_stored_receipts()
     {
         await using var ctx = await FinanceContext.Start();
-        // Stored as the receipt's form sends it: the debtor's name under OfeilethsEponymia.
-        await ctx.Store("apodeixeisesodon", new { SeiraId = 5, AA = 154, OfeilethsEponymia = "Παπαδόπουλος Γιώργος", OfeilethsAFM = "123456789", Aitiologia = "Τέλη", EinaiEgkyro = true });
+        // Stored as the receipt's form sends it: the debtor's name under OfeilethsEponymia, no POS flag.
+        await ctx.Store("apodeixeisesodon", new { SeiraId = 5, AA = 154, OfeilethsEponymia = "Παπαδόπουλος Γιώργος", OfeilethsAFM = "123456789", Aitiologia = "Τέλη", EinaiEgkyro = true, IsPos = (bool?)null });
 
         var app = ctx.OpenFromHome("/esoda/apodeixeis");
 
@@ -154,6 +154,21 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.Equal("Κ-9", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
         Assert.Equal("800123456", app.Find("input[name=OfeiletisWriteAfm]").GetAttribute("value"));
         Assert.Equal("Κάμπινγκ Ακτή", app.Find("input[name=OfeiletisWriteEponymia]").GetAttribute("value"));
+    }
+
+    [Fact]
+    public async Task New_grammatio_offers_the_stored_series_and_reasons()
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("SeiresGrammatiou", new { Perigrafi = "ΓΡ-Α" });
+        await ctx.Store("AitiologiesGrammatiou", new { Perigrafi = "Είσπραξη τιμολογίων" });
+        await ctx.Store("grammatia", new { Perigrafi = "Είσπραξη μισθωμάτων", EinaiEgkyro = true });
+
+        var app = ctx.OpenFromHome("/esoda/grammatia/0");
+        await app.Pick("SeiraId", "ΓΡ-Α");
+        await app.Pick("AitiologiaId", "Είσπραξη τιμολογίων");
+
+        Assert.Equal("ΓΡ-Α", app.Find("#SeiraId input").GetAttribute("value"));
     }
 
     // Each line editor opens with its revenue-code (Κ.Α.) picker: a document's, a triplicate's
