@@ -91,6 +91,7 @@ public class MazikesEnergeiesTests
     {
         await using var ctx = await HrisContext.Start();
         await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Ιωάννου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Νικολάου", Onoma = "Πέτρος", KatastasiErgazomenou = 1 });
         var app = ctx.RenderApp("/Diaxeirisi/MazikesEnergeiesMisthodosia/DimiourgiaParametronYpologismouMisthodosias");
         app.WaitForAssertion(() => Assert.Contains("Προσθήκη Εργαζομένων", app.Markup), Wait);
 
@@ -101,6 +102,11 @@ public class MazikesEnergeiesTests
         await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Αφαίρεση Όλων των Εργαζομένων")).Click());
         app.WaitForAssertion(() => Assert.DoesNotContain("Ιωάννου", app.FindAll(".k-grid").First().TextContent), Wait);
         Assert.DoesNotContain("Αφαίρεση Όλων των Εργαζομένων", app.Markup);
+
+        // Choosing all the employees listed adds them as well.
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click());
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Επιλογή Όλων και Κλείσιμο")).Click(), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.FindAll(".k-grid").First().TextContent), Wait);
     }
 
     [Theory]

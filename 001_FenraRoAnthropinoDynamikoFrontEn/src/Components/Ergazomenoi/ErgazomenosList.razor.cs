@@ -149,9 +149,9 @@ public partial class ErgazomenosList : ComponentBase
         }
     }
 
-    private async Task CompleteErgazomenoiSelection()
+    private async Task CompleteErgazomenoiSelection(IEnumerable<ErgazomenosMisthodosiaSnapshotDto> selectedErgazomenoi)
     {
-        await this.ErgazomenoiSelectionCompleted.InvokeAsync(this.SelectedErgazomenoi.ToList());
+        await this.ErgazomenoiSelectionCompleted.InvokeAsync(selectedErgazomenoi.ToList());
     }
 
     private async Task OnExportExcelClicked()
