@@ -60,6 +60,20 @@ public class ApdEapTests
     }
 
     [Fact]
+    public async Task An_APD_file_lists_its_own_records_not_the_files()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Ika/IkaEidikotites", new { IkaEidikotites = new Dictionary<string, object[]>() });
+        await ctx.Store("ApdArcheia", new { Perigrafi = "ΑΠΔ Ιανουαρίου", ApoEtos = 2025, ApoMina = 1 });
+        var file = await ctx.Store("ApdArcheia", new { Perigrafi = "ΑΠΔ Μαρτίου", ApoEtos = 2025, ApoMina = 3 });
+        await ctx.Store("ApdArcheia/GetSubsetFlatternApdArcheioStoicheia", new { ApdArcheioId = file["Id"], Eponimo = "Λάμπρου" });
+
+        var app = ctx.RenderApp($"/m/ArcheiaApd/{file["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Λάμπρου", Assert.Single(app.FindAll(".k-grid tbody tr")).TextContent), Wait);
+    }
+
+    [Fact]
     public async Task An_APD_file_imported_is_uploaded_to_the_back_end()
     {
         await using var ctx = await HrisContext.Start();
