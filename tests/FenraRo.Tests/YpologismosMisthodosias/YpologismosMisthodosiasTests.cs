@@ -19,11 +19,14 @@ public class YpologismosMisthodosiasTests
         // The app runs in Greek (Program sets it); the list writes and reads back its year filter as a Greek date.
         CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("el-GR");
         await using var ctx = await HrisContext.Start();
-        await ctx.Store("YpologismosMisthodosias", new { Perigrafi = "Μισθοδοσία Νοεμβρίου", Etos = DateTime.Now.Year, Minas = 11 });
+        var eidos = await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική Μισθοδοσία" });
+        await ctx.Store("YpologismosMisthodosias", new { Perigrafi = "Μισθοδοσία Νοεμβρίου", Etos = DateTime.Now.Year, Minas = 11, EidosMisthodosiasId = eidos["Id"] });
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
         var list = ctx.RenderApp("/m/ypologismoi-misthodosias");
         list.WaitForAssertion(() => Assert.Contains("Μισθοδοσία Νοεμβρίου", list.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        // The row shows its kind of payroll by name.
+        Assert.Contains("Τακτική Μισθοδοσία", list.Find("tbody").TextContent);
 
         var form = ctx.RenderApp("/m/ypologismoi-misthodosias/Create");
         form.WaitForAssertion(() => Assert.Contains("Συμπλήρωση Περιγραφής", form.Markup), TimeSpan.FromSeconds(30));
