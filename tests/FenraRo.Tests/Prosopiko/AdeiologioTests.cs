@@ -3,6 +3,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.Tests.HrisApp;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -81,6 +82,22 @@ public class AdeiologioTests
 
         var app = ProsopikoScreens.Open(ctx, "/adeiologio");
         app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
+    public async Task Rebuilding_the_approvals_of_the_listed_requests_ends_with_its_toast_and_the_list_again()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = 1, Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiAitisis = KatastasiAitisis.Ekkremis, DiastimataAdeias = Array.Empty<object>() });
+        await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = 2, Eponimo = "Γεωργίου", Onoma = "Άννα", KatastasiAitisis = KatastasiAitisis.Ekkremis, DiastimataAdeias = Array.Empty<object>() });
+
+        var app = ProsopikoScreens.Open(ctx, "/adeiologio");
+        app.WaitForAssertion(() => Assert.Contains("Γεωργίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("li.k-menu-item").First(b => b.TextContent.Trim() == "ΕΝΕΡΓΕΙΕΣ").TriggerEvent("onmouseenter", new MouseEventArgs()), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Αναδόμηση Εγκρίσεων Αδειών")).Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() => Assert.Contains("Η ενέργεια εκτελέστηκε με επιτυχία", app.Markup), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Γεωργίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
     [Fact]
