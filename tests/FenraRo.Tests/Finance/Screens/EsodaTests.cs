@@ -81,6 +81,29 @@ public class EsodaTests
         Assert.Equal((int)ka["Id"], (int)receipt["Eggrafes"].Single()["KAID"]);
     }
 
+    // The receipt's Οίκοθεν picker lists the debtor's stored οίκοθεν, and the one chosen brings its charges.
+    [Fact]
+    public async Task Receipt_takes_the_charges_of_a_stored_oikothen()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        // Stored as the οίκοθεν form saves it: without its number, which the back end gives.
+        await ctx.Store("oikothen", new
+        {
+            SeiraId = 8, AAOikothen = (int?)null, HmerominiaEkdosis = new DateTime(2026, 3, 2), OfeilethsId = debtor["Id"], EinaiEgkyro = true, Perigrafi = "Χρήση πεζοδρομίου",
+            Eggrafes = new[] { new { KAID = 5, AAEggrafis = "1", Perigrafi = "Τέλος κάδων", Poso = 10m, SinolikoPoso = 10m } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/apodeixeis/0");
+        await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Πλατεία"));
+        app.WaitForAssertion(() => Assert.Equal("Κ-7", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("button[title=Οίκοθεν]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.Find(".k-window button[title='Προσθήκη χρεώσεων']:not([disabled])"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Τέλος κάδων", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
+
     // A document's line reaches the receipt with its Κ.Α. and its kind (Παραστατικό), so its window
     // saves it once the number the form asks for is entered, and it stays one row.
     [Fact]
