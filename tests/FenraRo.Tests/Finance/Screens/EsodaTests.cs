@@ -104,6 +104,24 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.Contains("Τέλος κάδων", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
+    // A receipt made from a saved document (its actions menu) takes the document's debtor and lines.
+    [Fact]
+    public async Task Receipt_created_from_a_document_takes_its_lines()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        var stored = await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], EidosParastatikouId = 1, HmerominiaEkdosis = new DateTime(2026, 3, 1), EinaiEgkyro = true, Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m } }
+        });
+
+        var app = ctx.OpenFromHome($"/esoda/parastatikaesodwn/{stored["Id"]}");
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == "Δημιουργία απόδειξης"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find(".k-window tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
+
     // A document's line reaches the receipt with its Κ.Α. and its kind (Παραστατικό), so its window
     // saves it once the number the form asks for is entered, and it stays one row.
     [Fact]

@@ -167,6 +167,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
 
                 var xreosi = new XreoseisGiaEispraxhParastatikouDto();
                 xreosi.ID = CreateFromParastatiko.Id;
+                xreosi.OfeilethsID = Model.OfeilethsId;
                 var xreoseis = new List<XreoseisGiaEispraxhParastatikouDto> {xreosi};
 
                 await OnProsthikiXreoseonParastikou(xreoseis);
