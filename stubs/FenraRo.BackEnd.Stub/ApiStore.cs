@@ -953,10 +953,17 @@ public class ApiStore
     private static async Task<JToken> ReadBody(HttpRequest request)
     {
         // An upload (a form with files) reads as its values (a "dto" part as the JSON it holds)
-        // with the files' names and sizes under "Files".
+        // with the files' names and sizes under "Files"; a "dto" list holds one item per file, in
+        // order, and reads as that list, each item with its own file's name and size.
         if (request.HasFormContentType)
         {
             var form = await request.ReadFormAsync();
+            if (form.TryGetValue("dto", out var sentList) && TryParse(sentList) is JArray perFile)
+            {
+                foreach (var (item, file) in perFile.OfType<JObject>().Zip(form.Files))
+                    item["Files"] = new JArray(new JObject { ["FileName"] = file.FileName, ["Length"] = file.Length });
+                return perFile;
+            }
             var sent = form.TryGetValue("dto", out var dto) && TryParse(dto) is JObject parsed ? parsed : new JObject();
             foreach (var field in form.Where(f => f.Key != "dto")) sent[field.Key] = field.Value.ToString();
             sent["Files"] = new JArray(form.Files.Select(f => new JObject { ["FileName"] = f.FileName, ["Length"] = f.Length }));

@@ -1,5 +1,6 @@
 using Bunit;
 using FenraRo.Tests.HrisApp;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace FenraRo.Tests.Prosopiko;
@@ -117,6 +118,20 @@ public class ErgazomenoiTests
         await app.InvokeAsync(() => app.FindAll(".card.my-0 .card-footer .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
 
         Assert.Contains("Δήμος Αθηναίων", await Stored(ctx, $"api/EntaksiApochorisi/{store}/GetAll", "Δήμος Αθηναίων"));
+    }
+
+    [Fact]
+    public async Task A_document_uploaded_for_an_entry_on_the_employee_card_is_listed_with_its_file()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = ergazomenos["Id"], ForeasProeleusis = "Δήμος Πειραιά" });
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Ένταξη / Αποχώρηση");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Μεταφόρτωση")).Click(), Wait);
+        app.FindComponents<Microsoft.AspNetCore.Components.Forms.InputFile>().Last().UploadFiles(InputFileContent.CreateFromText("ΦΕΚ", "apofasi-entaxis.pdf"));
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-entaxis.pdf")), Wait);
     }
 
     [Theory]
@@ -277,6 +292,11 @@ public class ErgazomenoiTests
 
         app.WaitForAssertion(() => Assert.Contains("123456789", app.Markup), Wait);
         Assert.Contains("Προφίλ: Νίκος Παπαδόπουλος", app.Markup);
+
+        // The back arrow leads to the employee list.
+        var back = app.Find("a:has(i.fa-long-arrow-alt-left)").GetAttribute("href")!;
+        await app.InvokeAsync(() => ctx.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo(back));
+        app.WaitForAssertion(() => Assert.NotNull(app.Find("a[href='/Ergazomenos/Create']")), Wait);
     }
 }
 
