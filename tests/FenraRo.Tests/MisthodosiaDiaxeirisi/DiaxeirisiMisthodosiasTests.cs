@@ -64,6 +64,20 @@ public class DiaxeirisiMisthodosiasTests
     }
 
     [Fact]
+    public async Task The_contract_kinds_entry_of_the_administration_page_opens_the_payroll_contract_kinds()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
+        var page = ctx.RenderApp("/Diaxeirisi/DiaxeirisiPeriferiakonMisthodosia");
+        string href = null;
+        page.WaitForAssertion(() => href = page.FindAll("a").First(a => a.TextContent.Trim() == "Είδη Σύμβασης").GetAttribute("href"), Wait);
+
+        var app = ctx.RenderApp(href);
+
+        app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task The_EAP_fund_form_creates_the_fund_entered()
     {
         await using var ctx = await HrisContext.Start();
