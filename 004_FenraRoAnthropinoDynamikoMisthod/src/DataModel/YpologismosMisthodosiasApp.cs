@@ -23,7 +23,7 @@ public class DaykErgazomenosDto : EntityDto<int>
 
         public string? ErgazomenosAfm { get; set; }
 
-        public List<int>? EidiMisthodosiasErgazomenou { get; set; }
+        public List<int>? EidiMisthodosiasErgazomenou { get; set; } = new();
 
         public List<StatistikaMisthodosion>? StatistikaMisthodosionAnaEtos { get; set; }
 }

@@ -44,4 +44,24 @@ public class DaykTests
         var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/Dayk/GetAll"));
         Assert.EndsWith($"/{stored.Single()["Id"]}", navigation.Uri);
     }
+
+    [Fact]
+    public async Task The_record_takes_the_payroll_kinds_ticked_in_the_list_its_pen_opens()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Onoma = "Νίκος", Eponimo = "Παπαδόπουλος" });
+        var eidos = await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική" });
+        var dayk = await ctx.Store("Dayk", new { ErgazomenosId = ergazomenos["Id"] });
+
+        var app = ctx.RenderApp($"/m/DaykErgazomenos/{dayk["Id"]}");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.QuerySelector("i.fa-pen-to-square") != null).Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll(".k-window tbody tr").Single(r => r.TextContent.Contains("Τακτική")).QuerySelector("input[type=checkbox]")!.Change(true), TimeSpan.FromSeconds(30));
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        var saved = new JObject();
+        for (var i = 0; i < 150 && saved["EidiMisthodosiasErgazomenou"] is not JArray { Count: > 0 }; i++, await Task.Delay(200))
+            saved = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Dayk/GetById/{dayk["Id"]}"));
+        Assert.Equal((int)eidos["Id"], (int)saved["EidiMisthodosiasErgazomenou"]!.Single());
+    }
 }
