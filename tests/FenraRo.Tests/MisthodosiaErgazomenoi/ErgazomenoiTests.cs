@@ -96,6 +96,31 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task The_draft_calculation_of_the_payroll_items_tab_opens_and_closes()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        var eidos = await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
+        await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική" });
+        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisId = eidos["Id"], Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Συμβάσεις").Click(), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Find(".k-tabstrip-content-item").TextContent), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Στοιχεία Μισθοδοσίας").Click());
+        // The calculator opens the draft once the tab has picked the contract and the payroll kind.
+        app.WaitForAssertion(() =>
+        {
+            if (app.FindAll(".k-window").Count == 0) app.FindAll("button").First(b => b.QuerySelector("i.fa-calculator") != null).Click();
+            Assert.Contains("Πρόχειρος Υπολογισμός", app.Find(".k-window").TextContent);
+        }, Wait);
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-window .k-loader-container")), Wait);
+
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-window")), Wait);
+    }
+
+    [Fact]
     public async Task A_contracts_calculation_parameters_keep_the_group_and_base_salary_source_picked()
     {
         await using var ctx = await HrisContext.Start();
