@@ -456,6 +456,21 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task An_automatic_substitution_of_a_position_is_deleted_with_its_trash_button()
+    {
+        await using var ctx = await HrisContext.Start();
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος" });
+        await ctx.Store("Ergazomenos/SeiresAnaplirosis", new { AnapliromeniThesiId = position["Id"], AnaplirotiTopothetisiId = 1, Seira = 1 });
+        var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+        await Act(app, () => app.FindAll("a.k-link").First(a => a.TextContent == "Αυτόματες Αναπληρώσεις"), e => e.Click());
+
+        await Act(app, () => app.Find(".k-tabstrip tbody button.btn-outline-danger"), e => e.Click());
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι"), e => e.Click());
+
+        Assert.Empty(await Held(ctx, "Ergazomenos/SeiresAnaplirosis/GetAll", h => !h.Any()));
+    }
+
+    [Fact]
     public async Task The_placements_of_a_position_name_their_employees()
     {
         await using var ctx = await HrisContext.Start();
