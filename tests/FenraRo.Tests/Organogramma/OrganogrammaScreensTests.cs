@@ -456,6 +456,23 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task A_units_successions_list_the_ones_it_precedes_with_their_names()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2025", Apo = new DateTime(2025, 1, 1) });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = chart["Id"] });
+        var successor = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Προσωπικού", OrganogrammaId = chart["Id"] });
+        await ctx.Store("DiadochiMonadas", new { ProkatochosId = unit["Id"], DiadochosId = successor["Id"], ApoVersionId = version["Id"] });
+        var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+
+        await Act(app, () => app.FindAll("a.k-link").First(a => a.TextContent == "Διαδοχές"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Προσωπικού", app.FindAll(".k-tabstrip tbody tr").Last().TextContent), Wait);
+        Assert.Contains("Έκδοση 2025", app.FindAll(".k-tabstrip tbody tr").Last().TextContent);
+    }
+
+    [Fact]
     public async Task An_automatic_substitution_of_a_position_is_deleted_with_its_trash_button()
     {
         await using var ctx = await HrisContext.Start();
