@@ -473,6 +473,24 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task The_substitutions_of_a_position_name_the_substitute_and_the_unit()
+    {
+        await using var ctx = await HrisContext.Start();
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Προσωπικού" });
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος", MonadaId = unit["Id"] });
+        var other = await ctx.Store("Thesi", new { Titlos = "Υπάλληλος", MonadaId = unit["Id"] });
+        var employee = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη" });
+        var placement = await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = other["Id"], Apo = new DateTime(2025, 1, 1) });
+        await ctx.Store("Ergazomenos/AnapliroseisErgazomenou", new { AnapliromeniThesiId = position["Id"], AnaplirotiTopothetisiId = placement["Id"], Apo = new DateTime(2025, 3, 1) });
+        var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+
+        await Act(app, () => app.FindAll("a.k-link").First(a => a.TextContent == "Χειροκίνητες Αναπληρώσεις"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.FindAll(".k-tabstrip tbody tr").Last().TextContent), Wait);
+        Assert.Contains("Διεύθυνση Προσωπικού", app.FindAll(".k-tabstrip tbody tr").Last().TextContent);
+    }
+
+    [Fact]
     public async Task An_automatic_substitution_of_a_position_is_deleted_with_its_trash_button()
     {
         await using var ctx = await HrisContext.Start();
