@@ -456,6 +456,56 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task A_units_successions_list_the_ones_it_precedes_with_their_names()
+    {
+        await using var ctx = await HrisContext.Start();
+        var chart = await ctx.Store("Organogramma", new { Perigrafi = "Κεντρικό Οργανόγραμμα", Protevon = true });
+        var version = await ctx.Store("OrganogrammaVersion", new { OrganogrammaId = chart["Id"], Perigrafi = "Έκδοση 2025", Apo = new DateTime(2025, 1, 1) });
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Διοίκησης", OrganogrammaId = chart["Id"] });
+        var successor = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Προσωπικού", OrganogrammaId = chart["Id"] });
+        await ctx.Store("DiadochiMonadas", new { ProkatochosId = unit["Id"], DiadochosId = successor["Id"], ApoVersionId = version["Id"] });
+        var app = ctx.RenderApp($"/Monada/{unit["Id"]}/");
+
+        await Act(app, () => app.FindAll("a.k-link").First(a => a.TextContent == "Διαδοχές"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Διεύθυνση Προσωπικού", app.FindAll(".k-tabstrip tbody tr").Last().TextContent), Wait);
+        Assert.Contains("Έκδοση 2025", app.FindAll(".k-tabstrip tbody tr").Last().TextContent);
+    }
+
+    [Fact]
+    public async Task The_substitutions_of_a_position_name_the_substitute_and_the_unit()
+    {
+        await using var ctx = await HrisContext.Start();
+        var unit = await ctx.Store("Monada", new { Titlos = "Διεύθυνση Προσωπικού" });
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος", MonadaId = unit["Id"] });
+        var other = await ctx.Store("Thesi", new { Titlos = "Υπάλληλος", MonadaId = unit["Id"] });
+        var employee = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη" });
+        var placement = await ctx.Store("Topothetisi", new { ErgazomenosId = employee["Id"], ThesiId = other["Id"], Apo = new DateTime(2025, 1, 1) });
+        await ctx.Store("Ergazomenos/AnapliroseisErgazomenou", new { AnapliromeniThesiId = position["Id"], AnaplirotiTopothetisiId = placement["Id"], Apo = new DateTime(2025, 3, 1) });
+        var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+
+        await Act(app, () => app.FindAll("a.k-link").First(a => a.TextContent == "Χειροκίνητες Αναπληρώσεις"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Νικολάου", app.FindAll(".k-tabstrip tbody tr").Last().TextContent), Wait);
+        Assert.Contains("Διεύθυνση Προσωπικού", app.FindAll(".k-tabstrip tbody tr").Last().TextContent);
+    }
+
+    [Fact]
+    public async Task An_automatic_substitution_of_a_position_is_deleted_with_its_trash_button()
+    {
+        await using var ctx = await HrisContext.Start();
+        var position = await ctx.Store("Thesi", new { Titlos = "Προϊστάμενος" });
+        await ctx.Store("Ergazomenos/SeiresAnaplirosis", new { AnapliromeniThesiId = position["Id"], AnaplirotiTopothetisiId = 1, Seira = 1 });
+        var app = ctx.RenderApp($"/Thesi/{position["Id"]}/");
+        await Act(app, () => app.FindAll("a.k-link").First(a => a.TextContent == "Αυτόματες Αναπληρώσεις"), e => e.Click());
+
+        await Act(app, () => app.Find(".k-tabstrip tbody button.btn-outline-danger"), e => e.Click());
+        await Act(app, () => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι"), e => e.Click());
+
+        Assert.Empty(await Held(ctx, "Ergazomenos/SeiresAnaplirosis/GetAll", h => !h.Any()));
+    }
+
+    [Fact]
     public async Task The_placements_of_a_position_name_their_employees()
     {
         await using var ctx = await HrisContext.Start();
