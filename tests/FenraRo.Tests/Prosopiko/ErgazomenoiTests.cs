@@ -134,6 +134,22 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-entaxis.pdf")), Wait);
     }
 
+    [Fact]
+    public async Task A_document_deleted_on_the_employee_cards_documents_tab_leaves_it()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        await ctx.Store("ErgazomenoiEggrafa", new { ErgazomenosId = ergazomenos["Id"], DocumentName = "apofasi-a.pdf", DmsDomainType = "EntaksiErgazomenou" });
+        await ctx.Store("ErgazomenoiEggrafa", new { ErgazomenosId = ergazomenos["Id"], DocumentName = "apofasi-b.pdf", DmsDomainType = "EntaksiErgazomenou" });
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Έγγραφα");
+
+        app.WaitForAssertion(() => app.FindAll("tbody tr").First(r => r.TextContent.Contains("apofasi-b.pdf")).QuerySelector("button:has(i.fa-trash-alt)")!.Click(), Wait);
+        await app.InvokeAsync(() => app.Find(".k-dialog-buttongroup button.btn-success").Click());
+
+        app.WaitForAssertion(() => Assert.DoesNotContain(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-b.pdf")), Wait);
+        Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-a.pdf"));
+    }
+
     [Theory]
     [InlineData("/anapiries", "Anapiria/AnapiriaErgazomenou", "Κινητική")]
     [InlineData("/arxeia", "ErgazomenoiEggrafa", "ptyxio.pdf")]
