@@ -104,9 +104,11 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.Contains("Τέλος κάδων", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
-    // A receipt made from a saved document (its actions menu) takes the document's debtor and lines.
-    [Fact]
-    public async Task Receipt_created_from_a_document_takes_its_lines()
+    // A receipt or a γραμμάτιο made from a saved document (its actions menu) takes the document's lines.
+    [Theory]
+    [InlineData("Δημιουργία απόδειξης")]
+    [InlineData("Δημιουργία γραμματίου")]
+    public async Task Receipt_or_grammatio_created_from_a_document_takes_its_lines(string action)
     {
         await using var ctx = await FinanceContext.Start();
         var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
@@ -117,7 +119,7 @@ public class EsodaTests
         });
 
         var app = ctx.OpenFromHome($"/esoda/parastatikaesodwn/{stored["Id"]}");
-        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == "Δημιουργία απόδειξης"), e => e.Click());
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == action), e => e.Click());
 
         app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find(".k-window tbody").TextContent), TimeSpan.FromSeconds(30));
     }
