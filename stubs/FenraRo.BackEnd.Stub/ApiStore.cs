@@ -566,8 +566,8 @@ public class ApiStore
     private static JToken Filled(JToken value, JObject from, JObject named)
     {
         if (value.Type != JTokenType.String || !value.ToString().Contains('{')) return value.DeepClone();
-        JToken Part(string name) => Get(from, name) ?? (named == null ? null : Get(named, name));
-        if (Regex.Match(value.ToString(), @"^\{(\w+)\}$") is { Success: true } whole) return Part(whole.Groups[1].Value)?.DeepClone();
+        JToken Part(string name) => Get(from, name) ?? from.SelectToken(name) ?? (named == null ? null : Get(named, name));
+        if (Regex.Match(value.ToString(), @"^\{([\w.\[\]]+)\}$") is { Success: true } whole) return Part(whole.Groups[1].Value)?.DeepClone();
         var missing = false;
         var text = Regex.Replace(value.ToString(), @"\{(\w+)\}", m => Part(m.Groups[1].Value)?.ToString() ?? (missing = true).ToString());
         return missing ? null : DateTime.TryParseExact(text, "yyyy-M-d", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day) ? day : text;
@@ -693,10 +693,10 @@ public class ApiStore
     private JObject WithDefaults(string store, JObject created)
     {
         foreach (var (name, value) in _defaults.GetValue(store, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
-            if (Get(created, name) == null)
+            if (Get(created, name) == null && Filled(value, created, null) is JToken filled)
             {
                 created.Properties().FirstOrDefault(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase))?.Remove();
-                created[name] = value.DeepClone();
+                created[name] = filled;
             }
         return created;
     }

@@ -118,6 +118,28 @@ public class AdeiologioTests
     }
 
     [Fact]
+    public async Task The_document_a_leave_kind_requires_is_uploaded_on_the_request_and_shown()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Νικολάου", Onoma = "Ελένη", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosCustomPolicies", new { ErgazomenosId = ergazomenos["Id"], OrarioId = 1, OrarioPerigrafi = "Πρωινό 07:00-15:00" });
+        var eidosEggrafou = await ctx.Store("EidosEggrafou", new { Perigrafi = "Βεβαίωση", DmsDomainType = new { Id = 1, Name = "Adeia" } });
+        var eidos = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Αιμοδοσίας", TyposAdeias = 1, EinaiEnergo = true,
+            ProtypaEggrafa = new[] { new { Id = 0, Perigrafi = "Βεβαίωση αιμοδοσίας", EidosEggrafouId = eidosEggrafou["Id"], Ypoxreotiko = true } } });
+        var aitisi = await ctx.Store("Adeia/AitisiAdeias", new { ErgazomenosId = ergazomenos["Id"], KatastasiAitisis = KatastasiAitisis.Nea,
+            DiastimataAdeias = new[] { new { Id = 50, EidosAdeiasId = eidos["Id"], EidosAdeiasPerigrafi = "Αιμοδοσίας", Apo = new DateTime(2026, 3, 10), Eos = new DateTime(2026, 3, 10), Diarkeia = 1 } } });
+
+        var app = ProsopikoScreens.Open(ctx, $"/Adeiologio/AitisiAdeias/{aitisi["Id"]}");
+        IRenderedComponent<Microsoft.AspNetCore.Components.Forms.InputFile> upload = null;
+        app.WaitForAssertion(() => Assert.Contains("Βεβαίωση αιμοδοσίας", app.Markup), TimeSpan.FromSeconds(30));
+        // The required document's card comes just before the other documents' (multiple) upload.
+        app.WaitForAssertion(() => upload = app.FindComponents<Microsoft.AspNetCore.Components.Forms.InputFile>().TakeWhile(f => f.Instance.AdditionalAttributes?.ContainsKey("multiple") != true).Last(), TimeSpan.FromSeconds(30));
+        upload.UploadFiles(InputFileContent.CreateFromText("α", "vevaiosi.pdf"));
+
+        app.WaitForAssertion(() => Assert.Contains("Κατάσταση Εγγράφου", app.Markup), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
     public async Task A_request_submitted_on_its_form_is_pending_with_its_submission_date_and_then_approved()
     {
         await using var ctx = await HrisContext.Start();
