@@ -557,8 +557,8 @@ public class ApiStore
     }
 
     /// <summary>
-    /// The values given, each written "{Property}" taken from the item (else from the route's values); one
-    /// written with such parts is the text they make, or the day it reads as ("{Etos}-{Minas}-{Imera}").
+    /// The values given, each written "{Property}" taken from the item (else from the route's values), or
+    /// "{Files[0].FileName}" from inside it; one written with such parts is the text they make, or the day it reads as ("{Etos}-{Minas}-{Imera}").
     /// </summary>
     private static JObject Made(JObject values, JObject from, JObject named) =>
         new(values.Properties().Select(v => new JProperty(v.Name, Filled(v.Value, from, named) ?? JValue.CreateNull())));
@@ -566,7 +566,7 @@ public class ApiStore
     private static JToken Filled(JToken value, JObject from, JObject named)
     {
         if (value.Type != JTokenType.String || !value.ToString().Contains('{')) return value.DeepClone();
-        JToken Part(string name) => Get(from, name) ?? from.SelectToken(name) ?? (named == null ? null : Get(named, name));
+        JToken Part(string name) => Get(from, name) ?? (from.SelectToken(name) is { Type: not JTokenType.Null } inside ? inside : null) ?? (named == null ? null : Get(named, name));
         if (Regex.Match(value.ToString(), @"^\{([\w.\[\]]+)\}$") is { Success: true } whole) return Part(whole.Groups[1].Value)?.DeepClone();
         var missing = false;
         var text = Regex.Replace(value.ToString(), @"\{(\w+)\}", m => Part(m.Groups[1].Value)?.ToString() ?? (missing = true).ToString());
@@ -688,7 +688,8 @@ public class ApiStore
     }
 
     /// <summary>
-    /// A new item of a store under Defaults, with the values named there where the sender sent none.
+    /// A new item of a store under Defaults, with the values named there where the sender sent none
+    /// (written "{Property}": the item's own value, see Filled).
     /// </summary>
     private JObject WithDefaults(string store, JObject created)
     {
