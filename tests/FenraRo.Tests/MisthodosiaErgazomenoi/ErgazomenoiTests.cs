@@ -109,11 +109,9 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Find(".k-tabstrip-content-item").TextContent), Wait);
         await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Στοιχεία Μισθοδοσίας").Click());
         // The calculator opens the draft once the tab has picked the contract and the payroll kind.
-        app.WaitForAssertion(() =>
-        {
-            if (app.FindAll(".k-window").Count == 0) app.FindAll("button").First(b => b.QuerySelector("i.fa-calculator") != null).Click();
-            Assert.Contains("Πρόχειρος Υπολογισμός", app.Find(".k-window").TextContent);
-        }, Wait);
+        app.WaitForAssertion(() => Assert.Contains("Τακτική", app.Find(".k-tabstrip-content-item").InnerHtml), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.QuerySelector("i.fa-calculator") != null).Click());
+        app.WaitForAssertion(() => Assert.Contains("Πρόχειρος Υπολογισμός", app.Find(".k-window").TextContent), Wait);
         app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-window .k-loader-container")), Wait);
 
         await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
