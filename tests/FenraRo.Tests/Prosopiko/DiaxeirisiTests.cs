@@ -1,5 +1,6 @@
 using Bunit;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi.Users;
+using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.Tests.HrisApp;
 using Microsoft.AspNetCore.Components;
@@ -51,6 +52,21 @@ public class DiaxeirisiTests
         var app = ProsopikoScreens.Open(ctx, route);
 
         app.WaitForAssertion(() => Assert.Contains("Καταχωρημένη εγγραφή", app.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_leaving_reason_made_in_its_list_is_stored_listed_and_offered_by_the_pairs()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/diaxeirisi/AitiologiaApoxorisis");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Δημιουργία")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-grid tbody input").Change("Συνταξιοδότηση"), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-grid button").First(b => b.TextContent.Contains("Ενημέρωση")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Συνταξιοδότηση", app.Find(".k-grid tbody").TextContent), Wait);
+        Assert.Contains("Συνταξιοδότηση", await ctx.BackEndClient.GetStringAsync("api/AitiologiaApochorisis/GetAll"));
+        Assert.Contains(await ctx.Services.GetRequiredService<PairsProsopikoHttpService>().GetAitiologiesApoxorisis(), p => p.Value == "Συνταξιοδότηση");
     }
 
     [Fact]
