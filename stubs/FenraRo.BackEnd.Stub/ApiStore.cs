@@ -54,6 +54,12 @@ public class ApiStore
     private readonly JObject _sorts;
     private readonly JObject _spawns;
     private readonly JObject _under;
+    private readonly JObject _files;
+    private readonly HashSet<string> _fileReads;
+    private readonly JObject _fileDrops;
+    private readonly JObject _within;
+    // The files kept by the routes under Files, by their new id: each file's name and bytes.
+    private readonly ConcurrentDictionary<string, (string Name, byte[] Bytes)> _kept = new(StringComparer.OrdinalIgnoreCase);
     private readonly ILogger<ApiStore> _logger;
     private int _lastId;
 
@@ -104,6 +110,10 @@ public class ApiStore
         _sorts = json["Sorts"] as JObject ?? new JObject();
         _spawns = json["Spawns"] as JObject ?? new JObject();
         _under = json["Under"] as JObject ?? new JObject();
+        _files = json["Files"] as JObject ?? new JObject();
+        _fileReads = new HashSet<string>(json["FileReads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _fileDrops = json["FileDrops"] as JObject ?? new JObject();
+        _within = json["Within"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -231,7 +241,30 @@ public class ApiStore
     {
         var method = http.Request.Method;
         var body = await ReadBody(http.Request);
+        // A route under Files keeps each file uploaded, as a document store does: under a new id (a Guid) that its
+        // item (in a list, the item of the same place) holds under the property named there.
+        if (Named(_files, method, path) is JToken fileId && http.Request.HasFormContentType)
+            foreach (var (item, file) in (body is JArray perFile ? perFile.OfType<JObject>() : [(JObject)body]).Zip(http.Request.Form.Files))
+            {
+                using var bytes = new MemoryStream();
+                await file.CopyToAsync(bytes);
+                var id = Guid.NewGuid().ToString();
+                _kept[id] = (file.FileName, bytes.ToArray());
+                item[fileId.ToString()] = id;
+            }
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
+        // A route under FileReads answers the file kept under the id after it, under its name, while a stored item
+        // holds that id: a file whose item is deleted, or no longer names it, goes with it.
+        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && _fileReads.Contains(string.Join('/', readRoute)) && Guid.TryParse(keptId, out _))
+        {
+            if (_kept.TryGetValue(keptId, out var kept) && _controllers.Values.Any(stored => { lock (stored) return stored.Any(i => i.Descendants().OfType<JValue>().Any(v => string.Equals(v.ToString(), keptId, StringComparison.OrdinalIgnoreCase))); }))
+            {
+                http.Response.Headers.ContentDisposition = new Microsoft.Net.Http.Headers.ContentDispositionHeaderValue("attachment") { FileName = kept.Name }.ToString();
+                return Results.File(kept.Bytes, "application/octet-stream");
+            }
+            _kept.TryRemove(keptId, out _);
+            return NotFound(keptId);
+        }
         // A route under Bodies sends its item inside an object, under the property named.
         if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
         {
@@ -370,6 +403,19 @@ public class ApiStore
                 return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && (v.Type == JTokenType.Date
                     ? Get(i, p.Stored) is { Type: JTokenType.Date } day && ((DateTime)day).Date == ((DateTime)v).Date
                     : string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase))))));
+            }
+            // A route under FileDrops removes the file of the stored item of the id after it (the property named holds
+            // none), and the item stays; the route then answers as its name reads.
+            if (Named(_fileDrops, method, path) is JToken dropped && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject dropping)
+                dropping[dropped.ToString()] = JValue.CreateNull();
+            // A route under Within stores the sent item over the item of its Id in the list named of the store's items
+            // (a leave kind's template documents), and answers that item as stored.
+            if (Named(_within, method, path) is JToken listName && body is JObject inner)
+            {
+                if (items.SelectMany(i => Get(i, listName.ToString()) as JArray ?? []).OfType<JObject>().FirstOrDefault(i => SameId(i, IdOf(inner))) is not JObject within)
+                    return NotFound(IdOf(inner));
+                within.Merge(inner, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                return Json(within);
             }
             switch (method)
             {
