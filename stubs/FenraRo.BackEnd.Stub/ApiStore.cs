@@ -254,7 +254,8 @@ public class ApiStore
             }
         _logger.LogInformation("{Method} /api/{Path} {Body}", method, path, body?.ToString(Formatting.None));
         // A route under FileReads answers the file kept under the id after it, under its name, while a stored item
-        // holds that id: a file whose item is deleted, or no longer names it, goes with it.
+        // holds that id: a file whose item is deleted, or no longer names it, goes with it. The name is written encoded in
+        // "filename", which the callers read (a Greek name would read as "_" in the plain one that Results.File writes).
         if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && _fileReads.Contains(string.Join('/', readRoute)) && Guid.TryParse(keptId, out _))
         {
             if (_kept.TryGetValue(keptId, out var kept) && _controllers.Values.Any(stored => { lock (stored) return stored.Any(i => i.Descendants().OfType<JValue>().Any(v => string.Equals(v.ToString(), keptId, StringComparison.OrdinalIgnoreCase))); }))
