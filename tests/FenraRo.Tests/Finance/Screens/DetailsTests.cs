@@ -83,4 +83,22 @@ public class DetailsTests
         var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/ofeiletes/GetAll"));
         Assert.Equal("Φούρνος Η Νέα Γωνιά", (string)stored.Single()["Eponymia"]!);
     }
+
+    // A debtor changed in the list's window shows changed in the list once the window is closed.
+    [Fact]
+    public async Task Debtor_changed_in_the_list_s_window_shows_changed_after_closing_it()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var katigoria = await ctx.Store("KatigoriesOfeileton", new { Perigrafi = "Επιχειρήσεις" });
+        await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία", DoyId = 3, KatigoriaId = katigoria["Id"] });
+
+        var app = ctx.OpenFromHome("/esoda/ofeiletes");
+        await app.Act(() => app.Find("tbody button.btn-primary"), e => e.Click());
+        await app.Act(() => app.Find(".k-window input[name=Eponymia]"), e => e.Change("Καφενείο Η Νέα Πλατεία"));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+        app.WaitForAssertion(() => Assert.Contains("Η ενημέρωση οφειλέτη ολοκληρώθηκε", app.Markup), TimeSpan.FromSeconds(30));
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Καφενείο Η Νέα Πλατεία", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
 }

@@ -167,8 +167,9 @@ public class OfeiletesList : BaseEntityComponentList<OfeilethsDto>
             content.AddComponentParameter(106, "OfeilethsId", SelectedItemId!.Value);
             content.AddComponentParameter(107, "InModal", true);
             // Closing clears both the flag and the id. Either one alone would keep the window
-            // condition consistent, but clearing both avoids a stale id on the next open.
-            content.AddComponentParameter(108, "CloseModal", EventCallback.Factory.Create<bool>(this, () => { IsCreateModalOpen = false; SelectedItemId = null; StateHasChanged(); }));
+            // condition consistent, but clearing both avoids a stale id on the next open. The grid
+            // reads its rows again, so a debtor saved or deleted in the window shows in the list.
+            content.AddComponentParameter(108, "CloseModal", EventCallback.Factory.Create<bool>(this, () => { IsCreateModalOpen = false; SelectedItemId = null; ListViewer.Grid?.Rebind(); StateHasChanged(); }));
             content.CloseComponent();
             content.CloseElement();
         }));
@@ -176,7 +177,7 @@ public class OfeiletesList : BaseEntityComponentList<OfeilethsDto>
         {
             actions.OpenComponent<WindowAction>(110);
             actions.AddComponentParameter(111, "Name", "Close");
-            actions.AddComponentParameter(112, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { IsCreateModalOpen = false; SelectedItemId = null; StateHasChanged(); }));
+            actions.AddComponentParameter(112, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { IsCreateModalOpen = false; SelectedItemId = null; ListViewer.Grid?.Rebind(); StateHasChanged(); }));
             actions.CloseComponent();
         }));
         builder.CloseComponent();
