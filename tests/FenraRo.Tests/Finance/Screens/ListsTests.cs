@@ -49,4 +49,29 @@ public class ListsTests
         Assert.Contains("800123456", app.Find("tbody").TextContent);
         if (controller == "oikothen") Assert.Contains(app.FindAll("tbody a"), a => a.GetAttribute("href") == $"/esoda/ofeiletes/{debtor["Id"]}");
     }
+
+    // An item changed in the list's window shows changed in the list once the window is closed.
+    [Theory]
+    [InlineData("/esoda/oikothen", "oikothen")]
+    [InlineData("/esoda/grammatia", "grammatia")]
+    public async Task List_shows_the_item_changed_in_its_window_after_closing_it(string route, string controller)
+    {
+        await using var ctx = await FinanceContext.Start();
+        var issuer = await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-8", AFM = "800123456", Eponymia = "Οικοδομική Θεσσαλίας" });
+        await ctx.Store(controller, new
+        {
+            SeiraId = 1, HmerominiaEkdosis = new DateTime(2026, 3, 2), OfeilethsId = debtor["Id"], OfeilethsID = debtor["Id"], TmimaID = 1,
+            YpalilosID = issuer["Id"], EinaiEgkyro = true, Perigrafi = "Χρήση πεζοδρομίου", Eggrafes = Array.Empty<object>()
+        });
+
+        var app = ctx.OpenFromHome(route);
+        await app.Act(() => app.Find("tbody button.btn-primary"), e => e.Click());
+        await app.Act(() => app.FindAll(".k-window label").First(l => l.TextContent.Trim() == "Περιγραφή").ParentElement!.QuerySelector("textarea")!, e => e.Input("Χρήση πεζοδρομίου Μαρτίου"));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
+        await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/{controller}"), s => s.Contains("Μαρτίου"));
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
 }
