@@ -58,6 +58,7 @@ public class ApiStore
     private readonly HashSet<string> _fileReads;
     private readonly JObject _fileDrops;
     private readonly JObject _within;
+    private readonly JObject _sums;
     // The files kept by the routes under Files, by their new id: each file's name and bytes.
     private readonly ConcurrentDictionary<string, (string Name, byte[] Bytes)> _kept = new(StringComparer.OrdinalIgnoreCase);
     private readonly ILogger<ApiStore> _logger;
@@ -114,6 +115,7 @@ public class ApiStore
         _fileReads = new HashSet<string>(json["FileReads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _fileDrops = json["FileDrops"] as JObject ?? new JObject();
         _within = json["Within"] as JObject ?? new JObject();
+        _sums = json["Sums"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -127,10 +129,17 @@ public class ApiStore
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
             return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
-        // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures).
+        // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures); written
+        // "List/Name", the items of that list as new items (Id 0) that each hold the stored item's Id under Name (an
+        // οίκοθεν's charges taken as a receipt's lines, each naming its οίκοθεν).
         if (http.Request.Method == "GET" && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
             && TryParse(whole.ResponseContent ?? "") is JObject heldIn)
-            result = Json(Get(heldIn, held.ToString()) ?? JValue.CreateNull());
+        {
+            var value = Get(heldIn, held.ToString().Split('/')[0])?.DeepClone();
+            if (held.ToString().Split('/') is [_, var idAs] && value is JArray taken)
+                foreach (var line in taken.OfType<JObject>()) { line.Property("Id", StringComparison.OrdinalIgnoreCase)?.Remove(); line["Id"] = 0; line[idAs] = IdOf(heldIn); }
+            result = Json(value ?? JValue.CreateNull());
+        }
         // A route under Sorts answers its list in the order given there (sorts as a subset request sends them).
         if (Named(_sorts, http.Request.Method, path) is JArray sorts && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } unsorted
             && TryParse(unsorted.ResponseContent ?? "") is JArray listed)
@@ -185,6 +194,16 @@ public class ApiStore
                 foreach (var (readName, value) in defaults)
                     if (Get(item, readName) == null && Filled(value, item, null) is JToken filled) item[readName] = filled;
             result = Json(withDefaults);
+        }
+        // A route under Sums answers each item with the sum of a value of the items of its list ("List/Property"), under
+        // the name its callers read (an οίκοθεν's amount, the total of its charges).
+        if (Named(_sums, http.Request.Method, path) is JObject sums && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } summed)
+        {
+            var withSums = JToken.Parse(summed.ResponseContent ?? "null");
+            foreach (var item in ItemsOf(withSums))
+                foreach (var (readName, from) in sums)
+                    item[readName] = (Get(item, from.ToString().Split('/')[0]) as JArray ?? []).OfType<JObject>().Sum(i => (decimal?)Get(i, from.ToString().Split('/')[^1]) ?? 0);
+            result = Json(withSums);
         }
         // A route under Detached answers only the items of its answer that are out of the tree: with no parent
         // under the property named and no item of the answer under them.
