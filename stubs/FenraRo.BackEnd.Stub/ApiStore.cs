@@ -313,13 +313,16 @@ public class ApiStore
         }
         // Each item of a store under Collects holds, under a property, the values of a property of the items of
         // another store that name it ("store/{IdProperty}/Property", or "store/{IdProperty}/other/{IdProperty}/Property"
-        // for the property of the item of another store that each of them names), e.g. the units an employee is placed in.
+        // for the property of the item of another store that each of them names), e.g. the units an employee is placed in;
+        // "store/{IdProperty}/List/Property" collects that property of each item of their lists, in one list (the branches
+        // of an employee's contract details).
         foreach (var (property, source) in _collects.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
         {
             var parts = source.ToString().Split('/');
             var by = Array.FindIndex(parts, p => p.StartsWith('{'));
             var others = Items(string.Join('/', parts[..by]));
-            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, parts[by][1..^1]))).Select(o => ValueAt(o, parts[(by + 1)..])).Where(v => v != null)));
+            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, parts[by][1..^1]))).Select(o => ValueAt(o, parts[(by + 1)..]))
+                .SelectMany(v => v as JArray ?? new JArray(v)).Where(v => v.Type != JTokenType.Null)));
         }
         // Each item of a store under Holds holds the items of another store that name it ("store/property").
         foreach (var (property, source) in _holds.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
@@ -631,15 +634,15 @@ public class ApiStore
     }
 
     /// <summary>
-    /// The value of an item's property ("Property"), or of the item of another store that its id names
-    /// ("store/{IdProperty}/Property"), or of the last item of another store that names it ("store/[IdProperty]/Property");
-    /// with no property after it, that whole item.
+    /// The value of an item's property ("Property", or "List/Property": that property of each item of its list), or of
+    /// the item of another store that its id names ("store/{IdProperty}/Property"), or of the last item of another store
+    /// that names it ("store/[IdProperty]/Property"); with no property after it, that whole item.
     /// </summary>
     private JToken ValueAt(JObject item, string[] path)
     {
         if (path.Length == 0) return item;
         var at = Array.FindIndex(path, p => p.StartsWith('{') || p.StartsWith('['));
-        if (at < 0) return Get(item, path[^1]);
+        if (at < 0) return path.Aggregate((JToken)item, (value, step) => value is JArray list ? new JArray(list.OfType<JObject>().Select(i => Get(i, step)).Where(v => v != null)) : value is JObject one ? Get(one, step) : null);
         var others = Items(string.Join('/', path[..at]));
         var named = path[at].StartsWith('[') ? others.LastOrDefault(i => SameId(item, Get(i, path[at][1..^1]))) : others.FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
         return named == null ? null : ValueAt(named, path[(at + 1)..]);
@@ -869,12 +872,15 @@ public class ApiStore
     }
 
     /// <summary>
-    /// True when the item has at least one of the sent plain values and all the ones it has match (a list: one of its values).
+    /// True when the item has at least one of the sent plain values and all the ones it has match (a list: one of its values;
+    /// a list the item holds, e.g. Collects, matches a plain value sent when one of its values does).
     /// </summary>
     private static bool HoldsValues(JObject item, JObject sent)
     {
-        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } or JArray && Get(item, p.Name) is JValue).ToList();
-        return shared.Count > 0 && shared.All(p => (p.Value as JArray ?? new JArray(p.Value)).Any(v => string.Equals(Get(item, p.Name).ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)));
+        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } or JArray && Get(item, p.Name) is JValue
+            || p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JArray).ToList();
+        return shared.Count > 0 && shared.All(p => (p.Value as JArray ?? new JArray(p.Value)).Any(v => (Get(item, p.Name) as JArray ?? new JArray(Get(item, p.Name)))
+            .Any(held => string.Equals(held.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase))));
     }
 
     private static bool InRange(JToken value, string bound, Func<double, double, bool> holds)
