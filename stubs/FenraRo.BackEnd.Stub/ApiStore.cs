@@ -56,6 +56,7 @@ public class ApiStore
     private readonly JObject _under;
     private readonly JObject _files;
     private readonly HashSet<string> _fileReads;
+    private readonly HashSet<string> _fileContents;
     private readonly JObject _fileDrops;
     private readonly JObject _within;
     // The files kept by the routes under Files, by their new id: each file's name and bytes.
@@ -112,6 +113,7 @@ public class ApiStore
         _under = json["Under"] as JObject ?? new JObject();
         _files = json["Files"] as JObject ?? new JObject();
         _fileReads = new HashSet<string>(json["FileReads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _fileContents = new HashSet<string>(json["FileContents"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _fileDrops = json["FileDrops"] as JObject ?? new JObject();
         _within = json["Within"] as JObject ?? new JObject();
     }
@@ -256,10 +258,18 @@ public class ApiStore
         // A route under FileReads answers the file kept under the id after it, under its name, while a stored item
         // holds that id: a file whose item is deleted, or no longer names it, goes with it. The name is written encoded in
         // "filename", which the callers read (a Greek name would read as "_" in the plain one that Results.File writes).
-        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && _fileReads.Contains(string.Join('/', readRoute)) && Guid.TryParse(keptId, out _))
+        // A route under FileContents answers that file as its callers read it: its MIME type (from its name) as
+        // Key, and as Value a data URL of it, which they show as it is.
+        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && string.Join('/', readRoute) is var fileRoute
+            && (_fileReads.Contains(fileRoute) || _fileContents.Contains(fileRoute)) && Guid.TryParse(keptId, out _))
         {
             if (_kept.TryGetValue(keptId, out var kept) && _controllers.Values.Any(stored => { lock (stored) return stored.Any(i => i.Descendants().OfType<JValue>().Any(v => string.Equals(v.ToString(), keptId, StringComparison.OrdinalIgnoreCase))); }))
             {
+                if (_fileContents.Contains(fileRoute))
+                {
+                    var type = new Microsoft.AspNetCore.StaticFiles.FileExtensionContentTypeProvider().TryGetContentType(kept.Name, out var known) ? known : "application/octet-stream";
+                    return Json(new JObject { ["Key"] = type, ["Value"] = $"data:{type};base64,{Convert.ToBase64String(kept.Bytes)}" });
+                }
                 http.Response.Headers.ContentDisposition = new Microsoft.Net.Http.Headers.ContentDispositionHeaderValue("attachment") { FileName = kept.Name }.ToString();
                 return Results.File(kept.Bytes, "application/octet-stream");
             }
