@@ -308,13 +308,14 @@ public class ApiStore
         }
         // A route under Sets stores the sent item with the values given there ("{Today}": today's date; "{Sent}": the
         // plain value sent, e.g. a date, stored as an item holding it there; null: the sent value is not stored, the
-        // stored item keeps its own).
-        if (Named(_sets, method, path) is JObject sets && (body as JObject ?? (body is JValue ? new JObject() : null)) is JObject setOn)
+        // stored item keeps its own); a list sent, each of its items.
+        if (Named(_sets, method, path) is JObject sets && (body is JArray ? body : body as JObject ?? (body is JValue ? new JObject() : null)) is JContainer setOnAll)
         {
-            foreach (var (setName, value) in sets)
-                if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
-                else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
-            body = setOn;
+            foreach (var setOn in setOnAll is JArray setList ? setList.OfType<JObject>() : [(JObject)setOnAll])
+                foreach (var (setName, value) in sets)
+                    if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
+                    else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
+            body = setOnAll;
         }
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
@@ -462,6 +463,13 @@ public class ApiStore
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
                     var createdItems = createdList.OfType<JObject>().Select(each =>
                     {
+                        // An item sent with the Id of a stored item is stored over it, as an update (a document's row
+                        // given its file again); what the sender does not carry stays as stored.
+                        if (items.FirstOrDefault(i => SameId(i, IdOf(each))) is JObject over)
+                        {
+                            over.Merge(WithNewIds((JObject)each.DeepClone()), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                            return over;
+                        }
                         var copy = WithNewIds(WithDefaults(key, (JObject)each.DeepClone()));
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
