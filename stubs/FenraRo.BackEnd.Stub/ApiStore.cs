@@ -56,6 +56,7 @@ public class ApiStore
     private readonly JObject _under;
     private readonly JObject _files;
     private readonly HashSet<string> _fileReads;
+    private readonly HashSet<string> _fileContents;
     private readonly JObject _fileDrops;
     private readonly JObject _within;
     private readonly JObject _sums;
@@ -113,6 +114,7 @@ public class ApiStore
         _under = json["Under"] as JObject ?? new JObject();
         _files = json["Files"] as JObject ?? new JObject();
         _fileReads = new HashSet<string>(json["FileReads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _fileContents = new HashSet<string>(json["FileContents"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _fileDrops = json["FileDrops"] as JObject ?? new JObject();
         _within = json["Within"] as JObject ?? new JObject();
         _sums = json["Sums"] as JObject ?? new JObject();
@@ -275,10 +277,18 @@ public class ApiStore
         // A route under FileReads answers the file kept under the id after it, under its name, while a stored item
         // holds that id: a file whose item is deleted, or no longer names it, goes with it. The name is written encoded in
         // "filename", which the callers read (a Greek name would read as "_" in the plain one that Results.File writes).
-        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && _fileReads.Contains(string.Join('/', readRoute)) && Guid.TryParse(keptId, out _))
+        // A route under FileContents answers that file as its callers read it: its MIME type (from its name) as
+        // Key, and as Value a data URL of it, which they show as it is.
+        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && string.Join('/', readRoute) is var fileRoute
+            && (_fileReads.Contains(fileRoute) || _fileContents.Contains(fileRoute)) && Guid.TryParse(keptId, out _))
         {
             if (_kept.TryGetValue(keptId, out var kept) && _controllers.Values.Any(stored => { lock (stored) return stored.Any(i => i.Descendants().OfType<JValue>().Any(v => string.Equals(v.ToString(), keptId, StringComparison.OrdinalIgnoreCase))); }))
             {
+                if (_fileContents.Contains(fileRoute))
+                {
+                    var type = new Microsoft.AspNetCore.StaticFiles.FileExtensionContentTypeProvider().TryGetContentType(kept.Name, out var known) ? known : "application/octet-stream";
+                    return Json(new JObject { ["Key"] = type, ["Value"] = $"data:{type};base64,{Convert.ToBase64String(kept.Bytes)}" });
+                }
                 http.Response.Headers.ContentDisposition = new Microsoft.Net.Http.Headers.ContentDispositionHeaderValue("attachment") { FileName = kept.Name }.ToString();
                 return Results.File(kept.Bytes, "application/octet-stream");
             }
@@ -317,13 +327,14 @@ public class ApiStore
         }
         // A route under Sets stores the sent item with the values given there ("{Today}": today's date; "{Sent}": the
         // plain value sent, e.g. a date, stored as an item holding it there; null: the sent value is not stored, the
-        // stored item keeps its own).
-        if (Named(_sets, method, path) is JObject sets && (body as JObject ?? (body is JValue ? new JObject() : null)) is JObject setOn)
+        // stored item keeps its own); a list sent, each of its items.
+        if (Named(_sets, method, path) is JObject sets && (body is JArray ? body : body as JObject ?? (body is JValue ? new JObject() : null)) is JContainer setOnAll)
         {
-            foreach (var (setName, value) in sets)
-                if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
-                else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
-            body = setOn;
+            foreach (var setOn in setOnAll is JArray setList ? setList.OfType<JObject>() : [(JObject)setOnAll])
+                foreach (var (setName, value) in sets)
+                    if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
+                    else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
+            body = setOnAll;
         }
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
@@ -474,6 +485,13 @@ public class ApiStore
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
                     var createdItems = createdList.OfType<JObject>().Select(each =>
                     {
+                        // An item sent with the Id of a stored item is stored over it, as an update (a document's row
+                        // given its file again); what the sender does not carry stays as stored.
+                        if (items.FirstOrDefault(i => SameId(i, IdOf(each))) is JObject over)
+                        {
+                            over.Merge(WithNewIds((JObject)each.DeepClone()), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                            return over;
+                        }
                         var copy = WithNewIds(WithDefaults(key, (JObject)each.DeepClone()));
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
