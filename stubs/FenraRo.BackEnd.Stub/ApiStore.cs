@@ -48,6 +48,7 @@ public class ApiStore
     private readonly JObject _detached;
     private readonly JObject _sets;
     private readonly JObject _moves;
+    private readonly JObject _swaps;
     private readonly JObject _unions;
     private readonly JObject _makes;
     private readonly JObject _gathers;
@@ -106,6 +107,7 @@ public class ApiStore
         _detached = json["Detached"] as JObject ?? new JObject();
         _sets = json["Sets"] as JObject ?? new JObject();
         _moves = json["Moves"] as JObject ?? new JObject();
+        _swaps = json["Swaps"] as JObject ?? new JObject();
         _unions = json["Unions"] as JObject ?? new JObject();
         _makes = json["Makes"] as JObject ?? new JObject();
         _gathers = json["Gathers"] as JObject ?? new JObject();
@@ -407,6 +409,23 @@ public class ApiStore
             lock (target) target.AddRange(moved);
             return Json(new JArray(moved));
         }
+        // A route under Swaps trades the value named ("+Name": with the next stored item, "-Name": the previous one, among
+        // those holding the same values as it under the names after it) and the place of the stored item of the Id sent
+        // (an automatic substitution moved down or up its position's order); it answers that item.
+        if (Named(_swaps, method, path)?.ToString().Split('/') is [var traded, .. var alike] && body is JObject swapped)
+            lock (items)
+            {
+                var one = items.FirstOrDefault(i => SameId(i, Get(swapped, "Id")));
+                var peers = items.Where(i => one != null && alike.All(a => JToken.DeepEquals(Get(i, a), Get(one, a)))).ToList();
+                var other = traded[0] == '+' ? peers.SkipWhile(i => i != one).Skip(1).FirstOrDefault() : peers.TakeWhile(i => i != one).LastOrDefault();
+                if (other != null)
+                {
+                    var (tradedName, from, to) = (traded[1..], items.IndexOf(one), items.IndexOf(other));
+                    (one[tradedName], other[tradedName]) = (other[tradedName], one[tradedName]);
+                    (items[from], items[to]) = (other, one);
+                }
+                return Json(one ?? swapped);
+            }
         // A route under Unions answers, as a page, the items of the stores named, each with the values given there
         // where it holds none.
         if (Named(_unions, method, path) is JObject unions)
