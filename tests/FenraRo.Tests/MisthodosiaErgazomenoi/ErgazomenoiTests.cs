@@ -96,6 +96,35 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_contract_detail_is_added_on_the_card_with_its_branch_and_speciality()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        var tomeas = await ctx.Store("Tomeas", new { Perigrafi = "Τομέας Υγείας" });
+        var klados = await ctx.Store("Klados", new { Perigrafi = "ΠΕ Ιατρών", TomeasId = tomeas["Id"] });
+        var eidikotita = await ctx.Store("Eidikotita", new { Perigrafi = "Παθολογίας", KladosId = klados["Id"] });
+        var symvasi = await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisPerigrafi = "Αορίστου χρόνου", Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = Array.Empty<object>() });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Συμβάσεις").Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-tabstrip-content-item button.btn-outline-info").Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη").Click(), Wait);
+        foreach (var (label, text) in new[] { ("Τομέας", "Τομέας Υγείας"), ("Κλάδος", "ΠΕ Ιατρών"), ("Ειδικότητα", "Παθολογίας") })
+        {
+            app.WaitForAssertion(() => Prosopiko.ProsopikoScreens.OpenList(app, label), Wait);
+            app.WaitForAssertion(() => app.FindAll("li.k-list-item").First(l => l.TextContent.Contains(text)).MouseDown(), Wait);
+        }
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Επιλογή").Click());
+        app.WaitForAssertion(() => Assert.Contains("Παθολογίας", app.Find(".k-window table").TextContent), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        var saved = "";
+        for (var i = 0; i < 150 && !saved.Contains("EidikotitaId"); i++, await Task.Delay(200))
+            saved = await ctx.BackEndClient.GetStringAsync($"api/Symvasi/GetById/{symvasi["Id"]}");
+        Assert.Equal((int)eidikotita["Id"]!, (int)JObject.Parse(saved)["StoicheiaSymvasis"]!.Single()["EidikotitaId"]!);
+    }
+
+    [Fact]
     public async Task The_draft_calculation_of_the_payroll_items_tab_opens_and_closes()
     {
         await using var ctx = await HrisContext.Start();

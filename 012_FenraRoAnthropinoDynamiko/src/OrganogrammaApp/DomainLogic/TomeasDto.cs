@@ -4,4 +4,5 @@ namespace FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 
 public class TomeasDto : EntityDto<int>
 {
+    public string Perigrafi { get; set; }
 }
