@@ -432,7 +432,14 @@ public class ApiStore
             if (Named(_fileDrops, method, path) is JToken dropped && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject dropping)
                 dropping[dropped.ToString()] = JValue.CreateNull();
             // A route under Within stores the sent item over the item of its Id in the list named of the store's items
-            // (a leave kind's template documents), and answers that item as stored.
+            // (a leave kind's template documents), and answers that item as stored; a DELETE removes the item of the id
+            // after it from that list (a contract's details).
+            if (Named(_within, method, path) is JToken fromList && method == "DELETE" && rest.Length == 1)
+            {
+                var inList = items.SelectMany(i => Get(i, fromList.ToString()) as JArray ?? []).OfType<JObject>().Where(i => SameId(i, rest[0])).ToList();
+                inList.ForEach(i => i.Remove());
+                return inList.Count > 0 ? Json(new JObject()) : NotFound(rest[0]);
+            }
             if (Named(_within, method, path) is JToken listName && body is JObject inner)
             {
                 if (items.SelectMany(i => Get(i, listName.ToString()) as JArray ?? []).OfType<JObject>().FirstOrDefault(i => SameId(i, IdOf(inner))) is not JObject within)
