@@ -115,6 +115,22 @@ public class DiaxeirisiTests
         app.WaitForAssertion(() => Assert.EndsWith($"/Diaxeirisi/EidosAdeias/{stored["Id"]}", navigation.Uri), Wait);
     }
 
+    [Theory]
+    [InlineData("/Diaxeirisi/EidosAdeias", "Περιγράφη")]
+    [InlineData("/Diaxeirisi/EidosArgias", "Περιγραφή")]
+    public async Task A_kind_saved_on_its_page_without_a_type_is_listed(string route, string label)
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, route + "/Create");
+
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent.Contains(label)).ParentElement!.QuerySelector("input")!.Change("Χωρίς τύπο"), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        app.WaitForAssertion(() => Assert.Matches(@"/\d+$", ctx.Services.GetRequiredService<NavigationManager>().Uri), Wait);
+        await app.InvokeAsync(() => ctx.Services.GetRequiredService<NavigationManager>().NavigateTo(route));
+
+        app.WaitForAssertion(() => Assert.Contains("Χωρίς τύπο", app.Find(".k-grid tbody").TextContent), Wait);
+    }
+
     [Fact]
     public async Task An_employer_opens_with_what_was_stored_for_it()
     {

@@ -199,10 +199,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.AddAttribute(62, "Template", (RenderFragment<object>)(context => cellBuilder =>
             {
                 var eidosArgias = context as EidosArgiasDto;
-                // The cell looks up the type's description by its enum value; First throws if
-                // TypoiArgias has no entry for that value, so every TyposArgias member must be
-                // present in the list built in the constructor.
-                cellBuilder.AddContent(63, TypoiArgias.Where(x => x.Key == (int)eidosArgias.TyposArgias).First().Value);
+                // The cell looks up the type's description by its enum value; a kind saved without
+                // a type shows an empty cell.
+                cellBuilder.AddContent(63, TypoiArgias.FirstOrDefault(x => x.Key == (int)eidosArgias.TyposArgias)?.Value);
             }));
             builder.CloseComponent();
 
@@ -233,9 +232,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 else
                 {
                     // Fixed-date holidays show the month name followed by the day, e.g. month 3
-                    // and day 25 render as the month's label and ", 25"; First throws if Minas has
-                    // no matching entry in UIUtils.MonthPairs.
-                    text = $"{UIUtils.MonthPairs.Where(x => x.Key == eidosArgias.Minas).First().Value}, {eidosArgias.Imera}";
+                    // and day 25 render as the month's label and ", 25"; an unset month shows no
+                    // label.
+                    text = $"{UIUtils.MonthPairs.FirstOrDefault(x => x.Key == eidosArgias.Minas)?.Value}, {eidosArgias.Imera}";
                 }
                 cellBuilder.OpenElement(68, "span");
                 cellBuilder.AddContent(69, text);

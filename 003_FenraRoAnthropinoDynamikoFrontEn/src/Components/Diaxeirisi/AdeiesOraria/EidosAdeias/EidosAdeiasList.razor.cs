@@ -28,10 +28,6 @@ public partial class EidosAdeiasList : BaseList<EidosAdeiasDto>
     [Inject]
     private PairsProsopikoHttpService _pairsHttpsService { get; set; } = null!;
 
-    /// <summary>
-    /// Must hold every TyposAdeias value in the grid, because the column template calls First() on
-    /// it.
-    /// </summary>
     public List<Pair<int,string>> TypoiAdeias { get; set; } = null!;
     public List<Pair<int, string>> TypoiFiltrouEidousAdeias { get; set; } = null!;
 
