@@ -56,8 +56,10 @@ public class ApiStore
     private readonly JObject _under;
     private readonly JObject _files;
     private readonly HashSet<string> _fileReads;
+    private readonly HashSet<string> _fileContents;
     private readonly JObject _fileDrops;
     private readonly JObject _within;
+    private readonly JObject _sums;
     // The files kept by the routes under Files, by their new id: each file's name and bytes.
     private readonly ConcurrentDictionary<string, (string Name, byte[] Bytes)> _kept = new(StringComparer.OrdinalIgnoreCase);
     private readonly ILogger<ApiStore> _logger;
@@ -112,8 +114,10 @@ public class ApiStore
         _under = json["Under"] as JObject ?? new JObject();
         _files = json["Files"] as JObject ?? new JObject();
         _fileReads = new HashSet<string>(json["FileReads"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
+        _fileContents = new HashSet<string>(json["FileContents"]?.Values<string>() ?? [], StringComparer.OrdinalIgnoreCase);
         _fileDrops = json["FileDrops"] as JObject ?? new JObject();
         _within = json["Within"] as JObject ?? new JObject();
+        _sums = json["Sums"] as JObject ?? new JObject();
     }
 
     /// <summary>
@@ -127,10 +131,17 @@ public class ApiStore
         if (Named(_responses, http.Request.Method, path) is JToken fixedAnswer)
             return Json(WithStored(fixedAnswer));
         var result = await Act(http, path);
-        // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures).
+        // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures); written
+        // "List/Name", the items of that list as new items (Id 0) that each hold the stored item's Id under Name (an
+        // οίκοθεν's charges taken as a receipt's lines, each naming its οίκοθεν).
         if (http.Request.Method == "GET" && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
             && TryParse(whole.ResponseContent ?? "") is JObject heldIn)
-            result = Json(Get(heldIn, held.ToString()) ?? JValue.CreateNull());
+        {
+            var value = Get(heldIn, held.ToString().Split('/')[0])?.DeepClone();
+            if (held.ToString().Split('/') is [_, var idAs] && value is JArray taken)
+                foreach (var line in taken.OfType<JObject>()) { line.Property("Id", StringComparison.OrdinalIgnoreCase)?.Remove(); line["Id"] = 0; line[idAs] = IdOf(heldIn); }
+            result = Json(value ?? JValue.CreateNull());
+        }
         // A route under Sorts answers its list in the order given there (sorts as a subset request sends them).
         if (Named(_sorts, http.Request.Method, path) is JArray sorts && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } unsorted
             && TryParse(unsorted.ResponseContent ?? "") is JArray listed)
@@ -185,6 +196,16 @@ public class ApiStore
                 foreach (var (readName, value) in defaults)
                     if (Get(item, readName) == null && Filled(value, item, null) is JToken filled) item[readName] = filled;
             result = Json(withDefaults);
+        }
+        // A route under Sums answers each item with the sum of a value of the items of its list ("List/Property"), under
+        // the name its callers read (an οίκοθεν's amount, the total of its charges).
+        if (Named(_sums, http.Request.Method, path) is JObject sums && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } summed)
+        {
+            var withSums = JToken.Parse(summed.ResponseContent ?? "null");
+            foreach (var item in ItemsOf(withSums))
+                foreach (var (readName, from) in sums)
+                    item[readName] = (Get(item, from.ToString().Split('/')[0]) as JArray ?? []).OfType<JObject>().Sum(i => (decimal?)Get(i, from.ToString().Split('/')[^1]) ?? 0);
+            result = Json(withSums);
         }
         // A route under Detached answers only the items of its answer that are out of the tree: with no parent
         // under the property named and no item of the answer under them.
@@ -256,10 +277,18 @@ public class ApiStore
         // A route under FileReads answers the file kept under the id after it, under its name, while a stored item
         // holds that id: a file whose item is deleted, or no longer names it, goes with it. The name is written encoded in
         // "filename", which the callers read (a Greek name would read as "_" in the plain one that Results.File writes).
-        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && _fileReads.Contains(string.Join('/', readRoute)) && Guid.TryParse(keptId, out _))
+        // A route under FileContents answers that file as its callers read it: its MIME type (from its name) as
+        // Key, and as Value a data URL of it, which they show as it is.
+        if (path?.Split('/', StringSplitOptions.RemoveEmptyEntries) is [.. var readRoute, var keptId] && string.Join('/', readRoute) is var fileRoute
+            && (_fileReads.Contains(fileRoute) || _fileContents.Contains(fileRoute)) && Guid.TryParse(keptId, out _))
         {
             if (_kept.TryGetValue(keptId, out var kept) && _controllers.Values.Any(stored => { lock (stored) return stored.Any(i => i.Descendants().OfType<JValue>().Any(v => string.Equals(v.ToString(), keptId, StringComparison.OrdinalIgnoreCase))); }))
             {
+                if (_fileContents.Contains(fileRoute))
+                {
+                    var type = new Microsoft.AspNetCore.StaticFiles.FileExtensionContentTypeProvider().TryGetContentType(kept.Name, out var known) ? known : "application/octet-stream";
+                    return Json(new JObject { ["Key"] = type, ["Value"] = $"data:{type};base64,{Convert.ToBase64String(kept.Bytes)}" });
+                }
                 http.Response.Headers.ContentDisposition = new Microsoft.Net.Http.Headers.ContentDispositionHeaderValue("attachment") { FileName = kept.Name }.ToString();
                 return Results.File(kept.Bytes, "application/octet-stream");
             }
@@ -298,13 +327,14 @@ public class ApiStore
         }
         // A route under Sets stores the sent item with the values given there ("{Today}": today's date; "{Sent}": the
         // plain value sent, e.g. a date, stored as an item holding it there; null: the sent value is not stored, the
-        // stored item keeps its own).
-        if (Named(_sets, method, path) is JObject sets && (body as JObject ?? (body is JValue ? new JObject() : null)) is JObject setOn)
+        // stored item keeps its own); a list sent, each of its items.
+        if (Named(_sets, method, path) is JObject sets && (body is JArray ? body : body as JObject ?? (body is JValue ? new JObject() : null)) is JContainer setOnAll)
         {
-            foreach (var (setName, value) in sets)
-                if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
-                else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
-            body = setOn;
+            foreach (var setOn in setOnAll is JArray setList ? setList.OfType<JObject>() : [(JObject)setOnAll])
+                foreach (var (setName, value) in sets)
+                    if (value.Type == JTokenType.Null) setOn.Property(setName, StringComparison.OrdinalIgnoreCase)?.Remove();
+                    else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
+            body = setOnAll;
         }
         // A route under Values answers the one value of the sent item that its callers read.
         if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
@@ -347,13 +377,16 @@ public class ApiStore
         }
         // Each item of a store under Collects holds, under a property, the values of a property of the items of
         // another store that name it ("store/{IdProperty}/Property", or "store/{IdProperty}/other/{IdProperty}/Property"
-        // for the property of the item of another store that each of them names), e.g. the units an employee is placed in.
+        // for the property of the item of another store that each of them names), e.g. the units an employee is placed in;
+        // "store/{IdProperty}/List/Property" collects that property of each item of their lists, in one list (the branches
+        // of an employee's contract details).
         foreach (var (property, source) in _collects.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
         {
             var parts = source.ToString().Split('/');
             var by = Array.FindIndex(parts, p => p.StartsWith('{'));
             var others = Items(string.Join('/', parts[..by]));
-            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, parts[by][1..^1]))).Select(o => ValueAt(o, parts[(by + 1)..])).Where(v => v != null)));
+            lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, parts[by][1..^1]))).Select(o => ValueAt(o, parts[(by + 1)..]))
+                .SelectMany(v => v as JArray ?? new JArray(v)).Where(v => v.Type != JTokenType.Null)));
         }
         // Each item of a store under Holds holds the items of another store that name it ("store/property").
         foreach (var (property, source) in _holds.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
@@ -452,6 +485,13 @@ public class ApiStore
                 case "POST" when action.Equals("Create", StringComparison.OrdinalIgnoreCase) && body is JArray createdList:
                     var createdItems = createdList.OfType<JObject>().Select(each =>
                     {
+                        // An item sent with the Id of a stored item is stored over it, as an update (a document's row
+                        // given its file again); what the sender does not carry stays as stored.
+                        if (items.FirstOrDefault(i => SameId(i, IdOf(each))) is JObject over)
+                        {
+                            over.Merge(WithNewIds((JObject)each.DeepClone()), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
+                            return over;
+                        }
                         var copy = WithNewIds(WithDefaults(key, (JObject)each.DeepClone()));
                         copy["Id"] = Interlocked.Increment(ref _lastId);
                         RemoveOtherIdCasings(copy);
@@ -678,15 +718,15 @@ public class ApiStore
     }
 
     /// <summary>
-    /// The value of an item's property ("Property"), or of the item of another store that its id names
-    /// ("store/{IdProperty}/Property"), or of the last item of another store that names it ("store/[IdProperty]/Property");
-    /// with no property after it, that whole item.
+    /// The value of an item's property ("Property", or "List/Property": that property of each item of its list), or of
+    /// the item of another store that its id names ("store/{IdProperty}/Property"), or of the last item of another store
+    /// that names it ("store/[IdProperty]/Property"); with no property after it, that whole item.
     /// </summary>
     private JToken ValueAt(JObject item, string[] path)
     {
         if (path.Length == 0) return item;
         var at = Array.FindIndex(path, p => p.StartsWith('{') || p.StartsWith('['));
-        if (at < 0) return Get(item, path[^1]);
+        if (at < 0) return path.Aggregate((JToken)item, (value, step) => value is JArray list ? new JArray(list.OfType<JObject>().Select(i => Get(i, step)).Where(v => v != null)) : value is JObject one ? Get(one, step) : null);
         var others = Items(string.Join('/', path[..at]));
         var named = path[at].StartsWith('[') ? others.LastOrDefault(i => SameId(item, Get(i, path[at][1..^1]))) : others.FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
         return named == null ? null : ValueAt(named, path[(at + 1)..]);
@@ -916,12 +956,15 @@ public class ApiStore
     }
 
     /// <summary>
-    /// True when the item has at least one of the sent plain values and all the ones it has match (a list: one of its values).
+    /// True when the item has at least one of the sent plain values and all the ones it has match (a list: one of its values;
+    /// a list the item holds, e.g. Collects, matches a plain value sent when one of its values does).
     /// </summary>
     private static bool HoldsValues(JObject item, JObject sent)
     {
-        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } or JArray && Get(item, p.Name) is JValue).ToList();
-        return shared.Count > 0 && shared.All(p => (p.Value as JArray ?? new JArray(p.Value)).Any(v => string.Equals(Get(item, p.Name).ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)));
+        var shared = sent.Properties().Where(p => p.Value is JValue { Type: not JTokenType.Null } or JArray && Get(item, p.Name) is JValue
+            || p.Value is JValue { Type: not JTokenType.Null } && Get(item, p.Name) is JArray).ToList();
+        return shared.Count > 0 && shared.All(p => (p.Value as JArray ?? new JArray(p.Value)).Any(v => (Get(item, p.Name) as JArray ?? new JArray(Get(item, p.Name)))
+            .Any(held => string.Equals(held.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase))));
     }
 
     private static bool InRange(JToken value, string bound, Func<double, double, bool> holds)
