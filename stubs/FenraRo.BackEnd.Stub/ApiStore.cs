@@ -38,6 +38,7 @@ public class ApiStore
     private readonly JObject _lookups;
     private readonly JObject _tallies;
     private readonly JObject _holds;
+    private readonly JObject _drops;
     private readonly JObject _objectKeys;
     private readonly JObject _matches;
     private readonly JObject _jobs;
@@ -97,6 +98,7 @@ public class ApiStore
         _lookups = json["Lookups"] as JObject ?? new JObject();
         _tallies = json["Tallies"] as JObject ?? new JObject();
         _holds = json["Holds"] as JObject ?? new JObject();
+        _drops = json["Drops"] as JObject ?? new JObject();
         _objectKeys = json["ObjectKeys"] as JObject ?? new JObject();
         _matches = json["Matches"] as JObject ?? new JObject();
         _jobs = json["Jobs"] as JObject ?? new JObject();
@@ -394,6 +396,11 @@ public class ApiStore
         foreach (var (property, source) in _holds.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
         {
             var from = source.ToString();
+            // A route under Drops sends an item with the whole list it holds under the property named: the held items
+            // that name it and that the list no longer holds are dropped (an APD template saved without a deleted row).
+            if (string.Equals(Named(_drops, method, path)?.ToString(), property, StringComparison.OrdinalIgnoreCase) && body is JObject holder && Get(holder, property) is JArray sentList
+                && _controllers.TryGetValue(from[..Math.Max(from.LastIndexOf('/'), 0)], out var held))
+                lock (held) held.RemoveAll(o => SameId(holder, Get(o, from.Split('/')[^1])) && !sentList.OfType<JObject>().Any(k => SameId(o, IdOf(k))));
             var others = Items(from[..Math.Max(from.LastIndexOf('/'), 0)]);
             lock (items) items.ForEach(i => i[property] = new JArray(others.Where(o => SameId(i, Get(o, from.Split('/')[^1]))).Select(o => o.DeepClone())));
         }

@@ -54,6 +54,21 @@ public class DiaxeirisiMisthodosiasTests
     }
 
     [Fact]
+    public async Task An_APD_template_row_saved_again_is_updated_not_added_twice()
+    {
+        await using var ctx = await HrisContext.Start();
+        var protypo = await ctx.Store("ApdProtypo", new { Perigrafi = "Πρότυπο μισθωτών", AforaAsfalismenous = 1 });
+        var app = ctx.RenderApp($"/Diaxeirisi/Protypa-apd/{protypo["Id"]}");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη")).Click(), Wait);
+
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Αποθήκευση")).Click(), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Αποθήκευση")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task The_payroll_utilities_open_at_the_address_the_administration_menu_gives()
     {
         await using var ctx = await HrisContext.Start();

@@ -57,8 +57,8 @@ public class ApdProtypoEggrafi : ComponentBase
 	}
 
 	/// <summary>
-	/// An Id above zero means the row already exists and is updated; otherwise it is created. The
-	/// returned row replaces Model so a new row carries its assigned Id on the next save.
+	/// An Id above zero means the row already exists and is updated; otherwise it is created. A new
+	/// row takes its assigned Id on the row its parent passes again, so the next save updates it.
 	/// </summary>
 	public async Task OnSaveEggrafiClicked()
 	{
@@ -68,7 +68,7 @@ public class ApdProtypoEggrafi : ComponentBase
 		}
 		else
 		{
-			Model = await ApdProtypoHttpService.CreateApdProtypoEggrafi(Model);
+			Model.Id = (await ApdProtypoHttpService.CreateApdProtypoEggrafi(Model)).Id;
 		}
 
 		// Lets the parent refresh after the save completes.
