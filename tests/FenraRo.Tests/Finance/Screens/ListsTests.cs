@@ -54,6 +54,8 @@ public class ListsTests
     [Theory]
     [InlineData("/esoda/oikothen", "oikothen")]
     [InlineData("/esoda/grammatia", "grammatia")]
+    [InlineData("/esoda/triplotipa", "triplotipa")]
+    [InlineData("/esoda/parastatikaesodwn", "triplotipa")]
     public async Task List_shows_the_item_changed_in_its_window_after_closing_it(string route, string controller)
     {
         await using var ctx = await FinanceContext.Start();
@@ -73,5 +75,29 @@ public class ListsTests
         await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
 
         app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
+
+    // A receipt changed in the list's window shows changed in the list once the window is closed.
+    [Fact]
+    public async Task Receipts_list_shows_the_receipt_changed_in_its_window_after_closing_it()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var issuer = await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        await ctx.Store("SeiresApodeixeon", new { SeiraId = 5, Perigrafi = "ΑΠ-Α", IsPos = false });
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-8", AFM = "800123456", Eponymia = "Οικοδομική Θεσσαλίας" });
+        await ctx.Store("apodeixeisesodon", new
+        {
+            SeiraId = 5, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = issuer["Id"], TroposEispraxhsID = 1, EinaiEgkyro = true, OfeilethsId = debtor["Id"],
+            Aitiologia = "Τέλη", Eggrafes = new[] { new { Id = 0, KA = "0452", Perigrafi = "Τέλος πεζοδρομίου", Poso = 50m, SinolikoPoso = 50m } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/apodeixeis");
+        await app.Act(() => app.Find("tbody button.btn-primary"), e => e.Click());
+        await app.Act(() => app.Find(".k-window textarea[name=Aitiologia]"), e => e.Change("Τέλη Μαρτίου"));
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Αποθήκευση]").Click());
+        await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/apodeixeisesodon"), s => s.Contains("Μαρτίου"));
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Τέλη Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 }

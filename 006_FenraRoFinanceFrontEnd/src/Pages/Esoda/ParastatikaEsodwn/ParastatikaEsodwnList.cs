@@ -271,6 +271,7 @@ public partial class ParastatikaEsodwnList
             {
                 IsCreateModalOpen = false;
                 SelectedItemId = null;
+                ListViewer.Grid?.Rebind();
                 StateHasChanged();
             }));
             content.CloseComponent();
@@ -284,6 +285,7 @@ public partial class ParastatikaEsodwnList
             {
                 IsCreateModalOpen = false;
                 SelectedItemId = null;
+                ListViewer.Grid?.Rebind();
                 StateHasChanged();
             }));
             actions.CloseComponent();

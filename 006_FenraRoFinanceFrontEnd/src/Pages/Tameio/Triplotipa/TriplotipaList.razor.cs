@@ -279,8 +279,10 @@ public class TriplotipaList : BaseEntityComponentList<TriplotipoListDto>
     {
         IsCreateModalOpen = false;
         // Clearing the id as well means a later flag change alone cannot reopen the window showing
-        // the old receipt.
+        // the old receipt. The grid reads its rows again, so a triplicate saved in the window shows
+        // in the list.
         SelectedItemId = null;
+        ListViewer.Grid?.Rebind();
         StateHasChanged();
     }
 }
