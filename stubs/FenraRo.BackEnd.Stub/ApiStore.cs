@@ -321,7 +321,9 @@ public class ApiStore
             }
         }
         // A route under Gathers answers, under each name of Ids, its Each filled for the id sent under the
-        // property named there (for each id of a list, a list).
+        // property named there (for each id of a list, a list); one without Ids answers its Each filled once.
+        if (Named(_gathers, method, path) is JObject once && once["Ids"] == null)
+            return Json(Fill(once["Each"], null));
         if (Named(_gathers, method, path) is JObject gather && body is JObject askedFor)
         {
             var answer = new JObject();
@@ -695,7 +697,7 @@ public class ApiStore
 
     /// <summary>
     /// A Gathers template filled for an id: "{Id}" is the id, "{Store}" the stored item of that id,
-    /// "{Store.Property}" a value of it, "{Store[Property]}" the stored items whose Property holds the id, and a
+    /// "{Store.Property}" a value of it, "{Store[Property]}" the stored items whose Property holds the id ("{Store[]}": all), and a
     /// trailing "[Name=Value]" keeps the items of a list that hold Value; a property read on a list is read on each
     /// of its items. A list of one template holds it once for each item of the list that its placeholder finds, its
     /// other placeholders filled for that item's id, or read through it ("store/{IdProperty}/Property"); an object's
@@ -724,13 +726,13 @@ public class ApiStore
     private JToken Found(string path, JToken id)
     {
         if (path == "Id") return id;
-        var parts = Regex.Match(path, @"^([\w/]+?)((?:\.\w+)*)(?:\[(\w+)(?:=([^\]]*))?\])?((?:\.\w+)*)$");
+        var parts = Regex.Match(path, @"^([\w/]+?)((?:\.\w+)*)(?:\[(\w*)(?:=([^\]]*))?\])?((?:\.\w+)*)$");
         var store = Items(parts.Groups[1].Value);
         // A property read on a list is read on each of its items.
         static JToken Read(JToken value, string name) =>
             value is JObject o ? Get(o, name) : value is JArray list ? new JArray(list.OfType<JObject>().Select(i => Get(i, name)).Where(v => v != null)) : null;
         JToken value = parts.Groups[3].Success && !parts.Groups[4].Success
-            ? new JArray(store.Where(i => string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), id?.ToString(), StringComparison.OrdinalIgnoreCase)))
+            ? new JArray(store.Where(i => parts.Groups[3].Value == "" || string.Equals(Get(i, parts.Groups[3].Value)?.ToString(), id?.ToString(), StringComparison.OrdinalIgnoreCase)))
             : store.FirstOrDefault(i => SameId(i, id));
         foreach (var name in parts.Groups[2].Value.Split('.', StringSplitOptions.RemoveEmptyEntries)) value = Read(value, name);
         if (parts.Groups[4].Success && value is JArray list)
