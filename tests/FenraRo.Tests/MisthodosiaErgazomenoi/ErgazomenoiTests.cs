@@ -148,6 +148,23 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task The_payroll_items_tab_opens_while_no_payroll_kind_is_stored()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+        var eidos = await ctx.Store("EidosSymvasisMisthodosia", new { Perigrafi = "Αορίστου χρόνου" });
+        await ctx.Store("Symvasi", new { ErgazomenosId = stored["Id"], EidosSymvasisId = eidos["Id"], Apo = new DateTime(2020, 1, 1), StoicheiaSymvasis = Array.Empty<object>() });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Συμβάσεις").Click(), Wait);
+        app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Find(".k-tabstrip-content-item").TextContent), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Στοιχεία Μισθοδοσίας").Click());
+        // The tab shows the employee's contract once it has loaded.
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll(".k-tabstrip-content-item").Where(t => t.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ ΣΤΟΙΧΕΙΩΝ ΜΙΣΘΟΔΟΣΙΑΣ"))
+            .SelectMany(t => t.QuerySelectorAll(".k-combobox input")), i => (i.GetAttribute("value") ?? "").Contains("Αορίστου χρόνου")), Wait);
+    }
+
+    [Fact]
     public async Task A_contracts_calculation_parameters_keep_the_group_and_base_salary_source_picked()
     {
         await using var ctx = await HrisContext.Start();

@@ -83,10 +83,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazome
                 {
                     // With no payroll type passed in, the default payroll type of the last active
                     // contract's type is used. Otherwise (or while the employee has no active contract)
-                    // the smallest id among the non-retroactive types is used, and Min throws if that
-                    // list is empty.
+                    // the smallest id among the non-retroactive types is used (none while there are none).
                     SelectedEidosMisthodosiasId = SymvaseisStateService.TeleutaiaEnergiSymvasi?.EidosSymvasisDefaultEidosMisthodosiasId ??
-                                                  EidiMisthodosias.Min(x => x.Id);
+                                                  EidiMisthodosias.Min(x => (int?)x.Id);
                 }
 
                 if(SymvaseisStateService.Symvaseis!=null && SymvaseisStateService?.Symvaseis.Count() > 0)
