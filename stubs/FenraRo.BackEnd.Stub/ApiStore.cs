@@ -343,10 +343,15 @@ public class ApiStore
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
 
         var searched = Named(_searches, method, path)?.Values<string>().ToArray();
-        // A route under FiltersAs reads a filter sent under a name given there as a filter on the stored name given.
+        // A route under FiltersAs reads a filter sent under a name given there as a filter on the stored name given;
+        // a stored name ending in ">=" or "<=" reads the sent value as the lower or upper bound of a range on it.
         if (Named(_filtersAs, method, path) is JObject filtersAs && body is JObject filtered && Get(filtered, "Filters") is JArray sentFilters)
             foreach (var filter in sentFilters.OfType<JObject>())
-                if (filtersAs.GetValue((string)Get(filter, "PropertyName") ?? "", StringComparison.OrdinalIgnoreCase) is JToken storedName) filter["PropertyName"] = storedName;
+                if (filtersAs.GetValue((string)Get(filter, "PropertyName") ?? "", StringComparison.OrdinalIgnoreCase)?.ToString() is string storedName)
+                {
+                    filter["PropertyName"] = storedName.TrimEnd('>', '<', '=');
+                    if (storedName.EndsWith(">=") || storedName.EndsWith("<=")) filter["Filter"] = storedName.EndsWith(">=") ? $"[{Get(filter, "Filter")},]" : $"[,{Get(filter, "Filter")}]";
+                }
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));
