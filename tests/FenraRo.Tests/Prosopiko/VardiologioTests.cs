@@ -89,6 +89,31 @@ public class VardiologioTests
     }
 
     [Fact]
+    public async Task A_shift_added_with_a_days_plus_alone_is_saved_with_the_roster()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Orario", new { Perigrafi = "Βάρδιες Α", EidosOrariou = 2, LeptaEvdomadiaios = 2400 });
+
+        var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
+        app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Ανάθεση σε προκαθορισμένη Βάρδια")).Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() =>
+        {
+            Assert.Empty(app.FindAll(".k-loader-container"));
+            app.Find("button:has(i.fa-plus)").Click();
+        }, TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.Find(".k-window input.form-control[type=text]").Change("Έκτακτη"), TimeSpan.FromSeconds(30));
+        app.FindAll(".k-window button").Single(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click();
+
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Αποθήκευση βαρδιών") && !b.HasAttribute("disabled")).Click(), TimeSpan.FromSeconds(30));
+        var saved = "";
+        for (var i = 0; i < 50 && !saved.Contains("Έκτακτη"); i++, await Task.Delay(100))
+            saved = await ctx.BackEndClient.GetStringAsync("api/vardiologio/GetAll");
+        Assert.Contains("Έκτακτη", saved);
+    }
+
+    [Fact]
     public async Task Each_week_of_the_schedule_shows_its_own_roster()
     {
         await using var ctx = await HrisContext.Start();

@@ -119,7 +119,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
             if(kv is not null)
             {
                 this.VardiologioDto.KeliVardiasDtos.Add(kv);
-                KeliVardiasVms.Add(new KeliVardiasVm(kv));
+                KeliVardiasVms.Add(new KeliVardiasVm(kv) { HasChanges = true });
                 _BuildVisibleKeliaRelatedStuff();
             }
 
