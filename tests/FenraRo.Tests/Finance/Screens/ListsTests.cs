@@ -100,4 +100,19 @@ public class ListsTests
 
         app.WaitForAssertion(() => Assert.Contains("Τέλη Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
+
+    // A cash closing saved in the list's window shows in the list once the window is closed.
+    [Fact]
+    public async Task Cash_closing_list_shows_the_closing_saved_in_its_window_after_closing_it()
+    {
+        await using var ctx = await FinanceContext.Start();
+
+        var app = ctx.OpenFromHome("/esoda/kleisimotameiou");
+        await app.Act(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Νέο"), e => e.Click());
+        await app.Act(() => app.Find(".k-window button[title=Αποθήκευση]"), e => e.Click());
+        await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/KleisimoTameiou"), s => s.Contains("HmeromhniaEkdoshs"));
+        await app.InvokeAsync(() => app.Find(".k-window button[title=Close]").Click());
+
+        app.WaitForAssertion(() => Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+    }
 }
