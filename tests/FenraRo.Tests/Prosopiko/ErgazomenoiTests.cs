@@ -121,6 +121,28 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_not_counted_service_deleted_on_the_employee_card_asks_at_once_and_leaves_the_list()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        await ctx.Store("Proipiresia", new { ErgazomenosId = ergazomenos["Id"], Perigrafi = "Ιδιωτικό Ψ", EidosProypiresias = 2, EidosApascholisis = 1 });
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        // The tab opens once the card has loaded the prior services.
+        app.WaitForAssertion(() => Assert.False(app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos.ErgazomenosDetail>().Instance is { ProypiresiesStateService: null } or { IsProypiresiesLoading: true }), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Προϋπηρεσίες").Click());
+        app.WaitForAssertion(() => Assert.Contains("Ιδιωτικό Ψ", app.Markup), Wait);
+
+        // The question is asked as the row's button is clicked, with nothing else run in between.
+        await app.InvokeAsync(() =>
+        {
+            app.FindAll("tbody tr").Single(r => r.TextContent.Contains("Ιδιωτικό Ψ")).QuerySelector("button.btn-outline-danger")!.Click();
+            app.Find(".k-dialog-buttongroup button.btn-success").Click();
+        });
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Ιδιωτικό Ψ", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task A_document_uploaded_for_an_entry_on_the_employee_card_is_listed_with_its_file()
     {
         await using var ctx = await HrisContext.Start();
