@@ -43,6 +43,7 @@ public class ApiStore
     private readonly JObject _matches;
     private readonly JObject _jobs;
     private readonly JObject _ofSent;
+    private readonly JObject _removes;
     private readonly JObject _beside;
     private readonly JObject _defaults;
     private readonly JObject _collects;
@@ -103,6 +104,7 @@ public class ApiStore
         _matches = json["Matches"] as JObject ?? new JObject();
         _jobs = json["Jobs"] as JObject ?? new JObject();
         _ofSent = json["OfSent"] as JObject ?? new JObject();
+        _removes = json["Removes"] as JObject ?? new JObject();
         _beside = json["Beside"] as JObject ?? new JObject();
         _defaults = json["Defaults"] as JObject ?? new JObject();
         _collects = json["Collects"] as JObject ?? new JObject();
@@ -299,6 +301,8 @@ public class ApiStore
             _kept.TryRemove(keptId, out _);
             return NotFound(keptId);
         }
+        // A route under Removes sends, under the property named, the ids of items to remove from the store it stores in.
+        var removedIds = Named(_removes, method, path) is JToken removesProperty && body is JObject removing ? Get(removing, removesProperty.ToString()) as JArray : null;
         // A route under Bodies sends its item inside an object, under the property named.
         if (Named(_bodies, method, path) is JToken bodyProperty && body is JObject wrapped)
         {
@@ -359,7 +363,7 @@ public class ApiStore
         var segments = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries);
         var calledName = segments.LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         var calledRoute = string.Join('/', segments.Where(s => !long.TryParse(s, out _)));
-        segments = Alias(method, segments, out var named);
+        segments = Alias(method, segments, http.Request.Query.Select(q => q.Value.ToString()), out var named);
         // The route's name: its last segment that is not a number (an id) or a date.
         var name = segments.LastOrDefault(s => !long.TryParse(s, out _) && !DateTime.TryParse(s, System.Globalization.CultureInfo.InvariantCulture, out _)) ?? "";
         var route = string.Join('/', segments.Take(Array.LastIndexOf(segments, name) + 1));
@@ -379,6 +383,7 @@ public class ApiStore
         // Route names under OwnStores keep their items apart from the controller's (e.g. its filters).
         if (_ownStores.Contains(name) && !key.EndsWith($"/{name}", StringComparison.OrdinalIgnoreCase)) key = $"{key}/{name}";
         var items = _controllers.GetOrAdd(key, _ => new List<JObject>());
+        if (removedIds != null) lock (items) items.RemoveAll(i => removedIds.Any(id => SameId(i, id)));
         // Each item of a store under Tallies holds how many items of another store name it ("store/property").
         foreach (var (property, source) in _tallies.GetValue(key, StringComparison.OrdinalIgnoreCase) as JObject ?? new JObject())
         {
@@ -1040,7 +1045,7 @@ public class ApiStore
     /// A route listed under Routes in the settings (its leading segments, optionally after the
     /// method) is answered as the route it names there, with the rest of its segments kept.
     /// </summary>
-    private string[] Alias(string method, string[] segments, out JObject named)
+    private string[] Alias(string method, string[] segments, IEnumerable<string> query, out JObject named)
     {
         named = null;
         for (var n = segments.Length; n > 0; n--)
@@ -1048,11 +1053,13 @@ public class ApiStore
             var prefix = string.Join('/', segments.Take(n));
             var to = _routes.GetValue($"{method} {prefix}", StringComparison.OrdinalIgnoreCase) ?? _routes.GetValue(prefix, StringComparison.OrdinalIgnoreCase);
             if (to == null) continue;
-            // Segments written "{Name}" in the route it names take the called route's next segments
-            // as the values of those properties (none where no segment is left).
+            // Segments written "{Name}" in the route it names take the called route's next segments, then as many of
+            // the query string's values, in order (e.g. "?id=1&eidosMisthodosiasId=2"), as the values of those
+            // properties (none where no segment is left).
             var target = to.ToString().Split('/', StringSplitOptions.RemoveEmptyEntries);
             var names = target.Where(t => t.StartsWith('{') && t.EndsWith('}')).Select(t => t[1..^1]).ToList();
             var rest = segments.Skip(n).ToArray();
+            rest = rest.Concat(query.Take(Math.Max(names.Count - rest.Length, 0))).ToArray();
             if (names.Count > 0)
             {
                 named = new JObject();
