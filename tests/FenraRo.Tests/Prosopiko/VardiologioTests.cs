@@ -97,7 +97,11 @@ public class VardiologioTests
         var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
         app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
-        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Ανάθεση σε προκαθορισμένη Βάρδια")).Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() =>
+        {
+            Assert.Empty(app.FindAll(".k-loader-container"));
+            app.FindAll("button").Single(b => b.TextContent.Contains("Ανάθεση σε προκαθορισμένη Βάρδια")).Click();
+        }, TimeSpan.FromSeconds(30));
         app.WaitForAssertion(() =>
         {
             Assert.Empty(app.FindAll(".k-loader-container"));
