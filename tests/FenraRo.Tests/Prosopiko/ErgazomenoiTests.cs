@@ -47,8 +47,15 @@ public class ErgazomenoiTests
     private static async Task<Bunit.IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App>> OpenCard(HrisContext ctx, object ergazomenosId, string tab)
     {
         var app = ctx.RenderApp($"/Ergazomenos/{ergazomenosId}/");
-        app.WaitForAssertion(() => Assert.Contains(app.FindAll("a.k-link"), a => a.TextContent.Trim() == tab), Wait);
-        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == tab).Click());
+        // The tab is opened once the card has loaded (its pick lists load beside the employee)
+        // and clicked again while it is disabled by a later load.
+        app.WaitForAssertion(() =>
+        {
+            Assert.Empty(app.FindAll(".k-loader-container"));
+            var link = app.FindAll("a.k-link").First(a => a.TextContent.Trim() == tab);
+            if (!link.ClassList.Contains("active")) link.Click();
+            Assert.Contains("active", app.FindAll("a.k-link").First(a => a.TextContent.Trim() == tab).ClassList);
+        }, Wait);
         return app;
     }
 
