@@ -212,6 +212,25 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task An_entry_changed_from_the_entries_and_exits_list_shows_its_change_once_its_window_is_closed()
+    {
+        await using var ctx = await HrisContext.Start();
+        var tropos = await ctx.Store("EntaksiApochorisi/TroposEntaksis", new { Perigrafi = "Μετάταξη" });
+        await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = 1, TroposEntaksisId = tropos["Id"], ForeasProeleusis = "Δήμος Πάτρας", ImerominiaEntaksis = new DateTime(2026, 2, 1) });
+        var app = ProsopikoScreens.Open(ctx, "/entaksi-apochorisi");
+
+        app.WaitForAssertion(() => app.FindAll("tbody tr").Single(r => r.TextContent.Contains("Δήμος Πάτρας")).QuerySelector("button.btn-outline-info")!.Click(), Wait);
+        Func<AngleSharp.Dom.IElement> foreas = () => app.FindAll(".k-window label").First(l => l.TextContent == "Φορέας").ParentElement!.QuerySelector("input")!;
+        app.WaitForAssertion(() => Assert.Equal("Δήμος Πάτρας", foreas().GetAttribute("value")), Wait);
+        await app.InvokeAsync(() => foreas().Change("Δήμος Αθηναίων"));
+        await app.InvokeAsync(() => app.FindAll(".k-window .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        Assert.Contains("Δήμος Αθηναίων", await Stored(ctx, "api/EntaksiApochorisi/ErgazomenosEntaksi/GetAll", "Δήμος Αθηναίων"));
+        app.WaitForAssertion(() => app.Find(".k-window .k-window-actions button").Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Αθηναίων") && r.TextContent.Contains("Μετάταξη")), Wait);
+    }
+
+    [Fact]
     public async Task A_disabilities_row_shows_its_employees_name_and_afm()
     {
         await using var ctx = await HrisContext.Start();
