@@ -221,9 +221,10 @@ public class ApiStore
         // A route under Counts answers how many items what was sent holds under the property named.
         if (Named(_counts, http.Request.Method, path) is JToken countProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } counted)
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
-        // A route under Rows answers how many items it stored, under the property its callers read.
+        // A route under Rows answers how many items it stored, under the property its callers read (named "", the number alone).
         if (Named(_rows, http.Request.Method, path) is JToken rowsProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } stored)
-            return Json(new JObject { [rowsProperty.ToString()] = (TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0 });
+            return Json(rowsProperty.ToString() == "" ? (JToken)((TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0)
+                : new JObject { [rowsProperty.ToString()] = (TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0 });
         // A route named under Downloads answers as a file named after the route, which its caller saves.
         if (_downloads.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } download)
             return Results.File(System.Text.Encoding.UTF8.GetBytes(download.ResponseContent ?? ""), "application/octet-stream", $"{calledName}.json");
