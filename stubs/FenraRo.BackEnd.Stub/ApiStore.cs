@@ -139,8 +139,9 @@ public class ApiStore
         var result = await Act(http, path);
         // A route under Values read by its id answers that value of the item stored (e.g. a statement's measures); written
         // "List/Name", the items of that list as new items (Id 0) that each hold the stored item's Id under Name (an
-        // οίκοθεν's charges taken as a receipt's lines, each naming its οίκοθεν).
-        if (http.Request.Method == "GET" && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
+        // οίκοθεν's charges taken as a receipt's lines, each naming its οίκοθεν); one sent and named under Routes, that value
+        // of the item as stored there (a scoring run employee's score, stored as its total is answered).
+        if ((http.Request.Method == "GET" || Named(_routes, http.Request.Method, path) != null) && Named(_values, http.Request.Method, path) is JToken held && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } whole
             && TryParse(whole.ResponseContent ?? "") is JObject heldIn)
         {
             var value = Get(heldIn, held.ToString().Split('/')[0])?.DeepClone();
@@ -347,8 +348,8 @@ public class ApiStore
                     else setOn[setName] = Filled(value, setOn, new JObject { ["Today"] = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified), ["Sent"] = body as JValue });
             body = setOnAll;
         }
-        // A route under Values answers the one value of the sent item that its callers read.
-        if (Named(_values, method, path) is JToken valueProperty && body is JObject valued)
+        // A route under Values answers the one value of the sent item that its callers read (unless Routes stores it first).
+        if (Named(_values, method, path) is JToken valueProperty && body is JObject valued && Named(_routes, method, path) == null)
             return Json(Get(valued, valueProperty.ToString()) ?? JValue.CreateNull());
 
         var searched = Named(_searches, method, path)?.Values<string>().ToArray();
