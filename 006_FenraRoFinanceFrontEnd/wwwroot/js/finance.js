@@ -35,3 +35,13 @@ window.clearCache = function () {
     sessionStorage.clear();
     location.reload();
 };
+
+// Saves a file (its bytes as base64 text) as a download under the name given.
+window.saveAsFile = function (fileName, base64) {
+    var link = document.createElement("a");
+    link.href = "data:application/octet-stream;base64," + base64;
+    link.download = fileName;
+    document.body.appendChild(link);
+    link.click();
+    link.remove();
+};
