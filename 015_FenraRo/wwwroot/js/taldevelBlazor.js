@@ -86,3 +86,8 @@ taldevelBlazor.onMouseLeaveTreeNode = function (node) {
     var actions = document.getElementById("m-node-" + node.getAttribute("data-nid"));
     if (actions) actions.classList.add("d-none");
 };
+
+// Saves a file given as base64 text under its name (the log files' download calls it).
+window.saveAsFile = function (fileName, base64) {
+    taldevelBlazor.saveAsFileFromByteArray({ bytes: base64, fileName: fileName, contentType: "application/octet-stream" });
+};
