@@ -231,6 +231,20 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task An_entry_saved_without_its_way_is_listed_beside_the_others()
+    {
+        await using var ctx = await HrisContext.Start();
+        var tropos = await ctx.Store("EntaksiApochorisi/TroposEntaksis", new { Perigrafi = "Μετάταξη" });
+        await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = 1, TroposEntaksisId = tropos["Id"], ForeasProeleusis = "Δήμος Πάτρας", ImerominiaEntaksis = new DateTime(2026, 2, 1) });
+        // The entry's form sends 0 when no way is chosen.
+        await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = 1, TroposEntaksisId = 0, ForeasProeleusis = "Δήμος Ρόδου", ImerominiaEntaksis = new DateTime(2026, 3, 1) });
+        var app = ProsopikoScreens.Open(ctx, "/entaksi-apochorisi");
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Ρόδου")), Wait);
+        Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Πάτρας") && r.TextContent.Contains("Μετάταξη"));
+    }
+
+    [Fact]
     public async Task A_disabilities_row_shows_its_employees_name_and_afm()
     {
         await using var ctx = await HrisContext.Start();
