@@ -4,6 +4,7 @@
 // JSON (Newtonsoft), with no envelope.
 using System.Collections.Concurrent;
 using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.SignalR;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -19,6 +20,7 @@ public class ApiStore
     private readonly HashSet<string> _listActions;
     private readonly HashSet<string> _idActions;
     private readonly HashSet<string> _boolActions;
+    private readonly JObject _signals;
     private readonly HashSet<string> _objectActions;
     private readonly JObject _routes;
     private readonly JObject _envelopes;
@@ -111,6 +113,7 @@ public class ApiStore
         _detached = json["Detached"] as JObject ?? new JObject();
         _sets = json["Sets"] as JObject ?? new JObject();
         _moves = json["Moves"] as JObject ?? new JObject();
+        _signals = json["Signals"] as JObject ?? new JObject();
         _swaps = json["Swaps"] as JObject ?? new JObject();
         _unions = json["Unions"] as JObject ?? new JObject();
         _makes = json["Makes"] as JObject ?? new JObject();
@@ -152,6 +155,14 @@ public class ApiStore
         if (Named(_sorts, http.Request.Method, path) is JArray sorts && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } unsorted
             && TryParse(unsorted.ResponseContent ?? "") is JArray listed)
             result = Json(new JArray(Query(listed.OfType<JObject>().ToList(), new JObject { ["Sorts"] = sorts })));
+        // A route under Signals tells the hub's group named there, a moment after it has answered, that its job has
+        // ended (the message and values given), as the back end reports a job that runs after the call.
+        if (Named(_signals, http.Request.Method, path) is JObject signal)
+        {
+            var hub = http.RequestServices.GetRequiredService<IHubContext<NotificationsHub>>();
+            var sent = System.Text.Json.JsonDocument.Parse(signal["Sent"]?.ToString() ?? "{}").RootElement;
+            _ = Task.Delay(300).ContinueWith(_ => hub.Clients.Group(signal["Group"]?.ToString() ?? "").SendAsync(signal["Method"]?.ToString() ?? "", sent));
+        }
         // A route named under BoolActions answers only that the store has acted on it.
         var calledName = (path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(s => !long.TryParse(s, out _)) ?? "";
         if (_boolActions.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 })
