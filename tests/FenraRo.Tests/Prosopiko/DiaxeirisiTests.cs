@@ -371,6 +371,17 @@ public class DiaxeirisiTests
         Assert.Equal("[]", await ctx.BackEndClient.GetStringAsync("api/Adeia/AitisiAdeiasEgkrisiRithmisi/GetAll"));
     }
 
+    [Fact]
+    public async Task A_database_file_saved_without_a_picture_opens_on_its_page()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("DBFileInfo", new { FileName = "logo.png", FilePath = "/images/logo.png", DatabaseFileInfoType = 1 });
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/DBFileInfos/{stored["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία logo.png", app.Markup), Wait);
+        Assert.Contains("Ανέβασμα Αρχείου", app.Markup);
+    }
+
     [Theory]
     [InlineData(AppRole.YperanthistisDieuthintis, TopothetisiRole.Ergazomenos, PermissionToSubmitAdeies.TisYpomonadesIErgasies)]
     [InlineData(AppRole.Ergazomenos, TopothetisiRole.EpoptisSeKapoiaMonada, PermissionToSubmitAdeies.TisYpomonadesIErgasies)]

@@ -49,9 +49,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             {
                 DBFileInfoDto retrived = await DBFileInfoHttpService.GetById(DbfileinfoId.Value);
                 Model = retrived;
-                // FileContent must be non-null here. An empty array leaves Base64ImageSrc null, so
+                // An item saved without a file, or with an empty one, leaves Base64ImageSrc null, so
                 // the page shows the upload label and no preview.
-                if (Model.FileContent.Length != 0)
+                if (Model.FileContent?.Length > 0)
                 {
                     _createImageFromBytesArray(Model.FileContent);
                 }
@@ -80,7 +80,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             }
             // The preview is rebuilt from the bytes already held in Model. The service's result is
             // not read back.
-            if (Model.FileContent.Length != 0)
+            if (Model.FileContent?.Length > 0)
             {
                 _createImageFromBytesArray(Model.FileContent);
             }
