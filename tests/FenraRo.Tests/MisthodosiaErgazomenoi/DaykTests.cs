@@ -64,4 +64,23 @@ public class DaykTests
             saved = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Dayk/GetById/{dayk["Id"]}"));
         Assert.Equal((int)eidos["Id"], (int)saved["EidiMisthodosiasErgazomenou"]!.Single());
     }
+
+    [Fact]
+    public async Task The_entries_tab_adds_an_entry_in_the_form_its_add_button_opens()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Onoma = "Νίκος", Eponimo = "Παπαδόπουλος" });
+        var dayk = await ctx.Store("Dayk", new { ErgazomenosId = ergazomenos["Id"] });
+
+        var app = ctx.RenderApp($"/m/DaykErgazomenos/{dayk["Id"]}");
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-items .k-link").First(t => t.TextContent.Trim() == "Εγγραφές ΔΑΥΚ").Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Προσθήκη" && b.Closest(".k-grid") != null).Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Contains("Εγγραφή που πάει ΔΑΥΚ", app.Find(".k-window").TextContent), TimeSpan.FromSeconds(30));
+        await app.InvokeAsync(() => app.Find(".k-window").QuerySelectorAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        var stored = new JArray();
+        for (var i = 0; i < 150 && stored.Count == 0; i++, await Task.Delay(200))
+            stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/DaykEggrafi/GetAll"));
+        Assert.Equal((int)dayk["Id"], (int)stored.Single()["DaykErgazomenosId"]);
+    }
 }

@@ -102,13 +102,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
 
         #region Events        
         /// <summary>
-        /// This opens the edit modal for the current calendar month of the local clock. There is no
-        /// separate create form; the detail component handles a month that has no entries yet.
+        /// This opens the edit modal in create mode (Etos and Minas both 0), whose form starts at
+        /// the current calendar month of the local clock.
         /// </summary>
         void OnAddNewClicked()
         {
-            Etos = DateTime.Now.Year;
-            Minas = DateTime.Now.Month;
+            Etos = 0;
+            Minas = 0;
         }
 
         /// <summary>
