@@ -69,6 +69,8 @@ public class EsodaTests
         await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
         Assert.DoesNotContain("Άλλου οφειλέτη", app.Find(".k-window").TextContent);
         await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        // The charges are added once the document's lines have loaded.
+        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
         await app.Act(() => app.Find("textarea[name=Aitiologia]"), e => e.Change("Μίσθωμα Μαρτίου"));
         await app.Pick("TroposEispraxhsId", "Μετρητά");
         await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
