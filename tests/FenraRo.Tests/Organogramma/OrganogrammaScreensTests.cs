@@ -249,7 +249,8 @@ public class OrganogrammaScreensTests
         await Act(app, () => app.FindAll("button[aria-label='Προσθήκη']")[1], e => e.Click());
         await Act(app, () => app.Find("input[name='perigrafi']"), e => e.Change("Έκδοση 2026"));
         await app.InvokeAsync(() => app.Find("form").Submit());
-        await Act(app, () => app.Find("button:has(i.fa-4x)"), e => e.Click());
+        // The version's window closes once its tree has loaded; after that the unit's form is the page's only one.
+        await Act(app, () => { Assert.Empty(app.FindAll("form")); return app.Find("button:has(i.fa-4x)"); }, e => e.Click());
         await Act(app, () => app.Find("input[name='titlos']"), e => e.Change("Γενική Διεύθυνση"));
         await app.InvokeAsync(() => app.Find("form").Submit());
 
