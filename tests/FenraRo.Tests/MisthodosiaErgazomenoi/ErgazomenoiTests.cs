@@ -189,6 +189,9 @@ public class ErgazomenoiTests
         }
         await app.InvokeAsync(() => app.Find("button.mx-2:has(i.fa-save)").Click());
         app.WaitForAssertion(() => Assert.Contains("Η δημιουργία ολοκληρώθηκε", app.Markup), Wait);
+        // The window is closed once the save has reloaded the contracts: one reopened before that shows the contract as it was.
+        var symvaseis = app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Symvaseis.SymvaseisMisthodosiasList>().Instance.SymvaseisStateService;
+        app.WaitForAssertion(() => Assert.True(!symvaseis.IsLoadingSymvaseis && symvaseis.Symvaseis.Single().ParametroiYpologismouMisthodosias.Any()), Wait);
 
         await app.InvokeAsync(() => app.Find(".k-window-actions button").Click());
         OpenParametroi();
