@@ -240,8 +240,12 @@ public class ErgazomenoiTests
         await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = 1, TroposEntaksisId = 0, ForeasProeleusis = "Δήμος Ρόδου", ImerominiaEntaksis = new DateTime(2026, 3, 1) });
         var app = ProsopikoScreens.Open(ctx, "/entaksi-apochorisi");
 
-        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Ρόδου")), Wait);
-        Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Πάτρας") && r.TextContent.Contains("Μετάταξη"));
+        // The rows can come before the ways' names have loaded.
+        app.WaitForAssertion(() =>
+        {
+            Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Ρόδου"));
+            Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Πάτρας") && r.TextContent.Contains("Μετάταξη"));
+        }, Wait);
     }
 
     [Fact]
