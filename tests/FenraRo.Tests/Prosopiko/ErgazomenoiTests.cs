@@ -240,7 +240,6 @@ public class ErgazomenoiTests
         await ctx.Store("EntaksiApochorisi/ErgazomenosEntaksi", new { ErgazomenosId = 1, TroposEntaksisId = 0, ForeasProeleusis = "Δήμος Ρόδου", ImerominiaEntaksis = new DateTime(2026, 3, 1) });
         var app = ProsopikoScreens.Open(ctx, "/entaksi-apochorisi");
 
-        // The rows can come before the ways' names have loaded.
         app.WaitForAssertion(() =>
         {
             Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("Δήμος Ρόδου"));
