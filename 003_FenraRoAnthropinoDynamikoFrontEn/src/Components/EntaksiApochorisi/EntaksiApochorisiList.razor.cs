@@ -43,8 +43,8 @@ public partial class EntaksiApochorisiList : BaseList<ErgazomenosEntaksiApochori
 	protected override async Task OnInitializedAsync()
 	{
 		TyposEntaksiApochorisiPairs = EnumHelper.GetDescriptionsList<TyposEntaksiApochorisi>();
-		// The grid's "Τρόπος" column resolves ids against these lists with First, so an id missing
-		// from a list throws while rendering.
+		// The grid's "Τρόπος" column resolves ids against these lists; an id missing from a list
+		// (or 0, no way chosen) shows an empty cell.
 		TropoiApochorisis = await PairsHttpService.GetTropousApochorisis();
 		TropoiEntaksis = await PairsHttpService.GetTropousEntaksis();
 		// Added once at initialisation, so every later subset request keeps sorting by Imerominia.
