@@ -69,6 +69,22 @@ public class DiaxeirisiMisthodosiasTests
     }
 
     [Fact]
+    public async Task A_KAD_deleted_from_the_employer_page_leaves_its_list()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergodotis = await ctx.Store("Ergodotis", new { Perigrafi = "Δήμος Α" });
+        await ctx.Store("ErgodotisKad", new { ErgodotisId = ergodotis["Id"], IkaKadKodikos = "8411", IkaKadPerigrafi = "Γενικές δημόσιες υπηρεσίες" });
+        await ctx.Store("ErgodotisKad", new { ErgodotisId = ergodotis["Id"], IkaKadKodikos = "8412", IkaKadPerigrafi = "Ρύθμιση υγείας" });
+        var app = ctx.RenderApp($"/m/Diaxeirisi/Ergodotis/{ergodotis["Id"]}");
+
+        app.WaitForAssertion(() => app.FindAll("tr").Single(r => r.TextContent.Contains("Ρύθμιση υγείας")).QuerySelectorAll("button").Last().Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("Ρύθμιση υγείας", app.Markup), Wait);
+        Assert.Contains("Γενικές δημόσιες υπηρεσίες", app.Markup);
+    }
+
+    [Fact]
     public async Task The_payroll_utilities_open_at_the_address_the_administration_menu_gives()
     {
         await using var ctx = await HrisContext.Start();

@@ -50,7 +50,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                 await ErgodotisKadHttpService.Delete(IdToDelete.Value);
             }
             IdToDelete = null;
-            await LoadSubset();
+            ReloadGridData();
         }
 
         public async Task CreateHandler(GridCommandEventArgs args)
