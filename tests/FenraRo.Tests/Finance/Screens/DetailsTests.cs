@@ -75,7 +75,7 @@ public class DetailsTests
         await app.Act(() => app.FindAll(".k-window li.k-list-item").First(li => li.TextContent.Contains("Επιχειρήσεις")), e => e.MouseDown());
         foreach (var (name, toast) in new[] { ("Φούρνος Η Γωνιά", "Η δημιουργία οφειλέτη ολοκληρώθηκε"), ("Φούρνος Η Νέα Γωνιά", "Η ενημέρωση οφειλέτη ολοκληρώθηκε") })
         {
-            await app.InvokeAsync(() => Field(app, "Επωνυμία*").Change(name));
+            await app.Act(() => Field(app, "Επωνυμία*"), e => e.Change(name));
             await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
             app.WaitForAssertion(() => Assert.Contains(toast, app.Markup), TimeSpan.FromSeconds(30));
         }

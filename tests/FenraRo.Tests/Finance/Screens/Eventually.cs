@@ -28,7 +28,7 @@ public static class FinanceContextExtensions
     /// </summary>
     public static async Task Act(this IRenderedComponent<FenraRo.Finance.FrontEnd.App> app, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act)
     {
-        app.WaitForAssertion(() => find(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.NotNull(find()), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => act(find()));
     }
 
