@@ -55,6 +55,7 @@ public partial class EidosAdeiasDetail : ComponentBase
 
     public EidosAdeiasFiltroDto ToDelete { get; set; }
     public EidosAdeiasProtypoEggrafoDto ToDeleteDmsFile { get; set; }
+    public EidosAdeiasProtypoEggrafoDto EditedProtypoEggrafo { get; set; }
 
     protected override async Task OnInitializedAsync()
     {
@@ -94,7 +95,8 @@ public partial class EidosAdeiasDetail : ComponentBase
     public void OnUpdateProtypoEggrafoClicked(GridCommandEventArgs args)
     {
         EidosAdeiasProtypoEggrafoDto newValue = (EidosAdeiasProtypoEggrafoDto)args.Item;
-        EidosAdeiasProtypoEggrafoDto entry = Model.ProtypaEggrafa.FirstOrDefault(c => c.Id == newValue.Id);
+        // The grid edits a copy; the row opened for edit is the one updated (rows not yet saved all have Id 0).
+        EidosAdeiasProtypoEggrafoDto entry = EditedProtypoEggrafo;
 
         if (entry is not null)
         {
