@@ -115,27 +115,30 @@ public class DiaxeirisiTests
         app.WaitForAssertion(() => Assert.EndsWith($"/Diaxeirisi/EidosAdeias/{stored["Id"]}", navigation.Uri), Wait);
     }
 
-    [Fact]
-    public async Task A_leave_kinds_second_new_template_document_is_the_one_its_edit_changes()
+    [Theory]
+    [InlineData(0, 2)]
+    [InlineData(1, 0)]
+    public async Task A_leave_kinds_second_new_filter_or_template_document_is_the_one_its_edit_changes(int grid, int column)
     {
         await using var ctx = await HrisContext.Start();
         var eidos = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Κανονική", EinaiEnergo = true, TyposAdeias = 6, Filtra = Array.Empty<object>(), ProtypaEggrafa = Array.Empty<object>() });
         var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/EidosAdeias/{eidos["Id"]}");
-        IEnumerable<AngleSharp.Dom.IElement> Rows() => app.FindAll(".k-grid")[1].QuerySelectorAll("tbody tr");
-        void Enter(string text) => Rows().First(r => r.QuerySelector("input:not(.k-input-inner)") != null).QuerySelector("input")!.Change(text);
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll(".k-grid").Count), Wait);
+        IEnumerable<AngleSharp.Dom.IElement> Rows() => app.FindAll(".k-grid")[grid].QuerySelectorAll("tbody tr");
+        void Enter(string text) => Rows().First(r => r.QuerySelector("input:not(.k-input-inner)") != null).QuerySelectorAll("input:not(.k-input-inner)").ElementAt(column == 0 ? 0 : ^1).Change(text);
         void SaveRow() => Rows().First(r => r.QuerySelector("input:not(.k-input-inner)") != null).QuerySelector("button")!.Click();
 
         foreach (var text in new[] { "Α", "Β" })
         {
-            app.WaitForAssertion(() => app.FindAll(".k-grid")[1].QuerySelectorAll("button").First(b => b.TextContent.Contains("Προσθήκη")).Click(), Wait);
+            app.WaitForAssertion(() => app.FindAll(".k-grid")[grid].QuerySelectorAll("button").First(b => b.TextContent.Contains("Προσθήκη")).Click(), Wait);
             app.WaitForAssertion(() => Enter(text), Wait);
             await app.InvokeAsync(SaveRow);
         }
-        app.WaitForAssertion(() => Rows().Single(r => r.TextContent.Trim().StartsWith("Β")).QuerySelector("button")!.Click(), Wait);
+        app.WaitForAssertion(() => Rows().Single(r => r.QuerySelectorAll("td")[column].TextContent.Trim() == "Β").QuerySelector("button")!.Click(), Wait);
         app.WaitForAssertion(() => Enter("Β2"), Wait);
         await app.InvokeAsync(SaveRow);
 
-        app.WaitForAssertion(() => Assert.Equal(new[] { "Α", "Β2" }, Rows().Select(r => r.QuerySelector("td")!.TextContent.Trim())), Wait);
+        app.WaitForAssertion(() => Assert.Equal(new[] { "Α", "Β2" }, Rows().Select(r => r.QuerySelectorAll("td")[column].TextContent.Trim())), Wait);
     }
 
     [Theory]
