@@ -116,6 +116,32 @@ public class DiaxeirisiTests
     }
 
     [Theory]
+    [InlineData(0, 2)]
+    [InlineData(1, 0)]
+    public async Task A_leave_kinds_second_new_filter_or_template_document_is_the_one_its_edit_changes(int grid, int column)
+    {
+        await using var ctx = await HrisContext.Start();
+        var eidos = await ctx.Store("Adeia/EidosAdeias", new { Perigrafi = "Κανονική", EinaiEnergo = true, TyposAdeias = 6, Filtra = Array.Empty<object>(), ProtypaEggrafa = Array.Empty<object>() });
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/EidosAdeias/{eidos["Id"]}");
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll(".k-grid").Count), Wait);
+        IEnumerable<AngleSharp.Dom.IElement> Rows() => app.FindAll(".k-grid")[grid].QuerySelectorAll("tbody tr");
+        void Enter(string text) => Rows().First(r => r.QuerySelector("input:not(.k-input-inner)") != null).QuerySelectorAll("input:not(.k-input-inner)").ElementAt(column == 0 ? 0 : ^1).Change(text);
+        void SaveRow() => Rows().First(r => r.QuerySelector("input:not(.k-input-inner)") != null).QuerySelector("button")!.Click();
+
+        foreach (var text in new[] { "Α", "Β" })
+        {
+            app.WaitForAssertion(() => app.FindAll(".k-grid")[grid].QuerySelectorAll("button").First(b => b.TextContent.Contains("Προσθήκη")).Click(), Wait);
+            app.WaitForAssertion(() => Enter(text), Wait);
+            await app.InvokeAsync(SaveRow);
+        }
+        app.WaitForAssertion(() => Rows().Single(r => r.QuerySelectorAll("td")[column].TextContent.Trim() == "Β").QuerySelector("button")!.Click(), Wait);
+        app.WaitForAssertion(() => Enter("Β2"), Wait);
+        await app.InvokeAsync(SaveRow);
+
+        app.WaitForAssertion(() => Assert.Equal(new[] { "Α", "Β2" }, Rows().Select(r => r.QuerySelectorAll("td")[column].TextContent.Trim())), Wait);
+    }
+
+    [Theory]
     [InlineData("/Diaxeirisi/EidosAdeias", "Περιγράφη")]
     [InlineData("/Diaxeirisi/EidosArgias", "Περιγραφή")]
     public async Task A_kind_saved_on_its_page_without_a_type_is_listed(string route, string label)
