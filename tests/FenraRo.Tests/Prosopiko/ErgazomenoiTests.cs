@@ -122,7 +122,7 @@ public class ErgazomenoiTests
         Func<AngleSharp.Dom.IElement> input = () => app.FindAll("label").First(l => l.TextContent == "Φορέας").ParentElement!.QuerySelector("input")!;
         app.WaitForAssertion(() => Assert.Equal("Δήμος Πειραιά", input().GetAttribute("value")), Wait);
         app.WaitForAssertion(() => input().Change("Δήμος Αθηναίων"), Wait);
-        await app.InvokeAsync(() => app.FindAll(".card.my-0 .card-footer .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        app.WaitForAssertion(() => app.FindAll(".card.my-0 .card-footer .btn").Last(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click(), Wait);
 
         Assert.Contains("Δήμος Αθηναίων", await Stored(ctx, $"api/EntaksiApochorisi/{store}/GetAll", "Δήμος Αθηναίων"));
     }
