@@ -280,6 +280,26 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task Tags_are_not_sent_for_an_employee_left_out_of_a_new_choice()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδόπουλος", Onoma = "Νίκος", Kodikos = "E001", KatastasiErgazomenou = 1 });
+        await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", KatastasiErgazomenou = 1 });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesProsopiko/MazikiProsthikiEtiketon");
+
+        foreach (var rows in new[] { new[] { 0, 1 }, new[] { 1 } })
+        {
+            app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Εργαζομένων")).Click(), Wait);
+            foreach (var row in rows)
+                app.WaitForAssertion(() => app.FindAll(".k-window tbody tr input[type=checkbox]")[row].Change(true), Wait);
+            await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Ολοκλήρωση Επιλογής")).Click());
+        }
+        app.WaitForAssertion(() => app.FindAll("tbody tr").Single(r => r.QuerySelector("button.btn-outline-danger") != null).QuerySelector("button.btn-outline-danger")!.Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.True(app.FindAll("button").First(b => b.TextContent.Trim() == "Προσθήκη ετικετών").HasAttribute("disabled")), Wait);
+    }
+
+    [Fact]
     public async Task The_contracts_of_the_employees_left_chosen_are_ended_in_bulk_and_the_page_reports_success()
     {
         await using var ctx = await HrisContext.Start();

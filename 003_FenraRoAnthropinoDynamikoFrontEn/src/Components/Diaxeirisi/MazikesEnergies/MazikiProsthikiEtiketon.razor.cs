@@ -371,8 +371,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
         private void OnSelectedErgazomenoiChanged(List<ErgazomenosProsopikoListDto> ergazomenoiList)
         {
-            // The selection from the modal replaces the current selection outright.
+            // The selection from the modal replaces the current selection outright, with the
+            // requests of the employees it no longer holds.
             SelectedErgazomenoi = ergazomenoiList;
+            RequestLst.RemoveAll(r => !ergazomenoiList.Any(e => e.Id == r.ErgazomenosId));
             foreach (var ergazomenos in ergazomenoiList)
             {
                 // Adds a request only for employees that do not have one yet. This keeps tag and
