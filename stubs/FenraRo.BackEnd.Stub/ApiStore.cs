@@ -235,8 +235,10 @@ public class ApiStore
             return Json(TryParse(counted.ResponseContent ?? "") is JObject sent && Get(sent, countProperty.ToString()) is JArray items ? items.Count : 0);
         // A route under Rows answers how many items it stored, under the property its callers read (named "", the number alone).
         if (Named(_rows, http.Request.Method, path) is JToken rowsProperty && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } stored)
-            return Json(rowsProperty.ToString() == "" ? (JToken)((TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0)
-                : new JObject { [rowsProperty.ToString()] = (TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0 });
+        {
+            JToken rows = (TryParse(stored.ResponseContent ?? "") as JArray)?.Count ?? 0;
+            return Json(rowsProperty.ToString() == "" ? rows : new JObject { [rowsProperty.ToString()] = rows });
+        }
         // A route named under Downloads answers as a file named after the route, which its caller saves.
         if (_downloads.Contains(calledName) && result is Microsoft.AspNetCore.Http.HttpResults.ContentHttpResult { StatusCode: null or 200 } download)
             return Results.File(System.Text.Encoding.UTF8.GetBytes(download.ResponseContent ?? ""), "application/octet-stream", $"{calledName}.json");
