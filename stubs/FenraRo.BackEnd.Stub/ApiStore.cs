@@ -780,7 +780,8 @@ public class ApiStore
     /// <summary>
     /// The value of an item's property ("Property", or "List/Property": that property of each item of its list), or of
     /// the item of another store that its id names ("store/{IdProperty}/Property"), or of the last item of another store
-    /// that names it ("store/[IdProperty]/Property"); with no property after it, that whole item.
+    /// that names it ("store/[IdProperty]/Property", "store/[List.IdProperty]/Property": one of its list's items names it);
+    /// with no property after it, that whole item.
     /// </summary>
     private JToken ValueAt(JObject item, string[] path)
     {
@@ -788,7 +789,8 @@ public class ApiStore
         var at = Array.FindIndex(path, p => p.StartsWith('{') || p.StartsWith('['));
         if (at < 0) return path.Aggregate((JToken)item, (value, step) => value is JArray list ? new JArray(list.OfType<JObject>().Select(i => Get(i, step)).Where(v => v != null)) : value is JObject one ? Get(one, step) : null);
         var others = Items(string.Join('/', path[..at]));
-        var named = path[at].StartsWith('[') ? others.LastOrDefault(i => SameId(item, Get(i, path[at][1..^1]))) : others.FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
+        var named = path[at].StartsWith('[') ? others.LastOrDefault(i => ValueAt(i, path[at][1..^1].Split('.')) is JToken ids && (ids as JArray ?? new JArray(ids)).Any(id => SameId(item, id)))
+            : others.FirstOrDefault(i => SameId(i, Get(item, path[at][1..^1])));
         return named == null ? null : ValueAt(named, path[(at + 1)..]);
     }
 

@@ -186,6 +186,35 @@ public class EsodaTests
         app.WaitForAssertion(() => Assert.Contains("Χρήση πεζοδρομίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
     }
 
+    // An οίκοθεν made in the list's window is reloaded by its saved Id once the receipt window of its gear closes.
+    [Fact]
+    public async Task New_oikothen_in_the_list_s_window_keeps_its_charges_after_its_receipt_window_closes()
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        await ctx.Store("SeiresOikothen", new { SeiraId = 8, Perigrafi = "ΟΙΚ-Α" });
+        await ctx.Store("ofeiletes", new { Kodikos = "Κ-8", AFM = "800123456", Eponymia = "Οικοδομική Θεσσαλίας" });
+
+        var app = ctx.OpenFromHome("/esoda/oikothen");
+        await app.Act(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Νέο"), e => e.Click());
+        await app.Pick("SeiraSelect", "ΟΙΚ-Α");
+        await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Θεσσαλίας"));
+        app.WaitForAssertion(() => Assert.Equal("Κ-8", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("button.k-grid-add"), e => e.Click());
+        await app.Act(() => app.Find("tbody input.k-input[type=text]"), e => e.Change("Κάδοι"));
+        await app.Act(() => app.Find("tbody button.k-grid-save"), e => e.Click());
+        await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent == "Έκδοση Απόδειξης" && !b.HasAttribute("disabled")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Κάδοι", app.FindAll(".k-window").Last().QuerySelector("tbody")!.TextContent), TimeSpan.FromSeconds(30));
+        await app.InvokeAsync(() => app.FindAll(".k-window").Last().QuerySelector("button[title=Close]")!.Click());
+
+        app.WaitForAssertion(() =>
+        {
+            Assert.Single(app.FindAll(".k-window"));
+            Assert.Contains("Κάδοι", app.Find(".k-window tbody").TextContent);
+        }, TimeSpan.FromSeconds(30));
+    }
+
     [Fact]
     public async Task Document_reopens_with_its_debtor()
     {

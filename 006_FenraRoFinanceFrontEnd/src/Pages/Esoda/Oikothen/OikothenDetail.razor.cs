@@ -535,6 +535,8 @@ public partial class OikothenDetail : ComponentBase
             var savedOikothen = await OikothenApiSrv.Save(saveReq);
 
             Model = savedOikothen.Item;
+            // A new record is reloaded by its saved Id from now on (after the receipt dialog closes).
+            OikothenId = Model.Id;
             // A record is read-only once it has a receipt, has been cancelled, or is itself a
             // cancelling record. The same rule is repeated in LoadModel and OnAkyrosiClicked, so
             // keep all three in step.
