@@ -1,5 +1,6 @@
 using AngleSharp.Dom;
 using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeirisi.MazikesEnergeies.MergeErgazomenoi;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.Tests.HrisApp;
@@ -67,6 +68,23 @@ public class MazikesEnergeiesTests
         var progress = await ended.Task.WaitAsync(Wait);
         Assert.True(progress.YpologismosCompleted);
         Assert.Equal(new[] { "Παπαδόπουλος", "Κωνσταντίνου" }, progress.Ergazomenoi.Select(e => e.KiriaKartelaErgazomenou.Eponimo));
+    }
+
+    [Fact]
+    public async Task The_merge_list_shows_an_active_employees_status()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", KatastasiErgazomenou = 1 });
+        var hub = ctx.Services.GetRequiredService<MisthodosiaSignalrService>();
+        var ended = new TaskCompletionSource<MergeErgazomenoiProgressDto>();
+        hub.OnGetMergeErgazomenousProgressed += (_, e) => ended.TrySetResult(e);
+        await hub.InitHubAsync();
+        await hub.StartGetMergeErgazomenousAsync(new MergeErgazomenousRequest { TroposLeitourgias = TroposLeitourgias.Tautotites });
+        var group = (await ended.Task.WaitAsync(Wait)).Ergazomenoi.Single();
+
+        var list = ctx.Render<MergeErgazomenos>(p => p.Add(c => c.Model, group));
+
+        Assert.Contains(list.FindAll("td"), td => td.TextContent.Trim() == "Ενεργός");
     }
 
     [Fact]

@@ -196,6 +196,23 @@ public class DiaxeirisiTests
     }
 
     [Theory]
+    [InlineData("/Diaxeirisi/Klados")]
+    [InlineData("/Diaxeirisi/Eidikotita")]
+    public async Task The_employees_window_of_a_branch_or_speciality_shows_an_active_employees_status(string route)
+    {
+        await using var ctx = await HrisContext.Start();
+        var klados = await ctx.Store("Klados", new { Perigrafi = "ΠΕ Διοικητικού" });
+        var eidikotita = await ctx.Store("Eidikotita", new { Perigrafi = "ΠΕ Διοικητικού-Οικονομικού", KladosId = klados["Id"] });
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιώργος", KatastasiErgazomenou = 1 });
+        await ctx.Store("Symvasi", new { ErgazomenosId = ergazomenos["Id"], StoicheiaSymvasis = new[] { new { KladosId = klados["Id"], EidikotitaId = eidikotita["Id"] } } });
+
+        var app = ProsopikoScreens.Open(ctx, route);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.InnerHtml.Contains("fa-eye")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("td"), td => td.TextContent.Trim() == "Ενεργός"), Wait);
+    }
+
+    [Theory]
     [InlineData("/Diaxeirisi/Argia/0", "EidosArgias", "Είδος Αργίας")]
     [InlineData("/Diaxeirisi/MazikesEnergeiesProsopiko/MazikiProsthikiEtiketon", "Etiketa", "Ετικέτες")]
     [InlineData("/Diaxeirisi/StoicheioMisthodosiasProtypo", "EapForeaKratisis", "Φορέας ΕΑΠ")]

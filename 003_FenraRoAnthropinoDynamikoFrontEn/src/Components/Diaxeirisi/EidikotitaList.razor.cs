@@ -595,7 +595,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             columns.CloseComponent();
 
             AddErgazomenosColumn(columns, 510, "Κατάσταση", "KatastasiErgazomenou",
-                ergazomenos => EnumHelper.GetDescription(ergazomenos.KatastasiErgazomenou));
+                ergazomenos => ergazomenos.KatastasiErgazomenouDescription);
             AddErgazomenosColumn(columns, 520, "ΑΦΜ", "Afm");
             AddErgazomenosColumn(columns, 530, "Επώνυμο", "Eponimo");
             AddErgazomenosColumn(columns, 540, "Όνομα", "Onoma");

@@ -704,7 +704,7 @@ public class KladosList : BaseList<KladosDto>, IAsyncDisposable
                 columns.AddAttribute(257, "Template", (RenderFragment<object>)(context => cell =>
                 {
                     var ergazomenos = context as ErgazomenosSnapshotReport;
-                    cell.AddContent(258, EnumHelper.GetDescription(ergazomenos!.KatastasiErgazomenou));
+                    cell.AddContent(258, ergazomenos!.KatastasiErgazomenouDescription);
                 }));
                 columns.CloseComponent();
                 columns.AddMarkupContent(259, "\r\n                    ");

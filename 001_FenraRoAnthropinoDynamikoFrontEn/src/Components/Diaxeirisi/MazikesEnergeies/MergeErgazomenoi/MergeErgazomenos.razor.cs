@@ -89,7 +89,7 @@ public class MergeErgazomenos : ComponentBase
             columns.AddAttribute(37, "Template", (RenderFragment<object>)(context => cell =>
             {
                 var ergazomenos = context as ErgazomenosMisthodosiaSnapshotDto;
-                cell.AddContent(38, EnumHelper.GetDescription(ergazomenos.KatastasiErgazomenou));
+                cell.AddContent(38, ergazomenos.KatastasiErgazomenouDescription);
             }));
             columns.CloseComponent();
 
