@@ -484,13 +484,14 @@ public class ApiStore
         {
             // A route under Matches answers the stored items that hold the sent values of the properties named
             // (or, named stored: sent, the sent values of other names); a date sent matches a stored date of that day.
-            if (Named(_matches, method, path) is JContainer matched && body is JObject wanted)
-            {
-                var sentAs = matched is JObject byName ? byName.Properties().Select(p => (Stored: p.Name, Sent: p.Value.ToString())) : matched.Values<string>().Select(p => (Stored: p, Sent: p));
-                return Json(new JArray(items.Where(i => sentAs.All(p => Get(wanted, p.Sent) is JToken v && (v.Type == JTokenType.Date
-                    ? Get(i, p.Stored) is { Type: JTokenType.Date } day && ((DateTime)day).Date == ((DateTime)v).Date
-                    : string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase))))));
-            }
+            // A list sent to a Create is stored first, and the route answers the stored items holding its items' values.
+            var matched = Named(_matches, method, path) as JContainer;
+            var sentAs = matched is JObject byName ? byName.Properties().Select(p => (Stored: p.Name, Sent: p.Value.ToString())) : matched?.Values<string>().Select(p => (Stored: p, Sent: p));
+            bool HoldsSent(JObject i, JObject wanted) => sentAs.All(p => Get(wanted, p.Sent) is JToken v && (v.Type == JTokenType.Date
+                ? Get(i, p.Stored) is { Type: JTokenType.Date } day && ((DateTime)day).Date == ((DateTime)v).Date
+                : string.Equals(Get(i, p.Stored)?.ToString(), v.ToString(), StringComparison.OrdinalIgnoreCase)));
+            if (matched != null && body is JObject wanted)
+                return Json(new JArray(items.Where(i => HoldsSent(i, wanted))));
             // A route under FileDrops removes the file of the stored item of the id after it (the property named holds
             // none), and the item stays; the route then answers as its name reads.
             if (Named(_fileDrops, method, path) is JToken dropped && items.FirstOrDefault(i => SameId(i, segments[^1])) is JObject dropping)
@@ -559,6 +560,7 @@ public class ApiStore
                         Spawn(method, path, copy);
                         return copy;
                     }).ToList();
+                    if (matched != null) return Json(new JArray(items.Where(i => createdItems.Any(c => HoldsSent(i, c)))));
                     return Json(_idActions.Contains(calledName) ? new JArray(createdItems.Select(IdOf)) : new JArray(createdItems));
                 case "PUT" or "POST" when action.Equals("Update", StringComparison.OrdinalIgnoreCase) && body is JObject updated:
                     // An item sent without its Id updates the stored item of the id after the route (e.g. a receipt's cancel, under Routes).

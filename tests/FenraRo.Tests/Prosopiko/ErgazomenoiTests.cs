@@ -179,6 +179,31 @@ public class ErgazomenoiTests
         Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-a.pdf"));
     }
 
+    [Fact]
+    public async Task A_personal_document_uploaded_and_deleted_on_the_employee_card_leaves_its_other_documents_listed()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        await ctx.Store("ErgazomenoiEggrafa", new { ErgazomenosId = ergazomenos["Id"], DocumentName = "apofasi-entaxis.pdf", DmsDomainType = "EntaksiErgazomenou" });
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Οικογένεια");
+        Func<IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa.EggrafaWithTypeList>> prosopika = () => app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa.EggrafaWithTypeList>();
+
+        IRenderedComponent<Microsoft.AspNetCore.Components.Forms.InputFile> upload = null;
+        app.WaitForAssertion(() => upload = prosopika().FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
+        upload.UploadFiles(InputFileContent.CreateFromText("α", "taftotita.pdf"));
+        app.WaitForAssertion(() => Assert.Contains("taftotita.pdf", prosopika().Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Έγγραφα").Click());
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll("tbody tr").Count(r => r.TextContent.Contains("taftotita.pdf") || r.TextContent.Contains("apofasi-entaxis.pdf"))), Wait);
+
+        // Deleted in its own section, the personal document leaves the entry's one listed.
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Οικογένεια").Click());
+        app.WaitForAssertion(() => prosopika().Find("button:has(i.fa-trash-alt)").Click(), Wait);
+        await app.InvokeAsync(() => app.Find(".k-dialog-buttongroup button.btn-success").Click());
+        app.WaitForAssertion(() => Assert.DoesNotContain("taftotita.pdf", prosopika().Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Έγγραφα").Click());
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-entaxis.pdf")), Wait);
+    }
+
     [Theory]
     [InlineData("/anapiries", "Anapiria/AnapiriaErgazomenou", "Κινητική")]
     [InlineData("/arxeia", "ErgazomenoiEggrafa", "ptyxio.pdf")]

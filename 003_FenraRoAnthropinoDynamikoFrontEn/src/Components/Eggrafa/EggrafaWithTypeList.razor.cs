@@ -11,7 +11,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa;
 /// <summary>
 /// The documents of one domain record of an employee (a contract, the personal documents, ...),
 /// each with its document kind: upload under a chosen kind, download and delete. Every change is
-/// handed to OnEggrafaErgazomenouChange with the list as it now stands.
+/// handed to OnEggrafaErgazomenouChange with the employee's whole document list as it now stands,
+/// which the card holds; this list shows its own part of it, as handed back through Eggrafa.
 /// </summary>
 public partial class EggrafaWithTypeList
 {
@@ -86,11 +87,11 @@ public partial class EggrafaWithTypeList
             });
         }
 
+        // The answer is the employee's documents, the new ones among them.
         var uploaded = await EggrafaHttpService.UploadFilesToEggrafa(eggrafa, streams);
         if (uploaded != null)
         {
-            EggrafaList.AddRange(uploaded);
-            await OnEggrafaErgazomenouChange.InvokeAsync(EggrafaList);
+            await OnEggrafaErgazomenouChange.InvokeAsync(uploaded);
         }
         IsLoading = false;
     }
@@ -99,8 +100,13 @@ public partial class EggrafaWithTypeList
     {
         if (IdToDelete.HasValue && await EggrafaHttpService.DeleteEggrafoErgazomenou(IdToDelete.Value))
         {
-            EggrafaList.RemoveAll(e => e.Id == IdToDelete.Value);
-            await OnEggrafaErgazomenouChange.InvokeAsync(EggrafaList);
+            // The employee's documents as now stored, read as the card reads them.
+            var stored = await EggrafaHttpService.GetEggrafaErgazomenouSubset(new SubsetRequest
+            {
+                StartIndex = 0, Length = 100, Sorts = new List<PropertySort> { new PropertySort("Id", true) },
+                Filters = new List<PropertyFilter> { new PropertyFilter("ErgazomenosId", ErgazomenosId.ToString()) }
+            });
+            await OnEggrafaErgazomenouChange.InvokeAsync(stored?.Data?.ToList() ?? new List<ErgazomenosEggrafoListDto>());
         }
         IdToDelete = null;
     }
