@@ -47,8 +47,14 @@ public class ErgazomenoiTests
     private static async Task<Bunit.IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App>> OpenCard(HrisContext ctx, object ergazomenosId, string tab)
     {
         var app = ctx.RenderApp($"/Ergazomenos/{ergazomenosId}/");
-        // The tab is opened once the card has loaded (its pick lists load beside the employee)
-        // and clicked again while it is disabled by a later load.
+        ShowTab(app, tab);
+        return app;
+    }
+
+    // The tab is opened once the card has loaded (its pick lists load beside the employee)
+    // and clicked again while it is disabled by a later load.
+    private static void ShowTab(Bunit.IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.App> app, string tab)
+    {
         app.WaitForAssertion(() =>
         {
             Assert.Empty(app.FindAll(".k-loader-container"));
@@ -56,7 +62,6 @@ public class ErgazomenoiTests
             if (!link.ClassList.Contains("active")) link.Click();
             Assert.Contains("active", app.FindAll("a.k-link").First(a => a.TextContent.Trim() == tab).ClassList);
         }, Wait);
-        return app;
     }
 
     [Fact]
@@ -192,15 +197,15 @@ public class ErgazomenoiTests
         app.WaitForAssertion(() => upload = prosopika().FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
         upload.UploadFiles(InputFileContent.CreateFromText("α", "taftotita.pdf"));
         app.WaitForAssertion(() => Assert.Contains("taftotita.pdf", prosopika().Markup), Wait);
-        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Έγγραφα").Click());
+        ShowTab(app, "Έγγραφα");
         app.WaitForAssertion(() => Assert.Equal(2, app.FindAll("tbody tr").Count(r => r.TextContent.Contains("taftotita.pdf") || r.TextContent.Contains("apofasi-entaxis.pdf"))), Wait);
 
         // Deleted in its own section, the personal document leaves the entry's one listed.
-        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Οικογένεια").Click());
+        ShowTab(app, "Οικογένεια");
         app.WaitForAssertion(() => prosopika().Find("button:has(i.fa-trash-alt)").Click(), Wait);
         await app.InvokeAsync(() => app.Find(".k-dialog-buttongroup button.btn-success").Click());
         app.WaitForAssertion(() => Assert.DoesNotContain("taftotita.pdf", prosopika().Markup), Wait);
-        await app.InvokeAsync(() => app.FindAll("a.k-link").First(a => a.TextContent.Trim() == "Έγγραφα").Click());
+        ShowTab(app, "Έγγραφα");
         app.WaitForAssertion(() => Assert.Contains(app.FindAll("tbody tr"), r => r.TextContent.Contains("apofasi-entaxis.pdf")), Wait);
     }
 
