@@ -190,7 +190,9 @@ public class ErgazomenoiTests
         await using var ctx = await HrisContext.Start();
         var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
         await ctx.Store("ErgazomenoiEggrafa", new { ErgazomenosId = ergazomenos["Id"], DocumentName = "apofasi-entaxis.pdf", DmsDomainType = "EntaksiErgazomenou" });
-        var app = await OpenCard(ctx, ergazomenos["Id"], "Οικογένεια");
+        // The documents tab opens once the card has read the employee's documents.
+        var app = await OpenCard(ctx, ergazomenos["Id"], "Έγγραφα");
+        ShowTab(app, "Οικογένεια");
         Func<IRenderedComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa.EggrafaWithTypeList>> prosopika = () => app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa.EggrafaWithTypeList>();
 
         IRenderedComponent<Microsoft.AspNetCore.Components.Forms.InputFile> upload = null;
