@@ -63,6 +63,9 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
 
     public int ActiveTabIndex { get; set; }
 
+    private int loadedAnadromikoId;
+    private int registeredAnadromikoId;
+
     public AnadromikaErgazomenoiGroupedList AnadromikaErgazomenoiGroupedList;
     public CompareStoicheiaLists CompareStoicheiaLists;
 
@@ -79,6 +82,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
         // before this line.
         AnadromikaStateService = new AnadromikaStateService(AnadromikaHttpService, PairsHttpService, MisthodosiaSignalrService, ErgazomenosHttpService, EidosMisthodosiasHttpService, NavManager, appStateSrv, hasParamParousiologioFetch);
         AnadromikaStateService.IsLoading = true;
+        loadedAnadromikoId = AnadromikoId;
         // The run must be loaded before the Step3 check and InitData, because both depend on the
         // loaded run.
         await AnadromikaStateService.InitializeAnadromiko(AnadromikoId);
@@ -95,8 +99,8 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
 
 
         // Only a run that already has an id has progress groups to join, so unsaved runs (Id 0)
-        // are not registered.
-        if (AnadromikaStateService.Anadromiko.Id > 0)
+        // are not registered, nor a run whose groups were joined already.
+        if (Model.Id > 0 && Model.Id != registeredAnadromikoId)
         {
             await registerToSignalR();
         }
@@ -109,12 +113,33 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
     }
 
     /// <summary>
-    /// This runs after OnInitializedAsync and again whenever AnadromikoId changes, joining the
-    /// groups named after the current Model.Id.
+    /// This runs after OnInitializedAsync and again whenever AnadromikoId changes. A changed id
+    /// that is not the run already held (a run just created is) leaves the old groups and
+    /// reloads the run, then the groups named after the current Model.Id are joined if they are
+    /// not joined already.
     /// </summary>
     protected override async Task OnParametersSetAsync()
     {
-        if (Model.Id > 0)
+        if (AnadromikoId != loadedAnadromikoId)
+        {
+            loadedAnadromikoId = AnadromikoId;
+            if (Model?.Id != AnadromikoId)
+            {
+                if (registeredAnadromikoId > 0)
+                {
+                    await unregisterFromSignalR(registeredAnadromikoId);
+                }
+                bool hasParamParousiologioFetch = NavManager.Uri.Contains("parousiologia");
+                AnadromikaStateService = new AnadromikaStateService(AnadromikaHttpService, PairsHttpService, MisthodosiaSignalrService, ErgazomenosHttpService, EidosMisthodosiasHttpService, NavManager, appStateSrv, hasParamParousiologioFetch);
+                AnadromikaStateService.IsLoading = true;
+                await AnadromikaStateService.InitializeAnadromiko(AnadromikoId);
+                ActiveTabIndex = AnadromikaStateService.Step3 ? 1 : 0;
+                await AnadromikaStateService.InitData();
+                AnadromikaStateService.IsLoading = false;
+            }
+        }
+
+        if (Model.Id > 0 && Model.Id != registeredAnadromikoId)
         {
             await registerToSignalR();
         }
@@ -291,6 +316,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
     async Task registerToSignalR()
     {
         Console.WriteLine("registered Signal R");
+        registeredAnadromikoId = Model.Id;
         await MisthodosiaSignalrService.JoinGroupAsync($"pub_ypologismosAnaktisiErgazomenonAnadromikou_{Model.Id}");
         MisthodosiaSignalrService.OnAnaktisiErgazomenonAnadromikouProgressed += OnAnaktisiErgazomenonAnadromikouProgressed;
 
@@ -299,6 +325,19 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
 
         await MisthodosiaSignalrService.JoinGroupAsync($"pub_ypologismosAnadromikon_{Model.Id}");
         MisthodosiaSignalrService.OnYpologismosAnadromikonProgressed += OnYpologismosAnadromikonProgressed;
+    }
+
+    private async Task unregisterFromSignalR(int anadromikoId)
+    {
+        await MisthodosiaSignalrService.LeaveGroupAsync($"pub_ypologismosAnaktisiErgazomenonAnadromikou_{anadromikoId}");
+        MisthodosiaSignalrService.OnAnaktisiErgazomenonAnadromikouProgressed -= OnAnaktisiErgazomenonAnadromikouProgressed;
+
+        await MisthodosiaSignalrService.LeaveGroupAsync($"pub_ypologismosCreateAnadromikaStoicheiaSynola_{anadromikoId}");
+        MisthodosiaSignalrService.OnCreateAnadromikaStoicheiaSynolaProgressed -= OnCreateAnadromikaStoicheiaSynolaProgressed;
+
+        await MisthodosiaSignalrService.LeaveGroupAsync($"pub_ypologismosAnadromikon_{anadromikoId}");
+        MisthodosiaSignalrService.OnYpologismosAnadromikonProgressed -= OnYpologismosAnadromikonProgressed;
+        registeredAnadromikoId = 0;
     }
 
    
