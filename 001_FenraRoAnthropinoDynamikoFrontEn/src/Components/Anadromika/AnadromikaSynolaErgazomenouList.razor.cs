@@ -81,7 +81,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
 
         public async Task OnTyposFilterChanged(int selectedTypos)
         {
-            requestSynola.TyposAnadromikonFilter = (TyposAnadromikon)selectedTypos;
+            SelectedTypos = (TyposAnadromikon)selectedTypos;
+            requestSynola.TyposAnadromikonFilter = SelectedTypos;
 
             Model = await AnadromikaStateService.AnadromikaHttpService.GetSynola(requestSynola);
 
