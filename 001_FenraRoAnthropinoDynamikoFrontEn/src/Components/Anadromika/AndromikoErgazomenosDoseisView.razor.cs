@@ -137,10 +137,10 @@ public class AndromikoErgazomenosDoseisView : ComponentBase
             () => ArithmosDoseonArnitikonKratiseon);
         AddNumericColumn<decimal?>(builder, 4, "col-md-3", "Ποσό Δόσης Θετικών Κρατήσεων",
             Model.PosoDosisThetikonKratiseon, value => Model.PosoDosisThetikonKratiseon = value,
-            () => Model.PosoDosisThetikonKratiseon, min: 0m, max: 100m);
+            () => Model.PosoDosisThetikonKratiseon, format: "C", min: 0m);
         AddNumericColumn<decimal?>(builder, 5, "col-md-3", "Ποσό Δόσης Αρνητικών Κρατήσεων",
             Model.PosoDosisArnitikonKratiseon, value => Model.PosoDosisArnitikonKratiseon = value,
-            () => Model.PosoDosisArnitikonKratiseon, min: 0m, max: 100m);
+            () => Model.PosoDosisArnitikonKratiseon, format: "C", min: 0m);
         AddTroposYpologismouColumn(builder, 6, "Τρόπος Υπολογισμού Ποσοστού Δόσεων Κρατήσεων",
             Model.TroposYpologismouPosostouDosisKratiseon, value => Model.TroposYpologismouPosostouDosisKratiseon = value,
             () => Model.TroposYpologismouPosostouDosisKratiseon);
