@@ -70,6 +70,11 @@ public partial class YpologismosAnadromikouErgazomenos
             Model = anadromikoErgazomenosYpologismosDbResponse;
         }
 
+        if (Model == null)
+        {
+            return;
+        }
+
         EidosMisthodosiasIstoriko = await YpologismosMisthodosiasHttpservice.GetIstorikoOnDate(Model.YpologismosMisthodosiasEidosMisthodosiasId, Model.ImerominiaApo);
 
         if (Model.YpologismosMisthodosiasMinas.HasValue)
