@@ -10,6 +10,7 @@ using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using Microsoft.Extensions.Logging;
 using Telerik.Blazor;
+using Telerik.DataSource.Extensions;
 using Newtonsoft.Json;
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Search
@@ -120,13 +121,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
             IsLoading = false;
 
             // Display text example: type "A", codes 12 and 3, short name "X" give "(A) 12-3-X".
-            args.Data = SubsetOmades.Data.Select(x => new ComboboxItem()
+            var result = SubsetOmades.Data.Select(x => new ComboboxItem()
             {
                 Id = x.Id,
                 Perigrafi = $"({x.TyposOmadasPerigrafi}) {x.KodikosTaldevel}-{x.KodikosEmfanisis}-{x.Sintomografia}"
-            }).ToList();
+            }).ToList().ToDataSourceResult(args.Request);
 
-            args.Total = SubsetOmades.FilteredLength;
+            args.Data = result.Data;
+            args.Total = result.Total;
         }
 
         protected async Task OnStoicheiaGetRemoteData(MultiColumnComboBoxReadEventArgs args)
@@ -193,7 +195,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
             if (OmadaSelectedId != omadaId)
             {
                 OmadaSelectedId = omadaId;
-                StoicheioSelectedId = 0;
+                if (StoicheioSelectedId != 0)
+                {
+                    await OnSelectedStoicheioChanged(0);
+                }
 
                 if (OmadaSelectedId > 0)
                 {
@@ -227,7 +232,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
         protected void InitializeSubsetAndLoadData()
         {
             // One request with Length 9999 loads all groups whose elements must be sent. The group
-            // read reuses this request and ignores the combo's paging and filter arguments.
+            // read reuses this request and applies the combo's filter to the loaded list.
             SubsetRequestOmada = new SubsetRequest()
             {
                 StartIndex = 0,
