@@ -100,6 +100,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Daneia
             // The diff algorithm matches frames by these numbers, so a new element needs a new
             // unused number rather than a renumbering of existing ones.
             builder.AddMarkupContent(6, "\r\n\r\n");
+            if (Model == null)
+            {
+                return;
+            }
 
             builder.OpenElement(7, "section");
             builder.OpenElement(8, "div");
@@ -111,7 +115,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Daneia
             builder.OpenElement(12, "div");
             builder.AddAttribute(13, "class", "col-md-6");
             builder.AddMarkupContent(14, "<label class=\"mb-1\">Κατάσταση</label>\r\n                ");
-            builder.OpenComponent<TelerikComboBox<Utilities.Pair<int, string>, KatastasiDaneiou>>(15);
+            builder.OpenComponent<TelerikComboBox<Utilities.Pair<int, string>, int>>(15);
             builder.AddAttribute(16, "Class", "w-100");
             builder.AddAttribute(17, "Filterable", true);
             builder.AddAttribute(18, "FilterOperator", StringFilterOperator.Contains);
@@ -121,10 +125,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Daneia
             builder.AddAttribute(22, "Placeholder", "Επιλογή...");
             // AllowCustom is off, so only values from KatastaseisDaneiou can be chosen.
             builder.AddAttribute(23, "AllowCustom", false);
-            builder.AddAttribute(24, "Value", Model.KatastasiDaneiou);
-            builder.AddAttribute(25, "ValueChanged", EventCallback.Factory.Create<KatastasiDaneiou>(this, value => Model.KatastasiDaneiou = value));
+            builder.AddAttribute(24, "Value", (int)Model.KatastasiDaneiou);
+            builder.AddAttribute(25, "ValueChanged", EventCallback.Factory.Create<int>(this, value => Model.KatastasiDaneiou = (KatastasiDaneiou)value));
             // ValueExpression lets the Telerik component identify the bound field for validation.
-            builder.AddAttribute(26, "ValueExpression", (System.Linq.Expressions.Expression<Func<KatastasiDaneiou>>)(() => Model.KatastasiDaneiou));
+            builder.AddAttribute(26, "ValueExpression", (System.Linq.Expressions.Expression<Func<int>>)(() => (int)Model.KatastasiDaneiou));
             builder.CloseComponent();
             builder.CloseElement();
             builder.AddMarkupContent(27, "\r\n            ");
