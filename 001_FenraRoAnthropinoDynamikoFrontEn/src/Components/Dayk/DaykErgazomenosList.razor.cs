@@ -42,12 +42,13 @@ public partial class DaykErgazomenosList : BaseList<DaykErgazomenosDto>
     }
 
     /// <summary>
-    /// Only closes the editor. Unlike DeleteRow, it does not reload the list.
+    /// Closes the editor and, like DeleteRow, reloads the list.
     /// </summary>
-    private void OnErgazomenosDaykSave()
+    private async void OnErgazomenosDaykSave()
     {
         EditId = null;
         StateHasChanged();
+        await RefreshThroughState();
     }
 
     public override async Task LoadSubset()
