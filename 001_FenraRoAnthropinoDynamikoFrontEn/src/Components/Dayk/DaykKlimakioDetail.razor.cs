@@ -210,7 +210,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
                 // the new value in the model.
                 builder.AddAttribute(15, "OnChange", EventCallback.Factory.Create<object>(this, GetPinakesKlimakionByKatigoriaEkpaidefsis));
                 builder.AddAttribute(16, "Value", Model.KatigoriaEkpaidefsis);
-                builder.AddAttribute(17, "ValueChanged", EventCallback.Factory.Create<KatigoriaEkpaidefsis?>(this, (KatigoriaEkpaidefsis? value) => { Model.KatigoriaEkpaidefsis = value; }));
+                builder.AddAttribute(17, "ValueChanged", EventCallback.Factory.Create<KatigoriaEkpaidefsis?>(this, (KatigoriaEkpaidefsis? value) => { if (value != Model.KatigoriaEkpaidefsis) { Model.PinakasKlimakionId = null; Model.MisthologikoKlimakioId = null; KlimakiaFiltered = new List<KlimakioDto>(); } Model.KatigoriaEkpaidefsis = value; }));
                 builder.AddAttribute(18, "ValueExpression", (Expression<Func<KatigoriaEkpaidefsis?>>)(() => Model.KatigoriaEkpaidefsis));
                 builder.CloseComponent();
                 builder.CloseElement();
@@ -230,7 +230,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
                 // Model.PinakasKlimakionId once ValueChanged has set it.
                 builder.AddAttribute(31, "OnChange", EventCallback.Factory.Create<object>(this, GetKlimakiaByPinakasKlimakio));
                 builder.AddAttribute(32, "Value", Model.PinakasKlimakionId);
-                builder.AddAttribute(33, "ValueChanged", EventCallback.Factory.Create<int?>(this, (int? value) => { Model.PinakasKlimakionId = value; }));
+                builder.AddAttribute(33, "ValueChanged", EventCallback.Factory.Create<int?>(this, (int? value) => { if (value != Model.PinakasKlimakionId) { Model.MisthologikoKlimakioId = null; } Model.PinakasKlimakionId = value; }));
                 builder.AddAttribute(34, "ValueExpression", (Expression<Func<int?>>)(() => Model.PinakasKlimakionId));
                 builder.CloseComponent();
                 builder.CloseElement();
