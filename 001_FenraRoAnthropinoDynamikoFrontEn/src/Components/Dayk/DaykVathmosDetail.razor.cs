@@ -111,7 +111,8 @@ public partial class DaykVathmosDetail : ComponentBase
         {
             // With no table selected, the grade list is emptied and the table id is set to null.
             Vathmoi = new List<VathmosDto>();
-            Model.PinakasVathmonId = null;
+            if (Model != null)
+                Model.PinakasVathmonId = null;
         }
     }
 }
