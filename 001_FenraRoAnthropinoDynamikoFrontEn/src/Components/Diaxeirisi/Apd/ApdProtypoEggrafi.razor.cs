@@ -134,6 +134,13 @@ public class ApdProtypoEggrafi : ComponentBase
 		// Rebuilds the display pairs after every code change; without this the specialty combo
 		// would keep offering the previous code's entries.
 		BuildEidikotitesList();
+		// A specialty that the current activity code does not offer is dropped along with its
+		// description.
+		if (IkaEidikotitesList?.Any(ep => ep.Key == Model.IkaEidikotitaKodikos) != true)
+		{
+			Model.IkaEidikotitaKodikos = null;
+			Model.IkaEidikotitaPerigrafi = null;
+		}
 		StateHasChanged();
 	}
 
@@ -150,7 +157,7 @@ public class ApdProtypoEggrafi : ComponentBase
 	public void OnIkaEidikiPeriptosiChanged()
 	{
 		var ikaEidikiPeriptosi = IkaEidikesPeriptoseis.FirstOrDefault(ep => ep.Kodikos == Model.IkaEidikiPeriptosiKodikos);
-		Model.IkaEidikiPeriptosiPerigrafi = ikaEidikiPeriptosi.Perigrafi;
+		Model.IkaEidikiPeriptosiPerigrafi = ikaEidikiPeriptosi?.Perigrafi;
 
 		StateHasChanged();
 	}
@@ -158,7 +165,7 @@ public class ApdProtypoEggrafi : ComponentBase
 	public void OnIkaTyposApodochonChanged()
 	{
 		var ikaTyposApodochon = IkaTypoiApodoxwn.FirstOrDefault(ep => ep.Kodikos == Model.IkaTyposApodochonKodikos);
-		Model.IkaTyposApodochonPerigrafi = ikaTyposApodochon.Perigrafi;
+		Model.IkaTyposApodochonPerigrafi = ikaTyposApodochon?.Perigrafi;
 
 		StateHasChanged();
 	}
