@@ -195,7 +195,9 @@ public class ProtypoApdDetail : ComponentBase
         if (DtoToDelete.Id > 0)
         {
             //Update model in database asynchronously
-            await ApdProtypoHttpService.Update(Model);
+            var updateModel = await ApdProtypoHttpService.Update(Model);
+            if (updateModel is not null)
+                Model = updateModel;
         }
 
         DtoToDelete = null;
@@ -228,7 +230,7 @@ public class ProtypoApdDetail : ComponentBase
         builder.CloseElement();
         // Printing is offered only for a stored template, since the report URL is keyed by
         // Model.Id.
-        if (Model.Id > 0)
+        if (Model?.Id > 0)
         {
             builder.OpenElement(9, "div");
             builder.AddAttribute(10, "class", "d-flex align-items-center justify-content-center");
