@@ -166,4 +166,20 @@ public class DiaxeirisiMisthodosiasTests
         Assert.Contains("\"ApdEidikiKatigoria\":2", held);
         Assert.Contains($"\"KodikosEAPTyposApodoxon\":{code["Id"]}", held);
     }
+
+    [Fact]
+    public async Task The_retroactive_switches_of_a_kind_of_payroll_open_only_while_it_is_retroactive()
+    {
+        await using var ctx = await HrisContext.Start();
+        var eidos = await ctx.Store("EidosMisthodosias", new { Perigrafi = "Αναδρομικά", EinaiAnadromiko = true });
+        var app = ctx.RenderApp($"/Diaxeirisi/EidosMisthodosias/{eidos["Id"]}");
+        IElement Switch(string label) => app.FindAll("label").First(l => l.TextContent == label).ParentElement!.QuerySelector("input[role=switch]")!;
+
+        app.WaitForAssertion(() => Assert.False(Switch("Επιτρέπεται ο Υπολογισμός Αναδρομικών").HasAttribute("disabled")), Wait);
+        Assert.False(Switch("Επιτρέπεται η Πληρωμή Αναδρομικών").HasAttribute("disabled"));
+        await app.InvokeAsync(() => Switch("Είναι Αναδρομικό").Change(false));
+
+        app.WaitForAssertion(() => Assert.True(Switch("Επιτρέπεται ο Υπολογισμός Αναδρομικών").HasAttribute("disabled")), Wait);
+        Assert.True(Switch("Επιτρέπεται η Πληρωμή Αναδρομικών").HasAttribute("disabled"));
+    }
 }

@@ -71,10 +71,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                 Model = new EidosMisthodosiasDetailDto();
             }
 
-            // IsEditable is decided once, from the value the record had when the page loaded.
-            // Toggling the retroactive switch afterwards does not change which switches are
-            // enabled.
-            if (!Model.EinaiAnadromiko)
+            // IsEditable starts from the value the record had when the page loaded;
+            // OnEinaiAnadromikoChanged keeps it in step with the retroactive switch.
+            if (Model.EinaiAnadromiko)
             {
                 IsEditable = true;
             }
@@ -131,6 +130,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             // Turning the type retroactive sets calculation to false and payment to true. Turning
             // it off clears both, so a non-retroactive type is never left with retroactive
             // permissions set by this handler.
+            IsEditable = Model.EinaiAnadromiko;
             if (Model.EinaiAnadromiko)
             {
                 Model.EpitrepeteYpologismosAnadromikon = false;
