@@ -85,9 +85,9 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
                 }, false)));
         }
 
-        // This list is fetched only when no contract type came through the route. The Browse
+        // This list is fetched whether or not a contract type came through the route. The Browse
         // filter combo and the copy dialog's combo both read it.
-        if (SelectedEidosSymvasisId is null)
+        if (EidiSymvasis is null)
             EidiSymvasis = await PairsHttpService.GetEidiSymvasisBaseCached();
 
         OmadaStoicheiouPairs = await PairsHttpService.GetOmadesStoicheiouMisthodosiasForStoicheioMisthodosiasPairsAsync();
@@ -272,6 +272,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
         if (IdToDelete != null)
         {
             await EidosSymvasisStoicheioMisthodosiasHttpService.Delete((int) IdToDelete);
+            IdToDelete = null;
         }
         ReloadGridData();
     }
