@@ -134,9 +134,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             // keeps the selection and request so the user can retry.
             if (YpologismosProgress.Finished && YpologismosProgress.Errors.Count() == 0)
             {
-                // SelectedErgazomenoi becomes null here, so the assign button's null check is
-                // required and the grid receives null as its selection until it is replaced.
-                SelectedErgazomenoi = null;
+                // SelectedErgazomenoi is replaced with an empty list here, so the assign button
+                // hides and the grid receives an empty selection to record new picks into.
+                SelectedErgazomenoi = new List<ErgazomenosMisthodosiaSnapshotDto>();
                 // A new request resets the three selection ids to zero, which hides the exclusion
                 // list and the fetch button until the user picks again.
                 RequestDto = new AnathesiProtyponMisthodosiasRequestDto() { ImerominiaAnaforas = DateTime.Now };
