@@ -56,4 +56,30 @@ public class ProtypaMisthodosiasTests
         again.WaitForAssertion(() => Assert.Contains("ΒΑΣΙΚΟΣ", again.Find(".k-tabstrip-content tbody").TextContent), Wait);
         again.WaitForAssertion(() => Assert.Equal("Τακτική μισθοδοσία", again.Find(".k-tabstrip-items .k-link").TextContent), Wait);
     }
+
+    [Fact]
+    public async Task A_new_item_deleted_before_the_kind_is_saved_is_the_one_clicked()
+    {
+        await using var ctx = await HrisContext.Start();
+        var template = await ctx.Store("ProtypoMisthodosias", new { Perigrafi = "Τακτικοί υπάλληλοι" });
+        await ctx.Store("EidosMisthodosias", new { Perigrafi = "Τακτική μισθοδοσία" });
+        await ctx.Store("StoicheioMisthodosiasProtypo", new { AAEmfanisis = "01", Onoma = "Βασικός Μισθός", Syntomografia = "ΒΑΣΙΚΟΣ", TyposOmadasStoicheiouMisthodosias = 1 });
+        await ctx.Store("StoicheioMisthodosiasProtypo", new { AAEmfanisis = "02", Onoma = "Επίδομα Θέσης", Syntomografia = "ΘΕΣΗΣ", TyposOmadasStoicheiouMisthodosias = 1 });
+        var app = ctx.RenderApp($"/Diaxeirisi/ProtypaMisthodosias/{template["Id"]}");
+
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Προσθήκη Είδους Μισθοδοσίας")).Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("label").Single(l => l.TextContent.StartsWith("Είδος Μισθοδοσίας")).ParentElement!.QuerySelector("input")!.Focus(), Wait);
+        app.WaitForAssertion(() => app.FindAll("li").First(li => li.TextContent == "Τακτική μισθοδοσία").MouseDown(), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").Last(b => b.TextContent.Contains("Δημιουργία")).Click());
+        app.WaitForAssertion(() => Assert.Equal("Τακτική μισθοδοσία", app.Find(".k-tabstrip-items .k-link").TextContent), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Προσθήκη Στοιχείων")).Click(), Wait);
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll(".k-window tbody tr input[type=checkbox]").Count), Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-window tbody tr input[type=checkbox]")[0].Change(true));
+        await app.InvokeAsync(() => app.FindAll(".k-window tbody tr input[type=checkbox]")[1].Change(true));
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("Εισαγωγή")).Click());
+        app.WaitForAssertion(() => app.FindAll(".k-tabstrip-content tbody tr").Single(r => r.TextContent.Contains("ΘΕΣΗΣ")).QuerySelector("button.btn-outline-danger")!.Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.DoesNotContain("ΘΕΣΗΣ", app.Find(".k-tabstrip-content tbody").TextContent), Wait);
+        Assert.Contains("ΒΑΣΙΚΟΣ", app.Find(".k-tabstrip-content tbody").TextContent);
+    }
 }

@@ -81,12 +81,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             this.StateHasChanged();
         }
 
-        public void DeleteStoicheio(int stoicheioId)
+        public void DeleteStoicheio(ProtypoMisthodosiasEidosMisthodosiasStoicheioDto stoicheio)
         {
-            // Items are matched by Id, so every newly inserted item shares the default Id and the
-            // first one found is removed. If no item matches, stoicheio is null and List.Remove
-            // just returns false.
-            var stoicheio = this.Model.FirstOrDefault(s => s.Id == stoicheioId);
+            // The clicked row itself is removed, so newly inserted items, which all share the
+            // default Id, are told apart.
             this.Model.Remove(stoicheio);
 
             this.StateHasChanged();
@@ -240,7 +238,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                 builder.OpenElement(76, "td");
                 builder.OpenElement(77, "button");
                 builder.AddAttribute(78, "class", "my-0 btn btn-sm btn-outline-danger");
-                builder.AddAttribute(79, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => this.DeleteStoicheio(stoicheio.Id)));
+                builder.AddAttribute(79, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => this.DeleteStoicheio(stoicheio)));
                 // Items carrying an approval code cannot be deleted from here, because the button
                 // is rendered disabled.
                 builder.AddAttribute(80, "disabled", !string.IsNullOrEmpty(stoicheio.ProtypoMisthodosiasEidosMisthodosiasStoicheioKodikosTaldevel));
