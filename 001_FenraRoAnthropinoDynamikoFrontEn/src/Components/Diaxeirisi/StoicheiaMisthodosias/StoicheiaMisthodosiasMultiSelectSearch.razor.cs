@@ -51,6 +51,8 @@ public class StoicheiaMisthodosiasMultiSelectSearch : ComponentBase, IDisposable
 
     private CancellationTokenSource TokenSource = new CancellationTokenSource();
 
+    private readonly SemaphoreSlim LoadLock = new SemaphoreSlim(1, 1);
+
     protected override async Task OnInitializedAsync()
     {
         InitializeSubset();
@@ -73,27 +75,33 @@ public class StoicheiaMisthodosiasMultiSelectSearch : ComponentBase, IDisposable
     
     protected async Task LoadSubset()
     {
-        // A read that arrives during a load returns here without fetching. Its args then get
-        // whatever StoicheiaProtypa already holds.
-        if (IsLoadingStoicheiaProtypa) { return; }
+        // A read that arrives during a load waits for it to finish, then fetches its own request.
+        var request = SubsetRequest;
+        await LoadLock.WaitAsync();
         IsLoadingStoicheiaProtypa = true;
-        // Sorts must be empty before this line, or the sort is added twice. Each read's new
-        // request ensures that.
-        SubsetRequest.Sorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.Syntomografia), false));
-        
-        Console.WriteLine("11111111111111");
-        Subset = await StoicheiaMisthodosiasHttpService.GetListSubset(SubsetRequest);
-        TotalStoicheiaProtypa = Subset.TotalLength;
-        // Display text is "Syntomografia - group type description", plus " - KodikosTaldevel" only
-        // when it has a value. For example: "ABC - X - 12". The same format is built in
-        // SearchStoicheiaProtypaByIds and GetPreselectedStoicheiaByKodikosEgkritos and must stay
-        // in step.
-        StoicheiaProtypa = Subset.Data.Select(x => new Pair<int, string>(x.Id, x.Syntomografia + " - " + x.TyposOmadasStoicheiouMisthodosias.GetDescription() + (x.KodikosTaldevel.HasValue ? $" - {x.KodikosTaldevel}" : ""))).ToList();
-        
-        Console.WriteLine("222222222222");
-        Console.WriteLine("3333333333");
-
-        IsLoadingStoicheiaProtypa = false;
+        try
+        {
+            // Sorts must be empty before this line, or the sort is added twice. Each read's new
+            // request ensures that.
+            request.Sorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.Syntomografia), false));
+            
+            Console.WriteLine("11111111111111");
+            Subset = await StoicheiaMisthodosiasHttpService.GetListSubset(request);
+            TotalStoicheiaProtypa = Subset.TotalLength;
+            // Display text is "Syntomografia - group type description", plus " - KodikosTaldevel" only
+            // when it has a value. For example: "ABC - X - 12". The same format is built in
+            // SearchStoicheiaProtypaByIds and GetPreselectedStoicheiaByKodikosEgkritos and must stay
+            // in step.
+            StoicheiaProtypa = Subset.Data.Select(x => new Pair<int, string>(x.Id, x.Syntomografia + " - " + x.TyposOmadasStoicheiouMisthodosias.GetDescription() + (x.KodikosTaldevel.HasValue ? $" - {x.KodikosTaldevel}" : ""))).ToList();
+            
+            Console.WriteLine("222222222222");
+            Console.WriteLine("3333333333");
+        }
+        finally
+        {
+            IsLoadingStoicheiaProtypa = false;
+            LoadLock.Release();
+        }
 
         StateHasChanged();
     }
