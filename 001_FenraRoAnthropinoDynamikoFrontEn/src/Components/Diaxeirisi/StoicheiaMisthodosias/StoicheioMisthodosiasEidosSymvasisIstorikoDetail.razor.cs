@@ -519,9 +519,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
 
             if (Model.PosoGiaYpologismo != null)
             {
-                IsPosoGiaYpologismoEnabled = false;
+                IsPosoGiaYpologismoEnabled = true;
                 IsStatheroPosoEnabled = false;
-                IsTyposYpologismouEnabled = true;                
+                IsTyposYpologismouEnabled = false;                
                 IsPosostoEnabled = true;
 
                 return;
