@@ -195,9 +195,9 @@ public class StoicheioMisthodosiasIstorikoDetail : ComponentBase
 		{
 			if (Model.PosoGiaYpologismo != null)
 			{
-				IsPosoGiaYpologismoEnabled = false;
+				IsPosoGiaYpologismoEnabled = true;
 				IsStatheroPosoEnabled = false;
-				IsTyposYpologismouEnabled = true;
+				IsTyposYpologismouEnabled = false;
 				IsPosostoEnabled = true;
 			}
 			else if (Model.Poso > 0)
