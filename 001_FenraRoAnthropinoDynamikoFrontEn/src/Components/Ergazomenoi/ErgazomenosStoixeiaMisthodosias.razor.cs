@@ -322,7 +322,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazome
             {
                 // Loading waits until the contract's type is known; if the contract was not found
                 // in the state service, nothing loads.
-                if (SelectedEidosSymvasisId.HasValue)
+                if (SelectedEidosSymvasisId.HasValue && SelectedEidosMisthodosiasId.HasValue)
                 {
                     await LoadStoicheiaMisthosodiasSymvasis(
                         SelectedSymvasiId.Value,
