@@ -247,8 +247,11 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
         else
         {
             Model = await KatastasiFmyHttpService.Create(Model);
-            // After creation the page navigates to the statement's own route. The component then
-            // loads as an existing statement, with its id, its SignalR groups and the detail tabs.
+            // After creation the page navigates to the statement's own route. The same component
+            // instance stays and does not initialise again, so the id and the SignalR groups are
+            // set here; the detail tabs then show for the existing statement.
+            KatastasisFmyId = Model.Id;
+            await registerToSignalR();
             NavManager.NavigateTo("/m/KatastaseisFmy/" + Model.Id, false);
         }
 
@@ -389,6 +392,7 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
     private void OnApostoliEmailsClicked(int? ergazomenosId = null)
     {
         IsVevaiosiSendEmailConfirmationModalOpen = true;
+        ErgazomenosIdToSendEmail = null;
         if (ergazomenosId.HasValue)
         {
             ErgazomenosIdToSendEmail = ergazomenosId.Value;
@@ -1000,6 +1004,10 @@ public class KatastasiFmyDetail:ComponentBase, IAsyncDisposable
     /// </summary>
     public async ValueTask DisposeAsync()
     {
+        if (Model == null)
+        {
+            return;
+        }
         await MisthodosiaSignalrService.LeaveGroupAsync($"pub_ypologismosFmy_{Model.Id}");
         await MisthodosiaSignalrService.LeaveGroupAsync($"pub_apostoli_emails_vevaiosi_fmy_{KatastasisFmyId}");
         MisthodosiaSignalrService.OnYpologismoKatastasisFmyProgressed -= OnYpologismosProgressed;
