@@ -73,10 +73,31 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
         }
 
         /// <summary>
-        /// Each call joins the groups again and attaches every handler again. DisposeAsync detaches
-        /// each handler only once.
+        /// Each call first leaves the groups joined last time and detaches every handler, then joins
+        /// the groups again and attaches every handler again.
         /// </summary>
-        public async Task OnInitializedPublic() => await OnInitializedAsync();
+        public async Task OnInitializedPublic()
+        {
+            if (registeredGroupSuffix != null) await unregisterFromSignalR(registeredGroupSuffix);
+            await OnInitializedAsync();
+        }
+
+        private string registeredGroupSuffix;
+
+        private async Task unregisterFromSignalR(string suffix)
+        {
+            var signalr = ParousiologioStateService.MisthodosiaSignalrService;
+            await signalr.LeaveGroupAsync($"pub_parousiologio_antlisi_olon_{suffix}");
+            signalr.OnAntlisiOlonTonDedomenonParousiologiouProgressed -= AntlisiOlonTonDedomenonParousiologiouErgazomenouProgressed;
+            await signalr.LeaveGroupAsync($"pub_parousiologio_antlisi_astheneias_{suffix}");
+            signalr.OnAntlisiDedomenonAstheneiasParousiologiouProgressed -= AntlisiDedomenonParousiologiouProgressed;
+            await signalr.LeaveGroupAsync($"pub_parousiologio_antlisi_apergias_{suffix}");
+            signalr.OnAntlisiDedomenonApergionParousiologiouProgressed -= AntlisiDedomenonParousiologiouProgressed;
+            await signalr.LeaveGroupAsync($"pub_parousiologio_antlisi_apousias_{suffix}");
+            signalr.OnAntlisiDedomenonApousionParousiologiouProgressed -= AntlisiDedomenonParousiologiouProgressed;
+            await signalr.LeaveGroupAsync($"pub_parousiologio_antlisi_yperorion_{suffix}");
+            signalr.OnAntlisiDedomenonYperorionParousiologiouProgressed -= AntlisiDedomenonParousiologiouProgressed;
+        }
 
         #region Button events
 
@@ -161,6 +182,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
             // A group name carries ParousiologioId and SelectedErgazomenosId, so only this
             // record's messages arrive. DisposeAsync rebuilds the names from the same properties,
             // which must keep their values until disposal for the leave to match the join.
+            registeredGroupSuffix = $"{ParousiologioStateService.ParousiologioId}_{ParousiologioStateService.SelectedErgazomenosId}";
             await ParousiologioStateService.MisthodosiaSignalrService
                 .JoinGroupAsync($"pub_parousiologio_antlisi_olon_{ParousiologioStateService.ParousiologioId}_{ParousiologioStateService.SelectedErgazomenosId}");
 
