@@ -540,10 +540,10 @@ public class ParousiologioErgazomenosDetail : ComponentBase
     /// <returns>A date list of days that absence and strike are both selected. Else empty list</returns>
     private List<DateTime> ImeresPouApergiaKaiApousiaEpikaliptontai(ParousiologioErgazomenosDto parousiologioErgazomenos)
     {
-        // If any of the three lists is still null, no overlap is reported and an empty list is
-        // returned. The lists only become non-null when their calendar is opened in
-        // OpenCalendarModal.
-        if (parousiologioErgazomenos.DedomenaApousion == null || parousiologioErgazomenos.DedomenaApergion == null || parousiologioErgazomenos.DedomenaAstheneias == null) return new List<DateTime>();
+        // If all three lists are still null, no overlap is reported and an empty list is
+        // returned. A single null list counts as empty. The lists only become non-null when their
+        // calendar is opened in OpenCalendarModal.
+        if (parousiologioErgazomenos.DedomenaApousion == null && parousiologioErgazomenos.DedomenaApergion == null && parousiologioErgazomenos.DedomenaAstheneias == null) return new List<DateTime>();
         else
         {
             // Whole-day entries from all three lists are grouped by date, and a date is reported
@@ -552,7 +552,7 @@ public class ParousiologioErgazomenosDetail : ComponentBase
             // the 5th give a group with two whole-day entries, so the 5th is returned. A whole-day
             // strike plus a 90-minute absence on the same date gives only one, so nothing is
             // returned.
-            return parousiologioErgazomenos.DedomenaApousion.Union(parousiologioErgazomenos.DedomenaApergion).Union(parousiologioErgazomenos.DedomenaAstheneias).GroupBy(x => x.Imerominia)
+            return (parousiologioErgazomenos.DedomenaApousion ?? new List<SelectedDayDto>()).Union(parousiologioErgazomenos.DedomenaApergion ?? new List<SelectedDayDto>()).Union(parousiologioErgazomenos.DedomenaAstheneias ?? new List<SelectedDayDto>()).GroupBy(x => x.Imerominia)
                 .Where(y => y.Count(z => z.OlokliriImera == true) > 1).Select(w => w.FirstOrDefault().Imerominia).ToList();
         }
     }
