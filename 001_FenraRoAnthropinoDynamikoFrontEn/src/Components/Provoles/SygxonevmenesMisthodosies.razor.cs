@@ -72,11 +72,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
             builder.CloseElement();
             builder.CloseElement();
 
-            // Visible here and IsOpen on the modal below read the same flag, so any of their close
-            // handlers hides both.
+            // This dialog stays hidden; IsOpen on the modal below reads the flag, so the modal
+            // alone shows the confirmed selection.
             builder.OpenComponent<ConfirmationDialog>(11);
             builder.AddAttribute(12, "OnConfirm", EventCallback.Factory.Create(this, (object _) => { IsConfirmationModalOpen = false; }));
-            builder.AddAttribute(13, "Visible", IsConfirmationModalOpen);
+            builder.AddAttribute(13, "Visible", false);
             builder.AddAttribute(14, "OnCancel", EventCallback.Factory.Create(this, (object _) => { IsConfirmationModalOpen = false; }));
             builder.AddAttribute(15, "NotificationType", NotificationType.Info);
             builder.AddAttribute(16, "ConfirmTitle", "Επιβεβαίωση Επιλογής");
