@@ -358,6 +358,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                     builder.OpenElement(119, "button");
                     builder.AddAttribute(120, "class", "btn btn-primary");
                     builder.AddAttribute(121, "type", "button");
+                    builder.AddAttribute(145, "disabled", !IsKatastaseisValid);
                     builder.AddAttribute(122, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ActiveStep = SynolaKatastaseonMisthodosiasSteps.Ergazomenoi));
                     builder.AddMarkupContent(123, "\nΕΠΟΜΕΝΟ <i class=\"fas fa-angle-double-right\"></i>");
                     builder.CloseElement();
@@ -373,6 +374,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                     builder.OpenElement(130, "button");
                     builder.AddAttribute(131, "class", "btn btn-primary");
                     builder.AddAttribute(132, "type", "button");
+                    builder.AddAttribute(146, "disabled", !IsKatastaseisValid);
                     // The step 3 Next button goes through the same loading path as the step 4
                     // header button, so both routes refresh the totals.
                     builder.AddAttribute(133, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => await OnMoveToApotelesmataStepClicked()));
