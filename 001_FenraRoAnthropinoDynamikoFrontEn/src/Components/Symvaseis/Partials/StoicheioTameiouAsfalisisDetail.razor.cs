@@ -104,6 +104,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Symvasei
                 {
                     // The server copy replaces the local one so that the Id it assigns, and any
                     // values it derives, are shown. Later saves go through Update.
+                    Model.Id = result.Id;
                     Model = result;
                 }
             }
@@ -213,10 +214,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Symvasei
             {
                 Model.ApdProtypoId = null;
 
+                if (!AllIkaEidikotites.ContainsKey(Model.IkaKadKodikos))
+                {
+                    AllIkaEidikotites.Add(Model.IkaKadKodikos, null);
+                }
+
                 await LoadIkaEidikotites();
 
-                // Same lookup as on initialise. It throws if the chosen code is neither among the
-                // contract's saved entries nor in the service reply. Model.IkaKadKodikos here is
+                // Same lookup as on initialise. The chosen code is always a key here; if the
+                // service reply lacks it, its value stays null. Model.IkaKadKodikos here is
                 // the unsaved value just picked.
                 IkaEidikotitesList = BuildDropDownList(AllIkaEidikotites[Model.IkaKadKodikos]);
             }
