@@ -77,9 +77,11 @@ public class StoicheiaTameiouAsfalisis : CollapsablePagedList<SymvasiStoicheiaTa
             // The server delete is awaited first, so a failing call leaves the entry in the list
             // and IdToDelete set.
             await SymvasiStoicheiaTameiouAsfalisisHttpService.Delete(IdToDelete.Value);
-            // Only the current page's view model is removed; if the id is not on this page,
-            // FirstOrDefault gives null and nothing is removed.
+            // The entry is removed from the current page, the view models and the contract's list;
+            // where the id is not found, FirstOrDefault gives null and nothing is removed.
             PageData.Remove(PageData.FirstOrDefault(x => x.Model.Id == IdToDelete.Value));
+            CollapsableVM.Remove(CollapsableVM.FirstOrDefault(x => x.Model.Id == IdToDelete.Value));
+            symvasi.StoicheiaTameion.Remove(symvasi.StoicheiaTameion.FirstOrDefault(x => x.Id == IdToDelete.Value));
             IdToDelete = null;
             StateHasChanged();
         }
