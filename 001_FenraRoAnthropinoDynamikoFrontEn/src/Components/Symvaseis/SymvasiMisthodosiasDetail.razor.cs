@@ -33,14 +33,14 @@ public class SymvasiMisthodosiasDetail : ComponentBase
 	public List<IkaKadApdDto> IkaKads { get; set; }
 	public List<IkaEidikiPeriptosiDto> IkaEidikesPeriptoseis { get; set; }
 	public List<IkaTyposApodochonDto> IkaTyposApodochon { get; set; }
-	public List<ApdProtypoEggrafiDto>? ApdProtypoEggrafes { get; set; }
+	public List<ApdProtypoEggrafiDto>? ApdProtypoEggrafes { get; set; } = new List<ApdProtypoEggrafiDto>();
 	public ApdProtypoEggrafiDto DtoToDelete { get; set; }
 	public int? IdSymvasisToDelete { get; set; }
 	
 	protected override async Task OnInitializedAsync()
 	{
-		// Loads the template rows first; for a new contract (Id 0) the list stays null, which is
-		// fine because the tab that shows it is only rendered once the contract has an Id.
+		// Loads the template rows first; for a new contract (Id 0) the list stays empty, and the
+		// tab that shows it is only rendered once the contract has an Id.
 		await LoadApdEggrafes();
 
 		IkaKads = await IkaHttpService.GetIkaKadApdCached();
@@ -203,9 +203,9 @@ public class SymvasiMisthodosiasDetail : ComponentBase
 					tab.CloseElement();
 					tab.CloseElement();
 					tab.AddMarkupContent(51, "<p>Εδώ μπορείτε να ρυθμίσετε τα Πρότυπα Παραμετροποίησης ΑΠΔ ανά στοιχείο μισθοδοσίας.</p>");
-					// Enumerated without a null check: ApdProtypoEggrafes is only loaded for a
-					// saved contract (Id > 0), and this tab is only built inside the Id > 0
-					// branch, so the list exists whenever this loop runs.
+					// Enumerated without a null check: ApdProtypoEggrafes starts as an empty
+					// list and is only loaded from the server for a saved contract (Id > 0),
+					// so the list exists whenever this loop runs.
 					foreach (ApdProtypoEggrafiDto eggrafi in ApdProtypoEggrafes)
 					{
 						tab.OpenComponent<ApdProtypoEggrafi>(52);
