@@ -315,7 +315,7 @@ public class EidikiFormaAstheneias : ComponentBase
         {
             builder.OpenComponent<YpologismenoStoicheioMisthodosiasList<YpologismenoStoicheioMisthodosiasExtendedDto>>(127);
             builder.AddAttribute(128, "Model", Model.StoicheiaMisthodosiasAstheneias);
-            builder.AddAttribute(129, "IsYpologismosEditable", true);
+            builder.AddAttribute(129, "IsYpologismosEditable", IsYpologismosEditable);
             builder.CloseComponent();
         }
 
