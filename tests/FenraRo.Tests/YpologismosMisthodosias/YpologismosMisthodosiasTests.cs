@@ -1,5 +1,8 @@
 using System.Globalization;
 using Bunit;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias.ExtraFormes;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.Tests.HrisApp;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -82,5 +85,24 @@ public class YpologismosMisthodosiasTests
         var tree = JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/Organogramma/TreeMeErgazomenous/WithOrganogrammaId/1/{DateTime.Today:yyyy-MM-dd}/"));
 
         Assert.Equal("Διοίκηση", (string)tree["children"][0]["NodeData"]["Perigrafi"]);
+    }
+
+    [Fact]
+    public async Task Cancelling_a_days_dialog_leaves_the_day_as_it_was()
+    {
+        await using var ctx = await HrisContext.Start();
+        var day = new DateTime(2024, 5, 6);
+        var days = new List<SelectedDayDto> { new(day, 90, false) };
+        var calendar = ctx.Render<CalendarImeron>(p => p
+            .Add(c => c.SelectedDays, days)
+            .Add(c => c.CalendarDate, day)
+            .Add(c => c.CalendarModalMode, CalendarModalMode.Remove));
+
+        await calendar.InvokeAsync(() => calendar.FindAll("td.k-calendar-td > span").First(s => s.FirstElementChild.TextContent == "6").Click());
+        await calendar.InvokeAsync(() => calendar.Find(".k-window input[role=switch]").Change(true));
+        await calendar.InvokeAsync(() => calendar.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Ακύρωση").Click());
+
+        var kept = Assert.Single(days);
+        Assert.Equal((90, false), (kept.Lepta, kept.OlokliriImera));
     }
 }

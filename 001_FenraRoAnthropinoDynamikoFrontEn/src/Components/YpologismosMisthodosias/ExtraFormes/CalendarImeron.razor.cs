@@ -43,6 +43,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         public bool IsEditDayModalOpen { get; set; }
         public string Titlos { get; set; } = "Επεξεργασία";
         public SelectedDayDto EditedSelectedDay { get; set; }
+        public SelectedDayDto UneditedSelectedDay { get; set; }
 
         public DateTime MinImerominiaCalendar
         {
@@ -96,6 +97,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     }
 
                     CalendarDate = selectedCalendarDate;
+                    UneditedSelectedDay = new SelectedDayDto(EditedSelectedDay.Imerominia, EditedSelectedDay.Lepta, EditedSelectedDay.OlokliriImera, EditedSelectedDay.Nikterino);
                     IsEditDayModalOpen = true;
 
                 }
@@ -117,6 +119,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                         if (Mode != CalendarMode.Remove)
                         {
                             Titlos = $"Επεξεργασία - {EditedSelectedDay.Imerominia.ToString("dd/MM/yyyy")}";
+                            UneditedSelectedDay = new SelectedDayDto(EditedSelectedDay.Imerominia, EditedSelectedDay.Lepta, EditedSelectedDay.OlokliriImera, EditedSelectedDay.Nikterino);
                             IsEditDayModalOpen = true;
                         }
                         else
@@ -151,11 +154,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 	        DateTime firstDayOfMonth= new DateTime(CalendarDate.Year, CalendarDate.Month, 1);
 	        DateTime lastDayOfMonth = firstDayOfMonth.AddMonths(1).AddDays(-1);
 
-	        // Days already selected are not skipped, so calling this twice adds each date twice.
+	        // Days already selected are skipped, so each date appears in the list at most once.
 	        // DateTimeExistsInList and the cell lookup only see the first match.
 	        for (int i = 1; i<=lastDayOfMonth.Day;i++){
 
-		        SelectedDays.Add(new SelectedDayDto(new DateTime(CalendarDate.Year,CalendarDate.Month,i), null, true, false)); 
+		        DateTime day = new DateTime(CalendarDate.Year,CalendarDate.Month,i);
+		        if (!DateTimeExistsInList(day, SelectedDays))
+		        {
+			        SelectedDays.Add(new SelectedDayDto(day, null, true, false));
+		        }
 	        }
 
 	        DaysChanged.InvokeAsync();
@@ -164,9 +171,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         }
         void OnUnselectAll()
         {
-            // Unlike the other edits, clearing raises no DaysChanged, so the parent is not
-            // notified.
+            // Like the other edits, clearing raises DaysChanged, so the parent is notified.
             SelectedDays.Clear();
+            DaysChanged.InvokeAsync();
             StateHasChanged();
 
         }
@@ -203,12 +210,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 		public void ClearEditDayModal()
 		{
 
-			// EditedSelectedDay was edited in place through binding, so this remove-and-add keeps
-			// the edited values and moves the day to the end of the list.
+			// EditedSelectedDay was edited in place through binding, so it is replaced by the copy
+			// taken when the dialog opened, which restores its values and moves the day to the end
+			// of the list.
 			if (DateTimeExistsInList(EditedSelectedDay.Imerominia,SelectedDays))
 			{
 				SelectedDays.Remove(EditedSelectedDay);
-				SelectedDays.Add(EditedSelectedDay);
+				SelectedDays.Add(UneditedSelectedDay);
 
 			}
 			DoModalWork();
