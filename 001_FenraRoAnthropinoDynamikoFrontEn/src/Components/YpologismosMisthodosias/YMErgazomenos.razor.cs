@@ -239,10 +239,11 @@ public partial class YMErgazomenos : ComponentBase, IAsyncDisposable
         {
             var updatedYme = await YpologismosMisthodosiasHttpservice!.YpologismoMisthodosiasErgazomenosProxeirosYpologismos(ypologismosRequest);
 
-            // When the recalculated entry is Model, only Model is replaced.
+            // When the recalculated entry is Model, Model and its ListModel entry are replaced in place.
             if (ymeDetail.Id == Model!.Id)
             {
                 Model = updatedYme;
+                ListModel = ListModel.Select(itm => itm.Id == ymeDetail.Id ? updatedYme! : itm).ToList();
             }
             else
             {
