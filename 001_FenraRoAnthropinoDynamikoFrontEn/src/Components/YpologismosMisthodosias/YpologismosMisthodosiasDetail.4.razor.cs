@@ -46,7 +46,7 @@ public partial class YpologismosMisthodosiasDetail : IAsyncDisposable
         // Model can be null here if the update returned a value whose run is missing, hence the
         // null-conditional check.
         if (Model?.Katastasi == KatastasiYpologismouMisthodosias.Oloklirothike)
-            IsYpologismeno = false;
+            IsYpologismeno = true;
 
         StateHasChanged();
         // The loading flag is reset only after re-rendering; an exception above leaves it set.
