@@ -1,5 +1,6 @@
 using Bunit;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromika;
+using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.StateServices;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
@@ -65,6 +66,24 @@ public class AnadromikaTests
         };
 
         Assert.Equal((step1, step2, step3, editable), (state.Step1, state.Step2, state.Step3, state.Editable));
+    }
+
+    [Fact]
+    public async Task A_manual_run_goes_on_to_its_calculation()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        var hub = ctx.Services.GetRequiredService<MisthodosiaSignalrService>();
+        var calculated = new TaskCompletionSource();
+        hub.OnYpologismosAnadromikonProgressed += (_, _) => calculated.TrySetResult();
+        await hub.InitHubAsync();
+        var state = new AnadromikaStateService(null, null, hub, null, null, null, null, false)
+        {
+            Anadromiko = new AnadromikoDetailDto { Id = 1, KatastasiYpologismou = KatastasiYpologismouMisthodosias.Neos, ChirokinitoAnadromiko = true }
+        };
+
+        await state.OnYpologismosChirokinitoClicked();
+
+        await calculated.Task.WaitAsync(TimeSpan.FromSeconds(30));
     }
 
     [Theory]

@@ -345,7 +345,8 @@ public class AnadromikaStateService
     public async Task OnYpologismosAnadromikonClicked()
     {
         YpologismosAnadromikouProgress = null;
-        if (Step3)
+        // A manual run may be calculated without passing the Step3 gate.
+        if (Step3 || Anadromiko.ChirokinitoAnadromiko)
         {
             Anadromiko.KatastasiYpologismou = KatastasiYpologismouMisthodosias.SeYpologismo;
             // The run status is cleared while calculating, so none of the step flags match until
@@ -376,7 +377,7 @@ public class AnadromikaStateService
 
     /// <summary>
     /// Runs the three steps back to back. Each start method only checks its own gate, and the
-    /// second accepts a manual run regardless of Step2, so a step whose gate fails is skipped
+    /// second and third accept a manual run regardless of Step2 and Step3, so a step whose gate fails is skipped
     /// silently while later ones may still start. The start calls are awaited, but that only covers
     /// sending the request, not the server finishing the step.
     /// </summary>
