@@ -28,9 +28,9 @@ public class DynamikiProvoliPerAppList : ComponentBase
     [Parameter]
     public int AppId { get; set; }
     public List<DinamikiProvoliListDto> DinamikiProvoliList { get; set; }
-    protected override async Task OnInitializedAsync()
+    protected override async Task OnParametersSetAsync()
     {
-
+        SubsetRequest = new SubsetRequest();
         // The filters are appended to the SubsetRequest instance. If the instance is reused, the
         // filters accumulate.
         PropertyFilter _aFilter = new PropertyFilter("appId", AppId.ToString());
