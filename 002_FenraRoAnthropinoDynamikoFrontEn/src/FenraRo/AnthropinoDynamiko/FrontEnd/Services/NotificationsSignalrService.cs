@@ -304,10 +304,26 @@ public class NotificationsSignalrService : IAsyncDisposable
     private async Task _OnClosed(Exception err)
     {
         Console.WriteLine("Hub Connection Closed. " + err.GetAllMessages());
-        await Task.Delay(new Random().Next(0, 5) * 1000);
+        while (true)
+        {
+            await Task.Delay(new Random().Next(0, 5) * 1000);
+            try
+            {
+                await _hubConnection.StartAsync();
+                break;
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Hub restart failed. " + ex.GetAllMessages());
+            }
+        }
         // After a manual restart, the Reconnected event does not fire, so groups and the ergodotis
-        // id are not replayed here.
-        await _hubConnection.StartAsync();
+        // id are replayed here.
+        await _OnReconnected(_hubConnection.ConnectionId);
     }
 
     private async Task _OnReconnected(string arg)
