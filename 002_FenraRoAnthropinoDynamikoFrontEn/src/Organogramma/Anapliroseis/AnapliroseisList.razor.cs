@@ -104,11 +104,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Anapl
 
         /// <summary>
         /// Runs once per component instance, so if the parent later changes ThesiId, this initial
-        /// filter keeps the first value. The filter is added even when ThesiId is null.
+        /// filter keeps the first value. When ErgazomenosId is set the filter is on the covering
+        /// employee; otherwise the post filter is added even when ThesiId is null.
         /// </summary>
         protected override void OnInitialized()
         {
-            InitialFilters.Add(new PropertyFilter("AnapliromeniThesiId", ThesiId.ToString()));
+            if (ErgazomenosId.HasValue)
+            {
+                InitialFilters.Add(new PropertyFilter("AnaplirotiErgazomenosId", ErgazomenosId.ToString()));
+            }
+            else
+            {
+                InitialFilters.Add(new PropertyFilter("AnapliromeniThesiId", ThesiId.ToString()));
+            }
         }
 
         public override async Task LoadSubset()
