@@ -110,17 +110,21 @@ public partial class Anavathmisi : ComponentBase
         // InvokeAsync.
         timer.Elapsed += new System.Timers.ElapsedEventHandler(async (s, e) =>
         {
-            ProgressInfo = await ekdoseisHttpService.GetUpdateInfo();
+            var updateInfo = await ekdoseisHttpService.GetUpdateInfo();
+            if (updateInfo != null)
+            {
+                ProgressInfo = updateInfo;
+            }
             // An empty response counts as finished only after at least one progress report has
             // arrived. Otherwise the update ends when the last file (index TotalFiles - 1) passes
             // 99%.
-            if ((ProgressInfo == null && UpdateState == EkdoseisUpdaterStateEnum.OnProgress)
-                || (ProgressInfo.ProgressInfo.Value > 99
-                && ProgressInfo.ProgressInfo.CurrentFileIndex + 1 == ProgressInfo.ProgressInfo.TotalFiles)) 
+            if ((updateInfo == null && UpdateState == EkdoseisUpdaterStateEnum.OnProgress)
+                || (updateInfo?.ProgressInfo?.Value > 99
+                && updateInfo.ProgressInfo.CurrentFileIndex + 1 == updateInfo.ProgressInfo.TotalFiles)) 
             {
                 onUpdateFinished();
             }
-            else
+            else if (updateInfo?.ProgressInfo != null)
             {
                 // Shows whole percentages: 57.8 becomes 57, and a missing value becomes 0.
                 ProgressInfo.ProgressInfo.Value = Math.Floor(ProgressInfo.ProgressInfo.Value.GetValueOrDefault());
@@ -140,7 +144,10 @@ public partial class Anavathmisi : ComponentBase
         timer.Stop();
         timer.Close();
         // Show 100% while waiting for the restart.
-        ProgressInfo.ProgressInfo.Value = 100;
+        if (ProgressInfo?.ProgressInfo != null)
+        {
+            ProgressInfo.ProgressInfo.Value = 100;
+        }
         UpdateState = EkdoseisUpdaterStateEnum.Restarting;
 
         timerAfterUpdate.Elapsed += new System.Timers.ElapsedEventHandler(async (s, e) =>
