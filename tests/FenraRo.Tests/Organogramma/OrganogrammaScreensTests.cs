@@ -306,6 +306,24 @@ public class OrganogrammaScreensTests
     }
 
     [Fact]
+    public async Task A_parameter_of_a_dynamic_view_takes_the_new_name_it_is_saved_with()
+    {
+        await using var ctx = await HrisContext.Start();
+        var view = await ctx.Store("DinamikesProvoles", new
+        {
+            Perigrafi = "Θέσεις ανά μονάδα", Energi = true,
+            Parameters = new[] { new { Order = 1, Required = true, Perigrafi = "Μονάδα", ParameterName = "monadaId", TyposPediou = 1 } }
+        });
+        var app = ctx.RenderApp($"/diaxeirisi/dynamikes-provoles/{view["Id"]}");
+
+        await Act(app, () => app.Find("button.k-grid-edit"), e => e.Click());
+        await Act(app, () => app.Find("input.k-input[value='monadaId']"), e => e.Change("thesiId"));
+        await Act(app, () => app.Find("button.k-grid-save"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.Contains(app.FindAll("td"), td => td.TextContent.Trim() == "thesiId"), Wait);
+    }
+
+    [Fact]
     public async Task The_positions_are_listed_and_a_position_is_saved_from_its_page()
     {
         await using var ctx = await HrisContext.Start();

@@ -26,6 +26,8 @@ public class DynamikiProvoliFiltersList : ComponentBase
 
     private List<Pair<int, string>> ProepilegmeniTimiPairs { get; set; }
 
+    private string EditedParameterName { get; set; }
+
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         // Nothing is rendered until the parent supplies the list, because the grid and handlers
@@ -250,9 +252,9 @@ public class DynamikiProvoliFiltersList : ComponentBase
     private void UpdateHandler(GridCommandEventArgs args)
     {
         var item = (DinamikiProvoliFilterDto)args.Item;
-        // The stored row is found by ParameterName, so it is matched against the name the grid
-        // passes back in the edited copy.
-        var originalItem = Filters.FirstOrDefault(f => f.ParameterName == item.ParameterName);
+        // The stored row is found by ParameterName, so it is matched against the name the row
+        // had when editing began.
+        var originalItem = Filters.FirstOrDefault(f => f.ParameterName == EditedParameterName);
 
         // In read-only mode only the default values below are copied back; the other fields keep
         // their stored values.
@@ -288,6 +290,7 @@ public class DynamikiProvoliFiltersList : ComponentBase
     private async Task EditHandler(GridCommandEventArgs args)
     {
         var item = (DinamikiProvoliFilterDto)args.Item;
+        EditedParameterName = item.ParameterName;
 
         // Default values come from a remote list only for catalogue-item fields that have a
         // data-source URL; every other row keeps the text-only editor.
