@@ -245,7 +245,9 @@ public class GroupedListOptions : ComponentBase
             ConfigurationGroupId = currOption.ConfigurationGroupId
         };
 
-        newOption.Id = currOption.Id.Replace(lastIndex, newIndex.ToString());
+        var idParts = currOption.Id.Split(":");
+        idParts[strSame.Count(x => x == ':')] = newIndex;
+        newOption.Id = string.Join(":", idParts);
         newOption.Description = currOption.Description;
         newOption.Comment = currOption.Comment;
         newOption.Ordering = order;
