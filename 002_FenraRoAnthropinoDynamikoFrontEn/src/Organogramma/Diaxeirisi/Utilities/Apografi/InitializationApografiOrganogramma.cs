@@ -56,7 +56,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxe
                 modalBuilder.OpenElement(23, "div");
                 modalBuilder.AddAttribute(24, "class", "card-header");
                 modalBuilder.OpenComponent<TelerikComboBox<OrganogrammaDto, int?>>(25);
-                modalBuilder.AddAttribute(26, "AllowCustom", true);
+                modalBuilder.AddAttribute(26, "AllowCustom", false);
                 modalBuilder.AddAttribute(27, "Class", "w-100 mr-1");
                 modalBuilder.AddAttribute(28, "FilterOperator", StringFilterOperator.Contains);
                 modalBuilder.AddAttribute(29, "Data", Organogrammata);
