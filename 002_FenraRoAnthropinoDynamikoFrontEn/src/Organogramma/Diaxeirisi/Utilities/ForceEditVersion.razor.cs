@@ -69,6 +69,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxe
                 return;
             }
 
+            SelectedVersionId = null;
+            SelectedImerominiaEnarksis = null;
+
             // The id comes from the combo bound to Organogrammata, so a match is expected. The
             // next line dereferences the result.
             SelectedOrganogramma = Organogrammata.FirstOrDefault(o => o.Id == selectedId.Value);
