@@ -138,6 +138,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Dinam
 
         private async Task LoadSelectedDinamikiProvoliData()
         {
+            if (SelectedDinamikiProvoli == null)
+            {
+                return;
+            }
+
             if (SelectedDinamikiProvoli.Filters != null)
             {
                 foreach (DinamikiProvoliFilterDto firter in SelectedDinamikiProvoli.Filters)
