@@ -58,12 +58,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergaz
         public bool IsSettingUpOrganogrammaFilters
         {
             get => _isSettingUpOrganogrammaFilters;
-            // Raises OrganogrammaFiltersSetupCompleted only when the flag turns from false to
-            // true; setting true again does not raise it again. It is queued through InvokeAsync
+            // Raises OrganogrammaFiltersSetupCompleted only when the flag turns from true to
+            // false; setting false again does not raise it again. It is queued through InvokeAsync
             // rather than awaited, so the setter stays synchronous.
             set
             {
-                if (!_isSettingUpOrganogrammaFilters && value)
+                if (_isSettingUpOrganogrammaFilters && !value)
                 {
                     InvokeAsync(async () =>
                     {
