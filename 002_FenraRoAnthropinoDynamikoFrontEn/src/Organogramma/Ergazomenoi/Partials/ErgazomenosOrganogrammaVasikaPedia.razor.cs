@@ -205,7 +205,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergaz
             builder.OpenElement(68, "div");
             builder.AddAttribute(69, "class", "col-md-3");
             builder.AddMarkupContent(70, "<label>ΑΔΤ</label>");
-            AddTextInput(builder, 71, "form-control", true, Model.ArithmosTaftotitas, value => Model.ArithmosTaftotitas = value);
+            AddTextInput(builder, 71, "form-control", false, Model.ArithmosTaftotitas, value => Model.ArithmosTaftotitas = value);
             builder.CloseElement();
 
             builder.CloseElement();
