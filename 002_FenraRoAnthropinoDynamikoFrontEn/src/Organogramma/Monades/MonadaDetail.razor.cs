@@ -93,9 +93,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Monad
             // to the shared SubsetRequest. MonadaId.Value throws if the parameter is null.
             SubsetRequest.Filters.Add(new("Id", MonadaId.Value.ToString()));
             Subset<MonadaDto> modelSubset = await MonadaHttpService.GetSubset(SubsetRequest);
-            // FirstOrDefault leaves Model null when no unit matches the Id filter. The page title
-            // and the positions and successions card are rendered only when Model is not null.
-            Model = modelSubset.Data.FirstOrDefault();
+            // When no unit matches the Id filter, Model becomes an empty object with Id 0. The
+            // positions and successions card is rendered only for a unit with a positive Id.
+            Model = modelSubset.Data.FirstOrDefault() ?? new MonadaDto();
 
             GoneisMonadasDto goneisMonadasDto = await MonadaHttpService.GetGoneisMonadas(new GoneisMonadasRequest { MonadaId = MonadaId.Value });
 
