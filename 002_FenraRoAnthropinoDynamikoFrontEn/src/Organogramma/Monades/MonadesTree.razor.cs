@@ -110,12 +110,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Monad
         {
             //added for fixing the greek characters
             var filter = (FilteredValue ?? string.Empty).Replace("ς", "σ");
-            // Returns without refiltering when the first unit's title, in lower case, already
-            // contains the filter.
-            if (!string.IsNullOrEmpty(filter) && FlatternedMonades.FirstOrDefault()?.Titlos?.ToLower().Contains(filter.ToLower()) == true)
-            {
-                return;
-            }
 
             // The first render hides the tree while IsLoading is true; the second shows the
             // rebuilt tree after Rebind.
@@ -160,14 +154,17 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Monad
 
         /// <summary>
         /// Appends each item and then its direct children from FlatternedMonades, recursing only
-        /// into children that have children. A child already in rslt is skipped, but the items
-        /// passed in are added without that check.
+        /// into children that have children. A child already in rslt is skipped, and an item
+        /// passed in is skipped when that same object is already in rslt.
         /// </summary>
         private void FillChilds(ref List<TreeItem> rslt, List<TreeItem> items)
         {
             foreach (var item in items)
             {
-                rslt.Add(item);
+                if (!rslt.Any(x => ReferenceEquals(x, item)))
+                {
+                    rslt.Add(item);
+                }
                 if (item.HasChildren)
                 {
                     var childItems = FlatternedMonades.Where(m => m.ParentId == item.Id).ToList();
