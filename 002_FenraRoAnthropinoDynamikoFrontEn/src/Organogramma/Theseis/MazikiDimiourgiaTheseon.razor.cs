@@ -214,10 +214,16 @@ public class MazikiDimiourgiaTheseon : ComponentBase
     /// </summary>
     private async Task OnTheseisSave()
     {
+        if (this.SelectedOrganogrammaVersion is null)
+        {
+            this.Toaster.Error("Δεν έχει επιλεγεί Έκδοση");
+            return;
+        }
+
         foreach (var thesisToCreate in TheseisList)
         {
-            // The null-forgiving operator assumes a version is still selected; rows can only exist
-            // if one was selected when the count was entered, but it can be cleared afterwards.
+            // A version is selected here: the check above stops the save when it was cleared after
+            // the rows were made.
             if (thesisToCreate.Apo < this.SelectedOrganogrammaVersion!.Apo)
             {
                 this.Toaster.Error($"H Θέση {thesisToCreate.Titlos} έχει Από μικρότερο του Επιτρεπόμενου ({this.SelectedOrganogrammaVersion.Apo.ToString("dd/M/yyyy")})");
