@@ -9,6 +9,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
 {
     private List<OrganogrammaDto>? organogrammata;
     private List<OrganogrammaFasiDto>? faseis;
+    private DateTime? faseisApo;
     public Dictionary<string, List<MonadaBaseDto>> _monadesOrganogrammaFaseis = new();
     public Dictionary<string, NTree<MonadaMeErgazomenousDto>> _treeMonadesOrganogrammaFaseis = new();
         
@@ -24,9 +25,13 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
     public async Task<List<OrganogrammaFasiDto>> GetFaseisOrganogrammatosCachedAsync(DateTime? apo = null)
     {
         apo ??= DateTime.Now;
-        // Only the first call fetches: the date passed then fixes the phase list for the life of
-        // this instance, and later dates are ignored.
-        faseis ??= await this.GetFaseisOrganogrammatosAsync(apo);
+        // Fetched on the first call and again whenever an earlier date is passed, so the phase list
+        // always covers the earliest date seen by this instance.
+        if (faseis == null || apo < faseisApo)
+        {
+            faseis = await this.GetFaseisOrganogrammatosAsync(apo);
+            faseisApo = apo;
+        }
         return faseis;
     }
 
@@ -94,7 +99,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         // The path segments are concatenated directly; the chart and date helpers must supply
         // their own separators, and a null monadaId or maxVathos contributes nothing.
         var url = $"api/Organogramma/TreeMeErgazomenous/{this.OrganogrammaIdToUrl(organogrammaId)}" +
-                  $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{maxVathos}";
+                  $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{(maxVathos != null ? "/" + maxVathos : "")}";
         
         var response = await this.httpSvc.GetJson<NTree<MonadaMeErgazomenousDto>>(url, onError: this.toasterShowError);
         return response.Model;
@@ -112,7 +117,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         }
 
         var url = $"api/Organogramma/MonadesMeErgazomenous/{this.OrganogrammaIdToUrl(organogrammaId)}" +
-                  $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{maxVathos}";
+                  $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{(maxVathos != null ? "/" + maxVathos : "")}";
         
         var response = await this.httpSvc.GetJson<List<MonadaMeErgazomenousDto>>(url, onError: this.toasterShowError);
         return response.Model;
@@ -130,7 +135,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         }
 
         var url = $"api/Organogramma/MonadesBase/{this.OrganogrammaIdToUrl(organogrammaId)}" +
-                  $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{maxVathos}";
+                  $"{this.DateToUrl(imerominiaAnaforas)}{monadaId}{(maxVathos != null ? "/" + maxVathos : "")}";
         
         var response = await this.httpSvc.GetJson<List<MonadaBaseDto>>(url, onError: this.toasterShowError);
         return response.Model;
