@@ -23,6 +23,11 @@ public partial class OrganogrammaFilters : ComponentBase
     /// </summary>
     private bool _isSettingUpComponent = false;
 
+    /// <summary>
+    /// Date and sub-units flag that TheseisMonadonDictionary was filled with.
+    /// </summary>
+    private string _theseisMonadonCacheKey;
+
     #region Parameters
     [Parameter]
     public bool IsErgazomenoiVisible { get; set; } = true;
@@ -358,8 +363,8 @@ public partial class OrganogrammaFilters : ComponentBase
             _toaster.Error("Μόνο ένα Οργανόγραμμα μπορεί να ειναι επιλεγμένο", null, null);
         }
 
-        // This throws when organogrammaIds is null, because organogrammaIdsDistinct is then null.
-        var firstOrganogrammaIdSelected = organogrammaIdsDistinct.FirstOrDefault();
+        // A null input yields no id, which clears the selection below.
+        var firstOrganogrammaIdSelected = organogrammaIdsDistinct?.FirstOrDefault() ?? 0;
 
         if (firstOrganogrammaIdSelected > 0)
         {
@@ -521,8 +526,9 @@ public partial class OrganogrammaFilters : ComponentBase
 
         if (SelectedFilters.TheseisIds?.Count > 0)
         {
-            // Narrows the already-loaded employees to those in the chosen positions. Clearing all
-            // positions reloads the full list, because the narrowed list cannot be widened back.
+            // Reloads the unit employees and narrows them to those in the chosen positions, because
+            // a narrowed list cannot be widened back. Clearing all positions reloads the full list.
+            await GetErgazomenousMonadon();
             Ergazomenoi = new ObservableCollection<ErgazomenosMeThesiBaseDto>(
                 Ergazomenoi
                     ?.Where(e => SelectedFilters.TheseisIds.Contains(e.ThesiId)));
@@ -602,6 +608,13 @@ public partial class OrganogrammaFilters : ComponentBase
             var sortedMonades = tempMonades
                 ?.OrderBy(m => m.Titlos);
 
+            // The tree is fetched before filtering, because the employee lookup and the sub-unit
+            // expansion both depend on it.
+            var monadesTree = await _organogrammaFiltersHttpService.GetTreeMonadesFrontendCached(
+                                                                        SelectedFilters.ImerominiaOrganogrammatos.Value,
+                                                                        filterOrganogrammaId);
+            MonadesTree = monadesTree;
+
             // The unit list is narrowed by role: elevated roles by per-region permission lists,
             // others by their own placements or supervised units.
             if (IsElevatedRole)
@@ -612,13 +625,6 @@ public partial class OrganogrammaFilters : ComponentBase
             {
                 _FilterMonadesWhenNotElevatedRole(sortedMonades);
             }
-
-            // The tree is fetched after filtering, because the employee lookup and the sub-unit
-            // expansion both depend on it.
-            var monadesTree = await _organogrammaFiltersHttpService.GetTreeMonadesFrontendCached(
-                                                                        SelectedFilters.ImerominiaOrganogrammatos.Value,
-                                                                        filterOrganogrammaId);
-            MonadesTree = monadesTree;
 
             if (Ergazomenoi == null || Ergazomenoi.Count == 0)
             {
@@ -785,9 +791,8 @@ public partial class OrganogrammaFilters : ComponentBase
     {
         if (FiltersAccessRegion == FiltersAccessRegion.Orometrisi)
         {
-            // The time-tracking branch tests the shift-scheduling permission flag for null, not
-            // the time-tracking one.
-            if (_appStateService.User?.IsPermissionVardiologioEnabled == null)
+            // The time-tracking branch tests the time-tracking permission flag for null.
+            if (_appStateService.User?.IsPermissionOrometrisiEnabled == null)
             {
                 if (_appStateService.User?.IsAdminOrYpallilosGrafeiouProsopikou() == true)
                 {
@@ -867,8 +872,8 @@ public partial class OrganogrammaFilters : ComponentBase
 
         if (EinaiStisAitiseisAdeionKaiPrepeiNaVlepeiOlesTisYpomonades)
         {
-            // Expands the user's own placements through the tree. This needs MonadesTree, which at
-            // this point still holds the value from before the reset above.
+            // Expands the user's own placements through the tree. This needs MonadesTree, which
+            // GetMonadesByDate loads before it filters the units.
             availableMOnadesForSelection = GetMonadesMeYpagomenes(_appStateService.User.MonadesTopothetimenosIds, getMeYpagomenes: true);
         }
 
@@ -1047,9 +1052,16 @@ public partial class OrganogrammaFilters : ComponentBase
     {
         if (SelectedFilters.ImerominiaOrganogrammatos == null) return;
 
+        var theseisCacheKey = $"{SelectedFilters.ImerominiaOrganogrammatos.Value:yyyy-MM-dd}|{SelectedFilters.MeYpagomenesMonades}";
+        if (_theseisMonadonCacheKey != theseisCacheKey)
+        {
+            TheseisMonadonDictionary.Clear();
+            _theseisMonadonCacheKey = theseisCacheKey;
+        }
+
         // Only units not already cached are fetched, so repeat selections cost no requests. The
-        // cache is keyed by unit id alone, while the fetch also depends on the date and the
-        // sub-units flag.
+        // cache is keyed by unit id and is emptied whenever the date or the sub-units flag
+        // differs from the one it was filled with.
         var theseisMonadon = SelectedFilters.MonadesIds
           .Where(m => !TheseisMonadonDictionary.ContainsKey(m))
           .Select(m => _organogrammaFiltersHttpService.GetTheseisMonadas(m, SelectedFilters.ImerominiaOrganogrammatos.Value, SelectedFilters.MeYpagomenesMonades))
