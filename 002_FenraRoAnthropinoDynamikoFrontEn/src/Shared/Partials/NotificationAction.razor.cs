@@ -17,8 +17,8 @@ public class NotificationAction : ComponentBase
     private string ActionText { get; set; }
 
     /// <summary>
-    /// The switch runs on every render. ActionText is never cleared, so an unlisted action keeps
-    /// whatever text a previous render set for this instance.
+    /// The switch runs on every render. ActionText is cleared for an unlisted action, so no text
+    /// from a previous render of this instance remains.
     /// </summary>
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
@@ -41,6 +41,9 @@ public class NotificationAction : ComponentBase
                 break;
             case DataModel.NotificationAction.ExtraAbilityRequestInAppNotification_Approved:
                 ActionText = "EA";
+                break;
+            default:
+                ActionText = null;
                 break;
         }
 
