@@ -47,6 +47,7 @@ public class Sidebar : ComponentBase, IDisposable
     private Task _BuildMenu()
     {
         _loggedInUser = appStateSrv.User;
+        MenuItems = frontEndAppMenuService.MenuItems;
         // In the leave-operator app, users without either leave-editing role get only the
         // first-level items their role allows. The two editing roles keep the full list.
         if (blazorAppOptions.HrApp == HrApp.LeaveOperatorApp && _loggedInUser != null)
