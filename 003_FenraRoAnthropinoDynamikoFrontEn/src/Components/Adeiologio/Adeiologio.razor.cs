@@ -244,7 +244,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             // visible, nothing is selected and the flags are left as received.
             if (filtersState.AdditionalInfo.TryGetValue("AdeiologioViewMode", out var adeiologioViewMode))
             {
-                SelectedAdeiologioViewMode = VisibleAdeiologioViewModes.FirstOrDefault(t => t.AdeiologioViewMode == (AdeiologioViewMode)adeiologioViewMode);
+                SelectedAdeiologioViewMode = VisibleAdeiologioViewModes?.FirstOrDefault(t => t.AdeiologioViewMode == (AdeiologioViewMode)adeiologioViewMode);
 
                 if (SelectedAdeiologioViewMode != null)
                 {
@@ -258,7 +258,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             }
             else
             {
-                SelectedAdeiologioViewMode = VisibleAdeiologioViewModes.FirstOrDefault(t => t.IsSelected);
+                SelectedAdeiologioViewMode = VisibleAdeiologioViewModes?.FirstOrDefault(t => t.IsSelected);
             }
         }
 
