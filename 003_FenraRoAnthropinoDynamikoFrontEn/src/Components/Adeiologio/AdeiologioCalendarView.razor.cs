@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -163,9 +164,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
 
         private async Task DateChangedHandler(DateTime currDate)
         {
-            // The week view has no case, so switching dates there keeps the previous range.
+            // The range is rebuilt from currDate for the current view.
             switch (CurrView)
             {
+                case SchedulerView.Week:
+                    int weekOffset = (7 + (currDate.DayOfWeek - CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek)) % 7;
+                    Apo = currDate.Date.AddDays(-weekOffset);
+                    Eos = Apo.AddDays(6);
+                    break;
                 case SchedulerView.Day:
                     Apo = new DateTime(currDate.Year, currDate.Month, currDate.Day);
                     Eos = new DateTime(currDate.Year, currDate.Month, currDate.Day);
