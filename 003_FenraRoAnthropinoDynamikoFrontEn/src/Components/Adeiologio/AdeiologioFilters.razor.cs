@@ -438,9 +438,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                     var katsAitisis = SubsetRequest.GetFilterList<int>("katastasiAitisis");
                     katsAitisis.Add((int)KatastasiAitisis.Egkekrimeni);
 
-                    // FirstOrDefault expects an existing "echeiApofasi" filter in the request; if
-                    // none is present this line throws.
-                    SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == "echeiApofasi").Filter = false.ToString();
+                    // Sets the "echeiApofasi" filter in the request, whether or not it is already
+                    // present.
+                    SubsetRequest.SetFilter("echeiApofasi", false.ToString());
                     SubsetRequest.SetFilter("ProtokolloApofasisArithmos", "");
                     SubsetRequest.SetFilter("ApofasiArithmos", "");
 
