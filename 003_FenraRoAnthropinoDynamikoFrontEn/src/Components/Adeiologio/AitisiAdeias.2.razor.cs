@@ -105,8 +105,9 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
         {
             ShouldReloadOriaAdeionTable = true;
             StateHasChanged();
-            // Reset straight after StateHasChanged so the oria table sees the flag as true for
-            // only the render queued by this change.
+            // Yield so the render queued by this change runs with the flag true, then reset it so
+            // the oria table sees the flag as true for only that render.
+            await Task.Yield();
             ShouldReloadOriaAdeionTable = false;
         }
     }
