@@ -82,7 +82,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                     __builder2.AddAttribute(45, "ErgazomenosSelectedIdChanged", RuntimeHelpers.TypeCheck<EventCallback<int?>>(EventCallback.Factory.Create<int?>(this, async (int? id) => { await OnErgazomenosSelectedChanged(id); })));
                     __builder2.CloseComponent();
                 }
-                else if (AppUserExtensions.IsAdminOrYpeythynosAdeion(((IAppStateService<FrontEndOptions>)_appStateSrv).User))
+                else if (AppUserExtensions.IsSubmitAitiseisForOthersEnabled(((IAppStateService<FrontEndOptions>)_appStateSrv).User))
                 {
                     __builder2.OpenComponent<RequiredLabel>(46);
                     __builder2.AddAttribute(47, "LabelText", (object)("Εργαζόμενος"));
