@@ -332,13 +332,13 @@ public partial class AitisiAdeias : ComponentBase, IDisposable
 
     /// <summary>
     /// Handles every URL change while the component is alive, not only a change of request. Only a
-    /// last path segment that parses as an int reloads; other locations are ignored. The id is
-    /// stored before the IsLoading check, so a navigation that arrives mid-load is not reloaded
-    /// here.
+    /// last path segment that parses as an int on this page's route reloads; other locations are
+    /// ignored. The id is stored before the IsLoading check, so a navigation that arrives mid-load
+    /// is not reloaded here.
     /// </summary>
     private async void OnNavigateToOtherAitisiAdeias(object sender, Microsoft.AspNetCore.Components.Routing.LocationChangedEventArgs e)
     {
-        if (int.TryParse(e.Location.Split("/").LastOrDefault(), out var id))
+        if (e.Location.Contains("/Adeiologio/AitisiAdeias/", StringComparison.OrdinalIgnoreCase) && int.TryParse(e.Location.Split("/").LastOrDefault(), out var id))
         {
             AitisiAdeiasId = id;
             if (IsLoading)
