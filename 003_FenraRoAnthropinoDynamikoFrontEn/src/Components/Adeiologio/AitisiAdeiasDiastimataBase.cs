@@ -304,6 +304,8 @@ public abstract class AitisiAdeiasDiastimataBase : ComponentBase
             }
         }
 
+        _BuildDiastimaVmsSources();
+
         // The callback is started without awaiting, so the modal state is reset before the parent
         // finishes.
         OnAnaklisiDiastimatonCompleted.InvokeAsync();
