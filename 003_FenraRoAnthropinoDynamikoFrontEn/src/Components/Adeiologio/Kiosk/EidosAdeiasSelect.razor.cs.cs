@@ -26,7 +26,7 @@ public class EidosAdeiasSelect : ComponentBase
     {
         get
         {
-            return EidiAdeias.Where(ea => ea.ProtinomenoEidosAdeiasSeKioskiMode).ToList();
+            return EidiAdeias?.Where(ea => ea.ProtinomenoEidosAdeiasSeKioskiMode).ToList() ?? new List<EidosAdeiasDto>();
         }
     }
 
