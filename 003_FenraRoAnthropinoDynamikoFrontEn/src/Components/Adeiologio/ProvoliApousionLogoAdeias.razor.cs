@@ -63,7 +63,7 @@ public partial class ProvoliApousionLogoAdeias : ComponentBase
 
         var response = await _aitisiAdeiasHttpService.GetPosostaApousionMonadas(request);
 
-        // On a null or empty response, the previous heat map, cells and titles stay as they were.
+        // On a null or empty response, the heat map and cells are cleared; the unit's titles stay.
         if (response != null && response.Any())
         {
             KeliaApousionVms = response.Select(k => new KeliPosostonApousionVm(k)).ToList();
@@ -93,6 +93,11 @@ public partial class ProvoliApousionLogoAdeias : ComponentBase
 
             MonadaTitlos = response.FirstOrDefault()?.MonadaTitlos;
 
+        }
+        else
+        {
+            KeliaApousionVms = new();
+            HeatMapData = new();
         }
 
         IsLoading = false;
