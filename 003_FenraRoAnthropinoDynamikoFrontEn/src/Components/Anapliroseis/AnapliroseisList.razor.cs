@@ -5,6 +5,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Anaplirose
 /// The layout comes from LayoutChooser, not a fixed layout type.
 /// </summary>
 [Layout(typeof(LayoutChooser))]
-public class AnapliroseisList : ComponentBase
+public partial class AnapliroseisList : ComponentBase
 {
 }
