@@ -77,7 +77,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             TypoiArgias = EnumHelper.GetDescriptionsList<TyposArgias>();
             if (EidosArgiasId is not null)
             {
-                Model = await EidosArgiasHttpService.GetById(EidosArgiasId.Value);
+                Model = await EidosArgiasHttpService.GetById(EidosArgiasId.Value) ?? Model;
                 // A record counts as a movable feast exactly when it has an Easter offset, so the
                 // switch starts in the mode the stored record uses.
                 KinitiEorti = Model?.ImeresApoPascha is not null;
