@@ -36,6 +36,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
         public int? IdToDelete { get; set; }
 
+        private int? SelectedTyposArgias;
+
         [Inject]
         public EidosArgiasHttpService EidosArgiasHttpService { get; set; }
 
@@ -114,10 +116,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.AddAttribute(24, "ValueField", "Key");
             builder.AddAttribute(25, "TextField", "Value");
             builder.AddAttribute(26, "ValueChanged", EventCallback.Factory.Create<int?>(this,
-                x => OnFilterChanged(new PropertyFilter("TyposArgias", x.ToString()))));
+                x => OnFilterChanged(new PropertyFilter("TyposArgias", (SelectedTyposArgias = x).ToString()))));
             builder.AddAttribute(27, "Placeholder", "Επιλογή...");
             builder.AddAttribute(28, "Filterable", true);
             builder.AddAttribute(29, "ClearButton", true);
+            builder.AddAttribute(30, "Value", SelectedTyposArgias);
             builder.CloseComponent();
             builder.CloseElement();
 
