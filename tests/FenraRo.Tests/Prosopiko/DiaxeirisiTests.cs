@@ -458,6 +458,21 @@ public class DiaxeirisiTests
         Assert.Equal(expected, page.Model.PermissionToSubmitAdeies);
     }
 
+    [Fact]
+    public async Task A_new_document_kind_saved_twice_on_its_page_stays_one_kind()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/EidosEggrafou/Create");
+
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "Περιγραφή").ParentElement!.QuerySelector("input")!.Input("Βεβαίωση σπουδών"), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/EidosEggrafou/GetAll")).Contains("Βεβαίωση σπουδών"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        Assert.Single(JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/EidosEggrafou/GetAll")));
+    }
+
     private static async Task WaitFor(Func<Task<bool>> condition)
     {
         for (var i = 0; i < 50 && !await condition(); i++) await Task.Delay(100);

@@ -89,6 +89,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             else
             {
                 Model = await _eidosEggrafouHttpService.Create(Model);
+                if (Model != null)
+                {
+                    EidosEggrafouId = Model.Id;
+                }
             }
         }
 
