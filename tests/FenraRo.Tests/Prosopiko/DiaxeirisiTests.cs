@@ -473,6 +473,21 @@ public class DiaxeirisiTests
         Assert.Single(JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/EidosEggrafou/GetAll")));
     }
 
+    [Fact]
+    public async Task A_contract_kind_deleted_on_its_page_after_confirming_is_removed()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("EidosSymvasis", new { Perigrafi = "Αορίστου χρόνου" });
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/EidosSymvasis/{stored["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Αορίστου χρόνου", app.Markup), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΔΙΑΓΡΑΦΗ")).Click());
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), Wait);
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/EidosSymvasis/GetAll")) == "[]");
+        app.WaitForAssertion(() => Assert.EndsWith("/Diaxeirisi/EidosSymvasis", ctx.Services.GetRequiredService<NavigationManager>().Uri), Wait);
+    }
+
     private static async Task WaitFor(Func<Task<bool>> condition)
     {
         for (var i = 0; i < 50 && !await condition(); i++) await Task.Delay(100);

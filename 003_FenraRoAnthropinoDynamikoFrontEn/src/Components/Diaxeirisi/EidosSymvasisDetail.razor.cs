@@ -237,6 +237,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.CloseElement();
 
             builder.CloseElement();
+
+            builder.OpenComponent<ConfirmationDialog>(44);
+            builder.AddAttribute(45, "OnConfirm", EventCallback.Factory.Create(this, async () => { IsDeleteDialogOpen = false; await OnDeleteClicked(); }));
+            builder.AddAttribute(46, "Visible", IsDeleteDialogOpen);
+            builder.AddAttribute(47, "OnCancel", EventCallback.Factory.Create(this, () => IsDeleteDialogOpen = false));
+            builder.AddAttribute(48, "ConfirmText", "Είστε σίγουροι πως θέλετε να διαγράψετε το είδος σύμβασης;");
+            builder.AddAttribute(49, "ConfirmTitle", "Επιβεβαίωση Διαγραφής");
+            builder.CloseComponent();
         }
 
         private void AddFormGroup(RenderTreeBuilder builder, int sequence, string columnClass, string label, RenderFragment content)
