@@ -81,6 +81,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                     // A new branch is only reachable by id after Create returns, so the page moves
                     // to its own route; with a failed create (null) the page stays on id 0 and the
                     // next save tries Create again.
+                    await GetEidikotites();
                     NavManager.NavigateTo($"/Diaxeirisi/Klados/{Model.Id}", false);
                 }
             }
