@@ -326,14 +326,14 @@ public class KladosList : BaseList<KladosDto>, IAsyncDisposable
         builder.OpenElement(40, "div");
         builder.AddAttribute(41, "class", "col-2");
         builder.AddMarkupContent(42, "<label>Κατηγορία Εκπαίδευσης</label>\r\n                    ");
-        builder.OpenComponent<TelerikComboBox<Pair<KatigoriaEkpaidefsis?, string>, int?>>(43);
+        builder.OpenComponent<TelerikComboBox<Pair<KatigoriaEkpaidefsis?, string>, KatigoriaEkpaidefsis?>>(43);
         builder.AddAttribute(44, "Class", "w-100");
         builder.AddAttribute(45, "FilterOperator", StringFilterOperator.Contains);
         builder.AddAttribute(46, "Data", KatigoriesEkpaidefsis);
         builder.AddAttribute(47, "ValueField", "Key");
         builder.AddAttribute(48, "TextField", "Value");
-        builder.AddAttribute(49, "ValueChanged", EventCallback.Factory.Create<int?>(this,
-            x => OnFilterChanged(new PropertyFilter("KatigoriaEkpaidefsis", x.ToString()))));
+        builder.AddAttribute(49, "ValueChanged", EventCallback.Factory.Create<KatigoriaEkpaidefsis?>(this,
+            x => OnFilterChanged(new PropertyFilter("KatigoriaEkpaidefsis", ((int?)x).ToString()))));
         builder.AddAttribute(50, "Placeholder", "Επιλογή...");
         builder.AddAttribute(51, "Filterable", true);
         builder.AddAttribute(52, "ShowClearButton", true);
