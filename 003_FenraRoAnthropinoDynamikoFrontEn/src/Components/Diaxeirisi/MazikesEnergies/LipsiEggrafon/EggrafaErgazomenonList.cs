@@ -43,8 +43,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             if(EggrafaErgazomenon != null && EggrafaErgazomenon.Count > 0)
             {
                 builder.OpenComponent<TelerikGrid<DmsDocumentWithMeta>>(0);
-                // The flattened list is built once in OnInitialized, so this binds whatever it
-                // held then.
+                // The flattened list is rebuilt whenever parameters are set, so this binds the
+                // current documents.
                 builder.AddAttribute(1, "Data", Eggrafa);
                 builder.AddAttribute(2, "Groupable", true);
                 builder.AddAttribute(3, "Sortable", true);
@@ -92,6 +92,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 // enumeration order.
                 Eggrafa = EggrafaErgazomenon.SelectMany(ee => ee.Value).ToList();
             }
+        }
+
+        /// <inheritdoc/>
+        protected override void OnParametersSet()
+        {
+            Eggrafa = EggrafaErgazomenon?.SelectMany(ee => ee.Value).ToList();
         }
 
         /// <inheritdoc/>
