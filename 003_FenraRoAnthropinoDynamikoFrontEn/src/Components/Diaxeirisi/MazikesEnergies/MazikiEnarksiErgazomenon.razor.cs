@@ -321,13 +321,16 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
         /// <summary>
         /// Changing the source drops every fetched candidate list so rows from one source can never
-        /// be saved under another. The selection lists are not cleared here.
+        /// be saved under another. The selection lists are cleared as well.
         /// </summary>
         private void OnPigiAntlisisChanged()
         {
             ErganiErgazomenoiEidikaEntypa = null;
             ErganiErgazomenoiMitroo = null;
             ErgazomenoiProsopikoExcel = null;
+            SelectedErganiErgazomenoiEidikaEntypa = null;
+            SelectedErganiErgazomenoi = null;
+            SelectedErgazomenoiProsopikoExcel = null;
         }
 
         private async Task HandleFileUpload(InputFileChangeEventArgs e)
@@ -460,7 +463,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
             // The event does not come through a Blazor callback, so the component is not
             // re-rendered on its own and must be told to render.
-            StateHasChanged();
+            _ = InvokeAsync(StateHasChanged);
         }
 
         private async Task DownloadProtypoExcel()
@@ -654,8 +657,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                         builder.AddMarkupContent(55, "<label>Ωράριο</label>");
                         builder.OpenComponent<OrarioDd>(56);
                         builder.AddAttribute(57, "OrarioId", RequestDto.OrarioId);
-                        // orarioId.Value throws if the dropdown reports no schedule.
-                        builder.AddAttribute(58, "OnOrarioChanged", EventCallback.Factory.Create<int?>(this, orarioId => RequestDto.OrarioId = orarioId.Value));
+                        // The dropdown may report no schedule, which clears the field.
+                        builder.AddAttribute(58, "OnOrarioChanged", EventCallback.Factory.Create<int?>(this, orarioId => RequestDto.OrarioId = orarioId));
                         builder.CloseComponent();
                         builder.CloseElement();
 
