@@ -123,9 +123,11 @@ public partial class MazikiEpanenarksiErgazomenon : ComponentBase
         {
             Errors = responseErrors;
             // Only failed employees stay in the request, so a resubmit targets just them.
-            // SelectedErgazomenoi is left unchanged and is used again at the next submit, so the
-            // grid still lists everyone.
+            // SelectedErgazomenoi is narrowed the same way, since it is used again at the next
+            // submit, so the grid lists only the failed employees.
             RequestDto.ErgazomenoiGiaEpanenarksi = RequestDto.ErgazomenoiGiaEpanenarksi.Where(e => Errors.Any(err => err.ErgazomenosId == e)).ToList();
+            SelectedErgazomenoi = SelectedErgazomenoi.Where(se => Errors.Any(err => err.ErgazomenosId == se.Id)).ToList();
+            Grid?.Rebind();
             // Per-employee overrides are kept only for failed employees; the overrides of
             // employees that succeeded are dropped.
             RequestDto.ErgazomenoiRequest = RequestDto.ErgazomenoiRequest.Where(e => Errors.Any(err => err.ErgazomenosId == e.ErgazomenosId)).ToList();
