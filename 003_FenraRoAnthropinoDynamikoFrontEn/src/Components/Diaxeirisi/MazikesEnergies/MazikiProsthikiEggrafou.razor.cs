@@ -146,28 +146,34 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             // Shows the loader while the bytes are copied, since large files can take noticeable
             // time.
             IsLoading = true;
-            List<TaldevelByteArrayContentDto> filesList = new();
-            // GetMultipleFiles throws when more files than this are picked, so an eleventh file
-            // fails the whole selection.
-            var maxAllowedFileCount = 10;
-            foreach (var file in e.GetMultipleFiles(maxAllowedFileCount))
+            try
             {
-                // The stream throws once a file exceeds the configured front-end size limit.
-                var stream = file.OpenReadStream(maxAllowedSize: _appStateSrv.FrontEndOptions.MaxAllowedUploadSizeInBytes);
-                var ms = new MemoryStream();
-                await stream.CopyToAsync(ms);
-                var bytes = ms.ToArray();
-                filesList.Add(new TaldevelByteArrayContentDto()
+                List<TaldevelByteArrayContentDto> filesList = new();
+                // GetMultipleFiles throws when more files than this are picked, so an eleventh file
+                // fails the whole selection.
+                var maxAllowedFileCount = 10;
+                foreach (var file in e.GetMultipleFiles(maxAllowedFileCount))
                 {
-                    FileName = file.Name, MimeType = file.ContentType,
-                    FileContent = bytes
-                });
-            }
+                    // The stream throws once a file exceeds the configured front-end size limit.
+                    var stream = file.OpenReadStream(maxAllowedSize: _appStateSrv.FrontEndOptions.MaxAllowedUploadSizeInBytes);
+                    var ms = new MemoryStream();
+                    await stream.CopyToAsync(ms);
+                    var bytes = ms.ToArray();
+                    filesList.Add(new TaldevelByteArrayContentDto()
+                    {
+                        FileName = file.Name, MimeType = file.ContentType,
+                        FileContent = bytes
+                    });
+                }
 
-            // Assigned only after every file has been read, so a failure part-way leaves the
-            // previous file list in place.
-            RequestDto.EggrafaToUpload = filesList;
-            IsLoading = false;
+                // Assigned only after every file has been read, so a failure part-way leaves the
+                // previous file list in place.
+                RequestDto.EggrafaToUpload = filesList;
+            }
+            finally
+            {
+                IsLoading = false;
+            }
         }
 
         /// <summary>
