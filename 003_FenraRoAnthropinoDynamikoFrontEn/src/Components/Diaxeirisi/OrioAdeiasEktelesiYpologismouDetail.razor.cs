@@ -185,6 +185,8 @@ public class OrioAdeiasEktelesiYpologismouDetail : ComponentBase
         {
             EidiAdeias = await EidosAdeiasHttpService.GetEidiAdeiasKatalliliaGiaEisagogiSeOrio();
         }
+
+        await GetErgazomenousMeSymvaseisPouKsekinanStoIdioEtos();
     }
 
     private async Task OnSelectedErgazomenoiChanged(List<ErgazomenosProsopikoListDto>? ergazomenoi)
