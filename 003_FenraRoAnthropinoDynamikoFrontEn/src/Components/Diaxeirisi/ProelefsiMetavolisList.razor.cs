@@ -61,6 +61,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             }
 
             ProelefsiMetavolis.EidiMetavolisPouAfora = OnEidosMetavolisChanged();
+            if (SelectedEidiMetavolis is null || SelectedEidiMetavolis.Count() == 0)
+            {
+                args.IsCancelled = true;
+                return;
+            }
             await YpiresiaskesMetavolesHttpService.UpdateProelefsiMetavolis(ProelefsiMetavolis);
 
             // Cleared so the next edit or create does not start with this row's kinds.
@@ -89,6 +94,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         {
             ProelefsiMetavolisDto ProelefsiMetavolis = (ProelefsiMetavolisDto)args.Item;
             ProelefsiMetavolis.EidiMetavolisPouAfora = OnEidosMetavolisChanged();
+            if (SelectedEidiMetavolis is null || SelectedEidiMetavolis.Count() == 0)
+            {
+                args.IsCancelled = true;
+                return;
+            }
             await YpiresiaskesMetavolesHttpService.CreateProelefsiMetavolis(ProelefsiMetavolis);
 
             SelectedEidiMetavolis = new List<int>();
