@@ -38,6 +38,11 @@ public class ReportAdd : ComponentBase
         // Id 0 marks the record as new. The copy is never flagged Original or Proepilegmeno, and
         // it starts with no file name, so the user must enter one. For example, a description
         // "Μισθοδοσία" becomes "Μισθοδοσία_Αντίγραφο".
+        if (SelectedReport == null)
+        {
+            return;
+        }
+
         NewReport = new ReportDto
         {
             Id = 0,
@@ -53,6 +58,14 @@ public class ReportAdd : ComponentBase
         // The context wraps the same NewReport instance that the confirm button submits. This
         // means validation checks exactly the object sent to the server.
         _editContext = new EditContext(NewReport);
+    }
+
+    protected override void OnParametersSet()
+    {
+        if (NewReport == null && SelectedReport != null)
+        {
+            OnInitialized();
+        }
     }
 
     public async Task OnCreateReportSubmitted(ReportDto report)
