@@ -212,9 +212,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             columns.AddAttribute(64, "EditorTemplate", (RenderFragment<object>)(context => editor =>
             {
                 var itm = context as TroposApochorisisDto;
-                // Unlike the filter combo, this one is bound to the non-nullable enum, so the row
+                // Unlike the filter combo, this one is bound to a non-nullable int, so the row
                 // always keeps a type value.
-                editor.OpenComponent<TelerikComboBox<Pair<int, string>, TyposTropouApochorisis>>(65);
+                editor.OpenComponent<TelerikComboBox<Pair<int, string>, int>>(65);
                 editor.AddAttribute(66, "Class", "w-100");
                 editor.AddAttribute(67, "FilterOperator", StringFilterOperator.Contains);
                 editor.AddAttribute(68, "Data", TypoiTropouApochorisisPairs);
@@ -225,12 +225,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 editor.AddAttribute(73, "ClearButton", true);
                 // The editor writes straight into the row copy the grid is editing, and
                 // OnUpdateItem or OnCreateItem later receive that object.
-                editor.AddAttribute(74, "Value", itm.TyposTropouApochorisis);
-                editor.AddAttribute(75, "ValueChanged", EventCallback.Factory.Create<TyposTropouApochorisis>(this,
-                    value => itm.TyposTropouApochorisis = value));
-                // Value, ValueChanged and ValueExpression together make this a two-way bound
-                // input. The expression tells the edit context which field to validate.
-                editor.AddAttribute(76, "ValueExpression", (Expression<Func<TyposTropouApochorisis>>)(() => itm.TyposTropouApochorisis));
+                editor.AddAttribute(74, "Value", (int)itm.TyposTropouApochorisis);
+                editor.AddAttribute(75, "ValueChanged", EventCallback.Factory.Create<int>(this,
+                    value => itm.TyposTropouApochorisis = (TyposTropouApochorisis)value));
+                // Value and ValueChanged together make this a two-way bound input. The option keys
+                // are ints, so the enum is converted in both directions.
                 editor.CloseComponent();
             }));
             columns.CloseComponent();
