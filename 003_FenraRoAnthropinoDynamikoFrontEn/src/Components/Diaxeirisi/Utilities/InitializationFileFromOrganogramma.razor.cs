@@ -64,14 +64,22 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 // button for the cancel button, which stops a second upload from starting.
                 this.initializing = true;
 
-                // OpenReadStream throws here if the file is larger than the configured limit.
-                TaldevelStreamContent eg = new TaldevelStreamContent
+                try
                 {
-                    FileName = browserFile.Name,
-                    StreamContent = new StreamContent(browserFile.OpenReadStream(_appStateSrv.FrontEndOptions.MaxAllowedUploadSizeInBytes))
-                };
+                    // OpenReadStream throws here if the file is larger than the configured limit.
+                    TaldevelStreamContent eg = new TaldevelStreamContent
+                    {
+                        FileName = browserFile.Name,
+                        StreamContent = new StreamContent(browserFile.OpenReadStream(_appStateSrv.FrontEndOptions.MaxAllowedUploadSizeInBytes))
+                    };
 
-                await utilitiesHttpService.ImportOrganogrammaData(eg);
+                    await utilitiesHttpService.ImportOrganogrammaData(eg);
+                }
+                catch (Exception ex)
+                {
+                    this.initializing = false;
+                    this.toaster.Error("Αρχείο αρχικοποίησης", ex.Message);
+                }
 
             }
             Console.WriteLine("OnImportOrganogrammaClicked dasdas");
