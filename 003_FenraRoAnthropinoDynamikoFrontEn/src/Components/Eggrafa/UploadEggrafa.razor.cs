@@ -113,7 +113,7 @@ public partial class UploadEggrafa
 
         // At most 10 files are taken per selection; each stream is capped at the configured
         // maximum upload size.
-        foreach (var file in e.GetMultipleFiles(10))
+        foreach (var file in e.GetMultipleFiles(e.FileCount).Take(10))
         {
             taldevelStreams.Add(new TaldevelStreamContent
             {
