@@ -203,11 +203,15 @@ public partial class ArcheiaErganiDetail : ComponentBase
             }
 
             Model = result;
+            ErgazomenoiArcheiou = new ObservableCollection<ErganiArcheioErgazomenosDto>(Model.Ergazomenoi);
+            _editContext = new EditContext(Model);
         }
         else
         {
             var result = await ArcheiaErganiHttpService.Create(Model);
             Model = result;
+            ErgazomenoiArcheiou = new ObservableCollection<ErganiArcheioErgazomenosDto>(Model.Ergazomenoi);
+            _editContext = new EditContext(Model);
 
             // After creating, navigation moves to the new file's own route so that later saves go
             // through the Update branch.
