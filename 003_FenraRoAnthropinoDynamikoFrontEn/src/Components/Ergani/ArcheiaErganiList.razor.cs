@@ -63,19 +63,21 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergani
             get => SubsetRequest?.GetFilterSingle<bool?>("Anartithike");
             set => InvokeAsync(async () => await OnFilterChanged(new("Anartithike", value?.ToString())));
         }
+        private DateTime? apoImProtAnartisis;
+        private DateTime? eosImProtAnartisis;
         public DateTime? ApoImProtAnartisisFilter
         {
-            get => SubsetRequest?.GetFilterSingle<DateTime?>("ImProtAnartisis");
-            // This only stores the date as yyyy-MM-dd. The range reaches the request when the
+            get => apoImProtAnartisis;
+            // This only stores the date. The range reaches the request when the
             // picker's OnChange runs OnDateRangeChanged.
-            set => SubsetRequest.SetFilter("ImProtAnartisis", value?.ToString("yyyy-MM-dd"));
+            set => apoImProtAnartisis = value;
         }
         public DateTime? EosImProtAnartisisFilter
         {
-            get => SubsetRequest?.GetFilterSingle<DateTime?>("ImProtAnartisis");
+            get => eosImProtAnartisis;
             // This only stores the date. OnDateRangeChanged applies it together with the start
             // date.
-            set => SubsetRequest.SetFilter("ImProtAnartisis", value?.ToString("yyyy-MM-dd"));
+            set => eosImProtAnartisis = value;
         }
         public string? ArProtAnartisisFilter
         {
