@@ -258,6 +258,11 @@ public class StoixeiaSymvasisErgani : ComponentBase
         // the configured lateness limit from the time-keeping options.
         SymvaseisStateService.EditSymvasi.SymvasiErgani = new SymvasiErganiDto { SymvasiId = SymvaseisStateService.EditSymvasi.Id,
             EueliktiProselefsiLepta = ProsopikoAppStateService.ProsopikoFrontEndOptions.OrometrisiOptions.OrioArgoporias};
+        if (ImerominiaProslipsis != null)
+        {
+            var yp = ProypiresiesStateService.ProipiresiesSubset.Data.Where(p => p.Pragmatika).ToList().CalcSynolaProipiresion(ImerominiaProslipsis.Value, ImerominiaProslipsis.Value);
+            SymvaseisStateService.EditSymvasi.SymvasiErgani.EtiProypiresias = yp != null ? yp.SynolaProipiresias.GenikoSynolo.TmimaEti(SymvaseisStateService.EditSymvasi.EidosSymvasisImeresErgasias) : 0;
+        }
 
 
         // The schedule is reloaded here because the contract or its dates may have changed since
@@ -343,7 +348,8 @@ public class StoixeiaSymvasisErgani : ComponentBase
         RenderReadOnlyInput(builder, 7, "Ημ. Πρόσληψης", ImerominiaProslipsis?.ToString("dd/MM/yyyy"));
         RenderDatePicker(builder, 8, "Ημ. Τροποποίησησης Ωρ.Αποδοχής", Ergani.ImerominiaTropopoiisis, v => Ergani.ImerominiaTropopoiisis = v, () => SymvaseisStateService.EditSymvasi.SymvasiErgani.ImerominiaTropopoiisis);
         RenderDatePicker(builder, 9, "Ημ. Τελευταίας Εργασίας", Ergani.ImerominiaTeleftaiasErgasias, v => Ergani.ImerominiaTeleftaiasErgasias = v, () => SymvaseisStateService.EditSymvasi.SymvasiErgani.ImerominiaTeleftaiasErgasias);
-        // On a new record this holds the prior-service years computed at initialisation. It
+        // On a new record this holds the prior-service years computed at initialisation or at
+        // creation. It
         // remains editable here.
         RenderInput(builder, 10, "col-12", "Έτη Προυπηρεσίας", "number", Ergani.EtiProypiresias, v => Ergani.EtiProypiresias = v);
         RenderCheckBox(builder, 11, "col-12 d-flex my-1", "ApozimiosiApolisisIDAX", "Αποζ. Απόλυσης ΙΔΑΧ", Ergani.ApozimiosiApolisisIDAX, v => Ergani.ApozimiosiApolisisIDAX = v, () => SymvaseisStateService.EditSymvasi.SymvasiErgani.ApozimiosiApolisisIDAX);
