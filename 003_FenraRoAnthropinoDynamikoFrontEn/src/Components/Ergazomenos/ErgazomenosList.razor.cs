@@ -345,8 +345,9 @@ public class ErgazomenosList : ComponentBase
             AddColumn(builder, 18, "KlimakioPerigrafi", "Κλιμάκιο", "200px");
             AddColumn(builder, 19, "VathmosPerigrafi", "Βαθμός", "200px");
             // With the extra columns visible, the actions column comes right after Vathmos in
-            // every mode, not only in edit mode.
-            AddActionsColumn(builder, 20);
+            // edit mode.
+            if (Mode == ErgazomenosListMode.EditMode)
+                AddActionsColumn(builder, 20);
         }
 
         builder.OpenComponent<GridColumn>(21);
