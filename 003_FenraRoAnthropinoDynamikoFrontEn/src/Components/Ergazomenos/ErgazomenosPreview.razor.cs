@@ -71,11 +71,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
             {
                 IsLoading = true;
                 Model = await ErgazomenosProfileHttpService.GetProfileById(ErgazomenosId.Value);
-                EpomenoMisthologikoKlimakio = Model.StoicheiaYpologismou?.KlimakioId == Model.StoicheiaYpologismou?.TrexonKlimakioId ? Model.StoicheiaYpologismou.EpomenoMisthologikoKlimakio : Model.StoicheiaYpologismou.MisthologikoKlimakio;
-                ImerominiaEpomenouKlimakiou = Model.StoicheiaYpologismou?.KlimakioId == Model.StoicheiaYpologismou?.TrexonKlimakioId ? Model.StoicheiaYpologismou.ImerominiaEpomenouKlimakiou : Model.StoicheiaYpologismou.ImerominiaLipsiKlimakiou;
+                EpomenoMisthologikoKlimakio = Model.StoicheiaYpologismou?.KlimakioId == Model.StoicheiaYpologismou?.TrexonKlimakioId ? Model.StoicheiaYpologismou?.EpomenoMisthologikoKlimakio : Model.StoicheiaYpologismou?.MisthologikoKlimakio;
+                ImerominiaEpomenouKlimakiou = Model.StoicheiaYpologismou?.KlimakioId == Model.StoicheiaYpologismou?.TrexonKlimakioId ? Model.StoicheiaYpologismou?.ImerominiaEpomenouKlimakiou : Model.StoicheiaYpologismou?.ImerominiaLipsiKlimakiou;
 
-                EpomenoVathmologikoKlimakio = Model.StoicheiaYpologismou?.VathmosId == Model.StoicheiaYpologismou?.ProtinomenosVathmosId ? Model.StoicheiaYpologismou.EpomenoVathmologikoKlimakio : Model.StoicheiaYpologismou.ProtinomenosVathmos;
-                ImerominiaEpomenouVathmou = Model.StoicheiaYpologismou?.VathmosId == Model.StoicheiaYpologismou?.ProtinomenosVathmosId ? Model.StoicheiaYpologismou.ImerominiaEpomenouVathmou : Model.StoicheiaYpologismou.ImerominiaLipsiVathmou;
+                EpomenoVathmologikoKlimakio = Model.StoicheiaYpologismou?.VathmosId == Model.StoicheiaYpologismou?.ProtinomenosVathmosId ? Model.StoicheiaYpologismou?.EpomenoVathmologikoKlimakio : Model.StoicheiaYpologismou?.ProtinomenosVathmos;
+                ImerominiaEpomenouVathmou = Model.StoicheiaYpologismou?.VathmosId == Model.StoicheiaYpologismou?.ProtinomenosVathmosId ? Model.StoicheiaYpologismou?.ImerominiaEpomenouVathmou : Model.StoicheiaYpologismou?.ImerominiaLipsiVathmou;
                 TopothetiseisList = Model?.ErgazomenosSnapshot?.TopothetiseisPerigrafi?.Split(',')?.Select(s => s.Trim())?.ToList();
 
                 if (Model.EikonaId != null)
@@ -117,6 +117,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
         {
             if (ErgazomenosId != null)
             {
+                Model.EikonaId = null;
                 Model.EikonaId = await ErgazomenosProfileHttpService.UpdateEikonaErgazomenou(Model);
             }
 
