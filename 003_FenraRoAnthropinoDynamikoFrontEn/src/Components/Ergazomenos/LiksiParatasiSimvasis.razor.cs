@@ -135,10 +135,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
             // info toast instead.
             if ((Eggrafo.EidosEggrafouId != 0 && StreamContentLst.Any()) || (Eggrafo.EidosEggrafouId == 0 && !StreamContentLst.Any()))
             {
-                // Eggrafo is added even when no document was given, so the request then carries an
-                // entry whose EidosEggrafouId is 0. Each click that passes the check adds the same
-                // instance again, so a second submit after a failed call sends it twice.
-                Model.ErgazomenosEggrafoList.Add(this.Eggrafo);
+                // Eggrafo is added only when a document was given, and only once, so a second
+                // submit after a failed call does not send the same instance again.
+                if (Eggrafo.EidosEggrafouId != 0 && !Model.ErgazomenosEggrafoList.Contains(this.Eggrafo))
+                {
+                    Model.ErgazomenosEggrafoList.Add(this.Eggrafo);
+                }
 
                 if (IsLiksiSimvasis)
                 {
