@@ -19,7 +19,7 @@ public class ErgazomenosAnapliroseisList : ComponentBase
 
     public IEnumerable<ThesiErgazomenouDto>? ListOfAnapliroseis { get; set; }
 
-    protected override async Task OnInitializedAsync()
+    protected override async Task OnParametersSetAsync()
     {
         ListOfAnapliroseis = await AnaplirosiHttpService.GetAnapliroseisErgazomenou(ErgazomenosId);
     }
