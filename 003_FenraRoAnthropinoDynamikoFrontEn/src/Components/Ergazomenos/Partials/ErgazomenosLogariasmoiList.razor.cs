@@ -241,7 +241,7 @@ public class ErgazomenosLogariasmoiList : BaseList<ErgazomenosLogariasmosDto>
             {
                 // Shows nothing when the bank list has not loaded; the grid cell stays empty until
                 // it arrives.
-                content.AddContent(45, Trapezes?.Data?.FirstOrDefault(t => t.Id == item.TrapezaId).Perigrafi);
+                content.AddContent(45, Trapezes?.Data?.FirstOrDefault(t => t.Id == item.TrapezaId)?.Perigrafi);
             }
         }));
         builder.AddAttribute(46, "EditorTemplate", (RenderFragment<object>) (context => content =>
