@@ -231,6 +231,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Gnwseis
             titlosSpoudonErgazomenouVM.Model.EidosTitlouSpoudon = selectedTitlosSpoudon?.EidosTitlouSpoudon;
             titlosSpoudonErgazomenouVM.Model.EkpaideftikoIdryma = selectedTitlosSpoudon?.EkpaideftikoIdryma;
             titlosSpoudonErgazomenouVM.Model.EpipedoSpoudon = selectedTitlosSpoudon?.EpipedoSpoudon;
+            titlosSpoudonErgazomenouVM.Model.AvailableEidiTitlonSpoudon = EidiTitlonSpoudonList
+                .Where(e => e.EpipedoSpoudon == titlosSpoudonErgazomenouVM.Model.EpipedoSpoudon)
+                .ToList();
 
             // The full title list is passed, and _CheckControlValues narrows it by the entry's
             // institution and kind.
@@ -533,9 +536,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Gnwseis
                         builder.OpenElement(106, "input");
                         builder.AddAttribute(107, "type", "text");
                         builder.AddAttribute(108, "class", "form-control");
-                        // The cast to Enum has no null value to work with, so this line expects
-                        // the level to be set whenever the expanded form is shown.
-                        builder.AddAttribute(109, "value", EnumHelper.GetDescription((Enum)model.EpipedoSpoudon));
+                        // The level may still be unset, for example on a new entry, and then the
+                        // field stays empty.
+                        builder.AddAttribute(109, "value", model.EpipedoSpoudon.HasValue ? EnumHelper.GetDescription((Enum)model.EpipedoSpoudon) : null);
                         builder.AddAttribute(110, "disabled");
                         builder.CloseElement();
                         builder.CloseElement();
