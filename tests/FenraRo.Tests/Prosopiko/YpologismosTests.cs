@@ -124,7 +124,8 @@ public class YpologismosTests
         var app = ProsopikoScreens.Open(ctx, $"/Moriodotiseis/Edit/{run["Id"]}/");
 
         app.WaitForAssertion(() => Assert.Contains("Κατάσταση Υπολογισμού: Υπολογισμός Ολοκληρώθηκε", app.Find("h4.card-title").TextContent), Wait);
-        Assert.Contains("ΕΝΑΡΞΗ ΥΠΟΛΟΓΙΣΜΟΥ", app.Markup);
+        Assert.Contains("ΕΠΑΝΑΥΠΟΛΟΓΙΣΜΟΣ", app.Markup);
+        Assert.Equal(2, (await ctx.Services.GetRequiredService<MoriodotiseisHttpService>().GetById((int)run["Id"]!)).SinoloErgazomenon);
     }
 
     /// <summary>

@@ -178,9 +178,9 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
         // The group name is built from Model.Id. For a round that has not been saved yet, the id
         // is zero, so the page joins the group for id 0 until it is initialised again.
         await ProsopikoSignalrService.JoinGroupAsync($"pub_ypologismos_moriodotiseon_{Model.Id}");
-        // Each call adds one more subscription. The handler runs here from OnParametersSetAsync
-        // and from InitializeComponent, so it can be attached more than once. DisposeAsync removes
-        // only one of those subscriptions.
+        // This runs from OnParametersSetAsync and from InitializeComponent, so the handler is
+        // removed before it is added, leaving one subscription for DisposeAsync to remove.
+        ProsopikoSignalrService.OnYpologismosMoriodotisisProgressed -= OnYpologismosProgressed;
         ProsopikoSignalrService.OnYpologismosMoriodotisisProgressed += OnYpologismosProgressed;
     }
 
@@ -606,7 +606,7 @@ public class MoriodotiseisDetail: ComponentBase, IAsyncDisposable
 
         // While the initial calculation is running, neither save nor start is offered. The
         // calculation can only be started for a saved round that has employees.
-        if (Model.Katastasi != KatastasiYpologismou.ArxikosYpologismosIschiei)
+        if (!IsYpologismeno && Model.Katastasi != KatastasiYpologismou.ArxikosYpologismosIschiei)
         {
             builder.OpenElement(4, "button");
             builder.AddAttribute(5, "class", "btn btn-primary mb-0 mr-2 px-3");
