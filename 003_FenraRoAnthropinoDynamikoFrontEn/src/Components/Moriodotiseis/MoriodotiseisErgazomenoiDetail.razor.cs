@@ -61,6 +61,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Moriodotis
             DateTime? ImerominiaPouAfora = Models?.FirstOrDefault()?.MoriodotisiImerominiaYpologismou;
             ErgazomenosId = Models?.FirstOrDefault()?.ErgazomenosId;
             MoriodotisiId = Models?.FirstOrDefault()?.MoriodotisiId;
+            if (!MoriodotisiId.HasValue || !ErgazomenosId.HasValue || !ImerominiaPouAfora.HasValue)
+            {
+                IsLoading = false;
+                return;
+            }
             Moriodotisi = await _moriodotiseisHttpService.GetById(MoriodotisiId.Value);
             var request = new ErgazomenosWithDateRequest()
             {
