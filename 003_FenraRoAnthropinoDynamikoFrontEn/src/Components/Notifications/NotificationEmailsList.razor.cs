@@ -152,6 +152,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Notificati
         private void OnProvoliAttachmentClicked(NotificationEmailAttachmentBaseDto attachmentDto)
         {
             AttachmentForView = attachmentDto;
+            AttachmentFileBase64 = null;
         }
 
         /// <summary>
@@ -477,8 +478,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Notificati
                 builder.CloseComponent();
             }
 
-            // Opening a different attachment replaces AttachmentForView. AttachmentFileBase64
-            // keeps the previous file's content until OnViewNotificationEmailClicked runs again.
+            // Opening a different attachment replaces AttachmentForView and clears
+            // AttachmentFileBase64 until OnViewNotificationEmailClicked runs again.
             if (AttachmentForView != null)
             {
                 builder.OpenComponent<Modal>(157);
