@@ -114,9 +114,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
             {
                 builder.OpenComponent<ChtypimataFilters>(3);
                 builder.AddAttribute(4, "FilterChanged",
-                    EventCallback.Factory.Create<PropertyFilter>(this, async filter => await DataTable?.OnFilterChanged(filter)));
+                    EventCallback.Factory.Create<PropertyFilter>(this, async filter => { if (DataTable != null) await DataTable.OnFilterChanged(filter); }));
                 builder.AddAttribute(5, "FiltersChanged",
-                    EventCallback.Factory.Create<PropertyFilter[]>(this, async filters => await DataTable?.OnFiltersChanged(filters)));
+                    EventCallback.Factory.Create<PropertyFilter[]>(this, async filters => { if (DataTable != null) await DataTable.OnFiltersChanged(filters); }));
                 builder.AddAttribute(6, "SubsetRequest", SubsetRequest);
                 builder.AddAttribute(7, "AnaktisiClicked", EventCallback.Factory.Create(this, AntlisiOrometrisis));
                 builder.AddAttribute(8, "SygxronismosKartonErgazomenonClicked", EventCallback.Factory.Create(this, SygxronismosKartonErgazomenon));
