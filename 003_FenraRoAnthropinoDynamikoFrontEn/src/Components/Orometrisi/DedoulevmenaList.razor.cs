@@ -84,6 +84,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
             IsYpologismosModalOpen = true;
             // Clear the previous run's progress so the modal does not show stale results.
             YpologismosProgress = null;
+            if (!string.IsNullOrWhiteSpace(YpologismosDedouleumenonParams?.YpologismosId))
+            {
+                await _prosopikoSignalrService.LeaveGroupAsync("pub_dedouleumena_" + YpologismosDedouleumenonParams.YpologismosId);
+            }
             // Built from the current SubsetRequest, so the recalculation covers exactly the
             // filters shown. Its YpologismosId also names the SignalR group.
             YpologismosDedouleumenonParams = new YpologismosDedouleumenonParams(SubsetRequest);
@@ -128,6 +132,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
         private async Task _RegisterToSignalR()
         {
             await _prosopikoSignalrService.JoinGroupAsync("pub_dedouleumena_" + YpologismosDedouleumenonParams.YpologismosId);
+            _prosopikoSignalrService.OnYpologismosDedouleumenonProgressed -= OnYpologismosProgressed;
             _prosopikoSignalrService.OnYpologismosDedouleumenonProgressed += OnYpologismosProgressed;
         }
 
