@@ -142,7 +142,7 @@ public class KartesOrometrisisList : BaseList<ErgazomenosKartaOrometrisisDto>
                 // come out in Termatika order, not selection order: with pairs 1:"A" and 3:"B" and
                 // ids [3, 1], the cell shows "A, B".
                 cell.AddContent(36, termatikaIds.Count() > 0
-                    ? Termatika.Where(t => termatikaIds.Contains(t.Key)).Select(t => t.Value).Aggregate((i, j) => i + ", " + j)
+                    ? Termatika.Where(t => termatikaIds.Contains(t.Key)).Select(t => t.Value).DefaultIfEmpty("").Aggregate((i, j) => i + ", " + j)
                     : "");
             }));
             columns.AddAttribute(37, "EditorTemplate", (RenderFragment<object>)(context => editor =>
