@@ -149,6 +149,26 @@ public class OrometrisiTests
         Assert.Equal(Today.AddHours(17), monoExodos.Exodos);
     }
 
+    [Fact]
+    public async Task A_web_punch_permission_is_deleted_from_its_edit_window()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", Onoma = "Μαρία", Kodikos = "E002", Katastasi = 1 });
+        await ctx.Store("Orometrisi/TileErgasia", new { ErgazomenosId = ergazomenos["Id"], Apo = Today, Sxolia = "Τηλεργασία Δευτέρας" });
+
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        app.WaitForAssertion(() => app.FindAll("a.k-link").First(a => a.TextContent.Contains("Τοποθετήσεις")).Click(), TimeSpan.FromSeconds(30));
+        AngleSharp.Dom.IElement Tile() => app.FindAll("h4").Single(h => h.TextContent.Contains("Ηλεκτρόνικού Χτυπήματος")).Closest(".card")!;
+        app.WaitForAssertion(() => Assert.Contains("Τηλεργασία Δευτέρας", Tile().QuerySelector("tbody")!.TextContent), TimeSpan.FromSeconds(30));
+
+        await app.InvokeAsync(() => Tile().QuerySelector("tbody button.btn-outline-info")!.Click());
+        app.WaitForAssertion(() => app.FindAll(".k-window button").First(b => b.TextContent.Contains("ΔΙΑΓΡΑΦΗ")).Click(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.Find(".k-dialog-buttongroup .btn-success").Click(), TimeSpan.FromSeconds(30));
+
+        await WaitFor(async () => !(await ctx.BackEndClient.GetStringAsync("api/Orometrisi/TileErgasia/GetAll")).Contains("Τηλεργασία Δευτέρας"));
+        app.WaitForAssertion(() => Assert.DoesNotContain("Τηλεργασία Δευτέρας", Tile().QuerySelector("tbody")!.TextContent), TimeSpan.FromSeconds(30));
+    }
+
     private static async Task WaitFor(Func<Task<bool>> condition)
     {
         for (var i = 0; i < 50 && !await condition(); i++) await Task.Delay(100);

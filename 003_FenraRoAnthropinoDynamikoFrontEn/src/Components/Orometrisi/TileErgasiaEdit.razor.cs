@@ -163,6 +163,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
 
             builder.CloseElement();
             builder.CloseElement();
+
+            // The recorded Id is deleted only once the user confirms.
+            builder.OpenComponent<ConfirmationDialog>(52);
+            builder.AddAttribute(53, "OnConfirm", EventCallback.Factory.Create(this, OnDelete));
+            builder.AddAttribute(54, "Visible", IdToDelete.HasValue);
+            builder.AddAttribute(55, "OnCancel", EventCallback.Factory.Create(this, (object _) => { IdToDelete = null; }));
+            builder.AddAttribute(56, "ConfirmText", "Είστε σίγουροι πως θέλετε να διαγράψετε την Εγγραφή Δυνατότητας Ηλ. Χτυπήματος;");
+            builder.AddAttribute(57, "ConfirmTitle", "Επιβεβαίωση Διαγραφής");
+            builder.CloseComponent();
         }
     }
 }
