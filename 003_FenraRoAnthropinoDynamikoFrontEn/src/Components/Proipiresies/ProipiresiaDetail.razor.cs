@@ -427,7 +427,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Proipiresi
                     builder.AddAttribute(233, "TextField", "Perigrafi");
                     builder.AddAttribute(234, "ValueField", "Id");
                     builder.AddAttribute(235, "Filterable", true);
-                    builder.AddAttribute(236, "AllowCustom", true);
+                    builder.AddAttribute(236, "AllowCustom", false);
                     builder.AddAttribute(237, "Value", ProypiresiesStateService.toAddDto.Model.MoriodotoumeniThesiEfthinisId);
                     builder.AddAttribute(238, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => ProypiresiesStateService.toAddDto.Model.MoriodotoumeniThesiEfthinisId = value));
                     builder.AddAttribute(239, "ValueExpression", (Expression<Func<int?>>)(() => ProypiresiesStateService.toAddDto.Model.MoriodotoumeniThesiEfthinisId));
