@@ -63,7 +63,7 @@ public class YpiresiakesMetavolesFilters : ComponentBase
     private async Task OnEidosMetavolisFilterChanged(List<int> e)
     {
         SelectedEidiMetavolis = e;
-        await FilterChanged.InvokeAsync(new PropertyFilter("ProelefsiMetavolisId", FilterHelper.EnumerableToPropertyFilterValue(SelectedEidiMetavolis, false)));
+        await FilterChanged.InvokeAsync(new PropertyFilter("EidosMetavolis", FilterHelper.EnumerableToPropertyFilterValue(SelectedEidiMetavolis, false)));
         // This re-render rebuilds the origin options from the new type selection.
         StateHasChanged();
     }
