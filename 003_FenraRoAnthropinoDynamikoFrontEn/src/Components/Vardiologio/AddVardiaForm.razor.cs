@@ -147,12 +147,12 @@ public class AddVardiaForm : ComponentBase
         builder.AddMarkupContent(19, "<label>Ανάθεση σαν σύνολο Χρόνου</label>\r\n        ");
         builder.OpenComponent<TelerikCheckBox<bool>>(20);
         builder.AddAttribute(21, "Value", Model.SynoloChronou);
-        builder.AddAttribute(22, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => Model.SynoloChronou = value));
+        builder.AddAttribute(22, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => { Model.SynoloChronou = value; ResetModel(); }));
         builder.AddAttribute(23, "ValueExpression", (Expression<Func<bool>>)(() => Model.SynoloChronou));
         builder.CloseComponent();
         builder.CloseElement();
-        // Toggling the checkbox re-renders and swaps the inputs. Apo and Eos keep whatever the
-        // other mode set.
+        // Toggling the checkbox re-renders and swaps the inputs. Apo and Eos are reset to the
+        // shift day.
         if (!Model.SynoloChronou)
         {
             builder.OpenElement(24, "div");
