@@ -126,11 +126,13 @@ public class ErgazomenoiListForVardiologio : BaseList<ErgazomenosForVardiesDto>
         // the data arrives.
         if (!firstRender && _isSelectAllChanged)
         {
+            _isSelectAllChanged = false;
             _ToggleSelectAll();
         }
 
         if (!firstRender && _isApokrypsiTopothetimenonEnabledChanged)
         {
+            _isApokrypsiTopothetimenonEnabledChanged = false;
             _ApokrypsiTopothetimenon();
         }
     }
