@@ -118,6 +118,50 @@ public class VardiologioTests
     }
 
     [Fact]
+    public async Task Clearing_an_employees_shifts_of_one_day_from_the_list_leaves_the_other_days()
+    {
+        await using var ctx = await HrisContext.Start();
+        var orario = await ctx.Store("Orario", new
+        {
+            Perigrafi = "Βάρδιες Α", EidosOrariou = 2, LeptaEvdomadiaios = 2400, EpitrepetaiParapanwApoMiaAnathesiVardiasImerisios = true,
+            Vardies = new[] { new { Id = 11, Perigrafi = "Πρωινή", OraEnarxis = "07:00:00", Lepta = 480, ImeresEvdomadas = 31 } }
+        });
+        var ergazomenos = await ctx.Store("Ergazomenos", new { Eponimo = "Παπαδόπουλος", Onoma = "Γιάννης" });
+        var assigned = new[] { new { Id = ergazomenos["Id"], Eponimo = "Παπαδόπουλος", Onoma = "Γιάννης" } };
+        await ctx.Store("vardiologio", new
+        {
+            SubsetRequest = Week(orario),
+            KeliVardiasDtos = new[]
+            {
+                new { Perigrafi = "Πρωινή", OrarioId = orario["Id"], OrarioVardiaId = 11, Apo = Deftera.AddHours(7), Eos = Deftera.AddHours(15), Ergazomenoi = assigned },
+                new { Perigrafi = "Πρωινή", OrarioId = orario["Id"], OrarioVardiaId = 11, Apo = Deftera.AddDays(1).AddHours(7), Eos = Deftera.AddDays(1).AddHours(15), Ergazomenoi = assigned },
+            },
+            NotSavedErgazomenoiWithErrors = Array.Empty<object>()
+        });
+
+        var app = ProsopikoScreens.Open(ctx, "/Vardiologio");
+        app.WaitForAssertion(() => app.Find(".card-header .k-combobox input").Focus(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").Single(li => li.TextContent == "Βάρδιες Α").MouseDown(), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() =>
+        {
+            Assert.Empty(app.FindAll(".k-loader-container"));
+            if (app.FindAll(".ergazomenos-listing .fa-square").Any()) app.Find(".ergazomenos-listing div").Click();
+            app.FindAll("button").Single(b => b.TextContent.Contains("Ανάθεση Από Λίστα")).Click();
+        }, TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => app.FindAll("input.k-radio")[1].Change(true), TimeSpan.FromSeconds(30));
+
+        // Monday's shift is cleared for the employee, Tuesday's is kept.
+        app.WaitForAssertion(() => app.FindAll(".k-window tbody .k-multiselect")[0].QuerySelector(".k-clear-value")!.Click(), TimeSpan.FromSeconds(30));
+
+        app.WaitForAssertion(() =>
+        {
+            var cells = app.FindAll(".keli-vardias").Select(c => c.TextContent).ToList();
+            Assert.Contains(cells, c => c.Contains("Πρωινή (0)"));
+            Assert.Contains(cells, c => c.Contains("Πρωινή (1)"));
+        }, TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
     public async Task Each_week_of_the_schedule_shows_its_own_roster()
     {
         await using var ctx = await HrisContext.Start();

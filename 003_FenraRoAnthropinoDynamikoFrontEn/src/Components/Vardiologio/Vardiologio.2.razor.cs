@@ -173,9 +173,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                 return;
             }
 
-            // OrarioVardiaId is read with .Value here, so every cell reached must have a vardia
-            // id; a cell without one makes this throw.
-            var keliaContainigVardies = KeliVardiasVms.Where(keliVm => args.VardiesIds.Contains(keliVm.Dto.OrarioVardiaId!.Value)).ToList();
+            // OrarioVardiaId is read with .Value here only after HasValue, so a cell without a
+            // vardia id is skipped.
+            var keliaContainigVardies = KeliVardiasVms.Where(keliVm => keliVm.Dto.OrarioVardiaId.HasValue && args.VardiesIds.Contains(keliVm.Dto.OrarioVardiaId.Value)).ToList();
 
             if (args.VardiesIds.Any())
             {
@@ -217,10 +217,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                     }
                 }
             }
-            // No Vardies: the given Ergazomenos is removed from the kelia he is assigned to
+            // No Vardies: the given Ergazomenos is removed from the kelia he is assigned to on that day
             else if (args.ErgazomenosId != -1)
             {
-                foreach (var keliVm in keliaContainigVardies.Where(kVm => kVm.Dto.Ergazomenoi.Any(e => e.Id == args.ErgazomenosId) is true))
+                foreach (var keliVm in KeliVardiasVms.Where(kVm => kVm.Dto.Apo.Date == args.Imera.Date && kVm.Dto.Ergazomenoi.Any(e => e.Id == args.ErgazomenosId) is true))
                 {
                     if (_vardiologioStateService.ErgazomenoiSubsetDictionary.TryGetValue(args.ErgazomenosId, out var ergazomenos))
                     {
