@@ -321,9 +321,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
 
         private bool IsKeliInSelectedEvdomada(KeliVardiasVm x)
         {
-            // A cell counts as belonging to the selected week when it starts before
-            // SelectedEvdomada.Triti; cells starting on Triti or later return false.
-            return x.Dto.Apo < SelectedEvdomada.Triti;
+            // A cell counts as belonging to the selected week when it starts on or after
+            // SelectedEvdomada.Deftera and before the Monday that follows.
+            return x.Dto.Apo >= SelectedEvdomada.Deftera && x.Dto.Apo < SelectedEvdomada.Deftera.AddDays(7);
         }
 
         private void CancelVardiaCreation()
