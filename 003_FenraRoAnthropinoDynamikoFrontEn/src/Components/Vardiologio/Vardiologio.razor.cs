@@ -160,6 +160,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                 new (2024, "2024"),
                 new (2025, "2025"),
             };
+            for (var etos = 2026; etos <= SelectedEtos; etos++)
+            {
+                Eti.Add(new (etos, etos.ToString()));
+            }
             // The state service has to exist before the validator, which takes it in its
             // constructor, and before loading the week, which syncs roster slots into it.
             _vardiologioStateService = new VardiologioStateService();
