@@ -168,6 +168,9 @@ public partial class ApofasiKlimakiouDetail
 
             await OnApofasiCreated.InvokeAsync(Model);
         }
+
+        if (Model is not null)
+            _editContext = new EditContext(Model);
     }
 
     private void InitReports()
@@ -233,6 +236,7 @@ public partial class ApofasiKlimakiouDetail
         if (apofasi is not null)
         {
             Model = apofasi;
+            _editContext = new EditContext(Model);
             await OnApofasiUpdated.InvokeAsync(Model);
         }
 
