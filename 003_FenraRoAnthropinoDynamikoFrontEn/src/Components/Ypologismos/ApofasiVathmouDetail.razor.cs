@@ -94,8 +94,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
 
             // The EditContext is created last, so the form renders only after the reason pairs and
             // documents have loaded. BuildRenderTree skips the EditForm while _editContext is
-            // null. It is bound to the Model instance that exists now; assigning a new Model later
-            // does not rebind it.
+            // null. It is bound to the Model instance that exists now; each later assignment of a
+            // new Model rebinds it.
             _editContext = new EditContext(Model);
         }
 
@@ -111,9 +111,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             // text, the comment column width and whether the documents section is shown.
             if (Model.Id != 0)
             {
-                // Model is replaced by the server's copy, but _editContext still points at the
-                // previous instance. Later validation and field tracking therefore run against the
-                // old object, not the new one.
+                // Model is replaced by the server's copy, and _editContext is rebound to it after
+                // the save so later validation and field tracking run against the new object.
                 Model = await ypologismosHttpService.UpdateVathmosApofasi(Model);
                 await OnApofasiUpdated.InvokeAsync(Model);
             }
@@ -128,6 +127,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                 }
                 await OnApofasiCreated.InvokeAsync(Model);
             }
+            if (Model is not null)
+                _editContext = new EditContext(Model);
         }
 
         /// <summary>
@@ -197,6 +198,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
                 // ProtokolloArithmos hides the stamp button, and ProtokolloIsAuto locks the
                 // registry fields on the next render.
                 Model = apofasiProtokollimeniDto;
+                _editContext = new EditContext(Model);
                 await OnApofasiUpdated.InvokeAsync(Model);
             }
 
