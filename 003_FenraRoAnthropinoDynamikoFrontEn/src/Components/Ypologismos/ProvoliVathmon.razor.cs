@@ -34,8 +34,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             get => null;
             // The getter always returns null, so the component keeps only the filtered copy; every
             // assignment replaces EggrafaApofaseonVathmou with the documents whose domain type is
-            // ApofasiVathmou, and a null list throws here.
-            set => EggrafaApofaseonVathmou = value!.Where(e => e.DmsDomainType == ProsopikoDmsDomainTypes.ApofasiVathmou.Name!).ToList();
+            // ApofasiVathmou, and a null list sets it to null.
+            set => EggrafaApofaseonVathmou = value?.Where(e => e.DmsDomainType == ProsopikoDmsDomainTypes.ApofasiVathmou.Name!).ToList();
         }
 
         [Inject]
