@@ -161,6 +161,9 @@ public partial class Ypologismos
             return;
         }
 
+        ApofasiKlimakionMissing = false;
+        ApofasiVathmouMissing = false;
+
         // A current step differing from the calculated one means a step change still needs a
         // decision.
         if (_ypologismosProsopikouErgazomenos.TrexonKlimakioId != _ypologismosProsopikouErgazomenos.KlimakioId)
