@@ -260,9 +260,9 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
                 __builder.OpenComponent<TelerikDatePicker<DateTime?>>(155);
                 __builder.AddAttribute(156, "Class", "form-control");
                 // This "Έως" step-date picker sends the filter name
-                // EosPragmatikiImerominiaLipsiVathmou, which is the same name the grade "Έως"
-                // picker uses further down.
-                __builder.AddAttribute(157, "OnChange", EventCallback.Factory.Create<object>(this, async () => await OnFilterChanged(new PropertyFilter("EosPragmatikiImerominiaLipsiVathmou", EosPragmatikiImerominiaLipsisKlimakiou?.ToString("dd/MM/yyyy")))));
+                // EosPragmatikiImerominiaLipsiKlimakiou, the counterpart of the "Από" step-date
+                // name above.
+                __builder.AddAttribute(157, "OnChange", EventCallback.Factory.Create<object>(this, async () => await OnFilterChanged(new PropertyFilter("EosPragmatikiImerominiaLipsiKlimakiou", EosPragmatikiImerominiaLipsisKlimakiou?.ToString("dd/MM/yyyy")))));
                 __builder.AddAttribute(158, "Value", EosPragmatikiImerominiaLipsisKlimakiou);
                 __builder.AddAttribute(159, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, value => EosPragmatikiImerominiaLipsisKlimakiou = value));
                 __builder.AddAttribute(160, "ValueExpression", (Expression<Func<DateTime?>>)(() => EosPragmatikiImerominiaLipsisKlimakiou));
