@@ -91,7 +91,7 @@ public partial class YpologismosErgazomenoiList : BaseList<YpologismosProsopikou
    public async Task SetRangeFilterPragmatikiImerominiaLipsiKlimakiouEnd(DateTime? v)
    {
       EosPragmatikiImerominiaLipsisKlimakiou = v;
-      await OnFilterChanged(new PropertyFilter("EosPragmatikiImerominiaLipsiVathmou", EosPragmatikiImerominiaLipsisKlimakiou?.ToString("dd/MM/yyyy")));
+      await OnFilterChanged(new PropertyFilter("EosPragmatikiImerominiaLipsiKlimakiou", EosPragmatikiImerominiaLipsisKlimakiou?.ToString("dd/MM/yyyy")));
    }
 
    public async Task SetRangeFilterPragmatikiImerominiaLipsiVathmouStart(DateTime? v)
