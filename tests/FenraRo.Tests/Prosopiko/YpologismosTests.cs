@@ -98,6 +98,18 @@ public class YpologismosTests
     }
 
     [Fact]
+    public async Task A_running_calculation_opens_with_its_progress_so_far()
+    {
+        await using var ctx = await HrisContext.Start();
+        var run = await ctx.Store(Calculations, new { Perigrafi = "Κλιμάκια Απριλίου", Katastasi = 2, LogosYpologismou = 1 });
+        await ctx.Store("YpologismosProsopikouProgress", new { YpologismosProsopikouId = run["Id"], YpologismenoiErgazomenoi = 3, SynoloErgazomenon = 10 });
+
+        var app = ctx.RenderApp($"/YpologismosProsopikou/{run["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Έχουν υπολογισθεί 3 από 10", app.Find(".m-2").TextContent), Wait);
+    }
+
+    [Fact]
     public async Task A_calculation_whose_job_has_ended_opens_completed_with_its_employees_tab_enabled()
     {
         await using var ctx = await HrisContext.Start(withHub: true);

@@ -328,6 +328,12 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
         await _InitializeLists();
 
         await _InitializeModel();
+        // Documents, calculated employees and progress exist only for calculations that have
+        // started and were not cancelled, so they load once the model is known.
+        if (YpologismosProsopikouId.HasValue && IsYpologismeno)
+        {
+            await _LoadEggrafaYpologismou();
+        }
         _InitializeFilters();
 
         await registerToSignalR();
@@ -474,20 +480,6 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
 
     private async Task _InitializeLists()
     {
-        // On the first initialization Model is still null, so the documents are skipped. They load
-        // only when this runs again after _OnSelectedLogosYpologismouChanged, when Model already
-        // holds a saved calculation.
-        if (Model != null && Model.Id > 0)
-        {
-            // Documents, calculated employees and progress exist only for calculations that have
-            // started and were not cancelled. This is the same state test as IsYpologismeno.
-            if (Model.Katastasi != KatastasiYpologismou.Neos &&
-                Model.Katastasi != KatastasiYpologismou.Cancelled)
-            {
-                await _LoadEggrafaYpologismou();
-            }
-        }
-
         Katastaseis = EnumHelper.GetDescriptionsList<KatastasiErgazomenou>();
         LogoiYpologismou = EnumHelper.GetDescriptionsList<LogosYpologismouProsopikou>();
         EksairesiApospasmenonTypes = EnumHelper.GetDescriptionsList<EksairesiApospasmenonSelectionType>();
