@@ -84,10 +84,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // other endpoints in this class.
             string url = $"api/ErgazomenosProsopiko/ErgazomenoiXorisTopothetisiCached/{xorisTopothetisiUniqueDict}";
             var newergazomenoixoristop = await httpSvc.GetJson<List<ErgazomenosProsopikoListDto>>(url, null, toasterShowError);
-            // Add throws if two overlapping calls for the same key both miss the cache and then
-            // both finish. A failed request whose Model is null is still stored, and later calls
-            // get that null without a new request.
-            ergazomenoiXorisTopothetisi.Add(xorisTopothetisiUniqueDict, newergazomenoixoristop.Model);
+            // If two overlapping calls for the same key both miss the cache, the last to finish
+            // wins. A failed request whose Model is null is not stored, so later calls retry.
+            if (newergazomenoixoristop.Model != null)
+                ergazomenoiXorisTopothetisi[xorisTopothetisiUniqueDict] = newergazomenoixoristop.Model;
             return newergazomenoixoristop.Model;
         }
 
