@@ -34,12 +34,18 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // validation errors are not merged into one.
             toasterShowError = (string url, string errorMsg) => {
                 // Single quotes are stripped only for this test, so a body like '["a"]' still
-                // counts as an array. The unstripped text is what gets deserialised below, so a
-                // quoted array reaching this line goes to JsonConvert with its quotes.
+                // counts as an array. Only the outer single quotes are trimmed from the text that
+                // gets deserialised below.
                 if (errorMsg.Replace("'", "").StartsWith("[")) {
-                    // A body that starts with "[" but is not a valid JSON string array makes
-                    // DeserializeObject throw inside the callback, and no toast is shown for it.
-                    List<string> errMsgList = JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    // A body that starts with "[" but is not a valid JSON string array is shown
+                    // as one toast with its raw text.
+                    List<string> errMsgList;
+                    try {
+                        errMsgList = JsonConvert.DeserializeObject<List<string>>(errorMsg.Trim('\''));
+                    } catch (JsonException) {
+                        toaster.Error(errorMsg, "Σφάλμα");
+                        return;
+                    }
                     foreach(string err in errMsgList){
                         // Uses the constructor's toaster parameter rather than the field. Both
                         // refer to the same instance here.
