@@ -52,9 +52,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // remove the entry elsewhere.
             const string cacheKey = "/api/PinakesKlimakion/GetFullSubset";
             List<PinakasKlimakionDto> cachedResult = null;
-            // A missing key and a stored null both lead to a fresh fetch below.
+            // A missing key, a stored null and a stored empty list all lead to a fresh fetch below.
             if (_localStorage.ContainsKey(cacheKey)) { cachedResult = await _localStorage.GetItemAsync<List<PinakasKlimakionDto>>(cacheKey); }
-            if (cachedResult == null)
+            if (cachedResult == null || cachedResult.Count == 0)
             {
                 // Fetches only the first 100 tables with no filter or sort, so any beyond that
                 // never reach the cache.
@@ -69,8 +69,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
                 // A failed or empty response becomes an empty list, so callers never see null.
                 var subsetResult = (await GetListSubset(subsetRequest))?.Data?.ToList() ?? new List<PinakasKlimakionDto>();
 
-                // Even an empty list is stored. A later call then reads a non-null empty list and
-                // does not refetch until the key is removed.
+                // Even an empty list is stored. A later call then reads the empty list and
+                // fetches again.
                 _localStorage.SetItem(cacheKey, subsetResult);
                 cachedResult = subsetResult;
             }
