@@ -58,11 +58,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
 
                 var result = await this.GetListSubset(request);
 
-                // A failed request or missing data gives an empty list, which is still cached, so
-                // later calls return it without asking the server.
+                // A failed request or missing data gives an empty list, which is returned but not
+                // cached, so later calls ask the server again.
                 resultList = result?.Data?.ToList() ?? new List<PinakasVathmonDto>();
 
-                this._localStorage.SetItem(cacheKey, resultList);
+                if (resultList.Count > 0)
+                    this._localStorage.SetItem(cacheKey, resultList);
             }
             return resultList;
         }
