@@ -44,6 +44,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // This reuses the same DTO type as the personnel calculation but on its own channel,
             // so the two progress streams stay separate.
             _hubConnection.On<YpologismosProgressDto>("YpologismosMoriodotiseisProgressed", OnYpologismosMoriodotisisProgressCalled);
+            _hubConnection.On<EnimerosiProgressDto>("CheckKlimakiaProgressed", OnCheckKlimakiaProgressCalled);
             _hubConnection.On<EnimerosiProgressDto>("SisxetisiKladonProgressed", OnSisxetisiKladonProgressCalled);
             _hubConnection.On<EnimerosiProgressDto>("SisxetisiEidikotitonProgressed", OnSisxetisiEidikotitonProgressCalled);
             _hubConnection.On<MazikiAnathesiOrarionProgressDto>("MazikiAnathesiOrarionProgressed", OnMazikiAnathesiOrarionProgressCalled);
@@ -232,7 +233,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
                 return;
             }
 
-            await _hubConnection.InvokeAsync("StartMazikiAllagiKladonEidikotiton");
+            await _hubConnection.InvokeAsync("StartAntlisiOrganogrammatosApoPublicApiApografis");
         }
 
         /// <summary>
