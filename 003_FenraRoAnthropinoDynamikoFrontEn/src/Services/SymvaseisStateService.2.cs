@@ -371,7 +371,7 @@ public class SymvaseisStateService<T> where T : SymvasiMeStoicheiaDto
         {
             if (selectedEidikotitaId != null)
             {
-                var selectedEidikotita = Eidikotites.FirstOrDefault(e => e.Id == selectedEidikotitaId.Value);
+                var selectedEidikotita = EidikotitesKladou.FirstOrDefault(e => e.Id == selectedEidikotitaId.Value);
                 StoicheiaSymvasisDtoForEdit.EidikotitaPerigrafi = selectedEidikotita.Perigrafi;
 
                 var selectedKlados = KladoiMeEidikotites.FirstOrDefault(k => k.Eidikotites.Any(e => e.Id == selectedEidikotitaId.Value));
