@@ -32,9 +32,16 @@ public class UtilitiesHttpService
             // goes to the JSON parser.
             if (errorMsg.Replace("'", "").StartsWith("["))
             {
-                var errList = JsonConvert.DeserializeObject<List<string>>(errorMsg);
-                foreach (var err in errList)
-                    toaster.Error(err, "Σφάλμα");
+                try
+                {
+                    var errList = JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    foreach (var err in errList)
+                        toaster.Error(err, "Σφάλμα");
+                }
+                catch (Newtonsoft.Json.JsonException)
+                {
+                    toaster.Error(errorMsg, "Σφάλμα");
+                }
             }
             else
             {
