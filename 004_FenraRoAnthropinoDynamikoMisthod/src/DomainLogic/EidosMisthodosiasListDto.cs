@@ -20,15 +20,13 @@ public class EidosMisthodosiasListDto : EntityDto<int>
 
     public override bool Equals(object obj)
     {
-        // Equality is by Id only, while the hash uses other fields; two equal instances can hash
-        // differently in sets and dictionary keys.
+        // Equality is by Id only, matching the hash.
         return obj is EidosMisthodosiasListDto && Id == ((EidosMisthodosiasListDto)obj).Id;
     }
 
     public override int GetHashCode()
     {
-        // The hash is built from employer, code and description, so editing any of them changes
-        // the hash of an item already stored.
-        return $"{ErgodotisId}_{KodikosEmfanisis}_{Perigrafi}".GetHashCode();
+        // The hash is built from the Id, the same field used for equality.
+        return Id.GetHashCode();
     }
 }
