@@ -31,9 +31,8 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
 
         public override int GetHashCode()
         {
-            // Built from the display code and name joined by "_". A null part concatenates as
-            // empty.
-            return (this.KodikosEmfanisis + "_" + this.Onoma).GetHashCode();
+            // Built from the Id alone, the same value that Equals compares.
+            return base.Id.GetHashCode();
         }
     }
 }
