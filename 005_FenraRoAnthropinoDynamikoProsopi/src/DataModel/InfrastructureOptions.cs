@@ -1,5 +1,6 @@
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Enums;
+using System.Text.Json.Serialization;
 
 namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 
@@ -20,6 +21,7 @@ public class OrometrisiOptions
     /// <summary>
     /// Holds a secret value read from configuration, so it belongs only in protected configuration.
     /// </summary>
+    [JsonIgnore]
     public string SecretArxeiouOrometrisis { get; set; }
 
     /// <summary>
