@@ -49,14 +49,15 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
             else
             {
                 List<string> perigrafesKatharonYpodiastimaton = new List<string>();
+                List<string> eidiOmadon = new List<string>();
                 // Ordering by Apo keeps the dates inside each group chronological. Groups appear
                 // in the order in which their leave type is first met.
                 foreach (var diastima in kathariaYpodiastimata.OrderBy(d => d.Apo))
                 {
-                    // A group is matched by a prefix match on the description. If one type's
-                    // description is a prefix of another's, the two can fall into the same group.
+                    // A group is matched by the exact leave-type description it was started with.
                     // When the list is empty, the first interval always starts a new group.
-                    var perigrafesDiastimaton = perigrafesKatharonYpodiastimaton.FirstOrDefault(d => d.StartsWith(diastima.EidosAdeiasPerigrafi));
+                    var thesiOmadas = eidiOmadon.IndexOf(diastima.EidosAdeiasPerigrafi);
+                    var perigrafesDiastimaton = thesiOmadas >= 0 ? perigrafesKatharonYpodiastimaton[thesiOmadas] : null;
                     if (perigrafesDiastimaton == null)
                     {
                         // Only the first interval of a group is rendered with the type description
@@ -64,10 +65,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                         // example, "X: a" followed by a second X interval becomes "X: a, b".
                         perigrafesDiastimaton = ((IDiastimaAdeias)diastima).GetDescription(diastima.EidosAdeiasPerigrafi);
                         perigrafesKatharonYpodiastimaton.Add(perigrafesDiastimaton);
+                        eidiOmadon.Add(diastima.EidosAdeiasPerigrafi);
                     }
                     else
                     {
-                        var index = perigrafesKatharonYpodiastimaton.IndexOf(perigrafesDiastimaton);
+                        var index = thesiOmadas;
                         perigrafesDiastimaton += ", " + ((IDiastimaAdeias)diastima).GetDescription();
                         perigrafesKatharonYpodiastimaton[index] = perigrafesDiastimaton;
                     }
