@@ -80,10 +80,9 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         public override int GetHashCode()
         {
 
-            // The hash mixes Id with the fallback identifiers. An unsaved approval and a saved one
-            // that compare equal by employee can therefore hash differently, and hash-based
-            // collections may not treat them as duplicates.
-            return $"{Id}_{AitisiAdeiasId}_{ErgazomenosEgkrisisId}_{ThesiEgkrisisId}_{MonadaPouEgkrineiId}".GetHashCode();
+            // The hash uses only the request, which approvals that compare equal share, so equal
+            // approvals always hash alike.
+            return AitisiAdeiasId.GetHashCode();
         }
     }
 }
