@@ -227,8 +227,10 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                             // the copied end.
                             if (actualDiastimaAnaklisisArxi is AitisiAdeiasDiastimaDto aDiastima)
                             {
-                                // The head part ends at the revocation's start.
-                                aDiastima.Eos = diastima.GetApo();
+                                // The head part ends just before the revocation's start.
+                                aDiastima.Eos = actualDiastimaAnaklisisArxi.Oligoori ?
+                                    diastima.GetApo().AddMinutes(-1) :
+                                    diastima.GetApo().AddDays(-1);
                             }
                             // Head and tail each take the full leftover Diarkeia and
                             // KatharesImeres, not a split of it.
