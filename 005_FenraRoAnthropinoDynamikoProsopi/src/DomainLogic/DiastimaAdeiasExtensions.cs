@@ -475,11 +475,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
             eosOriou = eosOriou.Date;
 
             var anaklisisDiastimata = diastimataListToCheck.Where(d => d.EidosAdeiasId == eidosAdeias.Id && d.Anaklisi);
-            // An interval is taken only when its end date falls within the bounds. Its start is
+            // An interval is taken when any of its dates falls within the bounds. Both ends are
             // clipped below.
             var diastimataChoris = diastimataListToCheck.Where(d => d.EidosAdeiasId == eidosAdeias.Id && d.Anaklisi == false &&
                apoOriou.Date <= d.GetEos().Date &&
-               d.GetEos().Date <= eosOriou.Date);
+               d.GetApo().Date <= eosOriou.Date);
 
             foreach (var diastima in diastimataChoris)
             {
@@ -622,7 +622,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                         // Days are the leave minutes as a share of the shift, rounded to 3 places.
                         // For example, 120 minutes of a 480-minute shift gives 0.25.
                         result.TotalDays = Math.Round((diarkeia / (decimal)totalMinutesVardias), 3);
-                        result.TotalMinutes = (int)totalMinutesVardias;
+                        result.TotalMinutes = (int)diarkeia;
                     }
                     else//an einai Stathero Oligoori 
                     {
