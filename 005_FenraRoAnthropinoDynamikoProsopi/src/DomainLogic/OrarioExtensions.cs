@@ -253,10 +253,12 @@ public static class OrarioExtensions
         DayOfWeek? dayOfWeek = startDate.Value.DayOfWeek;
 
         // Προσπερνάμε μη εργάσιμες ημέρες (π.χ. Σαββατοκύριακο)
-        while (orario.EinaiImeraErgasimiVaseiOrariou(startDate.Value) == false)
+        int checkedDays = 0;
+        while (orario.EinaiImeraErgasimiVaseiOrariou(startDate.Value) == false && checkedDays < 7)
         {
             startDate = startDate.Value.AddDays(-1);
             dayOfWeek = startDate.Value.DayOfWeek;
+            checkedDays++;
         }
 
         return orario.LeptaOrariouImeras(dayOfWeek.Value);
@@ -323,7 +325,7 @@ public static class OrarioExtensions
 
                 // Timed schedules show a start–end range. Weekly-total schedules show hours per
                 // day instead, because they have no start time.
-                string zoneValue = !orario.OrizetaiSanSynoloOronEvdomadiaios() ?
+                string zoneValue = !orario.OrizetaiSanSynoloOronEvdomadiaios() && vardia.OraEnarxis != null ?
                    $"{vardia.OraEnarxis.Value.ToString("hh\\:mm")} - {vardia.OraEnarxis.Value.Add(TimeSpan.FromMinutes(vardia.Lepta)).ToString("hh\\:mm")}" :
                    $"{vardia.ImerisiesOresVardias(orario)} Ώρες (ΕΛΕΥΘΕΡΟ)";
                 

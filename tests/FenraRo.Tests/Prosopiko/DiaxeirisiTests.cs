@@ -402,6 +402,25 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task A_schedule_mixing_timed_and_free_shifts_opens_with_its_warning_and_analysis()
+    {
+        await using var ctx = await HrisContext.Start();
+        var orario = await ctx.Store("Orario", new
+        {
+            Perigrafi = "Μικτό", EidosOrariou = 1, PliresOrario = true,
+            Vardies = new object[]
+            {
+                new { Id = 1, Perigrafi = "Πρωινή", OraEnarxis = "08:00:00", Lepta = 480, ImeresEvdomadas = 31 },
+                new { Id = 2, Perigrafi = "Σαββάτου", OraEnarxis = (string?)null, Lepta = 240, ImeresEvdomadas = 32 }
+            }
+        });
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/Orario/{orario["Id"]}/");
+
+        app.WaitForAssertion(() => Assert.Contains("Δεν επιτρέπεται να υπάρχουν βάρδιες", app.Markup), Wait);
+        Assert.Contains("Σάββατο : 4 Ώρες", app.Markup);
+    }
+
+    [Fact]
     public async Task An_approval_rule_by_position_offers_the_stored_positions_by_title_and_is_listed_with_it()
     {
         await using var ctx = await HrisContext.Start();
