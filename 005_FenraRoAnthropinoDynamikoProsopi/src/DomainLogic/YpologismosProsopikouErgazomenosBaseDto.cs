@@ -524,15 +524,11 @@ public abstract class YpologismosProsopikouErgazomenosBaseDto : EntityDto<int>
     }
 
     /// <summary>
-    /// Uses the Id hash once the row has a positive Id. Before that, it hashes a string such as
-    /// "12_5", built from employee and calculation ids.
+    /// Hashes a string such as "12_5", built from employee and calculation ids, the same fields
+    /// that Equals compares.
     /// </summary>
     public override int GetHashCode()
     {
-        if (Id > 0)
-        {
-            return Id.GetHashCode();
-        }
         return $"{ErgazomenosId}_{YpologismosProsopikouId}".GetHashCode();
     }
 }
