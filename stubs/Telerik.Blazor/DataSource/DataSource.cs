@@ -7,7 +7,7 @@ namespace Telerik.DataSource
 {
     public enum ListSortDirection { Ascending, Descending }
 
-    public enum FilterOperator { IsEqualTo, IsLessThan, IsGreaterThan, Contains }
+    public enum FilterOperator { IsEqualTo, IsLessThan, IsLessThanOrEqualTo, IsGreaterThan, IsGreaterThanOrEqualTo, Contains }
 
     public interface IFilterDescriptor { }
 
@@ -102,6 +102,8 @@ namespace Telerik.DataSource
             FilterOperator.Contains => (value?.ToString() ?? "").Contains(filterValue?.ToString() ?? "", StringComparison.CurrentCultureIgnoreCase),
             FilterOperator.IsLessThan => value != null && Compare(value, filterValue) < 0,
             FilterOperator.IsGreaterThan => value != null && Compare(value, filterValue) > 0,
+            FilterOperator.IsLessThanOrEqualTo => value != null && Compare(value, filterValue) <= 0,
+            FilterOperator.IsGreaterThanOrEqualTo => value != null && Compare(value, filterValue) >= 0,
             _ => Compare(value, filterValue) == 0
         };
     }

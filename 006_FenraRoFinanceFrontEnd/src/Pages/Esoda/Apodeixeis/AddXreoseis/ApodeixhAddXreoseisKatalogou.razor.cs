@@ -269,7 +269,7 @@ public partial class ApodeixhAddXreoseisKatalogou
                 var hmLixiApoFilter = new FilterDescriptor
                 {
                     Member = "HmerominiaLixis",
-                    Operator = FilterOperator.IsGreaterThan,
+                    Operator = FilterOperator.IsGreaterThanOrEqualTo,
                     Value = Filters.HmerominiaLixisApo.Value,
                     MemberType = typeof(DateTime?)
                 };
@@ -281,7 +281,7 @@ public partial class ApodeixhAddXreoseisKatalogou
                 var hmLixiEosFilter = new FilterDescriptor
                 {
                     Member = "HmerominiaLixis",
-                    Operator = FilterOperator.IsLessThan,
+                    Operator = FilterOperator.IsLessThanOrEqualTo,
                     Value = Filters.HmerominiaLixisEos.Value,
                     MemberType = typeof(DateTime?)
                 };
