@@ -100,6 +100,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.AddXreoseis
                 // from the selection.
                 SelectedChreoseis = Chreoseis.Where(x => SelectedChreoseis.Select(c => c.OikothenID)
                     .Contains(x.OikothenID)).ToList();
+                Filters.PosoEispraxhs = SelectedChreoseis.Select(x => x.PosoOikothen).Sum();
 
                 // Only the first non-empty result is kept here; later searches do not overwrite
                 // it.
