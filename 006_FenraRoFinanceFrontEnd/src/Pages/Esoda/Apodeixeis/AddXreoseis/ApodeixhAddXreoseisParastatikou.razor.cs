@@ -471,6 +471,7 @@ public class ApodeixhAddXreoseisParastatikou : AbstractDetectionStrategyComponen
         // result. A selected charge that a filter now hides is dropped from the selection. It is
         // matched by ID rather than by reference, because the reload returns new objects.
         SelectedChreoseis = Chreoseis.Where(x => SelectedChreoseis.Select(c => c.ID).Contains(x.ID)).ToList();
+        PosoEispraxhs = SelectedChreoseis.Select(x => x.Ypoloipo).Sum();
 
         // DataKatalogou is filled only on the first load that returns rows. Later filtered
         // searches do not overwrite it, so it keeps the unfiltered list.
