@@ -83,6 +83,39 @@ public class EsodaTests
         Assert.Equal((int)ka["Id"], (int)receipt["Eggrafes"].Single()["KAID"]);
     }
 
+    // A new receipt saved and then saved again on its page is updated the second time: one receipt is stored.
+    [Fact]
+    public async Task New_receipt_saved_twice_is_updated_the_second_time()
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("ypaliloi", new { Onoma = "Ελένη", Epitheto = "Νικολάου" });
+        await ctx.Store("SeiresApodeixeon", new { SeiraId = 5, Perigrafi = "ΑΠ-Α", IsPos = false });
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, PosostoFpa = 24m, PosoFpa = 24m, SinolikoPoso = 124m, XreosiId = (long?)null } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/apodeixeis/0");
+        await app.Act(() => app.Find("input[name=OfeiletisWriteEponymia]"), e => e.Change("Πλατεία"));
+        app.WaitForAssertion(() => Assert.Equal("Κ-7", app.Find("input[name=OfeiletisWriteKodikos]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("button[title=Παραστατικό]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        await app.Pick("TroposEispraxhsId", "Μετρητά");
+        foreach (var (text, toast) in new[] { ("Μίσθωμα Μαρτίου", "Η απόδειξη δημιουργήθηκε επιτυχώς"), ("Μίσθωμα Απριλίου", "Η απόδειξη ενημερώθηκε επιτυχώς") })
+        {
+            await app.Act(() => app.Find("textarea[name=Aitiologia]"), e => e.Change(text));
+            await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
+            app.WaitForAssertion(() => Assert.Contains(toast, app.Markup), TimeSpan.FromSeconds(30));
+        }
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/apodeixeisesodon"), s => s.Contains("Μίσθωμα Απριλίου"));
+        Assert.Equal("Μίσθωμα Απριλίου", (string)Newtonsoft.Json.Linq.JArray.Parse(saved).Single()["Aitiologia"]);
+    }
+
     // The receipt's Οίκοθεν picker lists the debtor's stored οίκοθεν, and the one chosen brings its charges.
     [Fact]
     public async Task Receipt_takes_the_charges_of_a_stored_oikothen()

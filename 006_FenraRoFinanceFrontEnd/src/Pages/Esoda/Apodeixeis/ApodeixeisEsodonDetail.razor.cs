@@ -527,6 +527,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         {
             var ofeilethsDto = await OfeiletesHttpService.GetByID(xreoseis.First().OfeilethsID);
             OfeilethsModel = new OfeilethsBasicViewModel(ofeilethsDto);
+            OnOfeilethsChanged(OfeilethsModel);
         }
 
 
@@ -653,7 +654,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
                     Model.SeiraId = (int) ApodeixhOptions.PosSeiraID;
                 }
 
-                OnSeiraChanged(Model.SeiraId);
+                OnSeiraChanged();
             }
         }
     }
@@ -851,13 +852,13 @@ public class ApodeixeisEsodonDetail : ComponentBase
     }
 
     /// <summary>
-    /// Order matters. An id of 0 is always New, even if the model says invalid. Invalid or
+    /// Order matters. A route id of 0 with an unsaved model is always New, even if the model says invalid. Invalid or
     /// cancelling receipts, and receipts linked to a Grammatio with an id above 0, are ReadOnly.
     /// Anything else is Edit.
     /// </summary>
     private ApodeixhFormStateEnum GetFormState()
     {
-        if (ApodeixhId == 0)
+        if (ApodeixhId == 0 && Model.Id <= 0)
         {
             return ApodeixhFormStateEnum.New;
         }
