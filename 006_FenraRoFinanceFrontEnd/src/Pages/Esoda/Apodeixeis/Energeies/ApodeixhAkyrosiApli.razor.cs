@@ -182,13 +182,22 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.Energeies
                 // flight, since the handler is not awaited by the event system.
                 IsLoading = true;
                 StateHasChanged();
-                var response = await ApodeixeisHttpService.Akyrosi((int)ApodeixhId, AkyrosiOptions);
-                // The overlay is cleared before OnComplete so the parent receives the response
-                // with this dialog no longer in its loading state.
-                IsLoading = false;
-                StateHasChanged();
+                try
+                {
+                    var response = await ApodeixeisHttpService.Akyrosi((int)ApodeixhId, AkyrosiOptions);
+                    // The overlay is cleared before OnComplete so the parent receives the response
+                    // with this dialog no longer in its loading state.
+                    IsLoading = false;
+                    StateHasChanged();
 
-                await OnComplete.InvokeAsync(response);
+                    await OnComplete.InvokeAsync(response);
+                }
+                catch (Exception ex)
+                {
+                    IsLoading = false;
+                    this.AkirosiValidationErrors = $"<ul><li>{System.Net.WebUtility.HtmlEncode(ex.Message)}</li></ul>";
+                    StateHasChanged();
+                }
             }
             else
             {
