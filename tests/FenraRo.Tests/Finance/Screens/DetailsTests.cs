@@ -58,6 +58,22 @@ public class DetailsTests
         Assert.Contains("Καφενείο Η Νέα Πλατεία", saved);
     }
 
+    // The debtor's comments typed in its form are stored on save.
+    [Fact]
+    public async Task Debtor_detail_saves_the_typed_comments()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var katigoria = await ctx.Store("KatigoriesOfeileton", new { Perigrafi = "Επιχειρήσεις" });
+        var stored = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία", DoyId = 3, KatigoriaId = katigoria["Id"] });
+
+        var app = ctx.OpenFromHome($"/esoda/ofeiletes/{stored["Id"]}");
+        await app.Act(() => app.Find("textarea[name=GenikaSxolia]"), e => e.Change("Πληρώνει στο ταμείο"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Αποθήκευση").Click());
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync($"api/ofeiletes/GetOfeilethsDtoById/{stored["Id"]}"), s => s.Contains("Πληρώνει στο ταμείο"));
+        Assert.Contains("Πληρώνει στο ταμείο", saved);
+    }
+
     // A new debtor saved in the list's window, then changed and saved again there, is updated: one debtor holds the change.
     [Fact]
     public async Task New_debtor_saved_twice_in_its_window_stays_one_debtor()

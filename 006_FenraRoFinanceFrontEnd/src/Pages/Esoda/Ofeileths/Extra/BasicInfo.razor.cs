@@ -340,13 +340,13 @@ public class BasicInfo : ComponentBase
         builder.OpenElement(370, "div");
         builder.AddAttribute(371, "class", "form-group col-12 col-md-6");
         builder.AddMarkupContent(372, "<label>Ειδικά Σχόλια</label>");
-        AddTextArea(builder, 373, "EidikaSxolia", readOnly, Model.EidikaSxolia);
+        AddTextArea(builder, 373, "EidikaSxolia", readOnly, Model.EidikaSxolia, value => Model.EidikaSxolia = value);
         builder.CloseElement();
 
         builder.OpenElement(381, "div");
         builder.AddAttribute(382, "class", "form-group col-12 col-md-6");
         builder.AddMarkupContent(383, "<label>Γενικά Σχόλια</label>");
-        AddTextArea(builder, 384, "GenikaSxolia", readOnly, Model.GenikaSxolia);
+        AddTextArea(builder, 384, "GenikaSxolia", readOnly, Model.GenikaSxolia, value => Model.GenikaSxolia = value);
         builder.CloseElement();
 
         builder.CloseElement();
@@ -487,9 +487,10 @@ public class BasicInfo : ComponentBase
     }
 
     /// <summary>
-    /// The textarea is filled from content once per render.
+    /// A bound textarea that uses sequence numbers sequence through sequence+7 and writes changes
+    /// back through the setter.
     /// </summary>
-    private static void AddTextArea(RenderTreeBuilder builder, int sequence, string name, bool readOnly, string content)
+    private void AddTextArea(RenderTreeBuilder builder, int sequence, string name, bool readOnly, string content, Action<string> setter)
     {
         builder.OpenElement(sequence, "textarea");
         builder.AddAttribute(sequence + 1, "name", name);
@@ -497,7 +498,9 @@ public class BasicInfo : ComponentBase
         builder.AddAttribute(sequence + 3, "rows", "4");
         builder.AddAttribute(sequence + 4, "cols", "50");
         builder.AddAttribute(sequence + 5, "disabled", readOnly);
-        builder.AddContent(sequence + 6, content);
+        builder.AddAttribute(sequence + 6, "value", BindConverter.FormatValue(content));
+        builder.AddAttribute(sequence + 7, "onchange", EventCallback.Factory.CreateBinder(this, setter, content));
+        builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
     }
 
