@@ -32,6 +32,7 @@ public class GrammatiaEispraxis : ComponentBase
     private List<GrammatiaOfeiletiStatsDto> SelectedStats { get; set; }
     private bool IsLoading { get; set; }
     private short? SelectedKatastasiId { get; set; }
+    private bool EtiXrisisCounted { get; set; }
     protected override async Task OnInitializedAsync()
     {
         // The default year comes from the client's current fiscal year; it picks the starting
@@ -57,11 +58,11 @@ public class GrammatiaEispraxis : ComponentBase
     }
     /// <summary>
     /// Appends each year's total CountG to its label, then selects the rows of the chosen year.
-    /// Labels are rewritten in place on every call, so a second call gives "2023 (5) (5)".
+    /// Labels are rewritten in place on the first call only; later calls just reselect rows.
     /// </summary>
     private void OnSelectedEtosXrisisChanged()
     {
-        if (EtiXrisis.Any())
+        if (EtiXrisis.Any() && !this.EtiXrisisCounted)
         {
             foreach (var etos in EtiXrisis)
             {
@@ -80,6 +81,8 @@ public class GrammatiaEispraxis : ComponentBase
 
                 etos.Etos = $"{etos.Etos} ({count})";
             }
+
+            this.EtiXrisisCounted = true;
         }
 
         // Empty when the chosen year has no rows, which shows the grid's no-data template.
