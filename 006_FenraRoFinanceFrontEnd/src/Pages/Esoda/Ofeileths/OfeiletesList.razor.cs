@@ -112,8 +112,18 @@ public class OfeiletesList : BaseEntityComponentList<OfeilethsDto>
                 ids += item.Id + ",";
             }
 
-            // Unlike single delete, the response is not checked here and the grid is not reloaded.
-            await OfeiletesHttpSrv.MassDelete(ids.TrimEnd(','));
+            // As with single delete, on success the selection is cleared and the grid is reloaded;
+            // otherwise the server message is shown.
+            var resp = await OfeiletesHttpSrv.MassDelete(ids.TrimEnd(','));
+            if (resp.StatusCode == MethodStatusCode.Success)
+            {
+                SelectedItems = new List<OfeilethsDto>();
+                await ListViewer.LoadSubset();
+            }
+            else
+            {
+                ToasterSrv.Error(resp.Message);
+            }
         }
     }
 
