@@ -1059,7 +1059,9 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
                 windowContent.AddAttribute(121, "class", "form-control");
                 windowContent.AddAttribute(122, "rows", "4");
                 windowContent.AddAttribute(123, "cols", "10");
-                windowContent.AddContent(124, Model.SxoliaApenergopoihshs);
+                windowContent.AddAttribute(124, "value", BindConverter.FormatValue(Model.SxoliaApenergopoihshs));
+                windowContent.AddAttribute(169, "onchange", EventCallback.Factory.CreateBinder(this, value => Model.SxoliaApenergopoihshs = value, Model.SxoliaApenergopoihshs));
+                windowContent.SetUpdatesAttributeName("value");
                 windowContent.CloseElement();
                 windowContent.CloseElement();
                 windowContent.CloseElement();
