@@ -338,8 +338,16 @@ public partial class OikothenDetail : ComponentBase
         StateHasChanged();
 
         var result = (await OikothenApiSrv.AkyrosiOikothen(Model.Id));
-        // The status code is not checked here, and Model is replaced by whatever item the call
-        // returns.
+        // On failure or a missing item, the current Model is kept and the error is shown.
+        if (result?.StatusCode != MethodStatusCode.Success || result.Item == null)
+        {
+            IsLoading = false;
+            StateHasChanged();
+            // A failed call returns no response; the service has already shown its error.
+            if (result != null)
+                ToasterSrv.Error(result.Message);
+            return;
+        }
         Model      = result.Item;
 
         IsEditDisabled = Model.ApodeixhId.HasValue || Model.EinaiEgkyro == false || Model.IsAkyrotiko == true;
@@ -356,7 +364,7 @@ public partial class OikothenDetail : ComponentBase
         {
             AkyromenoOikothenId = Model.Id,
             ProeretikiPerigrafi = "",
-            YpalilosID          = OikothenOptions.EkdotisID ?? Model.YpiresiaId
+            YpalilosID          = OikothenOptions.EkdotisID ?? Model.YpalilosId!.Value
         };
 
         IsLoading = true;
@@ -366,9 +374,11 @@ public partial class OikothenDetail : ComponentBase
         if (result.StatusCode == MethodStatusCode.Success)
         {
             // On success the page reloads the record through LoadModel. LoadModel does not reset
-            // IsLoading, so it stays true afterwards.
+            // IsLoading, so it is reset here afterwards.
             await LoadModel();
             LoadEnergeiesMenu();
+            IsLoading = false;
+            StateHasChanged();
         }
         else
         {
@@ -533,6 +543,15 @@ public partial class OikothenDetail : ComponentBase
 
 
             var savedOikothen = await OikothenApiSrv.Save(saveReq);
+            if (savedOikothen?.StatusCode != MethodStatusCode.Success || savedOikothen.Item == null)
+            {
+                IsLoading = false;
+                StateHasChanged();
+                // A failed call returns no response; the service has already shown its error.
+                if (savedOikothen != null)
+                    ToasterSrv.Error(savedOikothen.Message);
+                return;
+            }
 
             Model = savedOikothen.Item;
             // A new record is reloaded by its saved Id from now on (after the receipt dialog closes).
