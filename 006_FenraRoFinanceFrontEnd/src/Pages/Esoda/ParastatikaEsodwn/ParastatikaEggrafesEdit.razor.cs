@@ -301,7 +301,7 @@ public class ParastatikoEggrafesEdit : ComponentBase
 
         AddNumericField(builder, 31, "Τιμή Μονάδας", "form-group col-md-2 col-sm-12",
             SelectedItem.Axia, () => SelectedItem.Axia,
-            val => OnPosaChanged((decimal)val, SelectedItem, "Axia"), 2, "C");
+            val => { if (val == null) { SelectedItem.Axia = null; OnPosotitaChanged(SelectedItem.Posotita, SelectedItem); } else OnPosaChanged((decimal)val, SelectedItem, "Axia"); }, 2, "C");
         AddNumericField(builder, 32, "Ποσότητα", "form-group col-md-2 col-sm-12",
             SelectedItem.Posotita, () => SelectedItem.Posotita,
             val => OnPosotitaChanged((decimal)val, SelectedItem), 4);
