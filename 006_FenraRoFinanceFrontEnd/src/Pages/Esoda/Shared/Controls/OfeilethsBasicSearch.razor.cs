@@ -58,7 +58,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Shared.Controls
         {
             // Each filter property's name becomes the filter key, so renaming a property changes
             // what is sent.
-            List<KeyValuePair<string, object>> objFilters = DefaultFilters?.GetType()?.GetProperties()?.Select(x => new KeyValuePair<string, object>(x.Name, x.GetValue(DefaultFilters)))?.ToList();
+            List<KeyValuePair<string, object>> objFilters = DefaultFilters?.GetType()?.GetProperties()?.Select(x => new KeyValuePair<string, object>(x.Name, x.GetValue(DefaultFilters)))?.ToList() ?? new List<KeyValuePair<string, object>>();
             // Only null values are dropped; an empty string is still sent as a filter.
             SubsetRequest.Filters = objFilters.Where(x => x.Value != null).Select(x => new PropertyFilter(x.Key, x.Value.ToString())).ToList();
         }
