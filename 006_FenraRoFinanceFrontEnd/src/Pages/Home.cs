@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using FenraRo.Finance.Core.Abstractions.Proypologismos.Apologismos;
 using FenraRo.Finance.FrontEnd.Services.Http;
@@ -123,9 +124,9 @@ public class Home : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         await base.OnInitializedAsync();
-        // The year is fixed, so the chart shows the same year regardless of when it is viewed. An
+        // The year is the current year at the time the page is viewed. An
         // exception from the call fails initialization and the chart never appears.
-        ApologismosEsodonResponseDto = await ApologismosHttpService.GetApologismoEsodonGrouped("2023");
+        ApologismosEsodonResponseDto = await ApologismosHttpService.GetApologismoEsodonGrouped(DateTime.Today.Year.ToString());
         // This forces a re-render with the loaded data once the await completes.
         StateHasChanged();
     }
