@@ -17,6 +17,7 @@ using FenraRo.Core.Models.Enums;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using System.IO;
+using System.Globalization;
 
 namespace FenraRo.Finance.FrontEnd.Pages;
 [Authorize]
@@ -149,15 +150,15 @@ public class Rythmiseis : ComponentBase
                 switch (option.ConfigurationType)
                 {
                     case MetaTypeEnum.Number:
-                        // The value stays a string end to end. With Decimals set to 0 the box
+                        // The box edits a number that is parsed from the stored string. With Decimals set to 0 the box
                         // edits whole numbers, while the DTO keeps its text form.
-                        builder.OpenComponent<TelerikNumericTextBox<string>>(56);
+                        builder.OpenComponent<TelerikNumericTextBox<decimal?>>(56);
                         builder.AddComponentParameter(57, "Class", " ");
                         builder.AddComponentParameter(58, "Arrows", false);
                         builder.AddComponentParameter(59, "Decimals", 0);
-                        builder.AddComponentParameter(60, "Value", option.Value);
-                        builder.AddComponentParameter(61, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { option.Value = value; }));
-                        builder.AddComponentParameter(62, "ValueExpression", (Expression<Func<string>>)(() => option.Value));
+                        builder.AddComponentParameter(60, "Value", ParseNumber(option.Value));
+                        builder.AddComponentParameter(61, "ValueChanged", EventCallback.Factory.Create<decimal?>(this, value => { option.Value = value?.ToString(CultureInfo.InvariantCulture); }));
+                        builder.AddComponentParameter(62, "ValueExpression", (Expression<Func<decimal?>>)(() => ParseNumber(option.Value)));
                         builder.CloseComponent();
                         break;
 
@@ -343,6 +344,11 @@ public class Rythmiseis : ComponentBase
         await configurationApiService.UpdateAllOptions(ConfigurationGroup);
         IsLoading = false;
         StateHasChanged();
+    }
+
+    private static decimal? ParseNumber(string value)
+    {
+        return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : (decimal?)null;
     }
 
     private void OnCheckBoxButtonClicked(ConfigurationOptionDto option)
