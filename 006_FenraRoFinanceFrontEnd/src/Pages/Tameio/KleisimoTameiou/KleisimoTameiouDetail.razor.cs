@@ -157,9 +157,8 @@ public partial class KleisimoTameiouDetail(){
             }
             else
             {
-                // The flag opens the receipts-list window, which the markup hides until
-                // GrammatioId has a value, so on a new closing nothing visible opens here.
-                IsApodeixeisModalOpen = true;
+                // With no stray cash entries, the receipt picker opens directly.
+                IsSelectApodeixeisModalOpen = true;
             }
         }
 
