@@ -101,9 +101,10 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.MetraEispraxhs
                 // component from the tree entirely.
                 builder.OpenComponent<TelerikWindow>(11);
                 builder.AddComponentParameter(12, "Modal", true);
-                // Visible is passed one way only, so the Close action does not reset
-                // IsModalAddOfeiletesVisible here; only OnSelectEggrafes sets it back to false.
+                // Visible is bound both ways, so the Close action resets IsModalAddOfeiletesVisible
+                // through VisibleChanged; OnSelectEggrafes also sets it back to false.
                 builder.AddComponentParameter(13, "Visible", IsModalAddOfeiletesVisible);
+                builder.AddComponentParameter(20, "VisibleChanged", EventCallback.Factory.Create<bool>(this, v => IsModalAddOfeiletesVisible = v));
                 builder.AddComponentParameter(14, "Width", "95%");
                 builder.AddComponentParameter(15, "Height", "95%");
                 builder.AddComponentParameter(16, "Draggable", false);
