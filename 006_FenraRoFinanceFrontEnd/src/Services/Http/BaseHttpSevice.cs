@@ -20,9 +20,9 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 
 		public async Task<ICollection<T>> GetAll<T>()
 		{
-			// Adds a leading slash, so a baseUrl ending in "/" yields a double slash, for example
-			// "/api/apodeixeisesodon//GetAll".
-			var url = baseUrl + "/GetAll";
+			// Trims any trailing "/" from baseUrl before adding "/GetAll", so the path keeps a
+			// single separator, for example "/api/apodeixeisesodon/GetAll".
+			var url = baseUrl.TrimEnd('/') + "/GetAll";
 			var data = await _crudHttpClient.GetJson<ICollection<T>>(url);
 			return data;
 		}
