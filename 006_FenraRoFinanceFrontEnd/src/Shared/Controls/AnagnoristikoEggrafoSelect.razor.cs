@@ -34,9 +34,9 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
                 __builder.OpenComponent<TelerikDropDownList<EidosAnagnoristikouEggrafouDto, short?>>(2);
                 __builder.AddComponentParameter(3, "Id", "AnagnoristikoEggrafoSelect");
                 __builder.AddComponentParameter(4, "Value", Id);
-                // id.Value throws if the list ever reports null; SetValue's null branch is reached
-                // only from direct calls.
-                __builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<short?>(this, (short? id) => SetValue(id.Value)));
+                // The reported value is resolved against Items and applied asynchronously; a null
+                // value resolves no item.
+                __builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<short?>(this, (short? id) => SetValuesAsync(Items?.FirstOrDefault(x => x.Id == id))));
                 __builder.AddComponentParameter(6, "ValueExpression", (Expression<Func<short?>>)(() => Id));
                 __builder.AddComponentParameter(7, "Class", "w-100");
                 __builder.AddComponentParameter(8, "Data", Items);
@@ -112,11 +112,13 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
             this.StateHasChanged();
 
             // When the cache already has data, the method returns early after adding the empty
-            // option without clearing IsLoading, so the loader state stays as it was.
+            // option and clearing IsLoading.
             Items = dataSrv.Get();
             if (Items?.Any() == true)
             {
                 this.AddNullOption();
+                IsLoading = false;
+                this.StateHasChanged();
                 return;
             }
             else
