@@ -34,9 +34,9 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
                 __builder.OpenComponent<TelerikDropDownList<DimotikoDiamerismaDto, int>>(2);
                 __builder.AddComponentParameter(3, "Id", "DDSelect");
                 __builder.AddComponentParameter(4, "Value", Id);
-                // The non-null int is passed to SetValue, so the null branch there is reached only
-                // when SetValue is called directly.
-                __builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<int>(this, (int id) => SetValue(id)));
+                // The non-null int is resolved to its item and awaited through SetValuesAsync, so the
+                // null branch in SetValue is reached only when SetValue is called directly.
+                __builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<int>(this, (int id) => SetValuesAsync(Items?.FirstOrDefault(x => x.Id == id))));
                 __builder.AddComponentParameter(6, "ValueExpression", (Expression<Func<int>>)(() => Id));
                 __builder.AddComponentParameter(7, "Class", "w-100");
                 __builder.AddComponentParameter(8, "Data", Items);
@@ -107,21 +107,20 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
             this.StateHasChanged();
             Items = dataSrv.Get();
             
-            // A cache hit returns before the name-to-Id lookup below, and IsLoading stays true
-            // with no further render.
-            if (Items?.Any() == true)
-                return;
-
-            var request = await apiSrv.GetAll();
-            // A failed or null response keeps whatever the cache returned and does not overwrite
-            // the cache.
-            if (request != null && request.IsSuccess)
+            // A cache hit skips the server fetch below.
+            if (Items?.Any() != true)
             {
-                Items = request.Items;
-                dataSrv.Set(Items);
+                var request = await apiSrv.GetAll();
+                // A failed or null response keeps whatever the cache returned and does not overwrite
+                // the cache.
+                if (request != null && request.IsSuccess)
+                {
+                    Items = request.Items;
+                    dataSrv.Set(Items);
+                }
             }
             
-            // When loading from the server, the Id is restored from a description already bound by
+            // After loading, the Id is restored from a description already bound by
             // the parent, e.g. Perigrafi "X" sets Id to the Id of the entry named "X".
             if (!string.IsNullOrWhiteSpace(Perigrafi))
             {
