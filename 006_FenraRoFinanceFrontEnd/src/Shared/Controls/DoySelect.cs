@@ -39,7 +39,7 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
                     {
                         // A cleared selection arrives here as null and goes through the same path,
                         // so bound parents still see the change.
-                        SetValue(id);
+                        return SetValue(id);
                     }));
                 __builder.AddComponentParameter(6, "ValueExpression", (System.Linq.Expressions.Expression<Func<int?>>)(() => Id));
                 __builder.AddComponentParameter(7, "Class", "w-100");
@@ -65,25 +65,21 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
         }
 
         /// <summary>
-        /// Blocks on SetValuesAsync so the synchronous dropdown callback can run it. Every path of
-        /// that method completes without awaiting anything except the change callbacks.
+        /// Awaits SetValuesAsync, so the dropdown callback completes once the change callbacks have
+        /// run.
         /// </summary>
-        public void SetValue(int? id)
+        public async Task SetValue(int? id)
         {
             if (id != null)
             {
                 // If the id is not in Items, item is null and SetValuesAsync falls back to the
                 // current Id and Perigrafi.
                 var item = Items?.FirstOrDefault(x => x.Id == id);
-                SetValuesAsync(item)
-                    .GetAwaiter()
-                    .GetResult();
+                await SetValuesAsync(item);
             }
             else
             {
-                SetValuesAsync(null)
-                    .GetAwaiter()
-                    .GetResult();
+                await SetValuesAsync(null);
             }
         }
 
@@ -104,7 +100,7 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
 
             // Matches on Id when one is set, otherwise on an exact Perigrafi match. Either key
             // alone is enough to restore a selection.
-            Item = Items?.FirstOrDefault(x => (Id!=null && x.Id == Id) || x.Perigrafi == Perigrafi);
+            Item = Items?.FirstOrDefault(x => Id != null ? x.Id == Id : x.Perigrafi == Perigrafi);
             // Id and Perigrafi are reset from the match, so an unmatched key clears both without
             // raising any change event.
             Id = Item?.Id;
