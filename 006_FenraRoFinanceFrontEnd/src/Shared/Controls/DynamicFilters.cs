@@ -316,24 +316,24 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                 switch (filterType)
                 {
                     case "long":
-                        // Convert throws on text that does not parse or is out of range, for
-                        // example "40000" for a short.
-                        filter.Value = Convert.ToInt64(args.Value);
+                        // Text that does not parse or is out of range, for example "40000" for a
+                        // short, leaves no value.
+                        filter.Value = long.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var longValue) ? (object)longValue : null;
                         break;
                     case "short":
-                        filter.Value = Convert.ToInt16(args.Value);
+                        filter.Value = short.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var shortValue) ? (object)shortValue : null;
                         break;
                     case "int":
-                        filter.Value = Convert.ToInt32(args.Value);
+                        filter.Value = int.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var intValue) ? (object)intValue : null;
                         break;
                     case "float":
-                        filter.Value = Convert.ToSingle(args.Value);
+                        filter.Value = Convert.ToSingle(args.Value, CultureInfo.InvariantCulture);
                         break;
                     case "double":
-                        filter.Value = Convert.ToDouble(args.Value);
+                        filter.Value = Convert.ToDouble(args.Value, CultureInfo.InvariantCulture);
                         break;
                     case "decimal":
-                        filter.Value = Convert.ToDecimal(args.Value);
+                        filter.Value = Convert.ToDecimal(args.Value, CultureInfo.InvariantCulture);
                         break;
                     default:
                         // Text, char and unknown types keep the raw string.
