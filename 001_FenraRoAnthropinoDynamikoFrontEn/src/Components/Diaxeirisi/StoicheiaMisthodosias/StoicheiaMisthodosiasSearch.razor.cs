@@ -79,6 +79,8 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
 
     private CancellationTokenSource TokenSource = new CancellationTokenSource();
 
+    private readonly SemaphoreSlim LoadLock = new SemaphoreSlim(1, 1);
+
     protected override void OnInitialized()
     {
         InitializeSubset();
@@ -191,27 +193,32 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
     }
     protected async Task LoadSubset()
     {
-        // A call made while a load is running returns at once and keeps the previous Subset and
-        // StoicheiaProtypa.
-        if (IsLoadingStoicheiaProtypa)
-            return;
-
+        // A call made while a load is running waits for it to finish, then fetches its own
+        // request.
+        var request = SubsetRequest;
+        await LoadLock.WaitAsync();
         IsLoadingStoicheiaProtypa = true;
+        try
+        {
+            // Every load asks the server to sort by Syntomografia.
+            request.Sorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.Syntomografia), false));
 
-        // Every load asks the server to sort by Syntomografia.
-        SubsetRequest.Sorts.Add(new PropertySort(nameof(StoicheioMisthodosiasProtypoListDto.Syntomografia), false));
+            Subset = await StoicheiaMisthodosiasHttpService.GetListSubset(request);
 
-        Subset = await StoicheiaMisthodosiasHttpService.GetListSubset(SubsetRequest);
+            TotalStoicheiaProtypa = Subset.TotalLength;
 
-        TotalStoicheiaProtypa = Subset.TotalLength;
+            // Display text is "group - code - abbreviation", or "group -  abbreviation" when there is
+            // no code.
+            StoicheiaProtypa = Subset.Data.Select(x => new Pair<int?, string>(
+                new int?(x.Id),
+                $"{x.TyposOmadasStoicheiouMisthodosias.GetDescription()} - {(x.KodikosTaldevel.HasValue ? $"{x.KodikosTaldevel} -" : "")} {x.Syntomografia}")).ToList();
+        }
+        finally
+        {
+            IsLoadingStoicheiaProtypa = false;
+            LoadLock.Release();
+        }
 
-        // Display text is "group - code - abbreviation", or "group -  abbreviation" when there is
-        // no code.
-        StoicheiaProtypa = Subset.Data.Select(x => new Pair<int?, string>(
-            new int?(x.Id),
-            $"{x.TyposOmadasStoicheiouMisthodosias.GetDescription()} - {(x.KodikosTaldevel.HasValue ? $"{x.KodikosTaldevel} -" : "")} {x.Syntomografia}")).ToList();
-
-        IsLoadingStoicheiaProtypa = false;
         this.StateHasChanged();
     }
 
