@@ -72,6 +72,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
 
         protected virtual Subset<IkaPaketoKalypsisListDto> Subset { get; set; }
         private bool IsLoading = false;
+        private readonly SemaphoreSlim LoadLock = new SemaphoreSlim(1, 1);
 
         protected override void OnInitialized()
         {
@@ -111,18 +112,24 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
 
         protected async Task LoadSubset()
         {
-            // A read that arrives while a load is pending returns at once, and the caller then
-            // reuses the previous Paketa.
-            if (IsLoading) return;
-
+            // A read that arrives while a load is pending waits for it to finish, then fetches its
+            // own request.
+            var request = SubsetRequest;
+            await LoadLock.WaitAsync();
             IsLoading = true;
-            Subset = await IkaHttpService.GetIkaPaketaKalypsisSubset(SubsetRequest);
-            TotalPaketa = Subset.TotalLength;
-            // Display text is "Kodikos-Perigrafi", with the description passed through TrimLektiko
-            // at count 100.
-            Paketa = Subset.Data.Select(x => new Pair<int, string>(x.Id, $"{x.Kodikos}-{UIUtils.TrimLektiko(x.Perigrafi, trimAtLength: 100)}")).ToList();
-
-            IsLoading = false;
+            try
+            {
+                Subset = await IkaHttpService.GetIkaPaketaKalypsisSubset(request);
+                TotalPaketa = Subset.TotalLength;
+                // Display text is "Kodikos-Perigrafi", with the description passed through TrimLektiko
+                // at count 100.
+                Paketa = Subset.Data.Select(x => new Pair<int, string>(x.Id, $"{x.Kodikos}-{UIUtils.TrimLektiko(x.Perigrafi, trimAtLength: 100)}")).ToList();
+            }
+            finally
+            {
+                IsLoading = false;
+                LoadLock.Release();
+            }
         }
 
         /// <summary>
