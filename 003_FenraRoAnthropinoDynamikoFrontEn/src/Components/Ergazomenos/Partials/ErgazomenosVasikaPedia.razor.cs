@@ -321,7 +321,7 @@ public class ErgazomenosVasikaPedia : ComponentBase
         builder.OpenElement(99, "div");
         builder.AddAttribute(100, "class", "col-md-3");
         builder.AddMarkupContent(101, "<label>ΑΔΤ</label>");
-        AddTextInput(builder, 102, "form-control", true, Model.ArithmosTaftotitas, value => Model.ArithmosTaftotitas = value);
+        AddTextInput(builder, 102, "form-control", false, Model.ArithmosTaftotitas, value => Model.ArithmosTaftotitas = value);
         builder.CloseElement();
 
         builder.OpenElement(103, "div");
