@@ -135,9 +135,9 @@ public partial class ErgazomenosFilters
         get => _isSettingUpOrganogrammaFilters;
         set
         {
-            if (!_isSettingUpOrganogrammaFilters)
+            if (_isSettingUpOrganogrammaFilters)
             {
-                if (value)
+                if (!value)
                 {
                     InvokeAsync(async () => await OrganogrammaFiltersSetupCompleted.InvokeAsync());
                 }
