@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Sotsera.Blazor.Toaster;
+using System.Globalization;
 using System.Linq.Expressions;
 using System.Text.Json;
 using System.Text.Json.Serialization;
@@ -145,6 +146,11 @@ public class Configuration : ComponentBase
     {
         //Save configuration values
         await ConfigurationHttpSrv.UpdateAllOptions(ConfigurationGroup);
+    }
+
+    private static decimal? ParseNumber(string value)
+    {
+        return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : (decimal?)null;
     }
 
     private void OnCheckBoxButtonClicked(ConfigurationOptionDto option)
@@ -329,10 +335,10 @@ public class Configuration : ComponentBase
                         switch (option.ValueType)
                         {
                             case MetaTypeEnum.Number:
-                                // Numbers are kept as strings in option.Value; Decimals 0
-                                // restricts entry to whole numbers and Arrows false removes the
-                                // spinner.
-                                builder.OpenComponent<TelerikNumericTextBox<string>>(79);
+                                // Numbers are kept as strings in option.Value and edited as
+                                // numbers parsed from them; Decimals 0 restricts entry to whole
+                                // numbers and Arrows false removes the spinner.
+                                builder.OpenComponent<TelerikNumericTextBox<decimal?>>(79);
                                 builder.AddAttribute(80, "Class", "form-control");
                                 builder.AddAttribute(81, "Arrows", false);
                                 builder.AddAttribute(82, "Decimals", 0);
@@ -340,9 +346,9 @@ public class Configuration : ComponentBase
                                 // ApplicationUserDto?.IsReadOnly == false, which is false when the
                                 // user is null, so that editor is disabled without a user.
                                 builder.AddAttribute(83, "Enabled", ApplicationUserDto == null || ApplicationUserDto.IsReadOnly == false);
-                                builder.AddAttribute(84, "Value", option.Value);
-                                builder.AddAttribute(85, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => option.Value = value));
-                                builder.AddAttribute(86, "ValueExpression", (Expression<Func<string>>)(() => option.Value));
+                                builder.AddAttribute(84, "Value", ParseNumber(option.Value));
+                                builder.AddAttribute(85, "ValueChanged", EventCallback.Factory.Create<decimal?>(this, (decimal? value) => option.Value = value?.ToString(CultureInfo.InvariantCulture)));
+                                builder.AddAttribute(86, "ValueExpression", (Expression<Func<decimal?>>)(() => ParseNumber(option.Value)));
                                 builder.CloseComponent();
                                 break;
 
