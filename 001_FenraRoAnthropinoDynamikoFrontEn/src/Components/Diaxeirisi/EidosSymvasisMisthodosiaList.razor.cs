@@ -126,7 +126,7 @@ public class EidosSymvasisMisthodosiaList : BaseList<EidosSymvasisMisthodosiaLis
         builder.AddAttribute(26, "ValueChanged", EventCallback.Factory.Create<int?>(this, (int? x) => OnFilterChanged(new PropertyFilter(nameof(EidosSymvasisMisthodosiaListDto.SchesiErgasias), x.ToString()))));
         builder.AddAttribute(27, "Placeholder", "Επιλογή...");
         builder.AddAttribute(28, "AutoClear", true);
-        builder.AddAttribute(29, "AllowCustom", true);
+        builder.AddAttribute(29, "AllowCustom", false);
         builder.CloseComponent();
         builder.CloseElement();
 
