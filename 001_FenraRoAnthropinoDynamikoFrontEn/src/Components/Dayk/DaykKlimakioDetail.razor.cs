@@ -197,7 +197,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
                 builder.OpenElement(4, "div");
                 builder.AddAttribute(5, "class", "col-md-3");
                 builder.AddMarkupContent(6, "<label class=\"mb-1\">Κατηγορία Εκπαίδευσης</label>");
-                builder.OpenComponent<TelerikComboBox<Pair<int, string>, KatigoriaEkpaidefsis?>>(7);
+                builder.OpenComponent<TelerikComboBox<Pair<int, string>, int?>>(7);
                 builder.AddAttribute(8, "Class", "w-100");
                 builder.AddAttribute(9, "Filterable", true);
                 builder.AddAttribute(10, "FilterOperator", StringFilterOperator.Contains);
@@ -209,9 +209,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
                 // Model.KatigoriaEkpaidefsis, so it relies on ValueChanged having already stored
                 // the new value in the model.
                 builder.AddAttribute(15, "OnChange", EventCallback.Factory.Create<object>(this, GetPinakesKlimakionByKatigoriaEkpaidefsis));
-                builder.AddAttribute(16, "Value", Model.KatigoriaEkpaidefsis);
-                builder.AddAttribute(17, "ValueChanged", EventCallback.Factory.Create<KatigoriaEkpaidefsis?>(this, (KatigoriaEkpaidefsis? value) => { if (value != Model.KatigoriaEkpaidefsis) { Model.PinakasKlimakionId = null; Model.MisthologikoKlimakioId = null; KlimakiaFiltered = new List<KlimakioDto>(); } Model.KatigoriaEkpaidefsis = value; }));
-                builder.AddAttribute(18, "ValueExpression", (Expression<Func<KatigoriaEkpaidefsis?>>)(() => Model.KatigoriaEkpaidefsis));
+                builder.AddAttribute(16, "Value", (int?)Model.KatigoriaEkpaidefsis);
+                builder.AddAttribute(17, "ValueChanged", EventCallback.Factory.Create<int?>(this, (int? value) => { if ((KatigoriaEkpaidefsis?)value != Model.KatigoriaEkpaidefsis) { Model.PinakasKlimakionId = null; Model.MisthologikoKlimakioId = null; KlimakiaFiltered = new List<KlimakioDto>(); } Model.KatigoriaEkpaidefsis = (KatigoriaEkpaidefsis?)value; }));
+                builder.AddAttribute(18, "ValueExpression", (Expression<Func<int?>>)(() => (int?)Model.KatigoriaEkpaidefsis));
                 builder.CloseComponent();
                 builder.CloseElement();
 
