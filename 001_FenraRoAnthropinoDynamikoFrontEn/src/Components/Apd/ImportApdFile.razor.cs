@@ -30,7 +30,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd
         private async Task OnCreateFilesClicked(InputFileChangeEventArgs e)
         {
             filesList = new List<TaldevelStreamContent>();
-            foreach (var file in e.GetMultipleFiles())
+            foreach (var file in e.GetMultipleFiles(e.FileCount).Take(10))
             {
                 filesList.Add(new TaldevelStreamContent()
                 {
