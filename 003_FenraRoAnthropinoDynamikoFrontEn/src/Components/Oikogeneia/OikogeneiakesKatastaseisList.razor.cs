@@ -15,12 +15,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Oikogeneia
 [Layout(typeof(LayoutChooser))]
 public partial class OikogeneiakesKatastaseisList : CollapsablePagedList<ErgazomenosOikogeneiakiKatastasiDto, CollapsableViewModel<ErgazomenosOikogeneiakiKatastasiDto>>
 {
-    public List<Utilities.Pair<int, string>> OikogeneiakesKatastaseis { get; set; }
+    public List<Utilities.Pair<OikogeneiakiKatastasi, string>> OikogeneiakesKatastaseis { get; set; }
 
     protected override void OnInitialized()
     {
         // The pairs feed the status combo box, with Key as the value and Value as the shown text.
-        OikogeneiakesKatastaseis = EnumHelper.GetDescriptionsList<OikogeneiakiKatastasi>();
+        OikogeneiakesKatastaseis = EnumHelper.GetDescriptionsListEnum<OikogeneiakiKatastasi>();
         StateHasChanged();
     }
 
