@@ -30,12 +30,12 @@ public partial class GlossesErgazomenouList : CollapsablePagedList<ErgazomenosGl
     public List<ErgazomenosEggrafoListDto> EggrafaGlosson { get; set; }
     [Inject] public CacheListsService CacheListsService { get; set; }
     public GlossaDto[] GlossesList { get; set; }
-    public List<Pair<int, string>> EparkeiaGlossas { get; set; }
+    public List<Pair<EparkeiaGlossas, string>> EparkeiaGlossas { get; set; }
 
     protected override async Task OnInitializedAsync()
     {
         GlossesList = await CacheListsService.GetAllGlossesCached();
-        EparkeiaGlossas = EnumHelper.GetDescriptionsList<EparkeiaGlossas>();
+        EparkeiaGlossas = EnumHelper.GetDescriptionsListEnum<EparkeiaGlossas>();
         StateHasChanged();
     }
 
