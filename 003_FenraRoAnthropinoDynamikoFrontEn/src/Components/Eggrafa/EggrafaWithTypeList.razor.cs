@@ -66,7 +66,7 @@ public partial class EggrafaWithTypeList
         IsLoading = true;
         var eggrafa = new List<ErgazomenosEggrafoListDto>();
         var streams = new List<TaldevelStreamContent>();
-        foreach (var file in e.GetMultipleFiles(10))
+        foreach (var file in e.GetMultipleFiles(e.FileCount).Take(10))
         {
             streams.Add(new TaldevelStreamContent
             {
