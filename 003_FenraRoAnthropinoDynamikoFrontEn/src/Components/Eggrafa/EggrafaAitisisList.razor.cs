@@ -154,8 +154,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa
             var selectedDtos = new List<ErgazomenosEggrafoListDto>();
             var filesList = new List<TaldevelStreamContent>();
 
-            // GetMultipleFiles throws when more than 10 files are selected.
-            foreach (var file in e.GetMultipleFiles(10))
+            // At most 10 files are taken per selection.
+            foreach (var file in e.GetMultipleFiles(e.FileCount).Take(10))
             {
                 filesList.Add(new TaldevelStreamContent()
                 {
