@@ -149,10 +149,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             try
             {
                 List<TaldevelByteArrayContentDto> filesList = new();
-                // GetMultipleFiles throws when more files than this are picked, so an eleventh file
-                // fails the whole selection.
+                // At most this many files are taken per selection.
                 var maxAllowedFileCount = 10;
-                foreach (var file in e.GetMultipleFiles(maxAllowedFileCount))
+                foreach (var file in e.GetMultipleFiles(e.FileCount).Take(maxAllowedFileCount))
                 {
                     // The stream throws once a file exceeds the configured front-end size limit.
                     var stream = file.OpenReadStream(maxAllowedSize: _appStateSrv.FrontEndOptions.MaxAllowedUploadSizeInBytes);
