@@ -99,6 +99,8 @@ public partial class EgListViewer<TItemDto> : BaseList<TItemDto>
 
         // Each load starts with an empty selection.
         SelectedItems = new List<TItemDto>();
+        await SelectedItemsChanged.InvokeAsync(SelectedItems);
+        await GetMenuItems();
 
         // Preset filters are added before web-address filters, and both skip a name already in the
         // request, so a preset beats a web-address value of the same name and a filter already in
@@ -203,12 +205,12 @@ public partial class EgListViewer<TItemDto> : BaseList<TItemDto>
 
     private async Task InvokeOnLeitourgiesMenuItemClicked(MenuItem item)
     {
-        OnLeitourgiesMenuItemClicked?.Invoke(item);
+        await (OnLeitourgiesMenuItemClicked?.Invoke(item) ?? Task.CompletedTask);
     }
 
     private async Task InvokeOnEktyposeisMenuItemClicked(MenuItem item)
     {
-        OnEktyposeisMenuItemClicked?.Invoke(item);
+        await (OnEktyposeisMenuItemClicked?.Invoke(item) ?? Task.CompletedTask);
     }
 
     private async Task InvokeOnAddSelectedClicked()

@@ -32,6 +32,22 @@ public class ListsTests
         app.WaitForAssertion(() => Assert.Contains(value, app.Markup), TimeSpan.FromSeconds(30));
     }
 
+    // Reloading the list (here by sorting it) empties the selection, so the actions on selected rows turn off.
+    [Fact]
+    public async Task List_reload_turns_off_the_actions_on_selected_rows()
+    {
+        await using var ctx = await FinanceContext.Start();
+        await ctx.Store("ofeiletes", new { Kodikos = "Κ-9", AFM = "800123456", Eponymia = "Κάμπινγκ Ακτή" });
+        AngleSharp.Dom.IElement Delete(IRenderedComponent<FenraRo.Finance.FrontEnd.App> app) => app.FindAll("button.dropdown-item").First(b => b.TextContent == "Διαγραφή Επιλεγμένων");
+
+        var app = ctx.OpenFromHome("/esoda/ofeiletes");
+        await app.Act(() => app.Find("tbody input[type=checkbox]"), e => e.Change(true));
+        app.WaitForAssertion(() => Assert.False(Delete(app).HasAttribute("disabled")), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.FindAll("thead th").First(th => th.TextContent.Contains("Επωνυμία")), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.True(Delete(app).HasAttribute("disabled")), TimeSpan.FromSeconds(30));
+    }
+
     // Stored as their forms send them: the debtor by its id only.
     [Theory]
     [InlineData("/esoda/oikothen", "oikothen", "OfeilethsId")]
