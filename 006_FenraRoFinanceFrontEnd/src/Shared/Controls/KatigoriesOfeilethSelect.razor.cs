@@ -25,6 +25,9 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
             }
             else
             {
+                Id = null;
+                Perigrafi = null;
+                Item = null;
                 SetValuesAsync(null).GetAwaiter().GetResult();
             }
         }
