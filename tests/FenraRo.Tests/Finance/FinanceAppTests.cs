@@ -33,6 +33,22 @@ public class FinanceAppTests
         }
     }
 
+    // The years on hand do not include the current calendar year; the one kept from before is used.
+    [Theory]
+    [InlineData("/")]
+    [InlineData("/?EtosId=all")]
+    public async Task App_shows_the_kept_working_year_when_the_current_year_is_not_open(string route)
+    {
+        await using var ctx = await FinanceContext.Start();
+        ctx.Services.GetRequiredService<FenraRo.Finance.FrontEnd.Services.Data.EtosXrisisDataService>()
+            .Set([new FenraRo.Finance.Core.Abstractions.FinanceEtosDto { Id = 7, Etos = "1999" }]);
+        ctx.JSInterop.Setup<int?>("getFromLocalStorage", "selectedEtosXrisisId", -100).SetResult(7);
+
+        var app = ctx.RenderApp(route);
+
+        app.WaitForAssertion(() => Assert.Contains("1999", app.Find("#layout-menu button").TextContent), TimeSpan.FromSeconds(30));
+    }
+
     [Fact]
     public async Task App_sends_a_visitor_to_sign_in_and_back()
     {

@@ -92,12 +92,15 @@ namespace FenraRo.Finance.FrontEnd.Shared.Layouts
             var result = EtosXrisisDataSrv.Set(etiXrisisFromSession);
             etiXrisis = result.ToList();
             int etosId = await FindEtosIdByHierarchy();
-            // selectedEtos is null when the chosen id is not in the list, so the next line's .Id
-            // would throw.
+            // selectedEtos is null when the chosen id is not in the list, and the server is then
+            // not told a year.
             selectedEtos = etiXrisis.FirstOrDefault(x => x.Id == etosId);
 
             // The server is told the fiscal year on every call, which includes each menu click.
-            await CrudHttpClient.SetFiscalYear(selectedEtos.Id);
+            if (selectedEtos != null)
+            {
+                await CrudHttpClient.SetFiscalYear(selectedEtos.Id);
+            }
         }
 
         /// <summary>
@@ -106,16 +109,16 @@ namespace FenraRo.Finance.FrontEnd.Shared.Layouts
         /// </summary>
         private async Task<int> FindEtosIdByHierarchy()
         {
-            // Throws if no entry matches the current calendar year, because FirstOrDefault yields
-            // null before .Id is read; int.Parse also throws on any non-numeric Etos.
-            int etosId = etiXrisis.FirstOrDefault(x => int.Parse(x.Etos) == DateTime.Today.Year).Id;
+            // Falls back to -100 if no entry matches the current calendar year; a non-numeric Etos
+            // never matches.
+            int etosId = etiXrisis.FirstOrDefault(x => int.TryParse(x.Etos, out var year) && year == DateTime.Today.Year)?.Id ?? -100;
 
             int? sessionEtosXrisisId = await _jSRuntime.InvokeAsync<int?>("getFromSessionStorage", "selectedEtosXrisisId", -100);
             int? localEtosXrisisId = await _jSRuntime.InvokeAsync<int?>("getFromLocalStorage", "selectedEtosXrisisId", -100);
             int? querystringEtosId = FindEtosIdFromQueryString();
 
             // If session has it, and it's not in the querystring, don't change the selected year.
-            if (sessionEtosXrisisId is 1000 && querystringEtosId is not 1000)
+            if (sessionEtosXrisisId is 1000 && !querystringEtosId.HasValue)
             {
                 return etosId;
             }
@@ -146,11 +149,9 @@ namespace FenraRo.Finance.FrontEnd.Shared.Layouts
             if (!string.IsNullOrEmpty(queryString))
             {
                 var queryDictionary = System.Web.HttpUtility.ParseQueryString(queryString);
-                if (queryDictionary.AllKeys.Contains("EtosId"))
+                // A non-numeric EtosId, such as "all", is treated as absent, as in isEtosIdSet.
+                if (queryDictionary.AllKeys.Contains("EtosId") && int.TryParse(queryDictionary["EtosId"], out int id))
                 {
-                    // int.Parse throws on a non-numeric EtosId, whereas isEtosIdSet uses TryParse
-                    // and treats such a value as absent.
-                    int id = int.Parse(queryDictionary["EtosId"]);
                     // An EtosId of 1000 is treated as no query-string year and yields null.
                     if (id != 1000)
                     {
