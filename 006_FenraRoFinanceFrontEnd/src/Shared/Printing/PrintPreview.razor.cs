@@ -95,8 +95,8 @@ public class PrintPreview : ComponentBase
             content.AddComponentParameter(19, "Filters", Filters);
             content.AddComponentParameter(20, "HasFilters", HasFilters);
             content.AddComponentParameter(21, "TyposEggrafouId", TyposEggrafouId);
-            // This reference is what OnFiltersChanged and OnFiltersCleared call into, so they
-            // depend on the viewer having been rendered.
+            // This reference is what OnFiltersChanged and OnFiltersCleared call into once the
+            // viewer has been rendered.
             content.AddComponentReferenceCapture(22, value => FinancePdfViewer = (FinancePdfViewer)value);
             content.CloseComponent();
         }
@@ -208,6 +208,7 @@ public class PrintPreview : ComponentBase
             }
 
             PrintOnInitialize ??= true;
+            StateHasChanged();
         }
     }
 
@@ -269,14 +270,13 @@ public class PrintPreview : ComponentBase
         Filters = propertyFilters.ToList();
         // Applying filters also mounts the viewer when it was still showing the prompt.
         PrintOnInitialize = true;
-        await FinancePdfViewer.RefreshReport(Filters);
+        if (FinancePdfViewer != null) await FinancePdfViewer.RefreshReport(Filters);
     }
 
     protected async Task OnFiltersCleared()
     {
-        // Filters is cleared in place, so this expects it to have been set by an earlier apply or
-        // by initial filters.
+        Filters ??= new();
         Filters.Clear();
-        await FinancePdfViewer.RefreshReport(Filters);
+        if (FinancePdfViewer != null) await FinancePdfViewer.RefreshReport(Filters);
     }
 }
