@@ -336,7 +336,7 @@ namespace FenraRo.Core.Statics {
 					// The gender flag affects only the last three digits. Thousands always use the
 					// feminine tables to agree with "χιλιάδες", and millions and billions always
 					// use the neuter ones.
-					kEumonada = diekatontada[UneaEudoEumonades] + " " + (isArsenikouGenousHLeksiMetaTonArithmo ? ekatontada[UneaEudoUnitsEumonades] : pargJekatontada[UneaEudoUnitsEumonades]);
+					kEumonada = (isArsenikouGenousHLeksiMetaTonArithmo ? diekatontada[UneaEudoEumonades] : pargJdiekatontada[UneaEudoEumonades]) + " " + (isArsenikouGenousHLeksiMetaTonArithmo ? ekatontada[UneaEudoUnitsEumonades] : pargJekatontada[UneaEudoUnitsEumonades]);
 				}
 				// Exactly one thousand is the single word "χίλια", not a count followed by
 				// "χιλιάδες".
@@ -411,7 +411,7 @@ namespace FenraRo.Core.Statics {
 			}
 
 			long dummy;
-			if (!long.TryParse(tin, out dummy)) {
+			if (!long.TryParse(tin, out dummy) || !tin.Trim().All(c => c >= '0' && c <= '9')) {
 				return false; //Test Ψηφίων - Όλοι οι χαρακτήρες πρέπει να είναι ψηφία
 			}
 

@@ -23,6 +23,7 @@ public class StaticsTests
     [InlineData("EL090000046", false)]
     [InlineData("DE12", true)]
     [InlineData("EL000000000", false)]
+    [InlineData("EL-12345678", false)]
     public void Tin_is_checked_for_greek_numbers_only(string tin, bool valid)
     {
         Assert.Equal(valid, tin.IsValidTinWithCountryCode());
@@ -37,6 +38,7 @@ public class StaticsTests
     [Theory]
     [InlineData(0, true, "μηδέν ευρώ")]
     [InlineData(21, false, "εικοσιμία ευρώ")]
+    [InlineData(221, false, "διακόσιες εικοσιμία ευρώ")]
     [InlineData(1234.5, true, "χίλια διακόσια τριαντατέσσερα ευρώ και πενήντα λεπτά")]
     public void Amount_is_written_in_words(decimal amount, bool masculine, string words)
     {
