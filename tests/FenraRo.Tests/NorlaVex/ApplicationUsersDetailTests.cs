@@ -48,6 +48,7 @@ public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
         cut.WaitForAssertion(() => cut.Find("input[name=IsReadOnly]").Change(true), TimeSpan.FromSeconds(30));
         cut.WaitForAssertion(() => cut.Find("button.btn-primary").Click(), TimeSpan.FromSeconds(30));
         Assert.True(await closed.Task.WaitAsync(TimeSpan.FromSeconds(30))); // true: closed after saving
+        cut.WaitForAssertion(() => cut.Find("button.btn-primary"), TimeSpan.FromSeconds(30)); // the form is drawn again after the save
 
         var saved = await http.GetFromJsonAsync<ApplicationUserDto>($"api/ApplicationUsers/GetById/{created.Id}");
         Assert.True(saved.IsReadOnly);

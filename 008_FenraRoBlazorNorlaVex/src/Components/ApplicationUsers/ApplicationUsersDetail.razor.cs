@@ -226,7 +226,7 @@ namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers
                         }
                     }
 
-                    await UsersHttpService.Update(Model).ConfigureAwait(false);
+                    await UsersHttpService.Update(Model);
                     // true tells the parent that a save happened. Closing without saving passes
                     // InModal instead.
                     await CloseModal.InvokeAsync(true);
