@@ -14,7 +14,7 @@ using StubBackEnd = FenraRo.BackEnd.Stub.BackEnd;
 namespace FenraRo.Tests.NorlaVex;
 
 /// <summary>
-/// The user edit screen with the services registered as the app does, against the stand-in back end.
+/// The users list and the user edit screen, with the services registered as the app does, against the stand-in back end.
 /// </summary>
 public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
 {
@@ -53,5 +53,17 @@ public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
         var saved = await http.GetFromJsonAsync<ApplicationUserDto>($"api/ApplicationUsers/GetById/{created.Id}");
         Assert.True(saved.IsReadOnly);
         Assert.Equal(new bool?[] { false, false, false }, new[] { saved.CanDelete, saved.CanCancel, saved.CanCreateXK });
+    }
+
+    [Fact]
+    public async Task The_import_window_lists_the_users_it_reads()
+    {
+        await _backEnd.GetTestClient().PostAsJsonAsync("api/ApplicationUsers/Create",
+            new ApplicationUserDto { Id = "", FullName = "Νίκος", Email = "nikos@example.gr", AppRole = AppRoles.SuperAdmin });
+        var cut = Render<ApplicationUsersList>();
+
+        cut.WaitForElement("button.btn-outline-light", TimeSpan.FromSeconds(30)).Click();
+
+        cut.WaitForAssertion(() => Assert.Contains("nikos@example.gr", cut.FindAll(".k-window").Last().TextContent), TimeSpan.FromSeconds(30));
     }
 }

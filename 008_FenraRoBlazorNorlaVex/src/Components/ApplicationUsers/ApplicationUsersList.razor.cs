@@ -178,6 +178,7 @@ namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers
             IsAddingUserFromAuth = true;
 
             AppUsersNotInApp = await UsersHttpService.GetUsersInAuthButNotInApp();
+            StateHasChanged();
         }
 
 
