@@ -60,8 +60,8 @@ public class Configuration : ComponentBase
 
     /// <summary>
     /// Accordion behaviour: opening one group closes all others, and clicking the open group
-    /// toggles it closed. The header div and its eye button both call this, and because the button
-    /// sits inside the header the click can reach both handlers and toggle twice.
+    /// toggles it closed. The header div and its eye button both call this; the button stops its
+    /// click from reaching the header, so one click toggles once.
     /// </summary>
     void OnShowOptionsButtonClicked(ConfigurationGroupDto group)
     {
@@ -309,6 +309,7 @@ public class Configuration : ComponentBase
                 builder.AddAttribute(63, "class", "btn btn-sm btn-primary m-0 ml-auto");
                 builder.AddAttribute(64, "type", "button");
                 builder.AddAttribute(65, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnShowOptionsButtonClicked(group)));
+                builder.AddEventStopPropagationAttribute(98, "onclick", true);
                 builder.AddMarkupContent(66, "<i class=\"fas fa-eye fa-fw\"></i>");
                 builder.CloseElement();
                 builder.CloseElement();
