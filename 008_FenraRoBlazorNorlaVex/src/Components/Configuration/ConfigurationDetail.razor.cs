@@ -50,9 +50,13 @@ public partial class ConfigurationDetail : ComponentBase
 
     private async Task OnEditClick()
     {
-        // The success alert is shown regardless of the update outcome, since the result is not
-        // inspected.
-        await ConfigurationHttpService.UpdateAsync(Configuration);
+        // The success alert is shown only when the update succeeds; failures show the server message.
+        var result = await ConfigurationHttpService.UpdateAsync(Configuration);
+        if (result.Successful == false)
+        {
+            Alert.ShowError(result.Message);
+            return;
+        }
         Alert.ShowSuccess("Cambio Guardado Exitosamente");
     }
 
@@ -72,9 +76,8 @@ public partial class ConfigurationDetail : ComponentBase
     {
         await ConfigurationHttpService.ResetConfigurationAsync();
         configurationVerificationViewModel = new();
-        // Calling OnInitializedAsync here reloads only when Configuration is null, so a cascaded
-        // value is not replaced by the reset result.
-        await OnInitializedAsync();
+        // The configuration is always reloaded so the form shows the values after the reset.
+        Configuration = await ConfigurationHttpService.GetAsync();
     }
 
     /// <summary>
