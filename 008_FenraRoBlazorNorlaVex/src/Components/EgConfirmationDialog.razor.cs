@@ -149,16 +149,37 @@ public class EgConfirmationDialog : ComponentBase
     public async void ActionConfirmed()
     {
         Visible = false;
-        await OnConfirm.InvokeAsync();
+        try
+        {
+            await OnConfirm.InvokeAsync();
+        }
+        catch (Exception ex)
+        {
+            await DispatchExceptionAsync(ex);
+        }
     }
     public async void ActionConfirmedExtra()
     {
         Visible = false;
-        await OnConfirmExtra.InvokeAsync();
+        try
+        {
+            await OnConfirmExtra.InvokeAsync();
+        }
+        catch (Exception ex)
+        {
+            await DispatchExceptionAsync(ex);
+        }
     }
     public async void ActionCancelled()
     {
         Visible = false;
-        await OnCancel.InvokeAsync();
+        try
+        {
+            await OnCancel.InvokeAsync();
+        }
+        catch (Exception ex)
+        {
+            await DispatchExceptionAsync(ex);
+        }
     }
 }
