@@ -349,12 +349,13 @@ namespace FenraRo.Blazor.NorlaVex.Components
         {
             _filterModel.Perigrafi = null;
             ReportListFiltered = ReportList;
+            if (_filterModel.ReportKeys != null && ReportList != null) ReportListFiltered = ReportList.Where(x => _filterModel.ReportKeys.Contains(x.ReportKey.ToString())).ToList();
 
             if (!string.IsNullOrEmpty(value))
             {
                 _filterModel.Perigrafi = value;
 
-                ReportListFiltered = ReportList.Select(x => x).Where(x => x.Perigrafi.ToLower().Contains(value.ToLower())).ToList();
+                ReportListFiltered = ReportListFiltered.Select(x => x).Where(x => x.Perigrafi.ToLower().Contains(value.ToLower())).ToList();
             }
 
             StateHasChanged();
@@ -364,6 +365,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
         {
             _filterModel.ReportKeys = null;
             ReportListFiltered = ReportList;
+            if (!string.IsNullOrEmpty(_filterModel.Perigrafi) && ReportList != null) ReportListFiltered = ReportList.Where(x => x.Perigrafi.ToLower().Contains(_filterModel.Perigrafi.ToLower())).ToList();
 
             if (value != null && value.Count > 0)
             {
@@ -375,7 +377,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
 
                 if (ReportList != null && ReportList.Any())
                 {
-                    ReportListFiltered = ReportList.Select(x => x).Where(x => value.Contains(x.ReportKey.ToString())).ToList();
+                    ReportListFiltered = ReportListFiltered.Select(x => x).Where(x => value.Contains(x.ReportKey.ToString())).ToList();
                 }
             }
 
