@@ -28,8 +28,8 @@ namespace FenraRo.Finance.Core.Extensions
 
         public static SqlParameter[] GetSqlParameters(List<PropertyFilter> settedFilters, IList<FilterCriteriaDto> allAvailableFilters)
         {
-            // Sized to all set filters, but only matched ones fill slots from the front, so any
-            // unmatched filters leave null entries at the end.
+            // Sized to all set filters, but only matched ones fill slots from the front, so the
+            // array is trimmed to the filled slots before it is returned.
             SqlParameter[] dynamicFilterparamters = new SqlParameter[settedFilters.Count];
             int i = 0;
             foreach (var filter in settedFilters)
@@ -44,7 +44,7 @@ namespace FenraRo.Finance.Core.Extensions
                 }
             }
 
-            return dynamicFilterparamters;
+            return dynamicFilterparamters.Take(i).ToArray();
         }
 
 
