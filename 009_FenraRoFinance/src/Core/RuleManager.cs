@@ -44,6 +44,7 @@ namespace FenraRo.Finance.Core
         public void Clear()
         {
             dict.Clear();
+            dict2.Clear();
         }
 
         #region DiscoverRules
@@ -126,13 +127,14 @@ namespace FenraRo.Finance.Core
                     && x.GetParameters().Length == 2
                     && x.GetParameters().First().ParameterType == typeof(T)
                     && typeof(RuleContext).IsAssignableFrom(x.GetParameters().Last().ParameterType)
+                    && (ruleContext == null || x.GetParameters().Last().ParameterType.IsInstanceOfType(ruleContext))
                     && tagFilter(x)
                     && customFilter(x)
                     ).ToList();
 
-            // Typed by ruleContext's runtime type, and each context rule is bound to this exact
+            // Typed as C, and each context rule is bound to this exact
             // context instance.
-            ConstantExpression sourceEx2 = Expression.Constant(ruleContext);
+            ConstantExpression sourceEx2 = Expression.Constant(ruleContext, typeof(C));
             ParameterExpression[] ps2 = {
                     Expression.Parameter(sourceEx.Type, "target"),
                     Expression.Parameter(sourceEx2.Type, nameof(RuleContext))
@@ -141,12 +143,12 @@ namespace FenraRo.Finance.Core
 
             foreach (var minfo in methods2)
             {
-                var method = Expression.Call(minfo.IsStatic ? null : Expression.Constant(source), minfo, sourceEx, sourceEx2);
+                var method = Expression.Call(minfo.IsStatic ? null : Expression.Constant(source), minfo, sourceEx, Expression.Convert(sourceEx2, minfo.GetParameters().Last().ParameterType));
 
                 var r = Expression.Lambda(method, ps2);
 
-                // The lambda's second parameter has the runtime type of ruleContext, so this cast
-                // succeeds only when that type is C itself.
+                // The lambda's second parameter has type C, so this cast
+                // matches the delegate type.
                 var compiled = (Func<T, C, bool>)r.Compile();
 
                 // For(target, ruleContext) keeps the context from its first call for this target;
@@ -290,7 +292,7 @@ namespace FenraRo.Finance.Core
 
             protected virtual string GetDesc(Func<T, bool> rule)
             {
-                return dictDesc[rule.Method].Description;
+                return dictDesc[rule.Method]?.Description ?? rule.Method.Name;
             }
 
             public IList<Func<T, bool>> Rules
@@ -338,7 +340,7 @@ namespace FenraRo.Finance.Core
 
             protected string GetDesc(Func<T, C, bool> rule)
             {
-                return dictDesc[rule.Method].Description;
+                return dictDesc[rule.Method]?.Description ?? rule.Method.Name;
             }
 
             /// <summary>
