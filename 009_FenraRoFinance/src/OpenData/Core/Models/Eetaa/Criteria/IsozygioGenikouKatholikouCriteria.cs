@@ -58,9 +58,8 @@ namespace FenraRo.Finance.OpenData.Core.Models.Eetaa.Criteria
                 EndDate = DateTime.Parse(string.Format("12/31/{0}", Year), System.Globalization.CultureInfo.InvariantCulture);
             }
 
-            // Always the first day of EndDate's month, so a whole-year query (month 0) starts on 1
-            // December, not 1 January.
-            StartDate = new DateTime(EndDate.Value.Year, EndDate.Value.Month, 1);
+            // The first day of EndDate's month, or 1 January for a whole-year query (month 0 or less).
+            StartDate = new DateTime(EndDate.Value.Year, Month > 0 ? EndDate.Value.Month : 1, 1);
         }
     }
 }
