@@ -67,11 +67,11 @@ namespace FenraRo.Finance.OpenData.Core.Models.Eetaa.Statistics
         }
 
         /// <summary>
-        /// This carries the same Display description as APPROVED, so the two columns show identical
-        /// labels in the UI.
+        /// This carries its own Display description, distinct from APPROVED, so the two columns show
+        /// different labels in the UI.
         /// </summary>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [Display(Description = "Εγκεκριμένος Π/Υ")]
+        [Display(Description = "Διαμορφωμένος Π/Υ")]
         public decimal FORMATTED
         {
             get
