@@ -80,9 +80,9 @@ public class FinanceRulesTests
         Assert.Equal(isDiefkolinsi, new XreoseisGiaEispraxhKatalogouDto { EidosXreosisID = eidosXreosis }.IsDiefkolinsi);
     }
 
-    // The original amount when known, else the negated remaining total, else nothing.
+    // The original total less the current total, a missing one counting as nothing.
     [Theory]
-    [InlineData(50.0, 20.0, 50.0)]
+    [InlineData(50.0, 20.0, 30.0)]
     [InlineData(null, 20.0, -20.0)]
     [InlineData(null, null, 0.0)]
     public void Collected_amount_of_a_triplicate(double? arxiko, double? sinoliko, double expected)

@@ -20,11 +20,11 @@ namespace FenraRo.Finance.Revenue.Core.Models.Views
         public decimal? ArxikoSinolikoPoso { get; set; }
 
         /// <summary>
-        /// Falls back through the operands in order. Arxiko 200 gives 200. Arxiko null and Sinoliko
-        /// 150 gives -150. Both null gives 0, because 0 - null is null.
+        /// Original total minus current total, each null taken as 0. Arxiko 200 and Sinoliko 50 gives 150.
+        /// Arxiko null and Sinoliko 150 gives -150. Both null gives 0.
         /// </summary>
         [NotMapped]
-        public decimal Eispraxthen => ArxikoSinolikoPoso ?? (0 - SinolikoPoso) ?? 0;
+        public decimal Eispraxthen => (ArxikoSinolikoPoso ?? 0) - (SinolikoPoso ?? 0);
 
         public long OfeilethsID { get; set; }
         public string Eponymia { get; set; }
