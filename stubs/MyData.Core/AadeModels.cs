@@ -42,16 +42,21 @@ namespace MyData.Core.AadeModels
         public ExpensesClassificationType[] expensesClassification { get; set; }
         public bool expensesClassificationSpecified { get; set; }
 
+        public decimal deductionsAmount { get; set; }
         public bool deductionsAmountSpecified { get; set; }
+        public decimal withheldAmount { get; set; }
         public bool withheldAmountSpecified { get; set; }
         public uint? withheldPercentCategory { get; set; }
         public bool withheldPercentCategorySpecified { get; set; }
+        public decimal feesAmount { get; set; }
         public bool feesAmountSpecified { get; set; }
         public uint? feesPercentCategory { get; set; }
         public bool feesPercentCategorySpecified { get; set; }
+        public decimal stampDutyAmount { get; set; }
         public bool stampDutyAmountSpecified { get; set; }
         public uint? stampDutyPercentCategory { get; set; }
         public bool stampDutyPercentCategorySpecified { get; set; }
+        public decimal otherTaxesAmount { get; set; }
         public bool otherTaxesAmountSpecified { get; set; }
         public uint? otherTaxesPercentCategory { get; set; }
         public bool otherTaxesPercentCategorySpecified { get; set; }

@@ -166,4 +166,20 @@ public class FinanceRulesTests
         Assert.Equal((100m, 24m, 20m, 5m), (summary.totalNetValue, summary.totalVatAmount, summary.totalWithheldAmount, summary.totalFeesAmount));
         Assert.Equal(109m, summary.totalGrossValue);
     }
+
+    [Fact]
+    public void Mydata_summary_takes_the_tax_amounts_of_the_rows()
+    {
+        var invoice = new AadeBookInvoiceType
+        {
+            invoiceDetails =
+            [
+                new() { lineNumber = 1, netValue = 100, vatAmount = 24, withheldAmount = 20, withheldAmountSpecified = true, withheldPercentCategory = 1, withheldPercentCategorySpecified = true }
+            ]
+        };
+
+        var summary = invoice.CalculateSummary().invoiceSummary;
+
+        Assert.Equal((20m, 104m), (summary.totalWithheldAmount, summary.totalGrossValue));
+    }
 }

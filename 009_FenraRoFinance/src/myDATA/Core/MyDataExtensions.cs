@@ -167,8 +167,15 @@ namespace FenraRo.Finance.myDATA.Core
                     if (!taxTotals[taxType.Value].ContainsKey(isPositive))
                         taxTotals[taxType.Value].Add(isPositive, 0);
 
-                    // row.netValue IS the underlying value
-                    taxTotals[taxType.Value][isPositive] += row.netValue;
+                    // The row's amount for the tax type it counts toward
+                    taxTotals[taxType.Value][isPositive] += taxType.Value switch
+                    {
+                        TaxTotalsType.TaxTypeEnum.deduction => Convert.ToDecimal(row.deductionsAmount),
+                        TaxTotalsType.TaxTypeEnum.withheld => Convert.ToDecimal(row.withheldAmount),
+                        TaxTotalsType.TaxTypeEnum.fees => Convert.ToDecimal(row.feesAmount),
+                        TaxTotalsType.TaxTypeEnum.stampDuty => Convert.ToDecimal(row.stampDutyAmount),
+                        _ => Convert.ToDecimal(row.otherTaxesAmount)
+                    };
                 }
            }
 
@@ -524,11 +531,11 @@ namespace FenraRo.Finance.myDATA.Core
                             else
                             {
                                 // With no VAT type on the negative row, the positive row's
-                                // VAT-category entry, if any, is reduced by the moved amount in
+                                // VAT-category entry, if any, follows the moved amount in
                                 // the income case.
                                 var vatClassification = positive.incomeClassification.FirstOrDefault(x => x.classificationCategory == ClassificationCategory.category_vat.Code);
                                 if (vatClassification != null)
-                                    vatClassification.amount -= netValue;
+                                    vatClassification.amount += netValue;
                             }
                         }
                         else
@@ -545,8 +552,8 @@ namespace FenraRo.Finance.myDATA.Core
                             }
                             else
                             {
-                                // In the expense case the VAT-category entry is increased by the
-                                // moved amount instead.
+                                // In the expense case the VAT-category entry likewise follows the
+                                // moved amount.
                                 var vatClassification = positive.expensesClassification.FirstOrDefault(x => x.classificationCategory == ClassificationCategory.category_vat.Code);
                                 if (vatClassification != null)
                                     vatClassification.amount += netValue;
