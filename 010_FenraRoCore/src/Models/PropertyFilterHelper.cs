@@ -460,8 +460,8 @@ public static class PropertyFilterHelper
         => TryExtractFilterSingle<FilterType>(filters, filterKey, out filterValue, remove);
 
     /// <summary>
-    /// With remove false the same first match is found on every pass and the loop never ends, so
-    /// callers need remove true here. With remove true every matching filter is drained and their
+    /// With remove false only the first matching filter is read, as it would be found again on
+    /// every pass. With remove true every matching filter is drained and their
     /// values concatenated.
     /// </summary>
     public static void ExtractFilterArray<FilterType>(List<PropertyFilter> filters, string filterKey, out FilterType?[]? filterValues, bool remove = true)
@@ -477,6 +477,11 @@ public static class PropertyFilterHelper
             // Add all the extracted values to the list
 
             allVals.AddRange(newVals);
+
+            if (!remove)
+            {
+                break;
+            }
         }
 
         // If the values list is not empty, convert it to an array and return it
