@@ -19,8 +19,8 @@ public static class AfmHelper
         int number;
         if (!int.TryParse(afm1, out number))
             return false;
-        if (!allowZeroVat && afm1.Equals("000000000"))
-            return false;
+        if (afm1.Equals("000000000"))
+            return allowZeroVat;
         return AfmHelper.IsValid(number);
     }
 
@@ -30,7 +30,7 @@ public static class AfmHelper
     /// </summary>
     public static bool IsValid(int number)
     {
-        // This rejects zero, so "000000000" fails here even when allowZeroVat is true.
+        // This rejects zero; the string overload handles "000000000" itself according to allowZeroVat.
         if (number <= 0 || number >= 1000000000)
             return false;
         int num = number % 10;
