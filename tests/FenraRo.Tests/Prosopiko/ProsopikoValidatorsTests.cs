@@ -1,6 +1,8 @@
+using System.ComponentModel.DataAnnotations;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Validators;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.Validators;
 using FluentValidation;
@@ -76,5 +78,15 @@ public class ProsopikoValidatorsTests
         var result = new ErgazomenosProsopikoValidator(AppStateFake.For(AppRole.YpallilosGrafeiouProsopikou)).Validate(ergazomenos);
 
         Assert.Equal(message, Assert.Single(result.Errors).ErrorMessage);
+    }
+
+    [Theory]
+    [InlineData("GR16 0110 1250 0000 0001 2300 695", true)]
+    [InlineData("GR16-0110-1250-0000-0001-2300-695", false)]
+    public void Account_iban_is_reported_valid_or_not(string iban, bool valid)
+    {
+        var logariasmos = new ErgazomenosLogariasmosDto { Iban = iban };
+
+        Assert.Equal(valid, Validator.TryValidateObject(logariasmos, new ValidationContext(logariasmos), new List<ValidationResult>(), true));
     }
 }

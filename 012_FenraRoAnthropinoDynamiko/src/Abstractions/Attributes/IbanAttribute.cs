@@ -41,8 +41,8 @@ public class IbanAttribute : ValidationAttribute
             return false;
         }
 
-        // Only checks the first character; later non-alphanumeric characters make Int32.Parse
-        // throw below.
+        // Only checks the first character; later non-alphanumeric characters are rejected
+        // below.
         if (Regex.IsMatch(bankAccount, @"^[A-Z0-9]"))
         {
             bankAccount = bankAccount.Replace(" ", string.Empty);
@@ -67,6 +67,7 @@ public class IbanAttribute : ValidationAttribute
                 }
                 else
                 {
+                    if (character < '0' || character > '9') return false;
                     translatedValue = Int32.Parse(character.ToString());
                 }
 
