@@ -39,10 +39,11 @@ namespace FenraRo.AnthropinoDynamiko.Utilities
             if (obj is Pair<T, U>)
             {
                 Pair<T, U> pairObj = obj as Pair<T, U>;
-                // Only int/string pairs can ever be equal; any other type arguments always return
-                // false, even for the same instance.
+                // int/string pairs compare the key and the text; other type arguments compare
+                // the key and the value with their own Equals.
                 if (typeof(T) == typeof(int) && typeof(U) == typeof(string))
-                    return (int)(object)Key == (int)(object)pairObj.Key && Value.ToString() == pairObj.Value.ToString();
+                    return (int)(object)Key == (int)(object)pairObj.Key && string.Equals((string)(object)Value, (string)(object)pairObj.Value);
+                return object.Equals(Key, pairObj.Key) && object.Equals(Value, pairObj.Value);
             }
 
             return false;
@@ -50,9 +51,9 @@ namespace FenraRo.AnthropinoDynamiko.Utilities
 
         public override int GetHashCode()
         {
-            // Throws if Key or Value is null, e.g. a pair built with the parameterless constructor
-            // and reference types.
-            return Key.GetHashCode() ^ Value.GetHashCode();
+            // A null Key or Value, e.g. a pair built with the parameterless constructor
+            // and reference types, hashes as 0.
+            return (Key == null ? 0 : Key.GetHashCode()) ^ (Value == null ? 0 : Value.GetHashCode());
         }
 
         public T Key { get; set; }
