@@ -15,7 +15,7 @@ public class DateCompareAttribute : ValidationAttribute
 
     /// <summary>
     /// dateToCompareFieldName must name a public property of the validated type that holds a
-    /// non-null DateTime. Otherwise validation throws instead of returning a result.
+    /// DateTime; an empty nullable date on either side passes the comparison.
     /// </summary>
     public DateCompareAttribute(string dateToCompareFieldName,
         DateCompareTypes dateComparisonType, string errorMessage,
@@ -29,12 +29,16 @@ public class DateCompareAttribute : ValidationAttribute
 
     protected override ValidationResult IsValid(object value, ValidationContext validationContext)
     {
-        // The unboxing cast throws on null, so an empty nullable date raises an exception rather
-        // than a validation error.
+        // An empty nullable date passes here; a Required attribute decides whether one is needed.
+        if (value == null)
+        {
+            return ValidationResult.Success;
+        }
+
         var dateToValidate = (DateTime)value;
 
         //Get the values of the other field we want to compare to
-        var dateToCompareValue = (DateTime)validationContext
+        var otherValue = validationContext
             .ObjectType
             .GetProperty(_dateToCompareFieldName)
             .GetValue(validationContext.ObjectInstance, null);
@@ -50,6 +54,14 @@ public class DateCompareAttribute : ValidationAttribute
                 return new ValidationResult("Δεν επιτέπονται μελλοντικές ημ/νίες.");
             }
         }
+
+        // An empty other date leaves nothing to compare with.
+        if (otherValue == null)
+        {
+            return ValidationResult.Success;
+        }
+
+        var dateToCompareValue = (DateTime)otherValue;
 
         bool error = false;
 
