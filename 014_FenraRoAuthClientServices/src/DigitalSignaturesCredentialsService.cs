@@ -36,8 +36,8 @@ public class DigitalSignaturesCredentialsService
     private void _DefaultConstructor(AuthApiSettings authClientApiOptions)
     {
         _authClientApiOptions = authClientApiOptions;
-        // Each instance owns its own HttpClient, so the bearer header set per call is shared by
-        // every call made through this instance.
+        // Each instance owns its own HttpClient; the bearer header is set on each request, not on
+        // the client.
         _httpClient = new HttpClient();
         // Response bodies over 256000 bytes make the read throw, which the catch turns into an
         // Error result.
@@ -56,12 +56,12 @@ public class DigitalSignaturesCredentialsService
         rtn.Status = MethodStatusCode.Success;
         try
         {
-            // Overwrites the instance-wide header on every call; concurrent calls with different
-            // tokens share this one client.
-            _httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
+            // The bearer header is set on this request only, so concurrent calls keep their own tokens.
+            using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, uri);
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
 
             // Status is checked after the headers arrive; the body is only read on success.
-            HttpResponseMessage response = await _httpClient.GetAsync(uri, HttpCompletionOption.ResponseHeadersRead);
+            HttpResponseMessage response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead);
             if (!response.IsSuccessStatusCode)
                 return await this._GetErrorMethodResult(rtn, response);
             string respStr = await response.Content.ReadAsStringAsync();
