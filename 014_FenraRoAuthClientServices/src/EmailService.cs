@@ -30,6 +30,7 @@ public class EmailService : IEmailService
         _httpClient = new HttpClient();
         // Posts go out without an Expect: 100-continue round trip.
         _httpClient.DefaultRequestHeaders.ExpectContinue = false;
+        _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
         _httpClient.MaxResponseContentBufferSize = 256000;
         this.logger = logger;
     }
@@ -66,9 +67,7 @@ public class EmailService : IEmailService
         string responseString = "";
         try
         {
-            // Adds to the shared header list on every call, so the Accept value repeats once per
-            // call on this instance.
-            _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            // The Accept header is set once on the shared client in the constructor.
             onBeforePost();
 
             string jsonStr = JsonConvert.SerializeObject(sendEmailByTinDto);
@@ -115,7 +114,7 @@ public class EmailService : IEmailService
         {
             // A fresh client per call, so the instance's Accept header and buffer limit do not
             // apply here.
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
             string jsonStr = JsonConvert.SerializeObject(dto);
