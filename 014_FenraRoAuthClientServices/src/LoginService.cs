@@ -76,9 +76,10 @@ public class LoginService : ILoginService
 		}
 		else
 		{
-			// Unquoted values run up to the last space of the remaining text.
-			lastQuotePos = restString.LastIndexOf(" ");
-			value = restString.Substring(0, lastQuotePos - 1);
+			// Unquoted values run up to the next space, or to the end of the remaining text.
+			restString = restString + " ";
+			lastQuotePos = restString.IndexOf(" ");
+			value = restString.Substring(0, lastQuotePos);
 		}
 		dict.Add(name, value);
 		getAttributes(restString.Substring(lastQuotePos + 1), dict);
@@ -97,15 +98,14 @@ public class LoginService : ILoginService
 		int tagStartIndex = source.IndexOf(startTag);
 		Dictionary<string, string> attributesDict = new Dictionary<string, string>();
 
-		string nextTagEnd = "/>";
-		// Picks the closing marker once for the whole page by whichever of ">" or "/>" appears
-		// first, and uses it for all tags.
-		if (source.IndexOf(">") < source.IndexOf(nextTagEnd))
-			nextTagEnd = ">";
+		// Each tag ends at the next ">"; a "/" just before it is left out of the tag.
+		string nextTagEnd = ">";
 
 		while (tagStartIndex > -1)
 		{
 			int tagEndIndex = source.IndexOf(nextTagEnd, tagStartIndex);
+			if (tagEndIndex > 0 && source[tagEndIndex - 1] == '/')
+				tagEndIndex--;
 			if (tagEndIndex > -1)
 			{
 				attributesDict.Clear();
@@ -398,8 +398,8 @@ public class LoginService : ILoginService
 		if (string.IsNullOrEmpty(idToken))
 		{
 			logger.LogInformation(resp);
-			// Throws a plain Exception here, unlike Login, which throws a LoginException.
-			throw new Exception("Could not authenticate! No idToken found.");
+			// Throws a LoginException here, as Login does.
+			throw new LoginException("Could not authenticate! No idToken found.") { Request = builder.ToString(), Response = resp };
 		}
 
 		string code = string.Empty;

@@ -88,6 +88,38 @@ public class AuthClientServicesTests
     }
 
     [Fact]
+    public async Task Login_reads_plain_html_tags_with_unquoted_values()
+    {
+        using var server = new FakeAuthServer(r => r.PathAndQuery switch
+        {
+            var p when p.StartsWith("/connect/authorize") => new Answer(200,
+                "<!DOCTYPE html><html><body><form action=/Account/Login method=post><input type=hidden name=__RequestVerificationToken value=rvt1></form></body></html>", "text/html"),
+            "/Account/Login" => new Answer(200,
+                "<html><body><form method=post><input type=hidden name=code value=code1><input type=hidden name=id_token value=idt1></form></body></html>", "text/html"),
+            "/connect/token" => new Answer(200, "{\"access_token\":\"at1\"}"),
+            "/connect/userinfo" => new Answer(200, "{\"sub\":\"u1\"}"),
+            _ => new Answer(404, "")
+        });
+        var settings = new LoginSettings { AuthServerUrl = server.Url, ClientId = "hris", ClientSecret = "s3", RedirectUri = "http://app/signin" };
+
+        var result = await new LoginService(settings, NullLogger<LoginService>.Instance).LoginAsync("maria@example.org", "pw", "openid");
+
+        Assert.Equal("at1", result.AccessToken);
+        Assert.Contains("__RequestVerificationToken=rvt1", server.Requests[1].Body);
+        Assert.Contains("code=code1", server.Requests[2].Body);
+    }
+
+    [Fact]
+    public async Task Login_with_a_wrong_password_throws_a_LoginException()
+    {
+        using var server = new FakeAuthServer(r => new Answer(200,
+            "<html><body><form action=\"/Account/Login\" method=\"post\"><input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"rvt1\" /></form></body></html>", "text/html"));
+        var settings = new LoginSettings { AuthServerUrl = server.Url, ClientId = "hris", ClientSecret = "s3", RedirectUri = "http://app/signin" };
+
+        await Assert.ThrowsAsync<LoginException>(() => new LoginService(settings, NullLogger<LoginService>.Instance).LoginAsync("maria@example.org", "wrong", "openid"));
+    }
+
+    [Fact]
     public async Task Notification_items_are_requested_with_a_scope_token_and_read_as_a_subset()
     {
         using var server = new FakeAuthServer(_ => new Answer(200, "{\"RecordsTotal\":3,\"RecordsFiltered\":1,\"Data\":[{\"Id\":7,\"Thema\":\"Payslip\"}]}"));
