@@ -1057,19 +1057,29 @@ namespace FenraRo.Auth.Client.Services
 
         /// <summary>
         /// Downloads every attachment of an item one request at a time, in the order the listing
-        /// returns them. The Status is always Success. If the listing call fails its Model is null
-        /// and the foreach throws, so the exception reaches the caller.
+        /// returns them. If the listing call or a download fails, Status is Error with that call's
+        /// message.
         /// </summary>
         public async Task<MethodResult<List<DmsStream>>> GetNotificationItemAttachmentsFilesAsync(int notificationItemId)
         {
             MethodResult<List<DmsStream>> rtn = new MethodResult<List<DmsStream>>() { Status = MethodStatusCode.Success, Model = new List<DmsStream>() };
             var attachments = await GetNotificationItemAttachmentsAsync(notificationItemId);
+            if (attachments.Status != MethodStatusCode.Success)
+            {
+                rtn.Status = MethodStatusCode.Error;
+                rtn.Message = attachments.Message;
+                return rtn;
+            }
             foreach (var attachment in attachments.Model)
             {
                 var stream = await GetNotificationItemAttachmentFileAsync(attachment.Id);
-                // A failed single download adds a null entry, so the list can contain nulls while
-                // Status is still Success. Each added stream is a live response stream that the
-                // caller must dispose.
+                if (stream.Status != MethodStatusCode.Success)
+                {
+                    rtn.Status = MethodStatusCode.Error;
+                    rtn.Message = stream.Message;
+                    return rtn;
+                }
+                // Each added stream is a live response stream that the caller must dispose.
                 rtn.Model.Add(stream.Model);
             }
 

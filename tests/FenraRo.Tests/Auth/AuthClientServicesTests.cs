@@ -134,4 +134,17 @@ public class AuthClientServicesTests
         Assert.Equal((MethodStatusCode.Success, 3), (result.Status, result.Model.RecordsTotal));
         Assert.Equal("Payslip", Assert.Single(result.Model.Data).Thema);
     }
+
+    [Fact]
+    public async Task A_failed_attachment_download_makes_the_files_result_an_error()
+    {
+        using var server = new FakeAuthServer(r => r.PathAndQuery.Contains("GetNotificationItemAttachments/")
+            ? new Answer(200, "[{\"Id\":5}]")
+            : new Answer(500, "dms down"));
+        var service = new NotificationsService(new AuthApiSettings { AuthServerUrl = server.Url }, new Tokens(), NullLogger<NotificationsService>.Instance);
+
+        var result = await service.GetNotificationItemAttachmentsFilesAsync(7);
+
+        Assert.Equal((MethodStatusCode.Error, "dms down"), (result.Status, result.Message));
+    }
 }
