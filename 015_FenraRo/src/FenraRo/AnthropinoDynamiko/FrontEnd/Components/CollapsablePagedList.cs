@@ -40,7 +40,7 @@ public abstract class CollapsablePagedList<Dto, CVm> : ComponentBase
 		get => initialList;
 		set
 		{
-			initialList = value;
+			initialList = value ?? new List<Dto>();
 			// Every setter call rebuilds the view models collapsed, so any expand state from
 			// before is lost.
 			CollapsableVM = InitialList.Select(g =>
