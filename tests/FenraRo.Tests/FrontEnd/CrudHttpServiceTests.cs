@@ -1,3 +1,4 @@
+using System.Net;
 using Xunit;
 using FenraRo.Core.Models;
 
@@ -35,5 +36,20 @@ public class CrudHttpServiceTests
         Assert.Equal(12, subset.RecordsFiltered);
         Assert.Equal("item 6", subset.Data.First().Perigrafi);
         Assert.True(subset.Data.Count() <= 5);
+    }
+
+    [Fact]
+    public async Task An_error_text_that_starts_with_a_bracket_is_shown_whole()
+    {
+        await using var ctx = new FrontEndContext(new Failing("[Μισθοδοσία 2024] Η εγγραφή δεν βρέθηκε"));
+
+        Assert.Null(await ctx.Get<ThingsHttpService>().GetById(1));
+        Assert.Equal(["[Μισθοδοσία 2024] Η εγγραφή δεν βρέθηκε"], ctx.Toaster.Toasts.Select(t => t.Message));
+    }
+
+    private class Failing(string body) : HttpMessageHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            => Task.FromResult(new HttpResponseMessage(HttpStatusCode.BadRequest) { Content = new StringContent(body), RequestMessage = request });
     }
 }

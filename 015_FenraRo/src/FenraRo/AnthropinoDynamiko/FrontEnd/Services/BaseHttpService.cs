@@ -33,7 +33,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
                 {
                     // A JSON list of strings shows one error toast per entry, so an empty list
                     // shows none.
-                    List<string> errors = Newtonsoft.Json.JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    List<string> errors;
+                    try
+                    {
+                        errors = Newtonsoft.Json.JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    }
+                    catch (Newtonsoft.Json.JsonException)
+                    {
+                        errors = new List<string> { errorMsg };
+                    }
                     foreach (var err in errors)
                     {
                         toaster.Error(err, "Σφάλμα");
