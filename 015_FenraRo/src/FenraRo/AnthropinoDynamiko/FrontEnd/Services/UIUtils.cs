@@ -167,7 +167,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
             timeFormat = timeFormat?.Replace("Ώρα", "")
                                     .Replace("Ώρες", "")
                                     .Replace("Ώρες", "")
-                                    .Replace("Λεπτό", "Λεπτά")
+                                    .Replace("Λεπτό", "").Replace("Λεπτά", "")
                                     .Replace("-", "");
             if (String.IsNullOrWhiteSpace(timeFormat)) return 0;
             var hoursMins = timeFormat.Split(":");
