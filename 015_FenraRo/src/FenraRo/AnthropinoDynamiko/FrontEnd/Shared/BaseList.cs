@@ -145,7 +145,7 @@ public abstract class BaseList<T> : ComponentBase, IHasSubsetHandler, IDisposabl
     /// </summary>
     public int TotalItemsCount => !GetDataFromBackend ? GridObservableData?.Count ?? 0 : Subset?.FilteredLength ?? 0;
 
-    public int TotalPages => SelectedPageSize > 0 ? (GridObservableData?.Count ?? 0) / SelectedPageSize : 0;
+    public int TotalPages => SelectedPageSize > 0 ? (TotalItemsCount + SelectedPageSize - 1) / SelectedPageSize : 0;
     [Parameter]
     public bool PaginationDisabled { get; set; } = false;
 
