@@ -2,6 +2,7 @@ using Bunit;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.KatastaseisFmy;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.Tests.HrisApp;
+using Microsoft.AspNetCore.Components.Web;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -29,6 +30,19 @@ public class KatastaseisFmyTests
         form.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", form.Markup), TimeSpan.FromSeconds(30));
         var stored = JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/KatastasiFmy/GetAll"));
         Assert.Equal((int)KatastasiYpologismouMisthodosias.SeEpexergasia, (int)stored.Last["KatastasiYpologismou"]);
+    }
+
+    [Fact]
+    public async Task A_new_statement_once_saved_offers_its_email_action()
+    {
+        await using var ctx = await HrisContext.Start();
+        var form = ctx.RenderApp("/m/KatastaseisFmy/Create");
+        form.WaitForAssertion(() => Assert.Contains("ΔΗΜΙΟΥΡΓΙΑ", form.Markup), TimeSpan.FromSeconds(30));
+        await form.InvokeAsync(() => form.FindAll("button").First(b => b.TextContent.Trim() == "ΔΗΜΙΟΥΡΓΙΑ").Click());
+        form.WaitForAssertion(() => Assert.Contains("ΑΠΟΘΗΚΕΥΣΗ", form.Markup), TimeSpan.FromSeconds(30));
+
+        form.WaitForAssertion(() => form.FindAll("li.k-menu-item").First(b => b.TextContent.Trim() == "ΕΝΕΡΓΕΙΕΣ").TriggerEvent("onmouseenter", new MouseEventArgs()), TimeSpan.FromSeconds(30));
+        form.WaitForAssertion(() => Assert.Contains(form.FindAll("button"), b => b.TextContent.Contains("Αποστολή Email Βεβαιώσεις ΦΜΥ")), TimeSpan.FromSeconds(30));
     }
 
     [Fact]

@@ -129,13 +129,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls
                 }
             };
 
+        }
+
+        protected override void OnParametersSet()
+        {
             // A null or empty Actions leaves SubSectionList null, so the root entry has no
             // submenu.
-            if (Actions?.Count > 0)
-            {
-                var energeia = Energeies.FirstOrDefault();
-                energeia.SubSectionList = Actions;
-            }
+            var energeia = Energeies.FirstOrDefault();
+            energeia.SubSectionList = Actions?.Count > 0 ? Actions : null;
         }
     }
 }
