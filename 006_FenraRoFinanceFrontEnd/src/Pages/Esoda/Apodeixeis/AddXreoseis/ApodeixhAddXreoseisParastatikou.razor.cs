@@ -376,9 +376,9 @@ public class ApodeixhAddXreoseisParastatikou : AbstractDetectionStrategyComponen
         builder.AddAttribute(189, "class", "d-flex gap-1 flex-wrap align-items-center my-2 px-2");
         builder.OpenElement(190, "button");
         builder.AddAttribute(191, "class", "btn btn-primary mb-0 mr-1");
-        builder.AddAttribute(192, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () =>
+        builder.AddAttribute(192, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, async () =>
         {
-            OnProsthikiChreoseonParastatikou();
+            await OnProsthikiChreoseonParastatikou();
         }));
         // The add button stays disabled while nothing is selected.
         builder.AddAttribute(193, "disabled", SelectedChreoseis.Count <= 0);
@@ -435,11 +435,11 @@ public class ApodeixhAddXreoseisParastatikou : AbstractDetectionStrategyComponen
 
     #region Prosthiki
 
-    private void OnProsthikiChreoseonParastatikou()
+    private async Task OnProsthikiChreoseonParastatikou()
     {
         // Passes a copy, so a later change of selection in this screen does not alter the list the
         // caller received.
-        OnProsthikiEggrafonParastatikou.InvokeAsync(SelectedChreoseis.ToList());
+        await OnProsthikiEggrafonParastatikou.InvokeAsync(SelectedChreoseis.ToList());
     }
 
     #endregion
