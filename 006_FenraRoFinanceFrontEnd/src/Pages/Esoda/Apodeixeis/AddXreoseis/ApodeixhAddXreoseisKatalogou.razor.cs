@@ -127,9 +127,9 @@ public partial class ApodeixhAddXreoseisKatalogou
         IsLoading = false;
     }
 
-    private void OnProsthikiChreoseonKatalogou()
+    private async Task OnProsthikiChreoseonKatalogou()
     {
-        OnProsthikiEggrafonKatalogou.InvokeAsync(SelectedChreoseis.ToList());
+        await OnProsthikiEggrafonKatalogou.InvokeAsync(SelectedChreoseis.ToList());
     }
 
     public XreoseisGiaEispraxhKatalogouDto SelectedEggrafi { get; set; }
