@@ -68,9 +68,9 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.AddXreoseis
             StateHasChanged();
         }
 
-        private void OnProsthikiChreoseonOikothen()
+        private async Task OnProsthikiChreoseonOikothen()
         {
-            OnProsthikiEggrafonOikothen.InvokeAsync(SelectedChreoseis.ToList());
+            await OnProsthikiEggrafonOikothen.InvokeAsync(SelectedChreoseis.ToList());
         }
 
         private async Task LoadChreoseisAsync()
