@@ -68,8 +68,8 @@ public class PrintPreview : ComponentBase
         {
             actions.OpenComponent<WindowAction>(62);
             actions.AddComponentParameter(63, "Name", "Close");
-            // The callback fires without awaiting and passes false as the bool argument.
-            actions.AddComponentParameter(64, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { ClosePrint.InvokeAsync(); }));
+            // The callback passes false as the bool argument.
+            actions.AddComponentParameter(64, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => { await ClosePrint.InvokeAsync(); }));
             actions.CloseComponent();
         }));
         builder.CloseComponent();
