@@ -35,8 +35,8 @@ public class Pair<T, U>
 
 
     /// <summary>
-    /// Only Pair&lt;int,string&gt; can ever be equal, comparing key and the value text. Every other
-    /// type pair returns false, even for the same instance.
+    /// Pair&lt;int,string&gt; compares key and the value text; other type pairs compare key and
+    /// value with their own Equals.
     /// </summary>
     public override bool Equals(object obj)
     {
@@ -46,9 +46,10 @@ public class Pair<T, U>
             if (typeof(T) == typeof(int) && typeof(U) == typeof(string))
             {
                 if ((int)(object)this.Key == (int)(object)p.Key)
-                    return this.Value.ToString() == p.Value.ToString();
+                    return string.Equals((string)(object)this.Value, (string)(object)p.Value);
                 return false;
             }
+            return object.Equals(this.Key, p.Key) && object.Equals(this.Value, p.Value);
         }
 
         return false;
@@ -56,7 +57,7 @@ public class Pair<T, U>
 
     public override int GetHashCode()
     {
-        // Throws when Key or Value is null.
-        return Key.GetHashCode() ^ Value.GetHashCode();
+        // A null Key or Value hashes as 0.
+        return (Key == null ? 0 : Key.GetHashCode()) ^ (Value == null ? 0 : Value.GetHashCode());
     }
 }
