@@ -33,11 +33,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
             toasterShowError = new Action<string, string>((url, errorMsg) =>
             {
                 // Quotes are stripped only for this test; the unchanged text is what gets parsed.
-                // A message that starts with "[" but is not a JSON string list makes
-                // DeserializeObject throw inside the error handler.
+                // A message that starts with "[" but is not a JSON string list is shown whole.
                 if (errorMsg.Replace("'", "").StartsWith("["))
-                    foreach (string single in JsonConvert.DeserializeObject<List<string>>(errorMsg))
+                {
+                    List<string> errors;
+                    try { errors = JsonConvert.DeserializeObject<List<string>>(errorMsg); }
+                    catch (JsonException) { errors = new List<string> { errorMsg }; }
+                    foreach (string single in errors)
                         toaster.Error(single, "Σφάλμα");
+                }
                 else
                     toaster.Error(errorMsg, "Σφάλμα");
             });
