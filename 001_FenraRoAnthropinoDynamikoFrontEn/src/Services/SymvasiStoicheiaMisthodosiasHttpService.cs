@@ -30,7 +30,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services
                 // whole as one toast.
                 if (errorMsg.Replace("'", "").StartsWith("["))
                 {
-                    var detailedErrors = JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    List<string> detailedErrors;
+                    try { detailedErrors = JsonConvert.DeserializeObject<List<string>>(errorMsg); }
+                    catch (JsonException) { detailedErrors = new List<string> { errorMsg }; }
                     // A JSON null array shows no toast at all.
                     if (detailedErrors == null) return;
 
