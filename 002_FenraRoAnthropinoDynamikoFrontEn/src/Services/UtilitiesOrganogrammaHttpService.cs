@@ -34,9 +34,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
                 // the array branch but is then parsed unstripped.
                 if (errorMsg.Replace("'", "").StartsWith("["))
                 {
-                    // A body starting with "[" that is not a valid string array makes this throw
-                    // inside the error callback.
-                    List<string> errorMessages = JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    // A body starting with "[" that is not a valid string array is shown as one
+                    // message.
+                    List<string> errorMessages;
+                    try { errorMessages = JsonConvert.DeserializeObject<List<string>>(errorMsg); }
+                    catch (JsonException) { errorMessages = new List<string> { errorMsg }; }
                     foreach (var errMsg in errorMessages)
                     {
                         _toaster.Error($"{errMsg}", $"Σφάλμα");
