@@ -40,9 +40,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
                 // then a bracket is still treated as an array and parsed unstripped.
                 if (errorMsg.Replace("'", "").StartsWith("["))
                 {
-                    // A string that starts with a bracket but is not a valid string array makes
-                    // this throw inside the callback.
-                    var errors = JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    // A string that starts with a bracket but is not a valid string array is
+                    // shown as one message.
+                    List<string> errors;
+                    try { errors = JsonConvert.DeserializeObject<List<string>>(errorMsg); }
+                    catch (JsonException) { errors = new List<string> { errorMsg }; }
 
                     // Each message gets its own toast, so three errors show three toasts.
                     foreach (var error in errors)
