@@ -27,7 +27,10 @@ public class MisthologioHttpService
             // list of messages, with one notice per message.
             if (errorMsg.Replace("'","").StartsWith("["))
             {
-                foreach (var msg in JsonConvert.DeserializeObject<List<string>>(errorMsg))
+                List<string> errors;
+                try { errors = JsonConvert.DeserializeObject<List<string>>(errorMsg); }
+                catch (JsonException) { errors = new List<string> { errorMsg }; }
+                foreach (var msg in errors)
                     toaster.Error(msg, "Σφάλμα");
             }
             else
