@@ -32,10 +32,12 @@ public class ConfigurationHttpService
         _toasterShowError = (string url, string errorMsg) =>
         {
             // The quotes are removed only for this test; the original text is deserialized, so a
-            // body that starts with "[" but is not a string array will throw.
+            // body that starts with "[" but is not a string array is shown as one message.
             if (errorMsg.Replace("'", "").StartsWith("["))
             {
-                var errors = JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                List<string> errors;
+                try { errors = JsonConvert.DeserializeObject<List<string>>(errorMsg); }
+                catch (JsonException) { errors = new List<string> { errorMsg }; }
                 foreach (var error in errors)
                 {
                     toaster.Error(error, "Σφάλμα");
