@@ -37,7 +37,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
                 var isArray = errorMsg.Replace("'", "").StartsWith("[");
                 if (isArray)
                 {
-                    List<string> errors = Newtonsoft.Json.JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    List<string> errors;
+                    try
+                    {
+                        errors = Newtonsoft.Json.JsonConvert.DeserializeObject<List<string>>(errorMsg);
+                    }
+                    catch (Newtonsoft.Json.JsonException)
+                    {
+                        errors = new List<string> { errorMsg };
+                    }
                     foreach (var err in errors)
                     {
                         toaster.Error(err, "Σφάλμα");
