@@ -43,7 +43,7 @@ public class MeloiErgazomenouList : CollapsablePagedList<MelosDto, CollapsableMe
 
         set
         {
-            meloiErgazomenou = value;
+            meloiErgazomenou = value ?? new List<MelosDto>();
 
             // The view model is built only on the first assignment. Later sets replace the backing
             // list but never rebuild CollapsableVM, so rows added, removed or collapsed by the
