@@ -145,7 +145,7 @@ public class LoginService : ILoginService
 	{
 		// One client carries cookies from the login page through to the token request, which the
 		// verification token needs.
-		HttpClient client = new HttpClient();
+		using HttpClient client = new HttpClient();
 		var uriAuth = new Uri(loginSettings.AuthServerUrl);
 		var builder = new UriBuilder(new Uri(uriAuth, "connect/authorize"));
 
@@ -306,7 +306,7 @@ public class LoginService : ILoginService
 	public async Task<LoginResult> LoginAsync(string username, string password, params string[] scopes)
 	{
 		// Async counterpart of Login with the same steps, plus logging of failing responses.
-		HttpClient client = new HttpClient();
+		using HttpClient client = new HttpClient();
 		var uriAuth = new Uri(loginSettings.AuthServerUrl);
 		var builder = new UriBuilder(new Uri(uriAuth, "connect/authorize"));
 
