@@ -147,7 +147,7 @@ namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers
                     }
                     else
                     {
-                        await UsersHttpService.Delete(IdToDelete).ConfigureAwait(false);
+                        await UsersHttpService.Delete(IdToDelete);
                         IdToDelete = null;
                         await LoadData();
                     }
@@ -190,7 +190,7 @@ namespace FenraRo.Blazor.NorlaVex.Components.ApplicationUsers
                 // imported user in the main grid.
                 IsAddingUserFromAuth = false;
 
-                await UsersHttpService.ImportUserFromAuth(user).ConfigureAwait(false);
+                await UsersHttpService.ImportUserFromAuth(user);
 
                 await LoadData();
             }
