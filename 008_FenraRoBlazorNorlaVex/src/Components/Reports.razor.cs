@@ -321,7 +321,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
 
             if (report != null)
             {
-                await ReportsApiService.CreateReportAsync(report).ConfigureAwait(false);
+                await ReportsApiService.CreateReportAsync(report);
 
                 await LoadData();
             }
@@ -332,7 +332,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
             bool result = await Dialogs.ConfirmAsync("Είστε σίγουροι πως θέλετε να διαγράψετε το εκτυπωτικό;", "Διαγραφή");
             if (result && IdToDelete!=null)
             { 
-                await ReportsApiService.Delete(IdToDelete.Value).ConfigureAwait(false);
+                await ReportsApiService.Delete(IdToDelete.Value);
 
                 IdToDelete = null;
 
