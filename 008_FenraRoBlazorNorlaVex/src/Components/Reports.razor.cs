@@ -221,7 +221,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
 
             ReportList = await ReportsApiService.GetAllReports();
 
-            ReportListFiltered = ReportList;
+            OnStatusFilterChanged(_filterModel.ReportKeys);
 
             IsLoading = false;
 
