@@ -35,7 +35,7 @@ namespace FenraRo.Blazor.NorlaVex.Components
                 builder.OpenElement(10, "h4");
                 builder.AddAttribute(11, "id", "countdown");
                 builder.AddAttribute(12, "class", "text-light font-weight-bold");
-                builder.AddContent(13, (object)this.ProgressInfo?.ProgressInfo?.Value);
+                builder.AddContent(13, this.ProgressInfo?.ProgressInfo?.Value);
                 builder.AddContent(14, " %");
                 builder.CloseElement();
             }

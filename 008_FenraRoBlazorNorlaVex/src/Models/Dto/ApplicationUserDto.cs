@@ -24,21 +24,21 @@ namespace FenraRo.Blazor.NorlaVex.Models.Dto
         /// </summary>
         public bool? IsReadOnly { get; set; } = false;
 
-        public bool? CanDelete { get; set; } = (bool?)true;
+        public bool? CanDelete { get; set; } = true;
 
-        public bool? CanCancel { get; set; } = (bool?)false;
+        public bool? CanCancel { get; set; } = false;
 
-        public bool? CanCreateOikothen { get; set; } = (bool?)false;
+        public bool? CanCreateOikothen { get; set; } = false;
 
-        public bool? CanCancelOikothen { get; set; } = (bool?)false;
+        public bool? CanCancelOikothen { get; set; } = false;
 
-        public bool? CanCreateXK { get; set; } = (bool?)false;
+        public bool? CanCreateXK { get; set; } = false;
 
-        public bool? CanCreateApodeixh { get; set; } = (bool?)false;
+        public bool? CanCreateApodeixh { get; set; } = false;
 
-        public bool? CanCancelApodeixh { get; set; } = (bool?)false;
+        public bool? CanCancelApodeixh { get; set; } = false;
 
-        public bool? ShowOikothenParameters { get; set; } = (bool?)false;
+        public bool? ShowOikothenParameters { get; set; } = false;
     }
 
     public class ApplicationUserDtoValidator : AbstractValidator<ApplicationUserDto>
