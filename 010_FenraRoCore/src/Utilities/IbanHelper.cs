@@ -30,7 +30,7 @@ public static class IbanHelper
                 if (charArray[index] < 'A' || charArray[index] > 'Z')
                     return false;
                 num1 *= 100UL;
-                num1 += (uint)((int)charArray[index] - 55);
+                num1 += (uint)(charArray[index] - 55);
             }
             else
             {
