@@ -284,7 +284,7 @@ namespace FenraRo.Core.Statics {
 
 				if (printPartAfterDecimalSeparator) {
 					//Λεπτά
-					Lepta1 = (int)Math.Round(100 * (Amount - (decimal)decimal.ToInt32(Amount)), 0);
+					Lepta1 = (int)Math.Round(100 * (Amount - decimal.ToInt32(Amount)), 0);
 					if (Lepta1 > 0) {
 						// The "και" joiner is only used when a whole-currency part is printed
 						// before the cents. Amounts below 1 start directly with the cents.
