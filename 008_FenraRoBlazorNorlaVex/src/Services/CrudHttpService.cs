@@ -57,8 +57,7 @@ namespace FenraRo.Blazor.NorlaVex.Services
         {
             var url = $"{baseUrl}/{endpoint}";
             // Search and paging use POST because the criteria travel in the body.
-            var resp = await _crudHttpClient.PostJson<FilteredSortedResponseDto<TDto>>(url, searchPagingDto, onError: _toasterShowError).ConfigureAwait(false);
-            return resp;
+            return await _crudHttpClient.PostJson<FilteredSortedResponseDto<TDto>>(url, searchPagingDto, onError: _toasterShowError).ConfigureAwait(false);
         }
 
         public async Task<TDto?> GetById<TDto>(int id)
@@ -74,15 +73,13 @@ namespace FenraRo.Blazor.NorlaVex.Services
             {
                 url = $"{baseUrl}/GetById/{id}";
             }
-            var resp = await _crudHttpClient.GetJson<TDto?>(url, onError: _toasterShowError).ConfigureAwait(false);
-            return resp;
+            return await _crudHttpClient.GetJson<TDto?>(url, onError: _toasterShowError).ConfigureAwait(false);
         }
 
         public async Task<TDto?> GetNewItemWithDefaultValues<TDto>()
         {
             var url = $"{baseUrl}/GetNewItemWithDefaultValues";
-            var resp = await _crudHttpClient.GetJson<TDto?>(url, onError: _toasterShowError).ConfigureAwait(false);
-            return resp;
+            return await _crudHttpClient.GetJson<TDto?>(url, onError: _toasterShowError).ConfigureAwait(false);
         }
         #endregion
 
