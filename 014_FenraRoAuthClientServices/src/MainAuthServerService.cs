@@ -53,8 +53,7 @@ namespace FenraRo.Auth.Client.Services
                 if (response.IsSuccessStatusCode)
                 {
                     var content = await response.Content.ReadAsStringAsync();
-                    VersionInfo result = JsonConvert.DeserializeObject<VersionInfo>(content);
-                    return result;
+                    return JsonConvert.DeserializeObject<VersionInfo>(content);
                 }
                 else
                 {
