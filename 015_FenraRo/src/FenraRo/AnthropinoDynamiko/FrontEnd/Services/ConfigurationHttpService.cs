@@ -119,8 +119,7 @@ public class ConfigurationHttpService
     {
         // logFile is placed in the path as given, with no escaping.
         var url = $"{baseUrl}/GetLogFile/{logFile}";
-        var logfileBytes = await crudHttpClient.GetByteArrayAsync(url);
-        return logfileBytes;
+        return await crudHttpClient.GetByteArrayAsync(url);
     }
 
     public async Task<List<ErgodotisPlainDto>> GetErgodotesPairsCached()

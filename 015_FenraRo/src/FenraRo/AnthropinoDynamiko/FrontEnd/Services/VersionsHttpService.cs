@@ -63,23 +63,20 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.Services
             var url = baseUrl + "/GetAllProductVersionsInfo";
             // No callbacks are passed, so these reads raise no toast either way and the result
             // comes straight from Model.
-            var m = (await crudHttpClient.GetJson<ProductVersionsInfoDto>(url)).Model;
-            return m;
+            return (await crudHttpClient.GetJson<ProductVersionsInfoDto>(url)).Model;
         }
 
         public async Task<List<ProductVersionDto>> GetUserUnreadProductVersions()
         {
             var url = baseUrl + "/GetUserUnreadProductVersions";
-            var m = (await crudHttpClient.GetJson<List<ProductVersionDto>>(url)).Model;
-            return m;
+            return (await crudHttpClient.GetJson<List<ProductVersionDto>>(url)).Model;
         }
 
         public async Task<MethodResult> SetCurrentUserHasReadProductVersionsInfo(List<ProductVersionDto> productVersions)
         {
             var url = baseUrl + "/SetCurrentUserHasReadProductVersionsInfo";
             // Returns the client's MethodResult unchanged so callers inspect success themselves.
-            var m = await crudHttpClient.PostJson(url, productVersions);
-            return m;
+            return await crudHttpClient.PostJson(url, productVersions);
         }
     }
 }
