@@ -20,24 +20,24 @@ namespace FenraRo.Core.Statics {
 				string Arnitiko = string.Empty;
 				string Lepta = string.Empty;
 				string kEumonada = string.Empty;
-				string kEdekada = string.Empty;
-				string kEkatontada = string.Empty;
-				string kEies2Ofjoi = string.Empty;
+				string kXiliades = string.Empty;
+				string kEkatommyria = string.Empty;
+				string kDisekatommyria = string.Empty;
 
 				int Lepta1 = 0;
 				int Xiliades1 = 0;
 				int Ekatommyria1 = 0;
 				int Dismyria1 = 0;
-				int UneaDismyriaMonades = 0;
-				int UneaEudoUnitsEumonades = 0;
-				int UneaEudfoldenDekades = 0;
-				int UneaEudoEkatontada = 0;
-				int UneaEudoEumonades = 0;
-				int UneaEudoDekades = 0;
-				int UneaDiFutsDekades = 0;
-				int UneaDiFoldenEkatontada = 0;
+				int DisekatommyriaYpoloipo = 0;
+				int MonadesYpoloipo = 0;
+				int DisekatommyriaEkatontades = 0;
+				int EkatommyriaEkatontades = 0;
+				int MonadesEkatontades = 0;
+				int XiliadesEkatontades = 0;
+				int XiliadesYpoloipo = 0;
+				int EkatommyriaYpoloipo = 0;
 				string[] ekatontada = new string[101];
-				string[] pargJekatontada = new string[101];
+				string[] thilykoEkatontada = new string[101];
 
 				//second part
 				string[] diekatontada = new string[11] {
@@ -53,7 +53,7 @@ namespace FenraRo.Core.Statics {
 					"εννιακόσια",
 					null
 				};
-				string[] pargJdiekatontada = new string[11] {
+				string[] thilykoDiekatontada = new string[11] {
 					"",
 					"εκατόν",
 					"διακόσιες",
@@ -169,106 +169,106 @@ namespace FenraRo.Core.Statics {
 				ekatontada[98] = "ενεννηνταοκτώ";
 				ekatontada[99] = "ενεννηνταεννέα";
 
-				pargJekatontada[00] = "";
-				pargJekatontada[01] = "μία";
-				pargJekatontada[02] = "δύο";
-				pargJekatontada[03] = "τρείς";
-				pargJekatontada[04] = "τέσσερις";
-				pargJekatontada[05] = "πέντε";
-				pargJekatontada[06] = "έξι";
-				pargJekatontada[07] = "επτά";
-				pargJekatontada[08] = "οκτώ";
-				pargJekatontada[09] = "εννέα";
-				pargJekatontada[10] = "δέκα";
-				pargJekatontada[11] = "έντεκα";
-				pargJekatontada[12] = "δώδεκα";
-				pargJekatontada[13] = "δεκατρείς";
-				pargJekatontada[14] = "δεκατέσσερις";
-				pargJekatontada[15] = "δεκαπέντε";
-				pargJekatontada[16] = "δεκαέξι";
-				pargJekatontada[17] = "δεκαεπτά";
-				pargJekatontada[18] = "δεκαοκτώ";
-				pargJekatontada[19] = "δεκαεννέα";
-				pargJekatontada[20] = "είκοσι";
-				pargJekatontada[21] = "εικοσιμία";
-				pargJekatontada[22] = "εικοσιδύο";
-				pargJekatontada[23] = "εικοσιτρείς";
-				pargJekatontada[24] = "εικοσιτέσσερις";
-				pargJekatontada[25] = "εικοσιπέντε";
-				pargJekatontada[26] = "εικοσιέξι";
-				pargJekatontada[27] = "εικοσιεπτά";
-				pargJekatontada[28] = "εικοσιοκτώ";
-				pargJekatontada[29] = "εικοσιεννέα";
-				pargJekatontada[30] = "τριάντα";
-				pargJekatontada[31] = "τριανταμία";
-				pargJekatontada[32] = "τριανταδύο";
-				pargJekatontada[33] = "τριαντατρείς";
-				pargJekatontada[34] = "τριαντατέσσερις";
-				pargJekatontada[35] = "τριανταπέντε";
-				pargJekatontada[36] = "τριανταέξι";
-				pargJekatontada[37] = "τριανταεπτά";
-				pargJekatontada[38] = "τριανταοκτώ";
-				pargJekatontada[39] = "τριανταεννέα";
-				pargJekatontada[40] = "σαράντα";
-				pargJekatontada[41] = "σαρανταμία";
-				pargJekatontada[42] = "σαρανταδύο";
-				pargJekatontada[43] = "σαραντατρείς";
-				pargJekatontada[44] = "σαραντατέσσερις";
-				pargJekatontada[45] = "σαρανταπέντε";
-				pargJekatontada[46] = "σαρανταέξι";
-				pargJekatontada[47] = "σαρανταεπτά";
-				pargJekatontada[48] = "σαρανταοκτώ";
-				pargJekatontada[49] = "σαρανταεννέα";
-				pargJekatontada[50] = "πενήντα";
-				pargJekatontada[51] = "πενηνταμία";
-				pargJekatontada[52] = "πενηνταδύο";
-				pargJekatontada[53] = "πενηντατρείς";
-				pargJekatontada[54] = "πενηντατέσσερις";
-				pargJekatontada[55] = "πενηνταπέντε";
-				pargJekatontada[56] = "πενηνταέξι";
-				pargJekatontada[57] = "πενηνταεπτά";
-				pargJekatontada[58] = "πενηνταοκτώ";
-				pargJekatontada[59] = "πενηνταεννέα";
-				pargJekatontada[60] = "εξήντα";
-				pargJekatontada[61] = "εξηνταμία";
-				pargJekatontada[62] = "εξηνταδύο";
-				pargJekatontada[63] = "εξηντατρείς";
-				pargJekatontada[64] = "εξηντατέσσερις";
-				pargJekatontada[65] = "εξηνταπέντε";
-				pargJekatontada[66] = "εξηνταέξι";
-				pargJekatontada[67] = "εξηνταεπτά";
-				pargJekatontada[68] = "εξηνταοκτώ";
-				pargJekatontada[69] = "εξηνταεννέα";
-				pargJekatontada[70] = "εβδομήντα";
-				pargJekatontada[71] = "εβδομηνταμία";
-				pargJekatontada[72] = "εβδομηνταδύο";
-				pargJekatontada[73] = "εβδομηντατρείς";
-				pargJekatontada[74] = "εβδομηντατέσσερις";
-				pargJekatontada[75] = "εβδομηνταπέντε";
-				pargJekatontada[76] = "εβδομηνταέξι";
-				pargJekatontada[77] = "εβδομηνταεπτά";
-				pargJekatontada[78] = "εβδομηνταοκτώ";
-				pargJekatontada[79] = "εβδομηνταεννέα";
-				pargJekatontada[80] = "ογδόντα";
-				pargJekatontada[81] = "ογδονταμία";
-				pargJekatontada[82] = "ογδονταδύο";
-				pargJekatontada[83] = "ογδοντατρείς";
-				pargJekatontada[84] = "ογδοντατέσσερις";
-				pargJekatontada[85] = "ογδονταπέντε";
-				pargJekatontada[86] = "ογδονταέξι";
-				pargJekatontada[87] = "ογδονταεπτά";
-				pargJekatontada[88] = "ογδονταοκτώ";
-				pargJekatontada[89] = "ογδονταεννέα";
-				pargJekatontada[90] = "εννενήντα";
-				pargJekatontada[91] = "ενεννηνταμία";
-				pargJekatontada[92] = "ενεννηνταδύο";
-				pargJekatontada[93] = "ενεννηντατρείς";
-				pargJekatontada[94] = "ενεννηντατέσσερις";
-				pargJekatontada[95] = "ενεννηνταπέντε";
-				pargJekatontada[96] = "ενεννηνταέξι";
-				pargJekatontada[97] = "ενεννηνταεπτά";
-				pargJekatontada[98] = "ενεννηνταοκτώ";
-				pargJekatontada[99] = "ενεννηνταεννέα";
+				thilykoEkatontada[00] = "";
+				thilykoEkatontada[01] = "μία";
+				thilykoEkatontada[02] = "δύο";
+				thilykoEkatontada[03] = "τρείς";
+				thilykoEkatontada[04] = "τέσσερις";
+				thilykoEkatontada[05] = "πέντε";
+				thilykoEkatontada[06] = "έξι";
+				thilykoEkatontada[07] = "επτά";
+				thilykoEkatontada[08] = "οκτώ";
+				thilykoEkatontada[09] = "εννέα";
+				thilykoEkatontada[10] = "δέκα";
+				thilykoEkatontada[11] = "έντεκα";
+				thilykoEkatontada[12] = "δώδεκα";
+				thilykoEkatontada[13] = "δεκατρείς";
+				thilykoEkatontada[14] = "δεκατέσσερις";
+				thilykoEkatontada[15] = "δεκαπέντε";
+				thilykoEkatontada[16] = "δεκαέξι";
+				thilykoEkatontada[17] = "δεκαεπτά";
+				thilykoEkatontada[18] = "δεκαοκτώ";
+				thilykoEkatontada[19] = "δεκαεννέα";
+				thilykoEkatontada[20] = "είκοσι";
+				thilykoEkatontada[21] = "εικοσιμία";
+				thilykoEkatontada[22] = "εικοσιδύο";
+				thilykoEkatontada[23] = "εικοσιτρείς";
+				thilykoEkatontada[24] = "εικοσιτέσσερις";
+				thilykoEkatontada[25] = "εικοσιπέντε";
+				thilykoEkatontada[26] = "εικοσιέξι";
+				thilykoEkatontada[27] = "εικοσιεπτά";
+				thilykoEkatontada[28] = "εικοσιοκτώ";
+				thilykoEkatontada[29] = "εικοσιεννέα";
+				thilykoEkatontada[30] = "τριάντα";
+				thilykoEkatontada[31] = "τριανταμία";
+				thilykoEkatontada[32] = "τριανταδύο";
+				thilykoEkatontada[33] = "τριαντατρείς";
+				thilykoEkatontada[34] = "τριαντατέσσερις";
+				thilykoEkatontada[35] = "τριανταπέντε";
+				thilykoEkatontada[36] = "τριανταέξι";
+				thilykoEkatontada[37] = "τριανταεπτά";
+				thilykoEkatontada[38] = "τριανταοκτώ";
+				thilykoEkatontada[39] = "τριανταεννέα";
+				thilykoEkatontada[40] = "σαράντα";
+				thilykoEkatontada[41] = "σαρανταμία";
+				thilykoEkatontada[42] = "σαρανταδύο";
+				thilykoEkatontada[43] = "σαραντατρείς";
+				thilykoEkatontada[44] = "σαραντατέσσερις";
+				thilykoEkatontada[45] = "σαρανταπέντε";
+				thilykoEkatontada[46] = "σαρανταέξι";
+				thilykoEkatontada[47] = "σαρανταεπτά";
+				thilykoEkatontada[48] = "σαρανταοκτώ";
+				thilykoEkatontada[49] = "σαρανταεννέα";
+				thilykoEkatontada[50] = "πενήντα";
+				thilykoEkatontada[51] = "πενηνταμία";
+				thilykoEkatontada[52] = "πενηνταδύο";
+				thilykoEkatontada[53] = "πενηντατρείς";
+				thilykoEkatontada[54] = "πενηντατέσσερις";
+				thilykoEkatontada[55] = "πενηνταπέντε";
+				thilykoEkatontada[56] = "πενηνταέξι";
+				thilykoEkatontada[57] = "πενηνταεπτά";
+				thilykoEkatontada[58] = "πενηνταοκτώ";
+				thilykoEkatontada[59] = "πενηνταεννέα";
+				thilykoEkatontada[60] = "εξήντα";
+				thilykoEkatontada[61] = "εξηνταμία";
+				thilykoEkatontada[62] = "εξηνταδύο";
+				thilykoEkatontada[63] = "εξηντατρείς";
+				thilykoEkatontada[64] = "εξηντατέσσερις";
+				thilykoEkatontada[65] = "εξηνταπέντε";
+				thilykoEkatontada[66] = "εξηνταέξι";
+				thilykoEkatontada[67] = "εξηνταεπτά";
+				thilykoEkatontada[68] = "εξηνταοκτώ";
+				thilykoEkatontada[69] = "εξηνταεννέα";
+				thilykoEkatontada[70] = "εβδομήντα";
+				thilykoEkatontada[71] = "εβδομηνταμία";
+				thilykoEkatontada[72] = "εβδομηνταδύο";
+				thilykoEkatontada[73] = "εβδομηντατρείς";
+				thilykoEkatontada[74] = "εβδομηντατέσσερις";
+				thilykoEkatontada[75] = "εβδομηνταπέντε";
+				thilykoEkatontada[76] = "εβδομηνταέξι";
+				thilykoEkatontada[77] = "εβδομηνταεπτά";
+				thilykoEkatontada[78] = "εβδομηνταοκτώ";
+				thilykoEkatontada[79] = "εβδομηνταεννέα";
+				thilykoEkatontada[80] = "ογδόντα";
+				thilykoEkatontada[81] = "ογδονταμία";
+				thilykoEkatontada[82] = "ογδονταδύο";
+				thilykoEkatontada[83] = "ογδοντατρείς";
+				thilykoEkatontada[84] = "ογδοντατέσσερις";
+				thilykoEkatontada[85] = "ογδονταπέντε";
+				thilykoEkatontada[86] = "ογδονταέξι";
+				thilykoEkatontada[87] = "ογδονταεπτά";
+				thilykoEkatontada[88] = "ογδονταοκτώ";
+				thilykoEkatontada[89] = "ογδονταεννέα";
+				thilykoEkatontada[90] = "εννενήντα";
+				thilykoEkatontada[91] = "ενεννηνταμία";
+				thilykoEkatontada[92] = "ενεννηνταδύο";
+				thilykoEkatontada[93] = "ενεννηντατρείς";
+				thilykoEkatontada[94] = "ενεννηντατέσσερις";
+				thilykoEkatontada[95] = "ενεννηνταπέντε";
+				thilykoEkatontada[96] = "ενεννηνταέξι";
+				thilykoEkatontada[97] = "ενεννηνταεπτά";
+				thilykoEkatontada[98] = "ενεννηνταοκτώ";
+				thilykoEkatontada[99] = "ενεννηνταεννέα";
 
 				// Zero returns early, so no cents text is ever added to it. Only an exact zero
 				// takes this path.
@@ -319,14 +319,14 @@ namespace FenraRo.Core.Statics {
 				// The groups are ints, so "/ 100" is already integer division. Each group of three
 				// digits splits into a hundreds index for diekatontada and a 0–99 remainder for
 				// the word tables. For example, 567 becomes 5 and 67.
-				UneaEudfoldenDekades = decimal.ToInt32(Dismyria1 / 100);
-				UneaEudoEkatontada = decimal.ToInt32(Ekatommyria1 / 100);
-				UneaEudoDekades = decimal.ToInt32(Xiliades1 / 100);
-				UneaEudoEumonades = decimal.ToInt32(Eumonades / 100);
-				UneaEudoUnitsEumonades = Eumonades - UneaEudoEumonades * 100;
-				UneaDiFutsDekades = Xiliades1 - UneaEudoDekades * 100;
-				UneaDiFoldenEkatontada = Ekatommyria1 - UneaEudoEkatontada * 100;
-				UneaDismyriaMonades = Dismyria1 - UneaEudfoldenDekades * 100;
+				DisekatommyriaEkatontades = decimal.ToInt32(Dismyria1 / 100);
+				EkatommyriaEkatontades = decimal.ToInt32(Ekatommyria1 / 100);
+				XiliadesEkatontades = decimal.ToInt32(Xiliades1 / 100);
+				MonadesEkatontades = decimal.ToInt32(Eumonades / 100);
+				MonadesYpoloipo = Eumonades - MonadesEkatontades * 100;
+				XiliadesYpoloipo = Xiliades1 - XiliadesEkatontades * 100;
+				EkatommyriaYpoloipo = Ekatommyria1 - EkatommyriaEkatontades * 100;
+				DisekatommyriaYpoloipo = Dismyria1 - DisekatommyriaEkatontades * 100;
 
 				// Exactly one hundred is "εκατό". The "εκατόν" form in diekatontada is only
 				// correct when another number word follows.
@@ -336,36 +336,36 @@ namespace FenraRo.Core.Statics {
 					// The gender flag affects only the last three digits. Thousands always use the
 					// feminine tables to agree with "χιλιάδες", and millions and billions always
 					// use the neuter ones.
-					kEumonada = (isArsenikouGenousHLeksiMetaTonArithmo ? diekatontada[UneaEudoEumonades] : pargJdiekatontada[UneaEudoEumonades]) + " " + (isArsenikouGenousHLeksiMetaTonArithmo ? ekatontada[UneaEudoUnitsEumonades] : pargJekatontada[UneaEudoUnitsEumonades]);
+					kEumonada = (isArsenikouGenousHLeksiMetaTonArithmo ? diekatontada[MonadesEkatontades] : thilykoDiekatontada[MonadesEkatontades]) + " " + (isArsenikouGenousHLeksiMetaTonArithmo ? ekatontada[MonadesYpoloipo] : thilykoEkatontada[MonadesYpoloipo]);
 				}
 				// Exactly one thousand is the single word "χίλια", not a count followed by
 				// "χιλιάδες".
 				if (Xiliades1 == 1) {
-					kEdekada = " χίλια";
+					kXiliades = " χίλια";
 				} else if (Xiliades1 == 100) {
-					kEdekada = "εκατό χιλιάδες";
+					kXiliades = "εκατό χιλιάδες";
 				} else if (Xiliades1 > 0) {
-					kEdekada = pargJdiekatontada[UneaEudoDekades] + " " + pargJekatontada[UneaDiFutsDekades] + " χιλιάδες";
+					kXiliades = thilykoDiekatontada[XiliadesEkatontades] + " " + thilykoEkatontada[XiliadesYpoloipo] + " χιλιάδες";
 				}
 				// A count of one takes the singular noun. Every other count uses the plural.
 				if (Ekatommyria1 == 1) {
-					kEkatontada = "ένα εκατομμύριο";
+					kEkatommyria = "ένα εκατομμύριο";
 				} else if (Ekatommyria1 == 100) {
-					kEkatontada = "εκατό εκατομύρια";
+					kEkatommyria = "εκατό εκατομύρια";
 				} else if (Ekatommyria1 > 0) {
-					kEkatontada = diekatontada[UneaEudoEkatontada] + " " + ekatontada[UneaDiFoldenEkatontada] + " εκατομμύρια";
+					kEkatommyria = diekatontada[EkatommyriaEkatontades] + " " + ekatontada[EkatommyriaYpoloipo] + " εκατομμύρια";
 				}
 				if (Dismyria1 == 1) {
-					kEies2Ofjoi = "ένα δισεκατομμύριο";
+					kDisekatommyria = "ένα δισεκατομμύριο";
 				} else if (Dismyria1 == 100) {
-					kEies2Ofjoi = "εκατό δισεκατομμύρια";
+					kDisekatommyria = "εκατό δισεκατομμύρια";
 				} else if (Dismyria1 > 0) {
-					kEies2Ofjoi = diekatontada[UneaEudfoldenDekades] + " " + ekatontada[UneaDismyriaMonades] + " δισεκατομμύρια";
+					kDisekatommyria = diekatontada[DisekatommyriaEkatontades] + " " + ekatontada[DisekatommyriaYpoloipo] + " δισεκατομμύρια";
 				}
 				// Groups that are zero contribute empty strings, so the pieces are joined with
 				// spaces and the outer spaces are trimmed. For example, 1,234,567,891.50 gives
 				// billions 1, millions 234, thousands 567 and units 891, followed by the cents.
-				return (Arnitiko + kEies2Ofjoi + " " + kEkatontada + " " + kEdekada + " " + kEumonada + " " + currencyPart + " " + Lepta).Trim();
+				return (Arnitiko + kDisekatommyria + " " + kEkatommyria + " " + kXiliades + " " + kEumonada + " " + currencyPart + " " + Lepta).Trim();
 			} catch {
 				// Any failure in the conversion returns the plain digits instead of words. This
 				// includes an OverflowException from decimal.ToInt32 when a group exceeds the int
@@ -415,23 +415,23 @@ namespace FenraRo.Core.Statics {
 				return false; //Test Ψηφίων - Όλοι οι χαρακτήρες πρέπει να είναι ψηφία
 			}
 
-			string vlabi = tin.Trim();
+			string trimmedTin = tin.Trim();
 
-			int xfc = 0;
+			int weightedSum = 0;
 			// The first eight digits are weighted by 2^8 down to 2^1 and summed. The sum modulo 11
 			// must equal the ninth digit, with a remainder of 10 counting as 0. For example, for
 			// 123456783: 1·256 + 2·128 + 3·64 + 4·32 + 5·16 + 6·8 + 7·4 + 8·2 = 1004, and 1004 mod
 			// 11 = 3, which matches the last digit.
 			for (byte i = 0; i <= 7; i++) {
-				xfc = Convert.ToInt32(xfc + Math.Pow(2, 8 - i) * Int32.Parse(vlabi.Substring(i, 1)));
+				weightedSum = Convert.ToInt32(weightedSum + Math.Pow(2, 8 - i) * Int32.Parse(trimmedTin.Substring(i, 1)));
 			}
 
-			float t = xfc % 11;
+			float t = weightedSum % 11;
 			int cs;
 			// A remainder of 10 cannot be written as one check digit, so it maps to 0.
 			if (t == 10) cs = 0;
 			else cs = Convert.ToInt32(t);
-			if (cs != Int32.Parse(vlabi.Substring(8, 1))) return false;
+			if (cs != Int32.Parse(trimmedTin.Substring(8, 1))) return false;
 			return true;
 		}
 
