@@ -11,15 +11,15 @@ public static class AfmHelper
     /// </summary>
     public static bool IsValid(string afm, bool allowZeroVat = false)
     {
-        string afm1 = !string.IsNullOrWhiteSpace(afm) ? afm.Trim() : string.Empty;
-        if (string.IsNullOrWhiteSpace(afm1))
+        string trimmedAfm = !string.IsNullOrWhiteSpace(afm) ? afm.Trim() : string.Empty;
+        if (string.IsNullOrWhiteSpace(trimmedAfm))
             return false;
-        if (afm1.Length != 9)
+        if (trimmedAfm.Length != 9)
             return false;
         int number;
-        if (!int.TryParse(afm1, out number))
+        if (!int.TryParse(trimmedAfm, out number))
             return false;
-        if (afm1.Equals("000000000"))
+        if (trimmedAfm.Equals("000000000"))
             return allowZeroVat;
         return AfmHelper.IsValid(number);
     }
@@ -33,14 +33,14 @@ public static class AfmHelper
         // This rejects zero; the string overload handles "000000000" itself according to allowZeroVat.
         if (number <= 0 || number >= 1000000000)
             return false;
-        int num = number % 10;
-        int val = 0;
+        int checkDigit = number % 10;
+        int weightedSum = 0;
         for (int index = 0; index < 8; ++index)
         {
             number /= 10;
-            val += number % 10 * (2 << index);
+            weightedSum += number % 10 * (2 << index);
         }
-        return val % 11 % 10 == num;
+        return weightedSum % 11 % 10 == checkDigit;
     }
 
     public static string GenerateRandom()
@@ -48,15 +48,15 @@ public static class AfmHelper
         // Picks eight body digits, zero-padded, and appends the check digit worked out the same
         // way IsValid does.
         int number = AfmHelper.random.Next(1, 99999999);
-        string str = $"{number:00000000}";
-        int num1 = 0;
+        string bodyText = $"{number:00000000}";
+        int weightedSum = 0;
         for (int index = 0; index < 8; ++index)
         {
-            num1 += number % 10 * (2 << index);
+            weightedSum += number % 10 * (2 << index);
             number /= 10;
         }
-        int num2 = num1 % 11 % 10;
-        return str + num2.ToString();
+        int checkDigit = weightedSum % 11 % 10;
+        return bodyText + checkDigit.ToString();
     }
 
     /// <summary>
@@ -65,14 +65,14 @@ public static class AfmHelper
     /// </summary>
     public static bool SkipAfmValidation(string afm)
     {
-        bool flag = false;
+        bool skip = false;
         if (!string.IsNullOrWhiteSpace(afm))
         {
-            string str = afm.Length >= 2 ? afm.Substring(0, 2) : afm;
+            string prefix = afm.Length >= 2 ? afm.Substring(0, 2) : afm;
             int result;
-            if (!(str == "EL") && !int.TryParse(str, out result))
-                flag = true;
+            if (!(prefix == "EL") && !int.TryParse(prefix, out result))
+                skip = true;
         }
-        return flag;
+        return skip;
     }
 }

@@ -25,34 +25,34 @@ namespace FenraRo.Core.Utilities
         {
             if (number <= 0L || number >= 100000000000L)
                 return false;
-            int num = 0;
+            int sum = 0;
             for (int index = 0; index < 11; ++index)
             {
-                int val = (int)(number % 10L);
-                num += index % 2 == 0 ? val : (val <= 4 ? 2 * val : 2 * val - 9);
+                int digit = (int)(number % 10L);
+                sum += index % 2 == 0 ? digit : (digit <= 4 ? 2 * digit : 2 * digit - 9);
                 number /= 10L;
             }
-            return num % 10 == 0;
+            return sum % 10 == 0;
         }
 
         public static string GenerateRandom()
         {
-            long num1 = AmkaHelper.LongRandom(1L, 9999999999L, AmkaHelper.random);
-            string str = $"{num1:0000000000}";
-            int num2 = 0;
+            long bodyNumber = AmkaHelper.LongRandom(1L, 9999999999L, AmkaHelper.random);
+            string bodyText = $"{bodyNumber:0000000000}";
+            int luhnSum = 0;
             // Starts the index at 1 because the check digit is not there yet, so the body's last
             // digit is the one doubled.
             for (int index = 1; index < 11; ++index)
             {
-                int num3 = (int)(num1 % 10L);
-                num2 += index % 2 == 0 ? num3 : (num3 <= 4 ? 2 * num3 : 2 * num3 - 9);
-                num1 /= 10L;
+                int currentDigit = (int)(bodyNumber % 10L);
+                luhnSum += index % 2 == 0 ? currentDigit : (currentDigit <= 4 ? 2 * currentDigit : 2 * currentDigit - 9);
+                bodyNumber /= 10L;
             }
-            int num4 = num2 % 10;
+            int remainder = luhnSum % 10;
             // Picks the digit that brings the Luhn total to a multiple of 10. For example, a sum
             // of 37 gives 3.
-            int num5 = num4 == 0 ? 0 : 10 - num4;
-            return $"{str}{num5}";
+            int checkDigit = remainder == 0 ? 0 : 10 - remainder;
+            return $"{bodyText}{checkDigit}";
         }
 
         private static long LongRandom(long min, long max, Random rand)

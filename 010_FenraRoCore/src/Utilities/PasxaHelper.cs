@@ -18,9 +18,9 @@ public static class PasxaHelper
             int num1 = etos % 19;
             int num2 = (19 * num1 + 15) % 30;
             int number3 = (2 * number1 + 4 * number2 - num2 + 34) % 7;
-            int num3 = (int)Math.Floor((num2 + number3 + 114) / 31.0);
-            int num4 = (num2 + number3 + 114) % 31 + 1;
-            DateTime dateTime = new DateTime(etos, num3, num4);
+            int minas = (int)Math.Floor((num2 + number3 + 114) / 31.0);
+            int imera = (num2 + number3 + 114) % 31 + 1;
+            DateTime dateTime = new DateTime(etos, minas, imera);
             // The Julian calendar runs 13 days behind through 2099. The offset grows to 14 in
             // 2100, which is why a day is added for that year.
             int num5 = 13;
