@@ -301,13 +301,13 @@ namespace FenraRo.Blazor.NorlaVex.Components
                 return;
             }
 
-            var _fileConttent = new TaldevelStreamContent()
+            var fileContent = new TaldevelStreamContent()
             {
                 FileName = args.File.Name,
                 StreamContent = new System.Net.Http.StreamContent(args.File.OpenReadStream(512000))
             };
 
-            var modelsResult = await ReportsApiService.Upload(report.Id, _fileConttent);
+            var modelsResult = await ReportsApiService.Upload(report.Id, fileContent);
 
             if (modelsResult.Status == MethodStatusCode.Success)
             {
