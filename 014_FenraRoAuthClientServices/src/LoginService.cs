@@ -109,7 +109,7 @@ public class LoginService : ILoginService
 			if (tagEndIndex > -1)
 			{
 				attributesDict.Clear();
-				XmlDocumentFragment xmlDoc2 = xmlDoc.CreateDocumentFragment();
+				XmlDocumentFragment tagFragment = xmlDoc.CreateDocumentFragment();
 				// Appends "/>" so the attribute slice below can strip a fixed two characters from
 				// the end.
 				string origTag = source.Substring(tagStartIndex, tagEndIndex - tagStartIndex) + "/>";
@@ -120,8 +120,8 @@ public class LoginService : ILoginService
 				));
 				// Values are inserted unescaped, so a value with '&' or '<' makes this assignment
 				// throw; callers turn that into a LoginException.
-				xmlDoc2.InnerXml = $"<{tagName} {attributesPart} />";
-				rootElement.AppendChild(xmlDoc2);
+				tagFragment.InnerXml = $"<{tagName} {attributesPart} />";
+				rootElement.AppendChild(tagFragment);
 
 				tagStartIndex = tagEndIndex + 1;
 			}
