@@ -21,8 +21,8 @@ namespace FenraRo.Blazor.NorlaVex
                 .Select(c => new {c, id = c.itm.GetHashCode()})
                 .Select(c => new KeyValuePair<int, string>(c.id, c.c.desc)).ToList();
         
-        public static IEnumerable<KeyValuePair<int, string>> AllEnumValuesToList(this Enum oo) =>
-            Enum.GetValues(oo.GetType()).Cast<Enum>()
+        public static IEnumerable<KeyValuePair<int, string>> AllEnumValuesToList(this Enum enumValue) =>
+            Enum.GetValues(enumValue.GetType()).Cast<Enum>()
                 .Select(itm => new {itm, desc = itm.ToDescription()})
                 .Select(c => new {c, id = c.itm.GetHashCode()})
                 .Select(c => new KeyValuePair<int, string>(c.id, c.c.desc)).ToList();
