@@ -33,8 +33,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
             // Fetches a single unit by id with GET; reads only pass null as the success callback,
             // so they show no success toast.
             var resource = $"{baseUrl}/GetMonadaById/{thesiId}";
-            var model = (await httpSvc.GetJson<MonadaDto>(resource, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<MonadaDto>(resource, null, toasterShowError)).Model;
         }
 
         public async Task<Subset<MonadaDto>> GetSubset(SubsetRequest subsetRequest)
@@ -42,45 +41,35 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
             var baseApi = baseUrl + "/SubsetMonada";
 
             // Paging uses POST so the subset request travels in the body.
-            var model = (await httpSvc.PostJson<Subset<MonadaDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PostJson<Subset<MonadaDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
         }
 
         public async Task<GoneisMonadasDto> GetGoneisMonadas(GoneisMonadasRequest request)
         {
             var baseApi = baseUrl + "/GoneisMonadas";
 
-            var model = (await httpSvc.PostJson<GoneisMonadasDto>(baseApi, request, null, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PostJson<GoneisMonadasDto>(baseApi, request, null, toasterShowError)).Model;
         }
 
         public async Task<Subset<MonadaDto>> GetSubsetMonadesDropdown(SubsetRequest subsetRequest)
         {
             var baseApi = baseUrl + "/SubsetMonadesDropdown";
 
-            var model = (await httpSvc.PostJson<Subset<MonadaDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PostJson<Subset<MonadaDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
         }
 
         public async Task<Subset<MonadaMeGoneaDto>> GetSubsetMonadaMeGonea(SubsetRequest subsetRequest)
         {
             var baseApi = baseUrl + "/SubsetMonadaMeGonea";
 
-            var model = (await httpSvc.PostJson<Subset<MonadaMeGoneaDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PostJson<Subset<MonadaMeGoneaDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
         }
 
         public async Task<Subset<DiadochiMonadasDto>> GetSubsetDiadochiMonadas(SubsetRequest subsetRequest)
         {
             var baseApi = baseUrl + "/SubsetDiadochiMonadas";
 
-            var model = (await httpSvc.PostJson<Subset<DiadochiMonadasDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PostJson<Subset<DiadochiMonadasDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
         }
 
         public async Task<MonadaDto> UpdateThesi(MonadaDto dto)
@@ -89,9 +78,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
 
             // Same endpoint and verb as Update; only the success message differs, so a unit edited
             // through this path shows the "edit" toast instead of the "update" toast.
-            var model = (await httpSvc.PutJson<MonadaDto>(baseApi, dto, ThesiUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PutJson<MonadaDto>(baseApi, dto, ThesiUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
         }
 
         public async Task<List<EidosMonadasDto>> GetEidiMonadasCachedAsync()
@@ -110,9 +97,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         {
             var baseApi = baseUrl + "/EidiMonadas";
 
-            var model = (await httpSvc.GetJson<List<EidosMonadasDto>>(baseApi, null, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.GetJson<List<EidosMonadasDto>>(baseApi, null, toasterShowError)).Model;
         }
 
         public override async Task<MonadaDto> Update(MonadaDto dto)
@@ -122,9 +107,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
             // The success callback runs only when the request succeeds; on failure
             // toasterShowError reports the error and Model is returned as it comes back from the
             // client.
-            var model = (await httpSvc.PutJson<MonadaDto>(baseApi, dto, MonadaUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PutJson<MonadaDto>(baseApi, dto, MonadaUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
         }
 
         public async override Task Delete(int id)
@@ -142,9 +125,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
 
             // Succession records are created, updated and deleted through their own sub-path,
             // separate from the unit itself.
-            var model = (await httpSvc.PostJson<DiadochiMonadasDto>(baseApi, dto, DiadochiCreatedSuccessfullySoNotifyUser, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PostJson<DiadochiMonadasDto>(baseApi, dto, DiadochiCreatedSuccessfullySoNotifyUser, toasterShowError)).Model;
         }
 
 
@@ -152,9 +133,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         {
             var baseApi = baseUrl + "/DiadochiMonadas";
 
-            var model = (await httpSvc.PutJson<DiadochiMonadasDto>(baseApi, dto, DiadochiUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
-
-            return model;
+            return (await httpSvc.PutJson<DiadochiMonadasDto>(baseApi, dto, DiadochiUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
         }
 
 
