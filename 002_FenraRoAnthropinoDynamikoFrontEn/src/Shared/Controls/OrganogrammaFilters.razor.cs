@@ -150,8 +150,7 @@ public partial class OrganogrammaFilters : ComponentBase
         get
         {
             if (!IsMeYpagomenesCheckBoxVisible) return false;
-            var isVisible = _getIsMeYpagomenesCheckBoxVisible();
-            return isVisible;
+            return _getIsMeYpagomenesCheckBoxVisible();
         }
     }
     public bool IsImerominiaSelectModalOpen { get; set; }
@@ -738,8 +737,7 @@ public partial class OrganogrammaFilters : ComponentBase
 
     private bool _getInitialIsMeYpagomenesEnabledForElevatedRoles()
     {
-        var getMonadesMonadesMeYpagomenes = _getIsMeYpagomenesVisibleByFilterAccessRegion();
-        return getMonadesMonadesMeYpagomenes;
+        return _getIsMeYpagomenesVisibleByFilterAccessRegion();
     }
 
     /// <summary>
