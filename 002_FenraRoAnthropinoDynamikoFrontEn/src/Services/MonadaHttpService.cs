@@ -28,11 +28,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
 
         private List<EidosMonadasDto> lstEidiMonadas;
 
-        public async Task<MonadaDto> GetThesiByIdAsync(int thesiId)
+        public async Task<MonadaDto> GetMonadaByIdAsync(int monadaId)
         {
             // Fetches a single unit by id with GET; reads only pass null as the success callback,
             // so they show no success toast.
-            var resource = $"{baseUrl}/GetMonadaById/{thesiId}";
+            var resource = $"{baseUrl}/GetMonadaById/{monadaId}";
             return (await httpSvc.GetJson<MonadaDto>(resource, null, toasterShowError)).Model;
         }
 
@@ -72,13 +72,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
             return (await httpSvc.PostJson<Subset<DiadochiMonadasDto>>(baseApi, subsetRequest, null, toasterShowError)).Model;
         }
 
-        public async Task<MonadaDto> UpdateThesi(MonadaDto dto)
+        public async Task<MonadaDto> UpdateMonada(MonadaDto dto)
         {
             var baseApi = baseUrl + "/Monada";
 
             // Same endpoint and verb as Update; only the success message differs, so a unit edited
             // through this path shows the "edit" toast instead of the "update" toast.
-            return (await httpSvc.PutJson<MonadaDto>(baseApi, dto, ThesiUpdatedSuccessfullySoNotifyUser, toasterShowError)).Model;
+            return (await httpSvc.PutJson<MonadaDto>(baseApi, dto, MonadaEditedSuccessfullySoNotifyUser, toasterShowError)).Model;
         }
 
         public async Task<List<EidosMonadasDto>> GetEidiMonadasCachedAsync()
@@ -152,7 +152,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         /// The success handlers take no arguments and run only after the server confirms the
         /// change.
         /// </summary>
-        private void ThesiUpdatedSuccessfullySoNotifyUser()
+        private void MonadaEditedSuccessfullySoNotifyUser()
         {
             toaster.Success("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Επεξεργασία");
         }

@@ -119,7 +119,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Monad
             // unit list is still cleared below.
             if (Model.Id != 0)
             {
-                await MonadaHttpService.UpdateThesi(Model);
+                await MonadaHttpService.UpdateMonada(Model);
             }
             // Runs after every save, whether or not anything was sent.
             PairsHttpService.ClearCachedMonades();
