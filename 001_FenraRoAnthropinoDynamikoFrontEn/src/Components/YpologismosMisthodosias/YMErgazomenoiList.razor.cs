@@ -513,7 +513,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
         /// </summary>
         public bool IsArxiki { get; set; }
 
-        private SymmetoxikoProfilDto symmetoxikPrfilsDto { get; set; } = new();
+        private SymmetoxikoProfilDto symmetoxikoProfil { get; set; } = new();
 
         public int? SelectedYpMisthodosiasErgId { get; set; }
 
