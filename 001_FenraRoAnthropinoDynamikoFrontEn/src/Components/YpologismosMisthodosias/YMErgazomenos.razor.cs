@@ -592,14 +592,14 @@ public partial class YMErgazomenos : ComponentBase, IAsyncDisposable
         // Cancel zeroes the minutes entered in an overtime or hourly form. It also discards all
         // pending edits, not only this item's.
         if (SelectedYpologismenoStoicheioMisthodosias!.DedomenaEidikisFormasYpologismou is
-            DedomenaFormasYpologismouYperoriasDto dedomenaDto)
+            DedomenaFormasYpologismouYperoriasDto dedomenaYperorias)
         {
-            dedomenaDto.YpologismoiYperorias.ForEach(x => x.LeptaYperorias = 0);
+            dedomenaYperorias.YpologismoiYperorias.ForEach(x => x.LeptaYperorias = 0);
         }
         else if (SelectedYpologismenoStoicheioMisthodosias!.DedomenaEidikisFormasYpologismou is
-                 DedomenaFormasYpologismouOromisthionDto dedomenaDto2)
+                 DedomenaFormasYpologismouOromisthionDto dedomenaOromisthion)
         {
-            dedomenaDto2.AnalisiOronErgasias.ForEach(x => x.LeptaErgasias = 0);
+            dedomenaOromisthion.AnalisiOronErgasias.ForEach(x => x.LeptaErgasias = 0);
         }
 
         EditedStoicheia = new List<YpologismenoStoicheioMisthodosiasDto>();
