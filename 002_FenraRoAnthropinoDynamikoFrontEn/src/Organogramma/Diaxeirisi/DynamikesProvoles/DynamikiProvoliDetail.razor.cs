@@ -60,20 +60,20 @@ public partial class DynamikiProvoliDetail
 	{
 		foreach (var index in HrAppEnumIds)
 		{
-			var tmpEnum = (HrApp)index;
-			if (!Model.HrAppAfora.HasFlag(tmpEnum))
+			var hrApp = (HrApp)index;
+			if (!Model.HrAppAfora.HasFlag(hrApp))
 			{
-				Model.HrAppAfora = Model.HrAppAfora | tmpEnum;
+				Model.HrAppAfora = Model.HrAppAfora | hrApp;
 			}
 		}
 
-		foreach (var tmpEnum in Enum.GetValues(typeof(HrApp)))
+		foreach (var value in Enum.GetValues(typeof(HrApp)))
 		{
-			var tmpEnum2 = (HrApp)tmpEnum;
+			var hrApp = (HrApp)value;
 
-			if (Model.HrAppAfora.HasFlag(tmpEnum2) && !HrAppEnumIds.Any(id => id == (int)tmpEnum2))
+			if (Model.HrAppAfora.HasFlag(hrApp) && !HrAppEnumIds.Any(id => id == (int)hrApp))
 			{
-				Model.HrAppAfora = Model.HrAppAfora & ~tmpEnum2;
+				Model.HrAppAfora = Model.HrAppAfora & ~hrApp;
 			}
 		}
 	}
