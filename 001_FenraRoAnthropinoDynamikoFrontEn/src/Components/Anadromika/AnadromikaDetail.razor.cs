@@ -12,7 +12,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services.StateServices;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.ViewDataServices;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;

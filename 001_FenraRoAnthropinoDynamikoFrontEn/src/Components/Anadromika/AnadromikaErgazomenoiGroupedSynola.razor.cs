@@ -8,7 +8,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.Components;
 using Sotsera.Blazor.Toaster;
-//TMPX using FenraRo.Core.Abstractions.DataModel;
 using System;
 using System.Collections.Generic;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-//TMPX using FenraRo.AnthropinoDynamiko.Abstractions.ExternalServices;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;

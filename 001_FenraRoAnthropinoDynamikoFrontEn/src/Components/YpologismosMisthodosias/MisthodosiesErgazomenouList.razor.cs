@@ -1,8 +1,5 @@
 using System;
 using Microsoft.AspNetCore.Authorization;
-//TMPX using FenraRo.Core.Abstractions;
-//TMPX using FenraRo.AnthropinoDynamiko.Ypiresies.Interfaces;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -11,7 +8,6 @@ using Telerik.Blazor.Components;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using Microsoft.JSInterop;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Pages;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;

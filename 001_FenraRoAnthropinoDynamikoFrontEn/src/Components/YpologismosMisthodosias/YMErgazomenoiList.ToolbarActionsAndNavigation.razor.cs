@@ -1,13 +1,11 @@
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Components;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Logotypos;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.Abstractions;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-//TMPX using FenraRo.Core.Abstractions.Requests;
 using Microsoft.AspNetCore.Components;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
-//TMPX using FenraRo.AnthropinoDynamiko.MisthodosiaApp.ClientAppServices;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using Microsoft.AspNetCore.Components;

@@ -1,16 +1,12 @@
 using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.DataAccess;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.Interfaces;
-//TMPX using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataAccess;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
-//TMPX using FenraRo.AnthropinoDynamiko.Organogramma;
-//TMPX using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataAccess;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using System;

@@ -22,7 +22,6 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Services.Interfaces;
 
 
 namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.YpologismosMisthodosias;

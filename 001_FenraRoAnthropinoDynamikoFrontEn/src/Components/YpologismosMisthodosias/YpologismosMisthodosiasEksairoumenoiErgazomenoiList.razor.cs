@@ -1,9 +1,7 @@
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Components.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.Utility;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;

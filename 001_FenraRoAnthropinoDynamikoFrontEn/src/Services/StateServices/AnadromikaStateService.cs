@@ -1,7 +1,6 @@
 using FenraRo.AnthropinoDynamiko.Activation;
 using FenraRo.AnthropinoDynamiko.Configuration;
 using FenraRo.AnthropinoDynamiko.DataModel;
-//TMPX using FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Features.Anadromika;
 using FenraRo.AnthropinoDynamiko.Interfaces;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic;
