@@ -140,7 +140,7 @@ public partial class YpologismosAnadromikouErgazomenos
         StateHasChanged();
     }
 
-    private void OpenApodochesΑstheneiasFormaModal()
+    private void OpenApodochesAstheneiasFormaModal()
     {
         if (Model.DedomenaFormasAstheneias == null)
         {
@@ -159,7 +159,7 @@ public partial class YpologismosAnadromikouErgazomenos
         IsAstheneiaModalOpen = true;
     }
 
-    private async Task CloseApodochesΑstheneiasFormaModal()
+    private async Task CloseApodochesAstheneiasFormaModal()
     {
         if (IsEditable)
         {
