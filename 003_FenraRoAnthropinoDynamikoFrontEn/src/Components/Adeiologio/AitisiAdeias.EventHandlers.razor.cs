@@ -53,7 +53,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         /// Each OnShow handler only sets its flag in Dialogs to true. The key strings must match
         /// the ones the markup and the closing logic read, or the dialog will not open.
         /// </summary>
-        private void OnShow()
+        private void OnShowEkdosiApofasis()
         {
             Dialogs["IsEkdosiApofasisDialogOpen"] = true;
         }
@@ -84,10 +84,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
         }
 
         /// <summary>
-        /// Opens the approval dialog, keyed "IsEgkrisiDialogOpen" even though the handler name does
-        /// not say so; OnShow opens the decision dialog instead.
+        /// Opens the approval dialog, keyed "IsEgkrisiDialogOpen"; OnShowEkdosiApofasis opens the
+        /// decision dialog instead.
         /// </summary>
-        private void OnShow2()
+        private void OnShowEgkrisi()
         {
             Dialogs["IsEgkrisiDialogOpen"] = true;
         }
