@@ -175,13 +175,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
 
             // OrarioVardiaId is read with .Value here only after HasValue, so a cell without a
             // vardia id is skipped.
-            var keliaContainigVardies = KeliVardiasVms.Where(keliVm => keliVm.Dto.OrarioVardiaId.HasValue && args.VardiesIds.Contains(keliVm.Dto.OrarioVardiaId.Value)).ToList();
+            var keliaContainingVardies = KeliVardiasVms.Where(keliVm => keliVm.Dto.OrarioVardiaId.HasValue && args.VardiesIds.Contains(keliVm.Dto.OrarioVardiaId.Value)).ToList();
 
             if (args.VardiesIds.Any())
             {
                 // Cells whose availability for the day is USEDUP take no additions, but the
                 // removal pass below still works on the full list.
-                var keliaContainingVardies2 = keliaContainigVardies.Where(kVm => _vardiologioStateService.GetAvailabilityForKeliOnGivenDay(kVm) != KeliAvailabilityPerDay.USEDUP).ToList();
+                var keliaWithRoomContainingVardies = keliaContainingVardies.Where(kVm => _vardiologioStateService.GetAvailabilityForKeliOnGivenDay(kVm) != KeliAvailabilityPerDay.USEDUP).ToList();
 
                 // 4a. No Ergazomenos selected -> Delete previous kelia-ergazomenoi relations, if any
                 if (args.ErgazomenosId == -1) 
@@ -191,12 +191,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                     {
                         // Removal comes before adding so that, after this branch, the selected
                         // employees sit only on the chosen cells that still have room.
-                        foreach (var consideredKeliVm in keliaContainigVardies.Where(kVm => kVm.Dto.Ergazomenoi.Any(e => e.Id == ergazomenos.Id) is true))
+                        foreach (var consideredKeliVm in keliaContainingVardies.Where(kVm => kVm.Dto.Ergazomenoi.Any(e => e.Id == ergazomenos.Id) is true))
                             this.OnErgazomenosRemoved(consideredKeliVm, ergazomenos);
                     }
 
                     // adding...
-                    foreach (var keliVm in keliaContainingVardies2)
+                    foreach (var keliVm in keliaWithRoomContainingVardies)
                     {
                         // Each call gets its own copy of the list, so the AddRange further down
                         // never shares one list between cells.
@@ -207,7 +207,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                 else 
                 {
                     // Only kelia which currently have no relation with the selected Ergazomenos are considered
-                    foreach (var keliVm in keliaContainingVardies2)
+                    foreach (var keliVm in keliaWithRoomContainingVardies)
                     {
                         if (keliVm.Dto.Ergazomenoi.Any(e => e.Id == args.ErgazomenosId) is false
                             && _vardiologioStateService.ErgazomenoiSubsetDictionary.TryGetValue(args.ErgazomenosId, out var ergazomenos))
