@@ -6,6 +6,7 @@ using FenraRo.AnthropinoDynamiko.Abstractions;
 using FenraRo.AnthropinoDynamiko.DataModel;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
+using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
 using FenraRo.AnthropinoDynamiko.Utilities;
@@ -138,13 +139,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
         /// </summary>
         private async Task ClearFilters()
         {
-            // The defaults restrict the list to employees whose KatastasiErgazomenou is 1 and to
-            // values taken from the active contract or parameter. This replaces the filter list
-            // instead of emptying it.
+            // The defaults restrict the list to employees whose KatastasiErgazomenou is Energos
+            // and to values taken from the active contract or parameter. This replaces the filter
+            // list instead of emptying it.
             SubsetRequest.Filters = new()
             {
                 new PropertyFilter(nameof(ErgazomenosSnapshotDto.KatastasiErgazomenou),
-                1.ToString()),
+                ((int)KatastasiErgazomenou.Energos).ToString()),
                 new PropertyFilter($"{nameof(OrganogrammaFiltersDto.VareaStinEnergiSymvasi)}", true.ToString()),
                 new PropertyFilter($"{nameof(OrganogrammaFiltersDto.EidosSymvasisStinEnergiSymvasi)}", true.ToString()),
                 new PropertyFilter($"{nameof(OrganogrammaFiltersDto.EidosApascholisisStinEnergiSymvasi)}", true.ToString()),

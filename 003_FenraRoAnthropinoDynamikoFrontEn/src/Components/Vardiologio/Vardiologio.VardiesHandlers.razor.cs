@@ -184,7 +184,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                 var keliaWithRoomContainingVardies = keliaContainingVardies.Where(kVm => _vardiologioStateService.GetAvailabilityForKeliOnGivenDay(kVm) != KeliAvailabilityPerDay.USEDUP).ToList();
 
                 // 4a. No Ergazomenos selected -> Delete previous kelia-ergazomenoi relations, if any
-                if (args.ErgazomenosId == -1) 
+                if (args.ErgazomenosId == AnathesiApoListaForm.MazikiDummyErgazomenosId) 
                 {
                     // deleting...
                     foreach (var ergazomenos in SelectedErgazomenoi)
@@ -218,7 +218,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                 }
             }
             // No Vardies: the given Ergazomenos is removed from the kelia he is assigned to on that day
-            else if (args.ErgazomenosId != -1)
+            else if (args.ErgazomenosId != AnathesiApoListaForm.MazikiDummyErgazomenosId)
             {
                 foreach (var keliVm in KeliVardiasVms.Where(kVm => kVm.Dto.Apo.Date == args.Imera.Date && kVm.Dto.Ergazomenoi.Any(e => e.Id == args.ErgazomenosId) is true))
                 {
