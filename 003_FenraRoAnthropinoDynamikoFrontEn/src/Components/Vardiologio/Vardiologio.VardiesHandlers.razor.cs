@@ -183,7 +183,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                 // removal pass below still works on the full list.
                 var keliaWithRoomContainingVardies = keliaContainingVardies.Where(kVm => _vardiologioStateService.GetAvailabilityForKeliOnGivenDay(kVm) != KeliAvailabilityPerDay.USEDUP).ToList();
 
-                // 4a. No Ergazomenos selected -> Delete previous kelia-ergazomenoi relations, if any
+                // No Ergazomenos selected -> Delete previous kelia-ergazomenoi relations, if any
                 if (args.ErgazomenosId == AnathesiApoListaForm.MazikiDummyErgazomenosId) 
                 {
                     // deleting...
@@ -203,7 +203,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Vardiologi
                         this.OnErgazomenoiAdded(keliVm, new(SelectedErgazomenoi));
                     }
                 }
-                // 4b. Ergazomenos WAS selected...
+                // Ergazomenos WAS selected...
                 else 
                 {
                     // Only kelia which currently have no relation with the selected Ergazomenos are considered
