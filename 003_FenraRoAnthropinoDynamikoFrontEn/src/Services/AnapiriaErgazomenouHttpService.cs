@@ -18,7 +18,6 @@ public class AnapiriaErgazomenouHttpService : CrudHttpService<ErgazomenosAnapiri
 	/// </summary>
 	public async Task<List<Pair<Int32, Decimal>>> GetPosostoEnergisAnapiriasTeknouByErgazomenosId(Int32 ergazomenosId) {
 		var url = $"{baseUrl}/GetPosostoEnergisAnapiriasTeknouByErgazomenosId/{ergazomenosId}";
-		var model = (await httpSvc.GetJson<List<Pair<Int32, Decimal>>>(url, null, toasterShowError)).Model;
-		return model;
+		return (await httpSvc.GetJson<List<Pair<Int32, Decimal>>>(url, null, toasterShowError)).Model;
 	}
 } // class AnapiriaErgazomenouHttpService

@@ -18,7 +18,6 @@ public class AnapiriaMelousHttpService : CrudHttpService<MelosAnapiriaDto, Int32
 	/// </summary>
 	public async Task<List<Pair<Int32, decimal>>> GetPosostoEnergisAnapiriasTeknouByErgazomenosId(Int32 ergazomenosId) {
 		var url = $"{baseUrl}/GetPosostoEnergisAnapiriasTeknouByErgazomenosId/{ergazomenosId}";
-		var model = (await httpSvc.GetJson<List<Pair<Int32, decimal>>>(url, null, toasterShowError)).Model;
-		return model;
+		return (await httpSvc.GetJson<List<Pair<Int32, decimal>>>(url, null, toasterShowError)).Model;
 	}
 } // class AnapiriaMelousHttpService

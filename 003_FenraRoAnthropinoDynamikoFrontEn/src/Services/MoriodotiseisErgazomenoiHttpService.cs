@@ -29,14 +29,12 @@ public class MoriodotiseisErgazomenoiHttpService : CrudHttpService<MoriodotisiEr
         var url = baseUrl + "/GetListSubset";
         // Model is read with no check, so any null the client returns after a failed call passes
         // straight to the caller.
-        var result = (await httpSvc.PostJson<Subset<MoriodotisiErgazomenosListDto>>(url, subsetRequest, null, toasterShowError)).Model;
-        return result;
+        return (await httpSvc.PostJson<Subset<MoriodotisiErgazomenosListDto>>(url, subsetRequest, null, toasterShowError)).Model;
     }
     public async Task<List<MoriodotisiErgazomenosDetailDto>> GetMoriodotisiErgazomenosMeSxetizomenes(int moriodotisiErgazomenosId)
     {
         var url = $"{baseUrl}/GetMoriodotisiErgazomenosMeSxetizomenes/{moriodotisiErgazomenosId}";
-        var result = (await httpSvc.GetJson<List<MoriodotisiErgazomenosDetailDto>>(url, null, toasterShowError)).Model;
-        return result;
+        return (await httpSvc.GetJson<List<MoriodotisiErgazomenosDetailDto>>(url, null, toasterShowError)).Model;
     }
     public virtual async Task<AddErgazomenousInMoriodotisiResponse> CreateMass(AddErgazomenousInMoriodotisiRequest dto)
     {

@@ -68,8 +68,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
         void func() => toaster.Success("To Προεπιλεγμένο Εκτυπωτικό άλλαξε επιτυχώς");
         MethodResult<List<ReportDto>> result = await _http.GetJson<List<ReportDto>>(url, func);
 
-        List<ReportDto> model = result.Model;
-        return model;
+        return result.Model;
     }
 
     public async Task DownloadFile(int reportId)
@@ -88,8 +87,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
         // The upload sends the dto together with a single stream as a one-element list.
         MethodResult<ReportDto> result = await httpSvc.PostFiles<ReportDto>(url, dto, new List<TaldevelStreamContent> { streamContent }, null, toasterShowError);
 
-        ReportDto model = result.Model;
-        return model;
+        return result.Model;
     }
 
     /// <summary>
@@ -103,8 +101,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
         void func() => toaster.Success("To Εκτυπωτικό διαγραφήκε επιτυχώς");
         MethodResult<List<ReportDto>> result = await _http.GetJson<List<ReportDto>>(url, func);
 
-        List<ReportDto> model = result.Model;
-        return model;
+        return result.Model;
     }
 
     public async Task<List<ReportDto>> CreateReport(ReportDto report)
@@ -114,8 +111,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
         void func() => toaster.Success("To Custom Εκτυπωτικό δημιουργήθηκε επιτυχώς");
         MethodResult<List<ReportDto>> result = await _http.PostJson<List<ReportDto>>(url, report, func);
 
-        List<ReportDto> model = result.Model;
-        return model;
+        return result.Model;
     }
 
     /// <summary>
@@ -135,8 +131,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
         void func() => toaster.Success("Η Επικεφαλίδα άλλαξε επιτυχώς");
         MethodResult<int?> result = await _http.GetJson<int?>(url, func);
 
-        int? model = result.Model;
-        return model;
+        return result.Model;
     }
 
     /// <summary>
@@ -156,8 +151,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
         void func() => toaster.Success("Το Υποσέλιδο άλλαξε επιτυχώς");
         MethodResult<int?> result = await _http.GetJson<int?>(url, func);
 
-        int? model = result.Model;
-        return model;
+        return result.Model;
     }
 
 }

@@ -31,7 +31,6 @@ public class StoicheiaSymvasisHttpService : CrudHttpService<StoicheiaSymvasisDto
         var url = $"{baseUrl}/GetFullSubset";
         // The request is sent in the body, so filters are not limited by URL length.
         var res = await httpSvc.PostJson<Subset<StoicheiaSymvasisDto>>(url, subsetRequest, null, toasterShowError);
-        var ret = res.Model;
-        return ret;
+        return res.Model;
     }
 }

@@ -24,8 +24,7 @@ public class SymvasiHttpService : CrudHttpService<SymvasiDto, int>
         var url = $"{baseUrl}/GetFullSubset";
         // The subset item type is SymvasiMeStoicheiaDto, not the base class's SymvasiDto.
         var res = await httpSvc.PostJson<Subset<SymvasiMeStoicheiaDto>>(url, subsetRequest, null, toasterShowError);
-        var ret = res.Model;
-        return ret;
+        return res.Model;
     }
 
     /// <summary>

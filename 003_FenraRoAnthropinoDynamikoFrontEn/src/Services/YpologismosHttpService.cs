@@ -31,22 +31,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<YpologismosProsopikouErgazomenosDto> GetYpologismosProsopikouErgazomenosById(int ypologismosProsopikouErgazomenosId)
         {
             var url = $"{baseUrl}/GetYpologismosProsopikouErgazomenosById/{ypologismosProsopikouErgazomenosId}";
-            var model = (await httpSvc.GetJson<YpologismosProsopikouErgazomenosDto>(url, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<YpologismosProsopikouErgazomenosDto>(url, null, toasterShowError)).Model;
         }
 
         public async Task<List<ErgazomenosProsopikoBaseDto>> GetEksaireteousYpologismou(YpologismosProsopikouDto dto)
         {
             var url = $"{baseUrl}/GetEksaireteousYpologismou";
-            var model = (await httpSvc.PostJson<List<ErgazomenosProsopikoBaseDto>>(url, dto, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<List<ErgazomenosProsopikoBaseDto>>(url, dto, null, toasterShowError)).Model;
         }
 
         public async Task<YpologismosProsopikouErgazomenosDto> GetStoicheiaYpologismouByErgazomenosId(YpologismosRequestDto ypologismosRequest)
         {
             var url = $"{baseUrl}/GetStoicheiaYpologismouByErgazomenosId";
-            var model = (await httpSvc.PostJson<YpologismosProsopikouErgazomenosDto>(url, ypologismosRequest, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<YpologismosProsopikouErgazomenosDto>(url, ypologismosRequest, null, toasterShowError)).Model;
         }
 
         public async Task<int> CreateMassApofaseisKlimakionByFilters(MassApofaseisRequestDto massApofaseisRequest)
@@ -64,8 +61,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<List<YpologismosProsopikouErgazomenosListDto>> GetErgazomenousGiaApofasiKlimakiouYpologismou(MassApofaseisMeErgazomenousRequest request)
         {
             var url = $"{baseUrl}/GetErgazomenousGiaApofasiKlimakiouYpologismou";
-            var model = (await httpSvc.PostJson<List<YpologismosProsopikouErgazomenosListDto>>(url, request, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<List<YpologismosProsopikouErgazomenosListDto>>(url, request, null, toasterShowError)).Model;
         }
 
         public async Task EpanaforaEkseretaionErgazomenonYpologismou(int id, List<int> selectedForEpanaforaIds)
@@ -92,8 +88,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<List<YpologismosProsopikouErgazomenosListDto>> GetErgazomenousGiaApofasiVathmouYpologismou(MassApofaseisMeErgazomenousRequest request)
         {
             var url = $"{baseUrl}/GetErgazomenousGiaApofasiVathmouYpologismou";
-            var model = (await httpSvc.PostJson<List<YpologismosProsopikouErgazomenosListDto>>(url, request, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<List<YpologismosProsopikouErgazomenosListDto>>(url, request, null, toasterShowError)).Model;
         }
 
         public async Task<int> CreateMassApofaseisVathmonMeErgazomenous(MassApofaseisMeErgazomenousRequest request)
@@ -122,8 +117,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             // The success callback passed to PostJson raises the toast, so it depends on httpSvc
             // deciding the request succeeded. The toast title is the same one the delete methods
             // use.
-            var model = (await httpSvc.PostJson<KlimakioApofasiDto>(url, klimakioApofasiDto, () => _toaster.Success("Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<KlimakioApofasiDto>(url, klimakioApofasiDto, () => _toaster.Success("Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
         }
 
         public async Task<KlimakioApofasiDto> UpdateKlimakioApofasi(KlimakioApofasiDto klimakioApofasiDto)
@@ -131,8 +125,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var url = $"{baseUrl}/KlimakioApofasi/Update";
             // The update goes out as PUT here, while UpdateYpologismosProsopikou below sends its
             // update as POST. Each must match the verb the server route expects.
-            var model = (await httpSvc.PutJson<KlimakioApofasiDto>(url, klimakioApofasiDto, () => _toaster.Success("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PutJson<KlimakioApofasiDto>(url, klimakioApofasiDto, () => _toaster.Success("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
         }
 
         public async Task DeleteKlimakioApofasi(int klimakioApofasiId)
@@ -144,50 +137,43 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
         public async Task<List<KlimakioApofasiDto>> GetKlimakiaApofaseisByErgazomenosId(int ergazomenosId)
         {
             var url = $"{baseUrl}/GetKlimakiaApofaseisByErgazomenosId/{ergazomenosId}";
-            var model = (await httpSvc.GetJson<List<KlimakioApofasiDto>>(url, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<List<KlimakioApofasiDto>>(url, null, toasterShowError)).Model;
         }
 
         public async Task<List<KlimakioDto>> GetKlimakiaByPinakasKlimakionId(int pinakasKlimakionId)
         {
             var url = $"{baseUrl}/GetKlimakiaByPinakasKlimakionId/{pinakasKlimakionId}";
-            var model = (await httpSvc.GetJson<List<KlimakioDto>>(url, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<List<KlimakioDto>>(url, null, toasterShowError)).Model;
         }
 
         public async Task<List<KlimakioDto>> GetAllUsedKlimakia()
         {
             var url = $"{baseUrl}/Klimakio/GetAllUsed";
-            var model = (await httpSvc.GetJson<List<KlimakioDto>>(url, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<List<KlimakioDto>>(url, null, toasterShowError)).Model;
         }
 
         public async Task<List<PinakasKlimakionDto>> GetAllPinakesKlimakion()
         {
             var url = $"{baseUrl}/PinakasKlimakion/GetAll";
-            var model = (await httpSvc.GetJson<List<PinakasKlimakionDto>>(url, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<List<PinakasKlimakionDto>>(url, null, toasterShowError)).Model;
         }
 
         public async Task<List<VathmosDto>> GetAllUsedVathmous()
         {
             var url = $"{baseUrl}/Vathmos/GetAllUsed";
-            var model = (await httpSvc.GetJson<List<VathmosDto>>(url, null, toasterShowError)).Model;
-            return model;
+            return (await httpSvc.GetJson<List<VathmosDto>>(url, null, toasterShowError)).Model;
         }
 
         public async Task<VathmosApofasiDto> CreateVathmosApofasi(VathmosApofasiDto vathmosApofasiDto)
         {
             var url = $"{baseUrl}/VathmosApofasi/Create";
-            var model = (await httpSvc.PostJson<VathmosApofasiDto>(url, vathmosApofasiDto, () => _toaster.Success("Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<VathmosApofasiDto>(url, vathmosApofasiDto, () => _toaster.Success("Η δημιουργία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
         }
 
         public async Task<VathmosApofasiDto> UpdateVathmosApofasi(VathmosApofasiDto vathmosApofasiDto)
         {
             var url = $"{baseUrl}/VathmosApofasi/Update";
-            var model = (await httpSvc.PutJson<VathmosApofasiDto>(url, vathmosApofasiDto, () => _toaster.Success("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PutJson<VathmosApofasiDto>(url, vathmosApofasiDto, () => _toaster.Success("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", "Διαγραφή"), toasterShowError)).Model;
         }
 
         public async Task DeleteVathmosApofasi(int vathmosApofasiId)
@@ -207,8 +193,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var url = $"{baseUrl}/YpologismosProsopikou/ExecuteDailyYpologismo";
             // This calls Get without a type parameter and returns its MethodResult directly, so
             // the caller can inspect the outcome. The success toast comes from the callback.
-            var model = await httpSvc.Get(url, () => _toaster.Success("Η επανεκτέλεση του Ημερήσιου Υπολογισμού πραγματοποιήθηκε", "Επιτυχία"), toasterShowError);
-            return model;
+            return await httpSvc.Get(url, () => _toaster.Success("Η επανεκτέλεση του Ημερήσιου Υπολογισμού πραγματοποιήθηκε", "Επιτυχία"), toasterShowError);
         }
 
 
@@ -331,15 +316,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var url = $"{baseUrl}/YpologismosProsopikou/AftomatiProtokollisiKlimakiouApofasis";
             // This returns the decision as the server sends it back after auto-registration, so
             // callers should replace their copy with the returned one.
-            var model = (await httpSvc.PostJson<KlimakioApofasiDto>(url, klimakioApofasiDto, () => _toaster.Success("Η Αυτόματη Πρωτοκόλληση Ολοκληρώθηκε", "Επιτυχία"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<KlimakioApofasiDto>(url, klimakioApofasiDto, () => _toaster.Success("Η Αυτόματη Πρωτοκόλληση Ολοκληρώθηκε", "Επιτυχία"), toasterShowError)).Model;
         }
 
         public async Task<VathmosApofasiDto> AftomatiProtokollisiVathmouApofasis(VathmosApofasiDto vathmosApofasiDto)
         {
             var url = $"{baseUrl}/YpologismosProsopikou/AftomatiProtokollisiVathmouApofasis";
-            var model = (await httpSvc.PostJson<VathmosApofasiDto>(url, vathmosApofasiDto, () => _toaster.Success("Η Αυτόματη Πρωτοκόλληση Ολοκληρώθηκε", "Επιτυχία"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<VathmosApofasiDto>(url, vathmosApofasiDto, () => _toaster.Success("Η Αυτόματη Πρωτοκόλληση Ολοκληρώθηκε", "Επιτυχία"), toasterShowError)).Model;
         }
 
         public async Task<List<GroupedErgazomenosKlimakioApofaseisDto>> GetApofaseisProsDiorthosi()
@@ -353,8 +336,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Services
             var url = $"{baseUrl}/YpologismosProsopikou/DiorthosiApofaseon";
             // This returns the server's bool as-is. A default result gives false, so false alone
             // does not show whether the request failed.
-            var model = (await httpSvc.PostJson<bool>(url, request, () => _toaster.Success("Η Διόρθωση των Αποφάσεων Ολοκληρώθηκε", "Επιτυχία"), toasterShowError)).Model;
-            return model;
+            return (await httpSvc.PostJson<bool>(url, request, () => _toaster.Success("Η Διόρθωση των Αποφάσεων Ολοκληρώθηκε", "Επιτυχία"), toasterShowError)).Model;
         }
 
         public async Task SaveOverridesReportsVathmonErgazomenou(YpologismosProsopikouErgazomenosDto ypologismosProsopikouErgazomenosDto)
