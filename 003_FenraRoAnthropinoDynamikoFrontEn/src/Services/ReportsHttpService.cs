@@ -77,7 +77,7 @@ public class ReportsHttpService : CrudHttpService<ReportDto, int>
 
         // The DownloadFile call is given a null success callback, so it sends no success toast.
         // Any error goes through toasterShowError.
-        MethodResult result = await httpSvc.DownloadFile(url, null, toasterShowError);
+        await httpSvc.DownloadFile(url, null, toasterShowError);
     }
 
     public async Task<ReportDto> UploadFile(ReportDto dto, TaldevelStreamContent streamContent)
