@@ -230,16 +230,16 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
 
                     // The range bounds travel as separate "RangeApo…" and "RangeEos…" entries
                     // besides the field filter itself, and each is removed on its own.
-                    var _tableFilter = SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == "RangeApoImerominiaLipsiProtinomenouVathmou");
-                    if (_tableFilter != null)
+                    var rangeApoVathmouFilter = SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == "RangeApoImerominiaLipsiProtinomenouVathmou");
+                    if (rangeApoVathmouFilter != null)
                     {
-                        SubsetRequest.Filters.Remove(_tableFilter);
+                        SubsetRequest.Filters.Remove(rangeApoVathmouFilter);
                     }
 
-                    var _tableFilter2 = SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == "RangeEosImerominiaLipsiProtinomenouVathmou");
-                    if (_tableFilter2 != null)
+                    var rangeEosVathmouFilter = SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == "RangeEosImerominiaLipsiProtinomenouVathmou");
+                    if (rangeEosVathmouFilter != null)
                     {
-                        SubsetRequest.Filters.Remove(_tableFilter2);
+                        SubsetRequest.Filters.Remove(rangeEosVathmouFilter);
                     }
                     // SetFilter is used here rather than InitialFilters.Add, so the differences
                     // filter is set directly on SubsetRequest, Lipsi for Metatheseis and Neoi for
@@ -264,28 +264,28 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
 
                     // Mirror of the Metatheseis branch: the step-date filter and its two range
                     // entries are removed so only the grade-date range applies.
-                    var _filter = InitialFilters.Where(f => f.PropertyName == nameof(YpologismosProsopikouErgazomenosListDto.ImerominiaLipsiKlimakiou)).FirstOrDefault();
-                    if (_filter != null)
+                    var klimakiouFilter = InitialFilters.Where(f => f.PropertyName == nameof(YpologismosProsopikouErgazomenosListDto.ImerominiaLipsiKlimakiou)).FirstOrDefault();
+                    if (klimakiouFilter != null)
                     {
-                        InitialFilters.Remove(_filter);
+                        InitialFilters.Remove(klimakiouFilter);
                     }
 
-                    var __tableFilter = SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == nameof(YpologismosProsopikouErgazomenosListDto.ImerominiaLipsiKlimakiou));
-                    if (__tableFilter != null)
+                    var klimakiouTableFilter = SubsetRequest.Filters.FirstOrDefault(f => f.PropertyName == nameof(YpologismosProsopikouErgazomenosListDto.ImerominiaLipsiKlimakiou));
+                    if (klimakiouTableFilter != null)
                     {
-                        SubsetRequest.Filters.Remove(__tableFilter);
+                        SubsetRequest.Filters.Remove(klimakiouTableFilter);
                     }
 
-                    var ___tableFilter = SubsetRequest.Filters.Where(f => f.PropertyName == "RangeApoImerominiaLipsiKlimakiou").FirstOrDefault();
-                    if (___tableFilter != null)
+                    var rangeApoKlimakiouFilter = SubsetRequest.Filters.Where(f => f.PropertyName == "RangeApoImerominiaLipsiKlimakiou").FirstOrDefault();
+                    if (rangeApoKlimakiouFilter != null)
                     {
-                        SubsetRequest.Filters.Remove(___tableFilter);
+                        SubsetRequest.Filters.Remove(rangeApoKlimakiouFilter);
                     }
 
-                    var ____tableFilter = SubsetRequest.Filters.Where(f => f.PropertyName == "RangeEosImerominiaLipsiKlimakiou").FirstOrDefault();
-                    if (____tableFilter != null)
+                    var rangeEosKlimakiouFilter = SubsetRequest.Filters.Where(f => f.PropertyName == "RangeEosImerominiaLipsiKlimakiou").FirstOrDefault();
+                    if (rangeEosKlimakiouFilter != null)
                     {
-                        SubsetRequest.Filters.Remove(____tableFilter);
+                        SubsetRequest.Filters.Remove(rangeEosKlimakiouFilter);
                     }
                     FilterHelper.SetFilter(SubsetRequest, new PropertyFilter("diaforesKlimakiaVathmoi", ((int)DiaforesKlimakiaVathmoi.DiaforaSeVathmo).ToString()));
                     break;
