@@ -3,6 +3,7 @@ using FenraRo.AnthropinoDynamiko.FrontEnd.Shared;
 using FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls;
 using FenraRo.AnthropinoDynamiko.FrontEnd.ViewModels;
 using FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic;
+using FenraRo.AnthropinoDynamiko.ProsopikoApp.DataModel;
 using FenraRo.AnthropinoDynamiko.Utilities;
 using FenraRo.Dms.Core;
 using Microsoft.AspNetCore.Authorization;
@@ -51,7 +52,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
 
             InitialFilters = new List<PropertyFilter>
             {
-                new PropertyFilter(nameof(DedoulevmenoListDto.ParousiesMode), (2).ToString()),
+                new PropertyFilter(nameof(DedoulevmenoListDto.ParousiesMode), ((int)ParousiesMode.Dedoulevmena).ToString()),
                 new PropertyFilter(nameof(DedoulevmenoListDto.Apo), foreignKey.ToString("yyyy-MM-dd")),
                 new PropertyFilter(nameof(DedoulevmenoListDto.Eos), foreignKey2.ToString("yyyy-MM-dd")),
             };
