@@ -47,14 +47,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
 
             var today = System.DateTime.Now;
             // Both dates are today's midnight, so the list opens on today's records only.
-            var foreignKey = new System.DateTime(today.Year, today.Month, today.Day, 0, 0, 0);
-            var foreignKey2 = new System.DateTime(today.Year, today.Month, today.Day, 0, 0, 0);
+            var apo = new System.DateTime(today.Year, today.Month, today.Day, 0, 0, 0);
+            var eos = new System.DateTime(today.Year, today.Month, today.Day, 0, 0, 0);
 
             InitialFilters = new List<PropertyFilter>
             {
                 new PropertyFilter(nameof(DedoulevmenoListDto.ParousiesMode), ((int)ParousiesMode.Dedoulevmena).ToString()),
-                new PropertyFilter(nameof(DedoulevmenoListDto.Apo), foreignKey.ToString("yyyy-MM-dd")),
-                new PropertyFilter(nameof(DedoulevmenoListDto.Eos), foreignKey2.ToString("yyyy-MM-dd")),
+                new PropertyFilter(nameof(DedoulevmenoListDto.Apo), apo.ToString("yyyy-MM-dd")),
+                new PropertyFilter(nameof(DedoulevmenoListDto.Eos), eos.ToString("yyyy-MM-dd")),
             };
 
             InitialSorts = new List<PropertySort>
