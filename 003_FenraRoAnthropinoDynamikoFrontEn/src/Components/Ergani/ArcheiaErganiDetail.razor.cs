@@ -80,8 +80,7 @@ public partial class ArcheiaErganiDetail : ComponentBase
             Model = await ArcheiaErganiHttpService.GetById(ArcheioErganiId.Value);
             if (Model.DmsId != null)
             {
-                var xmlTest = await ArcheiaErganiHttpService.GetXmlDeserializedByDmsId(Model.Id, Model.DmsId.Value);
-                ErgazomenoiXml = xmlTest;
+                ErgazomenoiXml = await ArcheiaErganiHttpService.GetXmlDeserializedByDmsId(Model.Id, Model.DmsId.Value);
             }
         }
         else
