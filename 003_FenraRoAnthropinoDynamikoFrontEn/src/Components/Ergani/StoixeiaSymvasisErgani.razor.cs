@@ -232,8 +232,7 @@ public class StoixeiaSymvasisErgani : ComponentBase
         // first schedule in the list always matches. For example, with a contract ending on day
         // 30, a schedule ending on day 25 qualifies and one ending on day 35 does not. Only the
         // date parts are compared.
-        var oriario = SymvaseisStateService.ViewData.ErgazomenosDetailDto.OrariaErgazomenou?.FirstOrDefault(o => { return o.Eos == null || symvasi.Eos == null || o.Eos.Value.Date <= symvasi.Eos.Value.Date; });
-        var orarioVm = oriario;
+        var orarioVm = SymvaseisStateService.ViewData.ErgazomenosDetailDto.OrariaErgazomenou?.FirstOrDefault(o => { return o.Eos == null || symvasi.Eos == null || o.Eos.Value.Date <= symvasi.Eos.Value.Date; });
 
         // With no matching schedule, OrarioSymvasis is not reset and keeps whatever was loaded
         // before. Callers test it for null to tell whether suggestions are possible.
