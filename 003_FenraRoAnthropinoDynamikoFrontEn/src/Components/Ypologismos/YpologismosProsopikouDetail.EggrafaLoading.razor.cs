@@ -40,9 +40,9 @@ public partial class YpologismosProsopikouDetail
             };
 
             Subset<ErgazomenosEggrafoListDto>
-                redeemableLoans = await ErgazomenoiEggrafaHttpService.GetEggrafaErgazomenouSubset(subsetRequest);
+                eggrafaSubset = await ErgazomenoiEggrafaHttpService.GetEggrafaErgazomenouSubset(subsetRequest);
             // Replaces the list with the returned page rather than appending to it.
-            EggrafaYpologismouList = redeemableLoans.Data.ToList();
+            EggrafaYpologismouList = eggrafaSubset.Data.ToList();
         }
     }
 }
