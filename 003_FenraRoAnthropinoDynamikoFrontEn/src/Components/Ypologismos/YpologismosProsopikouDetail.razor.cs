@@ -498,7 +498,7 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
         KatigoriesEkpaidefsis = EnumHelper.GetDescriptionsList<KatigoriaEkpaidefsis>();
 
 
-        // Branches and specialties load together, and doProclamations runs right after them.
+        // Branches and specialties load together, and FilterActiveKladoiEidikotites runs right after them.
         await FillKladoiEidikotites();
 
         Fyla = EnumHelper.GetDescriptionsList<Fylo>();
@@ -512,14 +512,14 @@ public partial class YpologismosProsopikouDetail : IAsyncDisposable
         Eidikotites = (await EidikotitaHttpService.GetFullSubset(new SubsetRequest(999))).Data.OrderBy(k => k.Perigrafi).ToList();
 
 
-        await doProclamations();
+        await FilterActiveKladoiEidikotites();
     }
 
     /// <summary>
     /// The branch and specialty choices start with the active ones (no end date); the model's
     /// "show inactive" flags widen them once it has loaded.
     /// </summary>
-    private Task doProclamations()
+    private Task FilterActiveKladoiEidikotites()
     {
         FilteredKladoi = Kladoi.Where(k => k.ImerominiaLixis == null).ToList();
         FilteredEidikotites = Eidikotites.Where(k => k.ImerominiaLixis == null).ToList();
