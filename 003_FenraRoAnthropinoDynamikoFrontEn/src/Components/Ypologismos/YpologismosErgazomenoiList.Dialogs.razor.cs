@@ -39,7 +39,7 @@ public partial class YpologismosErgazomenoiList
    /// Builds the details dialog for the selected calculated employee, or nothing while no employee
    /// is selected. The branch depends on whether ErgazomenosId is set.
    /// </summary>
-   private void GetArxeiaMetavolwnList(RenderTreeBuilder builder)
+   private void YpologismosDialogComponent(RenderTreeBuilder builder)
    {
       // With no fixed employee the dialog gets the calculation date and a callback, so it can step
       // to the next or previous employee's calculation. With an employee set it gets the selected
