@@ -105,7 +105,7 @@ public class MassCreateApofasiKlimakiou : ComponentBase
         IsLoading = false;
     }
 
-    public int SelectedLogosApoktisisMazikos { get; set; } = 1;
+    public int SelectedLogosApoktisisMazikos { get; set; } = (int)LogosApoktisisKlimakiouVathmou.FysikiEkseliksi;
 
     public List<Pair<int, string>> LogoiApoktisisPairs { get; set; }
 

@@ -364,7 +364,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
 
         public ObservableCollection<ErgazomenosApofasiDto> SelectedErgazomenoiObservable { get; set; } = new ObservableCollection<ErgazomenosApofasiDto>();
 
-        public int SelectedLogosApoktisisMazikos { get; set; } = 1;
+        public int SelectedLogosApoktisisMazikos { get; set; } = (int)LogosApoktisisKlimakiouVathmou.FysikiEkseliksi;
         #endregion
     }
 }
