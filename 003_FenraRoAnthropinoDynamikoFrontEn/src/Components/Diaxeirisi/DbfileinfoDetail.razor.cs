@@ -47,8 +47,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             TypoiDBFileInfo = EnumHelper.GetDescriptionsList<DatabaseFileInfoType>();
             if (DbfileinfoId.HasValue) // if it is an edit page
             {
-                DBFileInfoDto retrived = await DBFileInfoHttpService.GetById(DbfileinfoId.Value);
-                Model = retrived;
+                Model = await DBFileInfoHttpService.GetById(DbfileinfoId.Value);
                 // An item saved without a file, or with an empty one, leaves Base64ImageSrc null, so
                 // the page shows the upload label and no preview.
                 if (Model.FileContent?.Length > 0)

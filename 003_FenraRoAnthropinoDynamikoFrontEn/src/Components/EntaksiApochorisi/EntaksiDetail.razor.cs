@@ -43,8 +43,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.EntaksiApo
             // Only a positive id loads a stored record; null, zero or negative ids start a new
             // record bound to ErgazomenosId.
             if (EntaksiId.HasValue && EntaksiId.Value > 0) {
-                var ret = await ErgazomenosEntaksiHttpService.GetById(EntaksiId.Value);
-                this.Model = ret;
+                this.Model = await ErgazomenosEntaksiHttpService.GetById(EntaksiId.Value);
             }
             else {
                 this.Model = new ErgazomenosEntaksiDto(){

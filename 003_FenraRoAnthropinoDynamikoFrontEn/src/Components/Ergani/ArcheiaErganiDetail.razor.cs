@@ -207,8 +207,7 @@ public partial class ArcheiaErganiDetail : ComponentBase
         }
         else
         {
-            var result = await ArcheiaErganiHttpService.Create(Model);
-            Model = result;
+            Model = await ArcheiaErganiHttpService.Create(Model);
             ErgazomenoiArcheiou = new ObservableCollection<ErganiArcheioErgazomenosDto>(Model.Ergazomenoi);
             _editContext = new EditContext(Model);
 

@@ -130,8 +130,7 @@ public class StoixeiaSymvasisErgani : ComponentBase
                 SymvaseisStateService.EditSymvasi.SymvasiErgani.EtiProypiresias = yp != null ? yp.SynolaProipiresias.GenikoSynolo.TmimaEti(SymvaseisStateService.EditSymvasi.EidosSymvasisImeresErgasias) : 0;
             }
 
-            var pairs = await PairsHttpService.GetEnumPairs("ImeresApasxolisisOrariou");
-            ImeresErgasiasEvdomadas = pairs;
+            ImeresErgasiasEvdomadas = await PairsHttpService.GetEnumPairs("ImeresApasxolisisOrariou");
 
             await _GetOrarioSymvasis();
             IsLoading = false;

@@ -107,8 +107,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Moriodotis
         /// filtering by the total reflect the server until the next read.
         /// </summary>
         private async Task OnVathmologiaSinenteuxisChanged(MoriodotisiErgazomenosBaseDto dto) {
-            var totalVath = await _moriodotiseisErgazomenoiHttpService.RecalculateVathmologia(dto);
-            dto.SinolikiVathmologia = totalVath;
+            dto.SinolikiVathmologia = await _moriodotiseisErgazomenoiHttpService.RecalculateVathmologia(dto);
         }
 
         private async Task DeleteMoriodotisiErgazomenos() {

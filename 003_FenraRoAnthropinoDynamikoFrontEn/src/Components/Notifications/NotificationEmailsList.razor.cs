@@ -126,8 +126,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Notificati
                 // changes the key sent to the server.
                 FilterHelper.SetFilter(SubsetRequest, nameof(NotificationJobId), NotificationJobId.Value.ToString());
                 
-                var notificationJob = await _externalNotificationsHttpService.GetNotificationJobAsync(NotificationJobId.Value);
-                NotificationJobDto = notificationJob;
+                NotificationJobDto = await _externalNotificationsHttpService.GetNotificationJobAsync(NotificationJobId.Value);
             }
 
             // The status options load after the job lookup. Until then SendStatusPairs is null and

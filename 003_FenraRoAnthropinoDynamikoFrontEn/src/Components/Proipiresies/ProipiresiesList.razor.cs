@@ -47,8 +47,7 @@ public partial class ProipiresiesList
     {
         // The service raises OnStateChanged after its own updates so this component re-renders; it
         // must be wired before CalcRelatedItems runs.
-        var sc = EventCallback.Factory.Create(this, StateHasChanged);
-        ProypiresiesStateService.OnStateChanged = sc;
+        ProypiresiesStateService.OnStateChanged = EventCallback.Factory.Create(this, StateHasChanged);
         
         ProypiresiesStateService.CalcRelatedItems();
         

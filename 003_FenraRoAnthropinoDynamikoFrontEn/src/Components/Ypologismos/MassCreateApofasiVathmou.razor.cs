@@ -100,8 +100,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
 
             // The enum is requested by its type name as a string. Renaming the enum type needs
             // this literal changed too. The pairs feed every row's combo box.
-            var apofasi= await PairsHttpService.GetEnumPairs("LogosApoktisisKlimakiouVathmou");
-            LogoiApoktisisPairs = apofasi;
+            LogoiApoktisisPairs = await PairsHttpService.GetEnumPairs("LogosApoktisisKlimakiouVathmou");
             
             IsLoading = false;
         }

@@ -47,8 +47,7 @@ public class UploadApofasiYpologismou : ComponentBase
         // choose, and an empty or null list leaves the field blank.
         if (DistinctApofaseis?.Count == 1)
         {
-            var apofasi = DistinctApofaseis.First();
-            CreateApofasiYpologismouDto.ArApofasis = apofasi;
+            CreateApofasiYpologismouDto.ArApofasis = DistinctApofaseis.First();
         }
     }
 

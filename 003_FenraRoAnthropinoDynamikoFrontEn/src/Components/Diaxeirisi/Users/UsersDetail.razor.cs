@@ -64,8 +64,7 @@ public partial class UsersDetail
         PermissionsToSubmitAdeies = EnumHelper.GetDescriptionsList<PermissionToSubmitAdeies>();
 
         ErgodotesPairs = await PairsHttpService.GetErgodotes();
-        List<Pair<Int32, String>> monadesPairs = await PairsHttpService.GetMonades(null);
-        MonadesPairs = monadesPairs;
+        MonadesPairs = await PairsHttpService.GetMonades(null);
 
         Model = await UsersService.GetById(userId);
         IsLoading = false;

@@ -68,8 +68,7 @@ public partial class EidosAdeiasDetail : ComponentBase
 
         if (EidosAdeiasId.HasValue)
         {
-            EidosAdeiasDto response = await EidosAdeiasHttpService.GetById(EidosAdeiasId.Value);
-            Model = response;
+            Model = await EidosAdeiasHttpService.GetById(EidosAdeiasId.Value);
         }
 
         // Run after Model is loaded, so the disabled state and the MetraeiSanKanoniki rule also

@@ -282,8 +282,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             // opens a blank record for creation instead of fetching one.
             if (EidikotitaId.HasValue && EidikotitaId.Value != 0)
             {
-                var res = await EidikotitaHttpService.GetById(EidikotitaId.Value);
-                Model = res;
+                Model = await EidikotitaHttpService.GetById(EidikotitaId.Value);
             }
             else
             {
