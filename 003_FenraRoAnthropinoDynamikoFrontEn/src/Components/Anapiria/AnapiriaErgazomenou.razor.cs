@@ -154,7 +154,7 @@ public class AnapiriaErgazomenouList : BaseList<ErgazomenosAnapiriaDto>
         {
             toolbar.OpenComponent<GridCommandButton>(12);
             toolbar.AddAttribute(13, "Command", "Add");
-            toolbar.AddAttribute(14, "Icon", (object)FontIcon.Plus);
+            toolbar.AddAttribute(14, "Icon", FontIcon.Plus);
             toolbar.AddAttribute(15, "ChildContent", (RenderFragment)(content =>
                 content.AddMarkupContent(16, "Προσθήκη Αναπηρίας Εργαζομένου")));
             toolbar.CloseComponent();
@@ -279,24 +279,24 @@ public class AnapiriaErgazomenouList : BaseList<ErgazomenosAnapiriaDto>
         {
             commands.OpenComponent<GridCommandButton>(86);
             commands.AddAttribute(87, "Command", "Save");
-            commands.AddAttribute(88, "Icon", (object)FontIcon.Save);
+            commands.AddAttribute(88, "Icon", FontIcon.Save);
             // Save and Cancel appear only while a row is in edit mode.
             commands.AddAttribute(89, "ShowInEdit", true);
             commands.CloseComponent();
 
             commands.OpenComponent<GridCommandButton>(91);
             commands.AddAttribute(92, "Command", "Edit");
-            commands.AddAttribute(93, "Icon", (object)FontIcon.Pencil);
+            commands.AddAttribute(93, "Icon", FontIcon.Pencil);
             commands.CloseComponent();
 
             commands.OpenComponent<GridCommandButton>(95);
             commands.AddAttribute(96, "Command", "Delete");
-            commands.AddAttribute(97, "Icon", (object)FontIcon.Trash);
+            commands.AddAttribute(97, "Icon", FontIcon.Trash);
             commands.CloseComponent();
 
             commands.OpenComponent<GridCommandButton>(99);
             commands.AddAttribute(100, "Command", "Cancel");
-            commands.AddAttribute(101, "Icon", (object)FontIcon.Cancel);
+            commands.AddAttribute(101, "Icon", FontIcon.Cancel);
             commands.AddAttribute(102, "ShowInEdit", true);
             commands.CloseComponent();
         }));

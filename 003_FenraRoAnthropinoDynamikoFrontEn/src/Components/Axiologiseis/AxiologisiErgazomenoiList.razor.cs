@@ -230,7 +230,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Axiologise
             builder.OpenElement(99, "div");
             builder.AddAttribute(100, "class", "d-flex align-items-center justify-content-between");
             builder.OpenComponent<EgMultiToggleButton>(101);
-            builder.AddAttribute(102, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+            builder.AddAttribute(102, "Data", AvailablePageSizes);
             builder.AddAttribute(103, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
             builder.AddAttribute(104, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this, ps => PageSizeChanged(ps)));
             builder.CloseComponent();

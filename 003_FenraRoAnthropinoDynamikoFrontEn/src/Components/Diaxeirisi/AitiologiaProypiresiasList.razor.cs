@@ -149,7 +149,7 @@ public class AitiologiaProypiresiasList : BaseList<AitiologiaProypiresiasDto>
             // OnCreate.
             toolbar.OpenComponent<GridCommandButton>(0);
             toolbar.AddAttribute(1, "Command", "Add");
-            toolbar.AddAttribute(2, "Icon", (object)FontIcon.Plus);
+            toolbar.AddAttribute(2, "Icon", FontIcon.Plus);
             toolbar.AddAttribute(3, "ChildContent", (RenderFragment)(text => text.AddContent(4, "Δημιουργία")));
             toolbar.CloseComponent();
         }));
@@ -161,7 +161,7 @@ public class AitiologiaProypiresiasList : BaseList<AitiologiaProypiresiasDto>
         builder.OpenComponent<EgMultiToggleButton>(49);
         // The page-size choice comes from the shared base list. The grid's PageSize reads
         // SelectedPageSize on each render.
-        builder.AddAttribute(50, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+        builder.AddAttribute(50, "Data", AvailablePageSizes);
         builder.AddAttribute(51, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(52, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
             async ps => await PageSizeChanged(ps)));
@@ -219,7 +219,7 @@ public class AitiologiaProypiresiasList : BaseList<AitiologiaProypiresiasDto>
         {
             buttons.OpenComponent<GridCommandButton>(0);
             buttons.AddAttribute(1, "Command", "Save");
-            buttons.AddAttribute(2, "Icon", (object)FontIcon.Save);
+            buttons.AddAttribute(2, "Icon", FontIcon.Save);
             // Buttons with ShowInEdit appear on the row being edited. Edit and Delete, which lack
             // it, appear on rows that are not being edited.
             buttons.AddAttribute(3, "ShowInEdit", true);
@@ -228,17 +228,17 @@ public class AitiologiaProypiresiasList : BaseList<AitiologiaProypiresiasDto>
 
             buttons.OpenComponent<GridCommandButton>(6);
             buttons.AddAttribute(7, "Command", "Edit");
-            buttons.AddAttribute(8, "Icon", (object)FontIcon.Pencil);
+            buttons.AddAttribute(8, "Icon", FontIcon.Pencil);
             buttons.CloseComponent();
 
             buttons.OpenComponent<GridCommandButton>(9);
             buttons.AddAttribute(10, "Command", "Delete");
-            buttons.AddAttribute(11, "Icon", (object)FontIcon.Trash);
+            buttons.AddAttribute(11, "Icon", FontIcon.Trash);
             buttons.CloseComponent();
 
             buttons.OpenComponent<GridCommandButton>(12);
             buttons.AddAttribute(13, "Command", "Cancel");
-            buttons.AddAttribute(14, "Icon", (object)FontIcon.Cancel);
+            buttons.AddAttribute(14, "Icon", FontIcon.Cancel);
             buttons.AddAttribute(15, "ShowInEdit", true);
             buttons.AddAttribute(16, "ChildContent", (RenderFragment)(text => text.AddContent(17, "Ακύρωση")));
             buttons.CloseComponent();

@@ -400,7 +400,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.CloseComponent();
 
             builder.OpenComponent<EgMultiToggleButton>(236);
-            builder.AddAttribute(237, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+            builder.AddAttribute(237, "Data", AvailablePageSizes);
             builder.AddAttribute(238, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
             builder.AddAttribute(239, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
                 ps => PageSizeChanged(ps)));

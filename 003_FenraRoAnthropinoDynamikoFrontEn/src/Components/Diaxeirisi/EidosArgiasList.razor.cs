@@ -112,7 +112,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.OpenComponent<TelerikComboBox<Pair<int, string>, int?>>(20);
             builder.AddAttribute(21, "Class", "w-100");
             builder.AddAttribute(22, "FilterOperator", StringFilterOperator.Contains);
-            builder.AddAttribute(23, "Data", (IEnumerable<Pair<int, string>>)TypoiArgias);
+            builder.AddAttribute(23, "Data", TypoiArgias);
             builder.AddAttribute(24, "ValueField", "Key");
             builder.AddAttribute(25, "TextField", "Value");
             builder.AddAttribute(26, "ValueChanged", EventCallback.Factory.Create<int?>(this,
@@ -168,7 +168,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.CloseComponent();
 
             builder.OpenComponent<EgMultiToggleButton>(89);
-            builder.AddAttribute(90, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+            builder.AddAttribute(90, "Data", AvailablePageSizes);
             builder.AddAttribute(91, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
             builder.AddAttribute(92, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
                 async ps => await PageSizeChanged(ps)));

@@ -137,7 +137,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.CloseComponent();
 
             builder.OpenComponent<EgMultiToggleButton>(115);
-            builder.AddAttribute(116, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+            builder.AddAttribute(116, "Data", AvailablePageSizes);
             builder.AddAttribute(117, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
             builder.AddAttribute(118, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
                 ps => PageSizeChanged(ps)));
@@ -242,7 +242,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         {
             buttons.OpenComponent<GridCommandButton>(86);
             buttons.AddAttribute(87, "Command", "Save");
-            buttons.AddAttribute(88, "Icon", (object)FontIcon.Save);
+            buttons.AddAttribute(88, "Icon", FontIcon.Save);
             // ShowInEdit makes Save appear only while a row is being edited. Cancel at 236 works
             // the same way.
             buttons.AddAttribute(89, "ShowInEdit", true);
@@ -251,17 +251,17 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
             buttons.OpenComponent<GridCommandButton>(93);
             buttons.AddAttribute(94, "Command", "Edit");
-            buttons.AddAttribute(95, "Icon", (object)FontIcon.Pencil);
+            buttons.AddAttribute(95, "Icon", FontIcon.Pencil);
             buttons.CloseComponent();
 
             buttons.OpenComponent<GridCommandButton>(97);
             buttons.AddAttribute(98, "Command", "Delete");
-            buttons.AddAttribute(99, "Icon", (object)FontIcon.Trash);
+            buttons.AddAttribute(99, "Icon", FontIcon.Trash);
             buttons.CloseComponent();
 
             buttons.OpenComponent<GridCommandButton>(101);
             buttons.AddAttribute(102, "Command", "Cancel");
-            buttons.AddAttribute(103, "Icon", (object)FontIcon.Cancel);
+            buttons.AddAttribute(103, "Icon", FontIcon.Cancel);
             buttons.AddAttribute(104, "ShowInEdit", true);
             buttons.AddAttribute(105, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(106, "Ακύρωση")));
             buttons.CloseComponent();
@@ -272,7 +272,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             toolBar.OpenComponent<GridCommandButton>(108);
             // Add opens a new inline row, and saving it raises OnCreate rather than OnUpdate.
             toolBar.AddAttribute(109, "Command", "Add");
-            toolBar.AddAttribute(110, "Icon", (object)FontIcon.Plus);
+            toolBar.AddAttribute(110, "Icon", FontIcon.Plus);
             toolBar.AddAttribute(111, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(112, "Δημιουργία")));
             toolBar.CloseComponent();
         }

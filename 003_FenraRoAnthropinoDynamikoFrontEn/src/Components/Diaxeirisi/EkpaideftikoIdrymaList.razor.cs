@@ -168,7 +168,7 @@ public class EkpaideftikoIdrymaList : BaseList<EkpaideftikoIdrymaDto>
         {
             toolbar.OpenComponent<GridCommandButton>(102);
             toolbar.AddAttribute(103, "Command", "Add");
-            toolbar.AddAttribute(104, "Icon", (object)FontIcon.Plus);
+            toolbar.AddAttribute(104, "Icon", FontIcon.Plus);
             toolbar.AddAttribute(105, "ChildContent", (RenderFragment)(content =>
             {
                 content.AddMarkupContent(106, "Δημιουργία");
@@ -184,7 +184,7 @@ public class EkpaideftikoIdrymaList : BaseList<EkpaideftikoIdrymaDto>
         builder.OpenComponent<EgMultiToggleButton>(109);
         // Page-size choices come from AvailablePageSizes, and picking one goes through
         // PageSizeChanged.
-        builder.AddAttribute(110, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+        builder.AddAttribute(110, "Data", AvailablePageSizes);
         builder.AddAttribute(111, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(112, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
             async ps => await PageSizeChanged(ps)));
@@ -250,7 +250,7 @@ public class EkpaideftikoIdrymaList : BaseList<EkpaideftikoIdrymaDto>
         {
             commands.OpenComponent<GridCommandButton>(80);
             commands.AddAttribute(81, "Command", "Save");
-            commands.AddAttribute(82, "Icon", (object)FontIcon.Save);
+            commands.AddAttribute(82, "Icon", FontIcon.Save);
             // Save and Cancel appear only while a row is in inline edit mode.
             commands.AddAttribute(83, "ShowInEdit", true);
             commands.AddAttribute(84, "ChildContent", (RenderFragment)(content =>
@@ -262,19 +262,19 @@ public class EkpaideftikoIdrymaList : BaseList<EkpaideftikoIdrymaDto>
 
             commands.OpenComponent<GridCommandButton>(87);
             commands.AddAttribute(88, "Command", "Edit");
-            commands.AddAttribute(89, "Icon", (object)FontIcon.Pencil);
+            commands.AddAttribute(89, "Icon", FontIcon.Pencil);
             commands.CloseComponent();
             commands.AddMarkupContent(90, "\r\n                        ");
 
             commands.OpenComponent<GridCommandButton>(91);
             commands.AddAttribute(92, "Command", "Delete");
-            commands.AddAttribute(93, "Icon", (object)FontIcon.Trash);
+            commands.AddAttribute(93, "Icon", FontIcon.Trash);
             commands.CloseComponent();
             commands.AddMarkupContent(94, "\r\n                        ");
 
             commands.OpenComponent<GridCommandButton>(95);
             commands.AddAttribute(96, "Command", "Cancel");
-            commands.AddAttribute(97, "Icon", (object)FontIcon.Cancel);
+            commands.AddAttribute(97, "Icon", FontIcon.Cancel);
             commands.AddAttribute(98, "ShowInEdit", true);
             commands.AddAttribute(99, "ChildContent", (RenderFragment)(content =>
             {

@@ -174,7 +174,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         {
             builder.OpenComponent<GridCommandButton>(80);
             builder.AddAttribute(81, "Command", "Save");
-            builder.AddAttribute(82, "Icon", (object)FontIcon.Save);
+            builder.AddAttribute(82, "Icon", FontIcon.Save);
             // ShowInEdit makes Save and Cancel appear only while a row is being edited. Edit and
             // Delete do not set it, so they appear only outside edit mode.
             builder.AddAttribute(83, "ShowInEdit", true);
@@ -183,17 +183,17 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
             builder.OpenComponent<GridCommandButton>(86);
             builder.AddAttribute(87, "Command", "Edit");
-            builder.AddAttribute(88, "Icon", (object)FontIcon.Pencil);
+            builder.AddAttribute(88, "Icon", FontIcon.Pencil);
             builder.CloseComponent();
 
             builder.OpenComponent<GridCommandButton>(89);
             builder.AddAttribute(90, "Command", "Delete");
-            builder.AddAttribute(91, "Icon", (object)FontIcon.Trash);
+            builder.AddAttribute(91, "Icon", FontIcon.Trash);
             builder.CloseComponent();
 
             builder.OpenComponent<GridCommandButton>(92);
             builder.AddAttribute(93, "Command", "Cancel");
-            builder.AddAttribute(94, "Icon", (object)FontIcon.Cancel);
+            builder.AddAttribute(94, "Icon", FontIcon.Cancel);
             builder.AddAttribute(95, "ShowInEdit", true);
             builder.AddAttribute(96, "ChildContent", (RenderFragment)(text => text.AddContent(97, "Ακύρωση")));
             builder.CloseComponent();
@@ -203,7 +203,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         {
             builder.OpenComponent<GridCommandButton>(100);
             builder.AddAttribute(101, "Command", "Add");
-            builder.AddAttribute(102, "Icon", (object)FontIcon.Plus);
+            builder.AddAttribute(102, "Icon", FontIcon.Plus);
             builder.AddAttribute(103, "ChildContent", (RenderFragment)(text => text.AddContent(104, "Δημιουργία")));
             builder.CloseComponent();
         }

@@ -615,7 +615,7 @@ public class KladosList : BaseList<KladosDto>, IAsyncDisposable
         builder.OpenComponent<EgMultiToggleButton>(206);
         // Changing the page size goes through PageSizeChanged, which sets SelectedPageSize for the
         // grid above.
-        builder.AddAttribute(207, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+        builder.AddAttribute(207, "Data", AvailablePageSizes);
         builder.AddAttribute(208, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(209, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
             ps => PageSizeChanged(ps)));

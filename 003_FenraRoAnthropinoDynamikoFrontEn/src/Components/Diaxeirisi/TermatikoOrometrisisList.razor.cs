@@ -126,7 +126,7 @@ public class TermatikoOrometrisisList : BaseList<TermatikoOrometrisisDto>
             {
                 toolbar.OpenComponent<GridCommandButton>(73);
                 toolbar.AddAttribute(74, "Command", "Add");
-                toolbar.AddAttribute(75, "Icon", (object)FontIcon.Plus);
+                toolbar.AddAttribute(75, "Icon", FontIcon.Plus);
                 toolbar.AddAttribute(76, "ChildContent", (RenderFragment)(text =>
                     text.AddMarkupContent(77, "Δημιουργία")));
                 toolbar.CloseComponent();
@@ -207,7 +207,7 @@ public class TermatikoOrometrisisList : BaseList<TermatikoOrometrisisDto>
                 buttons.OpenComponent<GridCommandButton>(51);
                 // Save and Cancel get text captions, while Edit and Delete show only an icon.
                 buttons.AddAttribute(52, "Command", "Save");
-                buttons.AddAttribute(53, "Icon", (object)FontIcon.Save);
+                buttons.AddAttribute(53, "Icon", FontIcon.Save);
                 buttons.AddAttribute(54, "ShowInEdit", true);
                 buttons.AddAttribute(55, "ChildContent", (RenderFragment)(text =>
                     text.AddMarkupContent(56, "Ενημέρωση")));
@@ -216,19 +216,19 @@ public class TermatikoOrometrisisList : BaseList<TermatikoOrometrisisDto>
 
                 buttons.OpenComponent<GridCommandButton>(58);
                 buttons.AddAttribute(59, "Command", "Edit");
-                buttons.AddAttribute(60, "Icon", (object)FontIcon.Pencil);
+                buttons.AddAttribute(60, "Icon", FontIcon.Pencil);
                 buttons.CloseComponent();
                 buttons.AddMarkupContent(61, "\r\n                        ");
 
                 buttons.OpenComponent<GridCommandButton>(62);
                 buttons.AddAttribute(63, "Command", "Delete");
-                buttons.AddAttribute(64, "Icon", (object)FontIcon.Trash);
+                buttons.AddAttribute(64, "Icon", FontIcon.Trash);
                 buttons.CloseComponent();
                 buttons.AddMarkupContent(65, "\r\n                        ");
 
                 buttons.OpenComponent<GridCommandButton>(66);
                 buttons.AddAttribute(67, "Command", "Cancel");
-                buttons.AddAttribute(68, "Icon", (object)FontIcon.Cancel);
+                buttons.AddAttribute(68, "Icon", FontIcon.Cancel);
                 buttons.AddAttribute(69, "ShowInEdit", true);
                 buttons.AddAttribute(70, "ChildContent", (RenderFragment)(text =>
                     text.AddMarkupContent(71, "Ακύρωση")));

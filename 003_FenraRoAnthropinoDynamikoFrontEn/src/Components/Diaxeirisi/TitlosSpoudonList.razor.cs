@@ -185,7 +185,7 @@ public class TitlosSpoudonList : BaseList<MTitloiSpoudonDto>
         builder.CloseComponent();
 
         builder.OpenComponent<EgMultiToggleButton>(35);
-        builder.AddAttribute(36, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+        builder.AddAttribute(36, "Data", AvailablePageSizes);
         builder.AddAttribute(37, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(38, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
             ps => PageSizeChanged(ps)));

@@ -180,7 +180,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             builder.AddMarkupContent(109, "\r\n\r\n            ");
 
             builder.OpenComponent<EgMultiToggleButton>(110);
-            builder.AddAttribute(111, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+            builder.AddAttribute(111, "Data", AvailablePageSizes);
             builder.AddAttribute(112, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
             builder.AddAttribute(113, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this,
                 async ps => await PageSizeChanged(ps)));
@@ -241,7 +241,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             {
                 buttons.OpenComponent<GridCommandButton>(81);
                 buttons.AddAttribute(82, "Command", "Save");
-                buttons.AddAttribute(83, "Icon", (object)FontIcon.Save);
+                buttons.AddAttribute(83, "Icon", FontIcon.Save);
                 // Save and Cancel are marked ShowInEdit and appear only on the row being edited.
                 // Edit and Delete have no ShowInEdit and appear on rows that are not being edited.
                 buttons.AddAttribute(84, "ShowInEdit", true);
@@ -251,19 +251,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
                 buttons.OpenComponent<GridCommandButton>(88);
                 buttons.AddAttribute(89, "Command", "Edit");
-                buttons.AddAttribute(90, "Icon", (object)FontIcon.Pencil);
+                buttons.AddAttribute(90, "Icon", FontIcon.Pencil);
                 buttons.CloseComponent();
                 buttons.AddMarkupContent(91, "\r\n                        ");
 
                 buttons.OpenComponent<GridCommandButton>(92);
                 buttons.AddAttribute(93, "Command", "Delete");
-                buttons.AddAttribute(94, "Icon", (object)FontIcon.Trash);
+                buttons.AddAttribute(94, "Icon", FontIcon.Trash);
                 buttons.CloseComponent();
                 buttons.AddMarkupContent(95, "\r\n                        ");
 
                 buttons.OpenComponent<GridCommandButton>(96);
                 buttons.AddAttribute(97, "Command", "Cancel");
-                buttons.AddAttribute(98, "Icon", (object)FontIcon.Cancel);
+                buttons.AddAttribute(98, "Icon", FontIcon.Cancel);
                 buttons.AddAttribute(99, "ShowInEdit", true);
                 buttons.AddAttribute(100, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(101, "Ακύρωση")));
                 buttons.CloseComponent();
@@ -277,7 +277,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             // The Add command opens a new inline row. Saving that row raises OnCreate, which is
             // handled by OnCreateItem.
             toolbar.AddAttribute(104, "Command", "Add");
-            toolbar.AddAttribute(105, "Icon", (object)FontIcon.Plus);
+            toolbar.AddAttribute(105, "Icon", FontIcon.Plus);
             toolbar.AddAttribute(106, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(107, "Δημιουργία")));
             toolbar.CloseComponent();
         }

@@ -160,7 +160,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 {
                     buttons.OpenComponent<GridCommandButton>(51);
                     buttons.AddAttribute(52, "Command", "Save");
-                    buttons.AddAttribute(53, "Icon", (object)FontIcon.Save);
+                    buttons.AddAttribute(53, "Icon", FontIcon.Save);
                     buttons.AddAttribute(54, "ShowInEdit", true);
                     buttons.AddAttribute(55, "ChildContent", (RenderFragment)(t => t.AddMarkupContent(56, "Ενημέρωση")));
                     buttons.CloseComponent();
@@ -168,19 +168,19 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
 
                     buttons.OpenComponent<GridCommandButton>(58);
                     buttons.AddAttribute(59, "Command", "Edit");
-                    buttons.AddAttribute(60, "Icon", (object)FontIcon.Pencil);
+                    buttons.AddAttribute(60, "Icon", FontIcon.Pencil);
                     buttons.CloseComponent();
                     buttons.AddMarkupContent(61, "\r\n                        ");
 
                     buttons.OpenComponent<GridCommandButton>(62);
                     buttons.AddAttribute(63, "Command", "Delete");
-                    buttons.AddAttribute(64, "Icon", (object)FontIcon.Trash);
+                    buttons.AddAttribute(64, "Icon", FontIcon.Trash);
                     buttons.CloseComponent();
                     buttons.AddMarkupContent(65, "\r\n                        ");
 
                     buttons.OpenComponent<GridCommandButton>(66);
                     buttons.AddAttribute(67, "Command", "Cancel");
-                    buttons.AddAttribute(68, "Icon", (object)FontIcon.Cancel);
+                    buttons.AddAttribute(68, "Icon", FontIcon.Cancel);
                     buttons.AddAttribute(69, "ShowInEdit", true);
                     buttons.AddAttribute(70, "ChildContent", (RenderFragment)(t => t.AddMarkupContent(71, "Ακύρωση")));
                     buttons.CloseComponent();
@@ -191,7 +191,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             {
                 toolbar.OpenComponent<GridCommandButton>(73);
                 toolbar.AddAttribute(74, "Command", "Add");
-                toolbar.AddAttribute(75, "Icon", (object)FontIcon.Plus);
+                toolbar.AddAttribute(75, "Icon", FontIcon.Plus);
                 toolbar.AddAttribute(76, "ChildContent", (RenderFragment)(t => t.AddMarkupContent(77, "Δημιουργία")));
                 toolbar.CloseComponent();
             }));

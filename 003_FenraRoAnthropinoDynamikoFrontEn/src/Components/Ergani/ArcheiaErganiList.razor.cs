@@ -293,7 +293,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergani
             builder.OpenComponent<EgMultiToggleButton>(168);
             // Choosing a page size goes through PageSizeChanged, which updates the PageSize passed
             // to the grid above.
-            builder.AddAttribute(169, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+            builder.AddAttribute(169, "Data", AvailablePageSizes);
             builder.AddAttribute(170, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
             builder.AddAttribute(171, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this, async ps => await PageSizeChanged(ps)));
             builder.CloseComponent();

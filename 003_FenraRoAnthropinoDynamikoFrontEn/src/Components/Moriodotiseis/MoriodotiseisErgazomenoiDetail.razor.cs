@@ -170,7 +170,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Moriodotis
                         tabsBuilder.AddAttribute(96, "ChildContent", (RenderFragment)(tabBuilder =>
                         {
                             tabBuilder.OpenComponent<MoriodotisiErgazomenosSingleDetail>(97);
-                            tabBuilder.AddAttribute(98, "Model", (object)model);
+                            tabBuilder.AddAttribute(98, "Model", model);
                             tabBuilder.CloseComponent();
                         }));
                         tabsBuilder.CloseComponent();

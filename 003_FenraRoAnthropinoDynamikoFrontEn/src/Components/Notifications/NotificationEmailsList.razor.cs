@@ -489,7 +489,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Notificati
                 builder.AddAttribute(162, "ChildContent", (RenderFragment)(contentBuilder =>
                 {
                     contentBuilder.OpenComponent<DocumentsViewer>(163);
-                    contentBuilder.AddAttribute(164, "DmsId", (Guid?)AttachmentForView.DmsId);
+                    contentBuilder.AddAttribute(164, "DmsId", AttachmentForView.DmsId);
                     contentBuilder.AddAttribute(165, "FileName", AttachmentForView.FileName);
                     contentBuilder.AddAttribute(166, "FileBase64", AttachmentFileBase64);
                     contentBuilder.AddAttribute(167, "OnViewFileClicked", EventCallback.Factory.Create(this, OnViewNotificationEmailClicked));

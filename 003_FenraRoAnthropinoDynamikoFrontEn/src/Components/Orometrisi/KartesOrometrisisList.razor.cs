@@ -179,7 +179,7 @@ public class KartesOrometrisisList : BaseList<ErgazomenosKartaOrometrisisDto>
             {
                 commands.OpenComponent<GridCommandButton>(53);
                 commands.AddAttribute(54, "Command", "Save");
-                commands.AddAttribute(55, "Icon", (object)FontIcon.Save);
+                commands.AddAttribute(55, "Icon", FontIcon.Save);
                 // ShowInEdit buttons appear only while a row is in edit mode. Edit and Delete are
                 // shown outside it.
                 commands.AddAttribute(56, "ShowInEdit", true);
@@ -192,19 +192,19 @@ public class KartesOrometrisisList : BaseList<ErgazomenosKartaOrometrisisDto>
 
                 commands.OpenComponent<GridCommandButton>(60);
                 commands.AddAttribute(61, "Command", "Edit");
-                commands.AddAttribute(62, "Icon", (object)FontIcon.Pencil);
+                commands.AddAttribute(62, "Icon", FontIcon.Pencil);
                 commands.CloseComponent();
                 commands.AddMarkupContent(63, "\r\n                    ");
 
                 commands.OpenComponent<GridCommandButton>(64);
                 commands.AddAttribute(65, "Command", "Delete");
-                commands.AddAttribute(66, "Icon", (object)FontIcon.Trash);
+                commands.AddAttribute(66, "Icon", FontIcon.Trash);
                 commands.CloseComponent();
                 commands.AddMarkupContent(67, "\r\n                    ");
 
                 commands.OpenComponent<GridCommandButton>(68);
                 commands.AddAttribute(69, "Command", "Cancel");
-                commands.AddAttribute(70, "Icon", (object)FontIcon.Cancel);
+                commands.AddAttribute(70, "Icon", FontIcon.Cancel);
                 commands.AddAttribute(71, "ShowInEdit", true);
                 commands.AddAttribute(72, "ChildContent", (RenderFragment)(content =>
                 {
@@ -218,7 +218,7 @@ public class KartesOrometrisisList : BaseList<ErgazomenosKartaOrometrisisDto>
         {
             toolbar.OpenComponent<GridCommandButton>(75);
             toolbar.AddAttribute(76, "Command", "Add");
-            toolbar.AddAttribute(77, "Icon", (object)FontIcon.Plus);
+            toolbar.AddAttribute(77, "Icon", FontIcon.Plus);
             toolbar.AddAttribute(78, "ChildContent", (RenderFragment)(content =>
             {
                 content.AddMarkupContent(79, "Δημιουργία");
@@ -234,7 +234,7 @@ public class KartesOrometrisisList : BaseList<ErgazomenosKartaOrometrisisDto>
         builder.OpenComponent<EgMultiToggleButton>(82);
         // Each page-size option is a toggle entry. The selection goes to the base PageSizeChanged,
         // and the grid reads its page size from SelectedPageSize.
-        builder.AddAttribute(83, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+        builder.AddAttribute(83, "Data", AvailablePageSizes);
         builder.AddAttribute(84, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(85, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this, async (EgMultiToggleButtonEventArgs ps) =>
         {

@@ -187,7 +187,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
                     builder.CloseComponent();
 
                     builder.OpenComponent<EgMultiToggleButton>(83);
-                    builder.AddAttribute(84, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+                    builder.AddAttribute(84, "Data", AvailablePageSizes);
                     builder.AddAttribute(85, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
                     // Creating the callback with this as receiver makes this component re-render
                     // after PageSizeChanged runs. That re-render is what applies the new
@@ -238,7 +238,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Orometrisi
         {
             toolBar.OpenComponent<GridCommandButton>(46);
             toolBar.AddAttribute(47, "Command", "ExcelExport");
-            toolBar.AddAttribute(48, "Icon", (object)FontIcon.FileExcel);
+            toolBar.AddAttribute(48, "Icon", FontIcon.FileExcel);
             toolBar.AddAttribute(49, "ChildContent", (RenderFragment)(content => content.AddMarkupContent(50, "Εξαγωγή σε Excel")));
             toolBar.CloseComponent();
         }

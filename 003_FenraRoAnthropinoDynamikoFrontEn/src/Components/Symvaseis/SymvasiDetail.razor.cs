@@ -33,8 +33,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis
             if (SymvaseisStateService?.EditSymvasi is not null )
             {
                 __builder.OpenComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis.Partials.VasikaStoixeiaSymvasis<SymvasiMeStoicheiaDto>>(0);
-                __builder.AddAttribute(1, "SymvaseisStateService", (object) SymvaseisStateService);
-                __builder.AddAttribute(2, "EmfanisiPedionProsopikou", (bool) true);
+                __builder.AddAttribute(1, "SymvaseisStateService", SymvaseisStateService);
+                __builder.AddAttribute(2, "EmfanisiPedionProsopikou", true);
                 __builder.CloseComponent();
 
                 __builder.OpenElement(3, "div");
@@ -46,7 +46,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis
                 __builder.AddAttribute(9, "type", "button");
                 // Saving is delegated entirely to the state service; this component holds no save
                 // logic.
-                __builder.AddAttribute(10, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, new Func<Task>(SymvaseisStateService.OnSymvasiSaveClicked)));
+                __builder.AddAttribute(10, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new Func<Task>(SymvaseisStateService.OnSymvasiSaveClicked)));
                 __builder.AddMarkupContent(11, "<i class=\"far fa-save\"></i> \r\n                ");
                 // An Id of 0 marks a contract not yet stored, so the same button reads as create
                 // rather than save.
@@ -61,7 +61,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis
                       __builder.AddAttribute(15, "type", "button");
                       // Clicking delete only records the id; the actual delete waits for the
                       // confirmation dialog, whose visibility follows this value.
-                      __builder.AddAttribute(16, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, new Action(() => IdSymvasisToDelete = SymvaseisStateService.EditSymvasi?.Id)));
+                      __builder.AddAttribute(16, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new Action(() => IdSymvasisToDelete = SymvaseisStateService.EditSymvasi?.Id)));
                       __builder.AddMarkupContent(17, "<i class=\"fas fa-trash-alt\"></i> ΔΙΑΓΡΑΦΗ\r\n                ");
                       __builder.CloseElement();
                   }
@@ -97,14 +97,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis
                     {
                         __builder3.OpenComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Eggrafa.EggrafaWithTypeList>(30);
                         // The cast throws if ViewData.ErgazomenosId is null.
-                        __builder3.AddAttribute(31, "ErgazomenosId", (int) SymvaseisStateService.ViewData.ErgazomenosId);
+                        __builder3.AddAttribute(31, "ErgazomenosId", SymvaseisStateService.ViewData.ErgazomenosId);
                         __builder3.AddAttribute(32, "DmsDomainTypeId", (int?) SymvaseisStateService.EditSymvasi.Id);
                         __builder3.AddAttribute(33, "DmsDomainTypeName", "SymvasiErgazomenou");
-                        __builder3.AddAttribute(34, "DmsDomainTypeNameFilter", (string) ProsopikoDmsDomainTypes.Symvasi.Name);
+                        __builder3.AddAttribute(34, "DmsDomainTypeNameFilter", ProsopikoDmsDomainTypes.Symvasi.Name);
                         // Only documents whose DmsDomainTypeId equals this contract's Id are
                         // passed in, so documents of other contracts stay hidden.
                         __builder3.AddAttribute(35, "Eggrafa", SymvaseisStateService.EggrafaSymvaseon.Where(es => es.DmsDomainTypeId == SymvaseisStateService.EditSymvasi.Id).ToList());
-                        __builder3.AddAttribute(36, "TroposProvolis", (FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.ViewModels.TroposProvolisFormasEggrafouErgazomenou) TroposProvolisFormasEggrafouErgazomenou.MiniProvoliMeEidos);
+                        __builder3.AddAttribute(36, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.MiniProvoliMeEidos);
 
                         // Document changes go back to the state service so its EggrafaSymvaseon
                         // list and this filtered view stay in step.
@@ -133,7 +133,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis
                 __builder.CloseComponent();
 
                 __builder.OpenComponent<FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Controls.ConfirmationDialog>(45);
-                __builder.AddAttribute(46, "OnConfirm", (object) Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create((object) this, async (object _) =>
+                __builder.AddAttribute(46, "OnConfirm", (object) Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, async (object _) =>
                 {
                   // Deletes the contract whose id was recorded by the delete button.
                   // IdSymvasisToDelete is not reset here, so the dialog's visibility after a
@@ -141,14 +141,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Symvaseis
                   await SymvaseisStateService.DeleteSymvasi(IdSymvasisToDelete);
                 })));
                 // The dialog is open exactly while a pending delete id exists.
-                __builder.AddAttribute(47, "Visible", (bool) (IdSymvasisToDelete.HasValue ? true : false));
-                __builder.AddAttribute(48, "OnCancel", (object) Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create((object) this, (object _) => {
+                __builder.AddAttribute(47, "Visible", (IdSymvasisToDelete.HasValue ? true : false));
+                __builder.AddAttribute(48, "OnCancel", (object) Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, (object _) => {
 
                     // Clearing the id on cancel hides the dialog and drops the pending delete.
                     IdSymvasisToDelete = default;
                 })));
-                __builder.AddAttribute(49, "ConfirmText", (string) ("Είστε σίγουροι πως θέλετε να διαγράψετε την Σύμβαση;"));
-                __builder.AddAttribute(50, "ConfirmTitle", (string) ("Επιβεβαίωση Διαγραφής"));
+                __builder.AddAttribute(49, "ConfirmText", ("Είστε σίγουροι πως θέλετε να διαγράψετε την Σύμβαση;"));
+                __builder.AddAttribute(50, "ConfirmTitle", ("Επιβεβαίωση Διαγραφής"));
                 __builder.CloseComponent();
             }
         }  

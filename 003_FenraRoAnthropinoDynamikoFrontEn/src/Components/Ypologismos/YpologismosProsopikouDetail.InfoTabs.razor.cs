@@ -58,7 +58,7 @@ public partial class YpologismosProsopikouDetail : ComponentBase, IAsyncDisposab
         builder.AddAttribute(16, "Filterable", true);
         builder.AddAttribute(17, "Placeholder", "Επιλογή...");
         // The list is passed as-is; the combo box has no entries until LogoiYpologismou is filled.
-        builder.AddAttribute(18, "Data", (IEnumerable<Pair<int, string>>)LogoiYpologismou);
+        builder.AddAttribute(18, "Data", LogoiYpologismou);
         builder.AddAttribute(19, "ValueField", "Key");
         builder.AddAttribute(20, "TextField", "Value");
         // With no clear button, a reason chosen once can be changed but not emptied back to no

@@ -73,8 +73,8 @@ public class MazikiParatasiErgazomenou : ComponentBase
                 // The same GenericParatasiRequest instance is passed as both Request and Model.
                 // Edits made in the child therefore land directly in RequestDto without a
                 // callback.
-                tab.AddAttribute(103, "Request", (LiksiParatasiErgazomenouRequestBaseDto)RequestDto.GenericParatasiRequest);
-                tab.AddAttribute(104, "Model", (LiksiParatasiErgazomenouRequestBaseDto)RequestDto.GenericParatasiRequest);
+                tab.AddAttribute(103, "Request", RequestDto.GenericParatasiRequest);
+                tab.AddAttribute(104, "Model", RequestDto.GenericParatasiRequest);
                 // Stores the document metadata together with its file streams. Both are read only
                 // when the action is submitted.
                 tab.AddAttribute(105, "OnAddFileClicked", EventCallback.Factory.Create<Pair<ErgazomenosEggrafoListDto, List<TaldevelStreamContent>>>(this, pair => EggrafoPair = pair));
@@ -139,7 +139,7 @@ public class MazikiParatasiErgazomenou : ComponentBase
         {
             modal.OpenComponent<LiksiParatasiSimvasis>(136);
             modal.AddAttribute(137, "ErgazomenosId", EditErgazomenosRequestDto.ErgazomenosId);
-            modal.AddAttribute(138, "Request", (LiksiParatasiErgazomenouRequestBaseDto)EditErgazomenosRequestDto);
+            modal.AddAttribute(138, "Request", EditErgazomenosRequestDto);
             modal.AddAttribute(139, "IsLiksiSimvasis", false);
             // File upload is off in the per-employee editor. The document set on the parameters
             // tab applies to the whole submit.

@@ -45,7 +45,7 @@ public class ErrorList : ComponentBase
         {
             toolBar.OpenComponent<GridCommandButton>(13);
             toolBar.AddAttribute(14, "Command", "ExcelExport");
-            toolBar.AddAttribute(15, "Icon", (object)FontIcon.FileExcel);
+            toolBar.AddAttribute(15, "Icon", FontIcon.FileExcel);
             toolBar.AddAttribute(16, "ChildContent", (RenderFragment)(content => content.AddContent(17, "Excel")));
             toolBar.CloseComponent();
         }));

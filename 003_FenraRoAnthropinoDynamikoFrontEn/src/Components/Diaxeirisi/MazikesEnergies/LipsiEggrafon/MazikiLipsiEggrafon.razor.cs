@@ -267,7 +267,7 @@ public class MazikiLipsiEggrafon : ComponentBase, IAsyncDisposable
         if (ProgressLipsis != null)
         {
             builder.OpenComponent<PrintJson>(40);
-            builder.AddAttribute(41, "Input", (object)ProgressLipsis);
+            builder.AddAttribute(41, "Input", ProgressLipsis);
             builder.CloseComponent();
         }
         builder.CloseElement();
