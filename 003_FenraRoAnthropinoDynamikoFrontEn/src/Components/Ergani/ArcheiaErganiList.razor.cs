@@ -307,7 +307,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergani
             builder.AddAttribute(174, "OnConfirm", EventCallback.Factory.Create(this, DeleteRow));
             builder.AddAttribute(175, "Visible", IdToDelete != null);
             // Cancel only clears the id, which closes the dialog without a server call.
-            builder.AddAttribute(176, "OnCancel", EventCallback.Factory.Create(this, (Action<object>)(_ => IdToDelete = null)));
+            builder.AddAttribute(176, "OnCancel", EventCallback.Factory.Create(this, _ => IdToDelete = null));
             builder.AddAttribute(177, "ConfirmText", "Είστε σίγουροι πως θέλετε να διαγράψετε το αρχείο ΕΑΠ;");
             builder.AddAttribute(178, "ConfirmTitle", "Επιβεβαίωση Διαγραφής");
             builder.CloseComponent();

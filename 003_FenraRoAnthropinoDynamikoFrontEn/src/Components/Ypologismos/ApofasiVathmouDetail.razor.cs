@@ -268,7 +268,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             builder.OpenComponent<ConfirmationDialog>(199);
             builder.AddAttribute(200, "OnConfirm", EventCallback.Factory.Create(this, OnAftomatiProtokollisiConfirmed));
             builder.AddAttribute(201, "Visible", IsAftomatiProtokollisiConfirmationModalOpen);
-            builder.AddAttribute(202, "OnCancel", EventCallback.Factory.Create(this, (Action<object>)(_ => IsAftomatiProtokollisiConfirmationModalOpen = false)));
+            builder.AddAttribute(202, "OnCancel", EventCallback.Factory.Create(this, _ => IsAftomatiProtokollisiConfirmationModalOpen = false));
             builder.AddAttribute(203, "NotificationType", NotificationType.Info);
             builder.AddAttribute(204, "ConfirmText", "Η Απόφαση Βαθμού πρόκειται να πρωτοκολληθεί στην εφαρμογή Πρωτοκόλλου του Οργανισμού σας. Είσαστε σίγουροι;");
             builder.AddAttribute(205, "ConfirmTitle", "Επιβεβαίωση Πρωτοκόλλησης");
@@ -334,7 +334,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             builder.OpenComponent<TelerikDatePicker<DateTime>>(41);
             builder.AddAttribute(42, "Class", "form-control");
             builder.AddAttribute(43, "Value", Model.ImerominiaIschyos);
-            builder.AddAttribute(44, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, (Action<DateTime>)(value => Model.ImerominiaIschyos = value)));
+            builder.AddAttribute(44, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value => Model.ImerominiaIschyos = value));
             builder.AddAttribute(45, "ValueExpression", (Expression<Func<DateTime>>)(() => Model.ImerominiaIschyos));
             builder.CloseComponent();
             AddValidationMessage(builder, 47, () => Model.ImerominiaIschyos);
@@ -359,7 +359,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             builder.AddAttribute(61, "Filterable", true);
             builder.AddAttribute(62, "Placeholder", "Επιλογή...");
             builder.AddAttribute(63, "Value", Model.LogosApoktisisInt);
-            builder.AddAttribute(64, "ValueChanged", EventCallback.Factory.Create<int>(this, (Action<int>)(value => Model.LogosApoktisisInt = value)));
+            builder.AddAttribute(64, "ValueChanged", EventCallback.Factory.Create<int>(this, value => Model.LogosApoktisisInt = value));
             builder.AddAttribute(65, "ValueExpression", (Expression<Func<int>>)(() => Model.LogosApoktisisInt));
             builder.CloseComponent();
             builder.CloseElement();
@@ -370,7 +370,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             builder.OpenComponent<TelerikDatePicker<DateTime>>(70);
             builder.AddAttribute(71, "Class", "form-control");
             builder.AddAttribute(72, "Value", Model.ImerominiaApofasis);
-            builder.AddAttribute(73, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, (Action<DateTime>)(value => Model.ImerominiaApofasis = value)));
+            builder.AddAttribute(73, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value => Model.ImerominiaApofasis = value));
             builder.AddAttribute(74, "ValueExpression", (Expression<Func<DateTime>>)(() => Model.ImerominiaApofasis));
             builder.CloseComponent();
             AddValidationMessage(builder, 76, () => Model.ImerominiaApofasis);
@@ -401,7 +401,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             builder.OpenComponent<TelerikDatePicker<DateTime?>>(95);
             builder.AddAttribute(96, "Class", "form-control");
             builder.AddAttribute(97, "Value", Model.ImerominiaFek);
-            builder.AddAttribute(98, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, (Action<DateTime?>)(value => Model.ImerominiaFek = value)));
+            builder.AddAttribute(98, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, value => Model.ImerominiaFek = value));
             builder.AddAttribute(99, "ValueExpression", (Expression<Func<DateTime?>>)(() => Model.ImerominiaFek));
             builder.CloseComponent();
             AddValidationMessage(builder, 101, () => Model.ImerominiaFek);
@@ -430,7 +430,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ypologismo
             // come from the registry service.
             builder.AddAttribute(119, "Enabled", !Model.ProtokolloIsAuto);
             builder.AddAttribute(120, "Value", Model.ProtokolloImerominia);
-            builder.AddAttribute(121, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, (Action<DateTime?>)(value => Model.ProtokolloImerominia = value)));
+            builder.AddAttribute(121, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, value => Model.ProtokolloImerominia = value));
             builder.AddAttribute(122, "ValueExpression", (Expression<Func<DateTime?>>)(() => Model.ProtokolloImerominia));
             builder.CloseComponent();
             AddValidationMessage(builder, 124, () => Model.ProtokolloImerominia);
