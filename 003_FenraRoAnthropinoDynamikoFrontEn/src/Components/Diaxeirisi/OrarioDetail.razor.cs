@@ -86,7 +86,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             {
                 // The parsed minutes are cast to int, so any fractional part from the parser is
                 // dropped.
-                Model.LeptaEvdomadiaios = (int)UIUtils.MinutesFromTimeFormat(value);
+                Model.LeptaEvdomadiaios = UIUtils.MinutesFromTimeFormat(value);
             }
         }
         public string DiarkeiPlirousEvdomadasMisthodosiasPerigrafi
@@ -97,7 +97,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             }
             set
             {
-                Model.LeptaPlirousOrariouEvdomadasMisthodosias = (int)UIUtils.MinutesFromTimeFormat(value);
+                Model.LeptaPlirousOrariouEvdomadasMisthodosias = UIUtils.MinutesFromTimeFormat(value);
             }
         }
 

@@ -57,7 +57,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         /// those pairs loaded, it shows their two descriptions joined by a comma.
         /// </summary>
         private string SelectedKatastaseisPerigrafes =>
-            (KatastaseisPairs?.Where(p => Request.KatastaseisAitiseon?.Contains((int)p.Key) ?? false)?.Select(k => k.Value)
+            (KatastaseisPairs?.Where(p => Request.KatastaseisAitiseon?.Contains(p.Key) ?? false)?.Select(k => k.Value)
                     ?? new List<string>())
                 .Let(katasteseisPerigrafes => katasteseisPerigrafes.Any() ? string.Join(",", katasteseisPerigrafes) : " - ");
         #endregion
