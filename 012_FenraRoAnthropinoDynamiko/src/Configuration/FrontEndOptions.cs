@@ -9,12 +9,11 @@ namespace FenraRo.AnthropinoDynamiko.Configuration
     {
         public FrontEndOptions()
         {
-            // 1048576 is the number of bytes in a megabyte (1024 × 1024), despite the variable
-            // name.
-            int kb = 1048576;
+            // 1048576 is the number of bytes in a megabyte (1024 × 1024).
+            int bytesPerMb = 1048576;
             long maxAllowedUploadSizeInMb = 50L;
             // 50 × 1048576 = 52428800 bytes; computed as long so larger limits do not overflow.
-            long maxAllowedUploadSizeInBytes = maxAllowedUploadSizeInMb * kb;
+            long maxAllowedUploadSizeInBytes = maxAllowedUploadSizeInMb * bytesPerMb;
             MaxAllowedUploadSizeInBytes = maxAllowedUploadSizeInBytes;
         }
 
