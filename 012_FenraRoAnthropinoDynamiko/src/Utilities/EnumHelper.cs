@@ -154,11 +154,11 @@ namespace FenraRo.AnthropinoDynamiko.Utilities
             if (value == null)
                 return null;
 
-            var type1 = "";
+            var typeName = "";
             try
             {
                 var type = value.GetType();
-                type1 = type.Name;
+                typeName = type.Name;
 
                 return (type.GetMember(value.ToString())
                     ?.ElementAtOrDefault(0)
@@ -168,7 +168,7 @@ namespace FenraRo.AnthropinoDynamiko.Utilities
             }
             catch (Exception)
             {
-                Console.WriteLine($"Σφάλμα 2 με το τύπο {type1} τη τιμή {value}");
+                Console.WriteLine($"Σφάλμα 2 με το τύπο {typeName} τη τιμή {value}");
                 return "";
             }
         }
