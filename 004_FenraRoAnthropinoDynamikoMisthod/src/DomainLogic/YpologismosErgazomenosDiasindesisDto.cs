@@ -16,33 +16,33 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
         /// the way: ErgasiakiSxesiId goes into EidoSymvasisId and YpiresiaId goes into
         /// OmadaYpologismouMisthodosiasId.
         /// </summary>
-        public YpologismosErgazomenosDiasindesisDto(YpologismosErgazomenosDiasindesisDesktopDto oldk)
+        public YpologismosErgazomenosDiasindesisDto(YpologismosErgazomenosDiasindesisDesktopDto oldDto)
         {
-            Id = oldk.Id;
-            Pliroteo = oldk.Pliroteo;
-            Prokatavoli = oldk.Prokatavoli;
-            ProexoflisiProkatavolis = oldk.ProexoflisiProkatavolis;
-            ParastatikoProkatavolisId = oldk.ParastatikoProkatavolisId;
-            ParastatikoProkatavolis = oldk.ParastatikoProkatavolis;
-            ParastatikoExoflisisId = oldk.ParastatikoExoflisisId;
-            ParastatikoExoflisis = oldk.ParastatikoExoflisis;
-            GrammatioProkatavolisId = oldk.GrammatioProkatavolisId;
-            GrammationDaneionId = oldk.GrammationDaneionId;
-            ErgazomenosId = oldk.ErgazomenosId;
-            Onoma = oldk.Onoma;
-            Eponimo = oldk.Eponimo;
-            OnomaPatros = oldk.OnomaPatros;
-            Afm = oldk.Afm;
-            Amka = oldk.Amka;
+            Id = oldDto.Id;
+            Pliroteo = oldDto.Pliroteo;
+            Prokatavoli = oldDto.Prokatavoli;
+            ProexoflisiProkatavolis = oldDto.ProexoflisiProkatavolis;
+            ParastatikoProkatavolisId = oldDto.ParastatikoProkatavolisId;
+            ParastatikoProkatavolis = oldDto.ParastatikoProkatavolis;
+            ParastatikoExoflisisId = oldDto.ParastatikoExoflisisId;
+            ParastatikoExoflisis = oldDto.ParastatikoExoflisis;
+            GrammatioProkatavolisId = oldDto.GrammatioProkatavolisId;
+            GrammationDaneionId = oldDto.GrammationDaneionId;
+            ErgazomenosId = oldDto.ErgazomenosId;
+            Onoma = oldDto.Onoma;
+            Eponimo = oldDto.Eponimo;
+            OnomaPatros = oldDto.OnomaPatros;
+            Afm = oldDto.Afm;
+            Amka = oldDto.Amka;
             // The desktop field name differs, but the value is taken as the contract type id.
-            EidoSymvasisId = oldk.ErgasiakiSxesiId;
+            EidoSymvasisId = oldDto.ErgasiakiSxesiId;
             // The desktop service id is stored as the payroll calculation group id.
-            OmadaYpologismouMisthodosiasId = oldk.YpiresiaId;
+            OmadaYpologismouMisthodosiasId = oldDto.YpiresiaId;
             // When the desktop list is null, Stoicheia stays null rather than becoming an empty
             // list. Consumers must check for null.
-            if (oldk.EggrafesKiniseon != null)
+            if (oldDto.EggrafesKiniseon != null)
             {
-                Stoicheia = oldk.EggrafesKiniseon.Select(x => new YpologismosStoicheioDiasindesisDto(x)).ToList();
+                Stoicheia = oldDto.EggrafesKiniseon.Select(x => new YpologismosStoicheioDiasindesisDto(x)).ToList();
             }
             
         }
