@@ -100,8 +100,8 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Converts whole years to days at 12 months of imeresErgasias days each.
         /// </summary>
         public static int ApoEti(int eti, int imeresErgasias) {
-            int imeresEvdomadas = 12 * imeresErgasias;
-            return ApoImeres(eti * imeresEvdomadas);
+            int meresEti = 12 * imeresErgasias;
+            return ApoImeres(eti * meresEti);
         }
 
         public static int ApoMines(int mines, int imeresErgasias) => ApoImeres(mines * imeresErgasias);
