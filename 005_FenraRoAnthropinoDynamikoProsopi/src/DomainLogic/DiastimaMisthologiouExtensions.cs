@@ -71,7 +71,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 
             int deltaMines;
             if (apo.Month > eos.Month) {
-                deltaMines = 12 + eos.Month - apo.Month;
+                deltaMines = MinesEtous + eos.Month - apo.Month;
                 eos = eos.AddYears(-1);
             }
             else {
@@ -80,7 +80,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 
             int deltaEti = eos.Year - apo.Year;
 
-            return (12 * imeresMina * deltaEti) + (imeresMina * deltaMines) + deltaMeres;
+            return (MinesEtous * imeresMina * deltaEti) + (imeresMina * deltaMines) + deltaMeres;
         }
 
         public static int TmimaEti(this DataModel.IDiastimaMisthologiou diastima) {
@@ -100,7 +100,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         /// Converts whole years to days at 12 months of imeresErgasias days each.
         /// </summary>
         public static int ApoEti(int eti, int imeresErgasias) {
-            int meresEti = 12 * imeresErgasias;
+            int meresEti = MinesEtous * imeresErgasias;
             return ApoImeres(eti * meresEti);
         }
 
