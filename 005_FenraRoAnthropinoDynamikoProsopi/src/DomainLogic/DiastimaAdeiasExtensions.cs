@@ -431,7 +431,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
 
                         // Each revocation's net duration is computed a second time, once for days
                         // and once for minutes.
-                        int tmpTotalMinutes = anaklethenta.Sum(dAnakl =>
+                        int totalMinutesAnaklethenton = anaklethenta.Sum(dAnakl =>
                                     GetKathariDiarkeiaDiastimatos(argiesDtos,
                                         orariaErgazomenouDtos, vardies,
                                         eidosAdeias,
@@ -443,7 +443,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                                     (query.TotalDays - totalDaysAnaklethenton);
 
                         kathariDiarkeiaSeLeptaOliAitisi +=
-                                  (query.TotalMinutes - tmpTotalMinutes);
+                                  (query.TotalMinutes - totalMinutesAnaklethenton);
 
                     }
                     else
