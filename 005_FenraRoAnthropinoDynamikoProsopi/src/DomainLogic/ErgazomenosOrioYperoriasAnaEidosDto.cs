@@ -17,7 +17,7 @@ public class ErgazomenosOrioYperoriasAnaEidosDto : EntityDto<int>
   public int OresYperoriasView
   {
     // Integer division drops the leftover minutes.
-    get => (int)(LeptaYperorias / 60);
+    get => LeptaYperorias / 60;
     set => LeptaYperorias = value * 60 + LeptaYperoriasView;
   }
   public int LeptaYperoriasView

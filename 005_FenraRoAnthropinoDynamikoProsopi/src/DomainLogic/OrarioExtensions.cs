@@ -40,7 +40,7 @@ public static class OrarioExtensions
         // ΩΡΕΣ ΕΡΓΑΣΙΑΣ ΣΤΟ ΕΛΕΥΘΕΡΟ ΩΡΑΡΙΟ)
         var oresErgasias = decimal.Round((decimal)(vardia.Lepta / countDaysWorked) / 60, 2);
 
-        return (decimal)oresErgasias;
+        return oresErgasias;
     }
 
     public static IEnumerable<DayOfWeek> ImeresEvdomadas(this OrarioDetailDto orario)

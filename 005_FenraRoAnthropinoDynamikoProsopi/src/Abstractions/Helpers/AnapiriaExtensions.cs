@@ -24,7 +24,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.Abstractions.Helpers
             {
                 // θα είναι ενεργή εάν η ημερομηνία Έως είναι >= ημερομηνία
                 // ισχύους που ζητήθηκε από τον καλούντα
-                return (bool)(anapiria.Eos?.Date >= onDate?.Date);
+                return anapiria.Eos?.Date >= onDate?.Date;
             }
 
             // αλλιώς έχει μηδενική ημερομηνία Έως άρα δεν έχει λήξει
