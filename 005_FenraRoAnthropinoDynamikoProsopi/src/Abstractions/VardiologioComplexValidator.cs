@@ -216,9 +216,9 @@ public class VardiologioComplexValidator
         }
         
         // Minutes are turned into hours using decimal division, so 2430 minutes gives 40.5, not
-        // 40. A null value gives 0 expected hours, so anyone with hours above 0 gets the "more
+        // 40. A value of 0 gives 0 expected hours, so anyone with hours above 0 gets the "more
         // than expected" warning.
-        decimal orologioOresPerWeek = ((decimal?)_orario.LeptaEvdomadiaios).GetValueOrDefault() / 60;
+        decimal orologioOresPerWeek = (decimal)_orario.LeptaEvdomadiaios / 60;
         foreach (var ergazomeno_orora in _vardiologioStateService.ErgazomenoiOresEvdomadasDictionary)
         {
             // Weekly warnings carry no date. Hours exactly equal to the expected amount give
