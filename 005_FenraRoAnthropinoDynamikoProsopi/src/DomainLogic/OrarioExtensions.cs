@@ -38,9 +38,7 @@ public static class OrarioExtensions
         int countDaysWorked = ((int)vardia.ImeresEvdomadas).GetSetBitCount();
 
         // ΩΡΕΣ ΕΡΓΑΣΙΑΣ ΣΤΟ ΕΛΕΥΘΕΡΟ ΩΡΑΡΙΟ)
-        var oresErgasias = decimal.Round((decimal)(vardia.Lepta / countDaysWorked) / 60, 2);
-
-        return oresErgasias;
+        return decimal.Round((decimal)(vardia.Lepta / countDaysWorked) / 60, 2);
     }
 
     public static IEnumerable<DayOfWeek> ImeresEvdomadas(this OrarioDetailDto orario)

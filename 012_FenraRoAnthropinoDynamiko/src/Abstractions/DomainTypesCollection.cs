@@ -31,8 +31,7 @@ namespace FenraRo.AnthropinoDynamiko.Abstractions
         /// </summary>
         public static TDomainType GetTypeById(int id)
         {
-            var type = TypesDictionary.Values.FirstOrDefault(t => t.Id == id);
-            return type;
+            return TypesDictionary.Values.FirstOrDefault(t => t.Id == id);
         }
         public static List<TDomainType> GetAllList() => TypesDictionary.Select(l => l.Value).OrderBy(v => v.Description).ToList();
         /// <summary>

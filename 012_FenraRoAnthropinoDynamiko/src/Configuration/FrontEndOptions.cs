@@ -13,8 +13,7 @@ namespace FenraRo.AnthropinoDynamiko.Configuration
             int bytesPerMb = 1048576;
             long maxAllowedUploadSizeInMb = 50L;
             // 50 × 1048576 = 52428800 bytes; computed as long so larger limits do not overflow.
-            long maxAllowedUploadSizeInBytes = maxAllowedUploadSizeInMb * bytesPerMb;
-            MaxAllowedUploadSizeInBytes = maxAllowedUploadSizeInBytes;
+            MaxAllowedUploadSizeInBytes = maxAllowedUploadSizeInMb * bytesPerMb;
         }
 
         public string AuthorityUrl { get; set; }
