@@ -135,7 +135,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
             // The revocation must belong to the same request, leave type and mode, and must lie
             // fully inside the interval. Only a revocation can match, and only against an interval
             // that is not itself a revocation.
-            bool r = diastimaToCheckWithAnaklisi.Anaklisi &&
+            return diastimaToCheckWithAnaklisi.Anaklisi &&
                 !diastima.Anaklisi &&
                 diastimaToCheckWithAnaklisi.AitisiAdeiasId == diastima.AitisiAdeiasId &&
                 diastimaToCheckWithAnaklisi.EidosAdeiasId == diastima.EidosAdeiasId &&
@@ -144,7 +144,6 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                 diastimaToCheckWithAnaklisi.GetApo() <= diastima.GetEos() &&
                 diastimaToCheckWithAnaklisi.GetApo() >= diastima.GetApo() &&
                 diastimaToCheckWithAnaklisi.GetEos() >= diastima.GetApo();
-            return r;
         }
 
         public static bool IsAnaklisiOloklirouTouDiastimatos(this IDiastimaAdeias diastimaMeAnaklisiToCheck, IDiastimaAdeias diastimaXorisAnaklisi)
