@@ -318,19 +318,19 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
                 _editContext = new EditContext(Model);
                 _editContext.OnFieldChanged += ValidateModel;
             }
-            // Clears the ΙsVMInitialized flag on each family-member list that has been rendered,
+            // Clears the IsVMInitialized flag on each family-member list that has been rendered,
             // so that list is no longer marked as initialised after the save.
             if (TeknaErgazomenouListComponent is not null)
             {
-                TeknaErgazomenouListComponent.ΙsVMInitialized = false;
+                TeknaErgazomenouListComponent.IsVMInitialized = false;
             }
             if (SizigoiErgazomenouListComponent is not null)
             {
-                SizigoiErgazomenouListComponent.ΙsVMInitialized = false;
+                SizigoiErgazomenouListComponent.IsVMInitialized = false;
             }
             if (AllaErgazomenouListComponent is not null)
             {
-                AllaErgazomenouListComponent.ΙsVMInitialized = false;
+                AllaErgazomenouListComponent.IsVMInitialized = false;
             }
         }
         else

@@ -441,9 +441,9 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             }
             // Resetting this flag on the family-member lists makes them rebuild their view model
             // from the refreshed Model.Meloi on the next render.
-            if (TeknaErgazomenouListComponent != null) TeknaErgazomenouListComponent.ΙsVMInitialized = false;
-            if (SizigoiErgazomenouListComponent != null) SizigoiErgazomenouListComponent.ΙsVMInitialized = false;
-            if (AllaErgazomenouListComponent != null) AllaErgazomenouListComponent.ΙsVMInitialized = false;
+            if (TeknaErgazomenouListComponent != null) TeknaErgazomenouListComponent.IsVMInitialized = false;
+            if (SizigoiErgazomenouListComponent != null) SizigoiErgazomenouListComponent.IsVMInitialized = false;
+            if (AllaErgazomenouListComponent != null) AllaErgazomenouListComponent.IsVMInitialized = false;
             if (ProypiresiesStateService != null)
             {
                 // Same date choice as at construction. A missing date falls back to the current

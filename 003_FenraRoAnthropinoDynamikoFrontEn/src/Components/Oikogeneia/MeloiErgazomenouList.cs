@@ -48,7 +48,7 @@ public class MeloiErgazomenouList : CollapsablePagedList<MelosDto, CollapsableMe
             // The view model is built only on the first assignment. Later sets replace the backing
             // list but never rebuild CollapsableVM, so rows added, removed or collapsed by the
             // user survive a parent re-render.
-            if (!ΙsVMInitialized)
+            if (!IsVMInitialized)
             {
                 // Only members whose EidosMelous matches this section's parameter are kept. This
                 // depends on EidosMelous being assigned before InitialList, otherwise the filter
@@ -64,7 +64,7 @@ public class MeloiErgazomenouList : CollapsablePagedList<MelosDto, CollapsableMe
 
                 // The flag is set before the two loads start, so a parameter set that arrives
                 // while they are still awaiting does not start them a second time.
-                ΙsVMInitialized = true;
+                IsVMInitialized = true;
                 // Both loads are fire-and-forget and run concurrently. Each one walks
                 // CollapsableVM after its await and calls StateHasChanged itself, and any
                 // exception they throw is not observed here.

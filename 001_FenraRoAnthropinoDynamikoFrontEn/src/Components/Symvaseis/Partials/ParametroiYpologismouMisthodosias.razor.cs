@@ -49,7 +49,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Symvasei
         protected override async Task OnInitializedAsync()
         {
             // Lookup lists load once per view model, not on every re-initialisation.
-            if (!ΙsVMInitialized)
+            if (!IsVMInitialized)
             {
                 FillSymvaseis();
 

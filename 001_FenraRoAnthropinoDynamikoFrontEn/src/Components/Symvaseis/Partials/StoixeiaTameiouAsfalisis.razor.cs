@@ -49,7 +49,7 @@ public class StoicheiaTameiouAsfalisis : CollapsablePagedList<SymvasiStoicheiaTa
             IsCollapsed = true,
             Model = g
         }).ToList();
-        ΙsVMInitialized = true;
+        IsVMInitialized = true;
         // Runs only after CollapsableVM is filled and the initialized flag is set, since it works
         // on the view models rather than the raw list.
         _doRequiredJobsForTheList();

@@ -63,7 +63,7 @@ public abstract class CollapsablePagedList<Dto, CVm> : ComponentBase
 	public int PageSize { get; set; } = 5;
 	public int Page { get; set; } = 1;
 	public int? IdToDelete{ get; set; } = null;
-	public bool ΙsVMInitialized { get; set; } = false;
+	public bool IsVMInitialized { get; set; } = false;
 	public bool IsCollapsableList { get; set; } = false;
 	public bool IsPagedList { get; set; } = false;
 	public int NewDtoId { get; set; } = -1;
