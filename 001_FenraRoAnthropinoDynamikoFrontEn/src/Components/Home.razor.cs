@@ -166,7 +166,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
                     __builder.AddAttribute(4, "class", "adeies-home-kiosk");
                     __builder.OpenComponent<HomeNeaAitisiKiosk>(5);
                     // ErgazomenosId is passed as it is, null included.
-                    __builder.AddAttribute(6, "ErgazomenosId", (object?)_appStateService.User.ErgazomenosId);
+                    __builder.AddAttribute(6, "ErgazomenosId", _appStateService.User.ErgazomenosId);
                     __builder.CloseComponent();
                     __builder.AddMarkupContent(7, "\r\n                ");
                     __builder.OpenElement(8, "div");
@@ -406,13 +406,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
                     {
                         var monadaId = MonadesProistamenouGiaProvoliApousion.First().Id;
                         __builder.OpenComponent<ProvoliApousionLogoAdeias>(135);
-                        __builder.AddAttribute(136, "MonadaId", (object)monadaId);
-                        __builder.AddAttribute(137, "StartDate", (object)DateTime.Today);
+                        __builder.AddAttribute(136, "MonadaId", monadaId);
+                        __builder.AddAttribute(137, "StartDate", DateTime.Today);
                         __builder.AddAttribute(138, "MeYfistamenes", true);
                         __builder.AddAttribute(139, "ShowMeYfisamenesEnabled", true);
                         __builder.AddAttribute(140, "ShowMonadaIerarxikiPerigrafi", true);
                         // Each view covers two weeks starting today.
-                        __builder.AddAttribute(141, "HowManyWeeksAhead", (object)2);
+                        __builder.AddAttribute(141, "HowManyWeeksAhead", 2);
                         // Keyed by unit id, so the diff reuses or replaces the component by unit
                         // rather than by position.
                         __builder.SetKey(monadaId);
@@ -421,13 +421,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
                     else
                     {
                         __builder.OpenComponent<TelerikTabStrip>(142);
-                        __builder.AddAttribute(143, "TabPosition", (object)TabPosition.Left);
+                        __builder.AddAttribute(143, "TabPosition", TabPosition.Left);
                         __builder.AddAttribute(144, "Scrollable", true);
                         __builder.AddAttribute(145, "Class", "home-apousies-tabs");
                         __builder.AddAttribute(146, "Height", "500px");
                         // Binding both the index and its change callback keeps the selected tab
                         // when the page re-renders, for example after a profile reload.
-                        __builder.AddAttribute(147, "ActiveTabIndex", (object)ActivePosostaParousionTabIndex);
+                        __builder.AddAttribute(147, "ActiveTabIndex", ActivePosostaParousionTabIndex);
                         __builder.AddAttribute(148, "ActiveTabIndexChanged", (object)EventCallback.Factory.Create<int>(this, value => ActivePosostaParousionTabIndex = value));
                         __builder.AddAttribute(149, "ChildContent", (RenderFragment)(__builder2 =>
                         {
@@ -444,12 +444,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
                                     __builder3.OpenElement(153, "div");
                                     __builder3.AddAttribute(154, "class", "d-flex align-items-center justify-content-center h-100");
                                     __builder3.OpenComponent<ProvoliApousionLogoAdeias>(155);
-                                    __builder3.AddAttribute(156, "MonadaId", (object)monada.Id);
-                                    __builder3.AddAttribute(157, "StartDate", (object)DateTime.Today);
+                                    __builder3.AddAttribute(156, "MonadaId", monada.Id);
+                                    __builder3.AddAttribute(157, "StartDate", DateTime.Today);
                                     __builder3.AddAttribute(158, "MeYfistamenes", true);
                                     __builder3.AddAttribute(159, "ShowMeYfisamenesEnabled", true);
                                     __builder3.AddAttribute(160, "ShowMonadaIerarxikiPerigrafi", true);
-                                    __builder3.AddAttribute(161, "HowManyWeeksAhead", (object)2);
+                                    __builder3.AddAttribute(161, "HowManyWeeksAhead", 2);
                                     __builder3.SetKey(monada.Id);
                                     __builder3.CloseComponent();
                                     __builder3.CloseElement();
@@ -482,8 +482,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
                     __builder.OpenElement(169, "div");
                     __builder.AddAttribute(170, "class", "card-body");
                     __builder.OpenComponent<ErgazomenosOriaAdeion>(171);
-                    __builder.AddAttribute(172, "ErgazomenosId", (object)UserProfile.ErgazomenosId.Value);
-                    __builder.AddAttribute(173, "ImerominiaElegxou", (object)DateTime.Today);
+                    __builder.AddAttribute(172, "ErgazomenosId", UserProfile.ErgazomenosId.Value);
+                    __builder.AddAttribute(173, "ImerominiaElegxou", DateTime.Today);
                     __builder.AddAttribute(174, "ShowSynolaPouPrometrontaiRow", false);
                     __builder.CloseComponent();
                     __builder.CloseElement();
@@ -507,7 +507,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components
                 __builder.AddAttribute(180, "ChildContent", (RenderFragment)(__builder2 =>
                 {
                     __builder2.OpenComponent<DilosiAnapliroseonErgazomenouMeFiltra>(181);
-                    __builder2.AddAttribute(182, "Theseis", (object?)TheseisPouEinaiProistamenosOrEpoptis);
+                    __builder2.AddAttribute(182, "Theseis", TheseisPouEinaiProistamenosOrEpoptis);
                     // Each save reloads the profile, which refreshes the lists above, while the
                     // modal itself stays open.
                     __builder2.AddAttribute(183, "SaveCompleted", (object)EventCallback.Factory.Create(this, ReloadProfileInfo));

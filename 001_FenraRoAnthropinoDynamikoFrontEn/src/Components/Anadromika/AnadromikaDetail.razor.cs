@@ -399,7 +399,7 @@ public class AnadromikaDetail : ComponentBase, IAsyncDisposable
 
             builder.OpenComponent<AnadromikaYpologismosSteps>(14);
             builder.AddAttribute(15, "AnadromikaStateService", AnadromikaStateService);
-            builder.AddAttribute(16, "OnUndoAnaktisiErgazomenonClicked", EventCallback.Factory.Create(this, (Action)LoadAnadromikaErgazomenoiGroupedList));
+            builder.AddAttribute(16, "OnUndoAnaktisiErgazomenonClicked", EventCallback.Factory.Create(this, LoadAnadromikaErgazomenoiGroupedList));
             builder.AddAttribute(17, "OnUndoEpilogiStoicheionClicked", EventCallback.Factory.Create(this, async () =>
             {
                 await LoadCompareStoicheiaLists(0);

@@ -373,7 +373,7 @@ public class AnadromikaErgazomenoiGroupedList : BaseList<AnadromikoErgazomenosLi
         builder.AddAttribute(123, "class", "d-flex align-items-start justify-content-between mt-1");
         builder.AddMarkupContent(124, "<div class=\"my-1 w-100\"><b>Κατάσταση Αναδρομικού Εργαζομένου: </b>\r\n        <span class=\"mr-1\"><i class=\"fas fa-plus-circle k-color-info\"></i> Νέο</span>\r\n        <span><i class=\"fas fa-check-circle k-color-success\"></i> Ολοκληρώθηκε</span>\r\n        <span><i class=\"fas fa-times-circle k-color-error\"></i> Σφάλμα</span>\r\n        <span class=\"mr-1\"><i class=\"fas fa-clock k-color-primary\"></i> Μερικώς Εξοφλημένο</span>\r\n        <span class=\"mr-1\"><i class=\"fas fa-lock k-color-dark\"></i> Εξοφλημένο</span></div>");
         builder.OpenComponent<EgMultiToggleButton>(125);
-        builder.AddAttribute(126, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>)AvailablePageSizes);
+        builder.AddAttribute(126, "Data", AvailablePageSizes);
         builder.AddAttribute(127, "Class", "w-75");
         builder.AddAttribute(128, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(129, "SelectionChanged", EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this, ps => PageSizeChanged(ps)));

@@ -167,7 +167,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Anadromi
                 builder.CloseElement();
 
                 builder.OpenElement(15, "td");
-                builder.AddContent(16, (object)item.KodikosTaldevel);
+                builder.AddContent(16, item.KodikosTaldevel);
                 builder.AddContent(17, " (");
                 builder.AddContent(18, item.AAEmfanisis);
                 builder.AddContent(19, ")");

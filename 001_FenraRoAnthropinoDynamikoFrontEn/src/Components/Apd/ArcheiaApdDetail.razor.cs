@@ -1087,7 +1087,7 @@ public class ArcheiaApdDetail : ComponentBase
         {
             toolbar.OpenComponent<GridCommandButton>(8);
             toolbar.AddAttribute(9, "Command", "ExcelExport");
-            toolbar.AddAttribute(10, "Icon", (object)FontIcon.FileExcel);
+            toolbar.AddAttribute(10, "Icon", FontIcon.FileExcel);
             toolbar.AddAttribute(11, "ChildContent", (RenderFragment)(button => button.AddContent(12, "Εξαγωγή σε Excel")));
             toolbar.CloseComponent();
         }));

@@ -315,9 +315,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Dayk
                 builder.AddAttribute(92, "Resizable", true);
                 builder.AddAttribute(93, "OnRead", EventCallback.Factory.Create<GridReadEventArgs>(this, ReadItems));
                 builder.AddAttribute(94, "PageSize", SelectedPageSize);
-                builder.AddAttribute(95, "PageSizeChanged", EventCallback.Factory.Create<int>(this, (Action<int>)(value => SelectedPageSize = value)));
+                builder.AddAttribute(95, "PageSizeChanged", EventCallback.Factory.Create<int>(this, value => SelectedPageSize = value));
                 builder.AddAttribute(96, "Page", CurrentPage);
-                builder.AddAttribute(97, "PageChanged", EventCallback.Factory.Create<int>(this, (Action<int>)(value => CurrentPage = value)));
+                builder.AddAttribute(97, "PageChanged", EventCallback.Factory.Create<int>(this, value => CurrentPage = value));
                 builder.AddAttribute(98, "GridToolBarTemplate", (RenderFragment)(toolbar =>
                 {
                     toolbar.OpenComponent<GridCommandButton>(99);

@@ -399,7 +399,7 @@ public class EidosSymvasisStoicheiaMisthodosiasList : BaseList<EidosSymvasisStoi
         builder.AddAttribute(129, "Reorderable", true);
         builder.AddAttribute(130, "PageSize", SelectedPageSize);
         builder.AddAttribute(131, "OnRead", EventCallback.Factory.Create<GridReadEventArgs>(this, ReadItems));
-        builder.AddAttribute(132, "OnRowRender", (Action<GridRowRenderEventArgs>)OnRowRenderHandler);
+        builder.AddAttribute(132, "OnRowRender", OnRowRenderHandler);
         builder.AddAttribute(133, "OnRowClick", EventCallback.Factory.Create<GridRowClickEventArgs>(this, OnRowClickHandler));
         builder.AddAttribute(134, "SelectedItems", SelectedItems);
         // This writes the grid's own selection changes back, so checkbox clicks and row clicks

@@ -95,7 +95,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazome
             ProelefseisVasikouMisthou = EnumHelper.GetDescriptionsListEnumNullable<ProelefsiVasikouMisthou>();
             Klimakia = await YpologismosHttpService.GetAllUsedKlimakia();
             Vathmoi = await YpologismosHttpService.GetAllUsedVathmous();
-            LogosApoktisisPairs = await ((PairsHttpService)_pairsMisthodosiaHttpService).GetEnumPairs("LogosApoktisisKlimakiouVathmou");
+            LogosApoktisisPairs = await _pairsMisthodosiaHttpService.GetEnumPairs("LogosApoktisisKlimakiouVathmou");
 
             //default filter flags
             SubsetRequest.Filters.Add(new PropertyFilter("omadaMisthodosiasStinEnergiParametro", true.ToString()));

@@ -45,7 +45,7 @@ public class ErgazomenosProfile : ComponentBase
             builder.OpenComponent<ErgazomenosPreview>(3);
             // Passed boxed as int?; only reached when HasValue, so the preview never receives
             // null.
-            builder.AddAttribute(4, "ErgazomenosId", (object)ErgazomenosId);
+            builder.AddAttribute(4, "ErgazomenosId", ErgazomenosId);
             builder.CloseComponent();
             // Returning here keeps the warning from rendering beside the preview.
             return;

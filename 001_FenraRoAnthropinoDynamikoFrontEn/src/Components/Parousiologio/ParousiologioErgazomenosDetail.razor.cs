@@ -380,8 +380,8 @@ public class ParousiologioErgazomenosDetail : ComponentBase
             yperoriesBuilder.OpenComponent<EidikiFormaYperorias>(203);
             // The per-grade overtime data is the editable side. The data derived from days worked
             // is passed as the computed reference. Changes come back through OnYperoriesChanged.
-            yperoriesBuilder.AddAttribute(204, "DedomenaFormasYpologismou", (DedomenaEidikisFormasYpologismouDto)Model.DedomenaYperorionAnaKlimakio);
-            yperoriesBuilder.AddAttribute(205, "YpologismenaDedomenaFormasYpologismou", (DedomenaEidikisFormasYpologismouDto)Model.DedomenaYperorionApoDedoulevmena);
+            yperoriesBuilder.AddAttribute(204, "DedomenaFormasYpologismou", Model.DedomenaYperorionAnaKlimakio);
+            yperoriesBuilder.AddAttribute(205, "YpologismenaDedomenaFormasYpologismou", Model.DedomenaYperorionApoDedoulevmena);
             yperoriesBuilder.AddAttribute(206, "OnYpologismoiYperoriasChanged", EventCallback.Factory.Create<List<YpologismosYperoriasListDto>>(this, OnYperoriesChanged));
             yperoriesBuilder.AddAttribute(207, "IsEditable", Model.Katastasi != KatastasiParousiologioErgazomenos.Kleidomenos);
             yperoriesBuilder.CloseComponent();

@@ -376,7 +376,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                 builder.OpenComponent<EgDataTable<SygkrisisMisthodosionItem>>(71);
                 builder.AddAttribute(72, "Class", (object)"table-rows-sm");
                 builder.AddAttribute(73, "Pageable", true);
-                builder.AddAttribute(74, "SelectedPageSize", (object)25);
+                builder.AddAttribute(74, "SelectedPageSize", 25);
                 builder.AddAttribute(75, "GetDataFromBackend", false);
                 builder.AddAttribute(76, "ExcelExportEnabled", true);
                 // Ticks are added so that each export gets a distinct file name.
@@ -413,8 +413,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                     modalBuilder.OpenComponent<YMErgazomenos>(285);
                     modalBuilder.AddAttribute(286, "IsAnadromikoView", false);
                     modalBuilder.AddAttribute(287, "IsMyMisthodosiaView", false);
-                    modalBuilder.AddAttribute(288, "ErgazomenosId", (object)SelectedErgazomenosId.Value);
-                    modalBuilder.AddAttribute(289, "YpologismosId", (object)SelectedYpologismosMisthodosiasId.Value);
+                    modalBuilder.AddAttribute(288, "ErgazomenosId", SelectedErgazomenosId.Value);
+                    modalBuilder.AddAttribute(289, "YpologismosId", SelectedYpologismosMisthodosiasId.Value);
                     modalBuilder.CloseComponent();
                 }));
                 builder.CloseComponent();
@@ -480,7 +480,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                 // the next line would then throw.
                 var item = context as SygkrisisMisthodosionItem;
                 templateBuilder.OpenComponent<ErgazomenosNavigation>(85);
-                templateBuilder.AddAttribute(86, "ErgazomenosId", (object)(int?)item.ErgazomenosId);
+                templateBuilder.AddAttribute(86, "ErgazomenosId", (int?)item.ErgazomenosId);
                 templateBuilder.AddAttribute(87, "Text", (object)item.ErgazomenosPerigrafi);
                 templateBuilder.AddAttribute(88, "IsMisthodosia", true);
                 templateBuilder.CloseComponent();

@@ -282,7 +282,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                     builder.OpenComponent<CriteriaProvolon>(81);
                     // Each step component receives the same Request instance through its base
                     // type, so selections made in one step are visible to the others.
-                    builder.AddAttribute(82, "ProvoliMisthodosiasRequest", (ProvoliMisthodosiasRequest)Request);
+                    builder.AddAttribute(82, "ProvoliMisthodosiasRequest", Request);
                     builder.AddAttribute(83, "ProvoliMisthodosiasRequestChanged", EventCallback.Factory.Create<ProvoliMisthodosiasRequest>(this, (ProvoliMisthodosiasRequest req) =>
                     {
                         // The child must hand back a SynolaKatastaseonMisthodosiasRequest. For any
@@ -295,13 +295,13 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Provoles
                     break;
                 case SynolaKatastaseonMisthodosiasSteps.Katastaseis:
                     builder.OpenComponent<EktyposiGiaTameiaFormStepKatastaseis>(84);
-                    builder.AddAttribute(85, "ProvoliMisthodosiasRequest", (ProvoliMisthodosiasRequest)Request);
+                    builder.AddAttribute(85, "ProvoliMisthodosiasRequest", Request);
                     builder.AddAttribute(86, "SelectedMisthodotikesKatastaseisChanged", EventCallback.Factory.Create<IEnumerable<int>>(this, SelectedMisthodotikesKatastaseisChanged));
                     builder.CloseComponent();
                     break;
                 case SynolaKatastaseonMisthodosiasSteps.Ergazomenoi:
                     builder.OpenComponent<EktyposiGiaTameiaFormStepErgazomenoi>(87);
-                    builder.AddAttribute(88, "ProvoliMisthodosiasRequest", (ProvoliMisthodosiasRequest)Request);
+                    builder.AddAttribute(88, "ProvoliMisthodosiasRequest", Request);
                     builder.AddAttribute(89, "SelectedErgazomenoiChanged", EventCallback.Factory.Create<IEnumerable<int>>(this, SelectedErgazomenoiChanged));
                     builder.CloseComponent();
                     break;

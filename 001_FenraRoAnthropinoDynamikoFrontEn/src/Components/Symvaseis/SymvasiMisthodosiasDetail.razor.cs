@@ -114,7 +114,7 @@ public class SymvasiMisthodosiasDetail : ComponentBase
 		builder.OpenComponent<VasikaStoixeiaSymvasis<SymvasiMisthodosiasMePeriferiakousDto>>(0);
 		// The child components take the generic state service type, so this cast must succeed for
 		// the concrete service passed in.
-		builder.AddAttribute(1, "SymvaseisStateService", (SymvaseisStateService<SymvasiMisthodosiasMePeriferiakousDto>)SymvaseisStateService);
+		builder.AddAttribute(1, "SymvaseisStateService", SymvaseisStateService);
 		builder.CloseComponent();
 
 		builder.OpenElement(2, "div");
@@ -159,8 +159,8 @@ public class SymvasiMisthodosiasDetail : ComponentBase
 				tabStrip.AddAttribute(21, "ChildContent", (RenderFragment)(tab =>
 				{
 					tab.OpenComponent<StoicheiaSymvasisList<SymvasiMisthodosiasMePeriferiakousDto>>(22);
-					tab.AddAttribute(23, "Model", (SymvasiMeStoicheiaDto)SymvaseisStateService.EditSymvasi);
-					tab.AddAttribute(24, "SymvaseisStateService", (SymvaseisStateService<SymvasiMisthodosiasMePeriferiakousDto>)SymvaseisStateService);
+					tab.AddAttribute(23, "Model", SymvaseisStateService.EditSymvasi);
+					tab.AddAttribute(24, "SymvaseisStateService", SymvaseisStateService);
 					tab.CloseComponent();
 				}));
 				tabStrip.CloseComponent();
@@ -242,7 +242,7 @@ public class SymvasiMisthodosiasDetail : ComponentBase
 						tab.AddAttribute(69, "TroposProvolis", TroposProvolisFormasEggrafouErgazomenou.MiniProvoliMeEidos);
 						tab.AddAttribute(70, "OnEggrafaErgazomenouChange", EventCallback.Factory.Create<List<ErgazomenosEggrafoListDto>>(this,
 							(List<ErgazomenosEggrafoListDto> lst) => SymvaseisStateService.OnEggrafaErgazomenouChanged(lst)));
-						tab.AddAttribute(71, "ErgazomenoiEggrafaHttpService", (ErgazomenoiEggrafaHttpService)ErgazomenoiMisthodosiaEggrafaHttpService);
+						tab.AddAttribute(71, "ErgazomenoiEggrafaHttpService", ErgazomenoiMisthodosiaEggrafaHttpService);
 						tab.AddAttribute(72, "IsMisthodosiaView", true);
 						tab.CloseComponent();
 					}

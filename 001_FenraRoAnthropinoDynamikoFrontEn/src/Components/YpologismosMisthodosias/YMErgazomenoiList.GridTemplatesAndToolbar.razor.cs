@@ -109,7 +109,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
 
             // The explicit cast to the base DTO type reads the base member even if the derived
             // type declares its own member with the same name.
-            if (((YpologismosMisthodosiasErgazomenosListDto)aa).IsEmailApodeixisPliromisSent)
+            if (aa.IsEmailApodeixisPliromisSent)
             {
                 builder.AddMarkupContent(300, "<i class=\"far fa-envelope k-color-success ml-1\"></i>");
             }
@@ -300,7 +300,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 {
                     builder.OpenComponent<GridCommandButton>(252);
                     builder.AddAttribute(253, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnDeleteSelectedErgazomenoiClicked));
-                    builder.AddAttribute(254, "Icon", (object)FontIcon.Trash);
+                    builder.AddAttribute(254, "Icon", FontIcon.Trash);
                     builder.AddAttribute(255, "ChildContent", (RenderFragment)(childBuilder =>
                     {
                         childBuilder.AddMarkupContent(256, "Διαγραφή Επιλεγμένων");
@@ -309,7 +309,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                     builder.AddMarkupContent(257, "\r\n                        ");
                     builder.OpenComponent<GridCommandButton>(258);
                     builder.AddAttribute(259, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnExportExcelEapErgazomenoiClicked));
-                    builder.AddAttribute(260, "Icon", (object)FontIcon.FileExcel);
+                    builder.AddAttribute(260, "Icon", FontIcon.FileExcel);
                     builder.AddAttribute(261, "ChildContent", (RenderFragment)(childBuilder =>
                     {
                         childBuilder.AddMarkupContent(262, "Εξαγωγή σε Excel");
@@ -323,7 +323,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ypologis
                 {
                     builder.OpenComponent<GridCommandButton>(263);
                     builder.AddAttribute(264, "OnClick", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnExportExcelYpologismosMisthodosiasErgazomenoiClicked));
-                    builder.AddAttribute(265, "Icon", (object)FontIcon.FileExcel);
+                    builder.AddAttribute(265, "Icon", FontIcon.FileExcel);
                     builder.AddAttribute(266, "ChildContent", (RenderFragment)(childBuilder =>
                     {
                         childBuilder.AddMarkupContent(267, "Εξαγωγή σε Excel");

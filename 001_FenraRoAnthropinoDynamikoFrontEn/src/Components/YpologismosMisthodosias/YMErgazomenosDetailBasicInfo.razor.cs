@@ -516,7 +516,7 @@ public class YMErgazomenosDetailBasicInfo : ComponentBase
                 builder.AddAttribute(145, "class", "form-control");
                 builder.AddAttribute(146, "type", "text");
                 builder.AddAttribute(147, "disabled", "disabled");
-                builder.AddAttribute(148, "value", (object)Model.DedomenaFormasAstheneias.ImeresAstheneias);
+                builder.AddAttribute(148, "value", Model.DedomenaFormasAstheneias.ImeresAstheneias);
                 builder.CloseElement();
                 builder.CloseElement();
 
@@ -527,7 +527,7 @@ public class YMErgazomenosDetailBasicInfo : ComponentBase
                 builder.AddAttribute(154, "class", "form-control");
                 builder.AddAttribute(155, "type", "text");
                 builder.AddAttribute(156, "disabled", "disabled");
-                builder.AddAttribute(157, "value", (object)Model.DedomenaFormasAstheneias.ProigoumenesAstheneiesEtous);
+                builder.AddAttribute(157, "value", Model.DedomenaFormasAstheneias.ProigoumenesAstheneiesEtous);
                 builder.CloseElement();
                 builder.CloseElement();
 
@@ -561,7 +561,7 @@ public class YMErgazomenosDetailBasicInfo : ComponentBase
                 builder.AddAttribute(181, "class", "form-control");
                 builder.AddAttribute(182, "type", "text");
                 builder.AddAttribute(183, "disabled", "disabled");
-                builder.AddAttribute(184, "value", (object)Model.DedomenaFormasAstheneias.ImeresAsfalisisAstheneias);
+                builder.AddAttribute(184, "value", Model.DedomenaFormasAstheneias.ImeresAsfalisisAstheneias);
                 builder.CloseElement();
                 builder.CloseElement();
             }

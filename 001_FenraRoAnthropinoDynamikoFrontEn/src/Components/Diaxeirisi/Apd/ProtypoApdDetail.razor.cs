@@ -360,7 +360,7 @@ public class ProtypoApdDetail : ComponentBase
             builder.OpenComponent<TelerikGrid<ApdProtypoEggrafiDto>>(95);
             // The grid binds directly to Model.Eggrafes. Replacing Model, as
             // OnApdProtypoEggrafiChanged does, hands the grid a new list on the next render.
-            builder.AddAttribute(96, "Data", (IEnumerable<ApdProtypoEggrafiDto>)Model.Eggrafes);
+            builder.AddAttribute(96, "Data", Model.Eggrafes);
             builder.AddAttribute(97, "EnableLoaderContainer", false);
             builder.AddAttribute(98, "SelectionMode", GridSelectionMode.Multiple);
             builder.AddAttribute(99, "Resizable", true);

@@ -179,7 +179,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
             builder.AddAttribute(6, "class", "ml-1 my-0 btn btn-sm btn-outline-danger");
             builder.AddAttribute(7, "type", "button");
             // The cast reads Id through EntityDto<int>; a null item would throw here on click.
-            builder.AddAttribute(8, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { IdToDelete = ((EntityDto<int>)item).Id; }));
+            builder.AddAttribute(8, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { IdToDelete = item.Id; }));
             builder.AddMarkupContent(9, "<i class=\"fas fa-trash-alt\"></i>");
             builder.CloseElement();
         };

@@ -124,24 +124,24 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                 {
                     commands.OpenComponent<GridCommandButton>(39);
                     commands.AddAttribute(40, "Command", "Save");
-                    commands.AddAttribute(41, "Icon", (object)FontIcon.Save);
+                    commands.AddAttribute(41, "Icon", FontIcon.Save);
                     commands.AddAttribute(42, "ShowInEdit", true);
                     commands.AddAttribute(43, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(44, "Ενημέρωση")));
                     commands.CloseComponent();
 
                     commands.OpenComponent<GridCommandButton>(46);
                     commands.AddAttribute(47, "Command", "Edit");
-                    commands.AddAttribute(48, "Icon", (object)FontIcon.Pencil);
+                    commands.AddAttribute(48, "Icon", FontIcon.Pencil);
                     commands.CloseComponent();
 
                     commands.OpenComponent<GridCommandButton>(50);
                     commands.AddAttribute(51, "Command", "Delete");
-                    commands.AddAttribute(52, "Icon", (object)FontIcon.Trash);
+                    commands.AddAttribute(52, "Icon", FontIcon.Trash);
                     commands.CloseComponent();
 
                     commands.OpenComponent<GridCommandButton>(54);
                     commands.AddAttribute(55, "Command", "Cancel");
-                    commands.AddAttribute(56, "Icon", (object)FontIcon.Cancel);
+                    commands.AddAttribute(56, "Icon", FontIcon.Cancel);
                     commands.AddAttribute(57, "ShowInEdit", true);
                     commands.AddAttribute(58, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(59, "Ακύρωση")));
                     commands.CloseComponent();
@@ -154,7 +154,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeiri
                 toolbar.OpenComponent<GridCommandButton>(61);
                 // Add opens a new inline row; its Save raises OnCreate, not OnUpdate.
                 toolbar.AddAttribute(62, "Command", "Add");
-                toolbar.AddAttribute(63, "Icon", (object)FontIcon.Plus);
+                toolbar.AddAttribute(63, "Icon", FontIcon.Plus);
                 toolbar.AddAttribute(64, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(65, "Δημιουργία")));
                 toolbar.CloseComponent();
             }));

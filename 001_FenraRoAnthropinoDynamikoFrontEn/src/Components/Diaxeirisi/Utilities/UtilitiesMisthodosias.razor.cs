@@ -77,7 +77,7 @@ public partial class UtilitiesMisthodosias : ComponentBase, IAsyncDisposable
     {
         // The cast reaches the group methods on the base service; progress events are only
         // received after joining this group.
-        await ((NotificationsSignalrService)MisthodosiaSignalrService!).JoinGroupAsync("pub_diaxeirisi_enimerosi");
+        await MisthodosiaSignalrService!.JoinGroupAsync("pub_diaxeirisi_enimerosi");
 
         // All three jobs report through one handler, since only one runs at a time while the
         // buttons stay disabled.
@@ -90,7 +90,7 @@ public partial class UtilitiesMisthodosias : ComponentBase, IAsyncDisposable
     {
         // Leaving the group and unsubscribing keeps the shared service from calling into a
         // disposed component.
-        await ((NotificationsSignalrService)MisthodosiaSignalrService!).LeaveGroupAsync("pub_diaxeirisi_enimerosi");
+        await MisthodosiaSignalrService!.LeaveGroupAsync("pub_diaxeirisi_enimerosi");
 
         MisthodosiaSignalrService!.OnEnimerosiOlonTonOsykProgressed -= OnEnimerosiProgressed;
         MisthodosiaSignalrService.OnEnimerosiProtypaStoixeiaProgressed -= OnEnimerosiProgressed;

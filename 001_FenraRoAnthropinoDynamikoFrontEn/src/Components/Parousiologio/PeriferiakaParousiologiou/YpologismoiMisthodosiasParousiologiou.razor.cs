@@ -37,7 +37,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                 builder.AddAttribute(5, "Reorderable", true);
                 // Cast selects the IEnumerable overload the grid's Data parameter expects; paging
                 // and sorting then run over this in-memory list.
-                builder.AddAttribute(6, "Data", (IEnumerable<KatastasiParousiologiouErgazomenosYpologismosMisthodosiasDto>)Model);
+                builder.AddAttribute(6, "Data", Model);
                 // Pager settings go inside GridSettings so the grid picks them up as child
                 // configuration.
                 builder.AddAttribute(7, "GridSettings", (RenderFragment)(settingsBuilder =>
@@ -140,7 +140,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                             // Back-pay dates are written through the default object formatting,
                             // not the dd/MM/yyyy format used for calculations, so the two kinds of
                             // row can display dates differently.
-                            cellBuilder.AddContent(40, (object)item.AnadromikoImerominiaApo);
+                            cellBuilder.AddContent(40, item.AnadromikoImerominiaApo);
                         }
                     }));
                     columnsBuilder.CloseComponent();
@@ -163,7 +163,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                         }
                         else if (item.AnadromikoErgazomenosId.HasValue)
                         {
-                            cellBuilder.AddContent(47, (object)item.AnadromikoImerominiaEos);
+                            cellBuilder.AddContent(47, item.AnadromikoImerominiaEos);
                         }
                     }));
                     columnsBuilder.CloseComponent();
@@ -176,7 +176,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Parousio
                         var item = context as KatastasiParousiologiouErgazomenosYpologismosMisthodosiasDto;
                         // Attendance sheet number is shown with a leading hash sign.
                         cellBuilder.AddMarkupContent(53, "#");
-                        cellBuilder.AddContent(54, (object)item.KatastasiParousiologiouErgazomenosId);
+                        cellBuilder.AddContent(54, item.KatastasiParousiologiouErgazomenosId);
                     }));
                     columnsBuilder.CloseComponent();
 

@@ -52,7 +52,7 @@ public class MergeErgazomenos : ComponentBase
         builder.CloseElement();
 
         builder.OpenComponent<TelerikGrid<ErgazomenosMisthodosiaSnapshotDto>>(20);
-        builder.AddAttribute(21, "Data", (IEnumerable<ErgazomenosMisthodosiaSnapshotDto>)Model.Ergazomenoi);
+        builder.AddAttribute(21, "Data", Model.Ergazomenoi);
         builder.AddAttribute(22, "GridColumns", (RenderFragment)(columns =>
         {
             columns.OpenComponent<GridColumn>(23);
