@@ -20,7 +20,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Services
         {
             string url = $"{this.baseUrl}/GetThesiById/{thesiId}";
             // Errors are shown through the toaster, and no success callback is passed.
-            var result = await this.httpSvc.GetJson<ThesiDto>(url, (Action)null, this.toasterShowError);
+            var result = await this.httpSvc.GetJson<ThesiDto>(url, null, this.toasterShowError);
 
             return result.Model;
         }

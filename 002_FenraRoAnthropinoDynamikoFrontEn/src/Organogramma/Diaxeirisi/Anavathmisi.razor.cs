@@ -74,7 +74,7 @@ public partial class Anavathmisi : ComponentBase
             builder.OpenElement(14, "h4");
             builder.AddAttribute(15, "id", "countdown");
             builder.AddAttribute(16, "class", "text-light font-weight-bold");
-            builder.AddContent(17, (object)ProgressInfo.ProgressInfo.Value);
+            builder.AddContent(17, ProgressInfo.ProgressInfo.Value);
             builder.AddContent(18, " %");
             builder.CloseElement();
         }

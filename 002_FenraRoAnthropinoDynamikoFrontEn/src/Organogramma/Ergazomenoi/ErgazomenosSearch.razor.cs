@@ -116,7 +116,7 @@ public class ErgazomenosSearch : ComponentBase, IDisposable
             // user who passes IsAdminOrYpallilosGrafeiouProsopikou.
             return ErgazomenosSelectedId.HasValue
                 && ShowErgazomenosNavigationButton
-                && ((IAppStateService<FrontEndOptions>)_appStateSrv).User.IsAdminOrYpallilosGrafeiouProsopikou();
+                && _appStateSrv.User.IsAdminOrYpallilosGrafeiouProsopikou();
         }
     }
 

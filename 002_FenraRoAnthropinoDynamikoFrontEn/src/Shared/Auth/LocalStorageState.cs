@@ -33,14 +33,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Auth
         protected override async Task OnInitializedAsync()
         {
             var ergodotesTask = _configurationHttpService.GetErgodotesPairsCached();
-            await ((IAppStateService<FrontEndOptions>)_appStateSrv).ReloadState(await ergodotesTask);
+            await _appStateSrv.ReloadState(await ergodotesTask);
 
             // Caching is turned off here, so options are fetched fresh on every initialisation.
             var frontEndOptionsTask = _configurationHttpService.GetFrontEndOptions( /*enableCaching*/ false);
 
             await Task.WhenAll(frontEndOptionsTask);
 
-            ((IAppStateService<FrontEndOptions>)_appStateSrv).FrontEndOptions = frontEndOptionsTask.Result;
+            _appStateSrv.FrontEndOptions = frontEndOptionsTask.Result;
         }
     }
 }

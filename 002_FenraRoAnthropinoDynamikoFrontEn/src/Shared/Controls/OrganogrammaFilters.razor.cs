@@ -598,7 +598,7 @@ public partial class OrganogrammaFilters : ComponentBase
         {
             var filterOrganogrammaId = SelectedFilters.OrganogrammaIds?.Any() == true ?
                                        SelectedFilters.OrganogrammaIds?.FirstOrDefault() :
-                                       (int?)null;
+                                       null;
 
             var tempMonades = await _organogrammaFiltersHttpService.GetMonadesFrontendCached(
                                                                         SelectedFilters.ImerominiaOrganogrammatos.Value,

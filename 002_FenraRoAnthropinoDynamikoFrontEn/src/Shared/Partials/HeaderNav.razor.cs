@@ -86,7 +86,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Shared.Partials
             builder.AddAttribute(28, "OnConfirm", EventCallback.Factory.Create(this, ClearLocalStorage));
             builder.AddAttribute(29, "Visible", ClearCahche);
             // Cancel hides the dialog again without touching storage.
-            builder.AddAttribute(30, "OnCancel", EventCallback.Factory.Create(this, (Action<object>)(_ => ClearCahche = false)));
+            builder.AddAttribute(30, "OnCancel", EventCallback.Factory.Create(this, _ => ClearCahche = false));
             builder.AddAttribute(31, "ConfirmText", "Είστε σίγουροι πως θέλετε να καθαρίσετε την μνήμη Cache;");
             builder.AddAttribute(32, "ConfirmTitle", "Επιβεβαίωση Καθαρισμού");
             builder.CloseComponent();

@@ -44,7 +44,7 @@ public class DynamikiProvoliFiltersList : ComponentBase
         builder.AddAttribute(4, "Resizable", true);
         // The grid reads and the handlers change this same list instance, so edits are visible to
         // the parent that owns it.
-        builder.AddAttribute(5, "Data", (IEnumerable<DinamikiProvoliFilterDto>)Filters);
+        builder.AddAttribute(5, "Data", Filters);
         builder.AddAttribute(6, "EditMode", GridEditMode.Inline);
         builder.AddAttribute(7, "OnCreate", EventCallback.Factory.Create<GridCommandEventArgs>(this, CreateHandler));
         builder.AddAttribute(8, "OnUpdate", EventCallback.Factory.Create<GridCommandEventArgs>(this, UpdateHandler));
@@ -55,7 +55,7 @@ public class DynamikiProvoliFiltersList : ComponentBase
         {
             toolbar.OpenComponent<GridCommandButton>(0);
             toolbar.AddAttribute(1, "Command", "Add");
-            toolbar.AddAttribute(2, "Icon", (object)FontIcon.Plus);
+            toolbar.AddAttribute(2, "Icon", FontIcon.Plus);
             // The Add button stays visible but is disabled when the list is read-only.
             toolbar.AddAttribute(3, "Enabled", IsEditable);
             toolbar.AddAttribute(4, "ChildContent", (RenderFragment)(text => text.AddContent(0, "Προσθήκη Παραμέτρου")));
@@ -119,7 +119,7 @@ public class DynamikiProvoliFiltersList : ComponentBase
             cell.OpenComponent<TelerikComboBox<Pair<int, string>, ConfigurationType>>(0);
             cell.AddAttribute(1, "Class", "w-100");
             cell.AddAttribute(2, "FilterOperator", StringFilterOperator.Contains);
-            cell.AddAttribute(3, "Data", (IEnumerable<Pair<int, string>>)ConfigurationTypes);
+            cell.AddAttribute(3, "Data", ConfigurationTypes);
             cell.AddAttribute(4, "ValueField", "Key");
             cell.AddAttribute(5, "TextField", "Value");
             cell.AddAttribute(6, "Placeholder", "Επιλογή...");
@@ -150,7 +150,7 @@ public class DynamikiProvoliFiltersList : ComponentBase
             {
                 cell.OpenComponent<TelerikMultiSelect<Pair<int, string>, int>>(0);
                 cell.AddAttribute(1, "Class", "w-100");
-                cell.AddAttribute(2, "Data", (IEnumerable<Pair<int, string>>)ProepilegmeniTimiPairs);
+                cell.AddAttribute(2, "Data", ProepilegmeniTimiPairs);
                 cell.AddAttribute(3, "ValueField", "Key");
                 cell.AddAttribute(4, "TextField", "Value");
                 cell.AddAttribute(5, "Placeholder", "Επιλογή...");
@@ -204,25 +204,25 @@ public class DynamikiProvoliFiltersList : ComponentBase
             {
                 commands.OpenComponent<GridCommandButton>(0);
                 commands.AddAttribute(1, "Command", "Delete");
-                commands.AddAttribute(2, "Icon", (object)FontIcon.Trash);
+                commands.AddAttribute(2, "Icon", FontIcon.Trash);
                 commands.CloseComponent();
             }
 
             commands.OpenComponent<GridCommandButton>(3);
             commands.AddAttribute(4, "Command", "Cancel");
-            commands.AddAttribute(5, "Icon", (object)FontIcon.Cancel);
+            commands.AddAttribute(5, "Icon", FontIcon.Cancel);
             commands.AddAttribute(6, "ShowInEdit", true);
             commands.CloseComponent();
 
             commands.OpenComponent<GridCommandButton>(7);
             commands.AddAttribute(8, "Command", "Save");
-            commands.AddAttribute(9, "Icon", (object)FontIcon.Save);
+            commands.AddAttribute(9, "Icon", FontIcon.Save);
             commands.AddAttribute(10, "ShowInEdit", true);
             commands.CloseComponent();
 
             commands.OpenComponent<GridCommandButton>(11);
             commands.AddAttribute(12, "Command", "Edit");
-            commands.AddAttribute(13, "Icon", (object)FontIcon.Pencil);
+            commands.AddAttribute(13, "Icon", FontIcon.Pencil);
             commands.CloseComponent();
         }));
         columns.CloseComponent();

@@ -117,7 +117,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxe
             if (ErgazomenoiTotalErrors > 0)
             {
                 builder.OpenComponent<TelerikGrid<ErrorDto>>(20);
-                builder.AddAttribute(21, "Data", (IEnumerable<ErrorDto>)ErgazomenoiErrorsList?.Data);
+                builder.AddAttribute(21, "Data", ErgazomenoiErrorsList?.Data);
                 builder.AddAttribute(22, "Pageable", true);
                 builder.AddAttribute(23, "Sortable", true);
                 builder.AddAttribute(24, "Resizable", true);
@@ -191,7 +191,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Diaxe
             {
                 builder.OpenComponent<TelerikGrid<ErrorDto>>(67);
                 builder.AddAttribute(68, "EnableLoaderContainer", true);
-                builder.AddAttribute(69, "Data", (IEnumerable<ErrorDto>)OrganogrammaErrorsList?.Data);
+                builder.AddAttribute(69, "Data", OrganogrammaErrorsList?.Data);
                 builder.AddAttribute(70, "Pageable", true);
                 builder.AddAttribute(71, "Sortable", true);
                 builder.AddAttribute(72, "Resizable", true);
