@@ -300,7 +300,7 @@ public class ProypiresiesStateService
                 // Rounding with AwayFromZero works on the converted total before it replaces
                 // SynoloImeron. The employment type is then reset to the latest contract's type
                 // before the save.
-                toAddDto.Model.SynoloImeron = Convert.ToInt32(Math.Round((decimal)odxeSimeron, 0, MidpointRounding.AwayFromZero));
+                toAddDto.Model.SynoloImeron = Convert.ToInt32(Math.Round(odxeSimeron, 0, MidpointRounding.AwayFromZero));
                 toAddDto.Model.EidosApascholisis = TeleutaiaEnergiSymvasi?.EidosApascholisis ?? EidosApascholisis.EpiXronou;
                 await OnSaveClicked();
             }

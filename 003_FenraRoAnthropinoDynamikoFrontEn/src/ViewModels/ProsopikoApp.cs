@@ -49,7 +49,7 @@ public class DiastimaAdeiasBaseVm
 
     public DateTime Eos
     {
-        get { return ((IDiastimaAdeias)Dto).GetEos(); }
+        get { return Dto.GetEos(); }
         set { Dto.SetEos(value); }
     }
 
@@ -92,7 +92,7 @@ public class DiastimaAdeiasBaseVm
             // Hours are reported only when the DTO has net days above zero; e.g. 09:00 to 11:30 on
             // that day gives 2.5.
             if (Dto.KatharesImeres > 0)
-                return ((IDiastimaAdeias)Dto).GetEos().Subtract(((IDiastimaAdeias)Dto).GetApo()).TotalHours;
+                return Dto.GetEos().Subtract(Dto.GetApo()).TotalHours;
 
             return 0;
         }

@@ -35,7 +35,7 @@ public class VardiaOrariouVm
     public DateTime? OraEnarxisDateTime
     {
         get => Dto.OraEnarxis.HasValue ? defaultDate.Add(Dto.OraEnarxis.Value) : null;
-        set => Dto.OraEnarxis = value.HasValue ? value.Value - defaultDate : (TimeSpan?)null;
+        set => Dto.OraEnarxis = value.HasValue ? value.Value - defaultDate : null;
     }
 
     public DateTime? OraLixisDateTime

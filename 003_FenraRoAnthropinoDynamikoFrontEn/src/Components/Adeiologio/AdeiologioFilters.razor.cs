@@ -450,8 +450,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                 }
                 else
                 {
-                    filters.Add(new PropertyFilter("katastasiAitisis", (string)null));
-                    filters.Add(new PropertyFilter("echeiApofasi", (string)null));
+                    filters.Add(new PropertyFilter("katastasiAitisis", null));
+                    filters.Add(new PropertyFilter("echeiApofasi", null));
                 }
 
                 filters.Add(new PropertyFilter("ProtokolloApofasisArithmos", SubsetRequest.GetFilterSingle<string>("ProtokolloApofasisArithmos")));

@@ -447,7 +447,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
     {
       // The profile is refetched only when the request belongs to the logged-in user's own
       // employee record.
-      if (_appStateSrv.User != null && ErgazomenosId == ((AppUserDto)_appStateSrv.User).ErgazomenosId)
+      if (_appStateSrv.User != null && ErgazomenosId == _appStateSrv.User.ErgazomenosId)
       {
         var user = await _userProfileHttpService.GetUserProfileInfo();
         _appStateSrv.SetUser(user);

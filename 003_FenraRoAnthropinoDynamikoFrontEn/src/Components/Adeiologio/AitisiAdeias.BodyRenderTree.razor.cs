@@ -67,27 +67,27 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             int? nullable;
             // Id 0 means the request has not been saved yet. Only then can the employee be picked;
             // after saving, the employee is fixed and shown read-only as a navigation link.
-            if ((((DomainLogic.EntityDto<int>)Model).Id == 0))
+            if ((Model.Id == 0))
             {
-                if (AppUserExtensions.IsAdminOrYpeythynosAdeion(((IAppStateService<FrontEndOptions>)_appStateSrv).User))
+                if (AppUserExtensions.IsAdminOrYpeythynosAdeion(_appStateSrv.User))
                 {
                     // Administrators and leave officers get a searchable picker. The selected id
                     // is passed in one way, and changes come back only through
                     // OnErgazomenosSelectedChanged.
                     __builder2.OpenComponent<ErgazomenosSearch>(40);
-                    __builder2.AddAttribute(41, "Disabled", (bool)(!IsEditEnabled));
-                    __builder2.AddAttribute(42, "Required", (bool)(true));
-                    __builder2.AddAttribute(43, "ShowErgazomenosNavigationButton", (bool)(true));
-                    __builder2.AddAttribute(44, "ErgazomenosSelectedId", (int?)(ErgazomenosId));
+                    __builder2.AddAttribute(41, "Disabled", !IsEditEnabled);
+                    __builder2.AddAttribute(42, "Required", true);
+                    __builder2.AddAttribute(43, "ShowErgazomenosNavigationButton", true);
+                    __builder2.AddAttribute(44, "ErgazomenosSelectedId", ErgazomenosId);
                     __builder2.AddAttribute(45, "ErgazomenosSelectedIdChanged", RuntimeHelpers.TypeCheck<EventCallback<int?>>(EventCallback.Factory.Create<int?>(this, async (int? id) => { await OnErgazomenosSelectedChanged(id); })));
                     __builder2.CloseComponent();
                 }
-                else if (AppUserExtensions.IsSubmitAitiseisForOthersEnabled(((IAppStateService<FrontEndOptions>)_appStateSrv).User))
+                else if (AppUserExtensions.IsSubmitAitiseisForOthersEnabled(_appStateSrv.User))
                 {
                     __builder2.OpenComponent<RequiredLabel>(46);
                     __builder2.AddAttribute(47, "LabelText", (object)("Εργαζόμενος"));
                     // The asterisk is shown only while no employee is chosen.
-                    __builder2.AddAttribute(48, "IsAsteriskVisible", (bool)(!ErgazomenosId.HasValue));
+                    __builder2.AddAttribute(48, "IsAsteriskVisible", !ErgazomenosId.HasValue);
                     __builder2.CloseComponent();
                     __builder2.AddMarkupContent(49, "\r\n                                            ");
                     __Blazor.FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio.AitisiAdeias.TypeInference.CreateTelerikComboBox_0(__builder2, 50, 51, "w-100", 52, true, 53, Telerik.Blazor.StringFilterOperator.StartsWith, 54, ErgazomenoiWhenUserHasPermissionToSubmitForOthers, 55, "Id", 56, "PerigrafiForUI", 57, "Επιλογή...", 58, true, 59, ErgazomenosId, 60, () => ErgazomenosId, 61, EventCallback.Factory.Create<int?>(this, async (int? id) =>
@@ -101,11 +101,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                     // Model.ErgazomenosId is shown as a link instead.
                     __builder2.OpenComponent<RequiredLabel>(62);
                     __builder2.AddAttribute(63, "LabelText", (object)("Εργαζόμενος"));
-                    __builder2.AddAttribute(64, "IsAsteriskVisible", (bool)(!ErgazomenosId.HasValue));
+                    __builder2.AddAttribute(64, "IsAsteriskVisible", !ErgazomenosId.HasValue);
                     __builder2.CloseComponent();
                     __builder2.AddMarkupContent(65, "\r\n                                            ");
                     __builder2.OpenComponent<ErgazomenosNavigation>(66);
-                    __builder2.AddAttribute(67, "ErgazomenosId", (int?)((int?)Model.ErgazomenosId));
+                    __builder2.AddAttribute(67, "ErgazomenosId", (int?)Model.ErgazomenosId);
                     __builder2.AddAttribute(68, "Text", RuntimeHelpers.TypeCheck<string>((ErgazomenosSnapshot).GetErgazomenosDescription()));
                     __builder2.CloseComponent();
                 }
@@ -114,11 +114,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             {
                 __builder2.OpenComponent<RequiredLabel>(69);
                 __builder2.AddAttribute(70, "LabelText", (object)("Εργαζόμενος"));
-                __builder2.AddAttribute(71, "IsAsteriskVisible", (bool)(!ErgazomenosId.HasValue));
+                __builder2.AddAttribute(71, "IsAsteriskVisible", !ErgazomenosId.HasValue);
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(72, "\r\n                                        ");
                 __builder2.OpenComponent<ErgazomenosNavigation>(73);
-                __builder2.AddAttribute(74, "ErgazomenosId", (int?)((int?)Model.ErgazomenosId));
+                __builder2.AddAttribute(74, "ErgazomenosId", (int?)Model.ErgazomenosId);
                 __builder2.AddAttribute(75, "Text", RuntimeHelpers.TypeCheck<string>((ErgazomenosSnapshot).GetErgazomenosDescription()));
                 __builder2.CloseComponent();
             }
@@ -226,7 +226,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                             __builder2.AddAttribute(115, "class", "d-flex align-items-center");
                             // The absence-percentage button appears only for units the user heads,
                             // or for any unit when the user is an administrator or leave officer.
-                            if (((IAppStateService<FrontEndOptions>)_appStateSrv).User.MonadesIsProistamenosIds.Contains(topothetisi.MonadaId) || AppUserExtensions.IsAdminOrYpeythynosAdeion(((IAppStateService<FrontEndOptions>)_appStateSrv).User))
+                            if (_appStateSrv.User.MonadesIsProistamenosIds.Contains(topothetisi.MonadaId) || AppUserExtensions.IsAdminOrYpeythynosAdeion(_appStateSrv.User))
                             {
                                 __builder2.OpenElement(116, "button");
                                 __builder2.AddAttribute(117, "class", "btn btn-primary btn-sm mb-0 mr-1 text-light");
@@ -276,7 +276,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                         __builder2.OpenComponent<AitisiAdeiasDiastimataKiosk>(130);
                         __builder2.AddAttribute(131, "Model", RuntimeHelpers.TypeCheck<AitisiAdeiasDto>(Model));
                         __builder2.AddAttribute(132, "AnarrotikesInfo", RuntimeHelpers.TypeCheck<AnarrotikesInfo>(this.AnarrotikesInfo));
-                        __builder2.AddAttribute(133, "IsEditEnabled", (bool)(IsEditEnabled));
+                        __builder2.AddAttribute(133, "IsEditEnabled", IsEditEnabled);
                         // Null when the page was opened without navigation parameters, so no date
                         // is forced into the intervals.
                         __builder2.AddAttribute(134, "DateRequiredToInclude", RuntimeHelpers.TypeCheck<DateTime?>((this.AitisiAdeiasNavigationParams)?.Date));
@@ -341,7 +341,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                             __builder2.OpenComponent<TelerikTooltip>(167);
                             __builder2.AddAttribute(168, "TargetSelector", RuntimeHelpers.TypeCheck<string>($"#egkrisi-{egkrisi.Id}"));
                             __builder2.AddAttribute(169, "ShowOn", RuntimeHelpers.TypeCheck<TooltipShowEvent>(TooltipShowEvent.Hover));
-                            __builder2.AddAttribute(170, "Width", (string)("300px"));
+                            __builder2.AddAttribute(170, "Width", "300px");
                             __builder2.AddAttribute(171, "Position", RuntimeHelpers.TypeCheck<TooltipPosition>(TooltipPosition.Right));
                             // The tooltip shows the description of the approval rule that produced
                             // the step.
@@ -399,7 +399,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                                 __builder2.CloseComponent();
                                 // Points at the row or rows where the signed-in user is the
                                 // approver.
-                                if (egkrisi.ErgazomenosEgkrisisId.HasValue && (((IAppStateService<FrontEndOptions>)_appStateSrv).User.ErgazomenosId == egkrisi.ErgazomenosEgkrisisId))
+                                if (egkrisi.ErgazomenosEgkrisisId.HasValue && (_appStateSrv.User.ErgazomenosId == egkrisi.ErgazomenosEgkrisisId))
                                 {
                                     __builder2.AddMarkupContent(202, "<i class=\"far fa-hand-point-left text-primary ml-2\"></i>");
                                 }
@@ -459,7 +459,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                         __builder2.CloseElement();
                         // Shown when the user is an approver but earlier steps in priority order
                         // still have to approve first.
-                        if (AitisiAdeiasPermisions.AnamenetaiEgkrisiApoProigoumenousEgkrites(Model, ((IAppStateService<FrontEndOptions>)_appStateSrv).User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
+                        if (AitisiAdeiasPermisions.AnamenetaiEgkrisiApoProigoumenousEgkrites(Model, _appStateSrv.User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
                         {
                             __builder2.AddMarkupContent(224, "<div class=\"alert alert-warning d-flex align-items-center mt-2\" role=\"alert\"><i class=\"fas fa-exclamation-circle fa-2x mr-1\"></i>\r\n                                <span>\r\n                                    Απαιτείται έγκριση από τους προηγούμενους κατά σειρά προτεραιότητας Υπέυθυνους Έγκρισης, προκειμένου να μπορείτε να εγκρίνετε ή να απορρίψετε την Αίτηση Αδείας.\r\n                                </span></div>");
                         }
@@ -565,11 +565,11 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                         // The right group appears when either permission holds. The checks are
                         // repeated inside so that each button follows only its own permission, for
                         // example reject can show without approve.
-                        if (AitisiAdeiasPermisions.IsAllowedAporipsi(Model, ((IAppStateService<FrontEndOptions>)_appStateSrv).User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions) || AitisiAdeiasPermisions.IsAllowedEgkrisi(Model, ((IAppStateService<FrontEndOptions>)_appStateSrv).User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
+                        if (AitisiAdeiasPermisions.IsAllowedAporipsi(Model, _appStateSrv.User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions) || AitisiAdeiasPermisions.IsAllowedEgkrisi(Model, _appStateSrv.User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
                         {
                             __builder2.OpenElement(275, "div");
                             __builder2.AddAttribute(276, "class", "right-buttons");
-                            if (AitisiAdeiasPermisions.IsAllowedAporipsi(Model, ((IAppStateService<FrontEndOptions>)_appStateSrv).User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
+                            if (AitisiAdeiasPermisions.IsAllowedAporipsi(Model, _appStateSrv.User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
                             {
                                 __builder2.OpenElement(277, "button");
                                 __builder2.AddAttribute(278, "class", "btn btn-danger mb-0 mr-1 px-3 text-uppercase");
@@ -579,7 +579,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
                                 __builder2.AddContent(282, AitisiAdeiasActions.Aporripsi.GetDescription());
                                 __builder2.CloseElement();
                             }
-                            if (AitisiAdeiasPermisions.IsAllowedEgkrisi(Model, ((IAppStateService<FrontEndOptions>)_appStateSrv).User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
+                            if (AitisiAdeiasPermisions.IsAllowedEgkrisi(Model, _appStateSrv.User, _appStateSrv.ProsopikoFrontEndOptions.AdeiesOptions))
                             {
                                 __builder2.OpenElement(283, "button");
                                 __builder2.AddAttribute(284, "class", "btn btn-success mb-0 mr-1 px-3 text-uppercase");

@@ -313,7 +313,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Adeiologio
             builder.AddAttribute(12, "NotificationType", NotificationType.Info);
             // The cast picks the Func<Task> overload so the confirm callback awaits the async
             // save.
-            builder.AddAttribute(13, "OnConfirm", EventCallback.Factory.Create(this, (Func<Task>)OnAnaklisiDiastimatonExecuteClicked));
+            builder.AddAttribute(13, "OnConfirm", EventCallback.Factory.Create(this, OnAnaklisiDiastimatonExecuteClicked));
             builder.AddAttribute(14, "OnCancel", EventCallback.Factory.Create(this, () => IsSaveAnaklisiDiastimatonDialogOpen = false));
             builder.AddAttribute(15, "ConfirmText", "Είστε σίγουροι πως θέλετε να αποθηκεύσετε τις αλλαγές στις Ανακλήσεις;");
             builder.AddAttribute(16, "ConfirmTitle", "Αποθήκευση Ανάκλησεων Διαστημάτων");

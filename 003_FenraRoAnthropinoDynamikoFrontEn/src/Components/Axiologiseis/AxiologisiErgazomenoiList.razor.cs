@@ -127,7 +127,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Axiologise
         {
             // Each inline edit saves the whole row at once. The list row is converted to the
             // detail DTO, so every field on the row is sent, not only the one that changed.
-            await _axiologiseisHttpService.Update((AxiologisiErgazomenosDetailDto)itm);
+            await _axiologiseisHttpService.Update(itm);
         }
 
         private async Task OnSelectedErgazomenoiChanged(List<ErgazomenosProsopikoListDto>? selectedErgazomenoi)

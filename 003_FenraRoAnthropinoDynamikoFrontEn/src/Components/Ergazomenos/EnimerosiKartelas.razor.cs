@@ -258,12 +258,12 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomeno
 
             builder.OpenElement(12, "span");
             builder.AddContent(13, "Υπάρχον: ");
-            builder.AddContent(14, (object)item.Value.Key);
+            builder.AddContent(14, item.Value.Key);
             builder.CloseElement();
 
             builder.OpenElement(15, "span");
             builder.AddContent(16, "Νέο: ");
-            builder.AddContent(17, (object)item.Value.Value);
+            builder.AddContent(17, item.Value.Value);
             builder.CloseElement();
 
             builder.CloseElement();

@@ -207,7 +207,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Moriodotis
             builder.AddAttribute(43, "class", "ml-1");
             builder.OpenComponent<ErgazomenosNavigation>(44);
             // Cast to int? to match the ErgazomenosNavigation parameter type.
-            builder.AddAttribute(45, "ErgazomenosId", (object)(int?)Ergazomenos.ErgazomenosId);
+            builder.AddAttribute(45, "ErgazomenosId", (int?)Ergazomenos.ErgazomenosId);
             builder.CloseComponent();
             builder.CloseElement();
             builder.CloseElement();

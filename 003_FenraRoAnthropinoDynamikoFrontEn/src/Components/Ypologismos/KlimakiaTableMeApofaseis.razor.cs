@@ -265,7 +265,7 @@ public class KlimakiaTableMeApofaseis : ComponentBase
                     builder.CloseElement();
                     builder.OpenElement(34, "td");
                     // Negative required years are shown as "-".
-                    builder.AddContent(35, klimakio.AnagkaiaEti >= 0 ? (object)klimakio.AnagkaiaEti : "-");
+                    builder.AddContent(35, klimakio.AnagkaiaEti >= 0 ? klimakio.AnagkaiaEti : "-");
                     builder.CloseElement();
                     builder.OpenElement(36, "td");
                     builder.AddContent(37, klimakio.PinakasKlimakion);
@@ -383,7 +383,7 @@ public class KlimakiaTableMeApofaseis : ComponentBase
         builder.OpenElement(3, "td");
         builder.AddAttribute(4, "rowspan", rowCount);
         // A null or negative value both show "-", because null >= 0 is false.
-        builder.AddContent(5, anagkaiaEti >= 0 ? (object)anagkaiaEti : "-");
+        builder.AddContent(5, anagkaiaEti >= 0 ? anagkaiaEti : "-");
         builder.CloseElement();
         builder.OpenElement(6, "td");
         builder.AddAttribute(7, "rowspan", rowCount);

@@ -163,7 +163,7 @@ public class ErgazomenosLogariasmoiList : BaseList<ErgazomenosLogariasmosDto>
         {
             toolbar.OpenComponent<GridCommandButton>(88);
             toolbar.AddAttribute(89, "Command", "Add");
-            toolbar.AddAttribute(90, "Icon", (object) FontIcon.Plus);
+            toolbar.AddAttribute(90, "Icon", FontIcon.Plus);
             toolbar.AddAttribute(91, "ChildContent", (RenderFragment) (content => content.AddMarkupContent(92, "Δημιουργία")));
             toolbar.CloseComponent();
         }));
@@ -172,7 +172,7 @@ public class ErgazomenosLogariasmoiList : BaseList<ErgazomenosLogariasmosDto>
         builder.CloseComponent();
 
         builder.OpenComponent<EgMultiToggleButton>(95);
-        builder.AddAttribute(96, "Data", (IEnumerable<EgMultiToggleButtonEventArgs>) AvailablePageSizes);
+        builder.AddAttribute(96, "Data", AvailablePageSizes);
         builder.AddAttribute(97, "Label", "ΑΝΑ ΣΕΛΙΔΑ");
         builder.AddAttribute(98, "SelectionChanged",
             EventCallback.Factory.Create<EgMultiToggleButtonEventArgs>(this, async ps => await PageSizeChanged(ps)));
@@ -275,7 +275,7 @@ public class ErgazomenosLogariasmoiList : BaseList<ErgazomenosLogariasmosDto>
         {
             content.OpenComponent<GridCommandButton>(66);
             content.AddAttribute(67, "Command", "Save");
-            content.AddAttribute(68, "Icon", (object) FontIcon.Save);
+            content.AddAttribute(68, "Icon", FontIcon.Save);
             // ShowInEdit makes Save and Cancel appear only while the row is being edited; Edit and
             // Delete show otherwise.
             content.AddAttribute(69, "ShowInEdit", true);
@@ -284,17 +284,17 @@ public class ErgazomenosLogariasmoiList : BaseList<ErgazomenosLogariasmosDto>
 
             content.OpenComponent<GridCommandButton>(73);
             content.AddAttribute(74, "Command", "Edit");
-            content.AddAttribute(75, "Icon", (object) FontIcon.Pencil);
+            content.AddAttribute(75, "Icon", FontIcon.Pencil);
             content.CloseComponent();
 
             content.OpenComponent<GridCommandButton>(77);
             content.AddAttribute(78, "Command", "Delete");
-            content.AddAttribute(79, "Icon", (object) FontIcon.Trash);
+            content.AddAttribute(79, "Icon", FontIcon.Trash);
             content.CloseComponent();
 
             content.OpenComponent<GridCommandButton>(81);
             content.AddAttribute(82, "Command", "Cancel");
-            content.AddAttribute(83, "Icon", (object) FontIcon.Cancel);
+            content.AddAttribute(83, "Icon", FontIcon.Cancel);
             content.AddAttribute(84, "ShowInEdit", true);
             content.AddAttribute(85, "ChildContent", (RenderFragment) (text => text.AddMarkupContent(86, "Ακύρωση")));
             content.CloseComponent();
