@@ -150,7 +150,7 @@ public class Configuration : ComponentBase
 
     private static decimal? ParseNumber(string value)
     {
-        return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : (decimal?)null;
+        return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : null;
     }
 
     private void OnCheckBoxButtonClicked(ConfigurationOptionDto option)
