@@ -62,7 +62,7 @@ namespace FenraRo.AnthropinoDynamiko.DomainLogic
                     }
                 }
             }
-            return (Type)entityType;
+            return entityType;
         }
     }
 }
