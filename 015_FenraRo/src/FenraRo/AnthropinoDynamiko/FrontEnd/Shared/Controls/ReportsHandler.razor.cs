@@ -133,14 +133,14 @@ public partial class ReportsHandler<TRequest> where TRequest : AbstractFiltersFo
             var formRequestInstance = Activator.CreateInstance<TRequest>();
             // A throwaway TRequest is created only to call the mapping method; TRequest
             // needs a public parameterless constructor or this throws.
-            finalValues = ((AbstractFiltersFormRequest)formRequestInstance).MapSubsetRequestToFormDictionary(SubsetRequest);
+            finalValues = formRequestInstance.MapSubsetRequestToFormDictionary(SubsetRequest);
             customFormRequestTypeName = typeof(TRequest).Name;
         }
         else
         {
             if (FormRequest != null)
             {
-                finalValues = ((AbstractFiltersFormRequest)FormRequest).GetFilterValuesDictionaryFromSelf();
+                finalValues = FormRequest.GetFilterValuesDictionaryFromSelf();
                 // The runtime type name is used, so a subclass passed as FormRequest must match
                 // CustomFormRequest by that subclass's name.
                 customFormRequestTypeName = FormRequest.GetType().Name;
