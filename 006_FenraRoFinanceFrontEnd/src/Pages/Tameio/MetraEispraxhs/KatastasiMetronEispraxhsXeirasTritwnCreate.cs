@@ -306,13 +306,12 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.MetraEispraxhs
         /// </summary>
         private async Task OnSelectEggrafes(XrimatikosKatalogosSelectionResponseDto resp)
         {
-            var x = resp;
-            if (x.StatusCode == FenraRo.Core.Models.Common.MethodStatusCode.Success)
+            if (resp.StatusCode == FenraRo.Core.Models.Common.MethodStatusCode.Success)
             {
                 // Data is dereferenced without a null check, so a Success response must always
                 // carry a list, even an empty one. An empty list adds nothing and the toast
                 // reports 0 debtors.
-                foreach (var i in x.Data!)
+                foreach (var i in resp.Data!)
                 {
                     Model.MetraEispraxhs.Add(new()
                     {
@@ -324,11 +323,11 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.MetraEispraxhs
                 }
                 // The count is taken from the response, not from the grid, so it reports only this
                 // batch; for example, 3 earlier rows plus 5 new ones shows 5.
-                ToasterSrv.Info($"Έχουν προστεθεί {x.Data!.Count()} οφειλέτες");
+                ToasterSrv.Info($"Έχουν προστεθεί {resp.Data!.Count()} οφειλέτες");
             }
             else
             {
-                ToasterSrv.Warning(x.Message);
+                ToasterSrv.Warning(resp.Message);
             }
 
             // The window closes on both success and failure; since it is only rendered while this
