@@ -32,9 +32,9 @@ public static class EnumsHelper
     /// Extension form of the method above; only the runtime type of the value matters, not which
     /// member it is.
     /// </summary>
-    public static IEnumerable<KeyValuePair<int, string>> AllEnumValuesToList(this Enum oo)
+    public static IEnumerable<KeyValuePair<int, string>> AllEnumValuesToList(this Enum enumValue)
     {
-        return Enum.GetValues(oo.GetType()).Cast<Enum>()
+        return Enum.GetValues(enumValue.GetType()).Cast<Enum>()
             .Select(itm => new
             {
                 itm,
