@@ -1237,7 +1237,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
             EventCallback.Factory.Create<TrapezikosLogariasmosDto>(this, OnTrapezikosLogarismosChanged));
         // The account picker is disabled while the payment method id is 1, as well as when the
         // form is read-only.
-        builder.AddAttribute(95, "Enabled", !isReadOnly && Model.TroposEispraxhsID != 1);
+        builder.AddAttribute(95, "Enabled", !isReadOnly && Model.TroposEispraxhsID != (short) TroposEispraxhsEsodonEnum.Metritois);
         builder.AddAttribute(96, "Id", Model.TrapezikosLogariasmosId);
         builder.AddAttribute(97, "IdChanged",
             EventCallback.Factory.Create<int?>(this, value => Model.TrapezikosLogariasmosId = value));

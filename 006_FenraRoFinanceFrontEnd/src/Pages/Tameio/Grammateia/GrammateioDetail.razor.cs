@@ -1,5 +1,6 @@
 using FenraRo.Blazor.NorlaVex.Helpers;
 using FenraRo.Finance.Core.Abstractions;
+using TroposEispraxhsEsodonEnum = FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon.TroposEispraxhsEsodonEnum;
 using FenraRo.Finance.Core.Abstractions.FilterCriteria;
 using FenraRo.Finance.Core.Abstractions.Grammatia;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
@@ -974,7 +975,7 @@ public class GrammateioDetail : ComponentBase
         __builder2.AddMarkupContent(111, "<label>Τρόπος Είσπραξης</label>\r\n                                ");
         __builder2.OpenComponent<TroposPliromisEsodonSelect>(112);
         // A slip with no payment method displays method 1.
-        __builder2.AddComponentParameter(113, "Id", Model.TroposEispraxhsID.GetValueOrDefault(1));
+        __builder2.AddComponentParameter(113, "Id", Model.TroposEispraxhsID.GetValueOrDefault((short)TroposEispraxhsEsodonEnum.Metritois));
         __builder2.AddComponentParameter(114, "IdChanged", EventCallback.Factory.Create<short>(this, res => { OnTrapoposEispraxisChanged(res); }));
         __builder2.AddComponentParameter(115, "Enabled", GetFormState() != GrammatioFormStateEnum.ReadOnly);
         __builder2.CloseComponent();
@@ -993,7 +994,7 @@ public class GrammateioDetail : ComponentBase
         __builder2.AddComponentParameter(125, "ModelChanged", EventCallback.Factory.Create<TrapezikosLogariasmosDto>(this, res => { OnTrapezikosLogarismosChanged(res); }));
         // The account selector is disabled when the payment method id is 1, the same value used as
         // the default method below.
-        __builder2.AddComponentParameter(126, "Enabled", GetFormState() != GrammatioFormStateEnum.ReadOnly && Model.TroposEispraxhsID != 1);
+        __builder2.AddComponentParameter(126, "Enabled", GetFormState() != GrammatioFormStateEnum.ReadOnly && Model.TroposEispraxhsID != (short)TroposEispraxhsEsodonEnum.Metritois);
         __builder2.AddComponentParameter(127, "Id", Model.TrapezikosLogariasmosID);
         __builder2.AddComponentParameter(128, "IdChanged", EventCallback.Factory.Create<int?>(this, value => { Model.TrapezikosLogariasmosID = value; }));
         __builder2.CloseComponent();

@@ -1,3 +1,4 @@
+using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
 using FenraRo.Finance.FrontEnd.Shared.Abstract;
 using FenraRo.Finance.FrontEnd.Shared.Layouts;
 using Microsoft.AspNetCore.Components;
@@ -36,15 +37,15 @@ public class TroposEispraksisEsodwn : AbstractDetectionStrategyComponent
 
         // Each branch uses its own sequence number, so a change of method is diffed as a different
         // frame.
-        if (TroposEispraksisId == 1)
+        if (TroposEispraksisId == (short)TroposEispraxhsEsodonEnum.Metritois)
         {
             builder.AddMarkupContent(4, "<i title=\"Μετρητά\" class=\"fa-solid fa-coins text-primary fa-fw\"></i>");
         }
-        else if (TroposEispraksisId == 2)
+        else if (TroposEispraksisId == (short)TroposEispraxhsEsodonEnum.Axiografo)
         {
             builder.AddMarkupContent(5, "<i title=\"Αξιόγραφο\" class=\"fa-solid fa-id-card text-primary fa-fw\"></i>");
         }
-        else if (TroposEispraksisId == 3)
+        else if (TroposEispraksisId == (short)TroposEispraxhsEsodonEnum.PistosiTrapLogariasmou)
         {
             builder.AddMarkupContent(6, "<i title=\"Πίστωση Τραπεζικού Λογαριασμού\" class=\"fas fa-regular fa-credit-card text-primary fa-fw\"></i>");
         }
