@@ -495,7 +495,7 @@ public class GrammateioDetail : ComponentBase
         }
         switch (sectionId)
         {
-            case 1:
+            case (int)EidosEispraksisGrammatiou.Apodeixh:
                 this.IsAddXreoseisApodeixeonModalOpen = true;
                 break;
             case (int)EidosEispraksisGrammatiou.ParastatikoEsodou:
