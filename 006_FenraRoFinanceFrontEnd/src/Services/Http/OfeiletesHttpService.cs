@@ -255,19 +255,19 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
             {
                 // Delete and merge are enabled only while at least one row is selected. The other
                 // two entries are always disabled, whatever the selection.
-                SectionId = 0, Title = "Διαγραφή Επιλεγμένων", IsDisabled = !anyItemSelected
+                SectionId = (int)OfeiletesLeitourgiesMenuEnum.Diagrafi, Title = "Διαγραφή Επιλεγμένων", IsDisabled = !anyItemSelected
             },
             new MenuItem
             {
-                SectionId = 1, Title = "Συγχώνευση Επιλεγμένων", IsDisabled = !anyItemSelected                
+                SectionId = (int)OfeiletesLeitourgiesMenuEnum.Sinxoneusi, Title = "Συγχώνευση Επιλεγμένων", IsDisabled = !anyItemSelected                
             },
             new MenuItem
             {
-                SectionId = 3, Title = "Μαζική Άρση Επιλεγμένων", IsDisabled = true
+                SectionId = (int)OfeiletesLeitourgiesMenuEnum.Arsi, Title = "Μαζική Άρση Επιλεγμένων", IsDisabled = true
             },
             new MenuItem
             {
-                SectionId = 2, Title = "Κ.Ε.Π.Υ.Ο.", IsDisabled = true
+                SectionId = (int)OfeiletesLeitourgiesMenuEnum.Kepyo, Title = "Κ.Ε.Π.Υ.Ο.", IsDisabled = true
             }
         };
     }

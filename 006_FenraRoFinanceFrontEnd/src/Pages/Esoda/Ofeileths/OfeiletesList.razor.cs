@@ -40,21 +40,21 @@ public class OfeiletesList : BaseEntityComponentList<OfeilethsDto>
             {
                 // Section ids 0, 2 and 3 only report that the action is unavailable. Only 1 opens
                 // the merge window.
-                case 0:
+                case (int)OfeiletesLeitourgiesMenuEnum.Diagrafi:
                 ToasterSrv.Info("Η λειτουργία δεν είναι διαθέσιμη στην παρούσα έκδοση");
                 break;
 
                 // Συγχώνευση οφειλετών
-                case 1:
+                case (int)OfeiletesLeitourgiesMenuEnum.Sinxoneusi:
                     // Only the flag is set here. Visibility also depends on having a selection.
                     IsMergeModalOpen = true;
                     break;
 
-                case 3:
+                case (int)OfeiletesLeitourgiesMenuEnum.Arsi:
                     ToasterSrv.Info("Η λειτουργία δεν είναι διαθέσιμη στην παρούσα έκδοση");
                     break;
 
-                case 2:
+                case (int)OfeiletesLeitourgiesMenuEnum.Kepyo:
                     ToasterSrv.Info("Η λειτουργία δεν είναι διαθέσιμη στην παρούσα έκδοση");
                     break;
             }
