@@ -189,9 +189,9 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Every entry is disabled, so these actions show in the menu but cannot be chosen.
 			var fileOptions = new List<MenuItem>
 			{
-				new MenuItem{ SectionId = 1, Title = "Ανάγνωση Barcode", IsDisabled = true },
-				new MenuItem{ SectionId = 2, Title = "Ανάγνωση από αρχείο", IsDisabled = true },
-				new MenuItem{ SectionId = 3, Title = "Ρέστα", IsDisabled = true },
+				new MenuItem{ SectionId = (int)ApodeixeisEsodonLeitourgiesMenuEnum.AnagonisiBarcode, Title = "Ανάγνωση Barcode", IsDisabled = true },
+				new MenuItem{ SectionId = (int)ApodeixeisEsodonLeitourgiesMenuEnum.AnagonisiFromFile, Title = "Ανάγνωση από αρχείο", IsDisabled = true },
+				new MenuItem{ SectionId = (int)ApodeixeisEsodonLeitourgiesMenuEnum.Resta, Title = "Ρέστα", IsDisabled = true },
 			};
 			return fileOptions;
 		}

@@ -60,15 +60,15 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis
             {
                 switch (item.SectionId)
                 {
-                    case 1:
+                    case (int)ApodeixeisEsodonLeitourgiesMenuEnum.AnagonisiBarcode:
                         ToasterSrv.Warning("Η λειτουργία δεν είναι υλοποιημένη ακόμα");
                         break;
 
-                    case 2:
+                    case (int)ApodeixeisEsodonLeitourgiesMenuEnum.AnagonisiFromFile:
                         ToasterSrv.Warning("Η λειτουργία δεν είναι υλοποιημένη ακόμα");
                         break;
 
-                    case 3:
+                    case (int)ApodeixeisEsodonLeitourgiesMenuEnum.Resta:
                         ToasterSrv.Warning("Η λειτουργία δεν είναι υλοποιημένη ακόμα");
                         break;
 
