@@ -276,11 +276,11 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
             // and 5 need a stored debtor, so they are disabled in Add state.
             EktyposeisMenu = new List<MenuItem>
             {
-                new() {SectionId= 1, Title="Ατομική ειδοποίηση (Όλες οι χρεώσεις)"},
-                new() {SectionId= 3, Title="Ατομική ειδοποίηση (Βεβαιωμένες)" },
-                new() {SectionId= 2, Title=" Ατομική ειδοποίηση (Μη Βεβαιωμένες)" },
-                new() {SectionId= 4, Title="Τρέχουσες Χρεώσεις", IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add },
-                new() {SectionId= 5, Title="Κινήσεις Οφειλέτη", IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add },
+                new() {SectionId= (int)EktyposeisOfeilethEnum.AtomikiEidopoiisiOles, Title="Ατομική ειδοποίηση (Όλες οι χρεώσεις)"},
+                new() {SectionId= (int)EktyposeisOfeilethEnum.AtomikiEidopoiisiBebaiomenes, Title="Ατομική ειδοποίηση (Βεβαιωμένες)" },
+                new() {SectionId= (int)EktyposeisOfeilethEnum.AtomikiEidopoiisiMhBebaiomenes, Title=" Ατομική ειδοποίηση (Μη Βεβαιωμένες)" },
+                new() {SectionId= (int)EktyposeisOfeilethEnum.TrexousesXreoseis, Title="Τρέχουσες Χρεώσεις", IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add },
+                new() {SectionId= (int)EktyposeisOfeilethEnum.KiniseisOfeileth, Title="Κινήσεις Οφειλέτη", IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add },
             };
         }
 
@@ -291,10 +291,10 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
             // a deactivation reason.
             EnergeiesMenu = new List<MenuItem>
             {
-                new() { SectionId= 2, Title="Διαγραφή" , IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add},
-                new() { SectionId= 3, Title="Απενεργοποίηση" , IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add || Model.AitiologiaApenergopoihshsId.HasValue},
-                new() { SectionId= 1, Title="Επαν/σμός χρεώσεων online συναλλαγών" , IsDisabled=true},
-                new() { SectionId= 0, Title="Κινήσεις Οφειλέτη" , IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add},
+                new() { SectionId= (int)EnergeiesOfeilethEnum.Diagrafi, Title="Διαγραφή" , IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add},
+                new() { SectionId= (int)EnergeiesOfeilethEnum.Apenergopoiisi, Title="Απενεργοποίηση" , IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add || Model.AitiologiaApenergopoihshsId.HasValue},
+                new() { SectionId= (int)EnergeiesOfeilethEnum.EpanoypologismosOnlineSynalagon, Title="Επαν/σμός χρεώσεων online συναλλαγών" , IsDisabled=true},
+                new() { SectionId= (int)EnergeiesOfeilethEnum.KiniseisOfeileth, Title="Κινήσεις Οφειλέτη" , IsDisabled=GetFormState() == OfeilethsFormStateEnum.Add},
             };
         }
 
@@ -349,19 +349,19 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
             {
                 switch (item.SectionId)
                 {
-                    case 0:
+                    case (int)EnergeiesOfeilethEnum.KiniseisOfeileth:
                         OnKiniseisOfeilethCliked();
                         break;
 
-                    case 1:
+                    case (int)EnergeiesOfeilethEnum.EpanoypologismosOnlineSynalagon:
                         OnYpologismosOnlineXreoseonClicked();
                         break;
 
-                    case 2:
+                    case (int)EnergeiesOfeilethEnum.Diagrafi:
                         OnDelete();
                         break;
 
-                    case 3:
+                    case (int)EnergeiesOfeilethEnum.Apenergopoiisi:
                         OnApenergopoiisi();
                         break;
 
@@ -383,23 +383,23 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
             {
                 switch (item.SectionId)
                 {
-                    case 1:
+                    case (int)EktyposeisOfeilethEnum.AtomikiEidopoiisiOles:
                         OnAtomikiEidopoiisiClicked(bebaiomenes: true, mhBebaiomenes: true);
                         break;
 
-                    case 3:
+                    case (int)EktyposeisOfeilethEnum.AtomikiEidopoiisiBebaiomenes:
                         OnAtomikiEidopoiisiClicked(bebaiomenes: true, mhBebaiomenes: false);
                         break;
 
-                    case 2:
+                    case (int)EktyposeisOfeilethEnum.AtomikiEidopoiisiMhBebaiomenes:
                         OnAtomikiEidopoiisiClicked(bebaiomenes: false, mhBebaiomenes: true);
                         break;
 
-                    case 4:
+                    case (int)EktyposeisOfeilethEnum.TrexousesXreoseis:
                         OnTrexousesXreoseisClicked();
                         break;
 
-                    case 5:
+                    case (int)EktyposeisOfeilethEnum.KiniseisOfeileth:
                         // This prints the debtor's transactions through a filter on this debtor's
                         // Id. Because EktyposiHasFilters is true, PrintPreview receives no
                         // EntityId.
@@ -415,7 +415,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
                         StateHasChanged();
                         break;
 
-                    case 0:
+                    case (int)EktyposeisOfeilethEnum.AtomikiEidopoiisi:
                         item.IsOpen = !item.IsOpen;
                         isLastItem = false;
                         break;
