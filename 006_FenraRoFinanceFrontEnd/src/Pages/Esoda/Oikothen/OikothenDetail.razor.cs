@@ -242,14 +242,14 @@ public partial class OikothenDetail : ComponentBase
                 {
                     new()
                     {
-                        SectionId = 0,
+                        SectionId = (int)EnergeiesOikothenEnum.TyposKataxorisisMixanografimeno,
                         ParentId = 1,
                         Title = "Μηχανογραφημένη",
                         IsDisabled = true,
                     },
                     new()
                     {
-                        SectionId = 1,
+                        SectionId = (int)EnergeiesOikothenEnum.TyposKataxorisisXeirografo,
                         ParentId = 1,
                         Title = "Χειρόγραφη",
                         IsDisabled = true,
@@ -258,31 +258,31 @@ public partial class OikothenDetail : ComponentBase
             },
             new()
             {
-                SectionId = 2,
+                SectionId = (int)EnergeiesOikothenEnum.EkdosiApodeixis,
                 Title = Model.ApodeixhId.HasValue ? "Εμφάνιση Απόδειξης" : "Έκδοση Απόδειξης",
                 IsDisabled = !(Model.EinaiEgkyro == true && Model.IsAkyrotiko != true && Model.Id != 0)
             },
             new()
             {
-                SectionId = 4,
+                SectionId = (int)EnergeiesOikothenEnum.ProshtikiXreoseonApoMiVevaiomenoKatalogo,
                 Title = "Προσθήκη Μη Βεβ/νων Χρεώσεων ΧΚ",
                 IsDisabled = Model.ApodeixhId.HasValue || Model.IsAkyrotiko == true || Model.EinaiEgkyro != true
             },
             new()
             {
-                SectionId = 5,
+                SectionId = (int)EnergeiesOikothenEnum.AkyrosiApli,
                 Title = "Ακύρωση Απλή",
                 IsDisabled = !(Model.EinaiEgkyro == true && !Model.ApodeixhId.HasValue && Model.Id != 0)
             },
             new()
             {
-                SectionId = 6,
+                SectionId = (int)EnergeiesOikothenEnum.AkyrosiMeAkyrotiko,
                 Title = "Ακύρωση Με Ακυρωτικό",
                 IsDisabled = !(Model.EinaiEgkyro == true && !Model.ApodeixhId.HasValue && Model.Id != 0)
             },
             new()
             {
-                SectionId = 7,
+                SectionId = (int)EnergeiesOikothenEnum.Diagrafi,
                 Title = "Διαγραφή",
                 IsDisabled = Model.EinaiEgkyro != true || Model.ApodeixhId.HasValue
             }
@@ -295,22 +295,22 @@ public partial class OikothenDetail : ComponentBase
         // 3.
         switch (item.SectionId)
         {
-            case 5:
+            case (int)EnergeiesOikothenEnum.AkyrosiApli:
                 await OnAkyrosiClicked();
                 break;
-            case 6:
+            case (int)EnergeiesOikothenEnum.AkyrosiMeAkyrotiko:
                 await OnAkyrosiMeAkyrotikoClicked();
                 break;
-            case 7:
+            case (int)EnergeiesOikothenEnum.Diagrafi:
                 await OnDiagrafiClicked();
                 break;
-            case 2:
+            case (int)EnergeiesOikothenEnum.EkdosiApodeixis:
                 await OnEkdosiApodeixhsClicked();
                 break;
-            case 3:
+            case (int)EnergeiesOikothenEnum.ProsthikiKratiseon:
                 await OnProsthikiKratiseonClicked();
                 break;
-            case 4:
+            case (int)EnergeiesOikothenEnum.ProshtikiXreoseonApoMiVevaiomenoKatalogo:
                 IsAddXreoseisKatalogosModalOpen = true;
                 StateHasChanged();
                 break;
