@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FenraRo.Core.Models;
 using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.ApodeixeisEsodon;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Subset;
@@ -207,9 +208,9 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// depends on a row being selected.
 			var menu = new List<MenuItem>
 			{
-				new MenuItem { SectionId = 19, Title = "Επιλεγμένη Απόδειξη", IsDisabled = !anyItemSelected },
-				new MenuItem { SectionId = 202, Title = "Λίστα" },
-				new MenuItem { SectionId = 249, Title = "Λίστα αναλυτικά" },
+				new MenuItem { SectionId = (int)TiposEggrafou.Esoda_ApodeixhEsodon, Title = "Επιλεγμένη Απόδειξη", IsDisabled = !anyItemSelected },
+				new MenuItem { SectionId = (int)TiposEggrafou.Esoda_KatastasiApodixeon, Title = "Λίστα" },
+				new MenuItem { SectionId = (int)TiposEggrafou.Esoda_KatastasiApodixeonAnalytika, Title = "Λίστα αναλυτικά" },
 			};
 			return menu;
 		}

@@ -1,4 +1,5 @@
 using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.Grammatia;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using Microsoft.AspNetCore.Components;
@@ -93,17 +94,17 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
             {
                 new MenuItem()
                 {
-                    SectionId = 222,
+                    SectionId = (int)TiposEggrafou.Esoda_Grammatio_AnazitisiGrammatiou,
                     Title="Αποτελέσατα αναζήτησης"
                 },
                 new MenuItem()
                 {
-                     SectionId = 223,
+                     SectionId = (int)TiposEggrafou.Esoda_Grammatio_EisprakseisPeriodou,
                     Title="Εισπράξεις περιόδου"
                 },
                 new MenuItem()
                 {
-                      SectionId = 12,
+                      SectionId = (int)TiposEggrafou.Esoda_GrammatioEispraxhs,
                     Title="Εκτύπωση γραμματίου"
                 }
             };

@@ -1,4 +1,5 @@
 using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.KleisimoTameiou;
 using FenraRo.Finance.Core.Abstractions.Subset;
@@ -61,22 +62,22 @@ public class KleisimoTameiouHttpService(CrudHttpClient crudHttpClient, IToaster 
             new MenuItem
             {
                 Title = "Εκτύπωση Γραμματίου",
-                SectionId = 12,
+                SectionId = (int)TiposEggrafou.Esoda_GrammatioEispraxhs,
             },
             new MenuItem
             {
                 Title = "Εκτύπωση Τριπλοτύπου",
-                SectionId = 17,
+                SectionId = (int)TiposEggrafou.Esoda_Triplotipo,
             },
             new MenuItem
             {
                 Title = "Λίστα αποδείξεων",
-                SectionId = 202
+                SectionId = (int)TiposEggrafou.Esoda_KatastasiApodixeon
             },
              new MenuItem
             {
                 Title = "Λίστα αποδείξεων αναλυτική",
-                SectionId = 249
+                SectionId = (int)TiposEggrafou.Esoda_KatastasiApodixeonAnalytika
             }
         };
         return ret;

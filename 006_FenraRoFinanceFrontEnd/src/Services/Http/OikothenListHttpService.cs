@@ -1,4 +1,5 @@
 using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.Oikothen;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using System.Net.Http.Json;
@@ -72,8 +73,8 @@ public class OikothenListHttpService : IHttpListService<OikothenListDto>
     {
         return new List<MenuItem>
         {
-            new MenuItem{ SectionId = 201, Title = "Επιλεγμένο οίκοθεν", IsDisabled = false},
-            new MenuItem{ SectionId = 209, Title = "Λίστα Οίκοθεν", IsDisabled = false},
+            new MenuItem{ SectionId = (int)TiposEggrafou.Oikothen, Title = "Επιλεγμένο οίκοθεν", IsDisabled = false},
+            new MenuItem{ SectionId = (int)TiposEggrafou.OikothenList, Title = "Λίστα Οίκοθεν", IsDisabled = false},
         };
     }
 }

@@ -4,6 +4,7 @@ using FenraRo.Finance.Core.Abstractions.Triplotipa;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using System.Net.Http.Json;
 using FenraRo.Finance.Core.Abstractions;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Core.Models;
 using MyData.Core.AadeModels;
 
@@ -60,9 +61,9 @@ public class ParastatikaEsodwnHttpService : BaseHttpSeviceWithReports, IHttpList
     {
         return new List<MenuItem>
         {
-            new MenuItem{ SectionId = 231, Title = "Επιλεγμένο παραστατικό", IsDisabled = !anyItemSelected},
-            new MenuItem{ SectionId = 244, Title = "Λίστα"},
-            new MenuItem{ SectionId = 245, Title = "Λίστα με υπόλοιπα"}
+            new MenuItem{ SectionId = (int)TiposEggrafou.Esoda_Parastatiko, Title = "Επιλεγμένο παραστατικό", IsDisabled = !anyItemSelected},
+            new MenuItem{ SectionId = (int)TiposEggrafou.Esoda_ParastatikaList, Title = "Λίστα"},
+            new MenuItem{ SectionId = (int)TiposEggrafou.Esoda_ParastatikaMeYpoloipoList, Title = "Λίστα με υπόλοιπα"}
         };
     }
 
