@@ -1,6 +1,7 @@
 using FenraRo.Finance.Core.Abstractions.Generic;
 using FenraRo.Finance.Core.Abstractions.Generic.Dtos;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.Core.Abstractions.Subset;
 using FenraRo.Finance.FrontEnd.ViewModels;
 using Microsoft.AspNetCore.Components;
@@ -283,11 +284,11 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
         {
            new MenuItem
            {
-               SectionId=211, Title="Κινήσεις επιλεγμένων", IsDisabled=true
+               SectionId=(int)TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi, Title="Κινήσεις επιλεγμένων", IsDisabled=true
            },
            new MenuItem
            {
-               SectionId=204, Title="Ατομική ειδοποίηση επιλεγμένων", IsDisabled=true
+               SectionId=(int)TiposEggrafou.AtokimikiEidopoiisiOfeileth, Title="Ατομική ειδοποίηση επιλεγμένων", IsDisabled=true
            }
         };
     }

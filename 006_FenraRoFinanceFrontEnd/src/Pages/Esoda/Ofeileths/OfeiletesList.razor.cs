@@ -1,5 +1,6 @@
 using FenraRo.Core.Models.Common;
 using FenraRo.Finance.Core.Abstractions.Ofeiletes;
+using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths.MergeOfeiletes;
 using FenraRo.Finance.FrontEnd.Services.Http;
 using FenraRo.Finance.FrontEnd.Shared.Controls;
@@ -70,11 +71,11 @@ public class OfeiletesList : BaseEntityComponentList<OfeilethsDto>
             {
                 // Print menu sections 204 and 211 are recognised but only show a notice. Other ids
                 // do nothing.
-                case 204:
+                case (int)TiposEggrafou.AtokimikiEidopoiisiOfeileth:
                 ToasterSrv.Info("Η λειτουργία δεν έχει υλοποιηθεί στην παρούσα έκδοση");
                 break;
 
-                case 211:
+                case (int)TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi:
                     ToasterSrv.Info("Η λειτουργία δεν έχει υλοποιηθεί στην παρούσα έκδοση");
                     break;
             }
