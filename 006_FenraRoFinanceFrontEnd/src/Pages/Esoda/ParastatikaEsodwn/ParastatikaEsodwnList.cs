@@ -97,8 +97,7 @@ public partial class ParastatikaEsodwnList
             {
                 // In a custom format string, "/" is replaced by the current culture's date
                 // separator, so the output is dd/MM/yyyy only where that separator is "/".
-                var x = (context as TriplotipoListDto).HmerominiaEkdosis.ToString("dd/MM/yyyy");
-                cell.AddContent(42, x);
+                cell.AddContent(42, (context as TriplotipoListDto).HmerominiaEkdosis.ToString("dd/MM/yyyy"));
             }));
             columns.CloseComponent();
 
