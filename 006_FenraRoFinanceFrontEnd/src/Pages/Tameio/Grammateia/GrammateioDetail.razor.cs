@@ -266,9 +266,9 @@ public class GrammateioDetail : ComponentBase
         }
         else
         {
-            var x = await GrammateiaHttpService.GetById(GrammatioId.Value);
-            this.Model = x;
-            this.OfeilethsModel = new OfeilethsBasicViewModel(x);
+            var grammatio = await GrammateiaHttpService.GetById(GrammatioId.Value);
+            this.Model = grammatio;
+            this.OfeilethsModel = new OfeilethsBasicViewModel(grammatio);
         }
 
         // The EditContext wraps whichever Model instance is current at this point. Replacing Model
