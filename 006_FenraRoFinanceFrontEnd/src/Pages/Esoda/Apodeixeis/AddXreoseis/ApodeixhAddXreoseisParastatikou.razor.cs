@@ -36,7 +36,7 @@ public class ApodeixhAddXreoseisParastatikou : AbstractDetectionStrategyComponen
     /// <summary>
     /// Holds the first non-empty load, before any filter was applied.
     /// </summary>
-    private ICollection<XreoseisGiaEispraxhParastatikouDto> DataKatalogou { get; set; } =
+    private ICollection<XreoseisGiaEispraxhParastatikouDto> DataParastatikou { get; set; } =
         new ObservableCollection<XreoseisGiaEispraxhParastatikouDto>();
 
     /// <summary>
@@ -473,11 +473,11 @@ public class ApodeixhAddXreoseisParastatikou : AbstractDetectionStrategyComponen
         SelectedChreoseis = Chreoseis.Where(x => SelectedChreoseis.Select(c => c.ID).Contains(x.ID)).ToList();
         PosoEispraxhs = SelectedChreoseis.Select(x => x.Ypoloipo).Sum();
 
-        // DataKatalogou is filled only on the first load that returns rows. Later filtered
+        // DataParastatikou is filled only on the first load that returns rows. Later filtered
         // searches do not overwrite it, so it keeps the unfiltered list.
-        if (DataKatalogou == null || !DataKatalogou.Any())
+        if (DataParastatikou == null || !DataParastatikou.Any())
         {
-            DataKatalogou = Chreoseis.ToList();
+            DataParastatikou = Chreoseis.ToList();
         }
 
         IsLoading = false;
