@@ -1260,7 +1260,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         builder.OpenElement(105, "div");
         builder.AddAttribute(106, "class", "card-body");
         builder.OpenComponent<OfeilethsBasicWrite>(107);
-        builder.AddAttribute(108, "OfeilethsId", (long?) Model.OfeilethsId);
+        builder.AddAttribute(108, "OfeilethsId", Model.OfeilethsId);
         builder.AddAttribute(109, "OfeilethsIdChanged", EventCallback.Factory.Create<long?>(this, oId =>
         {
             Model.OfeilethsId = oId ?? 0;
@@ -1608,7 +1608,7 @@ public class ApodeixeisEsodonDetail : ComponentBase
         builder.OpenComponent<ApodeixhAddXreoseisParastatikou>(0);
         builder.AddAttribute(1, "ExistingTriplotipa",
             (ICollection<XreoseisGiaEispraxhParastatikouDto>) _insertedXreoseisGiaEispraxhParastatikou);
-        builder.AddAttribute(2, "OfeilethsId", (long?) Model.OfeilethsId);
+        builder.AddAttribute(2, "OfeilethsId", Model.OfeilethsId);
         builder.AddAttribute(3, "OnProsthikiEggrafonParastatikou",
             EventCallback.Factory.Create<IList<XreoseisGiaEispraxhParastatikouDto>>(this, OnProsthikiXreoseonParastikou));
         builder.AddAttribute(4, "CloseModal",
