@@ -35,7 +35,7 @@ public class Home : ComponentBase
         // The header parameter is two spaces, so the page gets the header component without a
         // visible title.
         __builder.OpenComponent<PageHeader>(0);
-        __builder.AddComponentParameter(1, "Header", (object)"  ");
+        __builder.AddComponentParameter(1, "Header", "  ");
         __builder.CloseComponent();
         __builder.AddMarkupContent(2, "\r\n\r\n");
         __builder.AddMarkupContent(3, "<div class=\"card\"><div class=\"card-body\"><h2>Οικονομική Διαχείριση</h2>\r\n\r\n        <p>\r\n            Καλώς ορίσατε στην Οικονομική Διαχείρηση Δήμων και ΟΤΑ, ένα καινοτόμο ολοκληρωμένο σύστημα υποστήριξης για την οικονομική διαχείριση δήμων.\r\n            Η δυναμική μας βασίζεται σε μια περιεκτική πρόταση προϊόντων και υπηρεσιών, από την πρόταση έως την υλοποίηση και υποστήριξη.\r\n            Επιδιώκουμε την άριστη εξυπηρέτηση του πελάτη, τη διαρκή ενημέρωση για τις εξελίξεις, την εισαγωγή καινοτομιών και την υποστήριξη σε κάθε στάδιο της διαδικασίας.\r\n            Η αξιοπιστία και η εμπιστοσύνη που διακρίνουν τις υπηρεσίες μας αποτελούν το θεμέλιο των σχέσεών μας με τους πελάτες.\r\n        </p>\r\n\r\n        <p>\r\n            Καλωσορίστε σε ένα περιβάλλον εξειδικευμένων λύσεων και υπηρεσιών, όπου ο στόχος μας είναι η υψηλή απόδοση και η απόλυτη ικανοποίησή σας.\r\n        </p></div></div>");

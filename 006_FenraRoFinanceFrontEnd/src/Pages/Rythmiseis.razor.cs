@@ -348,7 +348,7 @@ public class Rythmiseis : ComponentBase
 
     private static decimal? ParseNumber(string value)
     {
-        return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : (decimal?)null;
+        return decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : null;
     }
 
     private void OnCheckBoxButtonClicked(ConfigurationOptionDto option)

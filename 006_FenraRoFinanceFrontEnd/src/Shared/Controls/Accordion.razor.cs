@@ -29,7 +29,7 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
             __builder.OpenElement(0, "div");
             // Without an Id the element id becomes the literal 0, so several Id-less panels on one
             // page share the same DOM id.
-            __builder.AddAttribute(1, "id", (this.Id.HasValue ? ("collapsable-" + this.Id) : (object)0));
+            __builder.AddAttribute(1, "id", (this.Id.HasValue ? ("collapsable-" + this.Id) : 0));
             __builder.AddAttribute(2, "class", "collapsable");
             __builder.OpenElement(3, "div");
             __builder.AddAttribute(4, "class", "title");
@@ -48,7 +48,7 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
             if (!this.Collapsed)
             {
                 __builder.OpenElement(9, "div");
-                __builder.AddAttribute(10, "id", (this.Id.HasValue ? ("collapsable-panel-" + this.Id) : (object)0));
+                __builder.AddAttribute(10, "id", (this.Id.HasValue ? ("collapsable-panel-" + this.Id) : 0));
                 __builder.AddAttribute(11, "class", "collapsable-panel");
                 __builder.AddContent(12, this.ChildContent);
                 __builder.CloseElement();

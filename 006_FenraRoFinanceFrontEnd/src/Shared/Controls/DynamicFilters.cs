@@ -73,7 +73,7 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                         __builder.AddComponentParameter(20, "ScrollMode", Telerik.Blazor.DropDownScrollMode.Virtual);
                         __builder.AddComponentParameter(21, "PageSize", 20);
                         __builder.AddComponentParameter(22, "ItemHeight", 30m);
-                        __builder.AddComponentParameter(23, "Value", (List<object>)filter.SelectedList);
+                        __builder.AddComponentParameter(23, "Value", filter.SelectedList);
                         __builder.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<List<object>>(this, __value => filter.SelectedList = __value));
                         __builder.AddComponentParameter(25, "ValueExpression", (System.Linq.Expressions.Expression<Func<List<object>>>)(() => (List<object>)filter.SelectedList));
                         __builder.AddComponentParameter(26, "ItemTemplate", (RenderFragment<KeyValuePair<object, string>>)((entry) => (__builder2) => {
@@ -318,13 +318,13 @@ public class DynamicFilters : AbstractDetectionStrategyComponent
                     case "long":
                         // Text that does not parse or is out of range, for example "40000" for a
                         // short, leaves no value.
-                        filter.Value = long.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var longValue) ? (object)longValue : null;
+                        filter.Value = long.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var longValue) ? longValue : null;
                         break;
                     case "short":
-                        filter.Value = short.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var shortValue) ? (object)shortValue : null;
+                        filter.Value = short.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var shortValue) ? shortValue : null;
                         break;
                     case "int":
-                        filter.Value = int.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var intValue) ? (object)intValue : null;
+                        filter.Value = int.TryParse(args.Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var intValue) ? intValue : null;
                         break;
                     case "float":
                         filter.Value = Convert.ToSingle(args.Value, CultureInfo.InvariantCulture);

@@ -31,16 +31,16 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
                 __builder.OpenComponent<TelerikLoaderContainer>(0);
                 // The size is fixed at "md" here, so the LoaderSize parameter has no effect on
                 // what is rendered.
-                __builder.AddComponentParameter(1, "Size", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck("md"));
-                __builder.AddComponentParameter(2, "ThemeColor", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck("primary"));
-                __builder.AddComponentParameter(3, "OverlayThemeColor", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(OverlayColor));
-                __builder.AddComponentParameter(4, "Visible", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(IsLoading));
-                __builder.AddComponentParameter(5, "Class", (object)"eg-loader");
-                __builder.AddComponentParameter(6, "LoaderPosition", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(global::Telerik.Blazor.Components.LoaderPosition.Top));
+                __builder.AddComponentParameter(1, "Size", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck("md"));
+                __builder.AddComponentParameter(2, "ThemeColor", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck("primary"));
+                __builder.AddComponentParameter(3, "OverlayThemeColor", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(OverlayColor));
+                __builder.AddComponentParameter(4, "Visible", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(IsLoading));
+                __builder.AddComponentParameter(5, "Class", "eg-loader");
+                __builder.AddComponentParameter(6, "LoaderPosition", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(global::Telerik.Blazor.Components.LoaderPosition.Top));
                 // An empty or whitespace-only LoadingMessage falls back to the default Greek
                 // loading text, so the loader always shows some text.
-                __builder.AddComponentParameter(7, "Text", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck((string.IsNullOrWhiteSpace(LoadingMessage) ? "Φόρτωση δεδομένων..." : LoadingMessage)));
-                __builder.AddComponentParameter(8, "LoaderType", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(global::Telerik.Blazor.Components.LoaderType.Pulsing));
+                __builder.AddComponentParameter(7, "Text", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck((string.IsNullOrWhiteSpace(LoadingMessage) ? "Φόρτωση δεδομένων..." : LoadingMessage)));
+                __builder.AddComponentParameter(8, "LoaderType", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(global::Telerik.Blazor.Components.LoaderType.Pulsing));
                 // The custom template replaces Telerik's built-in indicator with the four-div
                 // "lds-ellipsis" markup, so the LoaderType and colour settings only matter where
                 // Telerik still applies them.

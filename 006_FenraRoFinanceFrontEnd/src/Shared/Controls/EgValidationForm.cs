@@ -70,7 +70,7 @@ namespace FenraRo.Finance.FrontEnd.Shared.Controls
             __builder.OpenComponent<Microsoft.AspNetCore.Components.Forms.EditForm>(0);
             // The inner EditForm shares this form's EditContext, so notifications reach the same
             // fields.
-            __builder.AddComponentParameter(1, "EditContext", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.Forms.EditContext>(EditContext));
+            __builder.AddComponentParameter(1, "EditContext", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.Forms.EditContext>(EditContext));
             __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<Microsoft.AspNetCore.Components.Forms.EditContext>)((context) => (__builder2) => {
                 __builder2.AddContent(3, FormContent);
                 // The list is rendered only when there are errors.

@@ -815,11 +815,11 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
             builder.AddMarkupContent(7, "\r\n\r\n");
 
             builder.OpenComponent<EgDetailActionBar>(8);
-            builder.AddComponentParameter(9, "EnergeiesMenu", (ICollection<MenuItem>)EnergeiesMenu);
+            builder.AddComponentParameter(9, "EnergeiesMenu", EnergeiesMenu);
             builder.AddComponentParameter(10, "OnEnergeiesMenuItemClicked", new Func<MenuItem, Task>(OnEnergeiesMenuItemClicked));
-            builder.AddComponentParameter(11, "EktyposeisMenu", (ICollection<MenuItem>)EktyposeisMenu);
+            builder.AddComponentParameter(11, "EktyposeisMenu", EktyposeisMenu);
             builder.AddComponentParameter(12, "OnEktyposeisMenuItemClicked", new Func<MenuItem, Task>(OnEktyposeisMenuItemClicked));
-            builder.AddComponentParameter(13, "TabsMenu", (ICollection<MenuItem>)TabsMenu);
+            builder.AddComponentParameter(13, "TabsMenu", TabsMenu);
             builder.AddComponentParameter(14, "OnTabsMenuItemClicked", new Func<MenuItem, Task>(OnTabsMenuItemClicked));
             builder.CloseComponent();
             builder.AddMarkupContent(15, "\r\n\r\n");
@@ -1147,8 +1147,8 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Ofeileths
                 builder.OpenComponent<PrintPreview>(162);
                 // A boxed Model.Id is passed so the conditional expression has a common type with
                 // null.
-                builder.AddComponentParameter(163, "EntityId", EktyposiHasFilters ? null : (object)Model.Id);
-                builder.AddComponentParameter(164, "PrintHttpService", (BaseHttpSeviceWithReports)OfeiletesHttpSrv);
+                builder.AddComponentParameter(163, "EntityId", EktyposiHasFilters ? null : Model.Id);
+                builder.AddComponentParameter(164, "PrintHttpService", OfeiletesHttpSrv);
                 builder.AddComponentParameter(165, "TyposEggrafouId", TiposEggrafou);
                 builder.AddComponentParameter(166, "InitialFilters", InitialPrintFilters);
                 builder.AddComponentParameter(167, "HasFilters", EktyposiHasFilters);

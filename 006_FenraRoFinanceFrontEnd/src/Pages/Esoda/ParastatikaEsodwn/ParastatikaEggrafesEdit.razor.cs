@@ -283,7 +283,7 @@ public class ParastatikoEggrafesEdit : ComponentBase
         builder.AddAttribute(18, "ValueExpression", (Expression<Func<int?>>)(() => SelectedItem.ProionId));
         builder.AddAttribute(19, "ClearButton", true);
         builder.AddAttribute(20, "Class", "w-100");
-        builder.AddAttribute(21, "Data", (IEnumerable<ProionDto>)Proionta);
+        builder.AddAttribute(21, "Data", Proionta);
         builder.AddAttribute(22, "TextField", "KodikosPerigrafiCombined");
         builder.AddAttribute(23, "ValueField", "Id");
         builder.AddAttribute(24, "Filterable", true);

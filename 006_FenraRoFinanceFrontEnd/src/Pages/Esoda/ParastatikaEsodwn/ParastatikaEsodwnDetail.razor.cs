@@ -714,7 +714,7 @@ public class ParastatikaEsodwnDetail : ComponentBase
             builder.AddAttribute(368, "HasFilters", false);
             // The cast to object selects the object overload of AddAttribute. An unsaved document
             // passes 0.
-            builder.AddAttribute(369, "EntityId", (object)Model.Id);
+            builder.AddAttribute(369, "EntityId", Model.Id);
             builder.AddAttribute(370, "PrintHttpService", ParastatikaEsodwnHttpService);
             builder.AddAttribute(371, "TyposEggrafouId", TyposEgrafouId);
             builder.AddAttribute(372, "ClosePrint", EventCallback.Factory.Create<bool>(this, () =>

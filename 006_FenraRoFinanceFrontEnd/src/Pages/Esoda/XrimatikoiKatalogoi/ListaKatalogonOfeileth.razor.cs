@@ -55,7 +55,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi
         {
             builder.OpenComponent<TelerikLoaderContainer>(0);
             builder.AddComponentParameter(1, "Visible", IsLoading);
-            builder.AddComponentParameter(2, "Text", (string)null);
+            builder.AddComponentParameter(2, "Text", null);
             builder.AddComponentParameter(3, "Class", "initial-data-loader");
             builder.AddComponentParameter(4, "OverlayThemeColor", "dark");
             builder.AddComponentParameter(5, "Template", (RenderFragment)(loaderBuilder =>

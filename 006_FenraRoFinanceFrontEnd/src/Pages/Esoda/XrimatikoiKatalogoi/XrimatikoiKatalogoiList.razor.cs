@@ -46,7 +46,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.XrimatikoiKatalogoi
             builder.AddComponentParameter(5, "ViewId", "XrimatikoiKatalogoiList");
             // The cast selects the IHttpListService view of the injected service, which is the
             // parameter type the list viewer expects.
-            builder.AddComponentParameter(6, "HttpService", (IHttpListService<XrimatikosKatalogosListDto>)XrimatikiKatalogoiHttpSrv);
+            builder.AddComponentParameter(6, "HttpService", XrimatikiKatalogoiHttpSrv);
             builder.AddComponentParameter(7, "PreDefinedFilterCriteria", PreDefinedFilterCriteria);
             // The page's SnowAddButton value is forwarded under the viewer's ShowAddButton name;
             // the two spellings must stay mapped this way.

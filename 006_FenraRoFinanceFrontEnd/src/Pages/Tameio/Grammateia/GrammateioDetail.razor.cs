@@ -597,12 +597,12 @@ public class GrammateioDetail : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\r\n\r\n\r\n");
         __builder.OpenComponent<EgDetailActionBar>(5);
-        __builder.AddComponentParameter(6, "EnergeiesMenu", (ICollection<MenuItem>)EnergeiesMenu);
+        __builder.AddComponentParameter(6, "EnergeiesMenu", EnergeiesMenu);
         __builder.AddComponentParameter(7, "OnEnergeiesMenuItemClicked", new Func<MenuItem, Task>(OnEnergeiesMenuItemClicked));
         __builder.AddAttribute(8, "LeftAdditionalFragments", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<EgEntityStatePreview>(9);
-            __builder2.AddComponentParameter(10, "Items", (ICollection<EntityStatePreviewItem>)GetEntityStates());
+            __builder2.AddComponentParameter(10, "Items", GetEntityStates());
             __builder2.CloseComponent();
         }));
         __builder.AddAttribute(11, "RightAdditionalFragments", (RenderFragment)(__builder2 =>
@@ -617,7 +617,7 @@ public class GrammateioDetail : ComponentBase
             __builder2.OpenElement(18, "button");
             __builder2.AddAttribute(19, "title", "Αποθήκευση");
             __builder2.AddAttribute(20, "class", "btn btn-outline-primary btn-sm waves-effect");
-            __builder2.AddAttribute(21, "onclick", (Func<Task>)(() => OnSubmit()));
+            __builder2.AddAttribute(21, "onclick", () => OnSubmit());
             __builder2.AddMarkupContent(22, "<i class=\"fa-solid fa-floppy-disk mx-1\"></i> Αποθήκευση\r\n        ");
             __builder2.CloseElement();
         }));
@@ -695,7 +695,7 @@ public class GrammateioDetail : ComponentBase
             __builder.AddComponentParameter(224, "Resizable", true);
             // The grid is bound to the same list instance as Model.Eggrafes. Code that adds to or
             // clears that list in place must call Rebind for the grid to show the change.
-            __builder.AddComponentParameter(225, "Data", (IEnumerable<GrammatioEggrafiDto>)Model.Eggrafes);
+            __builder.AddComponentParameter(225, "Data", Model.Eggrafes);
             __builder.AddAttribute(226, "GridColumns", (RenderFragment)(__builder2 =>
             {
                 __builder2.OpenComponent<GridColumn>(227);
@@ -803,7 +803,7 @@ public class GrammateioDetail : ComponentBase
             __builder2.OpenComponent<ApodeixhAddXreoseisParastatikou>(288);
             // Charges already on the slip are passed so the picker knows which ones were added
             // before.
-            __builder2.AddComponentParameter(289, "ExistingTriplotipa", (ICollection<XreoseisGiaEispraxhParastatikouDto>)_insertedXreoseisGiaEispraxhParastatikou);
+            __builder2.AddComponentParameter(289, "ExistingTriplotipa", _insertedXreoseisGiaEispraxhParastatikou);
             __builder2.AddComponentParameter(290, "OfeilethsId", Model.OfeilethsID);
             __builder2.AddComponentParameter(291, "ForGrammatio", true);
             __builder2.AddComponentParameter(292, "OnProsthikiEggrafonParastatikou", EventCallback.Factory.Create<IList<XreoseisGiaEispraxhParastatikouDto>>(this, res => { OnProsthikiXreoseonParastikou(res); }));
@@ -854,8 +854,8 @@ public class GrammateioDetail : ComponentBase
         {
             __builder.OpenComponent<PrintPreview>(314);
             __builder.AddComponentParameter(315, "HasFilters", false);
-            __builder.AddComponentParameter(316, "EntityId", (object)Model?.Id);
-            __builder.AddComponentParameter(317, "PrintHttpService", (BaseHttpSeviceWithReports)GrammateiaHttpService);
+            __builder.AddComponentParameter(316, "EntityId", Model?.Id);
+            __builder.AddComponentParameter(317, "PrintHttpService", GrammateiaHttpService);
             __builder.AddComponentParameter(318, "TyposEggrafouId", TiposEggrafou.Esoda_GrammatioEispraxhs);
             __builder.AddComponentParameter(319, "ClosePrint", EventCallback.Factory.Create<bool>(this, () =>
             {

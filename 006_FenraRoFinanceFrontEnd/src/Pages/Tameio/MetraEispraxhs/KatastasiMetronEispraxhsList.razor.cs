@@ -50,7 +50,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.MetraEispraxhs
             builder.AddComponentParameter(4, "Title", "Μέτρα Είσπραξης");
             builder.AddComponentParameter(5, "GridId", "KatastasiMetronEispraxhsList");
             builder.AddComponentParameter(6, "ViewId", "KatastasiMetronEispraxhsList");
-            builder.AddComponentParameter(7, "HttpService", (IHttpListService<KatastasiMetronEispraxhsListDto>)KatastasiMetronEispraxhsHttpSrv);
+            builder.AddComponentParameter(7, "HttpService", KatastasiMetronEispraxhsHttpSrv);
             builder.AddComponentParameter(8, "GridSelectionMode", GridSelectionMode.None);
             // EgListViewer calls this to ask for the create dialog. The dialog's visibility comes
             // from IsCreateModalOpen below.
@@ -233,9 +233,9 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.MetraEispraxhs
                 // A finalized measure shows its live debtor count and a non-finalized one shows
                 // the snapshot count. The value is cast to decimal before rendering.
                 decimal plithos = c.IsOristikopoiimeno
-                    ? (decimal)c.PlithosOfeileton
-                    : (decimal)c.PlithosOfeiletonSnapShot;
-                t.AddContent(83, (object)plithos);
+                    ? c.PlithosOfeileton
+                    : c.PlithosOfeiletonSnapShot;
+                t.AddContent(83, plithos);
             }));
             b.CloseComponent();
             b.AddMarkupContent(84, "\r\n        ");

@@ -824,7 +824,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                 builder.AddAttribute(204, "OnCreate", EventCallback.Factory.Create<GridCommandEventArgs>(this, AddEggrafiHandler));
                 // The grid works directly on Model.Eggrafes. Adding, editing and deleting change
                 // the receipt in memory, and nothing reaches the server until Save.
-                builder.AddAttribute(205, "Data", (IEnumerable<TriplotipoEggrafiDto>)Model.Eggrafes);
+                builder.AddAttribute(205, "Data", Model.Eggrafes);
                 builder.AddAttribute(206, "GridSettings", (RenderFragment)(b2 =>
                 {
                     b2.OpenComponent<GridPopupEditSettings>(207);
@@ -881,7 +881,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             {
                 builder.OpenComponent<PrintPreview>(371);
                 builder.AddAttribute(372, "HasFilters", false);
-                builder.AddAttribute(373, "EntityId", (object)Model.Id);
+                builder.AddAttribute(373, "EntityId", Model.Id);
                 builder.AddAttribute(374, "PrintHttpService", TriplotipaHttpService);
                 builder.AddAttribute(375, "TyposEggrafouId", TiposEggrafou.Esoda_Triplotipo);
                 builder.AddAttribute(376, "ClosePrint", EventCallback.Factory.Create<bool>(this, () =>
@@ -1280,13 +1280,13 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
                 b3.CloseComponent();
                 b3.OpenComponent<GridCommandButton>(357);
                 b3.AddAttribute(358, "Command", "Save");
-                b3.AddAttribute(359, "Icon", (object)FontIcon.Save);
+                b3.AddAttribute(359, "Icon", FontIcon.Save);
                 b3.AddAttribute(360, "ShowInEdit", true);
                 b3.AddAttribute(361, "Class", "btn-secondary btn-sm");
                 b3.CloseComponent();
                 b3.OpenComponent<GridCommandButton>(363);
                 b3.AddAttribute(364, "Command", "Cancel");
-                b3.AddAttribute(365, "Icon", (object)FontIcon.Cancel);
+                b3.AddAttribute(365, "Icon", FontIcon.Cancel);
                 b3.AddAttribute(366, "ShowInEdit", true);
                 b3.AddAttribute(367, "Class", "btn-warning btn-sm");
                 b3.CloseComponent();

@@ -105,7 +105,7 @@ public class TriplotipaList : BaseEntityComponentList<TriplotipoListDto>
             builder.OpenComponent<PrintPreview>(23);
             // The grid runs with selection mode None, so SelectedItems may be null or empty. In
             // that case EntityId is passed as null. Otherwise only the first item's Id is used.
-            builder.AddComponentParameter(24, "EntityId", (object?)SelectedItems?.FirstOrDefault()?.Id);
+            builder.AddComponentParameter(24, "EntityId", SelectedItems?.FirstOrDefault()?.Id);
             // The preview receives the list's current filter criteria, so it can print the same
             // rows the grid is showing.
             builder.AddComponentParameter(25, "InitialFilters", ListViewer?.FilterCriteria);

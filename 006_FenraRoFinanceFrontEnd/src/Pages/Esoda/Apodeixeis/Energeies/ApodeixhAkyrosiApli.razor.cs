@@ -82,7 +82,7 @@ namespace FenraRo.Finance.FrontEnd.Pages.Esoda.Apodeixeis.Energeies
             // so the overlay can appear over the form without rebuilding it.
             builder.OpenComponent<TelerikLoaderContainer>(0);
             builder.AddComponentParameter(1, "Visible", IsLoading);
-            builder.AddComponentParameter(2, "Text", (string?)null);
+            builder.AddComponentParameter(2, "Text", null);
             builder.AddComponentParameter(3, "Class", "initial-data-loader");
             builder.AddComponentParameter(4, "OverlayThemeColor", "dark");
             builder.AddAttribute(5, "Template", (RenderFragment)(loaderBuilder =>

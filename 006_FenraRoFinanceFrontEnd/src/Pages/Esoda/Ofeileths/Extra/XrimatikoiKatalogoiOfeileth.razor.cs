@@ -103,7 +103,7 @@ public class XrimatikoiKatalogoiOfeileth : ComponentBase
     {
         builder.OpenComponent<TelerikLoaderContainer>(0);
         builder.AddComponentParameter(1, "Visible", IsLoading);
-        builder.AddComponentParameter(2, "Text", (string)null);
+        builder.AddComponentParameter(2, "Text", null);
         builder.AddComponentParameter(3, "Class", "initial-data-loader");
         builder.AddComponentParameter(4, "OverlayThemeColor", "dark");
         builder.AddAttribute(5, "Template", (RenderFragment)(loader =>
