@@ -56,8 +56,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		/// </summary>
 		public async Task<ICollection<string>> GetColumnOrderings()
 		{
-			var lst = new List<string>();
-			return lst;
+			return new List<string>();
 		}
 
 		/// <summary>
@@ -80,8 +79,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public List<MenuItem> GetLeitourgiesMenu(bool anyItemSelected)
 		{
 			// Returns an empty menu whatever anyItemSelected is.
-			var fileOptions = new List<MenuItem>();
-			return fileOptions;
+			return new List<MenuItem>();
 		}
 
 		/// <summary>
@@ -91,8 +89,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		/// <returns></returns>
 		public List<MenuItem> GetEktyposeisMenu(bool anyItemSelected)
 		{
-			var fileOptions = new List<MenuItem>();
-			return fileOptions;
+			return new List<MenuItem>();
 		}
 	}
 }

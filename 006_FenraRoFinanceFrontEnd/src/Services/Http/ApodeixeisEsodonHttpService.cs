@@ -89,8 +89,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<SeiraApodeixhsEsodonListResponse?> GetSeires()
 		{
 			var url = baseUrl + "GetSeires";
-			var response = await _crudHttpClient.GetJson<SeiraApodeixhsEsodonListResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των σειρών: {ex}"));
-			return response;
+			return await _crudHttpClient.GetJson<SeiraApodeixhsEsodonListResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των σειρών: {ex}"));
 		}
 
 		public async Task<Response<long>?> GetSeiraNextAa(int seiraId)
@@ -98,23 +97,20 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Gives the next serial number of the given receipt series, for example Seira/3/NextAA
 			// for series 3.
 			var url = baseUrl + $"Seira/{seiraId}/NextAA";
-			var response = await _crudHttpClient.GetJson<Response<long>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου Α/Α: {ex}"))!;
-			return response;
+			return await _crudHttpClient.GetJson<Response<long>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου Α/Α: {ex}"))!;
 		}
 
 		public async Task<Response<ApodeixeisEsodonOptionsDto>> GetOptions()
 		{
 			var url = baseUrl + "GetOptions";
-			var data = await _crudHttpClient.GetJson<Response<ApodeixeisEsodonOptionsDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των ρυθμίσεων: {ex}"))!;
-			return data;
+			return await _crudHttpClient.GetJson<Response<ApodeixeisEsodonOptionsDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση των ρυθμίσεων: {ex}"))!;
 		}
 
 		public async Task<ApodeixhEsodonResponse?> CreateFromOikothen(CreateApodeixhEsodonFromOikothenRequest req)
 		{
 			var url = baseUrl + "CreateApodeixhFromOikothen";
 			// The toast text holds no exception detail, unlike the list calls.
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, req, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην δημιουργία της απόδειξης"));
-			return data;
+			return await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, req, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην δημιουργία της απόδειξης"));
 		}
 
 		public async Task<FenraRo.Core.Models.Http.Response?> Delete(int id)
@@ -130,15 +126,13 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Save POSTs the whole receipt to the bare base URL; the server's response carries the
 			// stored receipt.
 			var url = baseUrl;
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην αποθήκευση της απόδειξης"));
-			return data;
+			return await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην αποθήκευση της απόδειξης"));
 		}
 
 		public async Task<ApodeixhEsodonResponse?> GetById(long apodeixhId)
 		{
 			var url = baseUrl + "GetByID/" + apodeixhId.ToString();
-			var data = await _crudHttpClient.GetJson<ApodeixhEsodonResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση της απόδειξης"))!;
-			return data;
+			return await _crudHttpClient.GetJson<ApodeixhEsodonResponse>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην φόρτωση της απόδειξης"))!;
 		}
 
 		public async Task<ApodeixhEsodonResponse?> Akyrosi(int id, AkyrosiApodeixiEsodonRequest model)
@@ -146,23 +140,20 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Cancels the receipt in place, while CreateAkyrotiki goes to the AkirosiMeAkirotiko
 			// route with its own request.
 			var url = baseUrl + id.ToString() + "/Akyrosi";
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
-			return data;
+			return await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
 		}
 
 		public async Task<ApodeixhEsodonResponse?> CreateAkyrotiki(int id, CreateAkyrotikiApodeixiEsodonRequest model)
 		{
 			var url = baseUrl + id.ToString() + "/AkirosiMeAkirotiko";
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
-			return data;
+			return await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, model, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα στην ακύρωση της απόδειξης"));
 		}
 
 		public async Task<ApodeixhEsodonResponse?> SetHmerominiaApodosis(int id, DateTime hmerominia)
 		{
 			var url = baseUrl + id.ToString() + "/HmerominiaApodosis";
 			// The date is sent as the JSON body rather than in the URL.
-			var data = await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, hmerominia, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την αποθήκευση της απόδειξης"));
-			return data;
+			return await _crudHttpClient.PostJson<ApodeixhEsodonResponse>(url, hmerominia, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την αποθήκευση της απόδειξης"));
 		}
 
 
@@ -170,8 +161,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<List<ApodeixhEsodonEggrafiDto>?> CreateEggrafesFromSelectedXreoseisKatalogou(IList<XreoseisGiaEispraxhKatalogouDto> EpilegmenesXreoseis)
 		{
 			var url = baseUrl + "CreateEggrafesFromSelectedXreoseisKatalogou";
-			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, EpilegmenesXreoseis, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
-			return data;
+			return await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, EpilegmenesXreoseis, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
 		}
 
 		public async Task<ICollection<string>> GetColumnOrderings()
@@ -220,16 +210,14 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Uses GET with the id in the path, while the other entry-building calls POST the
 			// selected charges.
 			var url = baseUrl + $"CreateEggrafesFromOikothenId/{oikothenId}"; ;
-			var data = await _crudHttpClient.GetJson<List<ApodeixhEsodonEggrafiDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
-			return data;
+			return await _crudHttpClient.GetJson<List<ApodeixhEsodonEggrafiDto>>(url, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
 		}
 
 		public async Task<List<ApodeixhEsodonEggrafiDto>> GetEggrafesFromXreoseisGiaEispraxiParastatikou(
 			IList<XreoseisGiaEispraxhParastatikouDto> xreoseis)
 		{
 			var url = baseUrl + "CreateEggrafesFromSelectedXreoseisParastatikou";
-			var data = await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, xreoseis, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
-			return data;
+			return await _crudHttpClient.PostJson<List<ApodeixhEsodonEggrafiDto>>(url, xreoseis, onError: (url, ex) => _toasterSrv.Error(ex, $"Σφάλμα κατά την ειαγωγή των εγγραφών στην απόδειξη"));
 		}
 	}
 }

@@ -81,8 +81,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		{
 			// No error callback is passed here, so a failure shows no toast from this method.
 			var url = "/api/apologismos/EsodonGrouped/" + etos;
-			var response = await _crudHttpClient.GetJson<ApologismosEsodonResponseDto>(url);
-			return response;
+			return await _crudHttpClient.GetJson<ApologismosEsodonResponseDto>(url);
 		}
 	}
 }

@@ -23,8 +23,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 			// Trims any trailing "/" from baseUrl before adding "/GetAll", so the path keeps a
 			// single separator, for example "/api/apodeixeisesodon/GetAll".
 			var url = baseUrl.TrimEnd('/') + "/GetAll";
-			var data = await _crudHttpClient.GetJson<ICollection<T>>(url);
-			return data;
+			return await _crudHttpClient.GetJson<ICollection<T>>(url);
 		}
 	}
 }

@@ -40,8 +40,7 @@ namespace FenraRo.Finance.FrontEnd.Services.Http
 		public async Task<List<LogFileInfoDto>> GetAvailableLogFiles()
 		{
 			var url = "/api/Configurations/GetAvailableLogFiles";
-			var dtls = await _crudHttpClient.GetJson<List<LogFileInfoDto>>(url);
-			return dtls;
+			return await _crudHttpClient.GetJson<List<LogFileInfoDto>>(url);
 		}
 
 		public async Task<byte[]> GetLogFile(string logFile)

@@ -30,15 +30,13 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<Subset<OfeilethsDto>> PagedAndSorted(SubsetRequest subset)
     {
         var url = baseUrl + "GetSubset";
-        var response = await crudHttpClient.PostJson<Subset<OfeilethsDto>>(url, subset, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<Subset<OfeilethsDto>>(url, subset, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
     }
 
     public async Task<ICollection<FilterCriteriaDto>> DynamicFilters()
     {
         var url = baseUrl + "DynamicFilters";
-        var response = await crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<ICollection<FilterCriteriaDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των φίλτρων: {ex}"));
 
     }
 
@@ -47,15 +45,13 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     /// </summary>
     public async Task<ICollection<string>> GetColumnOrderings()
     {
-        var columnOrderings = new List<string>();
-        return columnOrderings;
+        return new List<string>();
     }
 
     public async Task<OfeilethsDto> GetByID(long id)
     {
         var url = baseUrl + "GetOfeilethsDtoById/" + id.ToString();
-        var response = await crudHttpClient.GetJson<OfeilethsDto>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<OfeilethsDto>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των δεδομένων: {ex}"));
     }
 
     /// <summary>
@@ -64,22 +60,19 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<Core.Abstractions.Response<string>> GetNextKodiko()
     {
         var url = baseUrl + "NextKodiko";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.Response<string>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου κωδικού: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.Response<string>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση του επόμενου κωδικού: {ex}"));
     }
 
     public async Task<ICollection<KatigoriaOfeiletiDto>?> GetKatigories()
     {
         var url = baseUrl + "Katigories";
-        var response = await crudHttpClient.GetJson<ICollection<KatigoriaOfeiletiDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των κατηγοριών του οφειλέτη: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<ICollection<KatigoriaOfeiletiDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση των κατηγοριών του οφειλέτη: {ex}"));
     }
 
     public async Task<Core.Abstractions.Response<OfeilethsOptionsDto>> GetOptions()
     {
         var url = baseUrl + "Options";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.Response<OfeilethsOptionsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση της διαχείρησης: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.Response<OfeilethsOptionsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην φόρτωση της διαχείρησης: {ex}"));
     }
 
     /// <summary>
@@ -88,16 +81,14 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<OfeilethsDtoResponse> Update(CreateOrUpdateOfeilethsRequest request)
     {
         var url = baseUrl + "UpdateOfeileths";
-        var response = await crudHttpClient.PutJson<OfeilethsDtoResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα κατά την αποθήκευση: {ex}"));
-        return response;
+        return await crudHttpClient.PutJson<OfeilethsDtoResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα κατά την αποθήκευση: {ex}"));
 
     }
 
     public async Task<OfeilethsDtoResponse> Create(CreateOrUpdateOfeilethsRequest request)
     {
         var url = baseUrl + "CreateOfeileths";
-        var response = await crudHttpClient.PostJson<OfeilethsDtoResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<OfeilethsDtoResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία: {ex}"));
     }
 
     public async Task<OfeilethsDtoResponse> Delete(long id)
@@ -105,8 +96,7 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
         // Delete addresses the debtor by its bare id under the base path, with no action segment.
         // For example, id 42 gives "/api/ofeiletes/42".
         var url = baseUrl + id.ToString();
-        var response = await crudHttpClient.DeleteJson<OfeilethsDtoResponse>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην διαγραφή: {ex}"));
-        return response;
+        return await crudHttpClient.DeleteJson<OfeilethsDtoResponse>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην διαγραφή: {ex}"));
     }
 
     /// <summary>
@@ -116,16 +106,14 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<OfeilethsDtoResponse> MassDelete(string ids)
     {
         var url = baseUrl + "MassDelete";
-        var response = await crudHttpClient.PostJson<OfeilethsDtoResponse>(url, ids, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην διαγραφή: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<OfeilethsDtoResponse>(url, ids, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην διαγραφή: {ex}"));
     }
 
     public async Task<Core.Abstractions.Response<object>> YpologismosOnlineXreoseonAsync(long id)
     {
         var url = baseUrl + "YpologismosOnlineXreoseon/" + id.ToString();
         // A null body is posted because the debtor id travels only in the path.
-        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<object>>(url, null, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην υπολογισμό των online χρεώσεων: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<Core.Abstractions.Response<object>>(url, null, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην υπολογισμό των online χρεώσεων: {ex}"));
     }
 
     public async Task<OfeilethsSearchResponse> MergeAsync(OfeilethsMergeRequest request)
@@ -133,8 +121,7 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
         // The trailing slash is part of the address, so the request goes to
         // "/api/ofeiletes/Merge/".
         var url = baseUrl + "Merge/";
-        var response = await crudHttpClient.PostJson<OfeilethsSearchResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στη συγχώνευση των οφειλετών: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<OfeilethsSearchResponse>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στη συγχώνευση των οφειλετών: {ex}"));
     }
 
     /// <summary>
@@ -143,16 +130,14 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<Core.Abstractions.Response<byte[]>> GetAtomikiEidopoiisiPdfAsync(AtomikiEidopoiisiPdfRequest req)
     {
         var url = baseUrl + "AtomikiEidopoiisiPdf";
-        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, req, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, req, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
     }
 
     public async Task<Core.Abstractions.Response<byte[]>> GetTrexousesXreoseisPdfAsync(long id)
     {
         var url = baseUrl + "TrexousesXreoseisPdf/" + id.ToString();
         // The id travels only in the path, so the body is null even though this is a POST.
-        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, null, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, null, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
     }
 
     #region stats
@@ -160,8 +145,7 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<IList<AitiologiaApenergopoiisisDto>> GetAitiologiesApenergopoiisis()
     {
         var url = $"{baseUrl}AitiologiesApenergopoiisis";
-        var response = await crudHttpClient.GetJson<IList<AitiologiaApenergopoiisisDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<IList<AitiologiaApenergopoiisisDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
     }
     /// <summary>
     /// Per-debtor statistics use the form "{baseUrl}{id}/stats/{kind}". For example, id 5 gives
@@ -170,44 +154,37 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<Core.Abstractions.ListResponse<OikothenStatsDto>> GetOikothenStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/oikothen";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<OikothenStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των οίκοθεν: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<OikothenStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των οίκοθεν: {ex}"));
     }
     public async Task<Core.Abstractions.ListResponse<ApodeixeisEsodonStatsDto>> GetApodeixeisEsodonStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/apodeixeisEsodon";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<ApodeixeisEsodonStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αποδείξεων είσπραξης: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<ApodeixeisEsodonStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αποδείξεων είσπραξης: {ex}"));
     }
     public async Task<Core.Abstractions.ListResponse<GrammatiaOfeiletiStatsDto>> GetGrammatiaOfeiletiStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/grammatia";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<GrammatiaOfeiletiStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των γραμματίων: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<GrammatiaOfeiletiStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των γραμματίων: {ex}"));
     }
     public async Task<Core.Abstractions.ListResponse<TriplotipaStatsDto>> GetTriplotipaOfeiletiStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/triplotipa";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<TriplotipaStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των τριπλοτύπων: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<TriplotipaStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των τριπλοτύπων: {ex}"));
     }
     public async Task<Core.Abstractions.ListResponse<ParastatikaEsodonStatsDto>> GetParastatikaEsodonOfeiletiStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/parastatikaEsodon";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<ParastatikaEsodonStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των παραστατικών εσόδων: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<ParastatikaEsodonStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των παραστατικών εσόδων: {ex}"));
     }
     public async Task<Core.Abstractions.ListResponse<OikothenDetailStatsDto>> GetOikothenDetailStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/oikothenDetails";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<OikothenDetailStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των οίκοθεν : {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<OikothenDetailStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των οίκοθεν : {ex}"));
     }
     public async Task<Core.Abstractions.ListResponse<XrimatikoiKatalogoiStatsDto>> GetXrimatikoiKatalalogoiStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/xrimatikiKatalogoi";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<XrimatikoiKatalogoiStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των χρηματικών καταλόγων: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<XrimatikoiKatalogoiStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των χρηματικών καταλόγων: {ex}"));
     }
     /// <summary>
     /// This sits one level below the oikothenDetails address and takes an extra "egkyra" segment.
@@ -215,8 +192,7 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<Core.Abstractions.ListResponse<EgkyraOikothenDetailStatsDto>> GetEgkyraOikothenDetailStats(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/stats/oikothenDetails/egkyra";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<EgkyraOikothenDetailStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<EgkyraOikothenDetailStatsDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
     }
 
     /// <summary>
@@ -225,8 +201,7 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
     public async Task<Core.Abstractions.ListResponse<KinisiOfeilethDto>> GetKiniseisOfeileth(long ofeiletisId)
     {
         var url = $"{baseUrl}{ofeiletisId}/kiniseisOfeileth";
-        var response = await crudHttpClient.GetJson<Core.Abstractions.ListResponse<KinisiOfeilethDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
-        return response;
+        return await crudHttpClient.GetJson<Core.Abstractions.ListResponse<KinisiOfeilethDto>>(url, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην ανάκτηση των αιτιολογιών απενεργοποίησης: {ex}"));
     }
     /// <summary>
     /// The id here is an int, while every other per-debtor call takes a long.
@@ -236,8 +211,7 @@ public class OfeiletesHttpService(CrudHttpClient crudHttpClient, IToaster toaste
         // For example, id 7 gives "/api/ofeiletes/7/kiniseisOfeileth/pdf". The request body
         // carries the print options.
         var url = $"{baseUrl}{id}/kiniseisOfeileth/pdf";
-        var response = await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
-        return response;
+        return await crudHttpClient.PostJson<Core.Abstractions.Response<byte[]>>(url, request, null, (url, ex) => toaster.Error(ex, $"Σφάλμα στην δημιουργία της εκτύπωσης: {ex}"));
     }
 
     #endregion

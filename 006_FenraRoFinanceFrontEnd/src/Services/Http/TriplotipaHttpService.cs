@@ -53,14 +53,12 @@ public class TriplotipaHttpService : BaseHttpSeviceWithReports, IHttpListService
     public async Task<ICollection<FilterCriteriaDto>> DynamicFilters(List<string> presetFilters)
     {
         var url = baseUrl + "GetDynamicFilters";
-        var list = await _crudHttpClient.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters);
-        return list;
+        return await _crudHttpClient.PostJson<ICollection<FilterCriteriaDto>>(url, presetFilters);
     }
     public async Task<ICollection<string>> GetColumnOrderings()
     {
         var url = baseUrl + "GetColumnOrderings";
-        var list = await _crudHttpClient.GetJson<ICollection<string>>(url);
-        return list;
+        return await _crudHttpClient.GetJson<ICollection<string>>(url);
     }
 
     public async Task<TriplotipoDto?> GetById(long id)
@@ -68,44 +66,38 @@ public class TriplotipaHttpService : BaseHttpSeviceWithReports, IHttpListService
         // baseUrl ends with a slash, so the id forms the final path segment, e.g. 42 gives
         // "/api/triplotipa/42".
         var url = baseUrl + id.ToString();
-        var data = await _crudHttpClient.GetJson<TriplotipoDto>(url);
-        return data;
+        return await _crudHttpClient.GetJson<TriplotipoDto>(url);
     }
 
 
     public async Task<IList<EidosParastatikouEsodonDto>> GetEidi()
     {
         var url = baseUrl + "Eidi";
-        var data = await _crudHttpClient.GetJson<IList<EidosParastatikouEsodonDto>>(url);
-        return data;
+        return await _crudHttpClient.GetJson<IList<EidosParastatikouEsodonDto>>(url);
     }
 
     public async Task<IList<SeiraTriplotipouDto>> GetSeires()
     {
         var url = baseUrl + "Seires";
-        var data = await _crudHttpClient.GetJson<IList<SeiraTriplotipouDto>>(url);
-        return data;
+        return await _crudHttpClient.GetJson<IList<SeiraTriplotipouDto>>(url);
     }
 
     public async Task<IList<AitiologiaTriplotipouDto>> GetAitiologies()
     {
         var url = baseUrl + "Aitiologies";
-        var data = await _crudHttpClient.GetJson<IList<AitiologiaTriplotipouDto>>(url);
-        return data;
+        return await _crudHttpClient.GetJson<IList<AitiologiaTriplotipouDto>>(url);
     }
 
     public async Task<IList<AforaTriplotipouDto>> GetAfora()
     {
         var url = baseUrl + "Afora";
-        var data = await _crudHttpClient.GetJson<IList<AforaTriplotipouDto>>(url);
-        return data;
+        return await _crudHttpClient.GetJson<IList<AforaTriplotipouDto>>(url);
     }
 
     public async Task<IList<TroposPliromis>> GetTropoiPliromis()
     {
         var url = baseUrl + "TropoiPliromis";
-        var data = await _crudHttpClient.GetJson<IList<TroposPliromis>>(url);
-        return data;
+        return await _crudHttpClient.GetJson<IList<TroposPliromis>>(url);
     }
 
     public List<MenuItem> GetLeitourgiesMenu(bool anyItemSelected)
@@ -149,8 +141,7 @@ public class TriplotipaHttpService : BaseHttpSeviceWithReports, IHttpListService
     public async Task<Response<TriplotipoDto>> SaveAsync(CreateOrUpdateTriplotipoFromUiRequest model)
     {
         var url = baseUrl + "Save";
-        var result = await _crudHttpClient.PostJson<Response<TriplotipoDto>>(url, model);
-        return result;
+        return await _crudHttpClient.PostJson<Response<TriplotipoDto>>(url, model);
     }
 
     /// <summary>
@@ -159,14 +150,12 @@ public class TriplotipaHttpService : BaseHttpSeviceWithReports, IHttpListService
     public async Task<List<TriplotipoEggrafiDto>?> CreateTriplotipoEggrafesFromXkIds(List<long> xkIds)
     {
         var url = baseUrl + "CreateTriplotipoEggrafesFromXkIds";
-        var result = await _crudHttpClient.PostJson<List<TriplotipoEggrafiDto>>(url, xkIds);
-        return result;
+        return await _crudHttpClient.PostJson<List<TriplotipoEggrafiDto>>(url, xkIds);
     }
 
     public async Task<IList<long>?> GetXkIdsPouVevaioneiAsync(long id)
     {
         var url = baseUrl + $"GetXkIdsPouVevaionei/{id}";
-        var result = await _crudHttpClient.GetJson<IList<long>>(url);
-        return result;
+        return await _crudHttpClient.GetJson<IList<long>>(url);
     }
 }

@@ -23,14 +23,12 @@ public class UserViewSettingsApiService
     public async Task<Response<List<FrontEndUserViewSettingsDto>>> GetViewSettings(string viewId)
     {
         var url = baseUrl + "/Get/" + viewId;
-        var result = await _crudHttpClient.GetJson<Response<List<FrontEndUserViewSettingsDto>>>(url);
-        return result;
+        return await _crudHttpClient.GetJson<Response<List<FrontEndUserViewSettingsDto>>>(url);
     }
     public async Task<Response<FrontEndUserViewSettingsDto>> SaveViewSettings(FrontEndUserViewSettingsDto dto)
     {
         var url = baseUrl + "/Save";
-        var result = await _crudHttpClient.PostJson<Response<FrontEndUserViewSettingsDto>>(url, dto);
-        return result;
+        return await _crudHttpClient.PostJson<Response<FrontEndUserViewSettingsDto>>(url, dto);
     }
 
 }
