@@ -43,7 +43,7 @@ public sealed class FinanceContext : BunitContext
             b.Configuration.AddInMemoryCollection(new Dictionary<string, string> { ["User:Name"] = "admin", ["User:Roles:0"] = role });
         });
         await backEnd.StartAsync();
-        var client = backEnd.GetTestClient();
+        var client = new HttpClient(new BrowserFetchHandler(backEnd.GetTestServer().CreateHandler())) { BaseAddress = backEnd.GetTestServer().BaseAddress };
         if (signIn)
         {
             var response = await client.GetAsync("api/account/login?returnUrl=/");

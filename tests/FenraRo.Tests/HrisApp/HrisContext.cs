@@ -70,7 +70,7 @@ public sealed class HrisContext : BunitContext
         foreach (var name in new[] { "default", "authorizedClient", "CrudHttpClient" })
         {
             ctx.Services.AddHttpClient(name)
-               .ConfigurePrimaryHttpMessageHandler(Handler)
+               .ConfigurePrimaryHttpMessageHandler(() => new BrowserFetchHandler(Handler()))
                .ConfigureHttpClient(c => { if (cookie != null) c.DefaultRequestHeaders.Add("Cookie", cookie); });
         }
         if (stored != null) await stored(ctx);

@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
-using Sotsera.Blazor.Toaster.Services;
+using Sotsera.Blazor.Toaster;
 using Xunit;
 
 namespace FenraRo.Tests.NorlaVex;
@@ -32,16 +32,27 @@ public class CrudHttpServiceTests : IAsyncLifetime
         public HttpClient CreateClient(string name) => Client;
     }
 
+    /// <summary>
+    /// Keeps every toast shown, where the app's toaster takes each away again after a few seconds.
+    /// </summary>
+    private class ShownToasts : IToaster
+    {
+        public readonly List<(string Type, string Message)> Toasts = new();
+        public void Success(string message, string title = null, object options = null) => Toasts.Add(("success", message));
+        public void Error(string message, string title = null, object options = null) => Toasts.Add(("error", message));
+        public void Info(string message, string title = null, object options = null) => Toasts.Add(("info", message));
+        public void Warning(string message, string title = null, object options = null) => Toasts.Add(("warning", message));
+    }
+
     private WebApplication _backEnd;
     private ItemsService _service;
-    private Toaster _toaster;
+    private readonly ShownToasts _toaster = new();
 
     public async Task InitializeAsync()
     {
         _backEnd = StubBackEnd.Create([], b => b.WebHost.UseTestServer());
         await _backEnd.StartAsync();
-        var sp = new ServiceCollection().AddToaster().BuildServiceProvider();
-        _toaster = sp.GetRequiredService<Toaster>();
+        var sp = new ServiceCollection().AddSingleton<IToaster>(_toaster).BuildServiceProvider();
         var client = new CrudHttpClient(new Clients { Client = _backEnd.GetTestClient() }, NullLogger<CrudHttpClient>.Instance, null);
         _service = new ItemsService(client, sp);
     }
