@@ -7,7 +7,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.DependencyInjection;
-using Sotsera.Blazor.Toaster.Services;
+using Sotsera.Blazor.Toaster;
 
 namespace FenraRo.Tests.FrontEnd;
 
@@ -41,6 +41,7 @@ public sealed class FrontEndContext : BunitContext
         Services.AddSingleton(Client);
         Services.AddLogging();
         Services.AddToaster();
+        Services.AddSingleton<IToaster>(Toaster);
         Services.AddSingleton<CookieService>();
         Services.AddSingleton<Navigation>();
         // Added, not tried: the test context holds a placeholder provider.
@@ -52,7 +53,7 @@ public sealed class FrontEndContext : BunitContext
 
     public HttpClient Client { get; }
 
-    public Toaster Toaster => Services.GetRequiredService<Toaster>();
+    public ShownToasts Toaster { get; } = new();
 
     public T Get<T>() => Services.GetRequiredService<T>();
 

@@ -32,18 +32,6 @@ public class CrudHttpServiceTests : IAsyncLifetime
         public HttpClient CreateClient(string name) => Client;
     }
 
-    /// <summary>
-    /// Keeps every toast shown, where the app's toaster takes each away again after a few seconds.
-    /// </summary>
-    private class ShownToasts : IToaster
-    {
-        public readonly List<(string Type, string Message)> Toasts = new();
-        public void Success(string message, string title = null, object options = null) => Toasts.Add(("success", message));
-        public void Error(string message, string title = null, object options = null) => Toasts.Add(("error", message));
-        public void Info(string message, string title = null, object options = null) => Toasts.Add(("info", message));
-        public void Warning(string message, string title = null, object options = null) => Toasts.Add(("warning", message));
-    }
-
     private WebApplication _backEnd;
     private ItemsService _service;
     private readonly ShownToasts _toaster = new();
