@@ -180,15 +180,13 @@ public class OfeiletesCriteria : BaseListOfFilters, IListOfFilters
     };
 
     /// <summary>
-    /// A string filter that carries a boolean DataMap; any consumer that reads DataMap to choose an
-    /// editor sees it as boolean.
+    /// A text filter: the message printed when the statement has no movements.
     /// </summary>
     public FilterCriteriaDto KiniseisMessageForNoKiniseis = new()
     {
         Name = nameof(KiniseisMessageForNoKiniseis),
         Label = "Κείμενο κενής εκτύπωσης",
         Type = "string",
-        DataMap = GetBooleanDatamap(true),
     };
 
     #endregion

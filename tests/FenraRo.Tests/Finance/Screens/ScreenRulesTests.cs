@@ -1,6 +1,7 @@
 using Bunit;
 using FenraRo.Finance.Core.Abstractions.Printing;
 using FenraRo.Finance.FrontEnd.Services.Data;
+using FenraRo.Finance.FrontEnd.Shared.Controls;
 using Xunit;
 
 namespace FenraRo.Tests.Finance.Screens;
@@ -24,6 +25,18 @@ public class ScreenRulesTests
 
         if (filter == null) Assert.Empty(filters);
         else Assert.Contains(filters, f => f.Name == filter);
+    }
+
+    [Fact]
+    public async Task Statement_print_filters_take_the_empty_printout_text_in_a_text_box()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var filters = new PrintFiltersDataService().GetPrintFilterCriteria(TiposEggrafou.Esoda_KiniseisOfeiletiByXreosi).ToList();
+        filters.ForEach(f => f.IsSelected = true);
+
+        var cut = ctx.Render<DynamicFilters>(ps => ps.Add(p => p.Criteria, filters));
+
+        cut.WaitForAssertion(() => Assert.Equal("text", cut.Find("input[name=KiniseisMessageForNoKiniseis]").GetAttribute("type")), TimeSpan.FromSeconds(5));
     }
 
     [Fact]
