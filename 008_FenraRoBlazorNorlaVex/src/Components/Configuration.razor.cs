@@ -84,9 +84,8 @@ public class Configuration : ComponentBase
             {
                 foreach (var option in group.ConfigurationOptions)
                 {
-                    // Options are classified here by ConfigurationType, while the render switch
-                    // picks the editor by ValueType; a Select dropdown only gets items when
-                    // ConfigurationType is Select.
+                    // Options are classified by ConfigurationType, here and in the render switch
+                    // that picks the editor; a Select dropdown gets its items from ValueOptions.
                     if (option.ConfigurationType == MetaTypeEnum.Select)
                     {
                         var selectList = new List<ComboboxItemDto>();
@@ -333,7 +332,7 @@ public class Configuration : ComponentBase
                         builder.AddContent(78, option.Description);
                         builder.CloseElement();
 
-                        switch (option.ValueType)
+                        switch (option.ConfigurationType)
                         {
                             case MetaTypeEnum.Number:
                                 // Numbers are kept as strings in option.Value and edited as

@@ -1,9 +1,12 @@
 using System.Net.Http.Json;
 using Bunit;
 using FenraRo.Blazor.NorlaVex;
+using FenraRo.Blazor.NorlaVex.Components;
 using FenraRo.Blazor.NorlaVex.Components.ApplicationUsers;
 using FenraRo.Blazor.NorlaVex.Models.Dto;
 using FenraRo.Blazor.NorlaVex.Models.Enums;
+using FenraRo.Core.Models;
+using FenraRo.Core.Models.Enums;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
@@ -14,7 +17,7 @@ using StubBackEnd = FenraRo.BackEnd.Stub.BackEnd;
 namespace FenraRo.Tests.NorlaVex;
 
 /// <summary>
-/// The users list and the user edit screen, with the services registered as the app does, against the stand-in back end.
+/// The users list, the user edit screen and the settings, with the services registered as the app does, against the stand-in back end.
 /// </summary>
 public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
 {
@@ -65,5 +68,17 @@ public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
         cut.WaitForElement("button.btn-outline-light", TimeSpan.FromSeconds(30)).Click();
 
         cut.WaitForAssertion(() => Assert.Contains("nikos@example.gr", cut.FindAll(".k-window").Last().TextContent), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
+    public async Task A_list_setting_offers_its_choices()
+    {
+        await _backEnd.GetTestClient().PostAsJsonAsync("api/Configurations/Create", new ConfigurationGroupDto { Id = "g", Description = "Γενικές", CanShowOptions = true,
+            ConfigurationOptions = [new ConfigurationOptionDto { Id = "o", Description = "Πόλη", ConfigurationType = MetaTypeEnum.Select, ValueOptions = "[{\"Id\":\"1\",\"Perigrafi\":\"Αθήνα\"}]" }] });
+        var cut = Render<Configuration>(ps => ps.Add(p => p.ApplicationUserDto, new ApplicationUserDto()));
+
+        cut.WaitForElement(".k-dropdownlist .k-input-inner", TimeSpan.FromSeconds(30)).Click();
+
+        Assert.Contains(cut.FindAll("li.k-list-item"), li => li.TextContent == "Αθήνα");
     }
 }
