@@ -8,10 +8,7 @@ namespace FenraRo.Finance.Core.Abstractions.ParastatikaEsodon
 		public int? EidosParastatikouID { get; set; }
 		public int? SeiraID { get; set; }
 		public int? SeiraAkyrotikouID { get; set; }
-		/// <summary>
-		/// Holds a bool although it is named as an id.
-		/// </summary>
-		public bool? AitiologiaTriplotipouId { get; set; }
+		public int? AitiologiaTriplotipouId { get; set; }
 		public bool? AutoCreateDeltioExagogis { get; set; }
 		public string SeiraDeltiouExagodis { get; set; }
 		public int? TmimaDeltiou { get; set; }

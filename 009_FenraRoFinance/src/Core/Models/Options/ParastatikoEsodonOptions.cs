@@ -32,7 +32,7 @@ public class ParastatikoEsodonOptions : SynOptions
     /// Προεπιλεγμένο πεδίο διαχείρισης <see cref="FenraRo.Finance.Core.Models.Parastatiko.AitiologiaTriplotipou.AitiologiaTriplotipouID"/> .
     /// </summary>
     [UserOptValue(CacheTag = "ParastatikoEsodou", Label = "Προεπιλεγμένη αιτιολογία παραστατικού εσόδου")]
-    public bool? AitiologiaTriplotipouId { get; set; }
+    public int? AitiologiaTriplotipouId { get; set; }
     
     /// <summary>
     /// Only a flag; the series and department below hold the values used for the export slip.
