@@ -182,4 +182,24 @@ public class DiaxeirisiMisthodosiasTests
         app.WaitForAssertion(() => Assert.True(Switch("Επιτρέπεται ο Υπολογισμός Αναδρομικών").HasAttribute("disabled")), Wait);
         Assert.True(Switch("Επιτρέπεται η Πληρωμή Αναδρομικών").HasAttribute("disabled"));
     }
+
+    [Fact]
+    public async Task An_APD_element_picked_after_one_beyond_the_first_page_was_shown_is_reported_with_its_short_name()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stoicheia = new List<JObject>();
+        for (var i = 1; i <= 21; i++)
+            stoicheia.Add(await ctx.Store("StoicheioMisthodosiasProtypo", new { Syntomografia = $"ΣΤ{i}", KodikosTaldevel = i, OmadaStoicheiouMisthodosiasId = 0, DenPaeiApd = false }));
+        Dictionary<string, string> reported = null;
+        var search = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Search.StoicheioMisthodosiasSearch>(p => p
+            .Add(c => c.StoicheioSelectedIdChanged, d => reported = d));
+        search.WaitForAssertion(() => search.Find(".k-dropdowngrid input").Focus(), Wait);
+        search.WaitForAssertion(() => Assert.Equal(20, search.FindAll(".k-dropdowngrid tbody tr").Count), Wait);
+
+        search.Render(p => p.Add(c => c.StoicheioSelectedId, (int)stoicheia[20]["Id"]));
+        search.WaitForAssertion(() => Assert.Equal("ΣΤ21", search.Find(".k-dropdowngrid input").GetAttribute("value")), Wait);
+        await search.InvokeAsync(() => search.FindAll(".k-dropdowngrid tbody tr").First(r => r.QuerySelector("td")!.TextContent == "ΣΤ2").MouseDown());
+
+        search.WaitForAssertion(() => Assert.Equal(("2", "ΣΤ2"), (reported?["KodikosTaldevel"], reported?["Syntomografia"])), Wait);
+    }
 }

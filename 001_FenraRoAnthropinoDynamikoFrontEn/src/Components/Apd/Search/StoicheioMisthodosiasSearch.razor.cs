@@ -216,9 +216,9 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
         {
             StoicheioSelectedId = stoicheioId;
 
-            // The lookup uses whatever Subset last held (a page or a mapper result), so the three
-            // descriptive values can be null while the id is still sent.
-            var stoicheioMisthodosiasAPD = Subset.Data.FirstOrDefault(e => e.Id == StoicheioSelectedId);
+            // Subset holds only the last page or mapper result, so an element not in it is read by
+            // its id; a cleared element (0) sends null descriptive values.
+            var stoicheioMisthodosiasAPD = Subset.Data.FirstOrDefault(e => e.Id == StoicheioSelectedId) ?? (StoicheioSelectedId == 0 ? null : await GetModelFromValue(StoicheioSelectedId));
 
             await StoicheioSelectedIdChanged.InvokeAsync(new Dictionary<string, string>()
             {
@@ -251,8 +251,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Apd.Sear
         /// <summary>
         /// Value mapper for the multi-column combo. It looks up a single element by Id when the
         /// value is not in the loaded page. It replaces Subset with this one-row result, so later
-        /// lookups in OnSelectedStoicheioChanged search only that row until the next read. It
-        /// returns null when no row matches.
+        /// lookups in OnSelectedStoicheioChanged search only that row until the next read, and read
+        /// any other element through this method. It returns null when no row matches.
         /// </summary>
         public async Task<StoicheioMisthodosiasProtypoDto> GetModelFromValue(int selectedValue)
         {
