@@ -202,4 +202,21 @@ public class DiaxeirisiMisthodosiasTests
 
         search.WaitForAssertion(() => Assert.Equal(("2", "ΣΤ2"), (reported?["KodikosTaldevel"], reported?["Syntomografia"])), Wait);
     }
+
+    [Fact]
+    public async Task A_payroll_item_cleared_from_the_code_or_id_search_is_reported_as_none()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stoicheio = await ctx.Store("StoicheioMisthodosiasProtypo", new { Syntomografia = "ΒΑΣ", KodikosTaldevel = 7, TyposOmadasStoicheiouMisthodosias = 1 });
+        var reported = new List<string>();
+        var search = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Diaxeirisi.StoicheiaMisthodosias.StoicheiaMisthodosiasSearch>(p => p
+            .Add(c => c.UseKodikoOrId, true)
+            .Add(c => c.StoicheioSelectedId, (int?)stoicheio["Id"])
+            .Add(c => c.SelectedStoicheioProtypoKodikoOrIdChanged, v => reported.Add(v)));
+
+        search.WaitForAssertion(() => search.Find(".k-clear-value"), Wait);
+        await search.InvokeAsync(() => search.Find(".k-clear-value").MouseDown());
+
+        search.WaitForAssertion(() => Assert.Equal(new string[] { null }, reported), Wait);
+    }
 }

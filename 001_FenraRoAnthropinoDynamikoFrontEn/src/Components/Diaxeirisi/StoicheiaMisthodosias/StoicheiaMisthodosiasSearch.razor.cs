@@ -150,8 +150,9 @@ public class StoicheiaMisthodosiasSearch : ComponentBase, IDisposable
                 Subset.Data.FirstOrDefault(x => x.Id == stoicheioSelectedId);
 
             // The reported value is ":" plus the official code when the item has one, else "!"
-            // plus its id. Code 1234 gives ":1234"; no code and id 57 gives "!57".
-            var value = item.KodikosTaldevel.HasValue ? $":{item.KodikosTaldevel}" : $"!{item.Id}";
+            // plus its id. Code 1234 gives ":1234"; no code and id 57 gives "!57". An id not in the
+            // page gives "!" plus the id, and a cleared combo gives null.
+            var value = item?.KodikosTaldevel is not null ? $":{item.KodikosTaldevel}" : stoicheioSelectedId is null ? null : $"!{stoicheioSelectedId}";
             await SelectedStoicheioProtypoKodikoOrIdChanged.InvokeAsync(value);
         }
 
