@@ -219,4 +219,20 @@ public class DiaxeirisiMisthodosiasTests
 
         search.WaitForAssertion(() => Assert.Equal(new string[] { null }, reported), Wait);
     }
+
+    [Fact]
+    public async Task The_contract_kind_condition_adds_nothing_to_the_function_until_a_contract_kind_is_picked()
+    {
+        await using var ctx = await HrisContext.Start();
+        var typos = await ctx.Store("TyposYpologismou", new { Onoma = "ΠΟΣΟΣΤΟ", Synartisi = "if(" });
+        var app = ctx.RenderApp($"/Diaxeirisi/TyposYpologismou/{typos["Id"]}");
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Προσθήκη Παραμέτρου")).Click(), Wait);
+        app.WaitForAssertion(() => app.Find(".k-window .k-combobox input").Focus(), Wait);
+        app.WaitForAssertion(() => app.FindAll(".k-window li").First(li => li.TextContent == "Ειδος Σύμβασης").MouseDown(), Wait);
+
+        await app.InvokeAsync(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη").Click());
+
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-window")), Wait);
+        Assert.Equal("if(", app.FindAll("input").First(i => i.ParentElement!.TextContent.Contains("Συνάρτηση")).GetAttribute("value"));
+    }
 }

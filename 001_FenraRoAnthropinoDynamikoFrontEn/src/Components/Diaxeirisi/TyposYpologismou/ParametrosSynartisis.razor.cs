@@ -148,6 +148,7 @@ public partial class ParametrosSynartisis
                     value != TyposParametrouYpologismou.OmadaStoicheiou &&
                     value != TyposParametrouYpologismou.PalaiosAsfalismenos &&
                     value != TyposParametrouYpologismou.KodikosErgazomenou &&
+                    value != TyposParametrouYpologismou.EidosSymvasis &&
                     value != TyposParametrouYpologismou.TyposYpologismou)
                     OnParametrosChanged.InvokeAsync($"[{value}]");
 
