@@ -346,7 +346,9 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
                 return;
             }
             // Moves to the new employee's route, then reruns the full load by hand so the state
-            // service, tabs and documents are built for the new id.
+            // service, tabs and documents are built for the new id, which the route's parameter may
+            // not hold yet.
+            ErgazomenosId = ergazomenos.Id;
             NavManager.NavigateTo($"/m/Ergazomenos/{ergazomenos.Id}", false, false);
             await OnInitializedAsync();
         }
