@@ -278,6 +278,29 @@ public class EsodaTests
         Assert.Equal("ΓΡ-Α", app.Find("#SeiraId input").GetAttribute("value"));
     }
 
+    // A new grammatio without a debtor takes the debtor of the document whose charges are added, and is saved with it.
+    [Fact]
+    public async Task New_grammatio_takes_the_debtor_of_the_added_charges()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m, XreosiId = (long?)null } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/grammatia/0");
+        await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
+
+        var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/grammatia"), s => s.Contains("Μίσθωμα Μαρτίου"));
+        Assert.Equal((long)debtor["Id"], (long?)Newtonsoft.Json.Linq.JArray.Parse(saved).Single()["OfeilethsID"]);
+    }
+
     // Each line editor opens with its revenue-code (Κ.Α.) picker: a document's, a triplicate's
     // (new ones are of direct collection, as the options say) and a receipt line's.
     [Theory]

@@ -554,12 +554,13 @@ public class GrammateioDetail : ComponentBase
             {
                 Model.EidosEispraksisID = (short)EidosEispraksisGrammatiou.ParastatikoEsodou;
             }
-            // With no debtor chosen yet, the debtor panel is filled from the first charge's
+            // With no debtor chosen yet, the slip and its debtor panel take the first charge's
             // debtor. The checks above guarantee every charge shares that debtor.
             if (Model.OfeilethsID is null)
             {
                 var ofeilethsAp = await OfeiletesHttpService.GetByID(xreoseis.ElementAt(0).OfeilethsID);
                 OfeilethsModel = new OfeilethsBasicViewModel(ofeilethsAp);
+                Model.OfeilethsID = ofeilethsAp.Id;
             }
             Model.Eggrafes.AddRange(newEggrafes);
             // The charges added so far are remembered and passed back to the picker as
