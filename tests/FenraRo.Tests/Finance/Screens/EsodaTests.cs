@@ -301,6 +301,25 @@ public class EsodaTests
         Assert.Equal((long)debtor["Id"], (long?)Newtonsoft.Json.Linq.JArray.Parse(saved).Single()["OfeilethsID"]);
     }
 
+    // A grammatio whose save or cancel the server does not answer stays on its page with what was entered.
+    [Theory]
+    [InlineData("Αποθήκευση")]
+    [InlineData("Ακύρωση απλή")]
+    [InlineData("Ακύρωση με έκδοση ακυρωτικού")]
+    public async Task Grammatio_keeps_what_was_entered_when_the_server_does_not_answer(string action)
+    {
+        await using var ctx = await FinanceContext.Start();
+        var stored = await ctx.Store("grammatia", new { Perigrafi = "Είσπραξη μισθωμάτων", EinaiEgkyro = true });
+        var app = ctx.OpenFromHome($"/esoda/grammatia/{stored["Id"]}");
+        await app.Act(() => app.Find("textarea[name=Perigrafi]"), e => e.Input("Είσπραξη τελών"));
+
+        Microsoft.AspNetCore.TestHost.HostBuilderTestServerExtensions.GetTestServer(ctx.BackEnd).Dispose();
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == action || b.TextContent.Trim() == action).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Σφάλμα", app.Markup), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Equal("Είσπραξη τελών", app.Find("textarea[name=Perigrafi]").GetAttribute("value")), TimeSpan.FromSeconds(30));
+    }
+
     // Each line editor opens with its revenue-code (Κ.Α.) picker: a document's, a triplicate's
     // (new ones are of direct collection, as the options say) and a receipt line's.
     [Theory]

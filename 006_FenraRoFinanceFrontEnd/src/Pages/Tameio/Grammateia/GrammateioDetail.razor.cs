@@ -320,7 +320,7 @@ public class GrammateioDetail : ComponentBase
 
     /// <summary>
     /// Both cancel actions replace Model with the slip the server returns, so the badges and footer
-    /// totals reflect the new state after the rerender.
+    /// totals reflect the new state after the rerender. Without an answer the slip stays as it was.
     /// </summary>
     async Task OnEnergeiesMenuItemClicked(MenuItem item)
     {
@@ -328,11 +328,11 @@ public class GrammateioDetail : ComponentBase
         {
 
             case EnergiesMenu.Akirosi:
-                Model = await GrammateiaHttpService.AkirosiApli(Model.Id);
+                Model = await GrammateiaHttpService.AkirosiApli(Model.Id) ?? Model;
                 break;
 
             case EnergiesMenu.CreateAkirotiko:
-                Model = await GrammateiaHttpService.CreateAkirotiko(Model.Id);
+                Model = await GrammateiaHttpService.CreateAkirotiko(Model.Id) ?? Model;
                 break;
             case EnergiesMenu.ShowApodeixeisList:
                 IsApodeixeisModalOpen = true;
@@ -362,14 +362,14 @@ public class GrammateioDetail : ComponentBase
 
     /// <summary>
     /// The saved slip returned by the server replaces Model. That is how a new slip gets its
-    /// positive Id and becomes locked.
+    /// positive Id and becomes locked. Without an answer the slip stays as entered.
     /// </summary>
     private async Task OnSubmit()
     {
         IsLoading = true;
         this.ValidationErrors = null;
 
-        Model = await GrammateiaHttpService.SaveAsync(Model);
+        Model = await GrammateiaHttpService.SaveAsync(Model) ?? Model;
         this.EditContext.Validate();
         IsLoading = false;
         StateHasChanged();
