@@ -643,4 +643,17 @@ public class OrganogrammaScreensTests
         app.WaitForAssertion(() => Assert.Contains(app.FindAll(".card-title"), t => t.TextContent.Contains(heading)), Wait);
         Assert.Empty(app.FindAll("img.error-img"));
     }
+
+    [Fact]
+    public async Task The_employee_picker_ends_its_load_when_the_request_fails()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        await ctx.BackEnd.StopAsync();
+
+        var picker = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi.ErgazomenosSearch>(p => p
+            .Add(c => c.ShowCount, true).Add(c => c.UseWithoutErgazomenosOption, true));
+
+        picker.WaitForAssertion(() => Assert.Contains("(1)", picker.Find("label").TextContent), Wait);
+        Assert.Empty(picker.FindAll(".k-loader-container"));
+    }
 }

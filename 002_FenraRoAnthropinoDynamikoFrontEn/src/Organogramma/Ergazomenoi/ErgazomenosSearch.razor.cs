@@ -175,7 +175,8 @@ public class ErgazomenosSearch : ComponentBase, IDisposable
         if (OnlyEnergoi)
             SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)KatastasiErgazomenou.Energos).ToString()));
 
-        Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest);
+        // A failed request has already shown its error and answers no subset; an empty one ends the load.
+        Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest) ?? new();
         TotalErgazomenoi = Subset.TotalLength;
         Ergazomenoi = Subset.Data.Select(x => new Pair<int?, string>(x.Id, x.GetErgazomenosDescription())).ToList();
 
