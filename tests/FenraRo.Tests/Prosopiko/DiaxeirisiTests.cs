@@ -182,6 +182,21 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task The_new_speciality_picker_lists_only_specialities_with_an_approved_code()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        var eidikotita = await ctx.Store("Eidikotita", new { Perigrafi = "ΠΕ Πληροφορικής" });
+        await ctx.Store("Eidikotita", new { Perigrafi = "ΠΕ Διοικητικού-Οικονομικού", KodikosTaldevel = "1001", HasKodikosTaldevel = true });
+        await ctx.Store("Eidikotita", new { Perigrafi = "ΔΕ Οδηγών", HasKodikosTaldevel = false });
+        var app = ProsopikoScreens.Open(ctx, $"/Diaxeirisi/Eidikotita/{eidikotita["Id"]}");
+
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Contains("Συσχέτιση με νέα Ειδικότητα")).Click(), Wait);
+
+        app.WaitForAssertion(() => Assert.Contains("ΠΕ Διοικητικού-Οικονομικού", app.Markup), Wait);
+        Assert.DoesNotContain("ΔΕ Οδηγών", app.Markup);
+    }
+
+    [Fact]
     public async Task A_branch_lists_only_its_own_specialities()
     {
         await using var ctx = await HrisContext.Start();

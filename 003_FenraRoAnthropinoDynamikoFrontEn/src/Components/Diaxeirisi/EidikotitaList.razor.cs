@@ -88,9 +88,6 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         
         protected override async Task OnInitializedAsync()
         {
-            // Joins the progress group and subscribes before any filter is set, so progress pushed
-            // by a job already running reaches this page. DisposeAsync undoes both steps.
-            await registerToSignalR();
             FilterKladoiEidikotitesSeStoicheiaSymvaseon
                 = EnumHelper.GetDescriptionsListEnumNullable<FilterKladoiEidikotitesSeStoicheiaSymvaseon>();
             KatigoriesEkpaidefsis = EnumHelper.GetDescriptionsList<KatigoriaEkpaidefsis>();
@@ -109,6 +106,10 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 InitialFilters.Add(new PropertyFilter("NotHasId", CurrentEidikotitaId.ToString()));
                 InitialFilters.Add(new PropertyFilter("NotHasNeaEidikotitaId", "true"));
             }
+            // Joins the progress group and subscribes once the initial filters are set: the page
+            // draws while it waits, and its first read takes the filters held by then.
+            // DisposeAsync undoes both steps.
+            await registerToSignalR();
         }
         
         public async Task OnOpenModalErgazomenonClicked(int eidikotitaId)
