@@ -133,6 +133,19 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task Ending_the_contract_of_an_employee_without_one_says_there_is_none()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου" });
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+
+        app.WaitForAssertion(() => { Assert.Empty(app.FindAll(".k-loader-container")); app.Find(".k-split-button-arrow").Click(); }, Wait);
+        await app.InvokeAsync(() => app.FindAll(".k-menu-link").First(b => b.TextContent.Contains("Λήξη σύμβασης")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Δεν έχετε ενεργή σύμβαση", app.Markup), Wait);
+    }
+
+    [Fact]
     public async Task A_not_counted_service_deleted_on_the_employee_card_asks_at_once_and_leaves_the_list()
     {
         await using var ctx = await HrisContext.Start();

@@ -636,15 +636,15 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
 
     /// <summary>
     /// Ending is offered when the latest active contract has no end date, or an end date of today
-    /// or later, compared by date only. An end date of yesterday shows the info message instead.
-    /// This dereferences SymvaseisStateService without a null check.
+    /// or later, compared by date only. An end date of yesterday, or no contract at all, shows the
+    /// info message instead. This dereferences SymvaseisStateService without a null check.
     /// </summary>
     private void OnLiksiSimvasis()
     {
-        if (
+        if (SymvaseisStateService.TeleutaiaEnergiSymvasi is not null && (
             SymvaseisStateService.TeleutaiaEnergiSymvasi.Eos == null
             || (SymvaseisStateService.TeleutaiaEnergiSymvasi.Eos != null
-                && SymvaseisStateService.TeleutaiaEnergiSymvasi.Eos!.Value.Date >= DateTime.Now.Date)
+                && SymvaseisStateService.TeleutaiaEnergiSymvasi.Eos!.Value.Date >= DateTime.Now.Date))
         )
         {
             TitleModalLixisSimvasis = "Ενέργειες λήξης σύμβασης";
