@@ -656,4 +656,16 @@ public class OrganogrammaScreensTests
         picker.WaitForAssertion(() => Assert.Contains("(1)", picker.Find("label").TextContent), Wait);
         Assert.Empty(picker.FindAll(".k-loader-container"));
     }
+
+    [Fact]
+    public async Task The_employees_multi_picker_ends_its_load_when_the_request_fails()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        await ctx.BackEnd.StopAsync();
+
+        var picker = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi.ErgazomenosMultiSearch>();
+
+        picker.WaitForAssertion(() => Assert.NotNull(picker.Instance.Ergazomenoi), Wait);
+        Assert.Empty(picker.FindAll(".k-loader-container"));
+    }
 }

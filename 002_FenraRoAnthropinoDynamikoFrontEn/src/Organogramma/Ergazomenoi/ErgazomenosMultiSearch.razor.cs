@@ -146,7 +146,8 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergaz
                 SubsetRequest.Filters.Add(new PropertyFilter("KatastasiErgazomenou", ((int)FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel.KatastasiErgazomenou.Energos).ToString()));
             }
 
-            Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest);
+            // A failed request has already shown its error and answers no subset; an empty one ends the load.
+            Subset = await _ergazomenosHttpService.GetMinimalSubset(SubsetRequest) ?? new();
 
             TotalErgazomenoi = Subset.TotalLength;
             // TotalLength is kept separately from the returned page because the dropdown pages
