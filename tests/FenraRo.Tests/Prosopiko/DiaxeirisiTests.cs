@@ -197,6 +197,21 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task The_branch_picker_lists_only_branches_with_an_approved_code()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Klados", new { Perigrafi = "ΠΕ Διοικητικού", KodikosTaldevel = "2001", HasKodikosTaldevel = true });
+        await ctx.Store("Klados", new { Perigrafi = "ΔΕ Οδηγών", HasKodikosTaldevel = false });
+        ProsopikoScreens.Open(ctx, "/");
+
+        var list = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.Shared.Components.AppFiltersStateStore>(p => p.AddChildContent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi.KladosList>(k => k
+            .Add(c => c.IsSelectionMode, true).Add(c => c.ShowOnlyMeKodikoEgrito, true)));
+
+        list.WaitForAssertion(() => Assert.Contains("ΠΕ Διοικητικού", list.Markup), Wait);
+        Assert.DoesNotContain("ΔΕ Οδηγών", list.Markup);
+    }
+
+    [Fact]
     public async Task A_branch_lists_only_its_own_specialities()
     {
         await using var ctx = await HrisContext.Start();

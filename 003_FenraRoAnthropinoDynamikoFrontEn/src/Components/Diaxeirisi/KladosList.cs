@@ -141,17 +141,10 @@ public class KladosList : BaseList<KladosDto>, IAsyncDisposable
     /// <since>2.8.2595</since>
     protected override async Task OnInitializedAsync()
     {
-        // Joining the progress group comes first, so events from a mapping run already in progress
-        // reach this page. DisposeAsync undoes both the join and the event subscription.
-        await registerToSignalR();
-
         // These option lists come from the enum descriptions. The filter combo boxes use them as
         // their data.
         FilterKladoiEidikotitesSeStoicheiaSymvaseon = EnumHelper.GetDescriptionsListEnumNullable<FilterKladoiEidikotitesSeStoicheiaSymvaseon>();
         KatigoriesEkpaidefsis = EnumHelper.GetDescriptionsListEnumNullable<KatigoriaEkpaidefsis>();
-        // Sector options are loaded once the page starts and feed the Τομέας filter box.
-        Tomeis = await PairsHttpService.GetTomeisCached();
-
         if (ShowOnlyMeKodikoEgrito)
         {
             // This uses the same filter name as the "Έχει Κωδικό Έγκριτο" dropdown, so both act on
@@ -165,6 +158,14 @@ public class KladosList : BaseList<KladosDto>, IAsyncDisposable
             // passed, the filter value is "0".
             InitialFilters.Add(new PropertyFilter("NotHasId", CurrentKladosId.ToString()));
         }
+
+        // The initial filters are set before the first await: the page draws while it waits, and
+        // its first read takes the filters held by then. DisposeAsync undoes both the join and
+        // the event subscription.
+        await registerToSignalR();
+
+        // Sector options are loaded once the page starts and feed the Τομέας filter box.
+        Tomeis = await PairsHttpService.GetTomeisCached();
     }
 
     /// <summary>
