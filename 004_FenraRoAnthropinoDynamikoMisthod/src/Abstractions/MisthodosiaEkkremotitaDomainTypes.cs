@@ -79,11 +79,7 @@ public class MisthodosiaEkkremotitaDomainTypes : ProsopikoEkkremotitaDomainTypes
     /// </summary>
     public const string ParousiologiaAnadromikonProsXrisiEkkremotitaName = "Παρουσιολόγια προς Χρήση σε Αναδρομικά";
     public const string ParousiologiaAnadromikonProsXrisiActionName= "Χρήση Παρουσιολογίων";
-    /// <summary>
-    /// This check is given the same number, 1100, as the payroll check above. It is still added to
-    /// the lookup, because the lookup is keyed by name.
-    /// </summary>
-    public static EkkremotitaDomainType ParousiologiaAnadromikonProsXrisi = new EkkremotitaDomainType(1100,
+    public static EkkremotitaDomainType ParousiologiaAnadromikonProsXrisi = new EkkremotitaDomainType(1200,
                                                                        ParousiologiaAnadromikonProsXrisiEkkremotitaName,
                                                                        "Παρουσιολόγια με Δεδομένα που μπορούν να χρησιμοποιηθούν σε Αναδρομικά αλλά δεν έχουν χρησιμοποιηθεί ακόμη",
                                                                        "", // Do not want user to edit End-User description

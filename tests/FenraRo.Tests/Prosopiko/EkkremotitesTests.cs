@@ -1,4 +1,5 @@
 using Bunit;
+using FenraRo.AnthropinoDynamiko.MisthodosiaApp.Abstractions;
 using FenraRo.Tests.HrisApp;
 using Xunit;
 
@@ -21,6 +22,14 @@ public class EkkremotitesTests
             SupportedEnergies = new[] { new { Titlos = "Προβολή", Icon = "fas fa-eye", Typos = typos, Component = 2 } }
         }
     };
+
+    [Fact]
+    public void Each_check_of_the_type_filter_is_chosen_by_an_id_of_its_own()
+    {
+        var types = new MisthodosiaDomainTypeProvider().GetEkkremotitaDomainTypes().ToList();
+
+        Assert.Equal(types.Count, types.Select(t => t.Id).Distinct().Count());
+    }
 
     [Fact]
     public async Task The_list_shows_the_stored_tasks_and_a_task_opens_with_its_employees()
