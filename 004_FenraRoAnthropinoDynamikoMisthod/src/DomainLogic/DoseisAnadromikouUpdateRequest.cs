@@ -10,11 +10,7 @@ namespace FenraRo.AnthropinoDynamiko.MisthodosiaApp.DomainLogic
 		public int? ErgazomenosId { get; set; }
 		public decimal? PosostoDosisThetikonApodochon { get; set; } = 100;
 		public decimal? PosostoDosisArnitikonApodochon { get; set; } = 100;
-		/// <summary>
-		/// This amount defaults to 100, like the percentages, although the other amount fields
-		/// default to null.
-		/// </summary>
-		public decimal? PosoDosisThetikonKratiseon { get; set; } = 100;
+		public decimal? PosoDosisThetikonKratiseon { get; set; }
 		public decimal? PosostoDosisThetikonKratiseon { get; set; } = 100;
 		public decimal? PosostoDosisArnitikonKratiseon { get; set; } = 100;
 		public MisthodosiaApp.DataModel.TroposYpologismouPosostouDosisAnadromikon? TroposYpologismouPosostouDosisApodochon { get; set; }
