@@ -66,6 +66,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
         {
             EidosAdeiasId = aitisiAdeiasDiastimaDto.EidosAdeiasId;
             EidosAdeiasPerigrafi = aitisiAdeiasDiastimaDto.EidosAdeiasPerigrafi;
+            EidosAdeiasTyposAdeias = aitisiAdeiasDiastimaDto.EidosAdeiasTyposAdeias;
             // Apo and Eos are read through GetApo and GetEos rather than the properties, so a copy
             // holds whatever those accessors return.
             Apo = aitisiAdeiasDiastimaDto.GetApo();

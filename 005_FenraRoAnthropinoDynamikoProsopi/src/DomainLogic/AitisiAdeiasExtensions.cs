@@ -211,7 +211,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                             actualDiastimaAnaklisis.Apo = (actualDiastimaAnaklisis.Oligoori ? diastima.GetEos().AddMinutes(1) : diastima.GetEos().AddDays(1));
                             // The remaining length is the period minus the revocation. For
                             // example, 5 days minus 2 revoked leaves 3, stored as short.
-                            actualDiastimaAnaklisis.Diarkeia = (short)(leitoyrgikoDiastimaPouAnaklithike.Diarkeia - diastima.Diarkeia);
+                            actualDiastimaAnaklisis.Diarkeia = (short)(leitoyrgikoDiastimaPouAnaklithike.Diarkeia - diastima.Diarkeia - 1);
                             actualDiastimaAnaklisis.KatharesImeres = leitoyrgikoDiastimaPouAnaklithike.KatharesImeres - diastima.KatharesImeres;
 
                             epistrofiCollection.Add(actualDiastimaAnaklisis);
@@ -232,9 +232,11 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                                     diastima.GetApo().AddMinutes(-1) :
                                     diastima.GetApo().AddDays(-1);
                             }
-                            // Head and tail each take the full leftover Diarkeia and
-                            // KatharesImeres, not a split of it.
-                            actualDiastimaAnaklisisArxi.Diarkeia = (short)(leitoyrgikoDiastimaPouAnaklithike.Diarkeia - diastima.Diarkeia);
+                            // The head runs up to just before the revocation's start. Head and
+                            // tail each take the full leftover KatharesImeres, not a split of it.
+                            actualDiastimaAnaklisisArxi.Diarkeia = (short)((actualDiastimaAnaklisisArxi.Oligoori ?
+                                (diastima.GetApo() - actualDiastimaAnaklisisArxi.GetApo()).TotalMinutes :
+                                (diastima.GetApo() - actualDiastimaAnaklisisArxi.GetApo()).TotalDays) - 1);
                             actualDiastimaAnaklisisArxi.KatharesImeres = leitoyrgikoDiastimaPouAnaklithike.KatharesImeres - diastima.KatharesImeres;
 
                             epistrofiCollection.Add(actualDiastimaAnaklisisArxi);
@@ -245,7 +247,7 @@ namespace FenraRo.AnthropinoDynamiko.ProsopikoApp.DomainLogic
                                 actualDiastimaAnaklisisTelos.Apo = actualDiastimaAnaklisisArxi.Oligoori ?
                                     diastima.GetEos().AddMinutes(1) :
                                     diastima.GetEos().AddDays(1);
-                                actualDiastimaAnaklisisTelos.Diarkeia = (short)(leitoyrgikoDiastimaPouAnaklithike.Diarkeia - diastima.Diarkeia);
+                                actualDiastimaAnaklisisTelos.Diarkeia = (short)(leitoyrgikoDiastimaPouAnaklithike.Diarkeia - diastima.Diarkeia - actualDiastimaAnaklisisArxi.Diarkeia - 2);
                                 actualDiastimaAnaklisisTelos.KatharesImeres = leitoyrgikoDiastimaPouAnaklithike.KatharesImeres - diastima.KatharesImeres;
 
                                 epistrofiCollection.Add(actualDiastimaAnaklisisTelos);

@@ -38,6 +38,28 @@ public class ProsopikoRulesTests
         Assert.False(aitisi.IsAllowedDelete(new AppUserFullInfoDto { Id = "u1", Role = AppRole.Diacheiristis }));
     }
 
+    private static AitisiAdeiasDiastimaDto Diastima(int apo, short diarkeia, bool anaklisi = false) =>
+        new() { EidosAdeiasId = 3, EidosAdeiasTyposAdeias = TyposAdeias.OrioAnaEtos, Apo = new DateTime(2025, 3, apo), Diarkeia = diarkeia, Anaklisi = anaklisi };
+
+    [Fact]
+    public void The_net_periods_of_a_leave_request_keep_their_leave_kind()
+    {
+        var aitisi = new AitisiAdeiasDto { DiastimataAdeias = { Diastima(1, 9) } };
+
+        Assert.Equal(TyposAdeias.OrioAnaEtos, aitisi.DiaspasiSeKatharaYpodiastimata().Single().EidosAdeiasTyposAdeias);
+    }
+
+    [Theory]
+    [InlineData(4, "1-3|6-10")]
+    [InlineData(1, "3-10")]
+    [InlineData(9, "1-8")]
+    public void A_partial_revocation_leaves_the_days_of_the_leave_around_it(int anaklisiApo, string ypoloipa)
+    {
+        var aitisi = new AitisiAdeiasDto { DiastimataAdeias = { Diastima(1, 9), Diastima(anaklisiApo, 1, anaklisi: true) } };
+
+        Assert.Equal(ypoloipa, string.Join("|", aitisi.DiaspasiSeKatharaYpodiastimata().OrderBy(d => d.Apo).Select(d => $"{d.Apo.Day}-{d.GetEos().Day}")));
+    }
+
     [Theory]
     [InlineData(ImeresEvdomadas.Kathimerines, 5)]
     [InlineData(ImeresEvdomadas.None, 0)]
