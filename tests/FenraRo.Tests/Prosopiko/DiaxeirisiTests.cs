@@ -494,6 +494,21 @@ public class DiaxeirisiTests
         Assert.Contains("Ανέβασμα Αρχείου", app.Markup);
     }
 
+    [Fact]
+    public async Task A_new_database_file_saved_twice_on_its_page_stays_one_file()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/DBFileInfos/Create");
+
+        app.WaitForAssertion(() => app.FindAll("label").First(l => l.TextContent == "FileName").ParentElement!.QuerySelector("input")!.Change("logo.png"), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/DBFileInfo/GetAll")).Contains("logo.png"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("ΑΠΟΘΗΚΕΥΣΗ")).Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Η επεξεργασία της εγγραφής ολοκληρώθηκε με επιτυχία", app.Markup), Wait);
+        Assert.Single(JArray.Parse(await ctx.BackEndClient.GetStringAsync("api/DBFileInfo/GetAll")));
+    }
+
     [Theory]
     [InlineData(AppRole.YperanthistisDieuthintis, TopothetisiRole.Ergazomenos, PermissionToSubmitAdeies.TisYpomonadesIErgasies)]
     [InlineData(AppRole.Ergazomenos, TopothetisiRole.EpoptisSeKapoiaMonada, PermissionToSubmitAdeies.TisYpomonadesIErgasies)]

@@ -68,17 +68,22 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
         }
         public async Task OnSaveClicked()
         {
-            // Only the route id picks Update or Create, and nothing here sets it after Create.
+            // Only the route id picks Update or Create. A create sets it, and Model's Id, from the
+            // created record, so a later save updates that record instead of creating another.
             if (DbfileinfoId.HasValue)
             {
                 await DBFileInfoHttpService.Update(Model);
             }
             else
             {
-                await DBFileInfoHttpService.Create(Model);
+                var created = await DBFileInfoHttpService.Create(Model);
+                if (created != null)
+                {
+                    DbfileinfoId = Model.Id = created.Id;
+                }
             }
-            // The preview is rebuilt from the bytes already held in Model. The service's result is
-            // not read back.
+            // The preview is rebuilt from the bytes already held in Model. Only the created
+            // record's Id is read back.
             if (Model.FileContent?.Length > 0)
             {
                 _createImageFromBytesArray(Model.FileContent);
