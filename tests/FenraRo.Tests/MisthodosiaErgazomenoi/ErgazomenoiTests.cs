@@ -55,6 +55,25 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task The_card_reloaded_after_a_contract_change_refuses_an_empty_surname()
+    {
+        await using var ctx = await HrisContext.Start();
+        var stored = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Παπαδοπούλου", Onoma = "Μαρία", Kodikos = "E01", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1) });
+
+        var app = ctx.RenderApp($"/m/Ergazomenos/{stored["Id"]}/");
+        app.WaitForAssertion(() => Assert.Contains("Επεξεργασία : Μαρία Παπαδοπούλου", app.Markup), Wait);
+        var card = app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.MisthodosiaApp.Components.Ergazomenoi.ErgazomenosDetail>().Instance;
+        var loaded = card.Model;
+        await app.InvokeAsync(() => card.SymvaseisStateService.OnSymvasiStateChanged());
+        app.WaitForAssertion(() => Assert.NotSame(loaded, card.Model), Wait);
+
+        await app.InvokeAsync(() => Input(app, "Επώνυμο").Change(""));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Trim() == "ΑΠΟΘΗΚΕΥΣΗ").Click());
+        app.WaitForAssertion(() => Assert.Contains("Το πεδίο 'Επώνυμο' είναι υποχρεωτικό.", app.FindAll(".validation-message").Select(m => m.TextContent)), Wait);
+        Assert.Equal("Παπαδοπούλου", (string)JObject.Parse(await ctx.BackEndClient.GetStringAsync($"api/ErgazomenosProsopiko/GetById/{stored["Id"]}"))["Eponimo"]);
+    }
+
+    [Fact]
     public async Task A_new_child_deleted_before_saving_leaves_the_new_spouse_to_be_saved_from_the_family_tab_opened_early()
     {
         await using var ctx = await HrisContext.Start();

@@ -62,8 +62,9 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
     public MeloiErgazomenouList AllaErgazomenouListComponent;
 
     /// <summary>
-    /// Bound to the Model instance that OnInitializedAsync builds, and rebuilt when a save replaces
-    /// Model. The FluentValidator inside the EditForm validates against this context.
+    /// Bound to the Model instance that OnInitializedAsync builds, and rebuilt when a save or a
+    /// contract change replaces Model. The FluentValidator inside the EditForm validates against
+    /// this context.
     /// </summary>
     private EditContext _editContext;
 
@@ -377,6 +378,11 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
         {
             //υπάρχει αλλαγή στον μισθό σύμβασης που μπορεί να έχει ως αποτέλεσμα να αλλάξουν οι εγγραφές υπολογισμού
             Model = await ErgazomenosHttpService.GetDetailById(ErgazomenosId.Value);
+            if (Model is not null)
+            {
+                _editContext = new EditContext(Model);
+                _editContext.OnFieldChanged += ValidateModel;
+            }
         }
         StateHasChanged();
 
