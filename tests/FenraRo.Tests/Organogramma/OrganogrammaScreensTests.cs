@@ -5,6 +5,8 @@ using FenraRo.AnthropinoDynamiko.OrganogrammaApp.DataModel;
 using FenraRo.Tests.HrisApp;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
+using Telerik.Blazor.Components;
+using Telerik.DataSource;
 using Xunit;
 
 namespace FenraRo.Tests.Organogramma;
@@ -667,5 +669,25 @@ public class OrganogrammaScreensTests
 
         picker.WaitForAssertion(() => Assert.NotNull(picker.Instance.Ergazomenoi), Wait);
         Assert.Empty(picker.FindAll(".k-loader-container"));
+    }
+
+    [Fact]
+    public async Task The_employee_picker_answers_each_page_read_with_its_own_items_and_the_no_employee_entry_on_the_first()
+    {
+        await using var ctx = await HrisContext.Start();
+        var first = await ctx.Store("Ergazomenos", new { Eponimo = "Αλεξίου", Onoma = "Νίκος", KatastasiErgazomenou = 1 });
+        var second = await ctx.Store("Ergazomenos", new { Eponimo = "Βασιλείου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        var picker = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi.ErgazomenosSearch>(p => p
+            .Add(c => c.UseWithoutErgazomenosOption, true));
+        picker.WaitForAssertion(() => Assert.Equal(3, picker.Instance.Ergazomenoi.Count), Wait);
+        var combo = picker.FindComponent<TelerikComboBox<FenraRo.AnthropinoDynamiko.Utilities.Pair<int?, string>, int?>>().Instance;
+
+        // The second page is asked for while the first still loads, as a scroll does.
+        var pages = new[] { 0, 1 }.Select(skip => new ComboBoxReadEventArgs(new DataSourceRequest { Skip = skip, PageSize = 1 })).ToArray();
+        await picker.InvokeAsync(() => Task.WhenAll(pages.Select(page => combo.OnRead.InvokeAsync(page))));
+
+        int? Key(object item) => ((FenraRo.AnthropinoDynamiko.Utilities.Pair<int?, string>)item).Key;
+        Assert.Equal(new int?[] { -1, (int)first["Id"] }, pages[0].Data.Cast<object>().Select(Key));
+        Assert.Equal(new int?[] { (int)second["Id"] }, pages[1].Data.Cast<object>().Select(Key));
     }
 }

@@ -157,12 +157,14 @@ public class ErgazomenosSearch : ComponentBase, IDisposable
     protected async Task LoadSubset()
     {
         Console.WriteLine($"IsLoadingErgazomenous {IsLoadingErgazomenous}");
-        // A read that arrives while another load is running skips loading. The caller then hands
-        // the combo whatever Ergazomenoi already holds.
-        if (IsLoadingErgazomenous)
+        // A read that arrives while another load is running waits for it to end, then loads its own
+        // request, so the caller hands the combo the page it asked for.
+        var subsetRequest = SubsetRequest;
+        while (IsLoadingErgazomenous)
         {
-            return;
+            await Task.Delay(50);
         }
+        SubsetRequest = subsetRequest;
 
         IsLoadingErgazomenous = true;
 
@@ -180,9 +182,9 @@ public class ErgazomenosSearch : ComponentBase, IDisposable
         TotalErgazomenoi = Subset.TotalLength;
         Ergazomenoi = Subset.Data.Select(x => new Pair<int?, string>(x.Id, x.GetErgazomenosDescription())).ToList();
 
-        // Key -1 marks the "no employee" entry. It goes on top once per load. It counts toward
-        // Ergazomenoi.Count in the label but not toward args.Total.
-        if (UseWithoutErgazomenosOption && (Ergazomenoi.Count == 0 || Ergazomenoi[0].Key != -1))
+        // Key -1 marks the "no employee" entry. It goes on top of the first page only. It counts
+        // toward Ergazomenoi.Count in the label but not toward args.Total.
+        if (UseWithoutErgazomenosOption && subsetRequest.StartIndex == 0 && (Ergazomenoi.Count == 0 || Ergazomenoi[0].Key != -1))
         {
             Ergazomenoi.Insert(0, new() { Key = -1, Value = "-- ΧΩΡΙΣ ΕΡΓΑΖΟΜΕΝΟ --" });
         }
