@@ -690,4 +690,23 @@ public class OrganogrammaScreensTests
         Assert.Equal(new int?[] { -1, (int)first["Id"] }, pages[0].Data.Cast<object>().Select(Key));
         Assert.Equal(new int?[] { (int)second["Id"] }, pages[1].Data.Cast<object>().Select(Key));
     }
+
+    [Fact]
+    public async Task The_employees_multi_picker_answers_a_read_made_during_a_load_with_its_own_results()
+    {
+        await using var ctx = await HrisContext.Start();
+        var first = await ctx.Store("Ergazomenos", new { Eponimo = "Αλεξίου", Onoma = "Νίκος", KatastasiErgazomenou = 1 });
+        var second = await ctx.Store("Ergazomenos", new { Eponimo = "Βασιλείου", Onoma = "Μαρία", KatastasiErgazomenou = 1 });
+        var picker = ctx.Render<FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi.ErgazomenosMultiSearch>();
+        picker.WaitForAssertion(() => Assert.Equal(2, picker.Instance.Ergazomenoi?.Count), Wait);
+        var select = picker.FindComponent<TelerikMultiSelect<FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi.ErgazomenosMultiSearch.ErgazomenosComboboxItem, int>>().Instance;
+
+        // The second read is asked for while the first still loads, as a search typed during a load is.
+        var reads = new[] { 0, 1 }.Select(skip => new MultiSelectReadEventArgs(new DataSourceRequest { Skip = skip, PageSize = 1 })).ToArray();
+        await picker.InvokeAsync(() => Task.WhenAll(reads.Select(read => select.OnRead.InvokeAsync(read))));
+
+        int Id(object item) => ((FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergazomenoi.ErgazomenosMultiSearch.ErgazomenosComboboxItem)item).Id;
+        Assert.Equal(new[] { (int)first["Id"] }, reads[0].Data.Cast<object>().Select(Id));
+        Assert.Equal(new[] { (int)second["Id"] }, reads[1].Data.Cast<object>().Select(Id));
+    }
 }

@@ -127,12 +127,14 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.OrganogrammaApp.Organogramma.Ergaz
         {
             Console.WriteLine($"LoadSubset IsLoadingErgazomenous {IsLoadingErgazomenous}");
 
-            // Re-entry guard: a call arriving during a load returns at once, and its caller then
-            // reads whatever Ergazomenoi already holds.
-            if (IsLoadingErgazomenous)
+            // A call arriving during a load waits for it to end, then loads its own request, so its
+            // caller reads the results of its own search.
+            var subsetRequest = SubsetRequest;
+            while (IsLoadingErgazomenous)
             {
-                return;
+                await Task.Delay(50);
             }
+            SubsetRequest = subsetRequest;
 
             IsLoadingErgazomenous = true;
 
