@@ -42,9 +42,9 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         imerominiaAnaforas ??= DateTime.Now;
         var fasi = await this._getCurrentFasi(imerominiaAnaforas.Value, organogrammaId);
         // The key combines chart and phase bounds, so all reference dates inside the same phase
-        // share one entry. With no matching phase both date parts are empty, e.g.
-        // "faseis-monades#all##".
-        var key = $"faseis-monades#{organogrammaId?.ToString() ?? "all"}#{fasi?.Apo.ToString("yyyy-MM-dd")}#{fasi?.Eos?.ToString("yyyy-MM-dd")}";
+        // share one entry. With no matching phase the reference date takes the phase start's place,
+        // e.g. "faseis-monades#all#2024-03-05#", so each such date has its own entry.
+        var key = $"faseis-monades#{organogrammaId?.ToString() ?? "all"}#{fasi?.Apo.ToString("yyyy-MM-dd") ?? imerominiaAnaforas.Value.ToString("yyyy-MM-dd")}#{fasi?.Eos?.ToString("yyyy-MM-dd")}";
         this._monadesOrganogrammaFaseis.TryGetValue(key, out var monades);
         // A null result is treated as a miss, so an empty or failed response stored as null is
         // fetched again on the next call.
@@ -71,7 +71,7 @@ public class OrganogrammaFiltersHttpService : OrganogrammaHttpService
         
         // Same keying as the flat unit list, with a different prefix so trees and lists never
         // collide in storage.
-        var key = $"faseis-tree#{organogrammaId?.ToString() ?? "all"}#{fasi?.Apo.ToString("yyyy-MM-dd")}#{fasi?.Eos?.ToString("yyyy-MM-dd")}";
+        var key = $"faseis-tree#{organogrammaId?.ToString() ?? "all"}#{fasi?.Apo.ToString("yyyy-MM-dd") ?? imerominiaAnaforas.Value.ToString("yyyy-MM-dd")}#{fasi?.Eos?.ToString("yyyy-MM-dd")}";
         this._treeMonadesOrganogrammaFaseis.TryGetValue(key, out var monades);
         if (monades == null)
         {

@@ -709,4 +709,18 @@ public class OrganogrammaScreensTests
         Assert.Equal(new[] { (int)first["Id"] }, reads[0].Data.Cast<object>().Select(Id));
         Assert.Equal(new[] { (int)second["Id"] }, reads[1].Data.Cast<object>().Select(Id));
     }
+
+    [Fact]
+    public async Task The_units_of_a_date_no_phase_covers_are_read_for_that_date()
+    {
+        await using var ctx = await HrisContext.Start();
+        var filters = ctx.Services.GetRequiredService<OrganogrammaFiltersHttpService>();
+        await filters.GetMonadesFrontendCached(new DateTime(2024, 1, 1), null);
+        // The stand-in answers every date alike: a unit stored now stands for one the second date holds.
+        await ctx.Store("Monada", new { Titlos = "Τμήμα Μισθοδοσίας" });
+
+        var monades = await filters.GetMonadesFrontendCached(new DateTime(2025, 1, 1), null);
+
+        Assert.Contains(monades, m => m.Titlos == "Τμήμα Μισθοδοσίας");
+    }
 }
