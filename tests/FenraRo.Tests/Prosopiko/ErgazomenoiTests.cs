@@ -146,6 +146,18 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_new_employees_calculation_date_changed_after_its_duties_date_asks_for_no_calculation()
+    {
+        await using var ctx = await HrisContext.Start();
+        var app = ctx.RenderApp("/Ergazomenos/Create");
+        app.WaitForAssertion(() => { Assert.Empty(app.FindAll(".k-loader-container")); app.FindAll("label").First(l => l.TextContent.Contains("Ημ. Αν/ψης Καθηκόντων")).ParentElement!.QuerySelector("input")!.Change("2020-01-01"); }, Wait);
+
+        await app.InvokeAsync(() => app.Find(".stoixeia-ypologismou-ergazomenou input.k-datepicker").Change("2024-01-01"));
+
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".k-loader-container")), Wait);
+    }
+
+    [Fact]
     public async Task A_not_counted_service_deleted_on_the_employee_card_asks_at_once_and_leaves_the_list()
     {
         await using var ctx = await HrisContext.Start();

@@ -534,10 +534,11 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             ProypiresiesStateService.OnImerominiaYpologismouChanged();
         }
         CheckImerominiesErgazomenou();
-        // A request is made only when the mode is not AFixedValue and the date chosen by
-        // YpologismosMeImerominiaDiorismou is present. Example: YpologismosMeImerominiaDiorismou
-        // true with ImerominiaDiorismou null sends no request and keeps the previous result.
-        if (Model != null
+        // A request is made only for a saved employee, when the mode is not AFixedValue and the
+        // date chosen by YpologismosMeImerominiaDiorismou is present. Example:
+        // YpologismosMeImerominiaDiorismou true with ImerominiaDiorismou null sends no request and
+        // keeps the previous result.
+        if (Model != null && ErgazomenosId.HasValue
          && (Model.TroposLeitourgiasYpologismou != TroposLeitourgiasYpologismou.StahtheroMk
           && (Model.YpologismosMeImerominiaDiorismou == true && Model.ImerominiaDiorismou != null
              || Model.YpologismosMeImerominiaDiorismou == false && Model.ImerominiaAnalipsisKathikontwn != null)))
