@@ -146,6 +146,22 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task The_calculation_date_of_an_ended_contract_is_its_end_for_the_prior_service_totals_too()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", ImerominiaAnalipsisKathikontwn = new DateTime(2020, 1, 1), ImerominiaYpologismou = DateTime.Today });
+        await ctx.Store("Symvasi", new { ErgazomenosId = ergazomenos["Id"], Apo = new DateTime(2020, 1, 1), Eos = new DateTime(2023, 12, 31), StoicheiaSymvasis = new[] { new { Apo = new DateTime(2020, 1, 1) } } });
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+
+        // Once the card has loaded, the calculation date is clamped to the contract's end, and the
+        // prior-service totals are counted to that same date.
+        app.WaitForAssertion(() => Assert.True(app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos.ErgazomenosDetail>().Instance is { IsYpologismosReadyToStart: true, IsYpologismosLoading: false, ProypiresiesStateService: not null }), Wait);
+        var detail = app.FindComponent<FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Ergazomenos.ErgazomenosDetail>().Instance;
+        Assert.Equal(new DateTime(2023, 12, 31), detail.Model!.ImerominiaYpologismou);
+        Assert.Equal(new DateTime(2023, 12, 31), detail.ProypiresiesStateService!.ImerominiaYpologismou);
+    }
+
+    [Fact]
     public async Task A_new_employees_calculation_date_changed_after_its_duties_date_asks_for_no_calculation()
     {
         await using var ctx = await HrisContext.Start();

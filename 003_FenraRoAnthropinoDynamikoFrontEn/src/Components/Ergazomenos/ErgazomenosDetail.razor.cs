@@ -526,14 +526,14 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
     /// </summary>
     public async Task OnYpologismosChanged()
     {
+        CheckImerominiesErgazomenou();
         if (ProypiresiesStateService != null)
         {
-            // The date is read after any earlier change, but before CheckImerominiesErgazomenou
-            // may clamp it. The clamped value reaches the service only on the next call.
+            // The date is read after CheckImerominiesErgazomenou may have clamped it, so the
+            // prior-service totals and the calculation use the same date.
             ProypiresiesStateService.ImerominiaYpologismou = Model!.ImerominiaYpologismou;
             ProypiresiesStateService.OnImerominiaYpologismouChanged();
         }
-        CheckImerominiesErgazomenou();
         // A request is made only for a saved employee, when the mode is not AFixedValue and the
         // date chosen by YpologismosMeImerominiaDiorismou is present. Example:
         // YpologismosMeImerominiaDiorismou true with ImerominiaDiorismou null sends no request and
