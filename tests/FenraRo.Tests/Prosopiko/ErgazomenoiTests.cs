@@ -174,6 +174,20 @@ public class ErgazomenoiTests
     }
 
     [Fact]
+    public async Task A_cleared_calculation_mode_keeps_the_mode_it_had()
+    {
+        await using var ctx = await HrisContext.Start();
+        var ergazomenos = await ctx.Store("ErgazomenosProsopiko", new { Eponimo = "Γεωργίου", TroposLeitourgiasYpologismou = 2 });
+        var app = ctx.RenderApp($"/Ergazomenos/{ergazomenos["Id"]}/");
+        Func<AngleSharp.Dom.IElement> combo = () => app.Find(".stoixeia-ypologismou-ergazomenou .k-combobox");
+        app.WaitForAssertion(() => Assert.Equal("Υπολογισμός Μ.Κ Μόνο", combo().QuerySelector("input")!.GetAttribute("value")), Wait);
+
+        await app.InvokeAsync(() => combo().QuerySelector(".k-clear-value")!.MouseDown());
+
+        app.WaitForAssertion(() => Assert.Equal("Υπολογισμός Μ.Κ Μόνο", combo().QuerySelector("input")!.GetAttribute("value")), Wait);
+    }
+
+    [Fact]
     public async Task A_not_counted_service_deleted_on_the_employee_card_asks_at_once_and_leaves_the_list()
     {
         await using var ctx = await HrisContext.Start();

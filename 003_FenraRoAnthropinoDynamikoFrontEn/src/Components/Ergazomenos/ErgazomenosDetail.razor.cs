@@ -118,12 +118,12 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
     public DateTime MinImerominiaYpologismou { get; set; } = DateTime.MinValue;
     /// <summary>
     /// Maps the nullable int of the combo box to the enum on Model. The getter and setter both read
-    /// Model without a null check.
+    /// Model without a null check. A cleared combo box (null) leaves the mode as it was.
     /// </summary>
     public int? SelectedTroposLeitourgiasYpologismou
     {
         get { return (int?)Model.TroposLeitourgiasYpologismou; }
-        set => Model.TroposLeitourgiasYpologismou = (TroposLeitourgiasYpologismou)value!.Value;
+        set { if (value.HasValue) Model.TroposLeitourgiasYpologismou = (TroposLeitourgiasYpologismou)value.Value; }
     }
 
     /// <summary>
@@ -1468,7 +1468,7 @@ public class ErgazomenosDetail : ComponentBase, IDisposable
             builder.AddAttribute(416, "Filterable", true);
             builder.AddAttribute(417, "Value", SelectedTroposLeitourgiasYpologismou);
             // Clearing the combo box sends null, which the SelectedTroposLeitourgiasYpologismou
-            // setter dereferences with .Value. That throws InvalidOperationException.
+            // setter ignores, so the mode stays as it was.
             builder.AddAttribute(418, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => SelectedTroposLeitourgiasYpologismou = value));
             builder.AddAttribute(419, "ValueExpression", (Expression<Func<int?>>)(() => SelectedTroposLeitourgiasYpologismou));
             builder.CloseComponent();
