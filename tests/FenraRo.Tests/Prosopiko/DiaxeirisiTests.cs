@@ -552,6 +552,20 @@ public class DiaxeirisiTests
         app.WaitForAssertion(() => Assert.EndsWith("/Diaxeirisi/EidosSymvasis", ctx.Services.GetRequiredService<NavigationManager>().Uri), Wait);
     }
 
+    [Fact]
+    public async Task A_speciality_deleted_from_its_list_after_confirming_is_removed()
+    {
+        await using var ctx = await HrisContext.Start();
+        await ctx.Store("Eidikotita", new { Perigrafi = "ΠΕ Διοικητικού-Οικονομικού" });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/Eidikotita");
+
+        app.WaitForAssertion(() => app.FindAll("tbody tr").Single(r => r.TextContent.Contains("ΠΕ Διοικητικού-Οικονομικού")).QuerySelector("button.btn-outline-danger")!.Click(), Wait);
+        app.WaitForAssertion(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Ναι").Click(), Wait);
+
+        await WaitFor(async () => (await ctx.BackEndClient.GetStringAsync("api/Eidikotita/GetAll")) == "[]");
+        app.WaitForAssertion(() => Assert.DoesNotContain("ΠΕ Διοικητικού-Οικονομικού", app.Markup), Wait);
+    }
+
     private static async Task WaitFor(Func<Task<bool>> condition)
     {
         for (var i = 0; i < 50 && !await condition(); i++) await Task.Delay(100);

@@ -134,6 +134,23 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             Subset = await EidikotitaHttpService.GetFullSubset(SubsetRequest);
         }
 
+        /// <summary>
+        /// Deletes the specialty marked for deletion and refreshes the grid. A deleted specialty
+        /// leaves its branch's specialty list, so the cached branches are dropped too.
+        /// </summary>
+        public async Task DeleteEidikotita()
+        {
+            if (IdToDelete != null)
+            {
+                await EidikotitaHttpService.Delete(IdToDelete.Value);
+                KladosHttpService.ClearCachedKladousMeEidikotites();
+            }
+
+            // Clearing IdToDelete closes the confirmation dialog, whose visibility follows it.
+            IdToDelete = null;
+            Grid.Rebind();
+        }
+
         public async Task OnSisxetisiEidikotitonnClicked()
         {
             // The modal opens before the job starts. Its content stays empty until the first
@@ -219,6 +236,15 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
                 EnimerosiProgressDto = null;
             }));
             builder.AddAttribute(15, "ChildContent", (RenderFragment)BuildSisxetisiContent);
+            builder.CloseComponent();
+
+            builder.OpenComponent<ConfirmationDialog>(800);
+            builder.AddAttribute(801, "OnConfirm", EventCallback.Factory.Create(this, DeleteEidikotita));
+            builder.AddAttribute(802, "Visible", IdToDelete.HasValue);
+            // Cancelling clears the marked id, which hides the dialog without deleting anything.
+            builder.AddAttribute(803, "OnCancel", EventCallback.Factory.Create(this, (object _) => { IdToDelete = null; }));
+            builder.AddAttribute(804, "ConfirmText", "Είστε σίγουροι πως θέλετε να διαγράψετε την Ειδικότητα;");
+            builder.AddAttribute(805, "ConfirmTitle", "Επιβεβαίωση Διαγραφής");
             builder.CloseComponent();
         }
 
