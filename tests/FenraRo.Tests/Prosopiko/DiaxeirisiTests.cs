@@ -383,6 +383,23 @@ public class DiaxeirisiTests
     }
 
     [Fact]
+    public async Task The_new_hires_chosen_from_an_uploaded_Excel_are_saved_and_the_page_stops_loading()
+    {
+        await using var ctx = await HrisContext.Start(withHub: true);
+        await ctx.Store("MazikesEnergies/UploadExcelErgazomenon", new { Eponimo = "Αντωνίου", Onoma = "Ελένη", Afm = "123456789" });
+        var app = ProsopikoScreens.Open(ctx, "/Diaxeirisi/MazikesEnergeiesMisthodosia/MazikiEnarksiErgazomenon");
+
+        app.WaitForAssertion(() => app.Find(".card-body .k-combobox input").Focus(), Wait);
+        app.WaitForAssertion(() => app.FindAll("li.k-list-item").First(l => l.TextContent.Contains("Αρχείο Excel")).MouseDown(), Wait);
+        app.WaitForAssertion(() => app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(), Wait);
+        app.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromText("Επώνυμο;Όνομα", "neoi.xlsx"));
+        app.WaitForAssertion(() => app.FindAll("tbody tr").Single(r => r.TextContent.Contains("Αντωνίου")).QuerySelector("input[type=checkbox]")!.Change(true), Wait);
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.TextContent.Contains("Άντληση Επιλεγμένων Εργαζομένων")).Click());
+
+        app.WaitForAssertion(() => Assert.Empty(app.FindAll(".progress-bar-animated")), Wait);
+    }
+
+    [Fact]
     public async Task The_leave_kind_replacement_shows_the_results_the_back_end_holds_from_the_first_page()
     {
         await using var ctx = await HrisContext.Start();

@@ -518,6 +518,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             await ProsopikoSignalrService.JoinGroupAsync("pub_maziki_enarksi_ergazomenon");
 
             ProsopikoSignalrService.OnMazikiEnarksiErgazomenonAntlisiProgressed += MazikiEnarksiErgazomenonAntlisiProgressed;
+            ProsopikoSignalrService.OnMazikiEnarksiErgazomenonApothikeusiProgressed += MazikiEnarksiErgazomenonAntlisiProgressed;
         }
 
         public async ValueTask DisposeAsync()
@@ -528,6 +529,7 @@ namespace FenraRo.AnthropinoDynamiko.FrontEnd.ProsopikoApp.Components.Diaxeirisi
             await ProsopikoSignalrService.LeaveGroupAsync("pub_maziki_enarksi_ergazomenon");
 
             ProsopikoSignalrService.OnMazikiEnarksiErgazomenonAntlisiProgressed -= MazikiEnarksiErgazomenonAntlisiProgressed;
+            ProsopikoSignalrService.OnMazikiEnarksiErgazomenonApothikeusiProgressed -= MazikiEnarksiErgazomenonAntlisiProgressed;
         }
         #endregion
 
