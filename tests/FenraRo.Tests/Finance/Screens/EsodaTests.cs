@@ -359,6 +359,31 @@ public class EsodaTests
         Assert.Equal(["Τέλος ύδρευσης", "Τέλος καθαριότητας Μαρτίου"], Newtonsoft.Json.Linq.JObject.Parse(saved)["Eggrafes"]!.Select(l => (string)l["Perigrafi"]!));
     }
 
+    // A new triplicate saved and then its voucher window opened and closed is reloaded by its saved Id:
+    // its lines and its stored description come back, not a blank triplicate.
+    [Fact]
+    public async Task New_triplicate_is_reloaded_as_saved_after_its_voucher_window_closes()
+    {
+        await using var ctx = await FinanceContext.Start();
+
+        var app = ctx.OpenFromHome("/esoda/triplotipa/0");
+        await app.Act(() => app.Find("button[title='Προσθήκη εγγραφής']"), e => e.Click());
+        await app.Act(() => app.FindAll(".k-grid-edit-window label").First(l => l.TextContent == "Περιγραφή").ParentElement!.QuerySelector("input")!, e => e.Input("Τέλος ύδρευσης"));
+        await app.Act(() => app.FindAll(".k-grid-edit-window button").First(b => b.TextContent == "Προσθήκη"), e => e.Click());
+        await app.Act(() => app.Find("textarea[name=Perigrafi]"), e => e.Input("Τέλη Μαρτίου"));
+        await app.InvokeAsync(() => app.FindAll("button").First(b => b.GetAttribute("title") == "Αποθήκευση").Click());
+        await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/triplotipa"), s => s.Contains("Τέλος ύδρευσης"));
+        await app.Act(() => app.Find("textarea[name=Perigrafi]"), e => e.Input("Τέλη Απριλίου"));
+        await app.Act(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == "Δημιουργία γραμματίου"), e => e.Click());
+        await app.InvokeAsync(() => app.FindAll(".k-window").Last().QuerySelector("button[title=Close]")!.Click());
+
+        app.WaitForAssertion(() =>
+        {
+            Assert.Equal("Τέλη Μαρτίου", app.Find("textarea[name=Perigrafi]").GetAttribute("value"));
+            Assert.Contains("Τέλος ύδρευσης", app.Find("tbody").TextContent);
+        }, TimeSpan.FromSeconds(30));
+    }
+
     // A saved receipt cancelled either way stays on its page, drawn cancelled with its lines, as the
     // stand-in answers it from the stored receipt; the store keeps its lines and its issue date.
     [Theory]

@@ -368,6 +368,8 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             if (response != null)
             {
                 Model = response.Entry;
+                // A new receipt is reloaded by its saved Id from now on (after the voucher window closes).
+                TriplotipoId = Model.Id;
                 if (response.StatusCode == MethodStatusCode.Error)
                 {
                     ToasterSrv.Warning(response.Message, "Προειδοποίηση");
