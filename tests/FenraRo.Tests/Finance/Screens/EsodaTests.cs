@@ -278,7 +278,8 @@ public class EsodaTests
         Assert.Equal("ΓΡ-Α", app.Find("#SeiraId input").GetAttribute("value"));
     }
 
-    // A new grammatio without a debtor takes the debtor of the document whose charges are added, and is saved with it.
+    // A new grammatio without a debtor takes the debtor of the document whose charges are added, shows it in
+    // its debtor panel, and is saved with it.
     [Fact]
     public async Task New_grammatio_takes_the_debtor_of_the_added_charges()
     {
@@ -295,6 +296,7 @@ public class EsodaTests
         await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
         await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
         app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        app.WaitForAssertion(() => Assert.Equal("Καφενείο Η Πλατεία", app.Find("input[name=OfeiletisWriteEponymia]").GetAttribute("value")), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
 
         var saved = await ctx.Eventually(() => ctx.BackEndClient.GetStringAsync("api/grammatia"), s => s.Contains("Μίσθωμα Μαρτίου"));

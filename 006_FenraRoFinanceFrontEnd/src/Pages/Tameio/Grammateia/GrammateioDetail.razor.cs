@@ -510,10 +510,10 @@ public class GrammateioDetail : ComponentBase
         this.StateHasChanged();
     }
     /// <summary>
-    /// Called from the picker's callback without being awaited. The picker window is hidden first,
-    /// and the grid is rebound after the server call returns.
+    /// Awaited by the picker's callback, so the page (the debtor panel too) is drawn again once the
+    /// server calls return. The picker window is hidden first, and the grid is rebound at the end.
     /// </summary>
-    async void OnProsthikiXreoseonParastikou(IList<XreoseisGiaEispraxhParastatikouDto> xreoseis)
+    async Task OnProsthikiXreoseonParastikou(IList<XreoseisGiaEispraxhParastatikouDto> xreoseis)
     {
         this.IsAddXreoseisParastatikoModalOpen = false;
 
@@ -807,7 +807,7 @@ public class GrammateioDetail : ComponentBase
             __builder2.AddComponentParameter(289, "ExistingTriplotipa", _insertedXreoseisGiaEispraxhParastatikou);
             __builder2.AddComponentParameter(290, "OfeilethsId", Model.OfeilethsID);
             __builder2.AddComponentParameter(291, "ForGrammatio", true);
-            __builder2.AddComponentParameter(292, "OnProsthikiEggrafonParastatikou", EventCallback.Factory.Create<IList<XreoseisGiaEispraxhParastatikouDto>>(this, res => { OnProsthikiXreoseonParastikou(res); }));
+            __builder2.AddComponentParameter(292, "OnProsthikiEggrafonParastatikou", EventCallback.Factory.Create<IList<XreoseisGiaEispraxhParastatikouDto>>(this, res => OnProsthikiXreoseonParastikou(res)));
             __builder2.AddComponentParameter(293, "CloseModal", EventCallback.Factory.Create<bool>(this, () => { IsAddXreoseisParastatikoModalOpen = false; }));
             __builder2.CloseComponent();
         }));
