@@ -303,6 +303,29 @@ public class EsodaTests
         Assert.Equal((long)debtor["Id"], (long?)Newtonsoft.Json.Linq.JArray.Parse(saved).Single()["OfeilethsID"]);
     }
 
+    // The charges of a new grammatio deleted all together are offered again by the documents' picker.
+    [Fact]
+    public async Task Grammatio_charges_deleted_all_together_are_offered_again()
+    {
+        await using var ctx = await FinanceContext.Start();
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m, XreosiId = (long?)null } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/grammatia/0");
+        await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        await app.Act(() => app.Find("button[title='Διαγραφή όλων']"), e => e.Click());
+        await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
+
+        app.WaitForAssertion(() => Assert.NotNull(app.Find(".k-window tbody input[type=checkbox]")), TimeSpan.FromSeconds(30));
+    }
+
     // A grammatio whose save or cancel the server does not answer stays on its page with what was entered.
     [Theory]
     [InlineData("Αποθήκευση")]

@@ -419,6 +419,7 @@ public class GrammateioDetail : ComponentBase
 
     /// <summary>
     /// Clearing charges is allowed only before the first save. A saved slip only gets an alert.
+    /// The cleared charges are offered again by the picker.
     /// </summary>
     async Task OnDeleteAllEggrafes()
     {
@@ -429,6 +430,7 @@ public class GrammateioDetail : ComponentBase
         else
         {
             Model.Eggrafes?.Clear();
+            _insertedXreoseisGiaEispraxhParastatikou.Clear();
             if (EggrafesGrid is not null)
             {
                 EggrafesGrid.Rebind();
