@@ -384,6 +384,25 @@ public class EsodaTests
         Assert.Equal(["Τέλος ύδρευσης", "Τέλος καθαριότητας Μαρτίου"], Newtonsoft.Json.Linq.JObject.Parse(saved)["Eggrafes"]!.Select(l => (string)l["Perigrafi"]!));
     }
 
+    // A triplicate whose cancel the server does not answer stays on its page with its lines.
+    [Theory]
+    [InlineData("Ακύρωση απλή")]
+    [InlineData("Ακύρωση με εκδοση ακυρωτικού")]
+    public async Task Triplicate_stays_on_its_page_when_the_server_does_not_answer_its_cancel(string action)
+    {
+        await using var ctx = await FinanceContext.Start();
+        var stored = await ctx.Store("triplotipa", new { AforaId = 3, OfeilethsId = 7, HmerominiaEkdosis = new DateTime(2026, 3, 2), EinaiEgkyro = true,
+            Eggrafes = new[] { new { Perigrafi = "Τέλος ύδρευσης", Poso = 10m, SinolikoPoso = 10m } } });
+        var app = ctx.OpenFromHome($"/esoda/triplotipa/{stored["Id"]}");
+        app.WaitForAssertion(() => Assert.Contains("Τέλος ύδρευσης", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+
+        Microsoft.AspNetCore.TestHost.HostBuilderTestServerExtensions.GetTestServer(ctx.BackEnd).Dispose();
+        await app.InvokeAsync(() => app.FindAll("button.dropdown-item").First(b => b.TextContent.Trim() == action).ClickAsync(new()));
+
+        Assert.Contains("Σφάλμα", app.Markup);
+        Assert.Contains("Τέλος ύδρευσης", app.Find("tbody").TextContent);
+    }
+
     // A new triplicate saved and then its voucher window opened and closed is reloaded by its saved Id:
     // its lines and its stored description come back, not a blank triplicate.
     [Fact]

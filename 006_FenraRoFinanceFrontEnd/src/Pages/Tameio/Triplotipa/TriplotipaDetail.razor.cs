@@ -257,11 +257,12 @@ namespace FenraRo.Finance.FrontEnd.Pages.Tameio.Triplotipa
             {
                 case EnergiesTriplotipou.Akirosi:
                     // Both cancel actions replace Model with the server's answer, so the state
-                    // badges and totals redraw from the returned receipt.
-                    Model = await TriplotipaHttpService.Akirosi(Model.Id);
+                    // badges and totals redraw from the returned receipt. Without an answer the
+                    // receipt stays as it was.
+                    Model = await TriplotipaHttpService.Akirosi(Model.Id) ?? Model;
                     break;
                 case EnergiesTriplotipou.AkirosiMeAkirotiko:
-                    Model = await TriplotipaHttpService.CreateAkirotiko(Model.Id);
+                    Model = await TriplotipaHttpService.CreateAkirotiko(Model.Id) ?? Model;
                     break;
                 case EnergiesTriplotipou.CreateGrammatio:
                     IsCreateGrammatioModalOpen = true;
