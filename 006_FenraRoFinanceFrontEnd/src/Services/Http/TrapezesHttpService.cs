@@ -45,13 +45,13 @@ public class TrapezesHttpService
         
         var result = await _crudHttpClient.GetJson<TrapezikoiLogariasmoiListResponse>($"{_baseUrl}/GetAllLogariasmoi");
 
-        if (result.StatusCode != FenraRo.Core.Models.Common.MethodStatusCode.Success)
+        if (result?.StatusCode != FenraRo.Core.Models.Common.MethodStatusCode.Success)
         {
             return new List<TrapezikosLogariasmosDto>();
         }
         
-        // Only successful responses are cached. A failed status returns an empty list and leaves
-        // the cache untouched, so the next call retries.
+        // Only successful responses are cached. A failed status, or no answer, returns an empty
+        // list and leaves the cache untouched, so the next call retries.
         _trapezikoiLogariasmoi.TryAdd(0, result.entries.ToList());
         
         return result.entries.ToList();
@@ -74,7 +74,7 @@ public class TrapezesHttpService
         
         var result = await _crudHttpClient.GetJson<TrapezikoiLogariasmoiListResponse>($"{_baseUrl}/GetLogariasmoiByTrapezaId/{trapezaId}");
         
-        if (result.StatusCode != FenraRo.Core.Models.Common.MethodStatusCode.Success)
+        if (result?.StatusCode != FenraRo.Core.Models.Common.MethodStatusCode.Success)
         {
             return new List<TrapezikosLogariasmosDto>();
         }
