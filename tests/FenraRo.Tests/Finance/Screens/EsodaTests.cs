@@ -284,18 +284,7 @@ public class EsodaTests
     public async Task New_grammatio_takes_the_debtor_of_the_added_charges()
     {
         await using var ctx = await FinanceContext.Start();
-        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
-        await ctx.Store("triplotipa", new
-        {
-            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
-            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m, XreosiId = (long?)null } }
-        });
-
-        var app = ctx.OpenFromHome("/esoda/grammatia/0");
-        await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
-        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
-        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
-        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        var (app, debtor) = await AddDocumentChargesToNewGrammatio(ctx);
         app.WaitForAssertion(() => Assert.Equal("Καφενείο Η Πλατεία", app.Find("input[name=OfeiletisWriteEponymia]").GetAttribute("value")), TimeSpan.FromSeconds(30));
         await app.InvokeAsync(() => app.Find("button[title=Αποθήκευση]").Click());
 
@@ -308,18 +297,7 @@ public class EsodaTests
     public async Task Grammatio_charges_deleted_all_together_are_offered_again()
     {
         await using var ctx = await FinanceContext.Start();
-        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
-        await ctx.Store("triplotipa", new
-        {
-            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
-            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m, XreosiId = (long?)null } }
-        });
-
-        var app = ctx.OpenFromHome("/esoda/grammatia/0");
-        await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
-        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
-        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
-        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        var (app, _) = await AddDocumentChargesToNewGrammatio(ctx);
         await app.Act(() => app.Find("button[title='Διαγραφή όλων']"), e => e.Click());
         await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
 
@@ -481,6 +459,24 @@ public class EsodaTests
     /// <summary>
     /// A saved receipt of one line (Τέλος πεζοδρομίου, 50), issued on 1 March 2026.
     /// </summary>
+    // A new grammatio with the charge of a stored document of a stored debtor added through the documents' picker.
+    private static async Task<(IRenderedComponent<FenraRo.Finance.FrontEnd.App> App, Newtonsoft.Json.Linq.JObject Debtor)> AddDocumentChargesToNewGrammatio(FinanceContext ctx)
+    {
+        var debtor = await ctx.Store("ofeiletes", new { Kodikos = "Κ-7", AFM = "099999999", Eponymia = "Καφενείο Η Πλατεία" });
+        await ctx.Store("triplotipa", new
+        {
+            OfeilethsId = debtor["Id"], Seira = "ΠΕ", ArithmosTriplotipou = 5, HmerominiaEkdosis = new DateTime(2026, 3, 1), Perigrafi = "Μίσθωση περιπτέρου",
+            Eggrafes = new[] { new { KaEsodonId = 5, KA = "0311", Perigrafi = "Μίσθωμα Μαρτίου", Poso = 100m, SinolikoPoso = 100m, XreosiId = (long?)null } }
+        });
+
+        var app = ctx.OpenFromHome("/esoda/grammatia/0");
+        await app.Act(() => app.Find("button[title=Παραστατικά]"), e => e.Click());
+        await app.Act(() => app.Find(".k-window tbody input[type=checkbox]"), e => e.Change(true));
+        await app.Act(() => app.FindAll(".k-window button").First(b => b.TextContent.Trim() == "Προσθήκη" && !b.HasAttribute("disabled")), e => e.Click());
+        app.WaitForAssertion(() => Assert.Contains("Μίσθωμα Μαρτίου", app.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
+        return (app, debtor);
+    }
+
     private static Task<Newtonsoft.Json.Linq.JObject> StoreReceipt(FinanceContext ctx) => ctx.Store("apodeixeisesodon", new
     {
         SeiraId = 1, AA = 3, HmeromhniaEkdosis = new DateTime(2026, 3, 1), EidosApodeixhsID = 2, YpalilosID = 1, TroposEispraxhsID = 1, EinaiEgkyro = true,
