@@ -79,6 +79,6 @@ public class ApplicationUsersDetailTests : BunitContext, IAsyncLifetime
 
         cut.WaitForElement(".k-dropdownlist .k-input-inner", TimeSpan.FromSeconds(30)).Click();
 
-        Assert.Contains(cut.FindAll("li.k-list-item"), li => li.TextContent == "Αθήνα");
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("li.k-list-item"), li => li.TextContent == "Αθήνα"), TimeSpan.FromSeconds(30));
     }
 }
